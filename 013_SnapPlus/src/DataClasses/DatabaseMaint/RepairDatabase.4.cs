@@ -1,0 +1,6 @@
+namespace SnapPlus.DataClasses.DatabaseMaint
+{
+    public partial class RepairDatabase : SnapPlus.Abstract.AbstractSnapPlus
+    {
+    }
+}

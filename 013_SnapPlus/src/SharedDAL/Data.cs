@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Runtime;
+using System.Runtime.CompilerServices;
+using Dejavu;
+using Dejavu.Data;
+using SnapPlus.Abstract;
+using SnapPlus.DAL;
+
+
+namespace SnapPlus.SharedDAL
+{
+    public static class Data
+    {
+        /// <summary>
+        /// The full set of data types this layer registers; adding a new table type means adding it
+        /// to this list.
+        /// </summary>
+        public static List<Type> Types = new List<Type>() 
+        { 
+            typeof(mapFarmXRef),
+            typeof(MyContacts),
+            typeof(FertilizerSources),
+            typeof(CFactorLookup),
+            typeof(RotationNames),
+            typeof(RotationApplications),
+            typeof(RotationCropData)
+        };
+    }
+
+}

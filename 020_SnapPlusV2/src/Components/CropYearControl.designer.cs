@@ -1,0 +1,4 @@
+namespace SnapPlusV2.Components
+{
+	public delegate void CropYearControlEnterCallbackType(int year);
+}

@@ -1,0 +1,4 @@
+namespace RunErosionModel
+{
+    public delegate void ModelCountChangedEventHandler(object sender, ModelCountChangedEventArgs e);
+};
