@@ -1,5 +1,5 @@
 using System.Collections.ObjectModel;
-using GeoAPI.Geometries;
+using NetTopologySuite.Geometries;
 using NetTopologySuite.Geometries;
 
 namespace SW.Entities
@@ -13,7 +13,7 @@ namespace SW.Entities
         /// Begins at zero and is changed only by the caller, never inside this class.
         /// </summary>
         public int overlapfeatures { get; set; } = 0;
-        public Collection<IGeometry> geoCollection { get; set; }
+        public Collection<Geometry> geoCollection { get; set; }
         public int recordscount { get; set; }
         public int recordscountNamesChanged { get; set; }
         /// <summary>
@@ -23,15 +23,15 @@ namespace SW.Entities
         public featureCollector ()
         {
             recordscount = 0;
-            geoCollection = new Collection<IGeometry>();
+            geoCollection = new Collection<Geometry>();
         }
         /// <summary>
         /// Merges every collected geometry into a single geometry with a default factory and
         /// returns its bounding rectangle.
         /// </summary>
-        public IGeometry getEnvelope()
+        public Geometry getEnvelope()
         {
-            IGeometryFactory factory = new GeometryFactory();
+            GeometryFactory factory = new GeometryFactory();
 
             var collection = factory.BuildGeometry(geoCollection);
             return collection.Envelope;
@@ -41,9 +41,9 @@ namespace SW.Entities
         /// Uses only the first collected geometry; when the collection is empty, the index throws
         /// ArgumentOutOfRangeException.
         /// </summary>
-        public IGeometry bufferEnvelope()
+        public Geometry bufferEnvelope()
         {
-            IGeometryFactory factory = new GeometryFactory();
+            GeometryFactory factory = new GeometryFactory();
 
           var subtract =  geoCollection[0];
           // Buffer distance of 200 is in the geometry's own coordinate units; a single point
