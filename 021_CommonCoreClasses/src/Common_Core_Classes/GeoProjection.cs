@@ -5,12 +5,9 @@ using NetTopologySuite.Operation.Buffer;
 using System.Collections.ObjectModel;
 using NetTopologySuite.Geometries;
 using NetTopologySuite.IO;
-using GeoAPI.Geometries;
 using NetTopologySuite.Features;
-using GeoAPI.CoordinateSystems;
 using ProjNet.CoordinateSystems;
 using ProjNet.CoordinateSystems.Transformations;
-using GeoAPI.CoordinateSystems.Transformations;
 using NetTopologySuite.CoordinateSystems.Transformations;
 using NetTopologySuite.Operation.Union;
 using NetTopologySuite.Operation.Polygonize;
@@ -39,13 +36,13 @@ namespace Common_Core_Classes
         /// Each part of a multi-part geometry is intersected with the mask on its own. The result
         /// has one entry per part, in part order, and empty intersections are kept.
         /// </summary>
-        public List<IGeometry> clip(IGeometry a, IGeometry mask)
+        public List<Geometry> clip(Geometry a, Geometry mask)
         {
-            List<IGeometry> result = new List<IGeometry>();
+            List<Geometry> result = new List<Geometry>();
 
             for (int i = 0; i < a.NumGeometries; i++)
             {
-                IGeometry clipped = a.GetGeometryN(i).Intersection(mask);
+                Geometry clipped = a.GetGeometryN(i).Intersection(mask);
                 result.Add(clipped);                
             }
             return result;
@@ -55,25 +52,25 @@ namespace Common_Core_Classes
         /// the lines are already noded at their crossings, which is why callers union the lines
         /// first.
         /// </summary>
-        internal static IGeometry Polygonize(IGeometry geometry)
+        internal static Geometry Polygonize(Geometry geometry)
         {
             // Get lines
-            ICollection<IGeometry> lines = NetTopologySuite.Geometries.Utilities.LineStringExtracter.GetLines(geometry);
+            ICollection<Geometry> lines = NetTopologySuite.Geometries.Utilities.LineStringExtracter.GetLines(geometry);
 
             Polygonizer plgnzr = new Polygonizer();
             plgnzr.Add(lines);
-            ICollection<IGeometry> polys = plgnzr.GetPolygons();
-            IGeometry[] polyGeoms = GeometryFactory.ToGeometryArray(polys);
+            ICollection<Geometry> polys = plgnzr.GetPolygons();
+            Geometry[] polyGeoms = GeometryFactory.ToGeometryArray(polys);
 
             return geometry.Factory.CreateGeometryCollection(polyGeoms);
         }
 
-        internal static List<string> SplitPolygon(IGeometry polygon, IGeometry line)
+        internal static List<string> SplitPolygon(Geometry polygon, Geometry line)
         {
             // Unioning the boundary with the cutting line nodes them where they cross, so each
             // piece becomes a closed face.
-            IGeometry nodedGeometry = polygon.Boundary.Union(line);
-            IGeometry polized = Polygonize(nodedGeometry);
+            Geometry nodedGeometry = polygon.Boundary.Union(line);
+            Geometry polized = Polygonize(nodedGeometry);
 
             List<string> vPolys = new List<string>();
             // Test whether each polygon is valid and add to vPolys
@@ -82,7 +79,7 @@ namespace Common_Core_Classes
                 // The polygonizer yields only polygons, so this cast holds. Faces outside the
                 // original shape, such as a loop the line makes outside the field, fail the
                 // containment test and are dropped.
-                IPolygon p = (IPolygon)polized.GetGeometryN(i);
+                Polygon p = (Polygon)polized.GetGeometryN(i);
                 // Use interior point because it is obviously inside the polygon, 
                 // while of course a point on the polygon's boundary might not be contained
                 if (polygon.Contains(p.InteriorPoint))
@@ -98,22 +95,22 @@ namespace Common_Core_Classes
         /// <param name="polygon"></param>
         /// <param name="clipPolygon"></param>
         /// <returns></returns>
-        internal static IGeometry ClipPolygon(IGeometry polygon, IGeometry clipPolygon)
+        internal static Geometry ClipPolygon(Geometry polygon, Geometry clipPolygon)
         {
             // First polygonise the polygon boundaries
-            IGeometry nodedGeometry = polygon.Boundary.Union(clipPolygon.Boundary);
+            Geometry nodedGeometry = polygon.Boundary.Union(clipPolygon.Boundary);
             // Both boundaries are noded together, so every face lies wholly inside or wholly
             // outside each input.
-            IGeometry polized = Polygonize(nodedGeometry);
+            Geometry polized = Polygonize(nodedGeometry);
 
-            List<IGeometry> vPolys = new List<IGeometry>();
+            List<Geometry> vPolys = new List<Geometry>();
             // Test whether each polygon is valid and add to vPolys
             for (int i = 0; i < polized.NumGeometries; i++)
             {
                 // A face is kept only when it lies inside both polygons, which gives their
                 // overlap.
-                IPolygon poly = (IPolygon)polized.GetGeometryN(i);
-                IPoint pt = poly.InteriorPoint;
+                Polygon poly = (Polygon)polized.GetGeometryN(i);
+                Point pt = poly.InteriorPoint;
                 // Use interior point because it is obviously inside the polygon, 
                 // while of course a point on the polygon's boundary might not be contained
                 if (polygon.Contains(pt) && clipPolygon.Contains(pt))
@@ -130,8 +127,8 @@ namespace Common_Core_Classes
         public List<string> splitPolygon(string poly, string linestring)
         {
             WKTReader wkt2 = new WKTReader();
-            IGeometry polyGeom = wkt2.Read(poly);
-            IGeometry lineGeom = wkt2.Read(linestring);
+            Geometry polyGeom = wkt2.Read(poly);
+            Geometry lineGeom = wkt2.Read(linestring);
             List<string> vPolys = SplitPolygon(polyGeom, lineGeom);
             return vPolys;
         }
@@ -141,13 +138,13 @@ namespace Common_Core_Classes
         /// </summary>
         public string UnionPolygons(Collection<string> polygons)
         {
-            IGeometry outpolygon = wkt.Read(polygons[0]);
+            Geometry outpolygon = wkt.Read(polygons[0]);
 
             GeometryFactory geomFactory = new GeometryFactory();
-            Collection<IGeometry> geomStoreCollection = new Collection<IGeometry>();
+            Collection<Geometry> geomStoreCollection = new Collection<Geometry>();
             for (int j = 0, i = 0; i < polygons.Count; i++)
             {
-                IGeometry g = wkt.Read(polygons[i]);
+                Geometry g = wkt.Read(polygons[i]);
                 geomStoreCollection.Add(g);
             }
             // The result is polygon WKT, or an empty string when the union is not polygonal.
@@ -159,7 +156,7 @@ namespace Common_Core_Classes
         /// </summary>
         /// <param name="geometryCollection"></param>
         /// <returns></returns>
-        private static string combineIntoOneGeometry(Collection<IGeometry> geometryCollection)
+        private static string combineIntoOneGeometry(Collection<Geometry> geometryCollection)
         {
             // create the GeometryFactory
             GeometryFactory geometryFactory = new GeometryFactory();
@@ -169,21 +166,21 @@ namespace Common_Core_Classes
 
             // create a set-theoretic union of the geometry.  
             // This methods returns the input geometries as a set with no duplicate points.
-            IGeometry unionGeom = geometryCollection2.Union();
+            Geometry unionGeom = geometryCollection2.Union();
             // Only Polygon and MultiPolygon results are returned as WKT. Points, lines, mixed
             // collections and empty results give "".
             if (unionGeom.GeometryType == "MultiPolygon")
             {
                 MultiPolygon p = (MultiPolygon)unionGeom;
                 Feature f1 = new Feature();
-                f1.Geometry = (IGeometry)p;
+                f1.Geometry = (Geometry)p;
                 return f1.Geometry.AsText();
             }
             else if (unionGeom.GeometryType == "Polygon")
             {
                 Polygon p = (Polygon)unionGeom;
                 Feature f1 = new Feature();
-                f1.Geometry = (IGeometry)p;
+                f1.Geometry = (Geometry)p;
                 return f1.Geometry.AsText();
             }
             else
@@ -203,7 +200,7 @@ namespace Common_Core_Classes
             // this instance. Before any such call, feature has no geometry.
             if (geo != "")
             {
-                IGeometry rgeo = wkt.Read(geo);
+                Geometry rgeo = wkt.Read(geo);
 
                 // A tiny buffer repairs invalid input, such as a self-intersecting ring, before
                 // projection. It also grows the shape by 0.01 in input units.
@@ -214,12 +211,12 @@ namespace Common_Core_Classes
                 Feature f = new Feature();
                 f.Geometry = rgeo;
 
-                ICoordinateSystem utm = ProjNet.CoordinateSystems.ProjectedCoordinateSystem.WGS84_UTM(16, true);
-                ICoordinateSystem wgs84 = ProjectedCoordinateSystem.WebMercator;
+                CoordinateSystem utm = ProjNet.CoordinateSystems.ProjectedCoordinateSystem.WGS84_UTM(16, true);
+                CoordinateSystem wgs84 = ProjectedCoordinateSystem.WebMercator;
                 CoordinateTransformationFactory ctfac = new CoordinateTransformationFactory();
                 ICoordinateTransformation trans = ctfac.CreateFromCoordinateSystems(wgs84, utm);
 
-                IGeometry geom2 = NetTopologySuite.CoordinateSystems.Transformations.GeometryTransform.TransformGeometry(
+                Geometry geom2 = NetTopologySuite.CoordinateSystems.Transformations.GeometryTransform.TransformGeometry(
                     GeometryFactory.Default, f.Geometry, trans.MathTransform);
 
                 feature = new Feature();
