@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using Syslog = SnapPlus.Logging.Syslog;
 using System.Diagnostics;
 
@@ -15,6 +15,9 @@ namespace SnapPlus
         ErosionOnly,
         Sequence,
         Trade,
+        DailyValues,
+        RotationModel,
+        PI,
     }
 }
 
@@ -32,11 +35,12 @@ namespace SnapPlus.Models
         ValidModel = 2,
         InvalidCrop = 3,
         OutOfRotation = 4,
+        Warning = 5,
     };
 
 
     /// <summary>
-    /// Values from 1 to 8 are distinct bits, so they can be combined as flags.
+    /// Each value is a distinct bit (Both is ManureApp | FertApp), so they can be combined as flags.
     /// </summary>
     public enum NutrientAppType
     {
@@ -45,7 +49,13 @@ namespace SnapPlus.Models
         FertApp = 2,
         ManureP2O5App = 4,
         FertP2O5App = 8,
-        FertK2OApp = 8 + 4 + 4 + 4+2,
+        FertK2OApp = 16,
+        Both = ManureApp | FertApp,
+        CAFORestricted = 32,
+        PastureDryLot = 64,
+        Latesummerorfallmanureon4orristrictedsoilswned590 = 128,
+        Latesummerorfallsynfertilizeron4orristrictedsoilswned590 = 256,
+        N = 512,
     }
 
     public enum SnapPlusModelType
@@ -64,6 +74,7 @@ namespace SnapPlus.Models
         PTrade = 11,
         PrecisionRecsAll = 12,
         None = 13,
+        TestFields = 14,
     }
    
     /// <summary>

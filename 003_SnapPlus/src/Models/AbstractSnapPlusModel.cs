@@ -318,14 +318,14 @@ namespace SnapPlus.Models
 
         public double getLbsWeightCorrection(ManureAppParamsRec manApp)
         {
-            // Pounds per rate unit: tons and lb/acre-inch count as 2000, gallons as 8.3 and
-            // lb/acre as 1; any other known unit stays at 1.
+            // Pounds per rate unit: tons and dry tons count as 2000, gallons as 8.3 and
+            // cubic yards as 1; any other known unit stays at 1.
             double lbsPer = 1; // the doc is confusing
-            NutrientRateUnits rateUnit = NutrientRateUnits.tons_acre;
+            NutrientRateUnits rateUnit = NutrientRateUnits.TonsPerAcre;
             bool hasNRU = Lists.Data.NutrientRateUnitLookup.ContainsKey(manApp.Units);
             if (!manApp.Solid)
             {
-                rateUnit = NutrientRateUnits.gals_acre;
+                rateUnit = NutrientRateUnits.GalPerAcre;
                 // Liquid applications are always treated as gallons whatever their units; a unit
                 // that is not in the list is rewritten on the record.
                 if (!hasNRU)
@@ -341,13 +341,13 @@ namespace SnapPlus.Models
                     manApp.Units = "tons/acre";
                 }
             }
-            if (rateUnit == NutrientRateUnits.tons_acre)
+            if (rateUnit == NutrientRateUnits.TonsPerAcre)
                 lbsPer = 2000.0;
-            else if (rateUnit == NutrientRateUnits.gals_acre)
+            else if (rateUnit == NutrientRateUnits.GalPerAcre)
                 lbsPer = 8.3;
-            else if (rateUnit == NutrientRateUnits.lbs_acre_inch)
+            else if (rateUnit == NutrientRateUnits.DryTonsPerAcre)
                 lbsPer = 2000.0;
-            else if (rateUnit == NutrientRateUnits.lbs_acre)
+            else if (rateUnit == NutrientRateUnits.CuYdPerAcre)
                 lbsPer = 1.0;
 
             return lbsPer;
@@ -356,13 +356,13 @@ namespace SnapPlus.Models
         public double getNutrientDensity(NutrientApps manApp)
         {
             // The starting ratio is the source's dry matter as a fraction, e.g. 25% gives 0.25;
-            // lb/acre-inch resets it to 1 and lb/acre multiplies it by the biosolid density.
+            // dry tons reset it to 1 and cubic yards multiply it by the biosolid density.
             double ratioCorrection = GetData.Data.getNutrientSource(manApp.farmID, manApp.sourceID).DM / 100.0;
-            NutrientRateUnits rateUnit = NutrientRateUnits.tons_acre;
+            NutrientRateUnits rateUnit = NutrientRateUnits.TonsPerAcre;
             bool hasNRU = Lists.Data.NutrientRateUnitLookup.ContainsKey(manApp.RateUnits);
             if (!manApp.IsSolid)
             {
-                rateUnit = NutrientRateUnits.gals_acre;
+                rateUnit = NutrientRateUnits.GalPerAcre;
                 if (!hasNRU)
                     manApp.RateUnits = "gals/acre";
             }
@@ -376,9 +376,9 @@ namespace SnapPlus.Models
                     manApp.RateUnits = "tons/acre";
                 }
             }
-            if (rateUnit == NutrientRateUnits.lbs_acre_inch)
+            if (rateUnit == NutrientRateUnits.DryTonsPerAcre)
                 ratioCorrection = 1.0;
-            else if (rateUnit == NutrientRateUnits.lbs_acre)
+            else if (rateUnit == NutrientRateUnits.CuYdPerAcre)
             {
                 // The biosolid source is read without a null check, unlike the overload below.
                 BiosolidSources bioSrc = GetData.Data.getBiosolidSource(manApp.sourceID, manApp.CropYear);
@@ -390,11 +390,11 @@ namespace SnapPlus.Models
         public double getNutrientDensity(NutrientSources nutSource, BiosolidSources bioSrc, NutrientApps manApp)
         {
             double ratioCorrection = nutSource.DM / 100.0;
-            NutrientRateUnits rateUnit = NutrientRateUnits.tons_acre;
+            NutrientRateUnits rateUnit = NutrientRateUnits.TonsPerAcre;
             bool hasNRU = Lists.Data.NutrientRateUnitLookup.ContainsKey(manApp.RateUnits);
             if (!nutSource.IsSolid)
             {
-                rateUnit = NutrientRateUnits.gals_acre;
+                rateUnit = NutrientRateUnits.GalPerAcre;
                 if (!hasNRU)
                     manApp.RateUnits = "gals/acre";
             }
@@ -409,9 +409,9 @@ namespace SnapPlus.Models
                 }
             }
 
-            if (rateUnit == NutrientRateUnits.lbs_acre_inch)
+            if (rateUnit == NutrientRateUnits.DryTonsPerAcre)
                 ratioCorrection = 1.0;
-            else if (rateUnit.Equals(NutrientRateUnits.lbs_acre))
+            else if (rateUnit.Equals(NutrientRateUnits.CuYdPerAcre))
             {
                 if (bioSrc != null)
                     ratioCorrection *= bioSrc.Density;
@@ -637,7 +637,7 @@ namespace SnapPlus.Models
             double cr = 0;
             string a2809Lcrop;
 
-            a2809Lcrop = GetLookup.Data.getLegumeCreditCrop(theCrop, theYear, LegumeType.All, SeedingYearType.All);
+            a2809Lcrop = GetLookup.Data.getLegumeCreditCrop(theCrop, theYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished);
             // A crop with no legume-credit crop name gives no credit; the credit is looked up for
             // the year after the legume.
             if (a2809Lcrop.Length > 0)
@@ -683,7 +683,7 @@ namespace SnapPlus.Models
             if (cropName.StartsWith("Pasture,", StringComparison.OrdinalIgnoreCase))
                 return n;
 
-            if (GetLookup.Data.isLegume(cropName, cropYear, LegumeType.All, SeedingYearType.SeedingYear)) // override, e.g. lespedeza as first crop
+            if (GetLookup.Data.isLegume(cropName, cropYear, LegumeType.All, SeedingYearType.Seeding)) // override, e.g. lespedeza as first crop
                 return n + extraN;
 
             if (isLegumePasture(cropName))
@@ -691,7 +691,7 @@ namespace SnapPlus.Models
 
             // The farm's extra legume credit only applies when the previous year's crop is a
             // legume.
-            extraN = GetLookup.Data.isLegume(cropYears[1].CropName, cropYears[1].CropYear, LegumeType.All, SeedingYearType.All) ? GetData.Data.getExtraLegumeCredit(theField.farmID, theField.ID, cropYears[0].CropYear) : 0;
+            extraN = GetLookup.Data.isLegume(cropYears[1].CropName, cropYears[1].CropYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished) ? GetData.Data.getExtraLegumeCredit(theField.farmID, theField.ID, cropYears[0].CropYear) : 0;
 
             string subsoilGroup;
             List<string> gcrops = new List<string>();
@@ -728,7 +728,7 @@ namespace SnapPlus.Models
                     pb = GetLookup.Data.getA2809Crop(cropYears[1].CropName, cropYears[1].CropYear, 3);
                     if (Parsers.Data.isEmptyOrNone(pb))
                         pb = "";
-                    isLCpc = GetLookup.Data.isA2809Legume(pb, cropYears[1].CropYear, LegumeType.All, SeedingYearType.All);
+                    isLCpc = GetLookup.Data.isA2809Legume(pb, cropYears[1].CropYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished);
                 }
 
                 pj = GetLookup.Data.getA2809Crop(cropYears[1].CropName, cropYears[1].CropYear, 1);
@@ -738,20 +738,20 @@ namespace SnapPlus.Models
                 if (Parsers.Data.isEmptyOrNone(pn))
                     pn = "";
 
-                isECj = GetLookup.Data.isLegume(cropYears[1].CropName, cropYears[1].CropYear, LegumeType.All, SeedingYearType.All);
-                isLCj = GetLookup.Data.isA2809Legume(pj, cropYears[1].CropYear, LegumeType.All, SeedingYearType.All);
+                isECj = GetLookup.Data.isLegume(cropYears[1].CropName, cropYears[1].CropYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished);
+                isLCj = GetLookup.Data.isA2809Legume(pj, cropYears[1].CropYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished);
             }
 
             if (cropYears.Count > 1)
             {
                 if (cropYears.Count > 2)
                 {
-                    isECo = GetLookup.Data.isLegume(cropYears[2].CropName, cropYears[2].CropYear, LegumeType.All, SeedingYearType.All);
+                    isECo = GetLookup.Data.isLegume(cropYears[2].CropName, cropYears[2].CropYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished);
 
                     oj = GetLookup.Data.getA2809Crop(cropYears[2].CropName, cropYears[2].CropYear, 1);
                     on = GetLookup.Data.getA2809Crop(cropYears[2].CropName, cropYears[2].CropYear, 2);
                     ob = GetLookup.Data.getA2809Crop(cropYears[2].CropName, cropYears[2].CropYear, 3);
-                    isLCo = GetLookup.Data.isA2809Legume(ob, cropYears[2].CropYear, LegumeType.All, SeedingYearType.All);
+                    isLCo = GetLookup.Data.isA2809Legume(ob, cropYears[2].CropYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished);
                     if (Parsers.Data.isEmptyOrNone(oj))
                         oj = "";
                     if (Parsers.Data.isEmptyOrNone(on))
@@ -763,7 +763,7 @@ namespace SnapPlus.Models
                     {
                         if (!string.IsNullOrWhiteSpace(on))
                         {
-                            if (!GetLookup.Data.isA2809Legume(on, cropYears[2].CropYear, LegumeType.Cover, SeedingYearType.SeedingYear))
+                            if (!GetLookup.Data.isA2809Legume(on, cropYears[2].CropYear, LegumeType.NonHay, SeedingYearType.Seeding))
                             {
                                 isECo = false;
                             }
@@ -779,7 +779,7 @@ namespace SnapPlus.Models
                     isLCo = false;
                 }
 
-                isLCp = GetLookup.Data.isA2809Legume(pn, cropYears[1].CropYear, LegumeType.All, SeedingYearType.All);
+                isLCp = GetLookup.Data.isA2809Legume(pn, cropYears[1].CropYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished);
             }
 
             if (!string.IsNullOrWhiteSpace(pb))
@@ -822,11 +822,11 @@ namespace SnapPlus.Models
                                                         cropYears[2].LegumeCreditDensity, 
                                                         cropYears[2].LegumeCreditRegrowth, false, subsoilGroup);
 
-                            bool extRyeAnnRyeGrass = GetLookup.Data.isLegume(cropYears[1].CropName, cropYears[1].CropYear, LegumeType.Cover, SeedingYearType.All);
-                            bool extRyeAnnRyeGrassCrimsonClover = GetLookup.Data.isLegume(cropYears[2].CropName, cropYears[2].CropYear, LegumeType.Cover, SeedingYearType.SeedingYear);
+                            bool extRyeAnnRyeGrass = GetLookup.Data.isLegume(cropYears[1].CropName, cropYears[1].CropYear, LegumeType.NonHay, SeedingYearType.BothSeedingAndEstablished);
+                            bool extRyeAnnRyeGrassCrimsonClover = GetLookup.Data.isLegume(cropYears[2].CropName, cropYears[2].CropYear, LegumeType.NonHay, SeedingYearType.Seeding);
                             if (extRyeAnnRyeGrass && extRyeAnnRyeGrassCrimsonClover)
                             {
-                                bool isLeg = GetLookup.Data.isA2809Legume(pn, cropYears[1].CropYear, LegumeType.All, SeedingYearType.All); // HAY
+                                bool isLeg = GetLookup.Data.isA2809Legume(pn, cropYears[1].CropYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished); // HAY
                                 bool isEmpty = string.IsNullOrWhiteSpace(pn);
                                 if (isLeg || isEmpty)
                                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using R2_Rusle_Lib;
 using Syslog = SnapPlus.Logging.Syslog;
 
 namespace SnapPlus.Models {
@@ -1499,7 +1500,7 @@ namespace SnapPlus.Models {
                 Syslog.Log.Timer.Restart();
             }
             bool fnVerbose = true;
-            Syslog.Log.WriteEntry(fnVerbose, runLogName + "***** R2 getErosion " + (inputs.ModelRunType == ErosionModelRunType.SEQUENCE ? " (seq) " : "") + "for field "+inputs.FieldName+" *****", 2);
+            Syslog.Log.WriteEntry(fnVerbose, runLogName + "***** R2 getErosion " + (inputs.ModelRunType == ErosionModelRunType.Sequence ? " (seq) " : "") + "for field "+inputs.FieldName+" *****", 2);
 
             R2ResultParams result = new R2ResultParams();
             result.Input = inputs;
@@ -1574,7 +1575,7 @@ namespace SnapPlus.Models {
                 if (String.IsNullOrWhiteSpace(annualInput.Crop)) {
                     var msg = "Problem no crop. " + inputs.FarmName + "::" + inputs.FieldName + " " + annualInput.CropYear;
                     result.RunLog = result.RunLog + msg + "\r\n";
-                    result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
+                    result.RunStatus = (int)RunStatusType.InputFailure;
                     Syslog.Log.WriteEntry(runLogName + msg, Syslog.Log.Error);
                 }
 
@@ -1583,8 +1584,8 @@ namespace SnapPlus.Models {
                 if (String.IsNullOrWhiteSpace(mgtStr)) {
                     var msg = "Problem no R2 management found. " + inputs.FarmName + "::" + inputs.FieldName + " " + annualInput.CropYear + " crop:" + annualInput.Crop + " tillage:" + annualInput.Tillage;
                     result.RunLog = result.RunLog + msg + "\r\n";
-                    result.LogEntry = createLogEntry(inputs, annualInput, RunStatusType.WRONG_INPUTS_USED, msg);
-                    result.RunStatus = (int)RunStatusType.WRONG_INPUTS_USED;
+                    result.LogEntry = createLogEntry(inputs, annualInput, RunStatusType.InputFailure, msg);
+                    result.RunStatus = (int)RunStatusType.InputFailure;
                     Syslog.Log.WriteEntry(runLogName + msg, Syslog.Log.Error);
                 }
                 annualInput.Management = mgtStr;
@@ -1600,7 +1601,7 @@ namespace SnapPlus.Models {
                     problemWithR2Files = true;
                     var msg = "Problem in R2 management Farm: " + inputs.FarmName + " field: " + inputs.FieldName + " " + annualInput.CropYear+" crop:"+annualInput.Crop+" tillage:"+annualInput.Tillage;
                     result.RunLog = result.RunLog + msg + (Syslog.Log.Verbosity >= 2 ? " R2: " + mgtStr : "") + "\r\n";
-                    result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
+                    result.RunStatus = (int)RunStatusType.InputFailure;
                     Syslog.Log.WriteEntry(this.runLogName + msg + " R2: " + mgtStr, Syslog.Log.Error);
                 }
                 List<String> mgPath = this.getOperationsFromManagement(mgtPtr, mgtStr);
@@ -1614,7 +1615,7 @@ namespace SnapPlus.Models {
                     var msg = "Problem setting R2 yield goal " + annualInput.Crop + "[1] " + annualInput.CropYear + " to " + annualInput.YieldGoal.Crop1.Average;
                     if (mgtPtr != UIntPtr.Zero) {
                         result.RunLog = result.RunLog + msg + "\r\n";
-                        result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
+                        result.RunStatus = (int)RunStatusType.InputFailure;
                         Syslog.Log.WriteEntry(runLogName + msg, "getErosion(1)", Syslog.Log.Warning);
                     }
                 }
@@ -1622,7 +1623,7 @@ namespace SnapPlus.Models {
                     var msg = "Problem setting R2 yield goal " + annualInput.Crop + "[2] " + annualInput.CropYear + " to " + annualInput.YieldGoal.Crop1.Average;
                     if (mgtPtr != UIntPtr.Zero) {
                         result.RunLog = result.RunLog + msg + "\r\n";
-                        result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
+                        result.RunStatus = (int)RunStatusType.InputFailure;
                         Syslog.Log.WriteEntry(runLogName + msg, "getErosion(2)", Syslog.Log.Warning);
                     }
                 }
@@ -1670,9 +1671,9 @@ namespace SnapPlus.Models {
                     }
                     var msg1 = "Problem in R2 OP_DATE  field: " + inputs.FieldName + " " + crpYr+"["+i+"] "+ (Syslog.Log.Verbosity >= 2 ? managementStrList[i] : "");
                     if (!problemWithR2Files) {                        
-                        result.LogEntry = createLogEntry(inputs, i, RunStatusType.WRONG_PARAMETER_USED, msg1);
+                        result.LogEntry = createLogEntry(inputs, i, RunStatusType.InputFailure, msg1);
                         result.RunLog = result.RunLog + msg1 + "\r\n";
-                        result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
+                        result.RunStatus = (int)RunStatusType.InputFailure;
                         Syslog.Log.WriteEntry(this.runLogName + msg1 + " " + e.Message + e.StackTrace, Syslog.Log.Error);
                     }
                 }
@@ -1683,9 +1684,9 @@ namespace SnapPlus.Models {
                     opDate1 = new DateTime();
                     if (Syslog.Log.Verbosity >= 3) {
                         var msg = "Problem in R2 OP_DATE  field: " + inputs.FieldName + (Syslog.Log.Verbosity >= 2 ? ":" + e.Message : "");
-                        result.LogEntry = createLogEntry(inputs, i, RunStatusType.WRONG_PARAMETER_USED, msg);
+                        result.LogEntry = createLogEntry(inputs, i, RunStatusType.InputFailure, msg);
                         result.RunLog = result.RunLog + msg + "\r\n";
-                        result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
+                        result.RunStatus = (int)RunStatusType.InputFailure;
 
                         Syslog.Log.WriteEntry(this.runLogName + "Problem in OP_DATE ending field " + inputs.FieldName + " " + e.Message + e.StackTrace, Syslog.Log.Error);
                         // Won't be written also to R2 syslog due to timing.
@@ -1696,7 +1697,7 @@ namespace SnapPlus.Models {
                     if(!problemWithR2Files){
                         result.RunLog = result.RunLog + msg + "\r\n";
                         Syslog.Log.WriteEntry(this.runLogName + msg, Syslog.Log.Error);
-                        result.LogEntry = createLogEntry(inputs, i + 1, RunStatusType.WRONG_PARAMETER_USED, msg);
+                        result.LogEntry = createLogEntry(inputs, i + 1, RunStatusType.InputFailure, msg);
                     }
                 }
             }
@@ -1713,7 +1714,7 @@ namespace SnapPlus.Models {
                         var msg = "Problem in R2 dates field: " + inputs.FieldName + ": cannot determine wrap around date for rotation";
                         if (!problemWithR2Files) {
                             result.RunLog = result.RunLog + msg + "\r\n";
-                            result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
+                            result.RunStatus = (int)RunStatusType.InputFailure;
                             Syslog.Log.WriteEntry(runLogName + msg, Syslog.Log.Warning);
                         }
                     }
@@ -1721,8 +1722,8 @@ namespace SnapPlus.Models {
                     var msg = "Problem in R2 dates field: " + inputs.FieldName + (Syslog.Log.Verbosity >= 2 ? ":" + e.Message : "");
                     if (Syslog.Log.Verbosity >= 3) {
                         result.RunLog = result.RunLog + msg + "\r\n";
-                        result.LogEntry = createLogEntry(inputs, inputs.AnnualInputs[0], RunStatusType.WRONG_PARAMETER_USED, msg);
-                        result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
+                        result.LogEntry = createLogEntry(inputs, inputs.AnnualInputs[0], RunStatusType.InputFailure, msg);
+                        result.RunStatus = (int)RunStatusType.InputFailure;
                         Syslog.Log.WriteEntry(runLogName + msg+e.StackTrace, Syslog.Log.Error);
                         // Won't be written also to R2 syslog due to timing.
                     }
@@ -1748,7 +1749,7 @@ namespace SnapPlus.Models {
             }
             // Rotation building is always applied. The base rotation choice is "No" for sequence
             // and daily-value runs and "Yes" for all others.
-            if (inputs.ModelRunType == ErosionModelRunType.SEQUENCE || inputs.ModelRunType == ErosionModelRunType.DAILY_VALUES) {
+            if (inputs.ModelRunType == ErosionModelRunType.Sequence || inputs.ModelRunType == ErosionModelRunType.DailyValues) {
                 this.SetAttrValue("#RD:SLOPE_ROT_BUILD_SUB_OBJ_PTR:ROT_BUILD_APPLY", "Yes", R2_BASE_INDEX);
                 // For getting daily values via ErosionModel.
                 this.SetAttrValue("#RD:MAN_BASE_PTR:MAN_BASE_ROTATION_CHOICE", "No", R2_BASE_INDEX);
@@ -1796,8 +1797,8 @@ namespace SnapPlus.Models {
                 if (SetAttrSize("MAN_LAYER", numSegments) < 0) {
                     var msg = "Can't create new management slope segment for edge of field buffer. ErrorVal: " + errNum;
                     result.RunLog = result.RunLog + msg + "\r\n";
-                    result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
-                    result.LogEntry = createLogEntry(inputs, inputs.AnnualInputs[0], RunStatusType.WRONG_PARAMETER_USED, msg);
+                    result.RunStatus = (int)RunStatusType.InputFailure;
+                    result.LogEntry = createLogEntry(inputs, inputs.AnnualInputs[0], RunStatusType.InputFailure, msg);
                     Syslog.Log.WriteEntry(runLogName + msg);
                 }
                 var newLength = slope.SegmentLength / numSegments;
@@ -1827,13 +1828,13 @@ namespace SnapPlus.Models {
             // During sequences, this is where the model might terminate early (most likely place)
             // outside of generic problems
 
-            Syslog.Log.WriteEntry(fnVerbose, runLogName + "** Run R2 " + (inputs.ModelRunType == ErosionModelRunType.SEQUENCE ? "(seq) " : "") + "**", 2);
+            Syslog.Log.WriteEntry(fnVerbose, runLogName + "** Run R2 " + (inputs.ModelRunType == ErosionModelRunType.Sequence ? "(seq) " : "") + "**", 2);
             if (R2.run()) {
 
                 // Error statuses set while building are kept; only the plain finished status is
                 // promoted to success.
-                if (result.RunStatus == (int)RunStatusType.FINISHED_RUN) {
-                    result.RunStatus = (int)RunStatusType.SUCCESSFUL_RUN;
+                if (result.RunStatus == (int)RunStatusType.InProgress) {
+                    result.RunStatus = (int)RunStatusType.Success;
                 }                
 
                 // Collect result information into a table record
@@ -1846,8 +1847,8 @@ namespace SnapPlus.Models {
                     } else {
                         var msg = "Problem: Edge of field filter strip must have more than one slope segment.";
                         result.RunLog = result.RunLog + msg + "\r\n";
-                        result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
-                        result.LogEntry = createLogEntry(inputs, inputs.AnnualInputs[0], RunStatusType.WRONG_PARAMETER_USED, msg);
+                        result.RunStatus = (int)RunStatusType.InputFailure;
+                        result.LogEntry = createLogEntry(inputs, inputs.AnnualInputs[0], RunStatusType.InputFailure, msg);
                         Syslog.Log.WriteEntry(runLogName + msg, Syslog.Log.Error);
                     }
                 } else {
@@ -2077,15 +2078,15 @@ namespace SnapPlus.Models {
                 // AveSoilLoss of -9999 marks that no result was produced; no annual results are
                 // added.
                 result.AveSoilLoss = (double)-9999;
-                result.RunStatus = (int)RunStatusType.FAILED_RUN;
+                result.RunStatus = (int)RunStatusType.Failure;
                 var msg = "Problem: R2 Run Soil loss calculation failed to run for " + inputs.FarmName + "::" + inputs.FieldName;
                 result.RunLog+=msg;
-                result.LogEntry = createLogEntry(inputs, 1900, RunStatusType.FAILED_RUN, msg);
-                result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
+                result.LogEntry = createLogEntry(inputs, 1900, RunStatusType.Failure, msg);
+                result.RunStatus = (int)RunStatusType.InputFailure;
                 Syslog.Log.WriteEntry(runLogName + msg, Syslog.Log.Error);
             }
 
-            Syslog.Log.WriteEntry(fnVerbose, runLogName + "***** Finished R2 getErosion " + (inputs.ModelRunType == ErosionModelRunType.SEQUENCE ? "(seq) " : "") + " for field " + inputs.FieldName + " *****", 2);
+            Syslog.Log.WriteEntry(fnVerbose, runLogName + "***** Finished R2 getErosion " + (inputs.ModelRunType == ErosionModelRunType.Sequence ? "(seq) " : "") + " for field " + inputs.FieldName + " *****", 2);
 
             return result;
         }
@@ -2097,7 +2098,7 @@ namespace SnapPlus.Models {
             try {
                 year = annualInput.CropYear;
             } catch {
-                CropYear = 1900;
+                year = 1900;
             }
             return new RunLogEntry(inputs.FieldID, inputs.FieldName, year, status, inputs.ModelType, message);
         }
@@ -2109,7 +2110,7 @@ namespace SnapPlus.Models {
             try {
                 year = inputs.AnnualInputs[i].CropYear;
             } catch {
-                CropYear = 1900;
+                year = 1900;
             }
             return new RunLogEntry(inputs.FieldID, inputs.FieldName, year, status, inputs.ModelType, message);
         }
@@ -2137,7 +2138,7 @@ namespace SnapPlus.Models {
             }catch(ErosionModelInputException e){
                 result.Input = input;
                 invalidateR2Result(result);
-                result.RunStatus = (int)RunStatusType.WRONG_INPUTS_USED;
+                result.RunStatus = (int)RunStatusType.InputFailure;
                 var msg = "Field "+input.FieldName+": "+e.Message;
                 int careerYear = e.Year;
                 if(careerYear==0){
@@ -2149,9 +2150,9 @@ namespace SnapPlus.Models {
                     } catch {
                     }
                 }
-                result.LogEntry = new RunLogEntry(input.FieldID, input.FieldName, e.Year, (int)RunStatusType.WRONG_INPUTS_USED, SnapPlusModelType.R2, e.Message+" "+input.RotStartDate);
+                result.LogEntry = new RunLogEntry(input.FieldID, input.FieldName, e.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.Erosion, e.Message+" "+input.RotStartDate);
                 result.RunLog = msg + "\r\n";
-                result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
+                result.RunStatus = (int)RunStatusType.InputFailure;
                 Syslog.Log.WriteEntry("Problem ErosionModel input for "+input.FarmName +" --- "+ msg, Syslog.Log.Warning);
                 return result;
             }
@@ -2160,7 +2161,7 @@ namespace SnapPlus.Models {
             if (R2 == null || R2.isConnected != true) {
                 result.Input = input;
                 invalidateR2Result(result);
-                result.RunStatus = (int)RunStatusType.FAILED_RUN;
+                result.RunStatus = (int)RunStatusType.Failure;
                 result.RunLog = "No R2 connection on run for " + input.FarmName + "::" + input.FieldName+"\r\n";
                 Syslog.Log.WriteEntry(result.RunLog, Syslog.Log.Error);
                 return result;
@@ -2177,7 +2178,7 @@ namespace SnapPlus.Models {
             if(k2<=0){
                 result.Input = input;
                 result.AveSoilLoss = -9999;
-                result.RunStatus = (int)RunStatusType.WRONG_PARAMETER_USED;
+                result.RunStatus = (int)RunStatusType.InputFailure;
                 result.RunLog = "Problem with ErosionModel erodability for " + input.FarmName + " --- " + input.FieldName + 
                     "  State: "+input.State + " County: "+input.County + " SoilSymbol: "+input.SoilSymbol+ " SoilName: "+input.SoilName+"\r\n";
                 Syslog.Log.WriteEntry(result.RunLog, Syslog.Log.Error);
@@ -2206,20 +2207,20 @@ namespace SnapPlus.Models {
                         result.SoilTexture = GetLookup.Data.getR2SoilTexture(input.State, input.County, input.SoilSymbol, input.SoilName);
                     } catch (Exception e) {
                         result.AveSoilLoss = (double)-9999;
-                        result.RunStatus = (int)RunStatusType.FAILED_RUN;
+                        result.RunStatus = (int)RunStatusType.Failure;
                         result.RunLog += "Problem flushing R2 Profile for: " + input.FarmName + " --- " + input.FieldName + "\r\n";
                         Syslog.Log.WriteEntry(e.Message, result.RunLog, Syslog.Log.Error);
                     }
                 } else {
                     result.AveSoilLoss = (double)-9999;
-                    result.RunStatus = (int)RunStatusType.FAILED_RUN;
+                    result.RunStatus = (int)RunStatusType.Failure;
                     result.RunLog += "Problem flushing R2 Profile for: " + input.FarmName + " --- " + input.FieldName + "\r\n";
                     Syslog.Log.WriteEntry(result.RunLog, Syslog.Log.Error);
                 }
             } catch (Exception e) {
                 // Some error occured in the R2 run.
                 invalidateR2Result(result);
-                result.RunStatus = (int)RunStatusType.FAILED_RUN;
+                result.RunStatus = (int)RunStatusType.Failure;
                 result.RunLog = result.RunLog + "Problem in R2 run for field " + input.FieldName;                
                 // Status -100 marks a failure with no captured operation list.
                 if(input.R2Operations==null || input.R2Operations.Count==0){
@@ -2249,7 +2250,7 @@ namespace SnapPlus.Models {
                     throw new ErosionModelInputException("Slope length of 0 found");
                 }
             }
-            if (input.ModelRunType == ErosionModelRunType.SINGLE || input.ModelRunType == ErosionModelRunType.SEQUENCE || input.ModelRunType == ErosionModelRunType.DAILY_VALUES) {
+            if (input.ModelRunType == ErosionModelRunType.Normal || input.ModelRunType == ErosionModelRunType.Sequence || input.ModelRunType == ErosionModelRunType.DailyValues) {
                 if (input.AnnualInputs.Count == 0) {
                     throw new ErosionModelInputException("Annual inputs from cropping are missing");
                 }
@@ -2312,6 +2313,10 @@ namespace SnapPlus.Models {
 
         public override SnapPlusModelInput<R2InputParams> getInput() {
             return base.getInput();
+        }
+
+        public override R2InputParams getInputParams() {
+            return this.Inputs;
         }
 
         #endregion PUBLIC SnapPlus Interface Functions

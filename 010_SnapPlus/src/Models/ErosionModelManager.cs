@@ -6,7 +6,6 @@ using SnapPlus;
 using System.Windows.Forms;
 using System.Linq;
 using Syslog = SnapPlus.Logging.Syslog;
-using Data = SnapPlus.GetData.Data;
 using Lookup = SnapPlus.GetLookup;
 using Parsers = SnapPlus.Utility.Parsers;
 
@@ -15,6 +14,7 @@ namespace SnapPlus.Models
     public class ErosionModelManager : SnapPlusModelManager<ErosionModel, R2InputParams, R2ResultParams>, IDisposable
     {
         private const string className = "ErosionModelManager ";
+        private static GetData Data { get { return GetData.Data; } }
         public ErosionModelRunType ModelRunType;
         private bool _disposed;
 
@@ -98,6 +98,11 @@ namespace SnapPlus.Models
             return Model.getInput(_params);
         }
 
+        public override SnapPlusModelInput<R2InputParams> getModelInput()
+        {
+            return getModelInput(Model.Field);
+        }
+
         public List<SnapPlusModelInput<R2InputParams>> getModelInput(Farms farm)
         {
             List<SnapPlusModelInput<R2InputParams>> inputs = new List<SnapPlusModelInput<R2InputParams>>();
@@ -125,7 +130,7 @@ namespace SnapPlus.Models
 
         /// <summary>
         /// The run type chooses how the inputs are shaped. The three profile types call the full
-        /// builder, which reads this.ModelRunType rather than the argument. rErosion1 gets only
+        /// builder, which reads this.ModelRunType rather than the argument. ErosionOnly gets only
         /// farm, soil and slope data, with no annual inputs and a sequence length of 1. Any other
         /// type returns only ModelRunType and ModelType.
         /// </summary>
@@ -133,21 +138,21 @@ namespace SnapPlus.Models
         {
             R2InputParams r2Input = new R2InputParams();
             r2Input.ModelRunType = modelRunType;
-            // Trade and P-trade runs use ProfileR3; every other run type uses ErosionR2.
-            r2Input.ModelType = modelRunType == ErosionModelRunType.rProfileTrade || modelRunType == ErosionModelRunType.rProfilePTrade ? SnapPlusModelType.ProfileR3 : SnapPlusModelType.ErosionR2;
-            if (modelRunType == ErosionModelRunType.rProfile1)
+            // Sequence and trade runs use ErosionSeq; every other run type uses Erosion.
+            r2Input.ModelType = modelRunType == ErosionModelRunType.Sequence || modelRunType == ErosionModelRunType.Trade ? SnapPlusModelType.ErosionSeq : SnapPlusModelType.Erosion;
+            if (modelRunType == ErosionModelRunType.Normal)
             {   // profile - 1 inputs
                 r2Input = getR2InputParams(field);
             }
-            else if (modelRunType == ErosionModelRunType.rProfileTrade)
+            else if (modelRunType == ErosionModelRunType.Sequence)
             {
                 r2Input = getR2InputParams(field);
             }
-            else if (modelRunType == ErosionModelRunType.rProfilePTrade)
+            else if (modelRunType == ErosionModelRunType.Trade)
             {
                 r2Input = getR2InputParams(field);
             }
-            else if (modelRunType == ErosionModelRunType.rErosion1)  // Erosion-SL
+            else if (modelRunType == ErosionModelRunType.ErosionOnly)  // Erosion-SL
             {
                 getR2FarmSoilInput(field, r2Input);
                 r2Input.AnnualInputs = new List<R2AnnualInputParams>(); // there are no annual inputs for Erosion
@@ -177,9 +182,9 @@ namespace SnapPlus.Models
             // ModelRunType must already be set on inputParams before this call. It decides whether
             // the Ag soil fields and the looked-up slope are used instead of the field's own soil
             // and stored slopes.
-            inputParams.SoilName = inputParams.ModelRunType == ErosionModelRunType.rProfilePTrade ? field.SoilSeriesAg : field.SoilSeries;
-            inputParams.SoilSymbol = inputParams.ModelRunType == ErosionModelRunType.rProfilePTrade ? field.SoilSymbolAg : field.SoilSymbol;
-            inputParams.Slopes = inputParams.ModelRunType == ErosionModelRunType.rProfilePTrade ? inputParams.getR2Slopes(getSlopesPTrade(field)) : inputParams.getR2Slopes(Data.getSlopes(field.ID));
+            inputParams.SoilName = inputParams.ModelRunType == ErosionModelRunType.Trade ? field.SoilSeriesAg : field.SoilSeries;
+            inputParams.SoilSymbol = inputParams.ModelRunType == ErosionModelRunType.Trade ? field.SoilSymbolAg : field.SoilSymbol;
+            inputParams.Slopes = inputParams.ModelRunType == ErosionModelRunType.Trade ? inputParams.getR2Slopes(getSlopesPTrade(field)) : inputParams.getR2Slopes(Data.getSlopes(field.ID));
         }
 
         /// <summary>
@@ -204,7 +209,7 @@ namespace SnapPlus.Models
             // populate inputs for R2
             R2InputParams r2Input = new R2InputParams();
             r2Input.ModelRunType = this.ModelRunType;
-            r2Input.ModelType = this.ModelRunType == ErosionModelRunType.rProfileTrade || this.ModelRunType == ErosionModelRunType.rProfilePTrade ? SnapPlusModelType.ProfileR3 : SnapPlusModelType.ErosionR2;
+            r2Input.ModelType = this.ModelRunType == ErosionModelRunType.Sequence || this.ModelRunType == ErosionModelRunType.Trade ? SnapPlusModelType.ErosionSeq : SnapPlusModelType.Erosion;
             FieldPlans fieldPlan = Data.getFieldPlans(field.farmID, field.ID);
             Farms farm = Data.getFarmByID(field.farmID);
             getR2FarmSoilInput(field, r2Input);
@@ -216,7 +221,7 @@ namespace SnapPlus.Models
             int endYear = 0;
             // Trade runs begin two years before StartYear and take every later crop year, with no
             // end year. Example: StartYear 2020 takes crop years 2018 onward.
-            if (this.ModelRunType == ErosionModelRunType.rProfileTrade || this.ModelRunType == ErosionModelRunType.rProfilePTrade)
+            if (this.ModelRunType == ErosionModelRunType.Sequence || this.ModelRunType == ErosionModelRunType.Trade)
             {
                 startYear = this.StartYear - 2;
                 crops = Data.getCropYears(farm.ID, field.ID).FindAll(cy => { return this.StartYear - 2 <= cy.CropYear; });
@@ -231,7 +236,7 @@ namespace SnapPlus.Models
             }
             // Trade runs use the number of crop years actually found. Other runs use
             // RotationLength even when fewer crop years exist.
-            r2Input.SequenceLength = this.ModelRunType == ErosionModelRunType.rProfileTrade || this.ModelRunType == ErosionModelRunType.rProfilePTrade ? crops.Count : fieldPlan.RotationLength;
+            r2Input.SequenceLength = this.ModelRunType == ErosionModelRunType.Sequence || this.ModelRunType == ErosionModelRunType.Trade ? crops.Count : fieldPlan.RotationLength;
 
             // sort crops list
             crops = crops.OrderBy(c => c.CropYear).ToList();
@@ -376,12 +381,12 @@ namespace SnapPlus.Models
                 // return empty model results, model run fail and log the invalid crops
                 Model.Result = new SnapPlusModelResult<R2InputParams, R2ResultParams>();
                 Model.Result.Params = new R2ResultParams();
-                Model.Result.RunStatus = RunStatusType.RunFail;
+                Model.Result.RunStatus = RunStatusType.Failure;
                 foreach (var invalidCrop in getR2InvalidCrops(field))
                 {
                     Model.Result.RunLog += invalidCrop + " is not supported in Erosion or PI models" + "\r\n";
                 }
-                // Returns true even though the status is RunFail, so UpdateAll goes on to the next
+                // Returns true even though the status is Failure, so UpdateAll goes on to the next
                 // field. Callers must check RunStatus to tell this case apart.
                 return true;
             }
@@ -389,10 +394,9 @@ namespace SnapPlus.Models
             // Stored results are looked up by Model.Farm and Model.Field, not by the field
             // argument.
             List<ModelResultsR2> modelResults = Data.getModelResultsR2(Model.Farm.ID, Model.Field.ID);
-            // One flagged row is enough to rerun the whole field. An empty list counts as valid,
-            // so it takes the load branch and yields no annual results with
-            // ReadFromDatabaseSuccess.
-            bool modelResultsInvalid = (modelResults != null && modelResults.Exists(item => item.InvalidModel));
+            // One flagged row is enough to rerun the whole field; with no stored rows the model
+            // runs too.
+            bool modelResultsInvalid = (modelResults == null || modelResults.Count == 0 || modelResults.Exists(item => item.InvalidModel));
 
             if (!modelResultsInvalid)
             {
@@ -408,7 +412,7 @@ namespace SnapPlus.Models
                 {
                     Model.Result.Params.AnnualResults.Add(getR2AnnualResult(modelResult));
                 }
-                Model.Result.RunStatus = RunStatusType.ReadFromDatabaseSuccess;  // set model status to reading from database
+                Model.Result.RunStatus = RunStatusType.ValidModel;  // set model status to reading from database
                 foreach (R2AnnualResultParams seasonResult in Model.Result.Params.AnnualResults)
                 {
                     // When two entries share a crop year, the later one replaces the earlier.
@@ -499,10 +503,10 @@ namespace SnapPlus.Models
             try
             {
                 // The run type is decided once for the whole batch. If any non-null result is a
-                // trade or P-trade run, every result is handled as rProfileTrade; otherwise every
-                // result is handled as rProfile1. Because of this, ert only ever holds one of
+                // trade or P-trade run, every result is handled as Sequence; otherwise every
+                // result is handled as Normal. Because of this, ert only ever holds one of
                 // those two values.
-                ErosionModelRunType ert = results.Exists(item => item != null && (item.Input.ModelRunType == ErosionModelRunType.rProfileTrade || item.Input.ModelRunType == ErosionModelRunType.rProfilePTrade)) ? ErosionModelRunType.rProfileTrade : ErosionModelRunType.rProfile1;
+                ErosionModelRunType ert = results.Exists(item => item != null && (item.Input.ModelRunType == ErosionModelRunType.Sequence || item.Input.ModelRunType == ErosionModelRunType.Trade)) ? ErosionModelRunType.Sequence : ErosionModelRunType.Normal;
                 // An empty list returns true without saving anything.
                 if ((results == null) || (results.Count == 0))
                 {
@@ -528,7 +532,7 @@ namespace SnapPlus.Models
                     if (result.RunStatus < 0)
                     {
                         // invalidate model results
-                        if (ert == ErosionModelRunType.rProfile1)
+                        if (ert == ErosionModelRunType.Normal)
                         {
                             List<ModelResultsR2> modelResults = Data.getModelResultsR2(result.Input.FarmID, result.Input.FieldID).ToList<ModelResultsR2>();
                             foreach (ModelResultsR2 modelResult in modelResults)
@@ -536,7 +540,7 @@ namespace SnapPlus.Models
                                 modelResult.InvalidModel = true;
                             }
                         }
-                        else if (ert == ErosionModelRunType.rProfileTrade || ert == ErosionModelRunType.rProfilePTrade)
+                        else if (ert == ErosionModelRunType.Sequence || ert == ErosionModelRunType.Trade)
                         {
                             List<ModelResultsR2PTrade> modelResults = Data.getModelResultsR2PTrade(result.Input.FarmID, result.Input.FieldID).ToList<ModelResultsR2PTrade>();
                             modelResults.ForEach(item => item.InvalidModel = true);
@@ -544,7 +548,7 @@ namespace SnapPlus.Models
                         continue;
                     }
                     // Only RunSuccess results are written to the database.
-                    if (result.RunStatus != (int)RunStatusType.RunSuccess)
+                    if (result.RunStatus != (int)RunStatusType.Success)
                     {
                         continue;
                     }
@@ -554,17 +558,17 @@ namespace SnapPlus.Models
                         // remaining years are still written.
                         try
                         {
-                            if (ert == ErosionModelRunType.rProfile1)
+                            if (ert == ErosionModelRunType.Normal)
                             {
                                 ModelResultsR2 modelResult = getModelResultR2(seasonResult);
                                 convertToModelResultsR2(seasonResult, modelResult);
                             }
-                            else if (ert == ErosionModelRunType.rProfileTrade)
+                            else if (ert == ErosionModelRunType.Sequence)
                             {
                                 ModelResultsR2PTrade modelResult = getModelResultR2PTrade(seasonResult);
                                 convertToModelResultsR2(seasonResult, modelResult);
                             }
-                            else if (ert == ErosionModelRunType.rProfilePTrade)
+                            else if (ert == ErosionModelRunType.Trade)
                             {
                                 ModelResultsR2PTrade modelResult = getModelResultR2PTrade(seasonResult);
                                 convertToModelResultsR2(seasonResult, modelResult);
@@ -578,9 +582,9 @@ namespace SnapPlus.Models
                 }
                 // One save per table covers the whole batch. A return value of 0 or more counts as
                 // success.
-                if (ert == ErosionModelRunType.rProfile1)
+                if (ert == ErosionModelRunType.Normal)
                     ok &= UpdateData.Data.SaveToDatabase(typeof(ModelResultsR2)) >= 0;
-                else if (ert == ErosionModelRunType.rProfileTrade)
+                else if (ert == ErosionModelRunType.Sequence)
                     ok &= UpdateData.Data.SaveToDatabase(typeof(ModelResultsR2PTrade)) >= 0;
             }
             catch (Exception ex)
@@ -871,12 +875,12 @@ namespace SnapPlus.Models
             }
             FieldPlans fieldPlan = Data.getFieldPlans(field.farmID, field.ID);
             // InvalidModel is a set of bit flags. A negative value is first replaced by 31, and
-            // then bit 1 (rProfile1) or 128 (any other run type) is added. Example: -1 becomes 31,
-            // which stays 31 for rProfile1 and becomes 159 otherwise. A value of 0 becomes 1 or
+            // then bit 1 (Normal) or 128 (any other run type) is added. Example: -1 becomes 31,
+            // which stays 31 for Normal and becomes 159 otherwise. A value of 0 becomes 1 or
             // 128.
             if (fieldPlan.InvalidModel < 0)
                 fieldPlan.InvalidModel = 31;
-            fieldPlan.InvalidModel |= (ModelRunType == ErosionModelRunType.rProfile1) ? 1 : 128;
+            fieldPlan.InvalidModel |= (ModelRunType == ErosionModelRunType.Normal) ? 1 : 128;
             fieldPlan.ModelUpdateDate = "1981-01-01";
             fieldPlan.CFactor = -9999;
             fieldPlan.ConsSoilLoss = -9999;
@@ -889,7 +893,7 @@ namespace SnapPlus.Models
 
         /// <summary>
         /// Flags only R2 rows for the given year and later; P-trade rows are not touched. The field
-        /// plan changes only for rProfile1 and only when the year is inside the rotation window.
+        /// plan changes only for Normal and only when the year is inside the rotation window.
         /// Example: with a 2019 to 2022 window, 2021 sets bit 1, while 2023 leaves the plan as it
         /// was.
         /// </summary>
@@ -923,7 +927,7 @@ namespace SnapPlus.Models
                 modelResult.SummerCN = -9999;
                 modelResult.SummerSurfaceCover = -9999;
             }
-            if (ModelRunType == ErosionModelRunType.rProfile1)
+            if (ModelRunType == ErosionModelRunType.Normal)
             {
                 FieldPlans fieldPlan = Data.getFieldPlans(field.farmID, field.ID);
                 int startYear = fieldPlan.StartYear;
@@ -944,15 +948,15 @@ namespace SnapPlus.Models
 
         /// <summary>
         /// True means the model must run. That is the case when an update is forced, when there are
-        /// no stored rows (rProfile1 counts only rows inside the rotation window), when plan bit 1
-        /// is set for rProfile1, or when any counted row is flagged invalid.
+        /// no stored rows (Normal counts only rows inside the rotation window), when plan bit 1
+        /// is set for Normal, or when any counted row is flagged invalid.
         /// </summary>
         public bool IsInvalidModel(Fields field)
         {
-            if (this.ForceUpdate == ModelUpdateType.Forced)
+            if (this.ForceUpdate == ModelUpdateType.Force)
                 return true;
             bool loadR2FromDatabase = false;
-            if (ModelRunType == ErosionModelRunType.rProfile1)
+            if (ModelRunType == ErosionModelRunType.Normal)
             {
                 FieldPlans fieldPlan = Data.getFieldPlans(field.farmID, field.ID);
                 int startYear = fieldPlan.StartYear;

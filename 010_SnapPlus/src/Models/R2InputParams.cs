@@ -33,7 +33,7 @@ namespace SnapPlus.Models
         public List<R2SlopeParams> Slopes = new List<R2SlopeParams>();
         public List<R2AnnualInputParams> AnnualInputs = new List<R2AnnualInputParams>();
 
-        public Models.SnapPlusModelType ModelType = Models.SnapPlusModelType.RusleII;
+        public Models.SnapPlusModelType ModelType = Models.SnapPlusModelType.Erosion;
         public SortedDictionary<string, string> R2Attrs = new SortedDictionary<string, string>();
         public string RotStartDate = "";
         public List<string> R2Operations = new List<string>();

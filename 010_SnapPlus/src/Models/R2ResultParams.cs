@@ -94,7 +94,7 @@ namespace SnapPlus.Models
                 }
                 catch (Exception ex)
                 {
-                    SnapPlus.Logging.Syslog.Log.WriteEntry("Problem in Input: " + ex.Message, Syslog.PriorityLevel.Error);
+                    SnapPlus.Logging.Syslog.Log.WriteEntry("Problem in Input: " + ex.Message, SnapPlus.Logging.Syslog.Log.Error);
                 }
             }
 
@@ -321,7 +321,7 @@ namespace SnapPlus.Models
                     }
                     catch (Exception ex)
                     {
-                        SnapPlus.Logging.Syslog.Log.WriteEntry("Problem in Input.AnnualInputs:" + ex.Message, Syslog.PriorityLevel.Error);
+                        SnapPlus.Logging.Syslog.Log.WriteEntry("Problem in Input.AnnualInputs:" + ex.Message, SnapPlus.Logging.Syslog.Log.Error);
                     }
                 }
             }

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using SnapPlus;
-using SnapPlus.GetLookup;
-using SnapPlus.DAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.GetLookup;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Abstract;
 
 namespace SnapPlus.Models

@@ -1,7 +1,6 @@
 using SnapPlus;
-using SnapPlus.GetLookup;
-using SnapPlus.DAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.GetLookup;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Abstract;
 
 namespace SnapPlus.Models

@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using SnapPlus.DejaDAL;
+using SnapPlus.LookupDAL;
+using SnapPlus.Models;
+using Xunit;
+
+namespace SnapPlus.Tests
+{
+    /// <summary>
+    /// The erosion model through ErosionModelManager for a field of a farm database made here, with
+    /// a soil, its slope and two crop managements taken from the shipped lookup data. The RUSLE2
+    /// engine is the stand-in in stubs/R2Interface.cs.
+    /// </summary>
+    [Collection("FarmDatabase")]
+    public class ErosionModelTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "snapplus-erosion-" + Guid.NewGuid().ToString("N"));
+        private string file;
+
+        public ErosionModelTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            GetData.Data.CloseData();
+            try { Directory.Delete(dir, true); } catch { }
+        }
+
+        /// <summary>A farm with one field on a lookup soil and slope, crop years 2024 and 2025.</summary>
+        private Fields makeField(out Farms farm)
+        {
+            SoilsData_R2Soils soil = LookupDataAccess.Data.SoilsData_R2SoilsList.First(s => s.K > 0 && !string.IsNullOrWhiteSpace(s.R2String) && s.Slope > 0 && s.SlopeLength > 0 && !string.IsNullOrWhiteSpace(s.County));
+            int zone = GetLookup.Data.getR2Zone("WI", soil.County);
+            List<CropData_R2Management> mgts = LookupDataAccess.Data.CropData_R2ManagementList
+                .FindAll(m => m.Zone == zone && !string.IsNullOrWhiteSpace(m.R2String) && !m.Tillage.Equals("Any", StringComparison.OrdinalIgnoreCase))
+                .GroupBy(m => m.CropName).Select(g => g.First()).Take(2).ToList();
+            Assert.Equal(2, mgts.Count);
+
+            file = Path.Combine(dir, "Erosion Farm.snapDb");
+            Assert.True(UpdateData.Data.CreateFarm(file));
+            Assert.True(GetData.Data.InitializeData(file) >= 0);
+            farm = new Farms { Name = "Hillside Farm" };
+            Assert.True(UpdateData.Data.AddToList(farm, true));
+            var field = new Fields { Name = "Back 20", farmID = farm.ID, StateAbbr = "WI", County = soil.County, SoilSymbol = soil.MapSymbol, SoilSeries = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+
+            FieldPlans plan = GetData.Data.getFieldPlans(farm.ID, field.ID);
+            plan.RotationLength = 2;
+            CropYears first = GetData.Data.getCropYears(farm.ID, field.ID).Single(c => c.CropYear == 2024);
+            first.CropName = mgts[0].CropName;
+            first.Tillage = GetLookup.Data.getCropData_TillageName(mgts[0].Tillage);
+            first.YieldGoal = "150-170";
+            var second = new CropYears { farmID = farm.ID, fieldID = field.ID, CropYear = 2025, CropName = mgts[1].CropName, Tillage = GetLookup.Data.getCropData_TillageName(mgts[1].Tillage), YieldGoal = "4-5" };
+            Assert.True(UpdateData.Data.AddToList(second, true));
+            UpdateData.Data.SaveToDatabase();
+            return field;
+        }
+
+        [Fact]
+        public void TheErosionModelRunForAFieldSavesTheSoilLossOfEachCropYear()
+        {
+            using (var manager = new ErosionModelManager(dir, Path.Combine(dir, "moses.gdb")))
+            {
+                Fields field = makeField(out Farms farm);
+                Assert.True(manager.ModelInit(farm, field));
+
+                Assert.True(manager.Update(field));
+                R2ResultParams result = manager.Model.Result.Params;
+                Assert.Equal((int)RunStatusType.Success, result.RunStatus);
+                Assert.True(result.AveSoilLoss > 0);
+                Assert.Equal(new[] { 2024, 2025 }, manager.Results[field.ID].Keys.OrderBy(y => y));
+                Assert.True(manager.SaveModelResults(new List<R2ResultParams> { result }));
+
+                GetData.Data.CloseData();
+                Assert.True(GetData.Data.InitializeData(file) > 0);
+                List<ModelResultsR2> saved = GetData.Data.getModelResultsR2(farm.ID, field.ID).OrderBy(r => r.cropYear).ToList();
+                Assert.Equal(new[] { 2024, 2025 }, saved.Select(r => r.cropYear));
+                foreach (ModelResultsR2 row in saved)
+                {
+                    Assert.Equal(manager.Results[field.ID][row.cropYear].SoilLoss, row.SoilLoss, 6);
+                    Assert.True(row.SoilLoss > 0);
+                    Assert.True(row.SpringCN > 0 && row.SpringCN <= 100);
+                }
+            }
+        }
+
+        [Fact]
+        public void WithoutAnEngineConnectionTheRunFailsAndNoResultIsSaved()
+        {
+            using (var manager = new ErosionModelManager())
+            {
+                Fields field = makeField(out Farms farm);
+                Assert.True(manager.ModelInit(farm, field));
+
+                Assert.True(manager.Update(field));
+                R2ResultParams result = manager.Model.Result.Params;
+                Assert.Equal((int)RunStatusType.Failure, result.RunStatus);
+                Assert.Equal(-9999, result.AveSoilLoss);
+                Assert.Contains("No R2 connection", result.RunLog);
+
+                Assert.True(manager.SaveModelResults(new List<R2ResultParams> { result }));
+                Assert.Empty(GetData.Data.getModelResultsR2(farm.ID, field.ID));
+            }
+        }
+    }
+}
