@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using SnapPlus.GetData;
-
-using SnapPlus.Logging.Syslog;
+using Syslog = SnapPlus.Logging.Syslog;
 
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetLookup;
 using SnapPlus.LookupDAL;
 
 namespace SnapPlus.Models
@@ -103,6 +100,18 @@ namespace SnapPlus.Models
             nbModel = new NutBalModel();
         }
 
+        /// <summary>
+        /// The nutrient-balance inputs plus the soil samples of the year's soil test.
+        /// </summary>
+        public override PrecisionRecsInputParams getInputParams()
+        {
+            PrecisionRecsInputParams inputParams = new PrecisionRecsInputParams(nbModel.getInputParams());
+            CropYears cropYear = GetData.Data.getCropYear(Farm.ID, Field.ID, CropYear);
+            inputParams.SoilSamples = GetData.Data.getSoilSamplesList(Farm.ID, Field.ID, cropYear.soilTestID);
+
+            return inputParams;
+        }
+
         public override SnapPlusModelInput<PrecisionRecsInputParams> getInput()
         {
             return base.getInput();
@@ -144,21 +153,21 @@ namespace SnapPlus.Models
             string yieldGoalLow2 = input.Params.yieldGoalLow2;
             string yieldPotential1 = input.Params.yieldPotential1;
             string yieldPotential2 = input.Params.yieldPotential2;
-            string pkCropDemand1 = input.Params.pkCropDemand1;
-            string pkCropDemand2 = input.Params.pkCropDemand2;
+            int pkCropDemand1 = input.Params.pkCropDemand1;
+            int pkCropDemand2 = input.Params.pkCropDemand2;
             string pInterp1 = input.Params.pInterp1;
             string pInterp2 = input.Params.pInterp2;
             string kInterp1 = input.Params.kInterp1;
             string kInterp2 = input.Params.kInterp2;
-            string pTest = input.Params.soilTestP;
-            string kTest = input.Params.soilTestK;
-            string omTest = input.Params.soilTestOM;
+            double pTest = input.Params.soilTestP;
+            double kTest = input.Params.soilTestK;
+            double omTest = input.Params.soilTestOM;
             string subsoilGroup = input.Params.SubsoilGroup;
             string subsoilGroupP = input.Params.SubsoilGroupP;
 
 
             // This appears to be the same for all soil samples, so do it here for now.
-            bool legCredit = input.Params.LegumeCreditDensity == "None" && input.Params.LegumeCreditRegrowth == "None" ? false : true;
+            bool legCredit = input.Params.LegumeCreditDensity == 0 && input.Params.LegumeCreditRegrowth == 0 ? false : true;
 
             Result.Params.PlanManureCreditN = input.Params.PlanManureCreditN;
             Result.Params.PlanManureCreditP2O5 = input.Params.PlanManureCreditP2O5;
@@ -308,11 +317,11 @@ namespace SnapPlus.Models
 
             // The crop 1 row is always added, even when crop 2 is skipped.
             results.Add(new PrecisionRecsSoilTestResult(s.Name, soilTest.TestDate, 0d, 0d, Input.Params.a2809Crop1, Input.Params.yieldGoalLow1, Input.Params.pkCropDemand1,
-                new AbstractSnapPlus.NPKValues(recN, recP2O5, recK2O), s.RecNI65));
+                new AbstractSnapPlus.NPKValues(recN, recP2O5, recK2O, 0d), s.RecNI65));
             if (Input.Params.a2809Crop2 != "None")
             {
                 results.Add(new PrecisionRecsSoilTestResult(s.Name, soilTest.TestDate, 0d, 0d, Input.Params.a2809Crop2, Input.Params.yieldGoalLow2, Input.Params.pkCropDemand2,
-                    new AbstractSnapPlus.NPKValues(rec2N, rec2P2O5, rec2K2O), s.RecNI65));
+                    new AbstractSnapPlus.NPKValues(rec2N, rec2P2O5, rec2K2O, 0d), s.RecNI65));
             }
 
             return results;

@@ -1,7 +1,5 @@
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
 
 
 namespace SnapPlus.Models
@@ -22,6 +20,19 @@ namespace SnapPlus.Models
         {
             PIModelTool = new PIModel();            
         }  // end constructor
+
+
+        /// <summary>
+        /// The trade inputs are the PI inputs of the same farm, field and year.
+        /// </summary>
+        public override PTradeInputParams getInputParams()
+        {
+            PIModelTool.Farm = Farm;
+            PIModelTool.Field = Field;
+            PIModelTool.CropYear = CropYear;
+
+            return new PTradeInputParams(PIModelTool.getInputParams());
+        }
 
     }  // end class
 

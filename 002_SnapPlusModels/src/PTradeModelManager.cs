@@ -4,12 +4,13 @@ using System.Linq;
 using System.Reflection;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 
 namespace SnapPlus.Models
 {
+    using static SnapPlus.GetData;
+
     /// <summary>
     /// Wraps a PI model manager and turns its per-acre TotalPI into a whole-field PTP figure.
     /// Results are keyed by field ID and then by crop year.
@@ -513,7 +514,7 @@ namespace SnapPlus.Models
             {
                 try
                 {
-                    ModelInit( Model.Farm, field );
+                    ModelInit( Model.Farm, field, this.PTradeStartYear );
                     success &= Update();
                 }
                 catch( PTradeModelInputException e )
@@ -528,6 +529,42 @@ namespace SnapPlus.Models
                     Results[field.ID] = res;
                     Log.WriteEntry("Problem in PI Model Init: " + e.Message, Log.Error);
                     // keep going, no break
+                    success = false;
+                }
+            }
+
+            return success;
+
+        }  // end function
+
+
+
+        public override bool UpdateAll(Farms farm, List<Fields> fields)
+        {
+            bool success = true;
+            Model.Farm = farm;
+
+            this.Model.PIModelTool.Farm = farm;
+
+            Results.Clear();
+            foreach (Fields field in fields)
+            {
+                try
+                {
+                    ModelInit( Model.Farm, field, this.PTradeStartYear );
+                    success &= Update();
+                }
+                catch( PTradeModelInputException e )
+                {
+                    Dictionary<int, SnapPlusModelResult<PTradeInputParams, PTradeResultParams>> res =
+                        new Dictionary<int, SnapPlusModelResult<PTradeInputParams, PTradeResultParams>>();
+                    res[0] = new SnapPlusModelResult<PTradeInputParams, PTradeResultParams>();
+                    res[0].RunStatus = RunStatusType.Error;
+                    res[0].RunLog = e.Message;
+
+                    res[0].Input = Model.Input;
+                    Results[field.ID] = res;
+                    Log.WriteEntry("Problem in PI Model Init: " + e.Message, Log.Error);
                     success = false;
                 }
             }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Xml;
 using SnapPlus.Abstract;
-using SnapPlus.DAL;
-using SnapPlus.Syslog;
 
 namespace SnapPlus.Models
 {

@@ -1,9 +1,8 @@
+using SnapPlus.LookupDAL;
 namespace SnapPlus.Models {
     using System;
     using System.Collections.Generic;
-    using GetLookup;
-    using SnapPlus.LookupDAL;
-    using Syslog = SnapPlus.Logging.Syslog.Log;
+    using static GetLookup;
     using ManureAppParamsRec = AbstractSnapPlusModel.ManureAppParamsRec;
     using AcuteLossP = AbstractSnapPlusModel.AcuteLossP;
     using SeasonP = AbstractSnapPlusModel.SeasonP;
@@ -14,6 +13,8 @@ namespace SnapPlus.Models {
     public class PIModel : SnapPlusModel<PIInputParams, PIResultParams>
     {
         #region Member Variables
+
+        private static SnapPlus.Logging.Syslog Syslog { get { return SnapPlus.Logging.Syslog.Log; } }
 
         private const string className = "WI_PIModel: ";
         private const string xmldocNULL = "- xmldoc is NULL";
@@ -1695,7 +1696,7 @@ namespace SnapPlus.Models {
 
                 Result.Params.TotalPI = Result.Params.ParticulatePI + Result.Params.SolublePI;
 
-                Result.RunStatus = RunStatusType.SUCCESS;
+                Result.RunStatus = RunStatusType.Success;
                 retVal = true;
 
                 //if the BrayP1 had potentially important error messages, show those too.
@@ -1722,6 +1723,24 @@ namespace SnapPlus.Models {
         /// Adjusts soil-test P for nutrients added and crop removal. Starting values outside 0 to
         /// 5000 are rejected.
         /// </summary>
+        /// <summary>
+        /// The farm, field and year part of the inputs. PIModelManager.getInputParams adds the
+        /// rotation, Bray P1 and stored erosion values, which need the manager's run state.
+        /// </summary>
+        public override PIInputParams getInputParams()
+        {
+            PIInputParams inputParams = new PIInputParams();
+            inputParams.FarmID = Farm.ID;
+            inputParams.FarmName = Farm.Name;
+            inputParams.FieldID = Field.ID;
+            inputParams.FieldName = Field.Name;
+            inputParams.County = Field.County;
+            inputParams.State = Field.StateAbbr;
+            inputParams.PlanYear = CropYear;
+
+            return inputParams;
+        }
+
         public PIBrayResultParams calcAdjBrayP1(PIBrayInputParams input)
         {
             PIBrayResultParams retPIBray = new PIBrayResultParams();
@@ -1796,7 +1815,7 @@ namespace SnapPlus.Models {
 
             retPIBray.AdjPlowBrayP1 = Math.Max(retPIBray.AdjPlowBrayP1, 0);
 
-            retPIBray.RunStatus = RunStatusType.SUCCESS;
+            retPIBray.RunStatus = RunStatusType.Success;
 
             return retPIBray;
         }

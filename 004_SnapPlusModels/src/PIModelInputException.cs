@@ -1,5 +1,4 @@
 using System;
-using Syslog;
 using SnapPlus.Utility;
 using SnapPlus.Abstract;
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlus.Models
 {

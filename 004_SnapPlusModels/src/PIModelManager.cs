@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SnapPlus.Abstract;
-using SnapPlus.GetData;
-using SnapPlus.GetLookup;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.UpdateData;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.DejaDAL;
 
 namespace SnapPlus.Models

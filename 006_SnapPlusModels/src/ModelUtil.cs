@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using System.Linq;
 using SnapPlus.Utility;
 using System.Collections.Generic;
@@ -99,7 +99,7 @@ namespace SnapPlus.Models
             try
             {
                 string lastField = "Unknown";
-                SnapPlusModelType lastModelType = SnapPlusModelType.Unknown;
+                SnapPlusModelType lastModelType = SnapPlusModelType.None;
 
                 foreach (ModelsResult results in Results)
                 {
@@ -127,7 +127,7 @@ namespace SnapPlus.Models
                     {
                         // The comparison relies on the order of RunStatusType: every status at or
                         // below MissingMandatoryParameterWarning counts as an input problem.
-                        List<RunLogEntry> runtimeLogEntries = results.NutBalResults.FindAll(item => item.RunStatus <= RunStatusType.MissingMandatoryParameterWarning).Select(r => r.LogEntry).ToList();
+                        List<RunLogEntry> runtimeLogEntries = results.NutBalResults.FindAll(item => item.RunStatus <= RunStatusType.Failure).Select(r => r.LogEntry).ToList();
                         RuntimeProblemLogEntries = runtimeLogEntries.ToList();
                     }
 
@@ -136,9 +136,9 @@ namespace SnapPlus.Models
 
                     // Compares the status as an int, so the same ordering rule applies to erosion.
                     // Only erosion updates lastModelType.
-                    if (results.ErosionResult != null && (int)results.ErosionResult.RunStatus <= (int)RunStatusType.MissingMandatoryParameterWarning)
+                    if (results.ErosionResult != null && (int)results.ErosionResult.RunStatus <= (int)RunStatusType.Failure)
                     {
-                        lastModelType = SnapPlusModelType.R2;
+                        lastModelType = SnapPlusModelType.Erosion;
                   
                         if (results.ErosionResult.LogEntry != null)
                             InputProblemLogEntries.Add(results.ErosionResult.LogEntry);
@@ -150,7 +150,7 @@ namespace SnapPlus.Models
                             int firstYear = 1950;
                             try { firstYear = Convert.ToDateTime(results.ErosionResult.Input.RotStartDate).Year; }
                             catch { }
-                            RunLogEntry entry = new RunLogEntry(results.FieldID, results.FieldName, firstYear, results.ErosionResult.RunStatus, SnapPlusModelType.R2, "Problem running RUSLE2");
+                            RunLogEntry entry = new RunLogEntry(results.FieldID, results.FieldName, firstYear, results.ErosionResult.RunStatus, SnapPlusModelType.Erosion, "Problem running RUSLE2");
                             InputProblemLogEntries.Add(entry);
                         }
                     } 
@@ -210,7 +210,7 @@ namespace SnapPlus.Models
         {
             this.ClearInvalidModels(fields);
 
-            SnapPlusModelType modelType = SnapPlusModelType.Nothing;
+            SnapPlusModelType modelType = SnapPlusModelType.All;
 
             // Nothing appears to select all models. NutBal is used when compliance should be left
             // out.
@@ -228,7 +228,7 @@ namespace SnapPlus.Models
         public void RunAllModels(Farms farm, Fields field, bool distributedRun)
         {
             List<Fields> fs = new List<Fields>() { field };
-            processModels(SnapPlusModelType.Nothing, farm, fs, distributedRun);
+            processModels(SnapPlusModelType.All, farm, fs, distributedRun);
         }
 
         /// <summary>
@@ -247,7 +247,7 @@ namespace SnapPlus.Models
                 // Unless everything is forced, only active fields whose plan has some stale bit
                 // are rerun. The FieldPlans table is refreshed first so the filter reads current
                 // flags.
-                if (ForceUpdate != ModelUpdateType.All)
+                if (ForceUpdate != ModelUpdateType.Force)
                 {
                     DataAccess.Data.Refresh(typeof(FieldPlans));
                     List<FieldPlans> invalidModelFieldPlans = GetData.Data.getFieldPlans().FindAll(f => f.InvalidModel > 0);
@@ -282,7 +282,7 @@ namespace SnapPlus.Models
                             RunStatusType status = results.NutBalResults[i].RunStatus;
                             // Both Success and SuccessMissingOptionalParameterWarning count as
                             // success. Any other status on any entry keeps the bit set.
-                            if (status != RunStatusType.Success && status != RunStatusType.SuccessMissingOptionalParameterWarning)
+                            if (status != RunStatusType.Success && status != RunStatusType.Warning)
                             {
                                 updateFieldPlan = false;
                                 break;
@@ -304,7 +304,7 @@ namespace SnapPlus.Models
                         for (int i = 0; i < results.ComplianceResults.Count; i++)
                         {
                             RunStatusType status = results.ComplianceResults[i].RunStatus;
-                            if (status != RunStatusType.Success && status != RunStatusType.SuccessMissingOptionalParameterWarning)
+                            if (status != RunStatusType.Success && status != RunStatusType.Warning)
                             {
                                 updateFieldPlan = false;
                                 break;
@@ -324,7 +324,7 @@ namespace SnapPlus.Models
                         for (int i = 0; i < results.LimeRecResults.Count; i++)
                         {
                             RunStatusType status = results.LimeRecResults[i].RunStatus;
-                            if (status != RunStatusType.Success && status != RunStatusType.SuccessMissingOptionalParameterWarning)
+                            if (status != RunStatusType.Success && status != RunStatusType.Warning)
                             {
                                 updateFieldPlan = false;
                                 break;
@@ -350,7 +350,7 @@ namespace SnapPlus.Models
                                 continue;
 
                             RunStatusType status = results.PIResults[i].RunStatus;
-                            if (status != RunStatusType.Success && status != RunStatusType.SuccessMissingOptionalParameterWarning)
+                            if (status != RunStatusType.Success && status != RunStatusType.Warning)
                             {
                                 updateFieldPlan = false;
                                 break;
@@ -585,7 +585,7 @@ namespace SnapPlus.Models
 
                     // The erosion and PI bits are left out on purpose, so a field with only those
                     // bits stale is not picked.
-                    if (ForceUpdate == ModelUpdateType.All || (fp.InvalidModel & LimeRecMaskBit) > 0 || (fp.InvalidModel & NutBalMaskBit) > 0 || (fp.InvalidModel & ComplianceMaskBit) > 0)
+                    if (ForceUpdate == ModelUpdateType.Force || (fp.InvalidModel & LimeRecMaskBit) > 0 || (fp.InvalidModel & NutBalMaskBit) > 0 || (fp.InvalidModel & ComplianceMaskBit) > 0)
                         inputFields.Add(field);
                 }
 
@@ -630,23 +630,23 @@ namespace SnapPlus.Models
         public void RunErosionModel(Farms farm)
         {
             List<Fields> fields = GetData.Data.getFields(farm.ID, true).ToList();
-            processErosionModel(farm, fields, SnapPlusModelType.R2, DistributedRun);
+            processErosionModel(farm, fields, SnapPlusModelType.Erosion, DistributedRun);
         }
 
         public void RunErosionModel(Farms farm, List<Fields> fields)
         {
-            processErosionModel(farm, fields, SnapPlusModelType.R2, DistributedRun);
+            processErosionModel(farm, fields, SnapPlusModelType.Erosion, DistributedRun);
         }
 
         public void RunErosionSeqModel(Farms farm)
         {
             List<Fields> fields = GetData.Data.getFields(farm.ID, true).ToList();
-            processErosionModel(farm, fields, SnapPlusModelType.R2PTrade, DistributedRun);
+            processErosionModel(farm, fields, SnapPlusModelType.ErosionSeq, DistributedRun);
         }
 
         public void RunErosionSeqModel(Farms farm, List<Fields> fields)
         {
-            processErosionModel(farm, fields, SnapPlusModelType.R2PTrade, DistributedRun);
+            processErosionModel(farm, fields, SnapPlusModelType.ErosionSeq, DistributedRun);
         }
 
         /// <summary>
@@ -673,7 +673,7 @@ namespace SnapPlus.Models
 
             // Each erosion variant writes to its own table, so only the matching table is
             // refreshed.
-            if (modelType == SnapPlusModelType.R2PTrade)
+            if (modelType == SnapPlusModelType.ErosionSeq)
                 UpdateData.Data.RefreshTable(typeof(ModelResultsR2PTrade));
             else
                 UpdateData.Data.RefreshTable(typeof(ModelResultsR2));
@@ -698,9 +698,9 @@ namespace SnapPlus.Models
             ProcessModels processModels;
 
             if (field == null)
-                processModels = new ProcessModels(SnapPlusModelType.NMRaw, farm, this.StartYear, this.EndYear, this.PlanYear, this.ForceUpdate);
+                processModels = new ProcessModels(SnapPlusModelType.NutBal, farm, this.StartYear, this.EndYear, this.PlanYear, this.ForceUpdate);
             else
-                processModels = new ProcessModels(SnapPlusModelType.NMRaw, farm, field, this.StartYear, this.EndYear, this.PlanYear, false, this.ForceUpdate, this.SoilLossOnlyMode);
+                processModels = new ProcessModels(SnapPlusModelType.NutBal, farm, field, this.StartYear, this.EndYear, this.PlanYear, false, this.ForceUpdate, this.SoilLossOnlyMode);
 
             this.showDialog(processModels);
 
@@ -725,9 +725,9 @@ namespace SnapPlus.Models
             ProcessModels processModels;
 
             if (field == null)
-                processModels = new ProcessModels(SnapPlusModelType.ComplianceRaw, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.None);
+                processModels = new ProcessModels(SnapPlusModelType.Compliance, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.Invalid);
             else
-                processModels = new ProcessModels(SnapPlusModelType.ComplianceRaw, farm, field, this.StartYear, this.EndYear, this.PlanYear, false, this.ForceUpdate, this.SoilLossOnlyMode);
+                processModels = new ProcessModels(SnapPlusModelType.Compliance, farm, field, this.StartYear, this.EndYear, this.PlanYear, false, this.ForceUpdate, this.SoilLossOnlyMode);
 
             this.showDialog(processModels);
             this.Results = processModels.Results.FindAll(r => r != null);
@@ -742,7 +742,7 @@ namespace SnapPlus.Models
 
         public void RunPIModel(Farms farm)
         {
-            ProcessModels processModels = new ProcessModels(SnapPlusModelType.PIRaw, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.None);
+            ProcessModels processModels = new ProcessModels(SnapPlusModelType.PI, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.Invalid);
             this.showDialog(processModels);
             Results = processModels.Results.FindAll(r => r != null);
         }
@@ -752,9 +752,9 @@ namespace SnapPlus.Models
             ProcessModels processModels;
 
             if (field == null)
-                processModels = new ProcessModels(SnapPlusModelType.PIRaw, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.None);
+                processModels = new ProcessModels(SnapPlusModelType.PI, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.Invalid);
             else
-                processModels = new ProcessModels(SnapPlusModelType.PIRaw, farm, field, this.StartYear, this.EndYear, this.PlanYear, false, this.ForceUpdate, this.SoilLossOnlyMode);
+                processModels = new ProcessModels(SnapPlusModelType.PI, farm, field, this.StartYear, this.EndYear, this.PlanYear, false, this.ForceUpdate, this.SoilLossOnlyMode);
 
             this.showDialog(processModels);
             Results = processModels.Results.FindAll(r => r != null);
@@ -766,7 +766,7 @@ namespace SnapPlus.Models
 
         public void RunLimeRecModel(Farms farm)
         {
-            ProcessModels processModels = new ProcessModels(SnapPlusModelType.LimeRec, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.None);
+            ProcessModels processModels = new ProcessModels(SnapPlusModelType.LimeRec, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.Invalid);
             this.showDialog(processModels);
             Results = processModels.Results.FindAll(r => r != null);
         }
@@ -776,7 +776,7 @@ namespace SnapPlus.Models
             ProcessModels processModels;
 
             if (field == null)
-                processModels = new ProcessModels(SnapPlusModelType.LimeRec, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.None);
+                processModels = new ProcessModels(SnapPlusModelType.LimeRec, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.Invalid);
             else
                 processModels = new ProcessModels(SnapPlusModelType.LimeRec, farm, field, this.StartYear, this.EndYear, this.PlanYear, false, this.ForceUpdate, this.SoilLossOnlyMode);
 
@@ -811,7 +811,7 @@ namespace SnapPlus.Models
         {
             this.StartYear = startYear;
 
-            processModels(SnapPlusModelType.PrcsnRecsRaw, farm, fields, distributedRun);
+            processModels(SnapPlusModelType.Precision, farm, fields, distributedRun);
         }
 
         public void RunPrecisionRecsModel(Farms farm, int startYear, bool allYields)
@@ -820,7 +820,7 @@ namespace SnapPlus.Models
 
             // Forces a full update. The start year is passed where the other constructors take
             // PlanYear, and the field list loaded above is not used.
-            ProcessModels processModels = new ProcessModels(SnapPlusModelType.PrcsnRecsRaw, "Precision Recs", farm, this.StartYear, this.EndYear, startYear, false, ModelUpdateType.All, false, allYields);
+            ProcessModels processModels = new ProcessModels(SnapPlusModelType.Precision, "Precision Recs", farm, this.StartYear, this.EndYear, startYear, false, ModelUpdateType.Force, false, allYields);
             this.showDialog(processModels);
             Results = processModels.Results.FindAll(r => r != null);
         }
@@ -830,9 +830,9 @@ namespace SnapPlus.Models
             ProcessModels processModels;
 
             if (field == null)
-                processModels = new ProcessModels(SnapPlusModelType.PrcsnRecsRaw, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.None);
+                processModels = new ProcessModels(SnapPlusModelType.Precision, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.Invalid);
             else
-                processModels = new ProcessModels(SnapPlusModelType.PrcsnRecsRaw, farm, field, this.StartYear, this.EndYear, this.PlanYear, false, this.ForceUpdate, this.SoilLossOnlyMode);
+                processModels = new ProcessModels(SnapPlusModelType.Precision, farm, field, this.StartYear, this.EndYear, this.PlanYear, false, this.ForceUpdate, this.SoilLossOnlyMode);
 
             this.showDialog(processModels);
             Results = processModels.Results.FindAll(r => r != null);
@@ -860,12 +860,12 @@ namespace SnapPlus.Models
         {
             this.StartYear = startYear;
 
-            processModels(SnapPlusModelType.PTradeRaw, farm, fields, distributedRun);
+            processModels(SnapPlusModelType.PTrade, farm, fields, distributedRun);
         }
 
         public void RunPTradeModel(Farms farm)
         {
-            ProcessModels processModels = new ProcessModels(SnapPlusModelType.PTrade, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.None);
+            ProcessModels processModels = new ProcessModels(SnapPlusModelType.PTrade, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.Invalid);
             this.showDialog(processModels);
             Results = processModels.Results.FindAll(r => r != null);
         }
@@ -875,7 +875,7 @@ namespace SnapPlus.Models
             ProcessModels processModels;
 
             if (field == null)
-                processModels = new ProcessModels(SnapPlusModelType.PTrade, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.None);
+                processModels = new ProcessModels(SnapPlusModelType.PTrade, farm, this.StartYear, this.EndYear, this.PlanYear, ModelUpdateType.Invalid);
             else
                 processModels = new ProcessModels(SnapPlusModelType.PTrade, farm, field, this.StartYear, this.EndYear, this.PlanYear, false, this.ForceUpdate, this.SoilLossOnlyMode);
 

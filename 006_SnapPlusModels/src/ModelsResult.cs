@@ -1,4 +1,3 @@
-using RunErosionModel.ResultsFormat;
 using System.Collections.Generic;
 using System;
 

@@ -9,16 +9,9 @@ using System.Threading.Tasks;
 
 using SnapPlus.Utility;
 using SnapPlus.UI;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.DAL;
+using static SnapPlus.GetData;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.DejaDAL;
-using SnapPlus.Models.PI;
-using SnapPlus.Models.NutBal;
-using SnapPlus.Models.Compliance;
-using SnapPlus.Models.LimeRec;
-using SnapPlus.Models.Erosion;
-using SnapPlus.Models.PTrade;
 
 namespace SnapPlus.Models
 {
@@ -481,7 +474,7 @@ namespace SnapPlus.Models
             // SkipCompliance runs as All with only the compliance step left out. The type is
             // rewritten in p, which is WorkerParams, so ModelType reads All afterwards.
             // RunAllModels_DoWork reads the flag.
-            SkipComplianceModel = (p.ModelType == SnapPlusModelType.SkipCompliance);
+            SkipComplianceModel = (p.ModelType == SnapPlusModelType.AllButCompliance);
             if (SkipComplianceModel)
                 p.ModelType = SnapPlusModelType.All;
             // Erosion and ErosionSeq share one handler, which picks the sequence run from
@@ -502,7 +495,7 @@ namespace SnapPlus.Models
                 RunLimeRecModel_DoWork(sender, e);
             else if (p.ModelType == SnapPlusModelType.Compliance)
                 RunComplianceModel_DoWork(sender, e);
-            else if (p.ModelType == SnapPlusModelType.PTradeCredit)
+            else if (p.ModelType == SnapPlusModelType.PTradeModel)
                 RunPTradeModel_DoWork(sender, e);
             else if (p.ModelType == SnapPlusModelType.PTrade)
                 RunPTrade_DoWork(sender, e);
@@ -550,7 +543,7 @@ namespace SnapPlus.Models
                 this.Name = "";
 
                 // WorkerParams is the same object as p.
-                if (!WorkerParams.ForceUpdate.Equals(ModelUpdateType.None))
+                if (!WorkerParams.ForceUpdate.Equals(ModelUpdateType.Invalid))
                 {
                     runModels.updateProgress("Invalidating models", -1, "Working ...", 5);
 
@@ -1330,7 +1323,7 @@ namespace SnapPlus.Models
                         for (int i = 0; i < res.NutBalResults.Count; ++i)
                         {
                             RunStatusType status = res.NutBalResults[i].RunStatus;
-                            if (status != RunStatusType.Success && status != RunStatusType.Good)
+                            if (status != RunStatusType.Success && status != RunStatusType.Success)
                             {
                                 validResults = false;
                                 break;
@@ -1349,7 +1342,7 @@ namespace SnapPlus.Models
                         for (int i = 0; i < res.ComplianceResults.Count; ++i)
                         {
                             RunStatusType status = res.ComplianceResults[i].RunStatus;
-                            if (status != RunStatusType.Success && status != RunStatusType.Good)
+                            if (status != RunStatusType.Success && status != RunStatusType.Success)
                             {
                                 validResults = false;
                                 break;
@@ -1368,7 +1361,7 @@ namespace SnapPlus.Models
                         for (int i = 0; i < res.LimeRecResults.Count; ++i)
                         {
                             RunStatusType status = res.LimeRecResults[i].RunStatus;
-                            if (status != RunStatusType.Success && status != RunStatusType.Good)
+                            if (status != RunStatusType.Success && status != RunStatusType.Success)
                             {
                                 validResults = false;
                                 break;
@@ -1391,7 +1384,7 @@ namespace SnapPlus.Models
                             if (res.PIResults[i].Input.Year >= startyear && res.PIResults[i].Input.Year <= endyear)
                             {
                                 RunStatusType status = res.PIResults[i].RunStatus;
-                                if (status != RunStatusType.Success && status != RunStatusType.Good)
+                                if (status != RunStatusType.Success && status != RunStatusType.Success)
                                 {
                                     validResults = false;
                                     break;

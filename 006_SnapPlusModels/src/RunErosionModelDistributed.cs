@@ -8,7 +8,9 @@ namespace SnapPlus.Models
     using System.Runtime.Serialization.Formatters.Binary;
     using System.Text.RegularExpressions;
     using System.Threading;
-    using SnapPlus.Logging.Syslog;
+    using static SnapPlus.Logging.Syslog;
+    using R2_Rusle_Lib;
+    using CommandLine.Utility;
     using SnapPlus.Utility;
 
     /// <summary>

@@ -10,16 +10,8 @@ namespace SnapPlus.Models
     /// Runs the farm's planning models stage by stage and gathers one ModelsResult per field in
     /// Results, whose status and log are merged across the stages.
     /// </summary>
-    public class RunModels : AbstractSnapPlusModel
+    public partial class RunModels : AbstractSnapPlusModel
     {
-        public Farms Farm { get; set; }
-
-        public ProcessModels processModel = null;
-
-        public List<ModelsResult> Results;
-
-
-
         /// <summary>
         /// Stages run in a fixed order: erosion, lime, nutrient balance, phosphorus index, then
         /// compliance. Later stages pick their field sets from the erosion outcome, so erosion has
@@ -103,19 +95,19 @@ namespace SnapPlus.Models
                     // codes, Math.Min keeps the lower of that status and the one already stored.
                     modelResults.ErosionResult = theResult;
                     if (theResult == null)
-                        modelResults.RunStatus = RunStatusType.Error;
+                        modelResults.RunStatus = RunStatusType.Failure;
                     else if (theResult.RunStatus == -2)
-                        modelResults.RunStatus = RunStatusType.InputFieldWarning;
+                        modelResults.RunStatus = RunStatusType.InputFailure;
                     else if (theResult.RunStatus < 0)
-                        modelResults.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.Error, (int)modelResults.RunStatus);
+                        modelResults.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.Failure, (int)modelResults.RunStatus);
                     else if(theResult.RunStatus == 0) //this shouldn't happen.. could have to do with 'UpdatingAll' flag
-                        modelResults.RunStatus = RunStatusType.Blank;
+                        modelResults.RunStatus = RunStatusType.InProgress;
                     else if (theResult.RunStatus == 1)
                         modelResults.RunStatus = RunStatusType.Success;
                     else if (theResult.RunStatus == 2)
                         modelResults.RunStatus = RunStatusType.Warning;
                     else
-                        modelResults.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.Blank, (int)modelResults.RunStatus);
+                        modelResults.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.InProgress, (int)modelResults.RunStatus);
 
                     if (theResult == null)
                         modelResults.RunLog += "Problem running RUSLE2 returns NULL\r\n";
@@ -269,7 +261,7 @@ namespace SnapPlus.Models
             Dictionary<Guid, Dictionary<int, SnapPlusModelResult<NutBalInputParams, NutBalResultParams>>> nutBalResultNeverRun = new Dictionary<Guid, Dictionary<int, SnapPlusModelResult<NutBalInputParams, NutBalResultParams>>>();
             if (successFields != null && successFields.Count > 0) {
                 // Fields whose erosion succeeded run with UpdateFromDataEntry.
-                nutBalResultSuccess = DoNutBalModel(farm, successFields, ModelUpdateType.UpdateFromDataEntry);
+                nutBalResultSuccess = DoNutBalModel(farm, successFields, ModelUpdateType.Invalid);
             }
 
             // Entries from the erosion-success run are added first, so when both runs return the
@@ -347,7 +339,7 @@ namespace SnapPlus.Models
             // fields as successFields.
             List<Fields> fieldsWoErrors = successFields.Except(erosionErrorFields).ToList();
             if (fieldsWoErrors != null && fieldsWoErrors.Count > 0) {
-                piResultSuccess = DoPIModel(farm, fieldsWoErrors, ModelUpdateType.UpdateFromDataEntry);
+                piResultSuccess = DoPIModel(farm, fieldsWoErrors, ModelUpdateType.Invalid);
             }
             foreach (Guid fieldKey in piResultSuccess.Keys) {
                 if (!piResultNeverRun.ContainsKey(fieldKey))
@@ -407,7 +399,7 @@ namespace SnapPlus.Models
             updateProgress("Update compliance checks", -1, "Working...", 80);
             Dictionary<Guid, Dictionary<int, SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams>>> complianceResultSuccess = new Dictionary<Guid, Dictionary<int, SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams>>>();
             if (successFields != null && successFields.Count > 0) {
-                complianceResultSuccess = DoComplianceModel(farm, successFields, ModelUpdateType.UpdateFromDataEntry);
+                complianceResultSuccess = DoComplianceModel(farm, successFields, ModelUpdateType.Invalid);
             }
             Dictionary<Guid, Dictionary<int, SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams>>> complianceResultReferenceLast = new Dictionary<Guid, Dictionary<int, SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams>>>();
             // As in the nutrient stage, the default-mode run takes all active fields, and only the
@@ -535,17 +527,17 @@ namespace SnapPlus.Models
                 // Uses the same status mapping as the full run, but has no separate branch for a
                 // null result.
                 if (theResult.RunStatus == -2)
-                    modelResults.RunStatus = RunStatusType.InputFieldWarning;
+                    modelResults.RunStatus = RunStatusType.InputFailure;
                 else if (theResult.RunStatus < 0)
-                    modelResults.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.Error, (int)modelResults.RunStatus);
+                    modelResults.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.Failure, (int)modelResults.RunStatus);
                 else if (theResult.RunStatus == 0) //this shouldn't happen.. could have to do with 'UpdatingAll' flag
-                    modelResults.RunStatus = RunStatusType.Blank;
+                    modelResults.RunStatus = RunStatusType.InProgress;
                 else if (theResult.RunStatus == 1)
                     modelResults.RunStatus = RunStatusType.Success;
                 else if (theResult.RunStatus == 2)
                     modelResults.RunStatus = RunStatusType.Warning;
                 else
-                    modelResults.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.Blank, (int)modelResults.RunStatus);
+                    modelResults.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.InProgress, (int)modelResults.RunStatus);
 
                 if (theResult.RunStatus < 0)
                     modelResults.RunLog += "Problem running RUSLE2 \r\n";

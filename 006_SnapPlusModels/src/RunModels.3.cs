@@ -3,7 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 using DaLib = SnapPlus.DejaDAL;
 using SnapPlus.DejaDAL;
 using SnapPlus.Logging;
@@ -103,7 +103,7 @@ namespace SnapPlus.Models
 				}
 				else if (erosionResult.RunStatus == 0)
 				{
-					result1.RunStatus = RunStatusType.UndefError;
+					result1.RunStatus = RunStatusType.Failure;
 				}
 				else if (erosionResult.RunStatus == 1)
 				{
@@ -111,7 +111,7 @@ namespace SnapPlus.Models
 				}
 				else if (erosionResult.RunStatus == 2)
 				{
-					result1.RunStatus = RunStatusType.OnlyWarnings;
+					result1.RunStatus = RunStatusType.Warning;
 				}
 				else
 				{

@@ -5,24 +5,13 @@ using System.Diagnostics;
 
 using System.Windows.Forms;
 using SnapPlus.DejaDAL;
-using SnapPlus.ErosionModel;
-using SnapPlus.PIModel;
-using SnapPlus.NutBalModel;
-using SnapPlus.LimeRecModel;
-using SnapPlus.ComplianceModel;
-using SnapPlus.UpdateData;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.OOP;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.CheckData;
-using SnapPlus.PrecisionRecsModel;
-using SnapPlus.PTradeModel;
 
 using System.Runtime.InteropServices;
 using SnapPlus.Models;
-using static SnapPlus.Logging.Syslog.Log;
 using static SnapPlus.CheckData.Data;
-using static SnapPlus.GetData.Data;
+using static SnapPlus.GetData;
 
 namespace SnapPlus.Models
 {
@@ -42,7 +31,7 @@ namespace SnapPlus.Models
             // Setting the PTrade run type makes saveResultsErosion skip the FieldPlans update, so
             // this run saves the erosion results but leaves the plan's soil-loss columns
             // unchanged.
-            ErosionRunType = ErosionModelRunType.PTrade;
+            ErosionRunType = ErosionModelRunType.Trade;
 
             Farm = farm;
 
@@ -70,7 +59,7 @@ namespace SnapPlus.Models
 
             updateProgress("Update soil erosion for trading", -1, "Working ...", 10);
 
-            foreach (var theResult in DoErosionModel(farm, validFields, ErosionModelRunType.PTrade))
+            foreach (var theResult in DoErosionModel(farm, validFields, ErosionModelRunType.Trade))
             {
                 var r2Result = theResult;
 
@@ -78,7 +67,7 @@ namespace SnapPlus.Models
                 // is run again for that one field alone. That single-field result takes the place
                 // of the batch result for everything below.
                 if (theResult.RunStatus == -100) // sql command cut off
-                    r2Result = DoErosionModel(farm, getFieldByID(farm.ID, theResult.Input.FieldID), ErosionModelRunType.PTrade);
+                    r2Result = DoErosionModel(farm, getFieldByID(farm.ID, theResult.Input.FieldID), ErosionModelRunType.Trade);
 
                 ModelsResult modelsResult = new ModelsResult(farm.ID, r2Result.Input.FieldID);
 
@@ -113,17 +102,17 @@ namespace SnapPlus.Models
 
                 //RUSLE2 is not in this run.  -1 means RS or RP set to -1 turning off most R2 runs
                 if (r2Result.RunStatus == -2)
-                    modelsResult.RunStatus = RunStatusType.NotRun_USLE;
+                    modelsResult.RunStatus = RunStatusType.InputFailure;
 
                 else if (r2Result.RunStatus < 0)
                     modelsResult.RunStatus = (RunStatusType)Math.Min(-1, (int)(modelsResult.RunStatus));
 
-                else if (r2Result.RunStatus == (int)ErosionModelRunResults.Success)
+                else if (r2Result.RunStatus == (int)RunStatusType.Success)
                     modelsResult.RunStatus = RunStatusType.Success;
-                else if (r2Result.RunStatus == (int)ErosionModelRunResults.SuccessNoCropsFound)
-                    modelsResult.RunStatus = RunStatusType.SuccessNoCropsFound;
-                else if (r2Result.RunStatus == (int)ErosionModelRunResults.SuccessSimulationPeriodBackModifiedWarning)                
-                    modelsResult.RunStatus = RunStatusType.SuccessSimulationPeriodBackModifiedWarning;
+                else if (r2Result.RunStatus == (int)RunStatusType.Success)
+                    modelsResult.RunStatus = RunStatusType.Success;
+                else if (r2Result.RunStatus == (int)RunStatusType.Warning)                
+                    modelsResult.RunStatus = RunStatusType.Warning;
                 else
                     modelsResult.RunStatus = (RunStatusType)Math.Min(0, (int)(modelsResult.RunStatus));
 
@@ -546,7 +535,7 @@ namespace SnapPlus.Models
             }
             // FieldPlans get the erosion values only from plain RUSLE2 runs. PI and PTrade runs
             // save the model results but not the plan columns.
-            if (ErosionRunType != ErosionModelRunType.PI && ErosionRunType != ErosionModelRunType.PTrade) // R2
+            if (ErosionRunType != ErosionModelRunType.PI && ErosionRunType != ErosionModelRunType.Trade) // R2
             {
                 try
                 {

@@ -1,5 +1,5 @@
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.GetData;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using System.Diagnostics;
 using Syslog = SnapPlus.Logging.Syslog;
@@ -326,7 +326,7 @@ namespace SnapPlus.Models
 			{
 				erosionModelManager.ForceUpdate = ForceUpdate;
 				erosionModelManager.ModelRunType = ErosionRunType;
-				if (ErosionRunType == ErosionModelRunType.SEQUENCE  ||  ErosionRunType == ErosionModelRunType.TRADING)
+				if (ErosionRunType == ErosionModelRunType.Sequence  ||  ErosionRunType == ErosionModelRunType.Trade)
 				{
 					erosionModelManager.StartYear = StartYear;
 				}
@@ -361,8 +361,8 @@ namespace SnapPlus.Models
 				// Set up the run processes
 				string erosionProgramExe = new SearchPath(ProgramPath).GetFilePath(runErosionModelExe);
 				string message = distributedRun ? "Update soil erosion" : "Update soil erosion (not distributed)";
-				message += ErosionRunType == ErosionModelRunType.SEQUENCE ? " in sequence" :
-						ErosionRunType == ErosionModelRunType.TRADING ? " for trading" : "";
+				message += ErosionRunType == ErosionModelRunType.Sequence ? " in sequence" :
+						ErosionRunType == ErosionModelRunType.Trade ? " for trading" : "";
 
 				long timer1 = Log.Timer.ElapsedMilliseconds;
 				bool bDoDistributed = distributedRun;
@@ -399,7 +399,7 @@ namespace SnapPlus.Models
 						result = erosionModelManager.getR2Result(field);
 						result.Input = erosionModelManager.getR2Inputs(field);
 						result.AnnualResults = new List<R2AnnualResultParams>();
-						if (ErosionRunType == ErosionModelRunType.DEFAULT)
+						if (ErosionRunType == ErosionModelRunType.Normal)
 						{
 							foreach (ModelResultsR2 dbResult in Data.getModelResultsR2(erosionModelManager.Model.Farm.ID, erosionModelManager.Model.Field.ID).ToList())
 							{
@@ -407,7 +407,7 @@ namespace SnapPlus.Models
 								result.AnnualResults.Add(arResult);
 							}
 						}
-						else if (ErosionRunType == ErosionModelRunType.SEQUENCE || ErosionRunType == ErosionModelRunType.TRADING)
+						else if (ErosionRunType == ErosionModelRunType.Sequence || ErosionRunType == ErosionModelRunType.Trade)
 						{
 							DataAccess.Data.ModelResultsR2PTradeList.FindAll(item => item.farmID == erosionModelManager.Model.Farm.ID &&
 																					 item.fieldID == erosionModelManager.Model.Field.ID);
@@ -442,7 +442,7 @@ namespace SnapPlus.Models
 						result = erosionModelManager.getR2Result(field);
 						result.Input = erosionModelManager.getR2Inputs(field);
 						result.AnnualResults = new List<R2AnnualResultParams>();
-						if (ErosionRunType == ErosionModelRunType.DEFAULT)
+						if (ErosionRunType == ErosionModelRunType.Normal)
 						{
 							foreach (ModelResultsR2 dbResult in Data.getModelResultsR2(erosionModelManager.Model.Farm.ID, erosionModelManager.Model.Field.ID).ToList())
 							{
@@ -450,7 +450,7 @@ namespace SnapPlus.Models
 								result.AnnualResults.Add(arResult);
 							}
 						}
-						else if (ErosionRunType == ErosionModelRunType.SEQUENCE || ErosionRunType == ErosionModelRunType.TRADING)
+						else if (ErosionRunType == ErosionModelRunType.Sequence || ErosionRunType == ErosionModelRunType.Trade)
 						{
 							DataAccess.Data.ModelResultsR2PTradeList.FindAll(item => item.farmID == erosionModelManager.Model.Farm.ID &&
 																					 item.fieldID == erosionModelManager.Model.Field.ID);

@@ -3,16 +3,16 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.Models.ComplianceModel;
-using SnapPlus.Models.LimeRecModel;
-using SnapPlus.Models.NutBalModel;
-using SnapPlus.Models.PrecisionRecsModel;
-using SnapPlus.Models.PTradeModel;
-using SnapPlus.Models.PIModel;
+using static SnapPlus.Logging.Syslog;
+using static SnapPlus.Models.ComplianceModel;
+using static SnapPlus.Models.LimeRecModel;
+using static SnapPlus.Models.NutBalModel;
+using static SnapPlus.Models.PrecisionRecsModel;
+using static SnapPlus.Models.PTradeModel;
+using static SnapPlus.Models.PIModel;
 using SnapPlus.Utility;
 
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 
 
 namespace SnapPlus.Models
@@ -463,7 +463,7 @@ namespace SnapPlus.Models
             this.updateProgress("Update soil erosion", -1, "Working ...", 10);
 
             // Erosion model run
-            List<R2ResultParams> R2ResultList =DoErosionModel(farm, fields, ErosionModelRunType.NormalRun );
+            List<R2ResultParams> R2ResultList =DoErosionModel(farm, fields, ErosionModelRunType.Normal );
 
 
   
@@ -494,12 +494,12 @@ namespace SnapPlus.Models
                             // The retry fetches the field again by farm and field ID rather than
                             // reusing the filtered list, so it runs against the stored field
                             // record.
-                            R2Result = DoErosionModel(farm, Data.getFieldByID(farm.ID, result.Input.FieldID), ErosionModelRunType.NormalRun);
+                            R2Result = DoErosionModel(farm, Data.getFieldByID(farm.ID, result.Input.FieldID), ErosionModelRunType.Normal);
                         }
                     }
                     else
                     {
-                        R2Result = DoErosionModel(farm, Data.getFieldByID(farm.ID, result.Input.FieldID), ErosionModelRunType.NormalRun);
+                        R2Result = DoErosionModel(farm, Data.getFieldByID(farm.ID, result.Input.FieldID), ErosionModelRunType.Normal);
                     }
                 }
 
@@ -536,15 +536,15 @@ namespace SnapPlus.Models
                 // check so that it keeps its own status instead of being folded into Invalid.
                 if ( R2Result ==null)
                 {
-                    r.RunStatus = RunStatusType.Invalid;
+                    r.RunStatus = RunStatusType.Failure;
                 }
-                else if(R2Result.RunStatus == (int)RunStatusType.InvalidTillageOrRotation)
-                    r.RunStatus = RunStatusType.InvalidTillageOrRotation;
+                else if(R2Result.RunStatus == (int)RunStatusType.InvalidCrop)
+                    r.RunStatus = RunStatusType.InvalidCrop;
                 else if(R2Result.RunStatus <0)
                 {
                     // Taking the minimum keeps whatever lower status the field already had, so a
                     // field can only move down to Invalid here, never up.
-                    r.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.Invalid, (int)r.RunStatus);
+                    r.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.Failure, (int)r.RunStatus);
                 }
                 else if (R2Result.RunStatus == (int)RunStatusType.Success)
                     r.RunStatus = RunStatusType.Success;
@@ -552,9 +552,9 @@ namespace SnapPlus.Models
                 {
                     r.RunStatus = RunStatusType.Warning;
                 }
-                else if (R2Result.RunStatus == (int)RunStatusType.RecordExists)
+                else if (R2Result.RunStatus == (int)RunStatusType.ValidModel)
                 {
-                    r.RunStatus = RunStatusType.RecordExists;
+                    r.RunStatus = RunStatusType.ValidModel;
                 }
                 else
                 {

@@ -36,7 +36,7 @@ namespace SnapPlus.Models
                 {
                     // Only runs with RunStatus NoErrors contribute erosion results; the other
                     // savers pass one entry per run regardless of status.
-                    EMM.SaveModelResults((from item in results.FindAll(r => r.RunStatus == RunStatusType.NoErrors) select item.ErosionResult).ToList());
+                    EMM.SaveModelResults((from item in results.FindAll(r => r.RunStatus == RunStatusType.Success) select item.ErosionResult).ToList());
                 }
             }
             catch { OK = false; }

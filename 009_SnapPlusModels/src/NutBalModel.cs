@@ -7,7 +7,7 @@ using SQ = SnapPlus.DejaDAL;
 using SnapPlus.Abstract;
 using Parsers = SnapPlus.Utility.Parsers;
 using Syslog = SnapPlus.Logging.Syslog;
-using SnapPlus.GetLookup;
+using static SnapPlus.GetLookup;
 
 using System.Runtime.Serialization;
 

@@ -2,13 +2,14 @@ using System;
 using System.Collections.Generic;
 
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 using static SnapPlus.Abstract.AbstractSnapPlus;
 
 namespace SnapPlus.Models
 {
+    using static SnapPlus.GetData;
+
     /// <summary>
     /// This class manages the interface to the NutBalance model, used by SnapPlus.
     /// </summary>

@@ -196,8 +196,8 @@ namespace SnapPlus.Models
                 }
                 else
                 {
-                    limeAppSeasonCode = (int)Seasons.Spring;
-                    liming.Season = SnapPlus.Utility.Lists.Data.SeasonStr[(int)Seasons.Spring];
+                    limeAppSeasonCode = SnapPlus.Utility.Lists.Data.Seasons["Spring"];
+                    liming.Season = SnapPlus.Utility.Lists.Data.SeasonStr[SnapPlus.Utility.Lists.Data.Seasons["Spring"]];
                 }
 
                 int limeAppYearTmp = liming.CropYear;

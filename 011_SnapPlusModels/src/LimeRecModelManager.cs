@@ -1,7 +1,4 @@
 using SnapPlus.DejaDAL;
-using SnapPlus.DateUtilities;
-using SnapPlus.GetData;
-using SnapPlus.nandp;
 using SnapPlus.Utility;
 using System;
 using System.Collections.Generic;
@@ -11,6 +8,8 @@ using Syslog = SnapPlus.Logging.Syslog;
 
 namespace SnapPlus.Models
 {
+    using static SnapPlus.GetData;
+
     public class LimeRecModelManager : SnapPlusModelManager<LimeRecModel, LimeRecInputParams, LimeRecResultParams>
     {
         private const string className = "LimeRecModelManager ";
@@ -152,6 +151,11 @@ namespace SnapPlus.Models
             return b;
         }
 
+        public override SnapPlusModelInput<LimeRecInputParams> getModelInput()
+        {
+            return getModelInput(Model.CropYear);
+        }
+
         private SnapPlusModelInput<LimeRecInputParams> getModelInput(int cropYear)
         {
             // CropYear must be set before getInputParams, which builds inputs for that year.
@@ -185,7 +189,7 @@ namespace SnapPlus.Models
                         // Only freshly computed results are written back. Results rebuilt from
                         // storage carry NOTRUN, so saving them again would only repeat what is
                         // stored.
-                        if (snapModelResult.RunStatus == RunStatusType.NEW) // don't store results for modelResult data
+                        if (snapModelResult.RunStatus == RunStatusType.OK) // don't store results for modelResult data
                         {
                             // Both stored rows are fetched before either is changed, so a year
                             // without a valid soil test leaves its model result unchanged.

@@ -466,7 +466,7 @@ namespace SnapPlus
 
             // A read-only database is never written, and pending deletes and dirty flags are left
             // untouched.
-            if (GetData.Data.IsReadOnly == true)
+            if (GetBasic.Data.IsReadOnly == true)
             {
                 return numSaved;
             }
@@ -551,7 +551,6 @@ namespace SnapPlus
                 return len;
             }
 
-            // The read-only check here reads GetBasic, while Save(Type) reads GetData.
             if (GetBasic.Data.IsReadOnly == true)
             {
                 return len;

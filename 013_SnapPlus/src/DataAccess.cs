@@ -1107,7 +1107,7 @@ namespace SnapPlus
                     try
                     {
                         // Dapper runs the delete once per list item, each bound by its id.
-                        sql2Connection.Execute("delete from " + dataType.Name + " where id = @id", param: dbobj, transaction: sql2Transaction);
+                        sql2Connection.Execute("delete from " + dataType.Name + " where id = @ID", param: dbobj, transaction: sql2Transaction);
                         sql2Transaction.Commit();
                         // After the commit, the type is reloaded from disk. This replaces the
                         // in-memory list and its unsaved edits.

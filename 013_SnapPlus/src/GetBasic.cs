@@ -1,5 +1,6 @@
 using SnapPlus.BasicDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
+using SnapPlus.Logging;
 using SnapPlus.Utility;
 using System;
 using System.Collections.Generic;

@@ -3,10 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Caching;
-using Dejavu;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 
 namespace SnapPlus

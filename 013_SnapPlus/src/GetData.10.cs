@@ -4,9 +4,9 @@ using System.Linq;
 using SnapPlus.DejaDAL;
 using SnapPlus.Abstract;
 using SnapPlus.LookupDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Parsers;
+using static SnapPlus.Utility.Parsers;
 using System.ComponentModel;
 
 namespace SnapPlus

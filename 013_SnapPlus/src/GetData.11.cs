@@ -1,8 +1,7 @@
-using SnapPlus.DAL.DataAccess;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Parsers;
+using static SnapPlus.Utility.Parsers;
 using System;
 using System.Collections.Generic;
 using System.Data;

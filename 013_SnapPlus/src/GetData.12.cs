@@ -5,7 +5,7 @@ using SnapPlus.Abstract;
 using SnapPlus.Utility;
 using SnapPlus.DejaDAL;
 using SnapPlus.LookupDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlus
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlus
 {

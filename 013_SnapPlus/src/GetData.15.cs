@@ -5,7 +5,7 @@ using SnapPlus.DejaDAL;
 using SnapPlus.LookupDAL;
 using SnapPlus.Abstract;
 using SnapPlus.Utility;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlus
 {
@@ -374,12 +374,12 @@ namespace SnapPlus
             farmID = this.getFarmID(farmID);
 
             // The first entry of LimeNIContentStr serves as the "no value" name. Biosolid sources
-            // whose nutrient name equals it are left out.
+            // whose NI equals it are left out.
             string noValue = Lists.Data.LimeNIContentStr[0];
             //first select the sourceIDs for the biosolids sources that exist
             List<BiosolidSources> sources = DataAccess.Data.BiosolidSourcesList.FindAll(delegate(BiosolidSources b)
             {
-                return !b.nutrientName.Equals(noValue, StringComparison.OrdinalIgnoreCase);
+                return !b.NI.Equals(noValue, StringComparison.OrdinalIgnoreCase);
             })
                 .OrderBy(o => o.CropYear)
                 .ToList();

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Data;
 using SnapPlus.Abstract;
-using SnapPlus.Utility.Parsers;
+using static SnapPlus.Utility.Parsers;
 using SnapPlus.DejaDAL;
 
 namespace SnapPlus
@@ -26,7 +26,7 @@ namespace SnapPlus
             farmID = getFarmID(farmID);
             #endregion
 
-            list = DejaDAL.DataAccess.Data.ManureAnalysisList.FindAll(f => f.farmID.Equals(farmID) && f.CropYear.Equals(cropYear) && f.IsAverage.Equals(isAverage)).OrderBy(o => o.CropYear).ToList();
+            list = DataAccess.Data.ManureAnalysisList.FindAll(f => f.farmID.Equals(farmID) && f.CropYear.Equals(cropYear) && f.IsAverage.Equals(isAverage)).OrderBy(o => o.CropYear).ToList();
             return list;
         }
 
@@ -37,7 +37,7 @@ namespace SnapPlus
         public List<ManureAnalysis> getManureAnalysis(Guid farmID, String sourceName)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.ManureAnalysisList.FindAll(f => f.sourceName.Equals(sourceName, StringComparison.OrdinalIgnoreCase)).OrderBy(o => o.CropYear).ToList();
+            return DataAccess.Data.ManureAnalysisList.FindAll(f => f.sourceName.Equals(sourceName, StringComparison.OrdinalIgnoreCase)).OrderBy(o => o.CropYear).ToList();
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace SnapPlus
         public ManureAnalysis getManureAnalysis(Guid farmID, String sourceName, String sampleNumber, String sampleDate)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.ManureAnalysisList.Find(delegate(ManureAnalysis Item){
+            return DataAccess.Data.ManureAnalysisList.Find(delegate(ManureAnalysis Item){
                 return (Item.farmID.Equals(farmID) && Item.sourceName.Equals(sourceName) && Item.SampleNumber.Equals(sampleNumber) && Item.SampleDate.Equals(sampleDate));
             });
         }
@@ -62,7 +62,7 @@ namespace SnapPlus
             #endregion
 
             // Newest sample first.
-            list = DejaDAL.DataAccess.Data.ManureAnalysisList.FindAll(f => f.farmID.Equals(farmID) && f.sourceID.Equals(sourceID)).OrderByDescending(o => o.SampleDate).ToList();
+            list = DataAccess.Data.ManureAnalysisList.FindAll(f => f.farmID.Equals(farmID) && f.sourceID.Equals(sourceID)).OrderByDescending(o => o.SampleDate).ToList();
             return list;
         }
 
@@ -77,7 +77,7 @@ namespace SnapPlus
             farmID = getFarmID(farmID);
             #endregion
 
-            list = DejaDAL.DataAccess.Data.ManureAnalysisList.FindAll(delegate(ManureAnalysis Item){
+            list = DataAccess.Data.ManureAnalysisList.FindAll(delegate(ManureAnalysis Item){
                 return (Item.farmID.Equals(farmID) && Item.CropYear.Equals(cropYear) && Item.sourceName.Equals(sourceName, StringComparison.OrdinalIgnoreCase) && Item.IsAverage.Equals(true));
             }).OrderByDescending(o => o.SampleDate).ToList();
             return list;
@@ -90,7 +90,7 @@ namespace SnapPlus
         public List<ManureAnalysis> getManureAnalysis(Guid farmID, Guid sourceID, int cropYear, int seasonCode, bool isAverage)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.ManureAnalysisList.FindAll(f => f.CropYear.Equals(cropYear) && f.sourceID.Equals(sourceID) && f.SeasonCode.Equals(seasonCode) && f.IsAverage.Equals(isAverage)).OrderByDescending(o => o.SampleDate).ToList();
+            return DataAccess.Data.ManureAnalysisList.FindAll(f => f.CropYear.Equals(cropYear) && f.sourceID.Equals(sourceID) && f.SeasonCode.Equals(seasonCode) && f.IsAverage.Equals(isAverage)).OrderByDescending(o => o.SampleDate).ToList();
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace SnapPlus
         public List<NutrientProduction> getManureProduction(Guid farmID, int cropYear)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.NutrientProductionList.FindAll(delegate(NutrientProduction Item){
+            return DataAccess.Data.NutrientProductionList.FindAll(delegate(NutrientProduction Item){
                 return (Item.CropYear.Equals(cropYear));
             });
         }
@@ -107,7 +107,7 @@ namespace SnapPlus
         public List<NutrientProduction> getManureProduction(Guid farmID, int cropYear, string animalType)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.NutrientProductionList.FindAll(f => f.farmID.Equals(farmID) && f.CropYear.Equals(cropYear) && f.animalType.Equals(animalType));
+            return DataAccess.Data.NutrientProductionList.FindAll(f => f.farmID.Equals(farmID) && f.CropYear.Equals(cropYear) && f.animalType.Equals(animalType));
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace SnapPlus
             NutrientProduction np = new NutrientProduction();
             np.ID = Guid.Empty;
             farmID = getFarmID(farmID);
-            NutrientProduction list = DejaDAL.DataAccess.Data.NutrientProductionList.Find(delegate(NutrientProduction Item){
+            NutrientProduction list = DataAccess.Data.NutrientProductionList.Find(delegate(NutrientProduction Item){
                 return (Item.CropYear.Equals(cropYear) && Item.animalType.Equals(animalType));
             });
             if (list != null)
@@ -135,7 +135,7 @@ namespace SnapPlus
         public NutrientProduction getManureProduction(Guid farmID, int cropYear, string animalGroup, string animalType)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.NutrientProductionList.Find(delegate(NutrientProduction Item){
+            return DataAccess.Data.NutrientProductionList.Find(delegate(NutrientProduction Item){
                 return (Item.farmID.Equals(farmID) && Item.CropYear.Equals(cropYear) && Item.animalGroup.Equals(animalGroup) && Item.animalType.Equals(animalType));
             });
         }
@@ -148,7 +148,7 @@ namespace SnapPlus
         {
             List<string> list = new List<string>();
             farmID = getFarmID(farmID);
-            foreach (var item in DejaDAL.DataAccess.Data.PitNamesList)
+            foreach (var item in DataAccess.Data.PitNamesList)
             {
                 if (list.FindIndex(delegate(string f){
                             return f.Equals(item.Name, StringComparison.OrdinalIgnoreCase);
@@ -167,7 +167,7 @@ namespace SnapPlus
         {
             farmID = getFarmID(farmID);
             // select pit names used in year
-            List<PitSources> list = DejaDAL.DataAccess.Data.PitSourcesList.FindAll(delegate(PitSources Item){
+            List<PitSources> list = DataAccess.Data.PitSourcesList.FindAll(delegate(PitSources Item){
                 // GroupBy is case-sensitive here, unlike the name overload above, so names
                 // differing only by case both appear.
                 return (Item.CropYear.Equals(cropYear));
@@ -193,7 +193,7 @@ namespace SnapPlus
             Utility.Parsers.Data.TrimIt(ref theName);
             farmID = getFarmID(farmID);
             #endregion;
-            PitNames obj = DejaDAL.DataAccess.Data.PitNamesList.Find(delegate(PitNames f){
+            PitNames obj = DataAccess.Data.PitNamesList.Find(delegate(PitNames f){
                 return (f.Name.Equals(theName, StringComparison.OrdinalIgnoreCase));
             });
             if (obj == null)
@@ -207,13 +207,13 @@ namespace SnapPlus
         public List<PitSources> getPitSourceList(Guid farmID, int cropYear)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.PitSourcesList.FindAll(f=> f.farmID.Equals(farmID) && f.CropYear.Equals(cropYear));
+            return DataAccess.Data.PitSourcesList.FindAll(f=> f.farmID.Equals(farmID) && f.CropYear.Equals(cropYear));
         }
 
         public List<PitSources> getPitSources(Guid farmID, int cropYear)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.PitSourcesList.FindAll(delegate(PitSources Item){
+            return DataAccess.Data.PitSourcesList.FindAll(delegate(PitSources Item){
                 return (Item.CropYear.Equals(cropYear));
             });
         }
@@ -221,7 +221,7 @@ namespace SnapPlus
         public List<PitSources> getPitSourcesByName(Guid farmID, String sourceName)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.PitSourcesList.FindAll(delegate(PitSources f){
+            return DataAccess.Data.PitSourcesList.FindAll(delegate(PitSources f){
                 return (f.pitName.Equals(sourceName, StringComparison.OrdinalIgnoreCase));
             });
         }
@@ -236,7 +236,7 @@ namespace SnapPlus
             farmID = getFarmID(farmID);
             Utility.Parsers.Data.TrimIt(ref theName);
             #endregion
-            PitSources pit = DejaDAL.DataAccess.Data.PitSourcesList.Find(delegate(PitSources Item){
+            PitSources pit = DataAccess.Data.PitSourcesList.Find(delegate(PitSources Item){
                 return (Item.CropYear.Equals(cropYear) && Item.pitName.Equals(theName, StringComparison.OrdinalIgnoreCase));
             });
             if (pit == null)
@@ -253,7 +253,7 @@ namespace SnapPlus
         public PitSources getPitSource(Guid farmID, int cropYear, Guid nameID)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.PitSourcesList.Find(delegate(PitSources Item){
+            return DataAccess.Data.PitSourcesList.Find(delegate(PitSources Item){
                 return (Item.CropYear.Equals(cropYear) && Item.pitID.Equals(nameID));
             });
         }
@@ -264,7 +264,7 @@ namespace SnapPlus
             farmID = getFarmID(farmID);
             // Blank names are dropped first. Duplicates are grouped case-sensitively, keeping the
             // first occurrence.
-            List<SpreaderNames> h = DejaDAL.DataAccess.Data.SpreaderNamesList.FindAll(f => !string.IsNullOrWhiteSpace(f.Name)).GroupBy(g => g.Name).Select(g => g.First()).ToList();
+            List<SpreaderNames> h = DataAccess.Data.SpreaderNamesList.FindAll(f => !string.IsNullOrWhiteSpace(f.Name)).GroupBy(g => g.Name).Select(g => g.First()).ToList();
             foreach (var item in h)
             {
                 list.Add(item.Name);
@@ -278,7 +278,7 @@ namespace SnapPlus
             farmID = getFarmID(farmID);
             // Sources without a spreader (Guid.Empty) are excluded, and each spreader is counted
             // once for the year.
-            List<SpreaderSources> h = DejaDAL.DataAccess.Data.SpreaderSourcesList.FindAll(f => f.CropYear.Equals(cropYear) && !f.spreaderID.Equals(Guid.Empty)).GroupBy(g => g.spreaderID).Select(g => g.First()).ToList();
+            List<SpreaderSources> h = DataAccess.Data.SpreaderSourcesList.FindAll(f => f.CropYear.Equals(cropYear) && !f.spreaderID.Equals(Guid.Empty)).GroupBy(g => g.spreaderID).Select(g => g.First()).ToList();
             List<string> spreaderList = new List<string>();
             foreach (var item in h)
             {
@@ -301,7 +301,7 @@ namespace SnapPlus
         public SpreaderNames getSpreaderName(Guid farmID, Guid spreaderID)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.SpreaderNamesList.Find(delegate(SpreaderNames f){
+            return DataAccess.Data.SpreaderNamesList.Find(delegate(SpreaderNames f){
                 return (f.farmID.Equals(farmID) && f.ID.Equals(spreaderID));
             });
         }
@@ -315,7 +315,7 @@ namespace SnapPlus
             Utility.Parsers.Data.TrimIt(ref theName);
             farmID = getFarmID(farmID);
             #endregion
-            SpreaderNames obj = DejaDAL.DataAccess.Data.SpreaderNamesList.Find(delegate(SpreaderNames f){
+            SpreaderNames obj = DataAccess.Data.SpreaderNamesList.Find(delegate(SpreaderNames f){
                 return (f.farmID.Equals(farmID) && f.Name.Equals(theName, StringComparison.OrdinalIgnoreCase));
             });
             if (obj == null)
@@ -329,7 +329,7 @@ namespace SnapPlus
         public SpreaderSources getSpreaderSource(Guid farmID, Guid ID)
         {
             farmID = getFarmID(farmID);
-            SpreaderSources obj = DejaDAL.DataAccess.Data.SpreaderSourcesList.Find(delegate(SpreaderSources Item){
+            SpreaderSources obj = DataAccess.Data.SpreaderSourcesList.Find(delegate(SpreaderSources Item){
                 return (Item.ID.Equals(ID));
             });
             if (obj == null)
@@ -343,7 +343,7 @@ namespace SnapPlus
         public List<SpreaderSources> getSpreaderSourceList(Guid farmID, int cropYear)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.SpreaderSourcesList.FindAll(f => f.farmID.Equals(farmID) && f.CropYear.Equals(cropYear));
+            return DataAccess.Data.SpreaderSourcesList.FindAll(f => f.farmID.Equals(farmID) && f.CropYear.Equals(cropYear));
         }
 
         public SpreaderSources getSpreaderSource(Guid farmID, int cropYear, String theName)
@@ -369,7 +369,7 @@ namespace SnapPlus
             #region Validation
             farmID = getFarmID(farmID);
             #endregion
-            SpreaderSources obj = DejaDAL.DataAccess.Data.SpreaderSourcesList.Find(delegate(SpreaderSources Item){
+            SpreaderSources obj = DataAccess.Data.SpreaderSourcesList.Find(delegate(SpreaderSources Item){
                 return (Item.CropYear.Equals(cropYear) && Item.spreaderID.Equals(nameID));
             });
             if (obj == null)
@@ -384,13 +384,13 @@ namespace SnapPlus
         {
             farmID = getFarmID(farmID);
             // Every source, all farms and years, ordered by year ascending.
-            return DejaDAL.DataAccess.Data.SpreaderSourcesList.OrderBy(o => o.CropYear).ToList();
+            return DataAccess.Data.SpreaderSourcesList.OrderBy(o => o.CropYear).ToList();
         }
 
         public List<SpreaderSources> getSpreaderSources(Guid farmID, int cropYear)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.SpreaderSourcesList.FindAll(f => f.CropYear.Equals(cropYear) && !f.spreaderID.Equals(Guid.Empty));  
+            return DataAccess.Data.SpreaderSourcesList.FindAll(f => f.CropYear.Equals(cropYear) && !f.spreaderID.Equals(Guid.Empty));  
         }
 
         public List<SpreaderSources> getSpreaderSources(Guid farmID, string units)
@@ -401,11 +401,11 @@ namespace SnapPlus
             // by units prefix, largest storage first.
             if (!String.IsNullOrWhiteSpace(units))
             {
-                spreaders = DejaDAL.DataAccess.Data.SpreaderSourcesList.FindAll(f => f.StorageUnits.StartsWith(units, StringComparison.OrdinalIgnoreCase)).OrderByDescending(o => o.StorageSize).ToList();
+                spreaders = DataAccess.Data.SpreaderSourcesList.FindAll(f => f.StorageUnits.StartsWith(units, StringComparison.OrdinalIgnoreCase)).OrderByDescending(o => o.StorageSize).ToList();
             }
             else
             {
-                spreaders = DejaDAL.DataAccess.Data.SpreaderSourcesList.OrderByDescending(o => o.CropYear).ToList();
+                spreaders = DataAccess.Data.SpreaderSourcesList.OrderByDescending(o => o.CropYear).ToList();
             }
             return spreaders;
         }
@@ -413,7 +413,7 @@ namespace SnapPlus
         public SpreaderCalibrationInfo getSpreaderCalibrationByID(Guid farmID, Guid ID)
         {
             farmID = getFarmID(farmID);
-            return DejaDAL.DataAccess.Data.SpreaderCalibrationInfoList.Find(delegate(SpreaderCalibrationInfo f){
+            return DataAccess.Data.SpreaderCalibrationInfoList.Find(delegate(SpreaderCalibrationInfo f){
                 return (f.farmID.Equals(farmID) && f.ID.Equals(ID));
             });
         }
@@ -422,7 +422,7 @@ namespace SnapPlus
         {
             farmID = getFarmID(farmID);
             // Most recent calibration first.
-            return DejaDAL.DataAccess.Data.SpreaderCalibrationInfoList.FindAll(f => f.farmID.Equals(farmID) && f.sourceID.Equals(sourceID)).OrderByDescending(o => o.CalibrationDate).ToList();
+            return DataAccess.Data.SpreaderCalibrationInfoList.FindAll(f => f.farmID.Equals(farmID) && f.sourceID.Equals(sourceID)).OrderByDescending(o => o.CalibrationDate).ToList();
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ using System.Data;
 
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 
 namespace SnapPlus

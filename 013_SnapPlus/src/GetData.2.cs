@@ -1,7 +1,5 @@
 namespace SnapPlus
 {
-    using Dejavu;
-    using Dejavu.Utility;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -10,12 +8,8 @@ namespace SnapPlus
     using SnapPlus.Logging;
     using SnapPlus.DejaDAL;
     using SnapPlus.LookupDAL;
-    using BasicDAL;
-    using DejaDAL;
     using SnapPlus.Abstract;
-    using SnapPlus.UserProfiles;
-    using Utility;
-    using Syslog;
+    using static SnapPlus.Logging.Syslog;
 
     public partial class GetData : AbstractSnapPlus
     {
@@ -31,7 +25,7 @@ namespace SnapPlus
             // 10 percent left, 2 as soon as a source has a zero total, and 1 otherwise, including
             // when the year has no sources at all. Sources are checked in list order, so the first
             // one that qualifies decides the result.
-            List<NutrientSources> theSources = DataAccess.Data.NutrientSourcesList.FindAll(s => ((s.SourceYear == year) && (s.farmID.Equals(Data.getCurrentFarmID()))));
+            List<NutrientSources> theSources = DataAccess.Data.NutrientSourcesList.FindAll(s => ((s.CropYear == year) && (s.farmID.Equals(Data.getCurrentFarmID()))));
 
             for (int i = 0; i < theSources.Count; i++)
             {

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Dejavu;
 
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
+using SnapPlus.Logging;
 
 namespace SnapPlus
 {

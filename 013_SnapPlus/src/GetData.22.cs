@@ -11,7 +11,6 @@ namespace SnapPlus
     public partial class GetData : SnapPlus.Abstract.AbstractSnapPlus
     {
 
-        private static readonly GetData instance = new GetData();
 
         #region getNutrientRecDetails
 
@@ -279,6 +278,22 @@ namespace SnapPlus
             public double TotalApplied = 0;
             public bool Changes = false;
             public double PercentOfField = 100.0;
+
+            public TSpreadableAcreInputs() { }
+
+            /// <summary>
+            /// A copy of the inputs; the field is shared.
+            /// </summary>
+            public TSpreadableAcreInputs(TSpreadableAcreInputs from)
+            {
+                AcresCode = from.AcresCode; Field = from.Field; sourceClass = from.sourceClass; IsActual = from.IsActual;
+                IsFromLog = from.IsFromLog; CropYear = from.CropYear; NoManureAcres = from.NoManureAcres;
+                NoManureAcres25 = from.NoManureAcres25; NoManureAcres100 = from.NoManureAcres100;
+                NoWinterManureAcres = from.NoWinterManureAcres; CroppingAcres = from.CroppingAcres;
+                ApplicationSpreadable = from.ApplicationSpreadable; AppliedAcres = from.AppliedAcres;
+                CalculatedRate = from.CalculatedRate; AppliedRate = from.AppliedRate; TotalApplied = from.TotalApplied;
+                Changes = from.Changes; PercentOfField = from.PercentOfField;
+            }
         }
         private class cropCover
         {

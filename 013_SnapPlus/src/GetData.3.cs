@@ -204,7 +204,7 @@ namespace SnapPlus
                     // season exactly, including case.
                     if (!season.Equals("All"))
                     {
-                        fAppList = fAppList.FindAll(f => f.season.Equals(season));
+                        fAppList = fAppList.FindAll(f => f.Season.Equals(season));
                     }
                     count = fAppList.Count;
 
@@ -235,7 +235,7 @@ namespace SnapPlus
 
                     if (!season.Equals("All"))
                     {
-                        nAppList = nAppList.FindAll(f => f.season.Equals(season));
+                        nAppList = nAppList.FindAll(f => f.Season.Equals(season));
                     }
                     count = nAppList.Count;
 
@@ -263,7 +263,7 @@ namespace SnapPlus
 
                     if (!season.Equals("All"))
                     {
-                        bmAppList = bmAppList.FindAll(f => f.season.Equals(season));
+                        bmAppList = bmAppList.FindAll(f => f.Season.Equals(season));
                     }
                     count = bmAppList.Count;
 
@@ -284,7 +284,7 @@ namespace SnapPlus
 
                     if (!season.Equals("All"))
                     {
-                        cylAppList = cylAppList.FindAll(f => f.season.Equals(season));
+                        cylAppList = cylAppList.FindAll(f => f.Season.Equals(season));
                     }
                     count = cylAppList.Count;
 

@@ -4,8 +4,8 @@ using System.Linq;
 using SnapPlus.DejaDAL;
 using SnapPlus.Abstract;
 using SnapPlus.Utility;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.Utility.Parsers;
+using static SnapPlus.Logging.Syslog;
+using static SnapPlus.Utility.Parsers;
 
 namespace SnapPlus
 {

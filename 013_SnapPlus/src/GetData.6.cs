@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 
 #endregion

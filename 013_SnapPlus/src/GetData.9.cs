@@ -4,9 +4,7 @@ using System.Linq;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
 using SnapPlus.Abstract;
-using SnapPlus.Logging.Syslog;
-using static SnapPlus.Utility.Lists.Data;
-using SnapPlus.Utility.NutrientRecommendations;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlus
 {
@@ -76,9 +74,9 @@ namespace SnapPlus
             results.Changes = false;
             inputs.Changes = false;
             string replace = $"{inputs.CropYear} Field: '{inputs.Field.Name}' ";
-            if (NutrientClassStr.ContainsKey(inputs.sourceClass))
+            if (Lists.Data.NutrientClassStr.ContainsKey(inputs.sourceClass))
             {
-                replace += NutrientClassStr[inputs.sourceClass];
+                replace += Lists.Data.NutrientClassStr[inputs.sourceClass];
             }
             replace += " application: ";
 

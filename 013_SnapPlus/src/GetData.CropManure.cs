@@ -1,6 +1,6 @@
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -749,7 +749,7 @@ namespace SnapPlus
             {
                 // Grouping keeps the first source for each name. Grouping is case-sensitive, so
                 // names that differ only in case both stay.
-                List<LimeSources> grListSources = this.DataAccess.Data.LimeSourcesList.FindAll(item => item.farmID.Equals(farmID) && item.CropYear.Equals(cropYear))
+                List<LimeSources> grListSources = DataAccess.Data.LimeSourcesList.FindAll(item => item.farmID.Equals(farmID) && item.CropYear.Equals(cropYear))
                                                        .GroupBy(g => g.limeName)
                                                        .Select(g => g.First()).ToList();
                 foreach (var s1 in grListSources)

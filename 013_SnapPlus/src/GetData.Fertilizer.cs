@@ -5,8 +5,7 @@ using Dapper;
 using System.Data;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
-using Dejavu;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using Syslog = SnapPlus.Logging.Syslog;
 
 namespace SnapPlus

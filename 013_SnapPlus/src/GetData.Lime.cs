@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Parsers;
+using static SnapPlus.Utility.Parsers;
 
 
 namespace SnapPlus

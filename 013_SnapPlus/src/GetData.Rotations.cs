@@ -3,14 +3,14 @@ using SnapPlus.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static SnapPlus.Logging.Syslog.Log;
+using SnapPlus.Logging;
 
 namespace SnapPlus
 {
     public partial class GetData : SnapPlus.Abstract.AbstractSnapPlus
     {
         //**************** START ROTATIONS *******
-        public String verifyRotations(String module, Boolean fix, List<Rotations> theList)
+        public String verifyRotations(String module, Boolean fix, List<Rotations> theList = null)
         {
             string errMsg = "";
 
@@ -124,7 +124,7 @@ namespace SnapPlus
                 {
                     errMsg += msg + "\r\n";                
                 }
-                Syslog.Log.WriteEntry(errMsg, module, Warning);
+                Syslog.Log.WriteEntry(errMsg, module, Syslog.Log.Warning);
             }
             return errMsg;
         }
@@ -195,7 +195,7 @@ namespace SnapPlus
             catch (Exception ex)
             {
                 String msg = ex.Message;
-                Syslog.Log.WriteEntry(msg, className + "getRotationOrSystem()", Error);
+                Syslog.Log.WriteEntry(msg, className + "getRotationOrSystem()", Syslog.Log.Error);
             }
             return res;
         }
@@ -260,7 +260,7 @@ namespace SnapPlus
             catch (Exception ex)
             {
                 string msg = ex.Message;
-                Syslog.Log.WriteEntry(msg, className + "getRotationDataList()", Error);
+                Syslog.Log.WriteEntry(msg, className + "getRotationDataList()", Syslog.Log.Error);
             }
             return lst;
         }
@@ -407,14 +407,14 @@ namespace SnapPlus
                 {
                     foundError = true; //not found
                     //Single vs pasture vs double crop approach
-                    if (Utility.Parsers.Data.GetYieldValues(dbCropYear.YieldGoal, 1, ref minXX, ref goalLow, ref goalHigh))
+                    if (Utility.Parsers.Data.GetYieldValues(dbCropYear.YieldGoal, 1, out minXX, out goalLow, out goalHigh))
                     {
                         foundError = true; //not found
                                            //It is CAFO, so crop yield has a low and high goal value
                                            //Check that current rotation actual yield is within range
                         IsActual = Utility.SnapMath.isBetween(dbCropYear.Crop1Yield, goalLow, goalHigh);
                         //Also check for events like dbCropYears.Crop2Yield
-                        if (Utility.Parsers.Data.GetYieldValues(dbCropYear.YieldGoal, 2, ref minXX, ref goalLow, ref goalHigh))
+                        if (Utility.Parsers.Data.GetYieldValues(dbCropYear.YieldGoal, 2, out minXX, out goalLow, out goalHigh))
                         {
                             // When the goal also defines a second crop, both yields must be within
                             // their ranges for IsActual to stay true.
@@ -450,7 +450,7 @@ namespace SnapPlus
             catch (Exception ex)
             {
                 string msg = ex.Message;
-                Syslog.Log.WriteEntry(msg, className + module, Error);
+                Syslog.Log.WriteEntry(msg, className + module, Syslog.Log.Error);
             }
             return tb;
         }
@@ -505,7 +505,7 @@ namespace SnapPlus
             catch (Exception ex)
             {
                 string msg = ex.Message;
-                Syslog.Log.WriteEntry(msg, className + module, Error);
+                Syslog.Log.WriteEntry(msg, className + module, Syslog.Log.Error);
             }
             return theRow;
         }
@@ -536,7 +536,7 @@ namespace SnapPlus
             catch (Exception ex)
             {
                 string msg = ex.Message;
-                Syslog.Log.WriteEntry(msg, className + module, Error);
+                Syslog.Log.WriteEntry(msg, className + module, Syslog.Log.Error);
             }
             return theRow;
         }

@@ -7,13 +7,12 @@ using DataTable = System.Data.DataTable;
 
 using SnapPlus.DejaDAL;
 using SnapPlus.Abstract;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using SnapPlus.Containers;
 
 namespace SnapPlus
 {
-    public class GetData : AbstractSnapPlus
+    public partial class GetData : AbstractSnapPlus
     {
         #region Properties
 

@@ -8,10 +8,8 @@ using BasicDAL;
 using DejaDAL;
 using SnapPlus.Abstract;
 using SnapPlus.LookupDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using static SnapPlus.Utility.Lists.Data;
-using static SnapPlus.Utility.Parsers.Data;
 
 namespace SnapPlus
 {
@@ -395,7 +393,7 @@ namespace SnapPlus
 
             TrimIt(ref cropName);
 
-            if (isEmptyOrNone(cropName))
+            if (Parsers.Data.isEmptyOrNone(cropName))
             {
                 return thePKDemand;
             }
@@ -458,7 +456,7 @@ namespace SnapPlus
         {
             string a2809Crop = "";
 
-            if (isEmptyOrNone(theCrop))
+            if (Parsers.Data.isEmptyOrNone(theCrop))
             {
                 return a2809Crop;
             }
@@ -493,7 +491,7 @@ namespace SnapPlus
 
                 // Both exclusions were already handled by the early returns above, so in practice
                 // this branch always logs at error level.
-                if (!isEmptyOrNone(theCrop) && !theCrop.Equals("No change", StringComparison.OrdinalIgnoreCase))
+                if (!Parsers.Data.isEmptyOrNone(theCrop) && !theCrop.Equals("No change", StringComparison.OrdinalIgnoreCase))
                 {
                     Log.WriteEntry(theLogMessage, DebugLevel, Log.Error);
                 }
@@ -603,7 +601,7 @@ namespace SnapPlus
                 crop2 = m0.A2809Crop2;
 
                 // An empty or "None" second crop means the R2 crop maps to only one A2809 crop.
-                if (isEmptyOrNone(crop2))
+                if (Parsers.Data.isEmptyOrNone(crop2))
                 {
                     outputMode = 1;
                 }
@@ -615,7 +613,7 @@ namespace SnapPlus
             else
             {
                 string theLogMessage = "getA2809Crops(Crop:'" + theCrop + "', Zone:'" + theZone.ToString() + "') - Can't find R2 crop string.";
-                if (!isEmptyOrNone(theCrop) && !theCrop.Equals("No change", StringComparison.OrdinalIgnoreCase))
+                if (!Parsers.Data.isEmptyOrNone(theCrop) && !theCrop.Equals("No change", StringComparison.OrdinalIgnoreCase))
                 {
                     Log.WriteEntry(theLogMessage, DebugLevel, Log.Error);
                 }
@@ -642,7 +640,7 @@ namespace SnapPlus
                 crop1 = m0.A2809Crop;
                 crop2 = m0.A2809Crop2;
 
-                if (isEmptyOrNone(crop2))
+                if (Parsers.Data.isEmptyOrNone(crop2))
                 {
                     outputMode = 1;
                 }
@@ -654,7 +652,7 @@ namespace SnapPlus
             else
             {
                 string theLogMessage = "getA2809Crops(Crop:'" + theCrop + "') - Can't find R2 crop string.";
-                if (!isEmptyOrNone(theCrop) && !theCrop.Equals("No change", StringComparison.OrdinalIgnoreCase))
+                if (!Parsers.Data.isEmptyOrNone(theCrop) && !theCrop.Equals("No change", StringComparison.OrdinalIgnoreCase))
                 {
                     // Without a zone, a miss is logged as a warning at level 2 rather than as an
                     // error.
@@ -689,14 +687,14 @@ namespace SnapPlus
         /// </summary>
         /// <param name="A2809Crop">A2809 Crop</param>
         /// <param name="cropYear">The crop year, used to pick the A2809 version</param>
-        /// <param name="justHay">OnlyHay, NonHay or Either</param>
-        /// <param name="justSeeding">OnlySeeding, NonSeeding or NoSelect</param>
+        /// <param name="justHay">Hay, NonHay or All</param>
+        /// <param name="justSeeding">Seeding, Established or BothSeedingAndEstablished</param>
         /// <returns>returns true or false</returns>
-        public bool isA2809Legume(string A2809Crop, int cropYear, LegumeType justHay, SeedingYearType justSeeding)
+        public bool isA2809Legume(string A2809Crop, int cropYear, LegumeType justHay = LegumeType.All, SeedingYearType justSeeding = SeedingYearType.BothSeedingAndEstablished)
         {
             bool theOutput = false;
 
-            if (isEmptyOrNone(A2809Crop))
+            if (Parsers.Data.isEmptyOrNone(A2809Crop))
             {
                 return theOutput;
             }
@@ -739,27 +737,27 @@ namespace SnapPlus
                     }
                 }
 
-                // NonHay ignores the seeding filter. Either with NoSelect is true for any crop
+                // NonHay ignores the seeding filter. All with BothSeedingAndEstablished is true for any crop
                 // listed in the legume table.
                 switch (justHay)
                 {
-                    case LegumeType.OnlyHay:
+                    case LegumeType.Hay:
                         switch (justSeeding)
                         {
-                            case SeedingYearType.OnlySeeding:   theOutput = isOrNotHay && isSeedingPart;    break;
-                            case SeedingYearType.NonSeeding:    theOutput = isOrNotHay && !isSeedingPart;   break;
-                            case SeedingYearType.NoSelect:      theOutput = isOrNotHay;                     break;
+                            case SeedingYearType.Seeding:       theOutput = isOrNotHay && isSeedingPart;    break;
+                            case SeedingYearType.Established:    theOutput = isOrNotHay && !isSeedingPart;   break;
+                            case SeedingYearType.BothSeedingAndEstablished:      theOutput = isOrNotHay;                     break;
                         }
                         break;
                     case LegumeType.NonHay:
                         theOutput = !isOrNotHay;
                         break;
-                    case LegumeType.Either:
+                    case LegumeType.All:
                         switch (justSeeding)
                         {
-                            case SeedingYearType.OnlySeeding:   theOutput = isSeedingPart;      break;
-                            case SeedingYearType.NonSeeding:    theOutput = !isSeedingPart;     break;
-                            case SeedingYearType.NoSelect:      theOutput = true;               break;
+                            case SeedingYearType.Seeding:       theOutput = isSeedingPart;      break;
+                            case SeedingYearType.Established:    theOutput = !isSeedingPart;     break;
+                            case SeedingYearType.BothSeedingAndEstablished:      theOutput = true;               break;
                         }
                         break;
                 }
@@ -788,7 +786,7 @@ namespace SnapPlus
             TrimIt(ref r2Crop);
 
             firstCrop  = getA2809Crop(r2Crop, cropYear, 1).Trim();
-            if (isEmptyOrNone(firstCrop))
+            if (Parsers.Data.isEmptyOrNone(firstCrop))
             {
                 firstCrop = "";
             }
@@ -798,7 +796,7 @@ namespace SnapPlus
             }
 
             lastCrop   = getA2809Crop(r2Crop, cropYear, 2).Trim();
-            if (isEmptyOrNone(lastCrop))
+            if (Parsers.Data.isEmptyOrNone(lastCrop))
             {
                 lastCrop = "";
             }
@@ -808,7 +806,7 @@ namespace SnapPlus
             }
 
             thirdCrop  = getA2809Crop(r2Crop, cropYear, 3).Trim();
-            if (isEmptyOrNone(thirdCrop))
+            if (Parsers.Data.isEmptyOrNone(thirdCrop))
             {
                 thirdCrop = "";
             }
@@ -890,7 +888,7 @@ namespace SnapPlus
             string theCropLower = theCrop.ToLower();
             // The list lookup uses the name as given and is case-sensitive, while the phrase
             // checks ignore case.
-            return (fallSeededCoverCrops.IndexOf(theCrop) >= 0) || (theCropLower.Contains("late-direct seeded legume forage") || theCropLower.Contains("late summer direct seeded legume forage"));
+            return (Lists.Data.fallSeededCoverCrops.IndexOf(theCrop) >= 0) || (theCropLower.Contains("late-direct seeded legume forage") || theCropLower.Contains("late summer direct seeded legume forage"));
         }   // public bool isLateSummerSeeded(string theCrop)
 
         public bool isFallSeededCrop(string cropName)
@@ -928,7 +926,7 @@ namespace SnapPlus
                 return fallCoverCrop;
             }
             string cropName = Data.getLegumeCoverCrop(thisCrop);
-            if (!isEmptyOrNone(cropName) || isFallPlantedCrop(thisCrop))
+            if (!Parsers.Data.isEmptyOrNone(cropName) || isFallPlantedCrop(thisCrop))
             {
                 // Fall alfalfa seedings are excluded even if they carry a legume cover crop. This
                 // suffix check is case-sensitive and covers only these two spellings.
@@ -994,14 +992,14 @@ namespace SnapPlus
             {
                 List<CropData_Legumes2013> theList = new List<CropData_Legumes2013>();
 
-                if (!isEmptyOrNone(theCrop1))
+                if (!Parsers.Data.isEmptyOrNone(theCrop1))
                 {
                     // Only rows whose OverMin equals NotOverMin count. A crop qualifies when one
                     // or two such rows exist; three or more do not count.
                     theList = LookupDataAccess.Data.CropData_Legumes2013List.FindAll(f => (f.Legume.Equals(theCrop1, StringComparison.OrdinalIgnoreCase) && f.OverMin.Equals(f.NotOverMin)));
                     cropIs1Legume = (theList.Count > 0) && (!(theList.Count > 2));
                 }
-                if (!isEmptyOrNone(theCrop2))
+                if (!Parsers.Data.isEmptyOrNone(theCrop2))
                 {
                     theList = LookupDataAccess.Data.CropData_Legumes2013List.FindAll(f => (f.Legume.Equals(theCrop2, StringComparison.OrdinalIgnoreCase) && f.OverMin.Equals(f.NotOverMin)));
                     cropIs2Legume = (theList.Count > 0) && (!(theList.Count > 2));
@@ -1011,12 +1009,12 @@ namespace SnapPlus
             {
                 List<CropData_Legumes> theList = new List<CropData_Legumes>();
 
-                if (!isEmptyOrNone(theCrop1))
+                if (!Parsers.Data.isEmptyOrNone(theCrop1))
                 {
                     theList = LookupDataAccess.Data.CropData_LegumesList.FindAll(f => (f.Legume.Equals(theCrop1, StringComparison.OrdinalIgnoreCase) && f.OverMin.Equals(f.NotOverMin)));
                     cropIs1Legume = (theList.Count > 0) && (!(theList.Count > 2));
                 }
-                if (!isEmptyOrNone(theCrop2))
+                if (!Parsers.Data.isEmptyOrNone(theCrop2))
                 {
                     theList = LookupDataAccess.Data.CropData_LegumesList.FindAll(f => (f.Legume.Equals(theCrop2, StringComparison.OrdinalIgnoreCase) && f.OverMin.Equals(f.NotOverMin)));
                     cropIs2Legume = (theList.Count > 0) && (!(theList.Count > 2));

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SnapPlus.Abstract;
 using SnapPlus.LookupDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 
 namespace SnapPlus {
@@ -366,6 +366,14 @@ namespace SnapPlus {
                 tillageAbbr = recFound.Abbr;
             }
             return tillageAbbr;
+        }
+
+        /// <summary>
+        /// The tillage season text of a tillage's Season code; "" when the code is not listed.
+        /// </summary>
+        public string getCropData_TillageSeasons(int seasonCode) {
+            var recFound = LookupDataAccess.Data.CropData_TillageSeasonsList.Find(Item => Item.Code == seasonCode);
+            return recFound == null ? "" : recFound.TillageSeasons;
         }
 
         public string getCropData_TillageName(string tillageAbbr) {

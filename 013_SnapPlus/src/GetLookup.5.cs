@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SnapPlus.LookupDAL;
 using SnapPlus.Abstract;
+using SnapPlus.Utility;
 using Syslog = SnapPlus.Logging.Syslog;
 
 namespace SnapPlus

@@ -247,6 +247,24 @@ namespace SnapPlus
 
         }//end fillAnimalTypeListFromName
 
+        /// <summary>
+        /// True when the row belongs to the group, or is an animal of that name in the "Other"
+        /// group.
+        /// </summary>
+        private bool isInAnimalGroup(MiscData_ManureProduction item, string groupName)
+        {
+            return item.AnimalGroup.Equals(groupName) || (item.AnimalGroup.Equals("Other") && item.AnimalName.Equals(groupName));
+        }
+
+        /// <summary>
+        /// True when the row is that animal, in that form (solid or liquid), with a rate in those
+        /// units.
+        /// </summary>
+        private bool isAnimalNameMatch(MiscData_ManureProduction item, string animalName, bool isSolid, string units)
+        {
+            return item.AnimalName.Equals(animalName) && item.IsSolid.Equals(isSolid) && item.RateUnits.Contains(units);
+        }
+
         public MiscData_ManureProduction getManureProduction(string animalLabel, bool isSolid)
         {
             // When no row matches, a new object marked IsDirty is returned instead of null.

@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 
 using SnapPlus.Abstract;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.LookupDAL;
 using SnapPlus.Utility;
 
@@ -158,7 +158,7 @@ namespace SnapPlus
                 List<MiscData_SoilTestInterpretation> items = LookupDataAccess.Data.MiscData_SoilTestInterpretationList.FindAll(anItem =>
                     anItem.PKDemandLevel.Equals(anPKDemandLevel, StringComparison.OrdinalIgnoreCase) &&
                     anItem.SubsoilGroup.Equals(subsoilGroup, StringComparison.OrdinalIgnoreCase) &&
-                    anItem.PorK.Equals(PorK, StringComparison.OrdinalIgnoreCase));
+                    anItem.Symbol.Equals(PorK, StringComparison.OrdinalIgnoreCase));
                 foreach (MiscData_SoilTestInterpretation anItem in items)
                 {
                     double aLow = anItem.Low;
@@ -189,7 +189,7 @@ namespace SnapPlus
                 List<MiscData_SoilTestInterpretation2013> items = LookupDataAccess.Data.MiscData_SoilTestInterpretation2013List.FindAll(anItem =>
                     anItem.PKDemandLevel.Equals(anPKDemandLevel, StringComparison.OrdinalIgnoreCase) &&
                     anItem.SubsoilGroup.Equals(subsoilGroup, StringComparison.OrdinalIgnoreCase) &&
-                    anItem.PorK.Equals(PorK, StringComparison.OrdinalIgnoreCase));
+                    anItem.Symbol.Equals(PorK, StringComparison.OrdinalIgnoreCase));
                 foreach (MiscData_SoilTestInterpretation2013 anItem in items)
                 {
                     double aLow = anItem.Low;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using DejaVu;
-using DejaVu.Collections;
 using DejaVu.Collections.Generic;
 
 namespace SnapPlus

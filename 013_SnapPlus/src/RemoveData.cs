@@ -439,7 +439,7 @@ namespace SnapPlus
             List<FertilizerSources> srcList = DataAccess.Data.FertilizerSourcesList.FindAll(f => { return ((!f.ID.Equals(obj.ID)) && (f.fertilizerID.Equals(obj.fertilizerID) || f.fertilizerName.Equals(obj.fertilizerName))); });
             if (srcList.Count == 0)
             {
-                List<FertilizerNames> nameList = GetData.Data.GetFromNamesList(obj);
+                FertilizerNames nameList = GetData.Data.GetFromNamesList(obj);
             }
 
             if (DataAccess.Data.Delete(obj))
@@ -1055,7 +1055,7 @@ namespace SnapPlus
             List<LimeSources> srcList = DataAccess.Data.LimeSourcesList.FindAll(f => { return ((!f.ID.Equals(obj.ID)) && (f.limeID.Equals(obj.limeID) || f.limeName.Equals(obj.limeName))); });
             if (srcList.Count == 0)
             {
-                List<LimeNames> nameList = GetData.Data.GetFromNamesList(obj);
+                LimeNames nameList = GetData.Data.GetFromNamesList(obj);
             }
 
             if (UpdateData.Data.DeleteFromDatabase(obj, true))

@@ -1,6 +1,6 @@
 using System;
 using System.Data.SQLite;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 
 namespace SnapPlus

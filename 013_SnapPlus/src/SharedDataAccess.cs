@@ -6,7 +6,7 @@ using System.Data.SQLite;
 using System.Reflection;
 using System.Linq;
 using SnapPlus.SharedDAL;
-using SnapPlus.SharedDAL.SQL;
+
 using System.CodeDom;
 using SnapPlus.Logging;
 
@@ -142,7 +142,7 @@ namespace SnapPlus
 					}
 				}
 				object reader = Activator.CreateInstance(readerType, new object[] { dbDataSource });
-				string sql = SQLookup.GetSql.Lookup[t].OrderBy();
+				string sql = SharedDAL.SQL.SQLookup.GetSql.Lookup[t].OrderBy();
 				var list = readerType.GetMethod("ExecuteWhere", new Type[] { typeof(string) }).Invoke(reader, new object[] { sql });
 				return list;
 			}
@@ -216,7 +216,7 @@ namespace SnapPlus
 			{
 				// The insert SQL comes first and the delete statements are appended after it. If
 				// building the insert fails, it is logged and the deletions are still returned.
-				sql += SQLookup.GetSql.Lookup[dataType].Insert((object)list);
+				sql += SharedDAL.SQL.SQLookup.GetSql.Lookup[dataType].Insert((object)list);
 			}
 			catch (Exception ex)
 			{
@@ -356,7 +356,7 @@ namespace SnapPlus
 		{
 			Type dataType = dbObj.GetType();
 			Guid id = (Guid)dataType.GetProperty("ID").GetValue(dbObj, null);
-			string sql = SQLookup.GetSql.Lookup[dataType].DeleteAllByID(dbObj);
+			string sql = SharedDAL.SQL.SQLookup.GetSql.Lookup[dataType].DeleteAllByID(dbObj);
 
 			if (!DeleteID.ContainsKey(dataType)) DeleteID[dataType] = new Dictionary<Guid, string>();
 			// Keyed by ID, so deleting the same object twice keeps a single queued statement.

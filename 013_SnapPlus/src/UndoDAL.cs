@@ -17,13 +17,17 @@ namespace SnapPlus
         }
 
        /// <summary>
-       /// The element must expose a public field named ID of type Guid, or reflection fails.
+       /// The element must expose a public property named ID of type Guid, or reflection fails.
        /// Removing the same ID twice overwrites the stored delete statement.
        /// </summary>
        public new bool Remove(T dbObj)
         {
             Type  m = dbObj.GetType();
-            Guid ID = (Guid)m.GetField("ID").GetValue(dbObj);
+            Guid ID = (Guid)m.GetProperty("ID").GetValue(dbObj, null);
+            if (!DataAccess.Data.DeleteID.ContainsKey(m))
+            {
+                DataAccess.Data.DeleteID[m] = new Dictionary<Guid, string>();
+            }
             DataAccess.Data.DeleteID[m][ID] = DejaDAL.SQL.SQLookup.GetSql.Lookup[m].DeleteAllByID(dbObj);
 
             return base.Remove (dbObj);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SnapPlus.Abstract;
 using SnapPlus.BasicDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 
 namespace SnapPlus
@@ -135,7 +135,7 @@ namespace SnapPlus
                 tableName = "??";
             }
 
-            if (GetData.Data.isDatabaseActive() == true && obj != null)
+            if (GetBasic.Data.isDatabaseActive() == true && obj != null)
             {
                 try
                 {

@@ -68,7 +68,7 @@ namespace SnapPlus
 				Rotations rot = new Rotations();
 				rot.farmID = farmID;
 				rot.Name = rotationName;
-				AddToList(rot);
+				AddToList(rot, true);
 
 				// Rotation years are numbered from 1 in the order these crop years come back.
 				// Applications are read for startYear + i, so the i-th crop year is taken to be
@@ -84,7 +84,7 @@ namespace SnapPlus
 					rot_item.Crop = year.CropName;
 					rot_item.YieldGoal = year.YieldGoal;
 					rot_item.Tillage = year.Tillage;
-					AddToList(rot_item);
+					AddToList(rot_item, true);
 
 					if (addManure)
 					{ // add nutrient applications for this crop year
@@ -113,7 +113,7 @@ namespace SnapPlus
 							app.sourceID = fApp.sourceID;
 							app.sourceName = fApp.sourceName;
 							app.SpreadMethod = fApp.Incorp;
-							AddToList(app);
+							AddToList(app, true);
 						}
 					}
 
@@ -135,7 +135,7 @@ namespace SnapPlus
 							app.sourceID = fApp.sourceID;
 							app.sourceName = fApp.sourceName;
 							app.SpreadMethod = fApp.Incorp;
-							AddToList(app);
+							AddToList(app, true);
 						}
 					}
 				}
@@ -198,7 +198,7 @@ namespace SnapPlus
 							if (source == null || source.ID.Equals(Guid.Empty))
 							{
 								source = new NutrientSources();
-								src.CopyTo(source);
+								src.CopyTo(Guid.Empty, source);
 								source.ID = Guid.NewGuid();
 								source.CropYear = copyYear;
 								AddToList(source, false);
@@ -210,7 +210,7 @@ namespace SnapPlus
 									if (bioSource == null || bioSource.ID.Equals(Guid.Empty))
 									{
 										bioSource = new BiosolidSources();
-										bioSrc.CopyTo(bioSource);
+										bioSrc.CopyTo(Guid.Empty, bioSource);
 										bioSource.ID = Guid.NewGuid();
 										bioSource.CropYear = copyYear;
 										// The new biosolids record points to the target-year
@@ -222,7 +222,7 @@ namespace SnapPlus
 							}
 							// copy app
 							NutrientApps newApp = new NutrientApps();
-							app.CopyTo(newApp);
+							app.CopyTo(Guid.Empty, newApp);
 							newApp.ID = Guid.NewGuid();
 							newApp.CropYear = copyYear;
 							newApp.sourceID = source.ID;
@@ -251,14 +251,14 @@ namespace SnapPlus
 							if (source == null || source.ID.Equals(Guid.Empty))
 							{
 								source = new FertilizerSources();
-								src.CopyTo(source);
+								src.CopyTo(Guid.Empty, source);
 								source.ID = Guid.NewGuid();
 								source.CropYear = copyYear;
 								AddToList(source, false);
 							}
 							// copy app
 							FertilizerApps newApp = new FertilizerApps();
-							app.CopyTo(newApp);
+							app.CopyTo(Guid.Empty, newApp);
 							newApp.ID = Guid.NewGuid();
 							newApp.CropYear = copyYear;
 							newApp.sourceID = source.ID;
@@ -280,14 +280,14 @@ namespace SnapPlus
 							if (source == null || source.ID.Equals(Guid.Empty))
 							{
 								source = new LimeSources();
-								src.CopyTo(source);
+								src.CopyTo(Guid.Empty, source);
 								source.ID = Guid.NewGuid();
 								source.CropYear = copyYear;
 								AddToList(source, false);
 							}
 							// copy app
 							LimeApps newApp = new LimeApps();
-							app.CopyTo(newApp);
+							app.CopyTo(Guid.Empty, newApp);
 							newApp.ID = Guid.NewGuid();
 							newApp.CropYear = copyYear;
 							newApp.sourceID = source.ID;
@@ -383,7 +383,7 @@ namespace SnapPlus
 					if (newFertSource == null || newFertSource.ID.Equals(Guid.Empty))
 					{
 						newFertSource = new FertilizerSources();
-						fertSource.CopyTo(newFertSource);
+						fertSource.CopyTo(Guid.Empty, newFertSource);
 						newFertSource.ID = Guid.NewGuid();
 						newFertSource.CropYear = newCropYear;
 						AddToList(newFertSource, false);
@@ -412,7 +412,7 @@ namespace SnapPlus
 					if (newNutSource == null || newNutSource.ID.Equals(Guid.Empty))
 					{
 						newNutSource = new NutrientSources();
-						nutSource.CopyTo(newNutSource);
+						nutSource.CopyTo(Guid.Empty, newNutSource);
 						newNutSource.ID = Guid.NewGuid();
 						newNutSource.CropYear = newCropYear;
 						AddToList(newNutSource, false);
@@ -433,7 +433,7 @@ namespace SnapPlus
 							continue;
 						}
 						newBioSource = new BiosolidSources();
-						bioSource.CopyTo(newBioSource);
+						bioSource.CopyTo(Guid.Empty, newBioSource);
 						newBioSource.ID = Guid.NewGuid();
 						newBioSource.sourceID = newNutSource.ID;
 						newBioSource.CropYear = newNutSource.CropYear;
@@ -457,7 +457,7 @@ namespace SnapPlus
 					if (newLimeSource == null || newLimeSource.ID.Equals(Guid.Empty))
 					{
 						newLimeSource = new LimeSources();
-						limeSource.CopyTo(newLimeSource);
+						limeSource.CopyTo(Guid.Empty, newLimeSource);
 						newLimeSource.ID = Guid.NewGuid();
 						newLimeSource.CropYear = newCropYear;
 						AddToList(newLimeSource, false);

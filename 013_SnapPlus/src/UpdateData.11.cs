@@ -338,7 +338,7 @@ namespace SnapPlus
                 nItems++;
             }
             // The daily logs are saved before the map fields, and saved again at the end.
-            base.SaveToDatabase( typeof( SnapPlus.DejaDAL.NutrientDailyLog ) );
+            this.SaveToDatabase( typeof( SnapPlus.DejaDAL.NutrientDailyLog ) );
             foreach ( SnapPlus.DejaDAL.mapFields map in GetData.Data.getMapFields( dbObj.farmID, fieldID ) )
             {
                 map.Name = dbObj.Name;
@@ -355,8 +355,8 @@ namespace SnapPlus
             // lists pick up the new name.
             DataAccess.Data.SaveObj( typeof( SnapPlus.DejaDAL.Fields ), items );
             UpdateData.Data.RefreshTable( typeof( SnapPlus.DejaDAL.Fields ) );
-            base.SaveToDatabase( typeof( SnapPlus.DejaDAL.mapFields ) );
-            base.SaveToDatabase( typeof( SnapPlus.DejaDAL.NutrientDailyLog ) );
+            this.SaveToDatabase( typeof( SnapPlus.DejaDAL.mapFields ) );
+            this.SaveToDatabase( typeof( SnapPlus.DejaDAL.NutrientDailyLog ) );
             return nItems;
         }
         #endregion
@@ -371,7 +371,7 @@ namespace SnapPlus
             bool _isValidField = false;
             List<FieldSpreadableAcres> fullFieldAcres = GetData.Data.getSpreadableAcres( field ).FindAll(
                 f => f.fieldID.Equals( Guid.Empty ) );
-            DataAccess.Data.Delete<FieldSpreadableAcres>( fullFieldAcres );
+            DataAccess.Data.Delete( fullFieldAcres );
             List<FieldSpreadableAcres> theAcres = GetData.Data.getSpreadableAcres( field ).FindAll(
                 f => !f.fieldID.Equals( Guid.Empty ) );
             int cropyear = SnapPlus.Utility.Parsers.Data.getCropYear( DateTime.Now );

@@ -6,9 +6,6 @@ using System.Data.SQLite;
 
 using SnapPlus.Abstract;
 
-using SnapPlus.Business;
-using SnapPlus.Classes;
-using SnapPlus.DAL;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
 using System.Linq;

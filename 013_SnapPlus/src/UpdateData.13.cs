@@ -67,13 +67,13 @@ namespace SnapPlus
             idx++;                 
 
             // save tables to database
-            base.SaveToDatabase(typeof(mapSoilSamplePoints));
-            base.SaveToDatabase(typeof(mapRestrictions));
-            base.SaveToDatabase(typeof(mapPolygonFeatures));// notes
-            base.SaveToDatabase(typeof(mapFields));
-            base.SaveToDatabase(typeof(mapFieldSoils));
-            base.SaveToDatabase(typeof(mapFeatures));
-            base.SaveToDatabase(typeof(mapFarm));
+            this.SaveToDatabase(typeof(mapSoilSamplePoints));
+            this.SaveToDatabase(typeof(mapRestrictions));
+            this.SaveToDatabase(typeof(mapPolygonFeatures));// notes
+            this.SaveToDatabase(typeof(mapFields));
+            this.SaveToDatabase(typeof(mapFieldSoils));
+            this.SaveToDatabase(typeof(mapFeatures));
+            this.SaveToDatabase(typeof(mapFarm));
 
             // write to log
             string msg = " tables updated with new SnapMapFarmID - " + newfarmID;
@@ -234,9 +234,9 @@ namespace SnapPlus
                 rtn = true;
 
                 // save and refresh DAL objects
-                base.SaveToDatabase(typeof(mapFields));
-                base.SaveToDatabase(typeof(mapFieldSoils));
-                base.SaveToDatabase(typeof(mapRestrictions));
+                this.SaveToDatabase(typeof(mapFields));
+                this.SaveToDatabase(typeof(mapFieldSoils));
+                this.SaveToDatabase(typeof(mapRestrictions));
             }
             return rtn;
         }
@@ -256,9 +256,9 @@ namespace SnapPlus
             }
 
             // All three tables are saved even when no record needed an id.
-            base.SaveToDatabase(typeof(mapFields));
-            base.SaveToDatabase(typeof(mapFieldSoils));
-            base.SaveToDatabase(typeof(mapRestrictions));
+            this.SaveToDatabase(typeof(mapFields));
+            this.SaveToDatabase(typeof(mapFieldSoils));
+            this.SaveToDatabase(typeof(mapRestrictions));
         }
 
         // used when adding field in snapmap
@@ -274,9 +274,9 @@ namespace SnapPlus
                 GetData.Data.getMapRestrictions(f.SnapMapFieldID).ForEach(s => s.fieldID = fieldID);
             }
 
-            base.SaveToDatabase(typeof(mapFields));
-            base.SaveToDatabase(typeof(mapFieldSoils));
-            base.SaveToDatabase(typeof(mapRestrictions));
+            this.SaveToDatabase(typeof(mapFields));
+            this.SaveToDatabase(typeof(mapFieldSoils));
+            this.SaveToDatabase(typeof(mapRestrictions));
         }
         #endregion
 
@@ -329,7 +329,7 @@ namespace SnapPlus
             // save is true.
             RemoveData.Data.DeleteFromList(del);
             if (save)
-                base.SaveToDatabase(typeof(mapFields));
+                this.SaveToDatabase(typeof(mapFields));
             return rtn;
         }
         #endregion
@@ -347,7 +347,7 @@ namespace SnapPlus
             NutrientNames rtn = new NutrientNames();
             rtn.farmID = GetData.Data.getFarmID();
             // The new record only has farmID set. All other values keep their defaults.
-            base.AddToList(rtn, true);
+            this.AddToList(rtn, true);
             return rtn;
         }
 
@@ -356,7 +356,7 @@ namespace SnapPlus
         {
             NutrientSources rtn = new NutrientSources();
             rtn.farmID = GetData.Data.getFarmID();
-            base.AddToList(rtn, true);
+            this.AddToList(rtn, true);
             return rtn;
         }
 
@@ -423,7 +423,7 @@ namespace SnapPlus
                 
                 rtn2.ID = Guid.NewGuid();
                 rtn2.CropYear = cropYear;
-                base.AddToList(rtn2,true);
+                this.AddToList(rtn2,true);
                 return rtn2;
         }
 
@@ -580,22 +580,23 @@ namespace SnapPlus
             #endregion
 
             // update all apps and logs - name change only
+            List<Guid> srcIDs = DataAccess.Data.NutrientSourcesList.Where(ns => ns.nutrientID.Equals(dbObj.ID)).Select(ns => ns.ID).ToList();
             foreach (NutrientApps app in DataAccess.Data.NutrientAppsList
-                .Where(na => na.nutrientID.Equals(dbObj.ID))
+                .Where(na => srcIDs.Contains(na.sourceID))
                 .ToList())
             {
                 app.sourceName = dbObj.Name;
             }
 
             foreach (RotationApps app in DataAccess.Data.RotationAppsList
-                .Where(ra => ra.nutrientID.Equals(dbObj.ID))
+                .Where(ra => srcIDs.Contains(ra.sourceID))
                 .ToList())
             {
                 app.sourceName = dbObj.Name;
             }
 
             foreach (NutrientDailyLog log in DataAccess.Data.NutrientDailyLogList
-                .Where(nl => nl.nutrientID.Equals(dbObj.ID))
+                .Where(nl => srcIDs.Contains(nl.sourceID))
                 .ToList())
             {
                 log.sourceName = dbObj.Name;
@@ -622,7 +623,7 @@ namespace SnapPlus
                     count++;
                     // Passing false here, then making one Save call after the loop, writes the
                     // table once instead of once per row.
-                    base.DeleteFromDatabase(rec, false);
+                    this.DeleteFromDatabase(rec, false);
                 }
             }
             DataAccess.Data.Save(typeof(NutrientNames),false);
@@ -639,7 +640,7 @@ namespace SnapPlus
                 if (GetData.Data.getFertilizerSources(rec.farmID, rec.ID).Count.Equals(0))
                 {
                     count++;
-                    base.DeleteFromDatabase(rec, false);
+                    this.DeleteFromDatabase(rec, false);
                 }
             }
             DataAccess.Data.Save(typeof(FertilizerNames), false);
@@ -704,7 +705,7 @@ namespace SnapPlus
 
                         try
                         {
-                            base.AddToList(rec);
+                            this.AddToList(rec);
                             Logging.Syslog.Log.WriteEntry("Add shared fertilizer: " + rec.Name, Logging.Syslog.Log.Info);
                         }
                         catch (Exception ex)
@@ -740,7 +741,7 @@ namespace SnapPlus
             // The new record only has farmID set. The caller fills in the rest.
             FertilizerNames rtn = new FertilizerNames();
             rtn.farmID = GetData.Data.getFarmID();
-            base.AddToList(rtn, true);
+            this.AddToList(rtn, true);
             return rtn;
         }
 
@@ -749,7 +750,7 @@ namespace SnapPlus
         {
             DejaDAL.FertilizerSources rtn = new DejaDAL.FertilizerSources();
             rtn.farmID = GetData.Data.getFarmID();
-            base.AddToList(rtn, true);
+            this.AddToList(rtn, true);
             return rtn;
         }
         #endregion

@@ -1,5 +1,5 @@
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using System;
 using System.Collections.Generic;
@@ -81,19 +81,19 @@ namespace SnapPlus
                         newRecord.ID = id;
                         newRecord.farmID = farmID;
                         newRecord.CropYear = year;
-                        base.AddToList(newRecord, isNew);
+                        this.AddToList(newRecord, isNew);
                     }
                 }
             }
             // One save covers every year changed in the loop.
-            base.SaveToDatabase(typeof(DejaDAL.FertilizerSources));
+            this.SaveToDatabase(typeof(DejaDAL.FertilizerSources));
 
             return retVal;
 
         }
 
         //issue#237
-        private void RepairHerds()
+        public void RepairHerds()
         {
             // Deletes animals and rates whose herd ID matches no herd. The copy below then starts
             // from consistent data.
@@ -194,8 +194,8 @@ namespace SnapPlus
                     DataAccess.Data.Delete(remAnimals);
                     DataAccess.Data.Delete(remRates);
 
-                    base.SaveToDatabase(typeof(DejaDAL.GrazingAnimals));
-                    base.SaveToDatabase(typeof(DejaDAL.GrazingRates));
+                    this.SaveToDatabase(typeof(DejaDAL.GrazingAnimals));
+                    this.SaveToDatabase(typeof(DejaDAL.GrazingRates));
 
                     if (DeleteFromDatabase(newRecord, true) == true)
                     {
@@ -302,10 +302,10 @@ namespace SnapPlus
 
                     // Existing records are changed in place. Only new ones are added to the list.
                     if (isNew)
-                        base.AddToList(newRecord, false);
+                        this.AddToList(newRecord, false);
                 }
             }
-            base.SaveToDatabase(typeof(DejaDAL.NutrientProduction));
+            this.SaveToDatabase(typeof(DejaDAL.NutrientProduction));
 
             return retVal;
         }
@@ -552,10 +552,10 @@ namespace SnapPlus
                     newRecord.CropYear = year;
 
                     if (isNew)
-                        base.AddToList(newRecord, false);
+                        this.AddToList(newRecord, false);
                 }
             }
-            base.SaveToDatabase(typeof(DejaDAL.PitSources));
+            this.SaveToDatabase(typeof(DejaDAL.PitSources));
 
             return retVal;
         }
@@ -600,10 +600,10 @@ namespace SnapPlus
                     newRecord.CropYear = year;
 
                     if (isNew)
-                        base.AddToList(newRecord, false);
+                        this.AddToList(newRecord, false);
                 }
             }
-            base.SaveToDatabase(typeof(DejaDAL.SpreaderSources));
+            this.SaveToDatabase(typeof(DejaDAL.SpreaderSources));
 
             return retVal;
         }
@@ -666,7 +666,7 @@ namespace SnapPlus
                 myFarm.FarmActiveAcres = 0.0;
                 myFarm.FarmTotalAcres = 0.0;
 
-                base.AddToList(myFarm, true);
+                this.AddToList(myFarm, true);
             }
             myFarm.farmID = farm.ID;
 
@@ -691,7 +691,7 @@ namespace SnapPlus
                  ContactNames.City +";"+ ContactNames.StateAbbr +";"+  ContactNames.ZipCode;
             }
             // Saving here also stores a newly created map farm together with the updated totals.
-            base.SaveToDatabase(typeof(DejaDAL.mapFarm));
+            this.SaveToDatabase(typeof(DejaDAL.mapFarm));
 
             return myFarm;
         }

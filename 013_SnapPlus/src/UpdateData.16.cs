@@ -5,7 +5,7 @@ using System.Linq;
 using SnapPlus;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 
 namespace SnapPlus
@@ -376,7 +376,7 @@ namespace SnapPlus
         }
         else
           farm.Notes = "This farm record was added because the Farms table was empty";
-        AddToList<Farms>(farm, true);
+        AddToList(farm, true);
 
       }
       return farm;

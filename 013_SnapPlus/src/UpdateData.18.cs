@@ -715,7 +715,7 @@ namespace SnapPlus
                     for (int j = 1; j < fList.Count; j++)
                     {
                         this.saDuplicates++;
-                        base.DeleteFromDatabase(fList[j], false);
+                        this.DeleteFromDatabase(fList[j], false);
                     }
                     DataAccess.Data.Save(typeof(FieldSpreadableAcres), false);
                 }

@@ -1,10 +1,9 @@
 using BasicDAL;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.DejaDAL.InternalDAL;
 using SnapPlus.Logging;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Parsers;
+using static SnapPlus.Utility.Parsers;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

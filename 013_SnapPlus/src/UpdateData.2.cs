@@ -5,7 +5,7 @@ using System.Linq;
 using SnapPlus.DejaDAL;
 using DejaVu;
 using SnapPlus;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using SnapPlus.Abstract;
 using System.Data.SQLite;

@@ -1,10 +1,9 @@
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SnapPlus.DejaDAL.Database;
 using SnapPlus.Abstract;
 
 namespace SnapPlus

@@ -1,8 +1,8 @@
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Lists;
+using static SnapPlus.Utility.Lists;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -478,12 +478,12 @@ namespace SnapPlus
 			List<FieldSpreadableAcres> Acres = GetData.Data.getSpreadableAcres(field);
 
 			// The acre-code 11 record is created when missing, but it is not read afterwards.
-			if (Acres.Find(p => p.AcreCode == 11) == null)
+			if (Acres.Find(p => p.SeasonCode == 11) == null)
 			{
 				AddNewSpreadable(field, 11);
 			}
 
-			FieldSpreadableAcres fieldAcres = Acres.Find(p => p.AcreCode == 10);
+			FieldSpreadableAcres fieldAcres = Acres.Find(p => p.SeasonCode == 10);
 
 			if (fieldAcres == null)
 			{
@@ -491,7 +491,7 @@ namespace SnapPlus
 			}
 
 
-			FieldSpreadableAcres cropSeasonFarmedAcres = Acres.Find(p => p.AcreCode == 12);
+			FieldSpreadableAcres cropSeasonFarmedAcres = Acres.Find(p => p.SeasonCode == 12);
 
 			if (cropSeasonFarmedAcres == null)
 			{
@@ -499,7 +499,7 @@ namespace SnapPlus
 			}
 
 
-			FieldSpreadableAcres seasonCalculatedAcres = Acres.Find(p => p.AcreCode == 21);
+			FieldSpreadableAcres seasonCalculatedAcres = Acres.Find(p => p.SeasonCode == 21);
 
 			if (seasonCalculatedAcres == null)
 			{
@@ -507,7 +507,7 @@ namespace SnapPlus
 			}
 
 
-			FieldSpreadableAcres seasonProhibitedAcres = Acres.Find(p => p.AcreCode == 20);
+			FieldSpreadableAcres seasonProhibitedAcres = Acres.Find(p => p.SeasonCode == 20);
 
 			if (seasonProhibitedAcres == null)
 			{
@@ -515,7 +515,7 @@ namespace SnapPlus
 			}
 
 
-			FieldSpreadableAcres seasonOtherRequirementAcres = Acres.Find(p => p.AcreCode == 18);
+			FieldSpreadableAcres seasonOtherRequirementAcres = Acres.Find(p => p.SeasonCode == 18);
 
 			if (seasonOtherRequirementAcres == null)
 			{
@@ -543,7 +543,7 @@ namespace SnapPlus
 			}
 
 
-			FieldSpreadableAcres cropSeasonCalculatedAcres = Acres.Find(p => p.AcreCode == 13);
+			FieldSpreadableAcres cropSeasonCalculatedAcres = Acres.Find(p => p.SeasonCode == 13);
 
 			if (cropSeasonCalculatedAcres == null)
 			{
@@ -551,7 +551,7 @@ namespace SnapPlus
 			}
 
 
-			FieldSpreadableAcres cropSeasonProhibitedAcres = Acres.Find(p => p.AcreCode == 14);
+			FieldSpreadableAcres cropSeasonProhibitedAcres = Acres.Find(p => p.SeasonCode == 14);
 
 			if (cropSeasonProhibitedAcres == null)
 			{
@@ -559,7 +559,7 @@ namespace SnapPlus
 			}
 
 
-			FieldSpreadableAcres seasonSBSRTAcres = Acres.Find(p => p.AcreCode == 16);
+			FieldSpreadableAcres seasonSBSRTAcres = Acres.Find(p => p.SeasonCode == 16);
 
 			if (seasonSBSRTAcres == null)
 			{
@@ -567,7 +567,7 @@ namespace SnapPlus
 			}
 
 
-			FieldSpreadableAcres seasonNotSpreadableAcres = Acres.Find(p => p.AcreCode == 17);
+			FieldSpreadableAcres seasonNotSpreadableAcres = Acres.Find(p => p.SeasonCode == 17);
 
 			if (seasonNotSpreadableAcres == null)
 			{
@@ -575,7 +575,7 @@ namespace SnapPlus
 			}
 
 
-			FieldSpreadableAcres cropSeasonPasturedAcres = Acres.Find(p => p.AcreCode == 19);
+			FieldSpreadableAcres cropSeasonPasturedAcres = Acres.Find(p => p.SeasonCode == 19);
 
 			if (cropSeasonPasturedAcres == null)
 			{
@@ -1017,9 +1017,9 @@ namespace SnapPlus
 					// a null check.
 					FieldPlans plan = GetData.Data.getFieldPlans(app.farmID, app.fieldID);
 
-					plan.InvalidModel = SnapMath.SetMaskKey(plan.InvalidModel, FieldPlans.InvalidModelKeyDetails, true, ref invalid);
-					plan.InvalidModel = SnapMath.SetMaskKey(plan.InvalidModel, FieldPlans.InvalidModelKeyMassBalanceErrors, true, ref invalid);
-					plan.InvalidModel = SnapMath.SetMaskKey(plan.InvalidModel, FieldPlans.InvalidModelKeyModelCalculationErrors, true, ref invalid);
+					plan.InvalidModel = SnapMath.SetMaskKey(plan.InvalidModel, 4, true, ref invalid);
+					plan.InvalidModel = SnapMath.SetMaskKey(plan.InvalidModel, 16, true, ref invalid);
+					plan.InvalidModel = SnapMath.SetMaskKey(plan.InvalidModel, 1, true, ref invalid);
 
 					count++;
 

@@ -4,14 +4,14 @@ using System.Data.SQLite;
 using System.Diagnostics;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
+using SnapPlus.Logging;
 using SnapPlus.Utility;
 
 namespace SnapPlus
 {
     public partial class UpdateData : AbstractSnapPlus
     {
-        private static readonly UpdateData instance = new UpdateData();
 
         public int RepairInjectedAcres()
         {

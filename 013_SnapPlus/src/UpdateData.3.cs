@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using DejaVu.Collections.Generic;
-using DejaVu.Data.SQLite;
 
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;

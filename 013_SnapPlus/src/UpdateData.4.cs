@@ -6,7 +6,7 @@ using DejaVu.Collections.Generic;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
 using SnapPlus.Abstract;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 
 namespace SnapPlus
@@ -1177,10 +1177,10 @@ namespace SnapPlus
                 // only this field's records. ToList takes a snapshot so that deletes do not change
                 // the sequence being enumerated.
                 foreach (NutrientApps app in DataAccess.Data.NutrientAppsList.ToList().FindAll(
-                    f => !(f.fieldID.Equals(field.fieldID) ||
+                    f => !(f.fieldID.Equals(field.ID) ||
                     f.fieldID.Equals(field.ID) ||
                     f.farmID.Equals(field.farmID)) ||
-                    f.cropYear < min || f.cropYear > max))
+                    f.CropYear < min || f.CropYear > max))
                 {
                     DeleteFromDatabase(app, false);
                     apps++;
@@ -1193,10 +1193,10 @@ namespace SnapPlus
                 // FERTILIZER APPS.
                 apps = 0;
                 foreach (FertilizerApps app in DataAccess.Data.FertilizerAppsList.ToList().FindAll(
-                    f => !(f.fieldID.Equals(field.fieldID) ||
+                    f => !(f.fieldID.Equals(field.ID) ||
                     f.fieldID.Equals(field.ID) ||
                     f.farmID.Equals(field.farmID)) ||
-                    f.cropYear < min || f.cropYear > max))
+                    f.CropYear < min || f.CropYear > max))
                 {
                     DeleteFromDatabase(app, false);
                     apps++;
@@ -1208,10 +1208,10 @@ namespace SnapPlus
                 // LIME APPS.
                 apps = 0;
                 foreach (LimeApps app in DataAccess.Data.LimeAppsList.ToList().FindAll(
-                    f => !(f.fieldID.Equals(field.fieldID) ||
+                    f => !(f.fieldID.Equals(field.ID) ||
                     f.fieldID.Equals(field.ID) ||
                     f.farmID.Equals(field.farmID)) ||
-                    f.cropYear < min || f.cropYear > max))
+                    f.CropYear < min || f.CropYear > max))
                 {
                     DeleteFromDatabase(app, false);
                     apps++;

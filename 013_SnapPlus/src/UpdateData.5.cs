@@ -3,7 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DejaVu.Collections.Generic;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
+using SnapPlus.Logging;
 
 namespace SnapPlus
 {

@@ -6,7 +6,7 @@ namespace SnapPlus
   using DejaVu.Collections.Generic;
   using SnapPlus.Abstract;
   using SnapPlus.DejaDAL;
-  using SnapPlus.Logging.Syslog;
+  using static SnapPlus.Logging.Syslog;
   using SnapPlus.Utility;
 
   /// <summary>
@@ -59,7 +59,7 @@ namespace SnapPlus
           {
             // Find can return an entry matched only by ID that sits before the first field-year
             // match. That entry is removed, and the first field-year entry is kept instead.
-            DeleteFromDatabase(found);
+            DeleteFromDatabase(found, false);
             found = founds[0];
           }
 
@@ -188,7 +188,7 @@ namespace SnapPlus
           // delete duplicates
           if (!founds[0].ID.Equals(found.ID))
           {
-            DeleteFromDatabase(found);
+            DeleteFromDatabase(found, false);
             found = founds[0];
           }
 
@@ -310,7 +310,7 @@ namespace SnapPlus
           if (!founds[0].ID.Equals(found.ID))
           {
             // Replaces an ID-only match with the first field-year entry as the one kept.
-            DeleteFromDatabase(found);
+            DeleteFromDatabase(found, false);
             found = founds[0];
           }
 
@@ -432,7 +432,7 @@ namespace SnapPlus
           if (!founds[0].ID.Equals(found.ID))
           {
             // Replaces an ID-only match with the first field-year entry as the one kept.
-            DeleteFromDatabase(found);
+            DeleteFromDatabase(found, false);
             found = founds[0];
           }
 

@@ -1,7 +1,5 @@
 using SnapPlus.Abstract;
-using SnapPlus.DAL;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
 using SnapPlus.Utility;
 using System;
 using System.Collections.Generic;
@@ -11,6 +9,7 @@ using Syslog = SnapPlus.Logging.Syslog;
 
 namespace SnapPlus.Models
 {
+    using static SnapPlus.GetData;
     public partial class ComplianceModel : SnapPlusModel<ComplianceInputParams, ComplianceResultParams>
     {
         #region Guidance override method

@@ -1,6 +1,5 @@
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetLookup;
 using SnapPlus.Utility;
 using System;
 using System.Collections.Generic;
@@ -9,6 +8,7 @@ using static SnapPlus.Models.AbstractSnapPlusModel;
 
 namespace SnapPlus.Models
 {
+    using static SnapPlus.GetLookup;
     public partial class ComplianceModel : SnapPlusModel<ComplianceInputParams, ComplianceResultParams>
     {
         private bool getFertilizerExcessN_OnP_Soils(double totalNeedsN, double totalNeedsP2O5, double totalNeedsK2O, ComplianceInputParams inputs, FieldRestrictions fldRestrictions, ref excessN excess)
@@ -31,7 +31,7 @@ namespace SnapPlus.Models
                 ok2do = false;
             // Only spring and summer applications count. If there are none, the permeable-soil
             // rule has nothing to judge.
-            var sprSummerApps = inputs.FertApps.FindAll(f => f.SeasonCode.Equals((int)cSeason.cSpring) || f.SeasonCode.Equals((int)cSeason.cSummer));
+            var sprSummerApps = inputs.FertApps.FindAll(f => f.SeasonCode.Equals(SPRING) || f.SeasonCode.Equals(SUMMER));
             if (sprSummerApps.Count == 0)
                 ok2do = false;
             if (!ok2do)
@@ -54,7 +54,7 @@ namespace SnapPlus.Models
             // The field is flagged only when none of the allowed patterns holds.
             if (!sprLessthanTarget && !splitPre4Crop & !splitPost4Crop)
             {
-                excess.problemMask |= NutrientAppType.FertilizerN;
+                excess.problemMask |= NutrientAppType.FertApp;
                 rVal = true;
                 string msg = "Spring or summer N fertilizer applications on this field do not meet the requirements for highly permeable soils. Use one of these: split applications, a nitrification inhibitor with ammonium forms of N, or a slow - release N fertilizer. ";
                 // The message is compared in its trimmed form so it is not appended twice when
@@ -80,7 +80,7 @@ namespace SnapPlus.Models
             FieldPlans fldPlan = inputs.FieldPlans;
             // Fall manure is taken from inputs.ManureApps, while the early empty check uses
             // manApps. The two lists are not the same parameter.
-            List<NutrientApps> fallMan = inputs.ManureApps.FindAll(delegate (NutrientApps item) { return item.SeasonCode.Equals((int)cSeason.cFall); });
+            List<NutrientApps> fallMan = inputs.ManureApps.FindAll(delegate (NutrientApps item) { return item.SeasonCode.Equals(FALL); });
             fallManAppsN = 0;
             foreach (NutrientApps app in fallMan)
             {
@@ -167,8 +167,8 @@ namespace SnapPlus.Models
                     if (excess.FallValue > 0)
                     {
                         excess.Problems590Mask = SnapMath.SetMaskKey(excess.Problems590Mask, (int)cComplianceProblems590.FallManureMaskKey, true, ref mask);
-                        if (fallManAppsN > 0) excess.problemMask |= NutrientAppType.Manure;
-                        if (fallFertAppsN > 0) excess.problemMask |= NutrientAppType.FertilizerN;
+                        if (fallManAppsN > 0) excess.problemMask |= NutrientAppType.ManureApp;
+                        if (fallFertAppsN > 0) excess.problemMask |= NutrientAppType.FertApp;
                         // The general fall-manure message is skipped when a late-summer or 4% dry
                         // matter message is already present, so one issue is not reported twice.
                         if (!excess.Problems.ToLower().Contains("late-summer n ") && !excess.Problems.ToLower().Contains("late-summer and fall fertilizer n") && !excess.Problems.ToLower().Contains("4% dry matter "))
@@ -235,7 +235,7 @@ namespace SnapPlus.Models
                         NRestrictionIsApparent = true;
                         excess.Problems += SnapPlus.Utility.Lists.Data.GetComplianceMessage((int)cComplianceMessages.Nitrification, "COMPLIANCE_MESSAGE_NITRIFICATION") + "\r\n";
                         excess.Level = (int)excessRptLevel.unallowedProblem;
-                        excess.problemMask |= NutrientAppType.Manure;
+                        excess.problemMask |= NutrientAppType.ManureApp;
                     }
                 }
             return rVal;
@@ -287,7 +287,7 @@ namespace SnapPlus.Models
                 if (credP > 0)
                 {
                     AppInfo.fertAppsWithP2O5.Add(app);
-                    if (app.SeasonCode.Equals((int)cSeason.cFall))
+                    if (app.SeasonCode.Equals(FALL))
                         AppInfo.fallP2O5 += credP;
                 }
 
@@ -302,7 +302,7 @@ namespace SnapPlus.Models
                     // total, rounds above the starter amount.
                     if (Math.Round(credN) > starter) AppInfo.noAppsOverStarter = false;
 
-                    if (app.SeasonCode.Equals((int)cSeason.cSpring))
+                    if (app.SeasonCode.Equals(SPRING))
                     {
                         AppInfo.springN += credN;
 
@@ -360,7 +360,7 @@ namespace SnapPlus.Models
                 if (cropName.Equals("Pasture, dry lot, exercise area", StringComparison.OrdinalIgnoreCase))
                 {
                     excess.Level = (int)excessRptLevel.unallowedProblem;
-                    excess.problemMask |= NutrientAppType.FertilizerN;
+                    excess.problemMask |= NutrientAppType.FertApp;
                     excess.Value = ExcessInfo.fertNCredits;
                     rVal = true;
                 }
@@ -636,7 +636,7 @@ namespace SnapPlus.Models
                     {
                         excess.Value = Math.Max(excess.Value, overN);
                         excess.Level = (int)excessRptLevel.unallowedProblem;
-                        excess.problemMask |= NutrientAppType.FertilizerN;
+                        excess.problemMask |= NutrientAppType.FertApp;
                         rVal = true;
                     }
                 }
@@ -645,7 +645,7 @@ namespace SnapPlus.Models
                 if (!excess.Level.Equals((int)excessRptLevel.NOproblem))
                 {
                     if (rVal)
-                        excess.problemMask |= NutrientAppType.FertilizerN;
+                        excess.problemMask |= NutrientAppType.FertApp;
                 }
             }
             return rVal;
@@ -785,7 +785,7 @@ namespace SnapPlus.Models
                 if (!excess.Level.Equals((int)excessRptLevel.NOproblem) && !excess.Level.Equals((int)excessRptLevel.badNPA))
                 {
                     if (rVal)
-                        excess.problemMask |= NutrientAppType.Manure;
+                        excess.problemMask |= NutrientAppType.ManureApp;
                     excess.Level = (int)excessRptLevel.unallowedProblem;
                 }
             }

@@ -37,7 +37,7 @@ namespace SnapPlus.Models
                     excess.Problems += message + "\r\n";
                 }
                 // The mask is OR-ed so that flags set by other sources of excess stay in place.
-                excess.problemMask |= NutrientAppType.fertilizerP2O5;
+                excess.problemMask |= NutrientAppType.FertP2O5App;
             }
 
             // Following is this year's winter manure application exceeding 60 lb/ac or winter spreadable acres
@@ -172,7 +172,7 @@ namespace SnapPlus.Models
                     {
                         excess.Problems += excessNutrients;
                         excess.Level = Math.Max(excess.Level, 2);
-                        excess.problemMask |= NutrientAppType.manureP2O5;
+                        excess.problemMask |= NutrientAppType.ManureP2O5App;
                     }
 
                 } // Manure App Count > 0
@@ -273,8 +273,8 @@ namespace SnapPlus.Models
                     fieldProblems.HasAppProblems |= setRestrictionProblem(local.nutSources,
                                                                                   local.fertSources,
                                                                                   local.appType,
-                                                                                  NutrientAppType.none,
-                                                                                  NutrientAppType.none);
+                                                                                  NutrientAppType.None,
+                                                                                  NutrientAppType.None);
                     var spreadingMethodDetails = Lists.Data.getSpreadingMethod(local.incorp);
 
 

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SnapPlus.Abstract;
-using SnapPlus.DAL;
-using Dejavu.Data;
-using SnapPlus.GetData;
-using SnapPlus.GetLookup;
 using SnapPlus.Utility;
 using SnapPlus.Models;
 using SnapPlus.DejaDAL;
@@ -51,9 +47,9 @@ namespace SnapPlus.Models
             if (!problemLocal.isManure && (problemLocal.fertSources != null))
             {
                 if (problemLocal.fertSources.N <= 0)
-                    problemLocal.appTypeN = NutrientAppType.NoLimit;
+                    problemLocal.appTypeN = NutrientAppType.None;
                 if (problemLocal.fertSources.P2O5 <= 0)
-                    problemLocal.appTypeP2O5 = NutrientAppType.NoLimit;
+                    problemLocal.appTypeP2O5 = NutrientAppType.None;
             }
             // nutSources.nutrientType must not be null here, and appSeason must not be null
             // further down. Both are dereferenced without a check.
@@ -200,26 +196,26 @@ namespace SnapPlus.Models
             {
                 local.isGrazing = getIsGrazing(nutSources.nutrientType);
                 local.isBiosolid = getIsBiosolid(nutSources.nutrientType);
-                local.appType = NutrientAppType.Manure;
-                local.appTypeN = NutrientAppType.Manure;
-                local.appTypeP2O5 = NutrientAppType.Phosphorus;
+                local.appType = NutrientAppType.ManureApp;
+                local.appTypeN = NutrientAppType.ManureApp;
+                local.appTypeP2O5 = NutrientAppType.ManureP2O5App;
             }
             else
             {
-                local.appType = NutrientAppType.Fertilizer;
+                local.appType = NutrientAppType.FertApp;
                 // Fertilizer app types come from nutSources. Init then forces a type to NoLimit
                 // wherever fertSources shows zero N or zero P2O5.
                 if (nutSources != null)
                 {
                     if (nutSources.N > 0)
-                        local.appTypeN = NutrientAppType.Fertilizer;
+                        local.appTypeN = NutrientAppType.FertApp;
                     else
-                        local.appTypeN = NutrientAppType.NoLimit;
+                        local.appTypeN = NutrientAppType.None;
 
                     if (nutSources.P2O5 > 0)
-                        local.appTypeP2O5 = NutrientAppType.LowP;
+                        local.appTypeP2O5 = NutrientAppType.FertP2O5App;
                     else
-                        local.appTypeP2O5 = NutrientAppType.NoLimit;
+                        local.appTypeP2O5 = NutrientAppType.None;
                 }
             }
             // Init must run before the checks below, because they read the derived cover, season
@@ -493,7 +489,7 @@ namespace SnapPlus.Models
                         fieldProblems.Details = fieldProblems.Details + noManureAcres + " in any season." + Environment.NewLine; ;
                     }
                     fieldProblems.HasAppProblems |=
-                    setRestrictionProblem(ns, fs, NutrientAppType.Manure, NutrientAppType.NoLimit, NutrientAppType.Phosphorus);
+                    setRestrictionProblem(ns, fs, NutrientAppType.ManureApp, NutrientAppType.None, NutrientAppType.ManureP2O5App);
                 }
                 return fieldProblems;
             }
@@ -527,7 +523,7 @@ namespace SnapPlus.Models
                             fieldProblems.Details = fieldProblems.Details + noManureAcres + "\r\n";
                         }
                         fieldProblems.HasAppProblems |=
-                        setRestrictionProblem(ns, fs, NutrientAppType.Manure, NutrientAppType.NoLimit, NutrientAppType.Phosphorus);
+                        setRestrictionProblem(ns, fs, NutrientAppType.ManureApp, NutrientAppType.None, NutrientAppType.ManureP2O5App);
                         // One problem is enough, so the remaining applications are not checked.
                         break;
                     }

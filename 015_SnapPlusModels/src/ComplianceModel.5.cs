@@ -3,16 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using SnapPlus;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.GetDBData;
-using SnapPlus.GetLookup;
-using SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Lists;
-using SnapPlus.Utility.Parsers;
-using static SnapPlus.Utility.Classes;
 using static SnapPlus.Utility.SnapMath;
-using static SnapPlus.Utility.Lists.Data;
 using static SnapPlus.Models.AbstractSnapPlusModel;
 using static SnapPlus.Abstract.AbstractSnapPlus;
 using SnapPlus.Abstract;
@@ -234,7 +226,7 @@ namespace SnapPlus.Models
                         {
                             fieldProblems.Well50 = true;
 
-                            fieldProblems.HasAppProblems |= setRestrictionProblem(nutSource, fertSource, NutrientAppType.Manure, NutrientAppType.None, NutrientAppType.N);
+                            fieldProblems.HasAppProblems |= setRestrictionProblem(nutSource, fertSource, NutrientAppType.ManureApp, NutrientAppType.None, NutrientAppType.N);
                         }
                     }
 
@@ -345,12 +337,12 @@ namespace SnapPlus.Models
                     {
                         if (fertSource.P2O5 > 0)
                         {
-                            fieldProblems.HasAppProblems |= NutrientAppType.P2O5;
+                            fieldProblems.HasAppProblems |= NutrientAppType.FertP2O5App;
                         }
 
                         if (fertSource.K2O > 0)
                         {
-                            fieldProblems.HasAppProblems |= NutrientAppType.K2O;
+                            fieldProblems.HasAppProblems |= NutrientAppType.FertK2OApp;
                         }
                     }
 
@@ -393,8 +385,8 @@ namespace SnapPlus.Models
             {
                 // Makes sure the problem type includes at least Manure. This relies on the enum
                 // order, where every value below Manure is replaced by Manure.
-                NutrientAppType appType = fieldProblems.HasAppProblems < NutrientAppType.Manure
-                                                                        ? NutrientAppType.Manure
+                NutrientAppType appType = fieldProblems.HasAppProblems < NutrientAppType.ManureApp
+                                                                        ? NutrientAppType.ManureApp
                                                                         : fieldProblems.HasAppProblems;
 
                 // The CafoRSoils and CafoWSoils flags turn off the matching R and W soil problems.
@@ -403,14 +395,14 @@ namespace SnapPlus.Models
                 {
                     fieldProblems.IsManureAppliedWithRRestriction = true;
 
-                    fieldProblems.HasAppProblems |= setRestrictionProblem(appType, NutrientAppType.Manure, NutrientAppType.N);
+                    fieldProblems.HasAppProblems |= setRestrictionProblem(appType, NutrientAppType.ManureApp, NutrientAppType.N);
                 }
 
                 if (!fieldProblems.IsManureAppliedWithWRestriction && fieldRestrictions.CafoNRestriction.Contains("W") && !fieldRestrictions.CafoWSoils)
                 {
                     fieldProblems.IsManureAppliedWithWRestriction = true;
 
-                    fieldProblems.HasAppProblems |= setRestrictionProblem(appType, NutrientAppType.Manure, NutrientAppType.N);
+                    fieldProblems.HasAppProblems |= setRestrictionProblem(appType, NutrientAppType.ManureApp, NutrientAppType.N);
                 }
 
                 // Average soil test P above 200 is a problem, for example 201 is flagged and 200
@@ -419,7 +411,7 @@ namespace SnapPlus.Models
                 {
                     fieldProblems.IsSoilTstGT200ppm = true;
 
-                    fieldProblems.HasAppProblems |= setRestrictionProblem(appType, NutrientAppType.Manure, NutrientAppType.None);
+                    fieldProblems.HasAppProblems |= setRestrictionProblem(appType, NutrientAppType.ManureApp, NutrientAppType.None);
                 }
 
                 if (!fieldProblems.IsSWQMASpreadingStrategySelected && theFarm.SWQMASpreadingStrategyMask == 0)
@@ -429,7 +421,7 @@ namespace SnapPlus.Models
                     {
                         fieldProblems.IsSWQMASpreadingStrategySelected = true;
 
-                        fieldProblems.HasAppProblems |= setRestrictionProblem(appType, NutrientAppType.Manure, NutrientAppType.N);
+                        fieldProblems.HasAppProblems |= setRestrictionProblem(appType, NutrientAppType.ManureApp, NutrientAppType.N);
                     }
                 }
 
@@ -627,14 +619,14 @@ namespace SnapPlus.Models
             // then the method stops.
             if (theFarm.SWQMASpreadingStrategyMask == 0)
             {
-                fieldProblems.HasAppProblems |= setRestrictionProblem(NutrientAppType.Manure, NutrientAppType.Manure, NutrientAppType.None);
+                fieldProblems.HasAppProblems |= setRestrictionProblem(NutrientAppType.ManureApp, NutrientAppType.ManureApp, NutrientAppType.None);
 
                 fieldProblems.IsSWQMASpreadingStrategySelected = true;
 
                 problemKey = 0;
                 errors = "NONE";
 
-                problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
 
                 if (!fieldProblems.CafoDetails.Contains(problemMessage))
                 {
@@ -642,7 +634,7 @@ namespace SnapPlus.Models
                 }
 
 
-                fieldProblems.HasAppProblems |= setRestrictionProblem(NutrientAppType.Manure, NutrientAppType.Manure, NutrientAppType.None);
+                fieldProblems.HasAppProblems |= setRestrictionProblem(NutrientAppType.ManureApp, NutrientAppType.ManureApp, NutrientAppType.None);
                 return fieldProblems;
             }
             #endregion
@@ -709,7 +701,7 @@ namespace SnapPlus.Models
                             problemKey = 9;
                             errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_A";
 
-                            problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                            problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                             // The wording is changed for incorporated or injected applications.
                             // posInactive marks where that wording starts so the text before it
                             // can be used as the duplicate key.
@@ -725,7 +717,7 @@ namespace SnapPlus.Models
                                     problemKey = 11;
                                     errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_D";
 
-                                    problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                                    problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                     problemMessage = problemMessage.Replace("unincorporated", "incorporated or injected");
                                     posInactive = problemMessage.IndexOf("incorporated");
                                 }
@@ -734,7 +726,7 @@ namespace SnapPlus.Models
                                     problemKey = 11;
                                     errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_D";
 
-                                    problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                                    problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                 }
                             }
                         }
@@ -743,7 +735,7 @@ namespace SnapPlus.Models
                             problemKey = 11;
                             errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_D";
 
-                            problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                            problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                         }
                         break;
                     }
@@ -754,7 +746,7 @@ namespace SnapPlus.Models
                             problemKey = 9;
                             errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_A";
 
-                            problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                            problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                             problemMessage = problemMessage.Replace("unincorporated", "incorporated or injected");
                             posInactive = problemMessage.IndexOf("incorporated");
                         }
@@ -767,7 +759,7 @@ namespace SnapPlus.Models
                                     problemKey = 11;
                                     errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_D";
 
-                                    problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                                    problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                     problemMessage = problemMessage.Replace("unincorporated", "incorporated or injected");
                                     posInactive = problemMessage.IndexOf("incorporated");
                                 }
@@ -776,7 +768,7 @@ namespace SnapPlus.Models
                                     problemKey = 11;
                                     errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_D";
 
-                                    problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                                    problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                 }
                             }
                         }
@@ -785,7 +777,7 @@ namespace SnapPlus.Models
                             problemKey = 11;
                             errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_D";
 
-                            problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                            problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                         }
                         break;
                     }
@@ -813,14 +805,14 @@ namespace SnapPlus.Models
                             problemKey = 7;
                             errors = "INJECT_ONLY";
 
-                            problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                            problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                         }
                         else if (isLongTermNoTillUIFCropCoverSpecified && !isLongTermNoTill)
                         {
                             problemKey = 9;
                             errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_A";
 
-                            problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                            problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                         }
                         else if (isLongTermNoTillAndResidueOnly && isLongTermNoTill)
                         {
@@ -847,7 +839,7 @@ namespace SnapPlus.Models
                                 }
                                 else if (problemKey >= 0)
                                 {
-                                    problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                                    problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                 }
                             }
                         }
@@ -873,7 +865,7 @@ namespace SnapPlus.Models
                                     problemKey = 9;
                                     errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_A";
 
-                                    problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                                    problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                     // break leaves the switch, so the rate checks below are
                                     // skipped once the under-30-percent-residue message is set.
                                     break;
@@ -887,7 +879,7 @@ namespace SnapPlus.Models
                                     problemKey = 14;
                                     errors = "CAFO_LONG_TERM_NO_TILL_OUT_OF_ROTATION";
 
-                                    problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                                    problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                 }
                                 else if (manApp.AppliedRate > AllowedLiquidRate)
                                 {
@@ -898,14 +890,14 @@ namespace SnapPlus.Models
                                         problemKey = 9;
                                         errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_A";
 
-                                        problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                                        problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                     }
                                     else
                                     {
                                         problemKey = 13;
                                         errors = "CAFO_LONG_TERM_NO_TILL_IN_ROTATION_HIGH";
 
-                                        problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                                        problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
 
                                         posInactive = problemMessage.IndexOf("XXXX");
                                         // The XXXX and YYYY placeholders become the allowed and
@@ -927,14 +919,14 @@ namespace SnapPlus.Models
                                         problemKey = 9;
                                         errors = "CAFO_LONG_TERM_NO_TILL_INJECT_ONLY_A";
 
-                                        problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                                        problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                     }
                                     else
                                     {
                                         problemKey = 12;
                                         errors = "CAFO_LONG_TERM_NO_TILL_IN_ROTATION_LOW";
 
-                                        problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                                        problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                     }
                                 }
                             }
@@ -944,7 +936,7 @@ namespace SnapPlus.Models
                             problemKey = 1;
                             errors = "NO_TILL";
 
-                            problemMessage = GetStrategyProblemMessage(problemKey, errors);
+                            problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                         }
 
                         break;
@@ -978,7 +970,7 @@ namespace SnapPlus.Models
                     }
                 }
 
-                fieldProblems.HasAppProblems |= setRestrictionProblem(NutrientAppType.Manure, NutrientAppType.Manure, NutrientAppType.None);
+                fieldProblems.HasAppProblems |= setRestrictionProblem(NutrientAppType.ManureApp, NutrientAppType.ManureApp, NutrientAppType.None);
             }
 
             return fieldProblems;

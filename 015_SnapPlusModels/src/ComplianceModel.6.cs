@@ -1,11 +1,8 @@
 using SnapPlus.Abstract;
-using SnapPlus.CheckData;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.GetLookup;
-using SnapPlus.Logging.Syslog;
+using SnapPlus.Logging;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Lists;
+using static SnapPlus.Utility.Const;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,7 +29,7 @@ namespace SnapPlus.Models
             CropYears theCropYear = inputs.theCropYear;
             List<NutrientApps> manApps = inputs.ManureApps;
             List<FertilizerApps> fertApps = inputs.FertApps;
-            List<Spreaders> spreaders = inputs.SpreaderList;
+            List<SpreaderSources> spreaders = inputs.SpreaderList;
             ModelResultsPI resultsPI = inputs.resultsPI;
             ModelResultsR2 resultsR2 = inputs.resultsR2;
 
@@ -72,7 +69,7 @@ namespace SnapPlus.Models
             }
             catch (Exception e)
             {
-                Log.WriteEntry("Bad crop year date: " + theCropYear.CropYear + ":" + e.Message, Log.Error);
+                Syslog.Log.WriteEntry("Bad crop year date: " + theCropYear.CropYear + ":" + e.Message, Syslog.Log.Error);
             }
             if (!specialProblems.SoilTestDateTooOld)
             {
@@ -346,7 +343,7 @@ namespace SnapPlus.Models
             }
             catch (Exception e)
             {
-                Log.WriteEntry("Problem updating fieldPlans BalReqTestP2O5: " + e.Message + e.StackTrace, Log.Warning);
+                Syslog.Log.WriteEntry("Problem updating fieldPlans BalReqTestP2O5: " + e.Message + e.StackTrace, Syslog.Log.Warning);
             }
 
             return rotationProblems;
@@ -457,7 +454,7 @@ namespace SnapPlus.Models
             catch (Exception e)
             {
                 // Lookup errors are logged, and the default cover is returned instead of throwing.
-                Log.WriteEntry(e.Message, className + "getSeasonCover(" + appSeason + ")", Log.Error);
+                Syslog.Log.WriteEntry(e.Message, className + "getSeasonCover(" + appSeason + ")", Syslog.Log.Error);
             }
             return cover;
         }
@@ -659,7 +656,7 @@ namespace SnapPlus.Models
                         fieldProblems.Problems590Mask = SnapMath.SetMaskKey(fieldProblems.Problems590Mask, MODEL_PAGE_MESSAGE_MASK_590_ALL_50_ACRES, true, ref message); // 64
                         fieldProblems.Guidance590Mask = SnapMath.SetMaskKey(fieldProblems.Guidance590Mask, MODEL_PAGE_MESSAGE_MASK_590_COM_50_ACRES, false, ref message); // 16384
 
-                        fieldProblems.HasAppProblems |= setRestrictionProblem(NutrientAppType.Manure, NutrientAppType.NONE, NutrientAppType.NONE);
+                        fieldProblems.HasAppProblems |= setRestrictionProblem(NutrientAppType.ManureApp, NutrientAppType.None, NutrientAppType.None);
                     }
                     else
                     {
@@ -671,7 +668,7 @@ namespace SnapPlus.Models
             }
             catch(Exception e)
             {
-                Log.WriteEntry(e.Message, className + "checkMunicipalWellRestriction()", Log.Error);
+                Syslog.Log.WriteEntry(e.Message, className + "checkMunicipalWellRestriction()", Syslog.Log.Error);
                 doneOK = false;
             }
 
@@ -764,16 +761,16 @@ namespace SnapPlus.Models
                 {
                     if (manApp.Rate > 0)
                         // manure
-                        fieldProblems.HasAppProblems |= setRestrictionProblem(nutSource, fertSource, NutrientAppType.Manure, NutrientAppType.Manure, NutrientAppType.NONE);
+                        fieldProblems.HasAppProblems |= setRestrictionProblem(nutSource, fertSource, NutrientAppType.ManureApp, NutrientAppType.ManureApp, NutrientAppType.None);
                     else
                         // cafo
-                        fieldProblems.HasAppProblems |= setRestrictionProblem(nutSource, fertSource, NutrientAppType.Manure_CAFO, NutrientAppType.NONE, NutrientAppType.NONE);
+                        fieldProblems.HasAppProblems |= setRestrictionProblem(nutSource, fertSource, NutrientAppType.CAFORestricted, NutrientAppType.None, NutrientAppType.None);
                     if (nutSource.P2O5 > 0)
-                        fieldProblems.HasAppProblems |= NutrientAppType.Manure_P2O5;
+                        fieldProblems.HasAppProblems |= NutrientAppType.ManureP2O5App;
                     if (fertSource.P2O5 > 0)
-                        fieldProblems.HasAppProblems |= NutrientAppType.Fertilizer_P2O5;
+                        fieldProblems.HasAppProblems |= NutrientAppType.FertP2O5App;
                     if (fertSource.K2O > 0)
-                        fieldProblems.HasAppProblems |= NutrientAppType.Manure_N | NutrientAppType.Manure_P2O5;
+                        fieldProblems.HasAppProblems |= NutrientAppType.ManureApp | NutrientAppType.ManureP2O5App;
 
                     fieldProblems.Problems590Mask = SnapMath.SetMaskKey(fieldProblems.Problems590Mask, MODEL_PAGE_MESSAGE_MASK_590_GULLY_EROSION, true, ref message);
                 }

@@ -1,14 +1,7 @@
 using SnapPlus.Abstract;
-using SnapPlus.Configuration;
-using SnapPlus.DAL;
 using SnapPlus.DejaDAL;
-using SnapPlus.Enums;
-using SnapPlus.EnumType;
-using SnapPlus.GetData;
-using SnapPlus.GetLookup;
-using SnapPlus.Logging.Syslog;
+using SnapPlus.Logging;
 using SnapPlus.Utility;
-using Dejavu.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -303,7 +296,7 @@ namespace SnapPlus.Models
             }
             catch (Exception e)
             {
-                Log.WriteEntry(e.Message, this.className + "checkCafoSilurianLT20Feet()", Log.Error);
+                Syslog.Log.WriteEntry(e.Message, this.className + "checkCafoSilurianLT20Feet()", Syslog.Log.Error);
                 rtn = false;
             }
             return rtn;

@@ -4,9 +4,6 @@ using System.Linq;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
 using static SnapPlus.Utility.SnapMath;
-using static SnapPlus.Utility.Lists.Data;
-using static SnapPlus.Models.Enums;
-using static SnapPlus.GetData.Data;
 using Logging = SnapPlus.Logging.Syslog;
 using Strings = System.String;
 using List = System.Collections.Generic.List<object>;
@@ -34,17 +31,17 @@ namespace SnapPlus.Models
             {
                 messageCode = 2;
                 messageType = "NOT_NO_TILL";
-                guidanceMessage = GetStrategyProblemMessage(messageCode, messageType);
+                guidanceMessage = Lists.Data.GetStrategyProblemMessage(messageCode, messageType);
                 details590.Add(guidanceMessage);
                 if (isManure)
                 {
                     // Flags are OR'd so earlier manure or fertilizer problems on the record are
                     // kept.
-                    fieldProblems.HasAppProblems = fieldProblems.HasAppProblems | Enums.NutrientAppType.ManureOnly;
+                    fieldProblems.HasAppProblems = fieldProblems.HasAppProblems | NutrientAppType.ManureApp;
                 }
                 else
                 {
-                    fieldProblems.HasAppProblems = fieldProblems.HasAppProblems | Enums.NutrientAppType.FertilizerOnly;
+                    fieldProblems.HasAppProblems = fieldProblems.HasAppProblems | NutrientAppType.FertApp;
                 }
             }
 
@@ -52,17 +49,17 @@ namespace SnapPlus.Models
             // prefix, and to remove the max-rate text when the excess-rate text is present.
             messageCode = 5;
             messageType = "LIQUID";
-            string SWQMAMaxRate = GetStrategyProblemMessage(messageCode, messageType);
+            string SWQMAMaxRate = Lists.Data.GetStrategyProblemMessage(messageCode, messageType);
 
             messageCode = 6;
             messageType = "SOLID";
-            string SWQMAExcessRate = GetStrategyProblemMessage(messageCode, messageType);
+            string SWQMAExcessRate = Lists.Data.GetStrategyProblemMessage(messageCode, messageType);
 
             if (fieldProblems.StrategyUnicorpLongTermNoTill)
             {
                 messageCode = 1;
                 messageType = "NO_TILL";
-                guidanceMessage = GetStrategyProblemMessage(messageCode, messageType);
+                guidanceMessage = Lists.Data.GetStrategyProblemMessage(messageCode, messageType);
                 // IndexOf keeps each strategy message in detailsCafo at most once.
                 if (detailsCafo.IndexOf(guidanceMessage) < 0) {
                     detailsCafo.Add(guidanceMessage);
@@ -73,7 +70,7 @@ namespace SnapPlus.Models
             {
                 messageCode = 3;
                 messageType = "BUFFER_100";
-                guidanceMessage = GetStrategyProblemMessage(messageCode, messageType);
+                guidanceMessage = Lists.Data.GetStrategyProblemMessage(messageCode, messageType);
                 if (detailsCafo.IndexOf(guidanceMessage) < 0)
                 {
                     detailsCafo.Add(guidanceMessage);
@@ -85,7 +82,7 @@ namespace SnapPlus.Models
             {
                 messageCode = 4;
                 messageType = "RESIDUE";
-                guidanceMessage = GetStrategyProblemMessage (messageCode, messageType);
+                guidanceMessage = Lists.Data.GetStrategyProblemMessage (messageCode, messageType);
                 if (detailsCafo.IndexOf(guidanceMessage) < 0)
                 {
                     detailsCafo.Add(guidanceMessage);
@@ -109,20 +106,20 @@ namespace SnapPlus.Models
             try
             {
                 if (isMaskKeySet(fieldProblems.ProblemsWinterMask, WinterPracticeMask.WinterConditionsNotFollowed)) {
-                    winterSpreadingMessages.Add(WinterSpreadingPractices[WinterPracticeMask.WinterConditionsNotFollowed]);
+                    winterSpreadingMessages.Add(Lists.Data.WinterSpreadingPractices[WinterPracticeMask.WinterConditionsNotFollowed]);
                 }
                 if (isMaskKeySet(fieldProblems.ProblemsWinterMask, WinterPracticeMask.EncroachmentSetbackNotFollowed)) {
-                    winterSpreadingMessages.Add(WinterSpreadingPractices[WinterPracticeMask.EncroachmentSetbackNotFollowed]);
+                    winterSpreadingMessages.Add(Lists.Data.WinterSpreadingPractices[WinterPracticeMask.EncroachmentSetbackNotFollowed]);
                 }
                 if (isMaskKeySet(fieldProblems.ProblemsWinterMask, WinterPracticeMask.SurfaceWaterSetbackNotFollowed)) {
-                    winterSpreadingMessages.Add(WinterSpreadingPractices[WinterPracticeMask.SurfaceWaterSetbackNotFollowed]);
+                    winterSpreadingMessages.Add(Lists.Data.WinterSpreadingPractices[WinterPracticeMask.SurfaceWaterSetbackNotFollowed]);
                 }
                 if (isMaskKeySet(fieldProblems.ProblemsWinterMask, WinterPracticeMask.WinterRatesAndPlans)) {
-                    winterSpreadingMessages.Add(WinterSpreadingPractices[WinterPracticeMask.WinterRatesAndPlans]);
+                    winterSpreadingMessages.Add(Lists.Data.WinterSpreadingPractices[WinterPracticeMask.WinterRatesAndPlans]);
                 }
             }
             catch (Exception e) {
-                Logging.Log.WriteEntry(e.Message, className + "setFieldRestrictionProblemMessages()", Logging.Log.Error);
+                Logging.Syslog.Log.WriteEntry(e.Message, className + "setFieldRestrictionProblemMessages()", Logging.Syslog.Log.Error);
             }
             // The heading is singular for one practice and plural otherwise. Each practice follows
             // on its own line, indented four spaces.
@@ -138,7 +135,7 @@ namespace SnapPlus.Models
                 }
             }
             if (isMaskKeySet(fieldProblems.ProblemsWinterMask, WinterPracticeMask.NumberOfWinterSuitablePracticesNotMet)) {
-                guidanceMessage = GetComplianceMessage (256, "COMPLIANCE_MASK_TOO_FEW_WINTER_PRACTICES");
+                guidanceMessage = Lists.Data.GetComplianceMessage (256, "COMPLIANCE_MASK_TOO_FEW_WINTER_PRACTICES");
                 details590.Add(guidanceMessage);
             }
 
@@ -146,16 +143,16 @@ namespace SnapPlus.Models
             if (drinkingWell && nonWinterApps && theCropYear.CropYear < 2018)
             {
                 if (isCafo) {
-                    detailsCafo.Add(GetComplianceMessage(ComplianceMask.LessFiveOverConduitCafo, "COMPLIANCE_MESSAGE_CAFO_DRINKING"));
+                    detailsCafo.Add(Lists.Data.GetComplianceMessage(ComplianceMask.LessFiveOverConduitCafo, "COMPLIANCE_MESSAGE_CAFO_DRINKING"));
                 } else {
-                    details590.Add(GetComplianceMessage(ComplianceMask.LessFiveOverConduit590, "COMPLIANCE_MESSAGE_590_DRINKING"));
+                    details590.Add(Lists.Data.GetComplianceMessage(ComplianceMask.LessFiveOverConduit590, "COMPLIANCE_MESSAGE_590_DRINKING"));
                 }
             }
 
             int conduitType = 64;
             if (isMaskKeySet(fieldProblems.Problems590Mask, conduitType))
             {
-                guidanceMessage = GetComplianceMessage(conduitType, "COMPLIANCE_MASK_WELL_MUNICIPAL");
+                guidanceMessage = Lists.Data.GetComplianceMessage(conduitType, "COMPLIANCE_MASK_WELL_MUNICIPAL");
                 if (isCafo)
                 {
                     // The CAFO version of the municipal-well message drops the treated-manure
@@ -233,7 +230,7 @@ namespace SnapPlus.Models
                         fieldProblems.Well50 = true;
                     }
                     if (hasConduits && theCropYear.CropYear < 2018) {
-                        fieldProblems.HasAppProblems = fieldProblems.HasAppProblems | Enums.NutrientAppType.ManureOnly;
+                        fieldProblems.HasAppProblems = fieldProblems.HasAppProblems | NutrientAppType.ManureApp;
                     }
                 }
                 else if (nonWinterApps && CropYear < 2018)
@@ -247,7 +244,7 @@ namespace SnapPlus.Models
                     fieldProblems.Well50 = restrictions.Well50;
                     if (hasConduits && theCropYear.CropYear < 2018)
                     {
-                        fieldProblems.HasAppProblems = fieldProblems.HasAppProblems | Enums.NutrientAppType.ManureOnly;
+                        fieldProblems.HasAppProblems = fieldProblems.HasAppProblems | NutrientAppType.ManureApp;
                     }
                 }
 
@@ -261,7 +258,7 @@ namespace SnapPlus.Models
                     {
                         if (hasConduits)
                         {
-                            winterWellMessage = GetComplianceMessage(13, "COMPLIANCE_MESSAGE_WINTER_CONDUIT");
+                            winterWellMessage = Lists.Data.GetComplianceMessage(13, "COMPLIANCE_MESSAGE_WINTER_CONDUIT");
                             // When a well is the listed conduit and Well200 is set, the grazing
                             // wording is removed from the winter conduit message.
                             if (conduitMessage.StartsWith("any") || conduitMessage.StartsWith("well")) {
@@ -274,13 +271,13 @@ namespace SnapPlus.Models
                             // remaining "300 ft" in the combined message is then rewritten to 200
                             // ft, the distance used here for winter applications before 2018.
                             String tmp = conduitMessage.Replace(" within 300 ft", "");
-                            winterWellMessage = winterWellMessage + "." + GetComplianceMessage(151, "COMPLIANCE_MESSAGE_CONDUIT_BASIC") + tmp;
+                            winterWellMessage = winterWellMessage + "." + Lists.Data.GetComplianceMessage(151, "COMPLIANCE_MESSAGE_CONDUIT_BASIC") + tmp;
                             winterWellMessage = winterWellMessage.Replace("300 ft", "200 ft");
                             details590.Add(winterWellMessage);
                         }
                         if (isCafo && slopeUnder)
                         {
-                            details590.Add(GetGuidanceMessage(GuidanceMask590.LessFiveOverBedrock_CAFO, "GUIDANCE_MASK_LESS_THAN_5FT_OVER_BEDROCK", false));
+                            details590.Add(Lists.Data.GetGuidanceMessage(GuidanceMask590.LessFiveOverBedrock_CAFO, "GUIDANCE_MASK_LESS_THAN_5FT_OVER_BEDROCK", false));
                         }
 
                     }
@@ -294,7 +291,7 @@ namespace SnapPlus.Models
                             }
                             else if (winterAppIsSolid)
                             {
-                                fieldProblems.GuidanceCafoMask = SetMaskKey(fieldProblems.GuidanceCafoMask, Enums.GuidanceMaskCafo.WinterCampomAppLessThan5OverBedRock, true, ref guidanceMessage);
+                                fieldProblems.GuidanceCafoMask = SetMaskKey(fieldProblems.GuidanceCafoMask, GuidanceMaskCafo.WinterCampomAppLessThan5OverBedRock, true, ref guidanceMessage);
                             }
                             else
                             {
@@ -311,10 +308,10 @@ namespace SnapPlus.Models
                         (fieldProblems.FracBedrock || fieldProblems.NonMetalicMine || fieldProblems.OtherConduit || fieldProblems.Sinkhole || fieldProblems.Well50) &&
                         fieldProblems.HasAppProblems > 0)
                     {
-                        String conduitUpslope = GetComplianceMessage(153, "COMPLIANCE_MESSAGE_CONDUIT_UPSLOPE");
+                        String conduitUpslope = Lists.Data.GetComplianceMessage(153, "COMPLIANCE_MESSAGE_CONDUIT_UPSLOPE");
                         if (hasConduits)
                         {
-                            nonWinterWellMessage = GetComplianceMessage(151, "COMPLIANCE_MESSAGE_CONDUIT_BASIC");
+                            nonWinterWellMessage = Lists.Data.GetComplianceMessage(151, "COMPLIANCE_MESSAGE_CONDUIT_BASIC");
                             // The basic conduit text is written for 300. The rule distance for
                             // this field and year replaces it, for example 200 before 2018.
                             nonWinterWellMessage = nonWinterWellMessage.Replace("300", ruleConduitDistance.ToString());
@@ -333,68 +330,68 @@ namespace SnapPlus.Models
                 if (fieldProblems.IsManureAppliedWithRRestriction && 
                     !fieldProblems.CheckRSoilManureApp)
                 {
-                    guidanceMessage = GetComplianceMessage(ComplianceMask.NoManureAtBedrockRestriction, "COMPLIANCE_MESSAGE_CAFO_BEDROCK");
+                    guidanceMessage = Lists.Data.GetComplianceMessage(ComplianceMask.NoManureAtBedrockRestriction, "COMPLIANCE_MESSAGE_CAFO_BEDROCK");
                     detailsCafo.Add(guidanceMessage);
                 }
                 if (fieldProblems.IsManureAppliedWithWRestriction && 
                     !fieldProblems.CheckWSoilManureApp)
                 {
-                    guidanceMessage = GetComplianceMessage (ComplianceMask.NoManureAtDrinkingWaterRestriction, "COMPLIANCE_MESSAGE_CAFO_GROUNDWATER");
+                    guidanceMessage = Lists.Data.GetComplianceMessage (ComplianceMask.NoManureAtDrinkingWaterRestriction, "COMPLIANCE_MESSAGE_CAFO_GROUNDWATER");
                     detailsCafo.Add(guidanceMessage);
                 }
                 if (fieldProblems.IsSWQMASpreadingStrategySelected) {
-                    guidanceMessage = GetComplianceMessage (ComplianceMask.NeedSpreadingStrategyForSWQMA, "COMPLIANCE_MESSAGE_CAFO_NO_SWQMA_STRATEGY");
+                    guidanceMessage = Lists.Data.GetComplianceMessage (ComplianceMask.NeedSpreadingStrategyForSWQMA, "COMPLIANCE_MESSAGE_CAFO_NO_SWQMA_STRATEGY");
                     // The "xxxx" placeholder in the strategy message takes the field name.
                     guidanceMessage = guidanceMessage.Replace("xxxx", Field.Name);
                     detailsCafo.Add(guidanceMessage);
                 }
                 if (isMaskKeySet(fieldProblems.ProblemsCafoMask, ComplianceMask.DrinkingCAFO))
                 {
-                    guidanceMessage = GetComplianceMessage(ComplianceMask.DrinkingCAFO, "COMPLIANCE_MASK_NON_WINTER_CAFO_CONDUIT");
+                    guidanceMessage = Lists.Data.GetComplianceMessage(ComplianceMask.DrinkingCAFO, "COMPLIANCE_MASK_NON_WINTER_CAFO_CONDUIT");
                     // Here "xxxx" takes the conduit distance chosen above.
                     guidanceMessage = guidanceMessage.Replace("xxxx", ruleConduitDistance.ToString());
                     detailsCafo.Add(guidanceMessage);
                 }
                 if (fieldProblems.HasCafoWinterManureApp && fieldProblems.HasCafoWinterSolidManureApp) {
-                    fieldProblems.GuidanceCafoMask = SetMaskKey(fieldProblems.GuidanceCafoMask, Enums.GuidanceMaskCafo.WinterCampomApplication, true, ref winterWellMessage);
+                    fieldProblems.GuidanceCafoMask = SetMaskKey(fieldProblems.GuidanceCafoMask, GuidanceMaskCafo.WinterCampomApplication, true, ref winterWellMessage);
                 }
                 // This is an else-if chain, so at most one winter solid-manure message is added:
                 // the first condition that holds, in this order.
                 if (fieldProblems.WCSNoLiquidManureApplied)
                 {
-                    detailsCafo.Add(CafoWinterSolidMessages[20]);
+                    detailsCafo.Add(Lists.Data.CafoWinterSolidMessages[20]);
                 }
                 else if (fieldProblems.WCSNoManureAppliedRateGT60)
                 {
-                    detailsCafo.Add(CafoWinterSolidMessages[0]);
+                    detailsCafo.Add(Lists.Data.CafoWinterSolidMessages[0]);
                 }
                 else if (fieldProblems.WCSNoSolidManureAppliedSlopeGT9)
                 {
-                    detailsCafo.Add(CafoWinterSolidMessages[1]);
+                    detailsCafo.Add(Lists.Data.CafoWinterSolidMessages[1]);
                 }
                 else if (fieldProblems.WCSNoManureAppliedTillage)
                 {
-                    detailsCafo.Add(CafoWinterSolidMessages[2]);
+                    detailsCafo.Add(Lists.Data.CafoWinterSolidMessages[2]);
                 }
                 else if (fieldProblems.WCSNoManureAppliedSlopeGT2)
                 {
-                    detailsCafo.Add(CafoWinterSolidMessages[3]);
+                    detailsCafo.Add(Lists.Data.CafoWinterSolidMessages[3]);
                 }
                 else if (fieldProblems.WCSNoManureAppliedSlopeGT6)
                 {
-                    detailsCafo.Add(CafoWinterSolidMessages[4]);
+                    detailsCafo.Add(Lists.Data.CafoWinterSolidMessages[4]);
                 }
                 else if (fieldProblems.WCSNoManureAppliedSlopeGT2NoContour)
                 {
-                    detailsCafo.Add(CafoWinterSolidMessages[5]);
+                    detailsCafo.Add(Lists.Data.CafoWinterSolidMessages[5]);
                 }
                 else if (fieldProblems.WCSNoManureAppliedSlopeGT6NoContour)
                 {
-                    detailsCafo.Add(CafoWinterSolidMessages[6]);
+                    detailsCafo.Add(Lists.Data.CafoWinterSolidMessages[6]);
                 }
                 else if (fieldProblems.WCSNoSolidManureDMLT20)
                 {
-                    detailsCafo.Add(CafoWinterSolidMessages[7]);
+                    detailsCafo.Add(Lists.Data.CafoWinterSolidMessages[7]);
                 }
                 if (isMaskKeySet(fieldProblems.ProblemsCafoMask,ComplianceMask.RestrictionCAFO))
                 {
@@ -404,7 +401,7 @@ namespace SnapPlus.Models
                     {
                         conduitType = ComplianceMask.RestrictionCAFO;
                         messageType = "COMPLIANCE_MASK_CAFO_W_OR_R_RESTRICTION";
-                        detailsCafo.Add(GetComplianceMessage(conduitType, messageType));
+                        detailsCafo.Add(Lists.Data.GetComplianceMessage(conduitType, messageType));
                     }
                     if (restrictions.CafoNRestriction.Contains("R"))
                     {
@@ -428,19 +425,19 @@ namespace SnapPlus.Models
                 }
                 if (fieldProblems.LocalWinterProhibition)
                 {
-                    guidanceMessage = GetComplianceMessage(ComplianceMask.LocalProhibitions, "COMPLIANCE_MESSAGE_LOCAL_WINTER_RESTRICTIONS");
+                    guidanceMessage = Lists.Data.GetComplianceMessage(ComplianceMask.LocalProhibitions, "COMPLIANCE_MESSAGE_LOCAL_WINTER_RESTRICTIONS");
                     details590.Add(guidanceMessage);
                 }
                 if (fieldProblems.WinterLiquidManureRateOver7000)
                 {
-                    guidanceMessage = GetComplianceMessage(ComplianceMask.WinterLiquidOverRate, "COMPLIANCE_MESSAGE_WINTER_RATE_GT_7000");
+                    guidanceMessage = Lists.Data.GetComplianceMessage(ComplianceMask.WinterLiquidOverRate, "COMPLIANCE_MESSAGE_WINTER_RATE_GT_7000");
                     details590.Add(guidanceMessage);
                 }
                 if (theCropYear.CropYear < 2018)
                 {
                     if (winterApps)
                     {
-                        guidanceMessage = GetComplianceMessage(ComplianceMask.WinterSlopeOver12, "COMPLIANCE_MESSAGE_WINTER_SLOPE_GT_12");
+                        guidanceMessage = Lists.Data.GetComplianceMessage(ComplianceMask.WinterSlopeOver12, "COMPLIANCE_MESSAGE_WINTER_SLOPE_GT_12");
                         details590.Add(guidanceMessage);
                     }
                 }
@@ -458,7 +455,7 @@ namespace SnapPlus.Models
                         guidanceMessage = SWQMAExcessRate + " Calculate soil loss to find out.";
                     }
                     else {
-                        guidanceMessage = guidanceMessage + " " + GetComplianceMessage(ComplianceMask.SWQMALossMaxRate, "COMPLIANCE_MESSAGE_CAFO_SWQMA_MAX_RATE");
+                        guidanceMessage = guidanceMessage + " " + Lists.Data.GetComplianceMessage(ComplianceMask.SWQMALossMaxRate, "COMPLIANCE_MESSAGE_CAFO_SWQMA_MAX_RATE");
                         // "n0" gives thousands separators and no decimals; for example, 12345.6
                         // shows as "12,346".
                         guidanceMessage = guidanceMessage.Replace("xxxx", fieldProblems.WinterMaxRate.ToString("n0"));
@@ -488,11 +485,11 @@ namespace SnapPlus.Models
             // appear together.
             if (fieldProblems.ExcessSWQMAorTileRate)
             {
-                string percent2Remove = GetStrategyProblemMessage(5, "LIQUID");
+                string percent2Remove = Lists.Data.GetStrategyProblemMessage(5, "LIQUID");
                 fieldProblems.Details = fieldProblems.Details.Replace(percent2Remove, "");
                 fieldProblems.CafoDetails = fieldProblems.CafoDetails.Replace(percent2Remove, "");
 
-                guidanceMessage = GetComplianceMessage(ComplianceMask.DrinkingLiquidOverRate, "COMPLIANCE_MESSAGE_SWQMA_MAX_RATE_12000");
+                guidanceMessage = Lists.Data.GetComplianceMessage(ComplianceMask.DrinkingLiquidOverRate, "COMPLIANCE_MESSAGE_SWQMA_MAX_RATE_12000");
                 Bool tiled = isMaskKeySet(restrictions.RestrictionMask590, RestrictionMask590.Tile_Managed);
                 Bool SWQMAsolution = restrictions.SWQMA;
                 // CAFO farms also count the CAFO SWQMA flag as being in the SWQMA.
@@ -517,7 +514,7 @@ namespace SnapPlus.Models
             conduitType = ComplianceMask.TileOnly_Control;
             if (isMaskKeySet(fieldProblems.Problems590Mask, conduitType))
             {
-                guidanceMessage = GetComplianceMessage(conduitType, "COMPLIANCE_MASK_SWQMA_UNINCORPORATED_MANURE");
+                guidanceMessage = Lists.Data.GetComplianceMessage(conduitType, "COMPLIANCE_MASK_SWQMA_UNINCORPORATED_MANURE");
                 details590.Add(guidanceMessage);
             }
 
@@ -526,7 +523,7 @@ namespace SnapPlus.Models
             guidanceMessage = "";
             if (fieldProblems.IsSoilTstGT200ppm)
             {
-                guidanceMessage = GetComplianceMessage(ComplianceMask.CAFOTestGT200PPM, "COMPLIANCE_MESSAGE_CAFO_SOIL_TEST_P_GT_200");
+                guidanceMessage = Lists.Data.GetComplianceMessage(ComplianceMask.CAFOTestGT200PPM, "COMPLIANCE_MESSAGE_CAFO_SOIL_TEST_P_GT_200");
                 if (detailsCafo.IndexOf(guidanceMessage) < 0) {
                     detailsCafo.Add(guidanceMessage);
                 }
@@ -540,7 +537,7 @@ namespace SnapPlus.Models
                     // negative average takes the balance message.
                     if (!fieldPlans.AvgPI.Equals(-9999) && fieldPlans.AvgPI < 0)
                     {
-                        guidanceMessage = GetComplianceMessage(ComplianceMask.CAFOTest100to200PPM_withBalance, "COMPLIANCE_MESSAGE_CAFO_SOIL_TEST_P_100_200_AVG_PI");
+                        guidanceMessage = Lists.Data.GetComplianceMessage(ComplianceMask.CAFOTest100to200PPM_withBalance, "COMPLIANCE_MESSAGE_CAFO_SOIL_TEST_P_100_200_AVG_PI");
                         // BalTargetP2O5 is stored negated, so a target of -50 prints as 50.
                         guidanceMessage = guidanceMessage.Replace("xxxx", (-fieldPlans.BalTargetP2O5).ToString("n0"));
                         detailsCafo.Add(guidanceMessage);
@@ -557,7 +554,7 @@ namespace SnapPlus.Models
                             p2O5Over)
                         {
                             string p2O5Str = (-fieldPlans.BalTargetP2O5).ToString();
-                            guidanceMessage = GetComplianceMessage(ComplianceMask.CAFOTest100to200PPM_Manualbalance, "COMPLIANCE_MESSAGE_CAFO_SOIL_TEST_P_100_200_PI_PBAL");
+                            guidanceMessage = Lists.Data.GetComplianceMessage(ComplianceMask.CAFOTest100to200PPM_Manualbalance, "COMPLIANCE_MESSAGE_CAFO_SOIL_TEST_P_100_200_PI_PBAL");
                             String rules = "";
                             if (avgPIBal > 6)
                             {
@@ -590,7 +587,7 @@ namespace SnapPlus.Models
             conduitType = ComplianceMask.TileOnly_590;
             if (isMaskKeySet(fieldProblems.Problems590Mask, conduitType))
             {
-                guidanceMessage = GetComplianceMessage(conduitType, "COMPLIANCE_MASK_GULLY_EROSION");
+                guidanceMessage = Lists.Data.GetComplianceMessage(conduitType, "COMPLIANCE_MASK_GULLY_EROSION");
                 details590.Add(guidanceMessage);
             }
 

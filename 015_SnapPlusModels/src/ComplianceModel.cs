@@ -3,16 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SnapPlus.Abstract;
-using SnapPlus.GetLookup;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
 using Syslog = SnapPlus.Logging.Syslog;
 
-using Data = SnapPlus.Utility.Parsers.Data;
 using SnapPlus.Utility;
 
 namespace SnapPlus.Models
 {
+    using static SnapPlus.Utility.Parsers;
     public partial class ComplianceModel : SnapPlusModel<ComplianceInputParams, ComplianceResultParams>
     {
         private String className = "ComplianceModel:: ";
@@ -85,8 +83,8 @@ namespace SnapPlus.Models
             if (cropYear == null || cropYear.ID == Guid.Empty)
             {
                 string msg = "No CropYear data";
-                Result.RunStatus = RunStatusType.NoDataProblem;
-                Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoDataProblem, SnapPlusModelType.Compliance, msg);
+                Result.RunStatus = RunStatusType.NoData;
+                Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
                 LogMessage.Add(Field.Name + ": " + msg + " for " + inParams.Year);
                 retVal = false;
             }
@@ -245,8 +243,8 @@ namespace SnapPlus.Models
                 if (cropYears.Count <= 0)
                 {
                     string msg = "No CropYears records.";
-                    Result.RunStatus = RunStatusType.NoDataProblem;
-                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoDataProblem, SnapPlusModelType.Compliance, msg);
+                    Result.RunStatus = RunStatusType.NoData;
+                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
                     LogMessage.Add(Field.Name + ": " + msg);
                     return false;
                 }
@@ -258,8 +256,8 @@ namespace SnapPlus.Models
                 if (inpYieldRates1Back.Length == 0)
                 {
                     string msg = "No yield goal";
-                    Result.RunStatus = RunStatusType.NoDataProblem;
-                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoDataProblem, SnapPlusModelType.Compliance, msg);
+                    Result.RunStatus = RunStatusType.NoData;
+                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
                     LogMessage.Add(Field.Name + ": " + msg + " for " + inParams.Year);
                     return false;
                 }
@@ -285,8 +283,8 @@ namespace SnapPlus.Models
                 if (inpSoilTestDate.Length == 0)
                 {
                     string msg = "Comp - No soil test date";
-                    Result.RunStatus = RunStatusType.NoDataProblem;
-                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoDataProblem, SnapPlusModelType.Compliance, msg);
+                    Result.RunStatus = RunStatusType.NoData;
+                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
                     LogMessage.Add(Field.Name + ": " + msg + " for " + inParams.Year);
                     return false;
                 }
@@ -306,8 +304,8 @@ namespace SnapPlus.Models
                 if (testValues == null)
                 {
                     string msg = "Bad or missing soil test values";
-                    Result.RunStatus = RunStatusType.NoDataProblem;
-                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoDataProblem, SnapPlusModelType.Compliance, msg);
+                    Result.RunStatus = RunStatusType.NoData;
+                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
                     LogMessage.Add(Field.Name + ": " + msg + " for " + inpSoilTestDate);
                     // This and the returns below give retVal as it came from base.Update(), not
                     // false. Callers must also check RunStatus to spot these data problems.
@@ -324,8 +322,8 @@ namespace SnapPlus.Models
                 if (testValues.AvgOM > 100)
                 {
                     string msg = "OM soil test value in soil test " + inpSoilTestDate + " cannot be greater than 100%";
-                    Result.RunStatus = RunStatusType.NoDataProblem;
-                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoDataProblem, SnapPlusModelType.Compliance, msg);
+                    Result.RunStatus = RunStatusType.NoData;
+                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
                     LogMessage.Add(Field.Name + ": " + msg);
                     return retVal;
                 }
@@ -343,8 +341,8 @@ namespace SnapPlus.Models
                     if (testPInterp1.Equals("") || testKInterp1.Equals(""))
                     {
                         string msg = "Bad or missing soil test interp for " + inpSoilTestDate;
-                        Result.RunStatus = RunStatusType.NoDataProblem;
-                        Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoDataProblem, SnapPlusModelType.Compliance, msg);
+                        Result.RunStatus = RunStatusType.NoData;
+                        Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
                         LogMessage.Add(Field.Name + ": " + msg);
                         return retVal;
                     }
@@ -365,8 +363,8 @@ namespace SnapPlus.Models
                     if (testPInterp2.Equals("") || testKInterp2.Equals(""))
                     {
                         string msg = "Bad or missing soil test interp2 for " + inpSoilTestDate;
-                        Result.RunStatus = RunStatusType.NoDataProblem;
-                        Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoDataProblem, SnapPlusModelType.Compliance, msg);
+                        Result.RunStatus = RunStatusType.NoData;
+                        Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
                         LogMessage.Add(Field.Name + ": " + msg);
                         return retVal;
                     }
@@ -511,7 +509,7 @@ namespace SnapPlus.Models
                 List<NutrientApps> manureApps = inputs.ManureApps.FindAll(delegate(NutrientApps f) { return f.Rate > 0 && f.AppliedAcres > 0; });
                 List<FertilizerApps> fertApps = inputs.FertApps.FindAll(delegate(FertilizerApps f) { return f.Rate > 0 && f.AppliedAcres > 0; });
                 List<NutrientApps> incorpAllWinterApps = manureApps.FindAll(delegate(NutrientApps a) { return a.Incorp.Equals((int)IncorporationType.All); });
-                int incorpAllWinterCounnt = incorpAllWinterApps.FindAll(delegate(NutrientApps a) { return a.SeasonCode.Equals((int)SeasonType.Winter); }).Count;
+                int incorpAllWinterCounnt = incorpAllWinterApps.FindAll(delegate(NutrientApps a) { return a.SeasonCode.Equals(WINTER); }).Count;
                 // Apps fully incorporated outside winter: fully incorporated apps minus the winter
                 // ones. For example, 5 incorporated with 2 in winter gives 3.
                 int incorpAllSummerWinterCount = incorpAllWinterApps.Count - incorpAllWinterCounnt;
@@ -556,11 +554,11 @@ namespace SnapPlus.Models
                     retVal = true;
                     
                     excess.Value = Math.Max(currentManureNCredits + fertNCredits, excess.Value);
-                    excess.problemMask |= NutrientAppType.Manure;
+                    excess.problemMask |= NutrientAppType.ManureApp;
                     excess.problemMask |= NutrientAppType.PastureDryLot;
                     expl = "Overapplication of manure N of " + excess.Value.ToString("N0") + " lbs N/acre. \r\n";
                     if (hasCropAppCredits) {
-                        excess.problemMask |= NutrientAppType.Fertilizer;
+                        excess.problemMask |= NutrientAppType.FertApp;
                         expl = expl.Replace("manure", "manure and fertilizer");
                     }
                     // The "Overapplication" text is added once, so an earlier overapplication
@@ -660,7 +658,7 @@ namespace SnapPlus.Models
 
             double nApplied = 0;
             
-            List<FertilizerApps> fallApps = inputs.FertApps.FindAll(delegate(FertilizerApps f) { return f.SeasonCode.Equals((int)SeasonType.Fall); });
+            List<FertilizerApps> fallApps = inputs.FertApps.FindAll(delegate(FertilizerApps f) { return f.SeasonCode.Equals(FALL); });
             List<FertilizerApps> fallAppsBlended = new List<FertilizerApps>();
             getBlendedFertilizers(inputs.FertSources, fallApps, false);
             bool isFallSeededCrop = GetLookup.Data.isFallSeededCrop(crop1);
@@ -751,7 +749,7 @@ namespace SnapPlus.Models
                         excess.Problems += probTextFert + "\r\n";
                     }
                     excess.Level = Math.Max(excess.Level, 3);
-                    excess.problemMask |= NutrientAppType.Fertilizer;
+                    excess.problemMask |= NutrientAppType.FertApp;
                     retVal = true;
                 }
                 else
@@ -764,7 +762,7 @@ namespace SnapPlus.Models
                             excess.Problems += probTextFert + "\r\n";
                         }
                         excess.Level = Math.Max(excess.Level, 3);
-                        excess.problemMask |= NutrientAppType.Fertilizer;
+                        excess.problemMask |= NutrientAppType.FertApp;
                         retVal = true;
                     }
                 }

@@ -80,10 +80,10 @@ namespace SnapPlus.Models {
                // The mask bits follow the flags as they stand after the legume check, which may
                // have set fertExcess.
                if (manureExcess) {
-                  excess.problemMask |= NutrientAppType.Manure;
+                  excess.problemMask |= NutrientAppType.ManureApp;
                }
                if (fertExcess) {
-                  excess.problemMask |= NutrientAppType.Fertilizer;
+                  excess.problemMask |= NutrientAppType.FertApp;
                }
 
 
@@ -156,7 +156,7 @@ namespace SnapPlus.Models {
                } else
                   excess.Level = Math.Max(excess.Level, (int)Levels.Legume); // watch out here, this will show the Please override message
 
-               excess.problemMask |= NutrientAppType.Manure;
+               excess.problemMask |= NutrientAppType.ManureApp;
             }
          }
       }
@@ -202,11 +202,11 @@ namespace SnapPlus.Models {
          double maxStarter = 20;
          double useMaxStarter = maxStarter; // if unknown then increases in acres below may wipe out max starter, if known then those wiped out credits can still be there. that is, if you enter 10 acres you should still get 20 lbs of starter on top of your application.
 
-         int fieldID = theCropYear.fieldID;
+         Guid fieldID = theCropYear.fieldID;
          int cropYear = theCropYear.CropYear;
          string cropName = theCropYear.CropName.ToLower();
          string fieldName = inputs.Field.Name;
-         int thisCropNumInRotation = inputs.inRotation;
+         bool thisCropNumInRotation = inputs.inRotation;
          int hasLegume = 0;
          bool hasLegume1 = false;
          bool hasMRTN1 = false;
@@ -238,11 +238,11 @@ namespace SnapPlus.Models {
 
          // hasLegume counts legumes from 0 to 2: any legume as crop 1 plus a legume cover crop as
          // crop 2.
-         hasLegume = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop1, cropYear, LegumeType.Any, SeedingYearType.AnyA2809) ? 1 : 0;
-         hasLegume1 = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop1, cropYear, LegumeType.Any, SeedingYearType.AnyA2809);
+         hasLegume = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop1, cropYear, LegumeType.Either, SeedingYearType.NoSelect) ? 1 : 0;
+         hasLegume1 = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop1, cropYear, LegumeType.Either, SeedingYearType.NoSelect);
 
-         hasLegume += SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop2, cropYear, LegumeType.CoverCrop, SeedingYearType.AnyA2809) ? 1 : 0;
-         bool hasLegume2 = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop2, cropYear, LegumeType.CoverCrop, SeedingYearType.AnyA2809);
+         hasLegume += SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop2, cropYear, LegumeType.NonHay, SeedingYearType.NoSelect) ? 1 : 0;
+         bool hasLegume2 = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop2, cropYear, LegumeType.NonHay, SeedingYearType.NoSelect);
 
          int manureAppCount = inputs.ManureApps.Count;
          int fertAppCount = inputs.FertApps.Count;
@@ -384,7 +384,7 @@ namespace SnapPlus.Models {
          // make sure any excess nitrogen is high enough not to rely on just the single starter rule.
          if (((Math.Round((double)fertAppInfo.springN) <= (double)useMaxStarter) && (Math.Round((double)fertAppInfo.springStarterN) < fertAppInfo.springN)) && fertExcess && (fertAppInfo.notSpringN <= 0) && (excess.Value.Equals(0))) {
             excess.Problems += SnapPlus.Utility.Lists.Data.GetComplianceMessage((((int)TProblemsOverapplication.fert_starter)), "COMPLIANCE_MESSAGE_EXCESS_N_STARTER_FERTILIZER") + "\r\n";
-            excess.problemMask |= NutrientAppType.Fertilizer;
+            excess.problemMask |= NutrientAppType.FertApp;
             excess.Level = Math.Max(excess.Level, (int)Levels.Mandatory);
          }
 
@@ -403,8 +403,8 @@ namespace SnapPlus.Models {
          // The masks are re-applied only when a nonzero level survives; a cleared level leaves
          // them as they were.
          if (!excess.Level.Equals(0)) {
-            if (fertExcess) { excess.problemMask |= NutrientAppType.Fertilizer; }
-            if (manureExcess) { excess.problemMask |= NutrientAppType.Manure; }
+            if (fertExcess) { excess.problemMask |= NutrientAppType.FertApp; }
+            if (manureExcess) { excess.problemMask |= NutrientAppType.ManureApp; }
          }
 
          //N on P soils 
@@ -501,7 +501,7 @@ namespace SnapPlus.Models {
                if (Math.Round(fertAppP2O5) > InitAppsP2O5.maxStarter) {
                   InitAppsP2O5.noAppsOverStarter = false;
                }
-               if (fertApp.SeasonCode.Equals((int)Seasons.Spring)) {
+               if (fertApp.SeasonCode.Equals(SPRING)) {
                   InitAppsP2O5.springP2O5 += fertAppP2O5;
                   if (Math.Round(InitAppsP2O5.springP2O5) > InitAppsP2O5.maxStarter)
                      InitAppsP2O5.noAppsOverStarter = false;
@@ -564,13 +564,13 @@ namespace SnapPlus.Models {
          InitAppsP2O5.soilInterpP = resultsListNM.FirstOrDefault(item => item.cropYear == cropYear).SoilInterpP;
          InitAppsP2O5.interpHigh = "";
          switch (InitAppsP2O5.soilInterpP) {
-            case (int)SoilTestInterp.High:
+            case (int)SoilTestInterpretation.High:
                InitAppsP2O5.interpHigh = "High";
                break;
-            case (int)SoilTestInterp.VeryHigh:
+            case (int)SoilTestInterpretation.VeryHigh:
                InitAppsP2O5.interpHigh = "Very High";
                break;
-            case (int)SoilTestInterp.ExcessivelyHigh:
+            case (int)SoilTestInterpretation.ExcessivelyHigh:
                InitAppsP2O5.interpHigh = "Excessively High";
                break;
          }

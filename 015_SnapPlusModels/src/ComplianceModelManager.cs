@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SnapPlus.DejaDAL;
-using SnapPlus.DataAccess;
-using SnapPlus.GetData;
-using SnapPlus.GetLookup;
-using SnapPlus.UpdateData;
-using SnapPlus.Logging.Syslog;
+using SnapPlus.Logging;
 using SnapPlus.Utility;
 
 namespace SnapPlus.Models
 {
+    using static SnapPlus.GetData;
     /// <summary>
     /// Manages the compliance model for one farm and field at a time: gathers its inputs, turns
     /// stored compliance rows into results, saves finished runs and marks stored results invalid.
@@ -308,7 +305,7 @@ namespace SnapPlus.Models
                         Model.CropYear = cropYear.CropYear;
                         SnapPlusResult = getSnapPlusModelResultCompliance(modelResultsCompliance);
                         SnapPlusResult.Input = getModelInput();
-                        SnapPlusResult.RunStatus = RunStatusType.Complete;
+                        SnapPlusResult.RunStatus = RunStatusType.Success;
                         SnapPlusResults[cropYear.CropYear] = SnapPlusResult;
                         result = true;
                     }
@@ -367,7 +364,7 @@ namespace SnapPlus.Models
                             SnapPlusResult = getSnapPlusModelResultCompliance(modelResultsCompliance);
                             SnapPlusResult.Input = getModelInput();
                             
-                            SnapPlusResult.RunStatus = RunStatusType.Complete;
+                            SnapPlusResult.RunStatus = RunStatusType.Success;
                             SnapPlusResults[cropYear.CropYear] = SnapPlusResult;
                             result = true;
                         }
@@ -415,7 +412,7 @@ namespace SnapPlus.Models
                     }
                     // Only runs that ended as Succeeded are written; other statuses are skipped
                     // without logging.
-                    if (result.RunStatus != RunStatusType.Succeeded) { continue; }
+                    if (result.RunStatus != RunStatusType.Success) { continue; }
                     // Fetches the stored row for the run's farm, field and year, creating and
                     // registering a new one if none exists, so the values below always go into a
                     // tracked row.
@@ -426,7 +423,7 @@ namespace SnapPlus.Models
             }
             // The save writes every pending compliance row through the data layer; a return of
             // zero or more counts as success.
-            return (Data.SaveToDatabase(typeof(DejaDAL.ModelResultsCompliance)) >= 0);
+            return (UpdateData.Data.SaveToDatabase(typeof(DejaDAL.ModelResultsCompliance)) >= 0);
         }
 
         /// <summary>
@@ -627,7 +624,7 @@ namespace SnapPlus.Models
             // The stored row is read even when a forced update is set; any forced update type
             // makes every year invalid.
             DejaDAL.ModelResultsCompliance mrc = GetData.Data.getModelResultsCompliance(Model.Farm.ID, Model.Field.ID, year);
-            return ((ForceUpdate != ModelUpdateType.None) || mrc.InvalidModel);
+            return ((ForceUpdate != ModelUpdateType.Invalid) || mrc.InvalidModel);
         }
 
         /// <summary>
@@ -662,7 +659,7 @@ namespace SnapPlus.Models
                 // reasons. newMask is passed by ref and not used afterward.
                 fp.InvalidModel = SnapMath.SetMaskKey(fp.InvalidModel, (int)ModelInvalidationReasons.Compliance, true, ref newMask);
             }
-                DataAccess.Data.SaveToDatabase(typeof(DejaDAL.FieldPlans));
+                DataAccess.Data.Save(typeof(DejaDAL.FieldPlans));
         }
 
         /// <summary>
@@ -679,7 +676,7 @@ namespace SnapPlus.Models
 
                 fp.InvalidModel = SnapMath.SetMaskKey(fp.InvalidModel, (int)ModelInvalidationReasons.Compliance, true, ref newMask);
             }
-            DataAccess.Data.SaveToDatabase(typeof(DejaDAL.FieldPlans));
+            DataAccess.Data.Save(typeof(DejaDAL.FieldPlans));
         }
 
         /// <summary>

@@ -1,13 +1,5 @@
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.DejaGlobal;
-using SnapPlus.GetData;
-using SnapPlus.GetExportStructures;
-using SnapPlus.GetLookup;
-using SnapPlus.Model;
-using SnapPlus.Model.Parse;
-using SnapPlus.Programs;
-using SnapPlus.Syslog;
 using SnapPlus.Utility;
 
 namespace SnapPlus.Models

@@ -1,20 +1,8 @@
-using Dejavu;
 using SnapPlus.Abstract;
-using SnapPlus.DAL.Model_Database;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.GetExportStructures;
-using SnapPlus.GetLookup;
-using SnapPlus.Model;
-using SnapPlus.Model.Export;
-using SnapPlus.Model.Load;
-using SnapPlus.Model.Parse;
-using SnapPlus.Syslog;
 using SnapPlus.Utility;
 using System.Collections.Generic;
 using System.Reflection;
-using static SnapPlus.GetData.Data;
-using SnapPlus.DAL;
 
 namespace SnapPlus.Models
 {

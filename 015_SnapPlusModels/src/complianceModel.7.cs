@@ -7,8 +7,6 @@ using Syslog = SnapPlus.Logging.Syslog;
 
 using SnapPlus.Abstract;
 using SnapPlus.Models;
-using SnapPlus.BusinessLyr;
-using SnapPlus.DataProxy;
 using SnapPlus.Utility;
 
 namespace SnapPlus.Models
@@ -319,7 +317,7 @@ namespace SnapPlus.Models
                                 // An empty fertilizer source is passed so the problem type
                                 // resolves to manure only.
                                 FertilizerSources tmpFertSource = new FertilizerSources();  // dummy fert added to NPK type is correct
-                                fieldProblems.HasAppProblems |= setRestrictionProblem(nutSource, tmpFertSource, NutrientAppType.Manure, NutrientAppType.None, NutrientAppType.Manure);
+                                fieldProblems.HasAppProblems |= setRestrictionProblem(nutSource, tmpFertSource, NutrientAppType.ManureApp, NutrientAppType.None, NutrientAppType.ManureApp);
                             }
                         }
                     }
@@ -717,10 +715,10 @@ namespace SnapPlus.Models
             if (isCompliant)
             {
                 if (input.ManureApps.Count > 0)
-                    fieldProblems.HasAppProblems |= NutrientAppType.Manure;
+                    fieldProblems.HasAppProblems |= NutrientAppType.ManureApp;
 
                 if (input.FertApps.Count > 0)
-                    fieldProblems.HasAppProblems |= NutrientAppType.Fert;
+                    fieldProblems.HasAppProblems |= NutrientAppType.FertApp;
 
                 issueMsg = Lists.Data.ComplianceMessages[mask];
                 // The message is appended only once to Details, so repeated calls stay idempotent.

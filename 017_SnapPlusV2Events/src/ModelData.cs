@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SnapPlus.DejaDAL;
-using SnapPlus.DataAccess;
+using SnapPlus;
 
 namespace SnapPlusV2.Events
 {

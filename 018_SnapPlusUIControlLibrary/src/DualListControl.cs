@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using SnapPlus.Utility.Parsers;
+using static SnapPlus.Utility.Parsers;
 
 
 namespace SnapPlus.UI.ControlLibrary

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using SnapPlus.DAL;
 using System.IO;
 
 namespace SnapPlus.UI.ControlLibrary

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using System.Linq;
 using SnapPlus.Utility;
 

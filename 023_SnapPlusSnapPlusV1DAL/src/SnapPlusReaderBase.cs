@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using BasicDAL.Abstract;
 
-namespace SnapPlus.SnapPlusV1DAL
+namespace SnapPlus
 {
 	/// <summary>
-	/// Reader whose SQL is all taken from the SQLookup entry for T; T must have an entry there or
+	/// Reader whose SQL is all taken from the SQLookup entry for T in the SQL folder of T's own
+	/// namespace (SnapPlusV1DAL, LookupDAL, SharedDAL, BasicDAL); T must have an entry there or
 	/// every SQL member throws.
 	/// </summary>
 	public class SnapPlusReaderBase<T> : ObjectReaderWithConnection<T>
@@ -28,6 +29,16 @@ namespace SnapPlus.SnapPlusV1DAL
 		/// </summary>
 		private Type _t = typeof(T);
 
+		private getSql Sql
+		{
+			get
+			{
+				Type lookup = _t.Assembly.GetType(_t.Namespace + ".SQL.SQLookup", true);
+				object instance = lookup.GetProperty("GetSql").GetValue(null, null);
+				return ((Dictionary<Type, getSql>)lookup.GetField("Lookup").GetValue(instance))[_t];
+			}
+		}
+
 		protected override CommandType CommandType
 		{
 			get { return CommandType.Text; }
@@ -35,7 +46,7 @@ namespace SnapPlus.SnapPlusV1DAL
 
 		protected override string CommandText
 		{
-			get { return SQL.SQLookup.GetSql.Lookup[_t].CommandText; }
+			get { return Sql.CommandText; }
 		}
 
 		/// <summary>
@@ -52,33 +63,33 @@ namespace SnapPlus.SnapPlusV1DAL
 		/// </summary>
 		protected override MapperBase<T> GetMapper()
 		{
-			return new SnapPlusMapperBase<T>();
+			return new SnapPlusV1DAL.SnapPlusMapperBase<T>();
 		}
 
 		protected override string getSqlCreate()
 		{
-			return SQL.SQLookup.GetSql.Lookup[_t].Create();
+			return Sql.Create();
 		}
 
 		protected override string getSqlOrderBy()
 		{
-			return SQL.SQLookup.GetSql.Lookup[_t].OrderBy();
+			return Sql.OrderBy();
 		}
 
 
 		protected override string getSqlInsert(T dbObj)
 		{
-			return SQL.SQLookup.GetSql.Lookup[_t].Insert(dbObj);
+			return Sql.Insert(dbObj);
 		}
 
 		protected override string getSqlDeleteAll()
 		{
-			return SQL.SQLookup.GetSql.Lookup[_t].DeleteAll();
+			return Sql.DeleteAll();
 		}
 
 		protected override string getSqlDeleteWhere(T dbObj, string whereSql)
 		{
-			return SQL.SQLookup.GetSql.Lookup[_t].DeleteWhere(dbObj, whereSql);
+			return Sql.DeleteWhere(dbObj, whereSql);
 		}
 
 		/// <summary>
@@ -86,17 +97,17 @@ namespace SnapPlus.SnapPlusV1DAL
 		/// </summary>
 		protected override string getSqlDeleteByID(T dbObj)
 		{
-			return SQL.SQLookup.GetSql.Lookup[_t].DeleteAllByID(dbObj);
+			return Sql.DeleteAllByID(dbObj);
 		}
 
 		protected override string getSqlUpdateWhere(T dbObj, string WhereSql)
 		{
-			return SQL.SQLookup.GetSql.Lookup[_t].UpdateWhere(dbObj, WhereSql);
+			return Sql.UpdateWhere(dbObj, WhereSql);
 		}
 
 		protected override string getSqlUpdateByID(T dbObj)
 		{
-			return SQL.SQLookup.GetSql.Lookup[_t].UpdateByID(dbObj);
+			return Sql.UpdateByID(dbObj);
 
 		}
 

@@ -514,6 +514,8 @@ namespace SnapPlus.Utility
 		public const int RESTRICTION_CAFO_MASK_NONE = 0;
 		public const int RESTRICTION_CAFO_MASK_R_SOILS = 1 << 0;
 		public const int RESTRICTION_CAFO_MASK_W_SOILS = 1 << 1;
+		public const int SETTING_RESTRICTED_RSOILS = RESTRICTION_CAFO_MASK_R_SOILS;
+		public const int SETTING_RESTRICTED_WSOILS = RESTRICTION_CAFO_MASK_W_SOILS;
 		public const int RESTRICTION_CAFO_MASK_WINTER_WETLANDS = 1 << 2;
 		public const int RESTRICTION_CAFO_MASK_CONCENTRATED_FLOW_CHANNEL= 1 << 3;
 		public const int RESTRICTION_CAFO_MASK_CONCENTRATED_FLOW_CONDUIT = 1 << 4;
@@ -766,7 +768,7 @@ namespace SnapPlus.Utility
 			ManureProhibited100 = 6, WinterSpreadable = 7 }
 
 		// Crop rotation update modes.
-		public enum UpdateRotationMode { None = 0, Insert = 1, Overwrite = 2 }
+		public enum UpdateRotationMode { None = 0, Insert = 1, Overwrite = 2, eUpdateRotationModePost506 = 3, INSERT = Insert, REPLACE = Overwrite }
 
 		// Seasons
 		public const int FALL = 0;										// Fall spreading season.

@@ -6,7 +6,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
+using SnapPlus.Logging;
 
 namespace SnapPlus.Utility
 {

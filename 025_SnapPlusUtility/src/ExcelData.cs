@@ -4,7 +4,7 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -267,14 +267,14 @@ namespace SnapPlus.Utility
         /// <param name="row"></param>
         /// <param name="cc"></param>
         /// <returns></returns>
-        private static string getComboboxValue(Worksheet wbSheet, int row, int cc)
+        private static string getComboboxValue(_Worksheet wbSheet, int row, int cc)
         {
             string retVal = "";
             if ((wbSheet != null) && (cc > 0))
             {
                 try
                 {
-                    var cell = wbSheet.Cells[row, cc];
+                    var cell = (Range)wbSheet.Cells[row, cc];
                     var cellVal = cell.Value;
                     if (cellVal == null || String.IsNullOrWhiteSpace(cellVal.ToString()))
                     {
@@ -282,8 +282,8 @@ namespace SnapPlus.Utility
                         // shape index equals the column number, reading row cc of its list fill
                         // range.
                         var boxName = wbSheet.Shapes.Item(cc).ControlFormat.ListFillRange;
-                        Range rng = wbSheet.get_Range(boxName);
-                        cellVal = rng[cc, Type.Missing].Value;
+                        Range rng = wbSheet[boxName, Type.Missing];
+                        cellVal = ((Range)rng[cc, Type.Missing]).Value;
                     }
                     if (cellVal != null)
                     {
@@ -832,7 +832,7 @@ namespace SnapPlus.Utility
                     if (cn.Equals("P", StringComparison.OrdinalIgnoreCase) ||
                         cn.Equals("K", StringComparison.OrdinalIgnoreCase) ||
                         cn.Equals("OM", StringComparison.OrdinalIgnoreCase) || cn.Equals("PH", StringComparison.OrdinalIgnoreCase))
-                        LastRequiredColumn = Math.Max(LastRequiredColumn, i++);
+                        LastRequiredColumn = Math.Max(LastRequiredColumn, i);
                 }
             }
             // When both Crop7 and Crop8 headers exist, the required range ends at Crop1; if Crop1
@@ -849,7 +849,7 @@ namespace SnapPlus.Utility
             int err = 0;
             int maxBlanks = 20;//stop reading the file after 20 blank rows.
             int nBlanks = 0;//actual blank rows found.
-            foreach (var row in sheet)
+            foreach (IRow row in sheet)
             {
                 if (irow > 0)
                 {
@@ -996,7 +996,7 @@ namespace SnapPlus.Utility
                     if (cn.Equals("P", StringComparison.OrdinalIgnoreCase) ||
                         cn.Equals("K", StringComparison.OrdinalIgnoreCase) ||
                         cn.Equals("OM", StringComparison.OrdinalIgnoreCase) || cn.Equals("PH", StringComparison.OrdinalIgnoreCase))
-                        LastRequiredColumn = Math.Max(LastRequiredColumn, i++);
+                        LastRequiredColumn = Math.Max(LastRequiredColumn, i);
                 }
             }
 
@@ -1005,7 +1005,7 @@ namespace SnapPlus.Utility
             int err = 0;
             int maxBlanks = 20;//stop reading the file after 20 blank rows.
             int nBlanks = 0;//actual blank rows found.
-            foreach (var row in sheet)
+            foreach (IRow row in sheet)
             {
                 if (irow > 0)
                 {

@@ -331,7 +331,7 @@ namespace SnapPlus.Utility
                 {
 
                     theValue = cell.Value.ToString();
-                    SnapPlus.Parsers.Data.TrimIt(ref theValue);
+                    SnapPlus.Utility.Parsers.Data.TrimIt(ref theValue);
                     if (String.IsNullOrWhiteSpace(theValue))
                     {
                         retVal = false;

@@ -39,6 +39,18 @@ namespace SnapPlus.Utility
         public const int CALIBRATION_EQUIPMENT = 2;
         public const int CALIBRATION_CALCULATED_RATE = 4;
 
+        // Copies of the Const values under the names other parts use.
+        public const int MASK_WINTER_MANURE_SPREADING_PRACTICE_A = Const.PRACTICE_MASK_A;
+        public const int MASK_WINTER_MANURE_SPREADING_PRACTICE_B = Const.PRACTICE_MASK_B;
+        public const int MASK_WINTER_MANURE_SPREADING_PRACTICE_C = Const.PRACTICE_MASK_C;
+        public const int MASK_WINTER_MANURE_SPREADING_PRACTICE_D = Const.PRACTICE_MASK_D;
+        public const int MASK_WINTER_MANURE_SPREADING_PRACTICE_E = Const.PRACTICE_MASK_E;
+        public const int MASK_WINTER_MANURE_SPREADING_PRACTICE_F = Const.PRACTICE_MASK_F;
+        public const int MASK_WINTER_MANURE_SPREADING_PRACTICE_G = Const.PRACTICE_MASK_G;
+        public const int SEASON_BEFORE_JANUARY = Const.WINTER;
+
+        public enum IncorporationMethod { NOT_INCORPORATED = Const.UNINCORPORATED, INCORPORATED = Const.INCORPORATED, INJECTED = Const.INJECTED, GRAZING = Const.GRAZING }
+
         #endregion
 
         public static Lists Data
@@ -186,18 +198,23 @@ namespace SnapPlus.Utility
         public Dictionary<int, string> GroupLabelsStr { get; set; }
 
         /// <summary>
-        /// Both the empty string and the text of EMPTY map to EMPTY, so a blank interpretation
-        /// parses the same way as a stored "EMPTY".
+        /// Both the empty string and the text of None map to None, so a blank interpretation
+        /// parses the same way as a stored "None".
         /// </summary>
         public Dictionary<string, SoilTestInterpretation> SoilTestInterpLookup = new Dictionary<string, SoilTestInterpretation>()
         {
-            { "", SoilTestInterpretation.EMPTY },
-            { SoilTestInterpretation.EMPTY.ToString(), SoilTestInterpretation.EMPTY},
-            { SoilTestInterpretation.VERY_LOW.ToString(), SoilTestInterpretation.VERY_LOW},
-            { SoilTestInterpretation.LOW.ToString(), SoilTestInterpretation.LOW },
-            { SoilTestInterpretation.OPTIMUM.ToString(), SoilTestInterpretation.OPTIMUM },
-            { SoilTestInterpretation.HIGH.ToString(), SoilTestInterpretation.HIGH },
-            { SoilTestInterpretation.VERY_HIGH.ToString(), SoilTestInterpretation.VERY_HIGH }
+            { "", SoilTestInterpretation.None },
+            { SoilTestInterpretation.None.ToString(), SoilTestInterpretation.None},
+            { SoilTestInterpretation.VeryLow.ToString(), SoilTestInterpretation.VeryLow},
+            { SoilTestInterpretation.Low.ToString(), SoilTestInterpretation.Low },
+            { SoilTestInterpretation.Optimum.ToString(), SoilTestInterpretation.Optimum },
+            { SoilTestInterpretation.High.ToString(), SoilTestInterpretation.High },
+            { SoilTestInterpretation.VeryHigh.ToString(), SoilTestInterpretation.VeryHigh },
+            { SoilTestInterpretation.ExcessivelyHigh.ToString(), SoilTestInterpretation.ExcessivelyHigh },
+            // The texts the lookup tables hold.
+            { "Very Low", SoilTestInterpretation.VeryLow },
+            { "Very High", SoilTestInterpretation.VeryHigh },
+            { "Excessively High", SoilTestInterpretation.ExcessivelyHigh }
         };
 
 

@@ -1,5 +1,5 @@
 using SnapPlus.Abstract;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using System;
 using System.Collections.Generic;
 using System.Data;

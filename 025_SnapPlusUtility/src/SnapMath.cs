@@ -5,7 +5,7 @@ using System.Drawing;  // Added in for wet tons field width calculation
 
 namespace SnapPlus.Utility
 {
-    public static class SnapMath
+    public static partial class SnapMath
     
     {
         // Added in for Wet Tons/Acre field width calculation

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using SnapPlus.DAL;
 using Microsoft.Office.Interop.Excel;
 
 namespace SnapPlus.Utility

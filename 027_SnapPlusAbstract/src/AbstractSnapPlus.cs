@@ -41,7 +41,13 @@ namespace SnapPlus.Abstract
             None = 0,		                                                    // no legume selected.
             Hay = 1,		                                                    // Hay legume.
             NonHay = 2,         	                                            // Non-hay legume.
-            All = 3                                                             // All legumes.
+            All = 3,                                                            // All legumes.
+            // Names other parts use for the same choices.
+            Either = All,
+            ESTABLISHMENT = All,
+            GRAIN_FORAGE = All,
+            BroadLeaf = All,
+            FORAGE = Hay
         }
 
         // Legume seeding year types:
@@ -58,7 +64,14 @@ namespace SnapPlus.Abstract
             /// </summary>
             Seeding = 1,                                                        // Set to Seeding once in final seeding year.
             Established = 2,                                                    // Once legume stand is established, until it needs renovating.
-            BothSeedingAndEstablished = 3				                        // If legume stand is both established and seeding, but not yet in final seeding year.
+            BothSeedingAndEstablished = 3,				                        // If legume stand is both established and seeding, but not yet in final seeding year.
+            // Names other parts use for the same choices.
+            INTERSEEDED = Seeding,
+            First = Seeding,
+            ESTABLISHED = Established,
+            Second = Established,
+            NoSelect = BothSeedingAndEstablished,
+            ACTUAL = BothSeedingAndEstablished
         }
 
         // Manure options:
@@ -688,6 +701,7 @@ namespace SnapPlus.Abstract
         /// </summary>
         public enum SoilTestInterpretation
         {
+            None = -1,
             VeryLow = 0,
             Low = 1,
             Optimum = 2,

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Dejavu;
 using DejaDAL;
 using System.Data;
 

@@ -163,7 +163,7 @@ namespace SnapPlus.BasicDAL
                 catch { throw; }
             }
         }
-        public class Reader : SnapPlus.BasicDAL.SnapPlusReaderBase<CropCategories>
+        public class Reader : SnapPlusReaderBase<CropCategories>
         {
             protected override global::BasicDAL.Abstract.MapperBase<CropCategories> GetMapper()
             {

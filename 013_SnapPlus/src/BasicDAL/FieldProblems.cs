@@ -2,7 +2,6 @@
 
 using System;
 using System.Data;
-using Dejavu.Collections.Generic;
 
 #endregion
 

@@ -2,11 +2,8 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 
-using SnapPlus.DAL.Abstract;
-using BasicDAL.Task;
 using BasicDAL.Abstract;
 using DejaDAL;
-using DejaDAL.Task;
 
 
 namespace SnapPlus.BasicDAL

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SnapPlus.Abstract.Utility;
-using SnapPlus.Abstract.Model;
-using SnapPlus.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlus.BasicDAL
 {

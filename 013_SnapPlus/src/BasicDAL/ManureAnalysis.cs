@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using BasicDAL.Abstract;
 using SnapPlus.Utility;
 using SnapPlus.Abstract;
-using Dejavu;
 
 namespace SnapPlus.BasicDAL
 {

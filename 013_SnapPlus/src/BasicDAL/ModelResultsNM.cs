@@ -4,7 +4,6 @@ using System.Linq;
 using BasicDAL.Abstract;
 using System.Data;
 using SnapPlus.BasicDAL;
-using Dejavu;
 
 namespace SnapPlus.BasicDAL
 {

@@ -4,7 +4,7 @@ using System.Data;
 using BasicDAL.Abstract;
 using SnapPlus.BasicDAL.SQL;
 using SnapPlus.SQL;
-using SnapPlus.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlus.BasicDAL
 {

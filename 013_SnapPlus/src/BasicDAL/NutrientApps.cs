@@ -455,7 +455,7 @@ namespace SnapPlus.BasicDAL
         /// the default in its catch. Text that cannot be converted, such as "abc" in CropYear,
         /// still throws from Convert and stops the whole row.
         /// </summary>
-        class Mapper : Abstract.MapperBase<NutrientApps>
+        class Mapper : global::BasicDAL.Abstract.MapperBase<NutrientApps>
         {
             protected override NutrientApps Map(System.Data.IDataRecord record)
             {
@@ -564,7 +564,7 @@ namespace SnapPlus.BasicDAL
         }
         public class Reader : SnapPlusReaderBase<NutrientApps>
         {
-            protected override Abstract.MapperBase<NutrientApps> GetMapper() { return new Mapper(); }
+            protected override global::BasicDAL.Abstract.MapperBase<NutrientApps> GetMapper() { return new Mapper(); }
 
             public Reader() : base() { }
             public Reader(string connectionString) { ConnectionString = connectionString; }

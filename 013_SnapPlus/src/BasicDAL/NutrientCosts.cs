@@ -193,7 +193,7 @@ namespace SnapPlus.BasicDAL
         /// A missing column falls back to its default; text that cannot be converted throws and
         /// stops the row.
         /// </summary>
-        class Mapper : Abstract.MapperBase<NutrientCosts>
+        class Mapper : global::BasicDAL.Abstract.MapperBase<NutrientCosts>
         {
             protected override NutrientCosts Map(System.Data.IDataRecord record)
             {
@@ -245,7 +245,7 @@ namespace SnapPlus.BasicDAL
         }
         public class Reader : SnapPlusReaderBase<NutrientCosts>
         {
-            protected override Abstract.MapperBase<NutrientCosts> GetMapper() { return new Mapper(); }
+            protected override global::BasicDAL.Abstract.MapperBase<NutrientCosts> GetMapper() { return new Mapper(); }
 
             public Reader() : base() { }
             public Reader(string connectionString) { ConnectionString = connectionString; }

@@ -1,4 +1,3 @@
-using Dejavu;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Dejavu;
 using BasicDAL;
 using BasicDAL.Abstract;
 using SnapPlus.Abstract;
-using SnapPlus.Presentation;
 
 namespace SnapPlus.BasicDAL
 {

@@ -234,11 +234,11 @@ namespace SnapPlus.BasicDAL
         {
             bool isNew;
             //First look to see if the object being inserted already esists in the collection and update it.  
-            List<Rotations> founditems = BasicDAL.BasicDataAccess.Data.RotationsList.FindAll(delegate (Rotations f) { return f.ID.Equals(obj.ID); });
+            List<Rotations> founditems = BasicDataAccess.Data.RotationsList.FindAll(delegate (Rotations f) { return f.ID.Equals(obj.ID); });
             int count = founditems.Count;
             if (count == 0)
             {
-                BasicDAL.BasicDataAccess.Data.RotationsList.Add(obj);
+                BasicDataAccess.Data.RotationsList.Add(obj);
             }
             else
             {
@@ -253,14 +253,14 @@ namespace SnapPlus.BasicDAL
                 // remains. For 3 matches, indexes 1 and 2 are deleted.
                 for (int i = 1; i < count; i++)
                 {
-                    BasicDAL.BasicDataAccess.Data.Delete(founditems[i]);
+                    BasicDataAccess.Data.Delete(founditems[i]);
                 }
                 // Any update or duplicate removal is saved at once, even when save is false.
-                BasicDAL.BasicDataAccess.Data.Save(typeof(Rotations));
+                BasicDataAccess.Data.Save(typeof(Rotations));
             }
             if (save)
             {
-                BasicDAL.BasicDataAccess.Data.Save(typeof(Rotations));
+                BasicDataAccess.Data.Save(typeof(Rotations));
             }
             isNew = (count == 0);
             return isNew;

@@ -295,11 +295,11 @@ namespace SnapPlus.BasicDAL
         {
             bool isNew;
             //First look to see if the object being inserted already esists in the collection and update it.  
-            List<SelectedCounties> founditems = BasicDAL.BasicDataAccess.Data.SelectedCountiesList.FindAll(delegate (SelectedCounties f) { return f.ID.Equals(obj.ID); });
+            List<SelectedCounties> founditems = BasicDataAccess.Data.SelectedCountiesList.FindAll(delegate (SelectedCounties f) { return f.ID.Equals(obj.ID); });
             int count = founditems.Count;
             if (count == 0)
             {
-                BasicDAL.BasicDataAccess.Data.SelectedCountiesList.Add(obj);
+                BasicDataAccess.Data.SelectedCountiesList.Add(obj);
             }
             else
             {
@@ -314,14 +314,14 @@ namespace SnapPlus.BasicDAL
                 // remains. For 3 matches, indexes 1 and 2 are deleted.
                 for (int i = 1; i < count; i++)
                 {
-                    BasicDAL.BasicDataAccess.Data.Delete(founditems[i]);
+                    BasicDataAccess.Data.Delete(founditems[i]);
                 }
                 // Any update or duplicate removal is saved at once, even when save is false.
-                BasicDAL.BasicDataAccess.Data.Save(typeof(SelectedCounties));
+                BasicDataAccess.Data.Save(typeof(SelectedCounties));
             }
             if (save)
             {
-                BasicDAL.BasicDataAccess.Data.Save(typeof(SelectedCounties));
+                BasicDataAccess.Data.Save(typeof(SelectedCounties));
             }
             isNew = (count == 0);
             return isNew;

@@ -198,11 +198,11 @@ namespace SnapPlus.BasicDAL
         {
             bool isNew;
             //First look to see if the object being inserted already esists in the collection and update it.  
-            List<SelectedCrops> founditems = BasicDAL.BasicDataAccess.Data.SelectedCropsList.FindAll(delegate (SelectedCrops f) { return f.ID.Equals(obj.ID); });
+            List<SelectedCrops> founditems = BasicDataAccess.Data.SelectedCropsList.FindAll(delegate (SelectedCrops f) { return f.ID.Equals(obj.ID); });
             int count = founditems.Count;
             if (count == 0)
             {
-                BasicDAL.BasicDataAccess.Data.SelectedCropsList.Add(obj);
+                BasicDataAccess.Data.SelectedCropsList.Add(obj);
             }
             else
             {
@@ -217,14 +217,14 @@ namespace SnapPlus.BasicDAL
                 // remains. For 3 matches, indexes 1 and 2 are deleted.
                 for (int i = 1; i < count; i++)
                 {
-                    BasicDAL.BasicDataAccess.Data.Delete(founditems[i]);
+                    BasicDataAccess.Data.Delete(founditems[i]);
                 }
                 // Any update or duplicate removal is saved at once, even when save is false.
-                BasicDAL.BasicDataAccess.Data.Save(typeof(SelectedCrops));
+                BasicDataAccess.Data.Save(typeof(SelectedCrops));
             }
             if (save)
             {
-                BasicDAL.BasicDataAccess.Data.Save(typeof(SelectedCrops));
+                BasicDataAccess.Data.Save(typeof(SelectedCrops));
             }
             isNew = (count == 0);
             return isNew;

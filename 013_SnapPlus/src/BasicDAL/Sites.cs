@@ -165,11 +165,11 @@ namespace SnapPlus.BasicDAL
         {
             bool isNew;
             //First look to see if the object being inserted already esists in the collection and update it.  
-            List<Sites> founditems = BasicDAL.BasicDataAccess.Data.SitesList.FindAll(delegate (Sites f) { return f.ID.Equals(obj.ID); });
+            List<Sites> founditems = BasicDataAccess.Data.SitesList.FindAll(delegate (Sites f) { return f.ID.Equals(obj.ID); });
             int count = founditems.Count;
             if (count == 0)
             {
-                BasicDAL.BasicDataAccess.Data.SitesList.Add(obj);
+                BasicDataAccess.Data.SitesList.Add(obj);
             }
             else
             {
@@ -184,14 +184,14 @@ namespace SnapPlus.BasicDAL
                 // remains. For 3 matches, indexes 1 and 2 are deleted.
                 for (int i = 1; i < count; i++)
                 {
-                    BasicDAL.BasicDataAccess.Data.Delete(founditems[i]);
+                    BasicDataAccess.Data.Delete(founditems[i]);
                 }
                 // Any update or duplicate removal is saved at once, even when save is false.
-                BasicDAL.BasicDataAccess.Data.Save(typeof(Sites));
+                BasicDataAccess.Data.Save(typeof(Sites));
             }
             if (save)
             {
-                BasicDAL.BasicDataAccess.Data.Save(typeof(Sites));
+                BasicDataAccess.Data.Save(typeof(Sites));
             }
             isNew = (count == 0);
             return isNew;

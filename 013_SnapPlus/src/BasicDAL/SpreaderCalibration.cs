@@ -1,12 +1,9 @@
 using System;
 using System.Data;
 using BasicDAL.Abstract;
-using BasicDAL.Interfaces;
-using BasicDAL.Attributes;
 using BasicDAL;
 using SnapPlus.Utility;
 using System.Data.SQLite;
-using Dejavu.Utilities;
 
 namespace SnapPlus.BasicDAL
 {

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using SnapPlus.Abstract;
-using BasicDAL.Interface;
-using BasicDAL.Log;
 using BasicDAL.Abstract;
 using DejaVu;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Expression;
-using SnapPlus.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlus.BasicDAL
 {

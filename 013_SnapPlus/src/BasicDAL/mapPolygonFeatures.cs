@@ -4,7 +4,6 @@ namespace SnapPlus.BasicDAL
     using System.Collections.Generic;
     using System.Data;
     using global::BasicDAL.Abstract;
-    using global::BasicDAL.Attributes;
 
     /// <summary>
     /// A polygon feature record for a farm map. Every setter marks the record dirty, and string

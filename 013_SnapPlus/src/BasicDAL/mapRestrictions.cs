@@ -4,7 +4,6 @@ namespace SnapPlus.BasicDAL
     using System.Collections.Generic;
     using System.Data;
     using global::BasicDAL.Abstract;
-    using global::BasicDAL.Attributes;
 
     /// <summary>
     /// A field restriction record for a farm map. Like the polygon features, every setter marks it

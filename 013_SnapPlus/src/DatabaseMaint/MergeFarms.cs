@@ -4,10 +4,9 @@ using System.Linq;
 using System.Data.SQLite;
 using System.Data;
 using SnapPlus.Utility;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.GetData;
-using SnapPlus.Runs;
-using NArchitecture.DAL;
+using static SnapPlus.Logging.Syslog;
+using SnapPlus.Logging;
+using SnapPlus;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
 
@@ -247,7 +246,7 @@ namespace DatabaseMaint
                     for (int i = 0; i < table.Rows.Count; i++)
                     {
                         string theName = table.Rows[i]["name"].ToString();
-                        if (Utility.Data.ColumnExists(theName, columnName) == 1)
+                        if (Utility.Data.ColumnExists(conn, theName, columnName) == 1)
                         {
                             theTables.Add(table.Rows[i]["name"].ToString());
                         }
@@ -3148,7 +3147,7 @@ namespace DatabaseMaint
             string filename = System.IO.Path.GetFileName(homeFarm);
             string path = System.IO.Path.GetDirectoryName(homeFarm);
 
-            string homefilename = path + "\\" + dateVal + " " + filename;
+            string homefilename = System.IO.Path.Combine(path, dateVal + " " + filename);
             // GetTempFileName creates an empty file. The delete that follows removes it so the
             // copy can write to the same path.
             string importFileName = System.IO.Path.GetTempFileName();
@@ -3204,7 +3203,7 @@ namespace DatabaseMaint
             if (dbConnection.State == System.Data.ConnectionState.Open) dbConnection.Close();
             if (importConnection.State == System.Data.ConnectionState.Open) importConnection.Close();
 
-            return true;            
+            return retVal;
         }
 
         /// <summary>

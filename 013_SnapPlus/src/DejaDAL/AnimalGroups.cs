@@ -5,10 +5,6 @@ using System.Data;
 using DejaVu;
 using DejaVu.Collections.Generic;
 
-using DejaDAL.Sqlite;
-using DejaDAL.Factory.Sqlite;
-using DejaDAL.SqlServer;
-using DejaDAL.Factory.SqlServer;
 
 using DejaDAL.Abstract;
 

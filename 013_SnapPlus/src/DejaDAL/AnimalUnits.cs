@@ -1,7 +1,4 @@
-using SnapPlus.DejaDAL.Abstract;
 using DejaVu;
-using DejaVu.Abstract;
-using DejaVu.Attributes;
 using DejaVu.Collections.Generic;
 using System;
 using System.Data;

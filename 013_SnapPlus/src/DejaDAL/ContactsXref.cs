@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DejaVu;
-using DejaVu.AttributesAndExceptions;
 using DejaVu.Collections.Generic;
 using DejaDAL.Abstract;
 using System.Data;
 using System.Data.SqlClient;
-using SnapPlus.Utilities;
 
 namespace SnapPlus.DejaDAL
 {

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using DejaVu;
 using DejaVu.Collections.Generic;
-using DejaVu.Diagnostics;
-using DejaVu.Serialization;
 using DejaDAL.Abstract;
 #endregion USINGS
 namespace SnapPlus.DejaDAL

@@ -6,7 +6,6 @@ using System.Data;
 using DejaVu;
 using DejaVu.Collections.Generic;
 using Dapper;
-using SnapPlus.DAL;
 using SnapPlus.Abstract;
 
 namespace SnapPlus.DejaDAL {

@@ -7,7 +7,6 @@ namespace SnapPlus.DejaDAL
     using DejaVu.Collections.Generic;
     using global::DejaDAL.Abstract;
     using System.Data;
-    using DejaVu.Attributes;
 
 
     public class FieldPlans : SnapPlusBase<FieldPlans>

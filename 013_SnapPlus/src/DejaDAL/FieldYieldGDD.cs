@@ -3,9 +3,6 @@ using System.Data;
 using BasicDAL;
 using DejaDAL;
 using DejaDAL.Abstract;
-using BasicDAL.Attributes;
-using BasicDAL.Interfaces;
-using RalriTra.Utility;
 using DejaVu;
 using DejaVu.Collections.Generic;
 

@@ -7,10 +7,8 @@ using DejaVu.Collections.Generic;
 using DejaDAL.Abstract;
 using Dapper;
 
-using SnapPlus.Core;
 using SnapPlus.Utility;
 
-using SnapPlus.DataAccess.DejaDAL;
 
 namespace SnapPlus.DejaDAL
 {

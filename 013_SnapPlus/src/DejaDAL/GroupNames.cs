@@ -3,14 +3,7 @@ using System.Data;
 using System.Collections.Generic;
 using DejaVu;
 using DejaVu.Collections.Generic;
-using DejaVu.Reflection;
-using DejaDAL.DejaPortal;
-using SnapPlus.DAL;
-using SnapPlus.SqlDAL;
-using SnapPlus.OleDbDAL;
-using SnapPlus.SqLiteDAL;
 using DejaDAL.Abstract;
-using DejaDAL.Requests;
 
 #pragma warning disable 1591 // Missing XML comment for publicly visible type or member
 

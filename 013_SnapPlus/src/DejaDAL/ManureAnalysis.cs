@@ -4,7 +4,6 @@ using System.Data;
 using DejaVu;
 using DejaVu.Collections.Generic;
 using DejaDAL.Abstract;
-using DejaDAL.Interface;
 using Dapper;
 
 namespace SnapPlus.DejaDAL

@@ -4,8 +4,6 @@ using System.Data;
 using DejaDAL.Abstract;
 using DejaVu;
 using DejaVu.Collections.Generic;
-using SnapPlus.DataAccess;
-using SnapPlus.Entities;
 using SnapPlus.Utility;
 
 namespace SnapPlus.DejaDAL

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SQLite;
 using DejaVu;
 using DejaVu.Collections.Generic;
-using DejaDAL.Utility;
 using DejaDAL.Abstract;
 
 /// <summary>

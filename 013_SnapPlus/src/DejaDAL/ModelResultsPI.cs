@@ -5,7 +5,6 @@ using DejaVu.Collections.Generic;
 using System.Collections.Generic;
 using DejaDAL.Abstract;
 using System.Xml.Serialization;
-using SnapPlus.DAL;
 
 namespace SnapPlus.DejaDAL
 {

@@ -4,10 +4,8 @@ using System.Linq;
 using DejaDAL;
 using DejaVu;
 using DejaVu.Collections.Generic;
-using Utility;
 using System.Data;
 using DejaDAL.Abstract;
-using Syslog;
 using System.Xml.Serialization;
 
 namespace SnapPlus.DejaDAL

@@ -1,6 +1,5 @@
 using DejaVu;
 using DejaVu.Collections.Generic;
-using DejaVu.UndoActions;
 using DejaDAL;
 using DejaDAL.Abstract;
 using System;

@@ -8,7 +8,6 @@ namespace SnapPlus.DejaDAL
     using DejaVu.Collections.Generic;
     using global::DejaDAL.Abstract;
 
-    using global::SnapPlus.DataAccess;
 
     using global::SnapPlus.Abstract;
 

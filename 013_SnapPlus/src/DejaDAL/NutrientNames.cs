@@ -1,6 +1,4 @@
-using DejaDAL.Class;
 using DejaDAL.Abstract;
-using DejaDAL.Interface;
 using DejaVu;
 using DejaVu.Collections.Generic;
 using System;

@@ -3,10 +3,7 @@ using System.Data;
 using System.Collections.Generic;
 
 using DejaVu;
-using DejaVu.Serialization;
-using DejaVu.Collections.ObjectModel;
 using DejaVu.Collections.Generic;
-using DejaVu.Attributes;
 
 using DejaDAL.Abstract;
 

@@ -4,7 +4,7 @@ namespace SnapPlus.DejaDAL {
     /// assignments through the properties can be undone and redone. Equality covers all fields,
     /// while the hash uses ID alone.
     /// </summary>
-    public class SoilTestSamples : SnapPlus.SnapPlusBase<SoilTestSamples> {
+    public class SoilTestSamples : SnapPlusBase<SoilTestSamples> {
 		#region Members and Properties
 		/// <summary>
 		/// This starts true, but both constructors clear it through _SoilTestSamples. A new sample
@@ -1122,7 +1122,7 @@ namespace SnapPlus.DejaDAL {
 		/// The public entry point for loading samples. It only supplies the Mapper, and connection
 		/// handling belongs to the base reader.
 		/// </summary>
-		public class Reader : SnapPlus.SnapPlusReaderBase<SoilTestSamples> {
+		public class Reader : SnapPlusReaderBase<SoilTestSamples> {
 			protected override global::DejaDAL.Abstract.MapperBase<SoilTestSamples> GetMapper() {
 				return new SoilTestSamples.Mapper();
 			}

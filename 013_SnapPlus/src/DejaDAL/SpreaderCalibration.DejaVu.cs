@@ -1,10 +1,10 @@
 using DejaVu;
 using DejaDAL.Abstract;
 using SnapPlus.SQL;
-using SnapPlus.Update;
 using SnapPlus.Utility;
 using System;
 using System.ComponentModel;
+using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
 namespace SnapPlus.DejaDAL

@@ -3,10 +3,7 @@ using System.Data;
 using DejaVu;
 using System.Collections.Generic;
 using DejaDAL.Abstract;
-using DejaDAL.DAO;
 using DejaVu.Collections.Generic;
-using Dejavu;
-using Syslog;
 
 
 namespace SnapPlus.DejaDAL {

@@ -1,4 +1,3 @@
-using SnapPlus.DataAccess;
 using DejaVu.Collections.Generic;
 using System;
 using System.Collections.Generic;

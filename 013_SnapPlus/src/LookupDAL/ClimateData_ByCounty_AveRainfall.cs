@@ -2,7 +2,6 @@ using System;
 using System.Data;
 
 using BasicDAL.Abstract;
-using DejaDAL.SQL;
 using DejaDAL;
 using DejaVu.Collections.Generic;
 

@@ -1,13 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using BRIRAVIO.ALMEREN.Utility.Data;
-using BRIRAVIO.ALMEREN.Utility.Abstract;
 using BasicDAL.Abstract;
-using DalBasicRepository.SQLite;
-using SnapPlus.Utility.DalHashKeys;
-using SnapPlus.Utility.DalCache;
-using BRIRAVIO.ALMEREN.Utility.Core.DalHashKeys;
 using System.Runtime.Caching;
 
 

@@ -1,13 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using BRIRAVIO.ALMEREN.Utility.Data;
-using BRIRAVIO.ALMEREN.Utility.Abstract;
 using BasicDAL.Abstract;
-using DalBasicRepository.SQLite;
-using SnapPlus.Utility.DalHashKeys;
-using SnapPlus.Utility.DalCache;
-using BRIRAVIO.ALMEREN.Utility.Core.DalHashKeys;
 using System.Runtime.Caching;
 
 
@@ -72,6 +66,16 @@ namespace SnapPlus.LookupDAL
         {
           get{ return m_Units; }
           set{ m_Units = (value ?? ""); IsDirty = true; }
+        }
+
+        /// <summary>
+        /// 0 for the yield goals of a first crop.
+        /// </summary>
+        private int m_PlantType;
+        public int PlantType
+        {
+          get{ return m_PlantType; }
+          set{ m_PlantType = value; IsDirty = true; }
         }
  
         public void Validate()
@@ -148,6 +152,10 @@ namespace SnapPlus.LookupDAL
  
  try { sTemp = (record["Units"]).ToString(); } catch { sTemp = "" ; }
                  x.Units = sTemp;
+
+ try { sTemp = (record["PlantType"]).ToString(); } catch { sTemp = "0"; }
+                 if (sTemp == "") { sTemp = "0"; }
+                 x.PlantType = Convert.ToInt32(sTemp);
  
  
                  // Must be last, because the setters above all set IsDirty.

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.Common;
 using BasicDAL.Abstract;
-using BasicDAL.Utility;
 
 
 namespace SnapPlus.LookupDAL

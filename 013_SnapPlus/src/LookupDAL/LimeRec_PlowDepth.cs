@@ -1,14 +1,7 @@
 using System;
-using SnapPlus._Dapper;
 
 using System.Data.SQLite;
-using SnapPlus_DAL.LinqExtensions;
-using SnapPlus_DAL.CollectionBase;
-using SnapPlus_DAL.Derivation;
-using SnapPlus.DAL;
-using SnapPlus.DAL.Conversion;
 using SnapPlus.Utility;
-using SnapPlus.DAL.Model;
 
 namespace SnapPlus.LookupDAL
 {
@@ -146,7 +139,7 @@ namespace SnapPlus.LookupDAL
 
         #region Mapper
 
-        private class Mapper : BasicDAL.Abstract.MapperBase<LimeRec_PlowDepth>
+        private class Mapper : global::BasicDAL.Abstract.MapperBase<LimeRec_PlowDepth>
         {
             protected override LimeRec_PlowDepth Map(System.Data.IDataRecord record)
             {
@@ -198,7 +191,7 @@ namespace SnapPlus.LookupDAL
         /// </summary>
         public class Reader : SnapPlusReaderBase<LimeRec_PlowDepth>
         {
-            protected override BasicDAL.Abstract.MapperBase<LimeRec_PlowDepth> GetMapper()
+            protected override global::BasicDAL.Abstract.MapperBase<LimeRec_PlowDepth> GetMapper()
             {
                 return new LimeRec_PlowDepth.Mapper();
             }

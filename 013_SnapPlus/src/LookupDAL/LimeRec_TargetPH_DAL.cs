@@ -1,14 +1,7 @@
 using System;
-using SnapPlus._Dapper;
 
 using System.Data.SQLite;
-using SnapPlus_DAL.LinqExtensions;
-using SnapPlus_DAL.CollectionBase;
-using SnapPlus_DAL.Derivation;
-using SnapPlus.DAL;
-using SnapPlus.DAL.Conversion;
 using SnapPlus.Utility;
-using SnapPlus.DAL.Model;
 
 namespace SnapPlus.LookupDAL
 {
@@ -162,7 +155,7 @@ namespace SnapPlus.LookupDAL
 
         #region Mapper
 
-        private class Mapper : BasicDAL.Abstract.MapperBase<LimeRec_TargetPH>
+        private class Mapper : global::BasicDAL.Abstract.MapperBase<LimeRec_TargetPH>
         {
             protected override LimeRec_TargetPH Map(System.Data.IDataRecord record)
             {
@@ -226,7 +219,7 @@ namespace SnapPlus.LookupDAL
         /// </summary>
         public class Reader : SnapPlusReaderBase<LimeRec_TargetPH>
         {
-            protected override BasicDAL.Abstract.MapperBase<LimeRec_TargetPH> GetMapper()
+            protected override global::BasicDAL.Abstract.MapperBase<LimeRec_TargetPH> GetMapper()
             {
                 return new LimeRec_TargetPH.Mapper();
             }

@@ -149,7 +149,7 @@ namespace SnapPlus.LookupDAL
 
         #region Mapper
 
-        private class Mapper : BasicDAL.Abstract.MapperBase<MiscData_AnimalUnits>
+        private class Mapper : global::BasicDAL.Abstract.MapperBase<MiscData_AnimalUnits>
         {
             protected override MiscData_AnimalUnits Map(System.Data.IDataRecord record)
             {
@@ -206,7 +206,7 @@ namespace SnapPlus.LookupDAL
         /// </summary>
         public class Reader : SnapPlusReaderBase<MiscData_AnimalUnits>
         {
-            protected override BasicDAL.Abstract.MapperBase<MiscData_AnimalUnits> GetMapper()
+            protected override global::BasicDAL.Abstract.MapperBase<MiscData_AnimalUnits> GetMapper()
             {
                 return new MiscData_AnimalUnits.Mapper();
             }

@@ -1,5 +1,4 @@
 using BasicDAL;
-using SnapPlus.Abstract.DataTransferObjects;
 using SnapPlus.Utility;
 using System;
 using System.Data;
@@ -255,7 +254,7 @@ namespace SnapPlus.LookupDAL {
 		/// Builds one record from a data row. A column missing from the row falls back to a default
 		/// instead of failing. A present value that cannot be converted still throws.
 		/// </summary>
-		private class Mapper : BasicDAL.Abstract.MapperBase<MiscData_ManureProduction> {
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<MiscData_ManureProduction> {
 			protected override MiscData_ManureProduction Map(IDataRecord record) {
 				try {
 					MiscData_ManureProduction obj = new MiscData_ManureProduction();
@@ -397,7 +396,7 @@ namespace SnapPlus.LookupDAL {
 		/// Reader that turns query results into records through the private Mapper.
 		/// </summary>
 		public class Reader : SnapPlusReaderBase<MiscData_ManureProduction> {
-			protected override BasicDAL.Abstract.MapperBase<MiscData_ManureProduction> GetMapper() {
+			protected override global::BasicDAL.Abstract.MapperBase<MiscData_ManureProduction> GetMapper() {
 				return new Mapper();
 			}
 

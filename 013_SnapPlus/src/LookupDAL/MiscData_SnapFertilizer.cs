@@ -1,5 +1,4 @@
 using BasicDAL;
-using SnapPlus.Abstract.DataTransferObjects;
 using SnapPlus.Utility;
 using System;
 using System.Data;
@@ -231,7 +230,7 @@ namespace SnapPlus.LookupDAL {
 
 		#region Reader/Mapper Classes
 
-		private class Mapper : BasicDAL.Abstract.MapperBase<MiscData_SnapFertilizer> {
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<MiscData_SnapFertilizer> {
 			/// <summary>
 			/// Fills a record column by column. A missing column gets a default, while a present
 			/// but unparseable value throws and aborts the row.
@@ -374,7 +373,7 @@ namespace SnapPlus.LookupDAL {
 		/// Reader bound to this record's Mapper.
 		/// </summary>
 		public class Reader : SnapPlusReaderBase<MiscData_SnapFertilizer> {
-			protected override BasicDAL.Abstract.MapperBase<MiscData_SnapFertilizer> GetMapper() {
+			protected override global::BasicDAL.Abstract.MapperBase<MiscData_SnapFertilizer> GetMapper() {
 				return new Mapper();
 			}
 

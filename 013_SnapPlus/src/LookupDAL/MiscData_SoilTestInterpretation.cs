@@ -1,5 +1,4 @@
 using BasicDAL;
-using SnapPlus.Abstract.DataTransferObjects;
 using SnapPlus.Utility;
 using System;
 using System.Data;
@@ -170,7 +169,7 @@ namespace SnapPlus.LookupDAL {
 
 		#region Reader/Mapper Classes
 
-		private class Mapper : BasicDAL.Abstract.MapperBase<MiscData_SoilTestInterpretation> {
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<MiscData_SoilTestInterpretation> {
 			/// <summary>
 			/// Maps a row. Missing columns take defaults, and bad values throw.
 			/// </summary>
@@ -260,7 +259,7 @@ namespace SnapPlus.LookupDAL {
 		/// Reader bound to this record's Mapper.
 		/// </summary>
 		public class Reader : SnapPlusReaderBase<MiscData_SoilTestInterpretation> {
-			protected override BasicDAL.Abstract.MapperBase<MiscData_SoilTestInterpretation> GetMapper() {
+			protected override global::BasicDAL.Abstract.MapperBase<MiscData_SoilTestInterpretation> GetMapper() {
 				return new Mapper();
 			}
 

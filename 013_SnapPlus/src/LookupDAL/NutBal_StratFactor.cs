@@ -1,5 +1,4 @@
 using BasicDAL;
-using SnapPlus.Abstract.DataTransferObjects;
 using SnapPlus.Utility;
 using System;
 using System.Data;
@@ -126,7 +125,7 @@ namespace SnapPlus.LookupDAL {
 
 		#region Reader/Mapper Classes
 
-		private class Mapper : BasicDAL.Abstract.MapperBase<NutBal_StratFactor> {
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<NutBal_StratFactor> {
 			/// <summary>
 			/// Maps a row. Missing columns default, and unparseable values throw.
 			/// </summary>
@@ -193,7 +192,7 @@ namespace SnapPlus.LookupDAL {
 		/// Reader bound to this record's Mapper.
 		/// </summary>
 		public class Reader : SnapPlusReaderBase<NutBal_StratFactor> {
-			protected override BasicDAL.Abstract.MapperBase<NutBal_StratFactor> GetMapper() {
+			protected override global::BasicDAL.Abstract.MapperBase<NutBal_StratFactor> GetMapper() {
 				return new Mapper();
 			}
 

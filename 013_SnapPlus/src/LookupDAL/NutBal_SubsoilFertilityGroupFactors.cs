@@ -1,5 +1,4 @@
 using BasicDAL;
-using SnapPlus.Abstract.DataTransferObjects;
 using SnapPlus.Utility;
 using System;
 using System.Data;
@@ -127,7 +126,7 @@ namespace SnapPlus.LookupDAL {
 
 		#region Reader/Mapper Classes
 
-		private class Mapper : BasicDAL.Abstract.MapperBase<NutBal_SubsoilFertilityGroupFactors> {
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<NutBal_SubsoilFertilityGroupFactors> {
 			/// <summary>
 			/// Maps a row. A missing column takes its default, and a present unparseable value
 			/// throws and aborts the row.
@@ -195,7 +194,7 @@ namespace SnapPlus.LookupDAL {
 		/// Reader bound to this record's Mapper.
 		/// </summary>
 		public class Reader : SnapPlusReaderBase<NutBal_SubsoilFertilityGroupFactors> {
-			protected override BasicDAL.Abstract.MapperBase<NutBal_SubsoilFertilityGroupFactors> GetMapper() {
+			protected override global::BasicDAL.Abstract.MapperBase<NutBal_SubsoilFertilityGroupFactors> GetMapper() {
 				return new Mapper();
 			}
 

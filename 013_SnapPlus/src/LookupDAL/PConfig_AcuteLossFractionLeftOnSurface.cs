@@ -1,5 +1,4 @@
 using BasicDAL;
-using SnapPlus.Abstract.DataTransferObjects;
 using SnapPlus.Utility;
 using System;
 using System.Data;
@@ -140,7 +139,7 @@ namespace SnapPlus.LookupDAL {
 
 		#region Reader/Mapper Classes
 
-		private class Mapper : BasicDAL.Abstract.MapperBase<PConfig_AcuteLossFractionLeftOnSurface> {
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<PConfig_AcuteLossFractionLeftOnSurface> {
 			/// <summary>
 			/// Maps a row. Missing columns default, and a bad value throws.
 			/// </summary>
@@ -214,7 +213,7 @@ namespace SnapPlus.LookupDAL {
 		/// Reader bound to this record's Mapper.
 		/// </summary>
 		public class Reader : SnapPlusReaderBase<PConfig_AcuteLossFractionLeftOnSurface> {
-			protected override BasicDAL.Abstract.MapperBase<PConfig_AcuteLossFractionLeftOnSurface> GetMapper() {
+			protected override global::BasicDAL.Abstract.MapperBase<PConfig_AcuteLossFractionLeftOnSurface> GetMapper() {
 				return new Mapper();
 			}
 

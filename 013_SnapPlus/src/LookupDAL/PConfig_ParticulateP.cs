@@ -1,7 +1,6 @@
 using System;
 
 using BasicDAL.Abstract;
-using BasicDAL.Data;
 using System.Data;
 
 

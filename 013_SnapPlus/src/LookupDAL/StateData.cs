@@ -1,8 +1,5 @@
-using SnapPlus.Abstract.Enum;
 using System;
 using System.Data;
-using SnapPlus.Abstract.Extension;
-using SnapPlus.Abstract.Interface.DAL;
 using BasicDAL.Abstract;
 
 namespace SnapPlus.LookupDAL

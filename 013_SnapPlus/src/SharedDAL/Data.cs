@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Runtime;
 using System.Runtime.CompilerServices;
-using Dejavu;
-using Dejavu.Data;
 using SnapPlus.Abstract;
-using SnapPlus.DAL;
 
 
 namespace SnapPlus.SharedDAL

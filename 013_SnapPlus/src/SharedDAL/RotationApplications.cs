@@ -247,7 +247,7 @@ namespace SnapPlus.SharedDAL
         /// Builds one object per database row, with a default for any column that is missing or
         /// can't be read.
         /// </summary>
-        private class Mapper : BasicDAL.Abstract.MapperBase<RotationApplications>
+        private class Mapper : global::BasicDAL.Abstract.MapperBase<RotationApplications>
         {
             protected override RotationApplications Map(System.Data.IDataRecord record)
             {
@@ -366,7 +366,7 @@ namespace SnapPlus.SharedDAL
             /// <summary>
             /// Each Reader maps rows through the private Mapper of its own type.
             /// </summary>
-            protected override BasicDAL.Abstract.MapperBase<RotationApplications> GetMapper()
+            protected override global::BasicDAL.Abstract.MapperBase<RotationApplications> GetMapper()
             {
                 return new RotationApplications.Mapper();
             }

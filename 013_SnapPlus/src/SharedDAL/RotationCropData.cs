@@ -159,7 +159,7 @@ namespace SnapPlus.SharedDAL
         public override int GetHashCode() { return ID.GetHashCode(); }
         #endregion
 
-        private class Mapper : BasicDAL.Abstract.MapperBase<RotationCropData>
+        private class Mapper : global::BasicDAL.Abstract.MapperBase<RotationCropData>
         {
             protected override RotationCropData Map(System.Data.IDataRecord record)
             {
@@ -244,7 +244,7 @@ namespace SnapPlus.SharedDAL
         /// </summary>
         public class Reader : SnapPlusReaderBase<RotationCropData>
         {
-            protected override BasicDAL.Abstract.MapperBase<RotationCropData> GetMapper()
+            protected override global::BasicDAL.Abstract.MapperBase<RotationCropData> GetMapper()
             {
                 return new RotationCropData.Mapper();
             }

@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
-using Dejavu;
-using Dejavu.Data;
 using SnapPlus.Abstract;
-using SnapPlus.DAL;
 
 namespace SnapPlus.SharedDAL
 {
@@ -111,7 +108,7 @@ namespace SnapPlus.SharedDAL
         public override int GetHashCode() { return ID.GetHashCode(); }
         #endregion
 
-        private class Mapper : BasicDAL.Abstract.MapperBase<RotationNames>
+        private class Mapper : global::BasicDAL.Abstract.MapperBase<RotationNames>
         {
             protected override RotationNames Map(System.Data.IDataRecord record)
             {
@@ -172,7 +169,7 @@ namespace SnapPlus.SharedDAL
         /// </summary>
         public class Reader : SnapPlusReaderBase<RotationNames>
         {
-            protected override BasicDAL.Abstract.MapperBase<RotationNames> GetMapper()
+            protected override global::BasicDAL.Abstract.MapperBase<RotationNames> GetMapper()
             {
                 return new RotationNames.Mapper();
             }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
-using SnapPlus.DAL;
 
 namespace SnapPlusV2.Menus
 {

@@ -37,11 +37,11 @@ namespace RunErosionModel
             Arguments CommandLine = new Arguments(args);
             debugOutput("Finished parsing commandline args");
 
-            runType = ErosionModelRunType.batch;
+            runType = ErosionModelRunType.Normal;
             if (Environment.GetEnvironmentVariable("RunType") == "PTrade")
-                runType = ErosionModelRunType.spatial;
+                runType = ErosionModelRunType.Trade;
             else if (Environment.GetEnvironmentVariable("RunType") == "Sequence")
-                runType = ErosionModelRunType.sequence;
+                runType = ErosionModelRunType.Sequence;
             debugOutput("RunType " + runType.ToString());
 
             String tempRunType = CommandLine["RunType"] == null ? "" : CommandLine["RunType"];
@@ -49,11 +49,11 @@ namespace RunErosionModel
             if (tempRunType != "")
             {
                 if (tempRunType == "PTrade")
-                    runType = ErosionModelRunType.spatial;
+                    runType = ErosionModelRunType.Trade;
                 else if (tempRunType == "Sequence")
-                    runType = ErosionModelRunType.sequence;
+                    runType = ErosionModelRunType.Sequence;
                 else
-                    runType = ErosionModelRunType.batch;
+                    runType = ErosionModelRunType.Normal;
             }
             
             lookupDBPath = Environment.GetEnvironmentVariable("LookupDBPath");

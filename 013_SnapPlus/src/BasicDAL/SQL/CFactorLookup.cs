@@ -78,7 +78,7 @@ namespace SnapPlus.BasicDAL.SQL
 			"Slurry				Text," +
 			"Bedding				Text," +
 			"CFactor			Real		Not Null Default '-9999'," +
-			"CONSTRAINT pk_ID 	PRIMARY KEY (Crops," +
+			"CONSTRAINT pk_ID 	PRIMARY KEY (Crops,YieldGoal,Tillage,Manure,Slurry,Bedding))" +
 			";";
 		}
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Dejavu.Data;
 using SnapPlus.BasicDAL;
 using SnapPlus.SQL;
 using SnapPlus.Utility;

@@ -5,7 +5,6 @@ using System.Linq;
 
 using BasicDAL.Abstract;
 using SnapPlus.BasicDAL;
-using SnapPlus.IO;
 using SnapPlus.SQL;
 
 namespace SnapPlus.BasicDAL.SQL

@@ -1,6 +1,3 @@
-using Dejavu;
-using Dejavu.Data;
-using Dejavu.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +14,7 @@ namespace SnapPlus.BasicDAL.SQL
     {
         #region Fields
         //The get Sql Item that will be sent to a QueryBuilder
-        private getSql _sqlItem = null;
+        private getSql _sqlItem;
         #endregion
 
         #region Constructors

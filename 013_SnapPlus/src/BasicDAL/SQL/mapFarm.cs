@@ -14,7 +14,7 @@ namespace SnapPlus.BasicDAL.SQL
         /// <summary>
         /// holds the sql generators for this table. 
         /// </summary>
-        private SnapPlus.BasicDAL.SQL.getSql _sqlItem;
+        private getSql _sqlItem;
 
         /// <summary>
         /// empty constructor
@@ -23,7 +23,7 @@ namespace SnapPlus.BasicDAL.SQL
         {
             // Each generator is stored as a delegate to a static method below, so callers holding
             // only the getSql can build this table's statements without knowing the mapFarm type.
-            SnapPlus.BasicDAL.SQL.getSql sqlItem = new SnapPlus.BasicDAL.SQL.getSql();
+            getSql sqlItem = new getSql();
             
             sqlItem.CommandText = mapFarm.CommandText;
             sqlItem.Create = new Func<string>(mapFarm.getSqlCreate);
@@ -42,7 +42,7 @@ namespace SnapPlus.BasicDAL.SQL
         /// <summary>
         /// Public Property to contain All data to perform sql operations. 
         /// </summary>
-        public SnapPlus.BasicDAL.SQL.getSql SqlItem
+        public getSql SqlItem
         {
             get
             {

@@ -2,7 +2,7 @@ using Dapper;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using SnapPlus.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.SQL;
 using System.Linq;
 

@@ -14,7 +14,7 @@ namespace SnapPlus.BasicDAL.SQL
         /// <summary>
         /// holds the sql generators for this table. 
         /// </summary>
-        private SnapPlus.BasicDAL.SQL.getSql _sqlItem;
+        private getSql _sqlItem;
 
         /// <summary>
         /// empty constructor
@@ -23,7 +23,7 @@ namespace SnapPlus.BasicDAL.SQL
         {
             // The getSql delegates are bound to this table's static generators, so generic callers
             // can build mapFields SQL through SqlItem alone.
-            SnapPlus.BasicDAL.SQL.getSql sqlItem = new SnapPlus.BasicDAL.SQL.getSql();
+            getSql sqlItem = new getSql();
             
             sqlItem.CommandText = mapFields.CommandText;
             sqlItem.Create = new Func<string>(mapFields.getSqlCreate);
@@ -40,7 +40,7 @@ namespace SnapPlus.BasicDAL.SQL
         /// <summary>
         /// Public Property to contain All data to perform sql operations. 
         /// </summary>
-        public SnapPlus.BasicDAL.SQL.getSql SqlItem
+        public getSql SqlItem
         {
             get
             {

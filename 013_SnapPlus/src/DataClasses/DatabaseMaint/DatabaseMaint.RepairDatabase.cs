@@ -1,13 +1,8 @@
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SnapPlus.DataClasses.GetData;
-using SnapPlus.DataClasses.CheckData;
-using SnapPlus.DataClasses.UpdateData;
-using SnapPlus.DataClasses.SaveData;
-using SnapPlus.DataClasses.RemoveData;
 
 namespace SnapPlus.DataClasses.DatabaseMaint
 {
@@ -110,7 +105,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
                         };
                         string matchTo = searchStrsTo[i][x];
 
-						List<DejaDAL.CropYears> cropYears = DataAccess.Data.CropYearsList.FindAll(f => f.Crop.Equals(cropMatch.crop));
+						List<DejaDAL.CropYears> cropYears = DataAccess.Data.CropYearsList.FindAll(f => f.CropName.Equals(cropMatch.crop));
 						cropYears = cropYears.FindAll(f => f.Tillage.Equals(tillageMatch.tillageFrom));
 						foreach (DejaDAL.CropYears cY in cropYears)
 						{
@@ -257,7 +252,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
                 }        // not CAFO
                 // With no map restrictions for the field, both conduit masks are cleared; this is
                 // counted even if they were already zero.
-                if (GetData.Data.getMapRestrictions(r.fieldID).Count.Equals(0))
+                if (GetData.Data.getMapRestrictions(r.fieldID, "").Count.Equals(0))
                 {
                     r.RestrictionMaskConduits = 0;
                     r.RestrictionMaskConduitsCafo = 0;
@@ -281,7 +276,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
             // Iterates a copy because UpdateNoManureAcres can modify the fields list.
             foreach (DejaDAL.Fields fld in DataAccess.Data.FieldsList.ToList())   // because of “collection was modified”
             {
-                if (UpdateData.Data.UpdateNoManureAcres(fld))
+                if (UpdateData.Data.UpdateNoManureAcres(fld, false))
                 {
                     repairCount++;
                 }
@@ -482,7 +477,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
         private int RepairRotations2019()
         {
             int repairCount = 0;
-            string result = GetData.Data.verifyRotations("RepairRotations2019");
+            string result = GetData.Data.verifyRotations("RepairRotations2019", true, null);
             if (!string.IsNullOrWhiteSpace(result))
             {
                 // The count is the number of '.'-separated pieces of the message, so a trailing

@@ -1,12 +1,10 @@
 using SnapLib = SnapPlus.Abstract;
 using DEDB = SnapPlus.DejaDAL;
-using SnapSwitches = SnapPlus.Utility.Switches;
 using SnapMath = SnapPlus.Utility.SnapMath;
 using SnapSyslog = SnapPlus.Logging.Syslog;
 using SnapLists = SnapPlus.Utility.Lists;
 using System;
 using System.Collections.Generic;
-using CommonExtensionMethods;
 using System.Linq;
 using System.Diagnostics;
 using System.Security.Cryptography;
@@ -14,7 +12,7 @@ using System.Runtime.Remoting.Messaging;
 
 namespace SnapPlus.DataClasses.DatabaseMaint
 {
-    public class RepairDatabase : SnapLib.AbstractSnapPlus
+    public partial class RepairDatabase : SnapLib.AbstractSnapPlus
     {
         /// <summary>
         /// Each timed step adds a module name and uses sw[modIndex], so sw must hold at least as
@@ -492,7 +490,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
             }
             if(!string.IsNullOrWhiteSpace(logStr))
             {
-                SnapSyslog.Log.WriteEntry(logStr, "DatabaseMaint::RepairDatabase RepairFertilizerApps2020()", (byte)SnapPlus.Logging.Syslog.Ssplus,
+                SnapSyslog.Log.WriteEntry(logStr, "DatabaseMaint::RepairDatabase RepairFertilizerApps2020()", SnapSyslog.Log.Verbosity,
                     SnapSyslog.Log.Info);
             }
             // The save runs even when nothing changed.
@@ -533,7 +531,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
         {
             string key = "";
             int result = 0;
-            long theKey = 0;
+            int theKey = 0;
             var farm = GetData.Data.getCurrentFarm();
 
             List<DEDB.FieldRestrictions> fieldRest = new List<DEDB.FieldRestrictions>();

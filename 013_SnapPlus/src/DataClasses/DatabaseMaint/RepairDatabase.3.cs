@@ -4,9 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using SnapPlus.DataCalcs;
 
 namespace SnapPlus.DataClasses.DatabaseMaint
     {

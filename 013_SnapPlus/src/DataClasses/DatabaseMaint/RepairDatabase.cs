@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Linq;
 using SnapPlus.Abstract;
 
-using SnapPlus.Logging.Syslog;  //Syslog.Log.Info, WriteEntry()
+using static SnapPlus.Logging.Syslog;  //Syslog.Log.Info, WriteEntry()
 using SnapPlus.Utility;               //SnapMath.isMaskKeySet()
 using Dapper;
 using SnapPlus.DejaDAL;
@@ -346,7 +346,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
                 dbUsersRow.Minor = versionNumbers[1];
                 dbUsersRow.Build = versionNumbers[2];
                 dbUsersRow.ReleaseNumber = versionNumbers[3];
-                UpdateData.Data.AddToList(dbUsersRow);
+                UpdateData.Data.AddToList(dbUsersRow, false);
             }
             else 
             { 

@@ -4,7 +4,6 @@ using System.Text;
 using DejaVu.Collections.Generic;
 using SnapPlus.DejaDAL;
 using SnapPlus.DejaDAL.SQL;
-using ISnapPlus.Abstract.DAL;
 using SnapPlus.SQL;
 
 namespace SnapPlus.DejaDAL.SQL

@@ -1,4 +1,3 @@
-using DejaVu.Classes.NData;
 using DejaVu.Collections.Generic;
 using System;
 using System.Linq;
@@ -50,7 +49,7 @@ namespace SnapPlus.DejaDAL.SQL {
 				+ "Slurry\t\t\t\tText,"
 				+ "Bedding\t\t\t\tText,"
 				+ "CFactor\t\t\tReal\t\tNot Null Default '-9999',"
-				+ "CONSTRAINT pk_ID \tPRIMARY KEY (Crops,"
+				+ "CONSTRAINT pk_ID \tPRIMARY KEY (Crops,YieldGoal,Tillage,Manure,Slurry,Bedding))"
 				+ ";";
 		}
 

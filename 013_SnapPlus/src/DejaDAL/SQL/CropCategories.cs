@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using SnapPlus.Abstract;
-using SnapPlus.Abstract.SQLinterface;
 using Dapper;
 
 namespace SnapPlus.DejaDAL.SQL

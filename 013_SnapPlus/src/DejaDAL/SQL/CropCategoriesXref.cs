@@ -12,7 +12,7 @@ namespace SnapPlus.DejaDAL.SQL
     public class CropCategoriesXref
     {
         #region Property Variables
-        private DejaDAL.getSql _sqlItem;
+        private getSql _sqlItem;
         #endregion Property Variables
 
         #region Constructors
@@ -20,7 +20,7 @@ namespace SnapPlus.DejaDAL.SQL
         {
             // Each delegate below points at a static method of this class, so the getSql item
             // carries no per-instance state and can be shared.
-            DejaDAL.getSql newSQL = new SnapPlus.DejaDAL.getSql();
+            getSql newSQL = new getSql();
             newSQL.CommandText = CropCategoriesXref.CommandText;
             newSQL.Create = new Func<string>(CropCategoriesXref.getSqlCreate);
             newSQL.OrderBy = new Func<string>(CropCategoriesXref.getSqlOrderBy);
@@ -37,7 +37,7 @@ namespace SnapPlus.DejaDAL.SQL
         #endregion Constructors
 
         #region Properties
-        public DejaDAL.getSql SqlItem
+        public getSql SqlItem
         {
             get { return _sqlItem; }
             set { _sqlItem = value; }

@@ -4,9 +4,6 @@ using System.Text;
 using System.Data.SQLite;
 using SnapPlus.SQL;
 using BasicDAL;
-using BasicDAL.Meta;
-using BasicDAL.Serialization;
-using DejaVu.Attributes;
 using DejaVu.Collections.Generic;
 
 

@@ -3,9 +3,7 @@ using System.Data.SQLite;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
 using SnapPlus.SQL;
-using SnapPlus.DAL;
 using DejaVu.Collections.Generic;
-using DejaVu.Data.SQLite;
 
 namespace SnapPlus.DejaDAL.SQL
 {

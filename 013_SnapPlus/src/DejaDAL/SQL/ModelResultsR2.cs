@@ -6,8 +6,6 @@ using DejaVu.Collections.Generic;
 using DejaVu.Collections;
 
 using SnapPlus.SQL;
-using SnapPlus.Data;
-using SnapPlus.Sys;
 
 namespace SnapPlus.DejaDAL.SQL
 {

@@ -1,10 +1,7 @@
 using System;
 using SnapPlus.Utility;
-using SnapPlus.Syslog;
 using System.Data.Sql;
 using System.Data.SqlTypes;
-using SnapPlus.DAL;
-using DejaVu.Attributes;
 using SnapPlus.SQL;
 
 namespace SnapPlus.DejaDAL.SQL

@@ -2,7 +2,6 @@ using System;
 using System.Data.SQLite;
 using SnapPlus.DejaDAL;
 using Dapper;
-using SnapPlus.Syslog;
 using SnapPlus.SQL;
 
 namespace SnapPlus.DejaDAL.SQL

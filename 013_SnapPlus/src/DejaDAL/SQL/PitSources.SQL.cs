@@ -16,12 +16,12 @@ namespace SnapPlus.DejaDAL.SQL
     /// </summary>
     public class PitSources
     {
-        private DejaDAL.getSql _sqlItem;
+        private getSql _sqlItem;
         public PitSources()
         {
             // Hands the static builders to a getSql record, so table-independent code can create,
             // save and delete PitSources without knowing this class.
-            SqlItem = new DejaDAL.getSql()
+            SqlItem = new getSql()
             {
                 CommandText = CommandText,
                 Create = getSqlCreate,
@@ -34,7 +34,7 @@ namespace SnapPlus.DejaDAL.SQL
             };
         }
 
-        public DejaDAL.getSql SqlItem
+        public getSql SqlItem
         {
             get { return _sqlItem; }
             set { _sqlItem = value; }

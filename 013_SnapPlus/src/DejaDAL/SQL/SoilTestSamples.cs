@@ -1,6 +1,5 @@
 using System;
 using SnapPlus.Abstract;
-using SnapPlus.Abstract.SQLinterface;
 using Dapper;
 using System.Text;
 namespace SnapPlus.DejaDAL.SQL 

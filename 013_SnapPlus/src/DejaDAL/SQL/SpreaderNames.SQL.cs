@@ -16,12 +16,12 @@ namespace SnapPlus.DejaDAL.SQL
     /// </summary>
     public class SpreaderNames
     {
-        private DejaDAL.getSql _sqlItem;
+        private getSql _sqlItem;
         public SpreaderNames()
         {
             // Registers these builders with getSql so generic save and delete code can drive this
             // table.
-            SqlItem = new DejaDAL.getSql()
+            SqlItem = new getSql()
             {
                 CommandText = CommandText,
                 Create = getSqlCreate,
@@ -34,7 +34,7 @@ namespace SnapPlus.DejaDAL.SQL
             };
         }
 
-        public DejaDAL.getSql SqlItem
+        public getSql SqlItem
         {
             get { return _sqlItem; }
             set { _sqlItem = value; }

@@ -20,7 +20,7 @@ namespace SnapPlus.DejaDAL.SQL
 		{
 			// getSql must be a value type for these member assignments to work, so SqlItem
 			// receives a copy made after every delegate is set.
-			SnapPlus.DejaDAL.SQL.getSql in_sqlItem = default(getSql);
+			getSql in_sqlItem = default(getSql);
 			in_sqlItem.CommandText = CommandText;
 			in_sqlItem.Create = getSqlCreate;
 			in_sqlItem.OrderBy = getSqlOrderBy;

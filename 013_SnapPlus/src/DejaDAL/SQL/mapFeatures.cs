@@ -20,7 +20,7 @@ namespace SnapPlus.DejaDAL.SQL
 		{
 			// getSql must be a value type for these member assignments, so SqlItem holds a copy
 			// taken after all delegates are set.
-			SnapPlus.DejaDAL.SQL.getSql in_sqlItem = default(getSql);
+			getSql in_sqlItem = default(getSql);
 			in_sqlItem.CommandText = CommandText;
 			in_sqlItem.Create = getSqlCreate;
 			in_sqlItem.OrderBy = getSqlOrderBy;

@@ -3,10 +3,7 @@ using System.Text;
 using System.Linq;
 using SnapPlus.Abstract;
 using DejaVu;
-using DejaVu.Attributes;
-using DejaVu.Commands.Extensions;
 using SnapPlus.DejaDAL;
-using SnapPlus.DejaDAL.Core;
 using SnapPlus.Utility;
 using SnapPlus.SQL;
 

@@ -1,4 +1,3 @@
-using DejaVu.Classes.NData;
 using DejaVu.Collections.Generic;
 using System;
 using System.Linq;

@@ -21,7 +21,7 @@ namespace SnapPlus.DejaDAL.SQL
 			// Members are assigned directly on default(getSql), so getSql must be a value type.
 			// SqlItem therefore receives a copy, and changes to in_sqlItem after this assignment
 			// would not reach it.
-			SnapPlus.DejaDAL.SQL.getSql in_sqlItem = default(getSql);
+			getSql in_sqlItem = default(getSql);
 			in_sqlItem.CommandText = CommandText;
 			in_sqlItem.Create = getSqlCreate;
 			in_sqlItem.OrderBy = getSqlOrderBy;

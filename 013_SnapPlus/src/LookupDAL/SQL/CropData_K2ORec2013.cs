@@ -1,15 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Dejavu;
-using Dejavu.Data;
-using Dejavu.Data.SQLite;
-using Dejavu.Data.Utilities;
-using Dejavu.Attributes;
-using Dejavu.Diagnostics;
-using Dejavu.Modeling.Parts;
-using Dejavu.Reflection;
-using Dejavu.Serializers;
-using Dejavu.Xml;
 
 namespace SnapPlus.LookupDAL.SQL
 {

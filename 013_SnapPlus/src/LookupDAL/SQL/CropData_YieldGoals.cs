@@ -59,6 +59,7 @@ namespace SnapPlus.LookupDAL.SQL
 			Commands += "Low Real,";
 			Commands += "High Real,";
 			Commands += "Units Text,";
+			Commands += "PlantType Integer,";
 			// ID is the only key, which lets INSERT OR REPLACE match on it.
 			Commands += "CONSTRAINT pk_ID ";
 			Commands += "\tPRIMARY KEY (ID))";
@@ -122,7 +123,7 @@ namespace SnapPlus.LookupDAL.SQL
 			{
 				// OR REPLACE replaces a row that has the same ID instead of failing on the key.
 				Sql = "INSERT OR REPLACE INTO CropData_YieldGoals";
-				Sql += " (ID,cropName,YieldGoal,Low,High,Units)";
+				Sql += " (ID,cropName,YieldGoal,Low,High,Units,PlantType)";
 				Sql += " VALUES (";
 				Sql = Sql + " '" + dbObj.ID.ToString() + "'";
 				// Single quotes are doubled so the text stays one literal, e.g. corn's becomes
@@ -132,6 +133,7 @@ namespace SnapPlus.LookupDAL.SQL
 				Sql = Sql + "," + SQLiteRealString.ToSQLiteRealString(dbObj.Low);
 				Sql = Sql + "," + SQLiteRealString.ToSQLiteRealString(dbObj.High);
 				Sql = Sql + ",'" + dbObj.Units.Replace("'","''").ToString() + "'";
+				Sql = Sql + "," + dbObj.PlantType.ToString();
 				Sql += ");";
 			}
 			catch
@@ -151,7 +153,7 @@ namespace SnapPlus.LookupDAL.SQL
 			try
 			{
 				Sql = "INSERT OR REPLACE INTO CropData_YieldGoals";
-				Sql += " (ID,cropName,YieldGoal,Low,High,Units)";
+				Sql += " (ID,cropName,YieldGoal,Low,High,Units,PlantType)";
 				Sql += " VALUES (";
 				Sql = Sql + " '" + dbObj.ID.ToString() + "'";
 				Sql = Sql + ",'" + dbObj.cropName.Replace("'", "''").ToString() + "'";
@@ -159,6 +161,7 @@ namespace SnapPlus.LookupDAL.SQL
 				Sql = Sql + "," + SQLiteRealString.ToSQLiteRealString(dbObj.Low);
 				Sql = Sql + "," + SQLiteRealString.ToSQLiteRealString(dbObj.High);
 				Sql = Sql + ",'" + dbObj.Units.Replace("'","''").ToString() + "'";
+				Sql = Sql + "," + dbObj.PlantType.ToString();
 				Sql += ");";
 			}
 			catch
@@ -198,6 +201,7 @@ namespace SnapPlus.LookupDAL.SQL
 				Sql = Sql + ",Low=" + dbObj.Low.ToString();
 				Sql = Sql + ",High=" + dbObj.High.ToString();
 				Sql = Sql + ",Units='" + dbObj.Units.Replace("'","''").ToString() + "'";
+				Sql = Sql + ",PlantType=" + dbObj.PlantType.ToString();
 				Sql += WhereSql;
 			}
 			catch
@@ -225,6 +229,7 @@ namespace SnapPlus.LookupDAL.SQL
 				Sql = Sql + ",Low=" + dbObj.Low.ToString();
 				Sql = Sql + ",High=" + dbObj.High.ToString();
 				Sql = Sql + ",Units='" + dbObj.Units.Replace("'","''").ToString() + "'";
+				Sql = Sql + ",PlantType=" + dbObj.PlantType.ToString();
 				Sql = Sql + " WHERE (ID='" + dbObj.ID.ToString() +"');";
 			}
 			catch

@@ -4,11 +4,11 @@ namespace SnapPlus.LookupDAL.SQL
 {
     /// <summary>
     /// Builds the SQL statements for the MiscData_ManureProduction table and exposes them through a
-    /// BasicDAL.getSql item, so callers can work with this table without knowing its columns.
+    /// getSql item, so callers can work with this table without knowing its columns.
     /// </summary>
     public class MiscData_ManureProduction
     {
-        private BasicDAL.getSql _sqlItem;
+        private getSql _sqlItem;
 
         /// <summary>
         /// The delegates are wired once here. Each one must point at the overload that takes
@@ -16,7 +16,7 @@ namespace SnapPlus.LookupDAL.SQL
         /// </summary>
         public MiscData_ManureProduction()
         {
-            BasicDAL.getSql oSql = new BasicDAL.getSql();
+            getSql oSql = new getSql();
             oSql.CommandText = CommandText;
             oSql.Create = getSqlCreate;
             oSql.OrderBy = getSqlOrderBy;
@@ -30,7 +30,7 @@ namespace SnapPlus.LookupDAL.SQL
             SqlItem = oSql;
         }
 
-        public BasicDAL.getSql SqlItem
+        public getSql SqlItem
         {
             get { return _sqlItem; }
             set { _sqlItem = value; }

@@ -4,11 +4,11 @@ namespace SnapPlus.LookupDAL.SQL
 {
     /// <summary>
     /// Builds the SQL statements for the MiscData_SnapFertilizer table and exposes them through a
-    /// BasicDAL.getSql item for the generic DAL.
+    /// getSql item for the generic DAL.
     /// </summary>
     public class MiscData_SnapFertilizer
     {
-        private BasicDAL.getSql _sqlItem;
+        private getSql _sqlItem;
 
         /// <summary>
         /// Each delegate is bound to the object-taking overload, so the generic DAL can pass a row
@@ -16,7 +16,7 @@ namespace SnapPlus.LookupDAL.SQL
         /// </summary>
         public MiscData_SnapFertilizer()
         {
-            BasicDAL.getSql oSql = new BasicDAL.getSql();
+            getSql oSql = new getSql();
             oSql.CommandText = CommandText;
             oSql.Create = getSqlCreate;
             oSql.OrderBy = getSqlOrderBy;
@@ -28,7 +28,7 @@ namespace SnapPlus.LookupDAL.SQL
             SqlItem = oSql;
         }
 
-        public BasicDAL.getSql SqlItem
+        public getSql SqlItem
         {
             get { return _sqlItem; }
             set { _sqlItem = value; }

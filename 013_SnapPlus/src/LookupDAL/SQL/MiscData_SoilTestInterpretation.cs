@@ -2,11 +2,11 @@ namespace SnapPlus.LookupDAL.SQL
 {
     /// <summary>
     /// Builds the SQL statements for the MiscData_SoilTestInterpretation table and exposes them
-    /// through a BasicDAL.getSql item for the generic DAL.
+    /// through a getSql item for the generic DAL.
     /// </summary>
     public class MiscData_SoilTestInterpretation
     {
-        private BasicDAL.getSql _sqlItem;
+        private getSql _sqlItem;
 
         /// <summary>
         /// The delegates point at the object overloads so the generic DAL can call them without
@@ -14,7 +14,7 @@ namespace SnapPlus.LookupDAL.SQL
         /// </summary>
         public MiscData_SoilTestInterpretation()
         {
-            BasicDAL.getSql oSql = new BasicDAL.getSql();
+            getSql oSql = new getSql();
             oSql.CommandText = CommandText;
             oSql.Create = getSqlCreate;
             oSql.OrderBy = getSqlOrderBy;
@@ -26,7 +26,7 @@ namespace SnapPlus.LookupDAL.SQL
             SqlItem = oSql;
         }
 
-        public BasicDAL.getSql SqlItem
+        public getSql SqlItem
         {
             get { return _sqlItem; }
             set { _sqlItem = value; }

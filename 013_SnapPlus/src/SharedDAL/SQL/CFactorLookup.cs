@@ -1,5 +1,3 @@
-using BasicDAL.Extentions;
-using BasicDAL.Queries;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -62,7 +60,7 @@ namespace SnapPlus.SharedDAL.SQL
             // CFactor cannot be null; a row inserted without a value gets -9999, so readers must
             // not treat that as a real factor.
             result = result + "," +  "CFactor\t\t\tReal\t\tNot Null Default '-9999'";
-            result = result + "," + "CONSTRAINT pk_ID \tPRIMARY KEY (Crops,";
+            result = result + "," + "CONSTRAINT pk_ID \tPRIMARY KEY (Crops,YieldGoal,Tillage,Manure,Slurry,Bedding))";
             result = result + ";";
             return result;
         }

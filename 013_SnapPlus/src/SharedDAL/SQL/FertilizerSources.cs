@@ -1,5 +1,3 @@
-using BasicDAL.Extentions;
-using BasicDAL.Queries;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

@@ -72,6 +72,17 @@ namespace Microsoft.Office.Interop.Excel
             [param: In, Optional, MarshalAs(UnmanagedType.Struct)]
             set;
         }
+
+        [DispId(6)]
+        object Value
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(6)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(6)]
+            [param: In, MarshalAs(UnmanagedType.Struct)]
+            set;
+        }
     }
 
     /// <summary>
@@ -139,6 +150,17 @@ namespace Microsoft.Office.Interop.Excel
         object get_Item([In, MarshalAs(UnmanagedType.Struct)] object RowIndex, [In, Optional, MarshalAs(UnmanagedType.Struct)] object ColumnIndex);
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(170), SpecialName]
         void set_Item([In, MarshalAs(UnmanagedType.Struct)] object RowIndex, [In, Optional, MarshalAs(UnmanagedType.Struct)] object ColumnIndex, [In, Optional, MarshalAs(UnmanagedType.Struct)] object p2);
+
+        [DispId(6)]
+        object Value
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(6)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(6)]
+            [param: In, MarshalAs(UnmanagedType.Struct)]
+            set;
+        }
     }
 
     [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("00024439-0000-0000-C000-000000000046"), TypeIdentifier]

@@ -1,0 +1,25 @@
+namespace SnapPlus.Utility
+{
+    /// <summary>
+    /// The guidance mask keys the compliance guidance messages are read under: each is the bit
+    /// (590 guidance mask) or message key (CAFO guidance) of Const and Lists.GuidanceMessages.
+    /// </summary>
+    public static partial class SnapMath
+    {
+        public const int GUIDANCE_MASK_WINTER_SNOW_COVERED_ACRES_RESTRICTED = Const.GUIDANCE_MASK_ACRES_REMOVED_FROM_SPREADABLE_ACRES_WINTER;
+        public const int GUIDANCE_MASK_WINTER_FROZEN_ACRES_RESTRICTED = Const.GUIDANCE_MASK_ACRES_REMOVED_FROM_SPREADABLE_ACRES;
+        public const int GUIDANCE_MASK_WELL_LOCATION = Const.GUIDANCE_MASK_WELL_MUNICIPAL;
+        public const int GUIDANCE_MASK_WELL_IRRIGATION = Const.GUIDANCE_MASK_WELL_IRRIGATION;
+        public const int GUIDANCE_MASK_WELL_PRIVATE = Const.GUIDANCE_MASK_WELL_DRINKING;
+        public const int GUIDANCE_MASK_WPP_RESTRICTION = Const.GUIDANCE_MASK_WELL_PUBLIC;
+        public const int GUIDANCE_MASK_WELL_REMOVED_FROM_ACRES = 0x00040000;
+        public const int GUIDANCE_MASK_NON_WINTER_CONDUIT_TO_WATER = Const.GUIDANCE_MASK_NON_WINTER_CONDUIT_TO_GROUNDWATER;
+        public const int GUIDANCE_MASK_FEB_MAR_MANURE_PROHIBITION = Const.GUIDANCE_MASK_FEB_MAR_MANURE_PROHIBITION;
+
+        public const int CAFO_GUIDANCE_MASK_WELL = Const.GUIDANCE_MASK_CAFO_DRINKING_WELL_OR_CONDUIT;
+        public const int CAFO_GUIDANCE_IRRIGATION_WELL = Const.GUIDANCE_MESSAGE_WELL_IRRIGATION_CAFO;
+        public const int CAFO_GUIDANCE_MASK_COMPENSATE_WELL = Const.GUIDANCE_MESSAGE_WELL_COMPENSATION;
+        public const int CAFO_GUIDANCE_MASK_SILURIAN_DOLOMITE = Const.GUIDANCE_MESSAGE_SHALLOW_SILURIAN_DOLOMITE;
+        public const int CAFO_GUIDANCE_MASK_COMPENSATE_WELL_SILURIAN_DOLOMITE = Const.GUIDANCE_MESSAGE_WELL_COMPENSATION_AND_SILURIAN_DOLOMITE;
+    }
+}

@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using SnapPlus;
+using SnapPlus.DejaDAL;
+using SnapPlus.Utility;
+using SnapPlusV2.Dialogs;
+using SnapPlusV2.FieldChannelGully;
+using SnapPlusV2.Tabs;
+
+namespace SnapPlusV2
+{
+    /// <summary>
+    /// The fields, subfarms, groups and soil tests tabs, and the Fields menu (import, merge and
+    /// export fields, export soil tests, import spreadable acres).
+    /// </summary>
+    public partial class MainForm
+    {
+        UserControlField userControlField;
+        UserControlSubFarm userControlSubFarm;
+        UserControlGroup userControlGroup;
+        UserControlSoilTest userControlSoilTest;
+
+        partial void InitFieldScreens()
+        {
+            userControlField = new UserControlField();
+            userControlField.callBackCollectionNames = FieldCollectionName;
+            userControlField.callBackCreateGroup = FieldsCreateGroup;
+            userControlField.callBackDisplayRotationStatus = FieldsDisplayRotationStatus;
+            AddTab("Fields", userControlField);
+
+            userControlSubFarm = new UserControlSubFarm();
+            userControlSubFarm.callbackAddSubfarm = SubfarmChanged;
+            userControlSubFarm.callbackDeleteSubfarm = SubfarmChanged;
+            userControlSubFarm.callbackUpdateSubfarm = SubfarmChanged;
+            userControlSubFarm.callbackUpdateSelected = SubfarmFieldsChanged;
+            AddTab("Subfarms", userControlSubFarm);
+
+            userControlGroup = new UserControlGroup();
+            userControlGroup.callbackAdd = GroupChanged;
+            userControlGroup.callbackDelete = GroupChanged;
+            userControlGroup.callbackUpdate = GroupChanged;
+            userControlGroup.callbackUpdateSelected = GroupChanged;
+            AddTab("Groups", userControlGroup);
+
+            userControlSoilTest = new UserControlSoilTest();
+            userControlSoilTest.callBackUpdate = imported => OnFieldChanged();
+            AddTab("Soil Tests", userControlSoilTest);
+
+            FieldsTab.Data.ReportProgress += Tab_ReportProgress;
+            SoilTestsTab.Data.ReportProgress += Tab_ReportProgress;
+
+            ToolStripMenuItem menu = AddMenu("F&ields");
+            AddMenuItem(menu, "&Import Fields...", importFields_Click);
+            AddMenuItem(menu, "&Merge Farms...", mergeFarms_Click);
+            AddMenuItem(menu, "&Export Fields...", exportFields_Click);
+            AddMenuItem(menu, "Export &Soil Tests...", exportSoilTests_Click);
+            AddMenuItem(menu, "Import S&preadable Acres...", importSpreadableAcres_Click);
+            menu.DropDownOpening += (s, e) => { foreach (ToolStripItem item in menu.DropDownItems) item.Enabled = GetData.Data.isFarmDatabaseActive(); };
+
+            FarmOpened += (s, e) => RefreshFieldScreens();
+            FarmClosed += (s, e) =>
+            {
+                userControlSoilTest.ClearBindings();
+                userControlSubFarm.Refresh(new List<string>());
+                userControlGroup.Refresh(new List<string>());
+                FieldsTab.Data.RefreshCurrentFields();
+                userControlField.Refresher();
+            };
+            FieldChanged += (s, e) => userControlSoilTest.RefreshSoilTests();
+        }
+
+        private void RefreshFieldScreens()
+        {
+            FieldsTab.Data.RefreshCurrentFields();
+            userControlField.Refresher();
+            userControlSubFarm.Refresh(SubFarmsTab.Data.GetSubFarmNames());
+            userControlGroup.Refresh(GroupsTab.Data.GetGroupNames());
+            userControlSoilTest.Init();
+            userControlSoilTest.BindControls();
+            FieldsDisplayRotationStatus();
+        }
+
+        private static void AddMenuItem(ToolStripMenuItem menu, string text, EventHandler click)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(text);
+            item.Click += click;
+            menu.DropDownItems.Add(item);
+        }
+
+        partial void SelectField(Guid fieldID)
+        {
+            Fields field = GetData.Data.getFieldByID(Guid.Empty, fieldID);
+            if (field == null || field.ID.Equals(Guid.Empty))
+                return;
+            userControlField.updateSelectedField(field);
+            FieldsDisplayRotationStatus();
+        }
+
+        #region The calls of the screens
+
+        private string FieldCollectionName(bool subfarm)
+        {
+            return subfarm ? SubFarmsTab.Data.MyCollection.Name : GroupsTab.Data.MyCollection.Name;
+        }
+
+        private void FieldsCreateGroup(DataGridView grid, List<Guid> fieldIDs)
+        {
+            using (DialogInputBox dlg = new DialogInputBox("New group", "Name of the group of the " + fieldIDs.Count + " selected fields", ""))
+            {
+                if (dlg.ShowDialog(this) != DialogResult.OK || string.IsNullOrWhiteSpace(dlg.TheText))
+                    return;
+                GroupNames group = new GroupNames();
+                group.farmID = GetData.Data.getCurrentFarmID();
+                group.Name = dlg.TheText.Trim();
+                group = UpdateData.Data.AddGroupName(group);
+                List<string> names = new List<string>();
+                foreach (Guid id in fieldIDs)
+                    names.Add(GetData.Data.getFieldByID(Guid.Empty, id).Name);
+                UpdateData.Data.AddGroupFieldsXref(group, names);
+            }
+            GroupChanged(null);
+        }
+
+        /// <summary>
+        /// The current field changed: the status bar shows it and its screens follow.
+        /// </summary>
+        private void FieldsDisplayRotationStatus()
+        {
+            Fields field = FieldsTab.Data.CurrentField;
+            SetCurrentFieldAndCropYearText(field == null ? "" : field.Name, GetData.Data.getCurrentCropYear());
+            OnFieldChanged();
+        }
+
+        private void SubfarmChanged(SubFarmNames subfarm)
+        {
+            FieldsTab.Data.RefreshSubfarms();
+            userControlField.Refresher();
+        }
+
+        private void SubfarmFieldsChanged(SubFarmNames subfarm, List<string> fieldNames)
+        {
+            SubfarmChanged(subfarm);
+        }
+
+        private void GroupChanged(GroupNames group)
+        {
+            FieldsTab.Data.RefreshGroups();
+            userControlGroup.Refresh(GroupsTab.Data.GetGroupNames());
+            userControlField.Refresher();
+        }
+
+        #endregion
+
+        #region Fields menu
+
+        private void importFields_Click(object sender, EventArgs e)
+        {
+            using (DialogImportFields dlg = new DialogImportFields(GetData.Data.getDatabaseFileName()))
+            {
+                if (dlg.ShowDialog(this) != DialogResult.OK || string.IsNullOrEmpty(dlg.ImportParams.FarmFile))
+                    return;
+                ImportExport.FieldsImport import = ImportExport.FieldsImport.Data;
+                import.main = this;
+                import.callBackProgress = SetStatusProgress;
+                string result = import.ImportFields(dlg.ImportParams, false);
+                SetStatusText(string.IsNullOrEmpty(result) ? "Fields imported." : result);
+            }
+            RefreshFieldScreens();
+        }
+
+        private void mergeFarms_Click(object sender, EventArgs e)
+        {
+            ImportExport.FieldsImport import = ImportExport.FieldsImport.Data;
+            import.main = this;
+            import.callBackProgress = SetStatusProgress;
+            List<string> result = import.ImportFarms(GetData.Data.getDatabaseFileName(), true);
+            if (result.Count > 0)
+                MessageBox.Show(this, string.Join("\r\n", result), "Merge farms");
+            RefreshFieldScreens();
+        }
+
+        private void exportFields_Click(object sender, EventArgs e)
+        {
+            using (DialogExportFields dlg = new DialogExportFields())
+            {
+                dlg.Init(GetData.Data.getCurrentFarmID(), GetData.Data.getCurrentCropYear(), 1);
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                ImportExport.FieldsImport export = ImportExport.FieldsImport.Data;
+                export.main = this;
+                if (export.ExportFields(GetData.Data.getDatabaseFileName(), dlg.getFieldResults()))
+                    SetStatusText("Fields exported.");
+            }
+        }
+
+        private void exportSoilTests_Click(object sender, EventArgs e)
+        {
+            using (DialogExportFields dlg = new DialogExportFields())
+            {
+                dlg.Init(GetData.Data.getCurrentFarmID(), GetData.Data.getCurrentCropYear(), 3);
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                int count = ImportExport.ExportSoilTests.Data.Export(dlg.getSoilTestResults());
+                SetStatusText(count.ToString() + " soil tests exported.");
+            }
+        }
+
+        private void importSpreadableAcres_Click(object sender, EventArgs e)
+        {
+            using (DialogImportSpreadableAcres dlg = new DialogImportSpreadableAcres())
+            {
+                dlg.Init(GetData.Data.getCurrentFarm().IsCafo);
+                dlg.ShowDialog(this);
+            }
+            RefreshFieldScreens();
+        }
+
+        #endregion
+    }
+}

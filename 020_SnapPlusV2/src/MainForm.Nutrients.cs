@@ -1,0 +1,111 @@
+using System;
+using System.Windows.Forms;
+using SnapPlus;
+using SnapPlus.DejaDAL;
+using SnapPlusV2.Dialogs;
+using SnapPlusV2.Events;
+using SnapPlusV2.Tabs;
+
+namespace SnapPlusV2
+{
+    /// <summary>
+    /// The nutrient sources, manure analysis log, grazing, animal units and daily log tabs, and
+    /// the Nutrients menu (applications by season, blend calculator, cost comparison, shared
+    /// fertilizer list, lime).
+    /// </summary>
+    public partial class MainForm
+    {
+        UserControlNutrientSources userControlNutrientSources;
+        UserControlManureAnalysisLog userControlManureAnalysisLog;
+        UserControlGrazingTab userControlGrazingTab;
+        UserControlAnimalUnitsGrid userControlAnimalUnitsGrid;
+        UserControlDailyLogPlus userControlDailyLog;
+
+        partial void InitNutrientScreens()
+        {
+            userControlNutrientSources = new UserControlNutrientSources();
+            AddTab("Nutrient Sources", userControlNutrientSources);
+            userControlManureAnalysisLog = new UserControlManureAnalysisLog();
+            AddTab("Manure Analysis Log", userControlManureAnalysisLog);
+            userControlGrazingTab = new UserControlGrazingTab();
+            AddTab("Grazing", userControlGrazingTab);
+            userControlAnimalUnitsGrid = new UserControlAnimalUnitsGrid();
+            AddTab("Animal Units", userControlAnimalUnitsGrid);
+            userControlDailyLog = new UserControlDailyLogPlus();
+            userControlDailyLog.callbackDailyLog = SetStatusText;
+            userControlDailyLog.NutrientPlannerApplied += (s, e) => OnFieldChanged();
+            AddTab("Daily Log", userControlDailyLog);
+
+            NutrientSourcesTab.Data.ReportProgress += Tab_ReportProgress;
+
+            ToolStripMenuItem menu = AddMenu("&Nutrients");
+            AddMenuItem(menu, "Nutrient &Applications by Season...", applicationsBySeason_Click);
+            AddMenuItem(menu, "Fertilizer &Blend Calculator...", fertilizerBlend_Click);
+            AddMenuItem(menu, "&Compare Fertilizer Costs...", compareFertilizerCosts_Click);
+            AddMenuItem(menu, "Shared &Fertilizer List...", fertilizerList_Click);
+            AddMenuItem(menu, "&Lime Sources...", lime_Click);
+            menu.DropDownOpening += (s, e) => { foreach (ToolStripItem item in menu.DropDownItems) item.Enabled = GetData.Data.isFarmDatabaseActive(); };
+
+            FarmOpened += (s, e) => RefreshNutrientScreens();
+            FieldChanged += (s, e) => userControlDailyLog.SetFieldID(FieldsTab.Data.GetCurrentID());
+        }
+
+        private void RefreshNutrientScreens()
+        {
+            int cropYear = GetData.Data.getCurrentCropYear();
+            Farms farm = GetData.Data.getCurrentFarm();
+            userControlManureAnalysisLog.Init();
+            userControlManureAnalysisLog.RefreshManureAnalysisLog(cropYear);
+            userControlGrazingTab.Init();
+            userControlGrazingTab.RefreshGrazingHerds(cropYear);
+            userControlAnimalUnitsGrid.Init();
+            userControlAnimalUnitsGrid.refreshAnimalUnits(cropYear);
+            userControlDailyLog.SetCafoStatus(farm != null && farm.IsCafo);
+            userControlDailyLog.Init();
+            userControlDailyLog.RefreshDailyLog(cropYear);
+        }
+
+        private void applicationsBySeason_Click(object sender, EventArgs e)
+        {
+            using (DialogNutrientApplicationsBySeason dlg = new DialogNutrientApplicationsBySeason())
+            {
+                dlg.Init(GetData.Data.getCurrentFarmID(), GetData.Data.getCurrentCropYear());
+                dlg.ShowDialog(this);
+            }
+        }
+
+        private void fertilizerBlend_Click(object sender, EventArgs e)
+        {
+            using (DialogFertilizerBlend dlg = new DialogFertilizerBlend())
+            {
+                dlg.Init(0, GetData.Data.getCurrentCropYear());
+                dlg.ShowDialog(this);
+            }
+            OnFieldChanged();
+        }
+
+        private void compareFertilizerCosts_Click(object sender, EventArgs e)
+        {
+            using (DialogCompareFertilizerCosts dlg = new DialogCompareFertilizerCosts(GetData.Data.getCurrentCropYear(), true))
+                dlg.ShowDialog(this);
+        }
+
+        private void fertilizerList_Click(object sender, EventArgs e)
+        {
+            using (DialogEditFertilizerList dlg = new DialogEditFertilizerList())
+            {
+                dlg.Init();
+                dlg.ShowDialog(this);
+            }
+        }
+
+        private void lime_Click(object sender, EventArgs e)
+        {
+            using (DialogEditLime dlg = new DialogEditLime())
+            {
+                dlg.SetCropYear(GetData.Data.getCurrentCropYear());
+                dlg.ShowDialog(this);
+            }
+        }
+    }
+}

@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using System.Linq;
+using SnapPlus.DejaDAL;
+using SnapPlus.Models;
+using Xunit;
+
+namespace SnapPlus.Tests
+{
+    /// <summary>
+    /// The agronomic models (lime, nutrient balance, precision recommendations) run through their
+    /// managers on a farm database made here, with the shipped lookup data.
+    /// DataAccess is one instance for the process, so these share the farm database collection.
+    /// </summary>
+    [Collection("FarmDatabase")]
+    public class AgronomicModelTests : IDisposable
+    {
+        private const int Year = 2024;
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "snapplus-models-" + Guid.NewGuid().ToString("N"));
+        private Farms farm;
+        private Fields field;
+
+        public AgronomicModelTests()
+        {
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "Models.snapDb");
+            Assert.True(UpdateData.Data.CreateFarm(file));
+            Assert.True(GetData.Data.InitializeData(file) >= 0);
+
+            farm = new Farms { ID = Guid.NewGuid(), Name = "Model Farm" };
+            Assert.True(UpdateData.Data.AddToList(farm, true));
+            field = new Fields
+            {
+                ID = Guid.NewGuid(), Name = "North 40", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40,
+                Slope = 3, SlopeLength = 150, SoilSymbol = "PnB", SoilSeries = "PLANO", SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO"
+            };
+            Assert.True(UpdateData.Data.AddToList(field, Year, true));
+            CropYears cropYear = GetData.Data.getCropYear(farm.ID, field.ID, Year);
+            cropYear.CropName = "Corn grain";
+            cropYear.YieldGoal = "151-170";
+            cropYear.Tillage = "Fall chisel, disked";
+        }
+
+        public void Dispose()
+        {
+            GetData.Data.CloseData();
+            try { Directory.Delete(dir, true); } catch { }
+        }
+
+        /// <summary>
+        /// A fall soil test before the crop year with one sample, tied to the crop year.
+        /// </summary>
+        private SoilTestSamples AddSoilTest(double pH, double bpH)
+        {
+            SoilTests test = new SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023",
+                AvgpH = pH, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
+            Assert.True(UpdateData.Data.AddToList(test, true));
+            SoilTestSamples sample = new SoilTestSamples { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, testID = test.ID,
+                Name = "1", pH = pH, BpH = bpH, OM = 3, P = 30, K = 120 };
+            Assert.True(UpdateData.Data.AddToList(sample, true));
+            CropYears cropYear = GetData.Data.getCropYear(farm.ID, field.ID, Year);
+            cropYear.soilTestID = test.ID;
+            cropYear.soilTestDate = test.TestDate;
+            return sample;
+        }
+
+        [Fact]
+        public void LimeRecommendationFallsToNothingWhenTheSoilPhRisesToTheTarget()
+        {
+            SoilTestSamples sample = AddSoilTest(5.4, 6.2);
+            LimeRecModelManager manager = new LimeRecModelManager { ForceUpdate = ModelUpdateType.Force };
+            Assert.True(manager.ModelInit(farm, field));
+
+            Assert.True(manager.Update(Year));
+            LimeRecResultParams acid = manager.Model.Result.Params;
+            Assert.True(acid.TargetpH > 5.6);
+            Assert.True(acid.RecNI65 >= 1);
+            Assert.Equal("NOT MET", acid.Status);
+
+            SoilTests test = GetData.Data.getSoilTestByID(farm.ID, field.ID, sample.testID);
+            test.AvgpH = sample.pH = acid.TargetpH;
+            Assert.True(manager.Update(Year));
+            LimeRecResultParams limed = manager.Model.Result.Params;
+            Assert.Equal(0d, limed.RecNI65);
+            Assert.Equal("0", limed.Status);
+        }
+
+        [Fact]
+        public void LimeRecommendationWithoutASoilTestReportsMissingInputs()
+        {
+            LimeRecModelManager manager = new LimeRecModelManager { ForceUpdate = ModelUpdateType.Force };
+            Assert.True(manager.ModelInit(farm, field));
+
+            manager.Update(Year);
+
+            LimeRecResultParams result = manager.Model.Result.Params;
+            Assert.Contains(result.StatusLog, line => line.StartsWith("ERROR"));
+            Assert.Equal(0d, result.RecNI65);
+        }
+
+        [Fact]
+        public void NutrientBalanceCreditsTheManureAppliedInThePlanYear()
+        {
+            AddSoilTest(6.5, 6.8);
+            NutrientSources manure = new NutrientSources { ID = Guid.NewGuid(), farmID = farm.ID, nutrientName = "Dairy liquid",
+                nutrientType = "Dairy", CropYear = Year, IsActive = true, IsSolid = false, N = 25, NIncorp = 25, P2O5 = 3, K2O = 20, DM = 4 };
+            Assert.True(UpdateData.Data.AddToList(manure, true));
+            NutBalModelManager manager = new NutBalModelManager { ForceUpdate = ModelUpdateType.Force };
+            Assert.True(manager.ModelInit(farm, field));
+            manager.Update(Year);
+            double creditsWithout = manager.Model.Result.Params.TotalCreditsP2O5;
+
+            NutrientApps app = new NutrientApps { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, sourceID = manure.ID,
+                sourceName = manure.nutrientName, CropYear = Year, Season = "Spring", RateUnits = "gal/acre", Rate = 10000,
+                AppliedRate = 10000, AppliedAcres = 40, PercentOfField = 100, IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(app, true));
+            Assert.True(manager.Update(Year));
+
+            NutBalResultParams result = manager.Model.Result.Params;
+            Assert.Equal(30, result.PlanManureCreditP2O5, 1);   // 3 lb per 1000 gal at 10000 gal/acre
+            Assert.Equal(creditsWithout + 30, result.TotalCreditsP2O5, 1);
+            Assert.Equal(result.TotalCreditsP2O5 - result.CropRemovalP2O5, result.BalP2O5, 1);
+        }
+
+        [Fact]
+        public void NutrientBalanceFailsForAYearWithNoCropYear()
+        {
+            AddSoilTest(6.5, 6.8);
+            NutBalModelManager manager = new NutBalModelManager { ForceUpdate = ModelUpdateType.Force };
+            Assert.True(manager.ModelInit(farm, field));
+
+            Assert.False(manager.Update(Year + 3));
+            Assert.True(manager.Model.Result.RunStatus < 0);
+        }
+
+        [Fact]
+        public void PrecisionRecommendationsAreWrittenBackOntoEachSoilSample()
+        {
+            SoilTestSamples sample = AddSoilTest(5.4, 6.2);
+            PrecisionRecsModelManager manager = new PrecisionRecsModelManager { PlanYear = Year, ForceUpdate = ModelUpdateType.Force };
+            Assert.True(manager.ModelInit(farm, field));
+
+            manager.Update(farm, field, Year);
+
+            PrecisionRecsSoilTestResult row = Assert.Single(manager.Model.Result.Params.SoilTestResults);
+            Assert.Equal("1", row.SoilTestName);
+            Assert.True(sample.RecNI65 > 0);
+            Assert.Equal(Math.Round(sample.RecNI65, 1), row.NI65);
+            Assert.Equal(sample.RecN, row.NPK.N);
+        }
+    }
+}

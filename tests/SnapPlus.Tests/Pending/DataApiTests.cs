@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using SnapPlus.DataClasses.DatabaseMaint;
+using Xunit;
+
+namespace SnapPlus.Tests
+{
+    /// <summary>
+    /// The data API the screens call (GetData/UpdateData), the database repair pass and the merge
+    /// of two farm files, each on farm databases made here. DataAccess is one instance for the
+    /// process, so these share the FarmDatabase collection.
+    /// </summary>
+    [Collection("FarmDatabase")]
+    public class DataApiTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "snapplus-dataapi-" + Guid.NewGuid().ToString("N"));
+
+        public DataApiTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            GetData.Data.CloseData();
+            try { Directory.Delete(dir, true); } catch { }
+        }
+
+        /// <summary>
+        /// Creates and opens a farm database holding one farm and the named fields.
+        /// </summary>
+        private DejaDAL.Farms NewFarm(string file, string farmName, params string[] fieldNames)
+        {
+            Assert.True(UpdateData.Data.CreateFarm(file));
+            Assert.True(GetData.Data.InitializeData(file) >= 0);
+            var farm = new DejaDAL.Farms { Name = farmName };
+            Assert.True(UpdateData.Data.AddToList(farm, true));
+            foreach (string name in fieldNames)
+            {
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.Fields { Name = name, farmID = farm.ID, Acres = 40 }, 2024, true));
+            }
+            UpdateData.Data.SaveToDatabase();
+            return farm;
+        }
+
+        private static void AddCropYear(DejaDAL.Fields field, int year, string crop)
+        {
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.CropYears { farmID = field.farmID, fieldID = field.ID, CropYear = year, CropName = crop }, true));
+        }
+
+        [Fact]
+        public void TheFieldsOfAFarmComeInNaturalOrderWithOneCropYearPerYear()
+        {
+            DejaDAL.Farms farm = NewFarm(Path.Combine(dir, "Query.snapDb"), "Query Farm", "Field 10", "Field 9");
+            DejaDAL.Fields nine = DataAccess.Data.FieldsList.Single(f => f.Name == "Field 9");
+            AddCropYear(nine, 2025, "Corn grain");
+            AddCropYear(nine, 2023, "Soybean");
+            AddCropYear(nine, 2025, "Corn silage");   // same year again: replaces, no second row
+
+            Assert.Equal(new[] { "Field 9", "Field 10" }, GetData.Data.getFields(farm.ID).Select(f => f.Name).ToArray());
+
+            List<DejaDAL.CropYears> years = GetData.Data.getCropYears(farm.ID, nine.ID, 2025, 2023);
+            Assert.Equal(new[] { 2023, 2024, 2025 }, years.Select(y => y.CropYear).ToArray());
+            Assert.Equal("Corn silage", years.Last().CropName);
+        }
+
+        [Fact]
+        public void TheRepairPassRemovesADuplicatePlanAndOrphanedRecordsAndKeepsTheFieldsData()
+        {
+            string file = Path.Combine(dir, "Repair.snapDb");
+            DejaDAL.Farms farm = NewFarm(file, "Repair Farm", "East");
+            DejaDAL.Fields east = DataAccess.Data.FieldsList.Single();
+            AddCropYear(east, 2025, "Corn grain");
+
+            // the faults: a second plan for the field, and a crop year and an application of a
+            // field that no longer exists
+            Guid gone = Guid.NewGuid();
+            DataAccess.Data.FieldPlansList.Add(new DejaDAL.FieldPlans { farmID = farm.ID, fieldID = east.ID, StartYear = 2020, RotationLength = 2 });
+            DataAccess.Data.CropYearsList.Add(new DejaDAL.CropYears { farmID = farm.ID, fieldID = gone, CropYear = 2024 });
+            DataAccess.Data.NutrientAppsList.Add(new DejaDAL.NutrientApps { farmID = farm.ID, fieldID = gone, CropYear = 2024, Rate = 10 });
+            // a session saved by version 18 and the session opening the file now
+            var old = new DejaDAL.dbUsers { Name = "old", Major = 18, Minor = 0, InDateTime = "2019-03-01 08:00:00", OutDateTime = "2019-03-01 09:00:00", ClosedProperly = true };
+            var current = new DejaDAL.dbUsers { Name = "now", Major = 20, Minor = 1, InDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+            DataAccess.Data.dbUsersList.Add(old);
+            DataAccess.Data.dbUsersList.Add(current);
+            DataAccess.Data.Save(true);
+            Assert.Equal(2, DataAccess.Data.FieldPlansList.Count(p => p.fieldID == east.ID));
+
+            var all = new List<Guid>();
+            var nonErosion = new List<Guid>();
+            new RepairDatabase().UpdateRepairDatabase(farm.ID, new List<int>(), new List<int> { 20, 1, 0, 0 }, false, ref current, ref all, ref nonErosion);
+            GetData.Data.CloseData();
+
+            Assert.True(GetData.Data.InitializeData(file) > 0);
+            Assert.Single(DataAccess.Data.FieldPlansList, p => p.fieldID == east.ID);
+            Assert.DoesNotContain(DataAccess.Data.CropYearsList, c => c.fieldID == gone);
+            Assert.DoesNotContain(DataAccess.Data.NutrientAppsList, a => a.fieldID == gone);
+            Assert.Contains(DataAccess.Data.CropYearsList, c => c.fieldID == east.ID && c.CropYear == 2025 && c.CropName == "Corn grain");
+            Assert.True(new RepairDatabase().NeedVersionRepaired(128) > 0);
+        }
+
+        [Fact]
+        public void MergingAFarmFileAddsItsFieldsRenamesAClashAndKeepsABackup()
+        {
+            string home = Path.Combine(dir, "Home.snapDb");
+            string other = Path.Combine(dir, "Other.snapDb");
+            DejaDAL.Farms homeFarm = NewFarm(home, "Home Farm", "North");
+            GetData.Data.CloseData();
+            NewFarm(other, "Other Farm", "North", "South");
+            GetData.Data.CloseData();
+
+            Assert.True(DatabaseMaint.MergeFarms.Data.ImportFarm(home, other), string.Join("; ", DatabaseMaint.MergeFarms.Data.LastError));
+
+            Assert.Equal(3, Directory.GetFiles(dir, "*.snapDb").Length);   // home, other, and the backup of home
+            Assert.True(GetData.Data.InitializeData(home) > 0);
+            Assert.Single(DataAccess.Data.FarmsList);
+            Assert.Equal(3, DataAccess.Data.FieldsList.Count);
+            Assert.All(DataAccess.Data.FieldsList, f => Assert.Equal(homeFarm.ID, f.farmID));
+            Assert.Contains(DataAccess.Data.FieldsList, f => f.Name == "North (dup)");
+            Assert.Contains(DataAccess.Data.FieldsList, f => f.Name == "South");
+        }
+
+        [Fact]
+        public void AMergeOfTheSameFarmIsRefusedAndLeavesTheHomeFileUnchanged()
+        {
+            string home = Path.Combine(dir, "Same.snapDb");
+            NewFarm(home, "Same Farm", "North");
+            GetData.Data.CloseData();
+            string copy = Path.Combine(dir, "Same copy.snapDb");
+            File.Copy(home, copy);
+            byte[] before = File.ReadAllBytes(home);
+
+            Assert.False(DatabaseMaint.MergeFarms.Data.ImportFarm(home, copy));
+            Assert.Equal(before, File.ReadAllBytes(home));
+        }
+    }
+}

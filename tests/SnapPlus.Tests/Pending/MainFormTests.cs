@@ -1,0 +1,56 @@
+using System;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using SnapPlus.DejaDAL;
+using SnapPlusV2;
+using Xunit;
+
+namespace SnapPlus.Tests
+{
+    public class MainFormTests
+    {
+        static MainForm NewMainForm()
+        {
+            return new MainForm(new ReadOnlyCollection<string>(new string[0]));
+        }
+
+        [Fact]
+        public void ANewFarmDatabaseKeepsItsFarmAfterCloseAndReopenAndGoesOnTheRecentList()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "MainFormTests-" + Guid.NewGuid().ToString("N") + ".snapDb");
+            using (MainForm main = NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                Farms farm = GetData.Data.getCurrentFarm();
+                Assert.Equal(Path.GetFileNameWithoutExtension(file), farm.Name);
+
+                farm.Name = "Sunny Acres";
+                UpdateData.Data.SaveToDatabase(typeof(Farms));
+                main.CloseDatabase();
+                Assert.False(GetData.Data.isDatabaseActive());
+
+                Assert.True(main.OpenDatabase(file));
+                Assert.Equal("Sunny Acres", GetData.Data.getCurrentFarm().Name);
+                Assert.Contains(file, SnapPlusV2.Properties.Settings.Default.RecentDatabases.Cast<string>());
+                main.CloseDatabase();
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void OpeningAMissingFileLeavesTheOpenDatabaseOpen()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "MainFormTests-" + Guid.NewGuid().ToString("N") + ".snapDb");
+            using (MainForm main = NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                Assert.False(main.OpenDatabase(file + ".missing"));
+                Assert.True(GetData.Data.isDatabaseActive());
+                Assert.Equal(file, GetData.Data.getDatabaseFileName());
+                main.CloseDatabase();
+            }
+            File.Delete(file);
+        }
+    }
+}

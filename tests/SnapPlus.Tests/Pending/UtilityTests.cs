@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
+using SnapPlus.Utility;
+using Xunit;
+
+namespace SnapPlus.Tests
+{
+    public class UtilityTests
+    {
+        [Fact]
+        public void ApplicationDateGivesSeasonAndCropYearAsTheDailyLogImportReadsIt()
+        {
+            // Fall and December applications count toward the next crop year.
+            Assert.Equal(0, Parsers.Data.getSeasonCode("2023-10-20"));
+            Assert.Equal(2024, Parsers.Data.getCropYear("2023-10-20"));
+            Assert.Equal(1, Parsers.Data.getSeasonCode("2023-12-20"));
+            Assert.Equal(2024, Parsers.Data.getCropYear("2023-12-20"));
+            Assert.Equal(2, Parsers.Data.getSeasonCode("2024-04-02"));
+            Assert.Equal(2024, Parsers.Data.getCropYear("2024-04-02"));
+            // A date that does not parse has no season and the default year.
+            Assert.Equal(-1, Parsers.Data.getSeasonCode("no date"));
+            Assert.Equal(1980, Parsers.Data.getCropYear("no date"));
+        }
+
+        [Fact]
+        public void FieldNamesSortByTheirNumbers()
+        {
+            List<string> names = new List<string> { "Field 10", "Field 2", "Back 40", "Field 1" };
+            Assert.Equal(new List<string> { "Back 40", "Field 1", "Field 2", "Field 10" }, names.SortNumericList());
+        }
+
+        [Fact]
+        public void RangeCheckRejectsTextAndValuesOutsideTheRange()
+        {
+            string msg;
+            Assert.False(Validity.isInRange(true, true, "ten", 0, 100, "Rate", " lbs", out msg));
+            Assert.Contains("invalid entry", msg);
+            Assert.False(Validity.isInRange(true, true, "100", 0, 100, "Rate", " lbs", out msg));
+            Assert.Contains("out of range", msg);
+            Assert.False(Validity.isInRange(true, false, "0", 0, 100, "Rate", " lbs", out msg));
+            Assert.True(Validity.isInRange(true, true, "99.5", 0, 100, "Rate", " lbs", out msg));
+            Assert.Equal("", msg);
+        }
+
+        [Fact]
+        public void GridSavedToExcelIsReadBackWithItsVisibleColumns()
+        {
+            DataGridView grid = new DataGridView();
+            grid.AllowUserToAddRows = false;
+            grid.Columns.Add("ColumnField", "Field");
+            grid.Columns.Add("ColumnHidden", "Hidden");
+            grid.Columns.Add("ColumnAcres", "Acres");
+            grid.Columns[1].Visible = false;
+            grid.Rows.Add("North 40", "x", "38.5");
+            grid.Rows.Add("Creek", "y", "12");
+
+            string file = Path.Combine(Path.GetTempPath(), "snapplus-grid-" + Guid.NewGuid().ToString("N"));
+            Assert.True(SaveExcel.SaveGridToExcel(grid, file + ".xlsx", false));
+
+            using (FileStream fs = new FileStream(file + ".xlsx", FileMode.Open, FileAccess.Read))
+            {
+                ISheet sheet = new XSSFWorkbook(fs).GetSheetAt(0);
+                Assert.Equal("Field", sheet.GetRow(0).GetCell(0).StringCellValue);
+                Assert.Equal("Acres", sheet.GetRow(0).GetCell(1).StringCellValue);
+                Assert.Equal("North 40", sheet.GetRow(1).GetCell(0).StringCellValue);
+                Assert.Equal("38.5", sheet.GetRow(1).GetCell(1).StringCellValue);
+                Assert.Equal("12", sheet.GetRow(2).GetCell(1).StringCellValue);
+                Assert.Equal(2, sheet.LastRowNum);
+            }
+            File.Delete(file + ".xlsx");
+        }
+
+        [Fact]
+        public void LabFileRowMissingTwoRequiredTestsIsLeftOutAndReported()
+        {
+            string[] header = Const.SOILTEST_IMPORT_HEADER.Split(',');
+            XSSFWorkbook book = new XSSFWorkbook();
+            ISheet sheet = book.CreateSheet("Sheet1");
+            IRow top = sheet.CreateRow(0);
+            for (int i = 0; i < header.Length; i++) top.CreateCell(i).SetCellValue(header[i]);
+
+            string[] good = { "Lab1", "S1", "2023-10-01", "Jones", "12", "North 40", "38", "7", "1", "6.5", "3.1", "35", "140" };
+            IRow row = sheet.CreateRow(1);
+            for (int i = 0; i < good.Length; i++) row.CreateCell(i).SetCellValue(good[i]);
+
+            // OM (column 10) and K (column 12) are blank.
+            IRow bad = sheet.CreateRow(2);
+            for (int i = 0; i < good.Length; i++)
+            {
+                ICell cell = bad.CreateCell(i);
+                if (i != 10 && i != 12) cell.SetCellValue(good[i]);
+            }
+
+            string file = Path.Combine(Path.GetTempPath(), "snapplus-lab-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            using (FileStream fs = new FileStream(file, FileMode.Create, FileAccess.Write))
+                book.Write(fs);
+
+            var table = ExcelData.FindAndLoadXLS(file, 13);
+            File.Delete(file);
+
+            Assert.Equal(1, table.Rows.Count);
+            Assert.Equal("North 40", table.Rows[0]["FieldName"]);
+            Assert.Contains("Rows missing data: 3", ExcelData.GetExcellProblems());
+        }
+    }
+}
