@@ -8,6 +8,7 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using SnapPlus.Utility;
+using static SnapPlus.Utility.Constants;
 using SnapPlus.UI;
 using static SnapPlus.GetData;
 using static SnapPlus.Logging.Syslog;
@@ -28,6 +29,7 @@ namespace SnapPlus.Models
         /// </summary>
         public CloseReason closeReason;
         private string farmName;
+        private static GetData Data { get { return GetData.Data; } }
         private int m_Count;
         private int m_Total;
         /// <summary>
@@ -995,7 +997,7 @@ namespace SnapPlus.Models
                                 runModels.RunLimeMod(p.Farm, fieldList1);
                             }
                             // The completion note is written only when Data.IsUserMe returns true.
-                            if (Data.IsUserMe("", "Parallel loop"))
+                            if (Data.IsUserMe("", "Parallel loop", false))
                                 Log.WriteEntry("Non-erosion: RunLimeMod completed with foreach loop - " +
                                     p.Farm.Name, "Failure: Parallel processing", Log.Info);
                         }
@@ -1030,7 +1032,7 @@ namespace SnapPlus.Models
                             {
                                 runModels.RunNutBalMod(p.Farm, field);
                             }
-                            if (Data.IsUserMe("", "Parallel loop"))
+                            if (Data.IsUserMe("", "Parallel loop", false))
                                 Log.WriteEntry("Non-erosion: RunNutBalMod completed with foreach loop.",
                                     "Failure: Parallel processing", Log.Info);
                         }
@@ -1070,7 +1072,7 @@ namespace SnapPlus.Models
                                 fieldList1.Add(field);
                                 runModels.RunCompMod(p.Farm, fieldList1);
                             }
-                            if (Data.IsUserMe("", "Parallel loop"))
+                            if (Data.IsUserMe("", "Parallel loop", false))
                                 Log.WriteEntry("Non-erosion: RunCompMod completed with foreach loop - " +
                                     p.Farm.Name, "Failure: Parallel processing", Log.Info);
                         }

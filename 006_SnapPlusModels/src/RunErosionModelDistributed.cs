@@ -487,7 +487,7 @@ namespace SnapPlus.Models
                 }
             }
 
-            CommandLineArguments cla = new CommandLineArguments(argsCopy);
+            Arguments cla = new Arguments(argsCopy);
 
             string inFile = cla["ErosionModelRuns"] ?? string.Empty;  // use the null coalescing operator to get ErosionModelRuns if we are in distributed mode
             string runMode = string.Empty;

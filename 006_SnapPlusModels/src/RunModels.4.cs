@@ -26,7 +26,7 @@ namespace SnapPlus.Models
             if (fields == null) return true;
             if (fields.Count == 0) return true;
 
-            Log.WriteEntry(true, "Starting trading update for " + farm.Name, Log.Info);
+            Log.WriteEntry(true, "Starting trading update for " + farm.Name, 2, Log.Info);
 
             // Setting the PTrade run type makes saveResultsErosion skip the FieldPlans update, so
             // this run saves the erosion results but leaves the plan's soil-loss columns
@@ -53,7 +53,7 @@ namespace SnapPlus.Models
             {
                 // Keeps only fields with UseRUSLE true and drops repeats of the same ID, so no
                 // field is sent to the erosion model twice.
-                if (f.UseRUSLE == true && validFields.Count(x => x.ID == f.ID) == 0)
+                if (isR2CropField(f) && validFields.Count(x => x.ID == f.ID) == 0)
                     validFields.Add(f);
             });
 
@@ -67,7 +67,7 @@ namespace SnapPlus.Models
                 // is run again for that one field alone. That single-field result takes the place
                 // of the batch result for everything below.
                 if (theResult.RunStatus == -100) // sql command cut off
-                    r2Result = DoErosionModel(farm, getFieldByID(farm.ID, theResult.Input.FieldID), ErosionModelRunType.Trade);
+                    r2Result = DoErosionModel(farm, Data.getFieldByID(farm.ID, theResult.Input.FieldID), ErosionModelRunType.Trade);
 
                 ModelsResult modelsResult = new ModelsResult(farm.ID, r2Result.Input.FieldID);
 
@@ -143,7 +143,7 @@ namespace SnapPlus.Models
         }
         public bool RunPTradeModel(Farms farm, int startYear)
         {
-            List<Fields> fields = getFields(farm.ID, true);
+            List<Fields> fields = Data.getFields(farm.ID, true);
             return RunPTradeModel(farm, fields, startYear);
         }
         public bool RunPTradeModel(Farms farm, List<Fields> fields, int startYear)
@@ -209,7 +209,7 @@ namespace SnapPlus.Models
             {
                 if (result != null)
                 {
-                    Fields field = getFieldByID(result.FarmID, result.FieldID);
+                    Fields field = Data.getFieldByID(result.FarmID, result.FieldID);
                     // Every field that has a result is invalidated, whether or not trading
                     // produced output for it.
                     piModelManager.Invalidate(field);
@@ -299,7 +299,7 @@ namespace SnapPlus.Models
 
         public bool RunAllPrecisionRecs(Farms farm, int startYear, bool allYields)
         {
-            List<Fields> fields = getFields(farm.ID, true);
+            List<Fields> fields = Data.getFields(farm.ID, true);
             return RunAllPrecisionRecs(farm, fields, startYear, allYields);
         }
         public bool RunAllPrecisionRecs(Farms farm, List<Fields> fields, int startYear, bool allYields)
@@ -311,7 +311,7 @@ namespace SnapPlus.Models
             if (fields == null) return true;
             if (fields.Count == 0) return true;
 
-            Log.WriteEntry(true, "Starting PrecisionRecs update for " + farm.Name, Log.Info);
+            Log.WriteEntry(true, "Starting PrecisionRecs update for " + farm.Name, 2, Log.Info);
 
             // Resets the run type left over from an earlier trading run on this instance.
             ErosionRunType = default(ErosionModelRunType);
@@ -345,7 +345,7 @@ namespace SnapPlus.Models
         }
         public bool RunPrecisionRecsModel(Farms farm, int startYear, bool allYields)
         {
-            List<Fields> fields = getFields(farm.ID, true);
+            List<Fields> fields = Data.getFields(farm.ID, true);
             return RunPrecisionRecsModel(farm, fields, startYear, allYields);
 
 
@@ -383,7 +383,7 @@ namespace SnapPlus.Models
             {
                 // The field is looked up by its name, not its ID, so names must be unique within a
                 // farm.
-                Fields theField = getFieldByName(farm.ID, field.Field);
+                Fields theField = Data.getFieldByName(farm.ID, field.Field);
                 ModelsResult modelsResult = findModelsResultsField(farm.ID, theField.ID);
 
                 var runResultDict = new Dictionary<int, SnapPlusModelResult<PrecisionRecsInputParams, PrecisionRecsResultParams>>();
@@ -541,7 +541,7 @@ namespace SnapPlus.Models
                 {
                     this.Results.ForEach(item =>
                     {
-                        FieldPlans theFieldPlan = getFieldPlans(item.FarmID, item.FieldID);
+                        FieldPlans theFieldPlan = Data.getFieldPlans(item.FarmID, item.FieldID);
 
                         if (theFieldPlan != null)
                         {
@@ -620,7 +620,7 @@ namespace SnapPlus.Models
             {
                 this.Results.ForEach(item =>
                 {
-                    FieldPlans theFieldPlan = getFieldPlans(item.FarmID, item.FieldID);
+                    FieldPlans theFieldPlan = Data.getFieldPlans(item.FarmID, item.FieldID);
 
                     if (theFieldPlan != null)
                     {
@@ -628,16 +628,16 @@ namespace SnapPlus.Models
                         // The end year is inclusive. StartYear 2020 with RotationLength 4 covers
                         // 2020 to 2023.
                         int endYear = theFieldPlan.StartYear + theFieldPlan.RotationLength - 1;
-                        Farms farm = getFarmByID(theFieldPlan.farmID);
+                        Farms farm = Data.getFarmByID(theFieldPlan.farmID);
 
                         if (item.PIResults != null && item.PIResults.Count > 0)
                         {
                             // Keeps only years inside the rotation whose TotalPI is not negative.
-                            List<PIModelResult> piResults = item.PIResults.FindAll(r => r != null && startYear <= r.Input.Year && r.Input.Year <= endYear && r.Params.TotalPI >= 0.0);
+                            List<SnapPlusModelResult<PIInputParams, PIResultParams>> piResults = item.PIResults.FindAll(r => r != null && startYear <= r.Input.Year && r.Input.Year <= endYear && r.Params.TotalPI >= 0.0);
 
                             if (piResults == null || piResults.Count == 0)
                             {
-                                Fields theField = getFieldByID(theFieldPlan.ID, theFieldPlan.fieldID);
+                                Fields theField = Data.getFieldByID(theFieldPlan.farmID, theFieldPlan.fieldID);
                                 string theMessage = "Problem with PI in Field " + theField.Name + ": no valid annual PI";
                                 if (piResults == null)
                                     theMessage = theMessage.Replace(" PI in", "(null) PI in");
@@ -658,7 +658,7 @@ namespace SnapPlus.Models
                                     // to 2025.
                                     int P_endYear = theFieldPlan.PBalStartYear + theFieldPlan.PBalRotationLength - 1;
 
-                                    List<PIModelResult> piCAFO = piResults.FindAll(piResult => piResult != null && piResult.Params.TotalPI >= 0.0 && P_startYear <= piResult.Input.Year && piResult.Input.Year <= P_endYear);
+                                    List<SnapPlusModelResult<PIInputParams, PIResultParams>> piCAFO = piResults.FindAll(piResult => piResult != null && piResult.Params.TotalPI >= 0.0 && P_startYear <= piResult.Input.Year && piResult.Input.Year <= P_endYear);
                                     if (piCAFO != null && piCAFO.Count > 0)
                                         theFieldPlan.AvgPI = piCAFO.Average(x => x.Params.TotalPI);
                                     else
@@ -666,7 +666,7 @@ namespace SnapPlus.Models
                                         // -9999.0 is stored to mark that no valid average exists
                                         // for this plan.
                                         theFieldPlan.AvgPI = -9999.0;
-                                        Fields theField = getFieldByID(theFieldPlan.ID, theFieldPlan.fieldID);
+                                        Fields theField = Data.getFieldByID(theFieldPlan.farmID, theFieldPlan.fieldID);
                                         Log.WriteEntry("Problem with PI in Field " + theField.Name + ": no valid annual PI CAFO P Bal", Log.Error);
                                     }
                                 }

@@ -420,7 +420,7 @@ namespace SnapPlus.Models
                             // With allYields every yield goal from the lookup is modelled;
                             // otherwise only the crop's current goal.
                             if (allYields)
-                                yieldGoalList = GetLookup.Data.fillYieldGoalList(cropYear, cropRow.CropName, ref yieldRanges);
+                                yieldGoalList = GetLookup.Data.fillYieldGoalList(cropYear, cropRow.CropName, out yieldRanges);
                             else
                                 yieldGoalList.Add(cropRow.YieldGoal);
                             var yieldGoal = cropRow.YieldGoal;

@@ -26,6 +26,8 @@ namespace SnapPlus.Models
 
         private const string className = "RunModels ";
 
+        private static GetData Data { get { return GetData.Data; } }
+
 #endregion
         #region Public Properties
 
@@ -450,7 +452,7 @@ namespace SnapPlus.Models
         /// <returns></returns>
         public bool runErosionMod(SnapPlus.DejaDAL.Farms farm, List<SnapPlus.DejaDAL.Fields> fields)
         {
-            Logging.Syslog.Log.WriteEntry(true, "Starting update all models for " + farm.Name, Logging.Syslog.Log.Information);
+            Logging.Syslog.Log.WriteEntry(true, "Starting update all models for " + farm.Name, 1, Logging.Syslog.Log.Info);
             this.Farm = farm;
             Stopwatch tStopWatch = System.Diagnostics.Stopwatch.StartNew();
 
