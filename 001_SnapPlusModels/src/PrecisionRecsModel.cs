@@ -598,7 +598,7 @@ namespace SnapPlus.Models
                 this.CarryOverP2O5 = 0;
                 return bModelResult;
             }
-            this.Model.Result.RunStatus = RunStatusType.Valid;
+            this.Model.Result.RunStatus = RunStatusType.ValidModel;
             // Negative carryover is clamped to 0.
             this.CarryOverK2O = Math.Max(this.Model.Result.Params.CarryoverK2O, 0);
             this.CarryOverP2O5 = Math.Max(this.Model.Result.Params.CarryoverP2O5, 0);

@@ -235,14 +235,14 @@ namespace SnapPlus.Models
             // When Bray inputs are incomplete, the method returns early with an Incomplete Bray
             // result. The Bray soil values, sediment delivery and curve numbers are left unset for
             // this year.
-            if( brayParams.RunStatus == RunStatusType.Incomplete )
+            if( brayParams.RunStatus == RunStatusType.InputFailure )
             {
                 PIBrayResultParams brayResult = new PIBrayResultParams();
                 brayResult.Inputs = brayParams;
                 // The prebuilt run log is used when it exists. Otherwise a generic missing-inputs
                 // message is logged.
                 brayResult.RunLog += (brayParams.RunLog != null && brayParams.RunLog != "") ? brayParams.RunLog : "Missing Bray PTrade inputs" + "\r\n";
-                brayResult.RunStatus = RunStatusType.Incomplete;
+                brayResult.RunStatus = RunStatusType.InputFailure;
                 ip.ResultsBrayP1 = brayResult;
 
                 return ip;
@@ -256,16 +256,16 @@ namespace SnapPlus.Models
             {
                 string logMsg = "BrayP1 missing inputs";
                 rp.RunLog += logMsg + "\r\n";
-                rp.RunStatus = RunStatusType.Incomplete;
+                rp.RunStatus = RunStatusType.InputFailure;
                 rp.Inputs = new PIBrayInputParams();
 
                 Log.WriteEntry("Bad BrayP1 results for " + Model.Farm.Name + ":" + Model.Field.Name + " " + Model.CropYear, Log.Error);
             }
-            else if (rp.Inputs.RunStatus == RunStatusType.Incomplete)
+            else if (rp.Inputs.RunStatus == RunStatusType.InputFailure)
             {
                 rp.RunLog += " BrayP1 bad inputs\r\n";
                 rp.RunLog += rp.Inputs.RunLog;
-                rp.RunStatus = RunStatusType.Incomplete;
+                rp.RunStatus = RunStatusType.InputFailure;
                 Log.WriteEntry("Bad BrayP1 input for " + Model.Farm.Name + ":" + Model.Field.Name + " " + Model.CropYear, Log.Error);
             }
             else
@@ -275,31 +275,31 @@ namespace SnapPlus.Models
                 if (rp.Inputs.BufferCapacity < 0.0)
                 {
                     rp.RunLog += " BrayP1 missing buffer capacity";
-                    rp.RunStatus = RunStatusType.Incomplete;
+                    rp.RunStatus = RunStatusType.InputFailure;
                 }
 
                 if (String.IsNullOrWhiteSpace(rp.Inputs.SoilFertilityGroup))
                 {
                     rp.RunLog += " BrayP1 missing soil group";
-                    rp.RunStatus = RunStatusType.Incomplete;
+                    rp.RunStatus = RunStatusType.InputFailure;
                 }
 
                 if (rp.Inputs.StratificationFactor < 0.0)
                 {
                     rp.RunLog += " BrayP1 missing soil stratification factor in soil " + ip.SoilSymbol + "(" + ip.SoilFertilityGroup + ") tillage " + ip.CurrentTillage;
-                    rp.RunStatus = RunStatusType.Incomplete;
+                    rp.RunStatus = RunStatusType.InputFailure;
                 }
 
                 if (rp.Inputs.SurfaceBufferConsolidationFactor < 0.0)
                 {
                     rp.RunLog += " BrayP1 missing surface buffer consolidation factor";
-                    rp.RunStatus = RunStatusType.Incomplete;
+                    rp.RunStatus = RunStatusType.InputFailure;
                 }
 
                 if (String.IsNullOrWhiteSpace(rp.Inputs.TillageName))
                 {
                     rp.RunLog += " BrayP1 missing field tillage";
-                    rp.RunStatus = RunStatusType.Incomplete;
+                    rp.RunStatus = RunStatusType.InputFailure;
                 }
             }
 
@@ -522,7 +522,7 @@ namespace SnapPlus.Models
                     Dictionary<int, SnapPlusModelResult<PTradeInputParams, PTradeResultParams>> res =
                         new Dictionary<int, SnapPlusModelResult<PTradeInputParams, PTradeResultParams>>();
                     res[0] = new SnapPlusModelResult<PTradeInputParams, PTradeResultParams>();
-                    res[0].RunStatus = RunStatusType.Error;
+                    res[0].RunStatus = RunStatusType.Failure;
                     res[0].RunLog = e.Message;
 
                     res[0].Input = Model.Input;
@@ -559,7 +559,7 @@ namespace SnapPlus.Models
                     Dictionary<int, SnapPlusModelResult<PTradeInputParams, PTradeResultParams>> res =
                         new Dictionary<int, SnapPlusModelResult<PTradeInputParams, PTradeResultParams>>();
                     res[0] = new SnapPlusModelResult<PTradeInputParams, PTradeResultParams>();
-                    res[0].RunStatus = RunStatusType.Error;
+                    res[0].RunStatus = RunStatusType.Failure;
                     res[0].RunLog = e.Message;
 
                     res[0].Input = Model.Input;

@@ -1396,7 +1396,7 @@ namespace SnapPlus.Models {
         #region For R3 Code
 
         /// <summary>
-        /// Checks are made in order and stop at the first failure, setting INVALIDINPUT. The field
+        /// Checks are made in order and stop at the first failure, setting InputFailure. The field
         /// is marked not ready until every check passes.
         /// </summary>
         public Boolean ValidateInput()
@@ -1405,9 +1405,9 @@ namespace SnapPlus.Models {
             {
                 WriteLog("PIInputParams is null.", Syslog.Error);
                 Result.RunLog += "PI field missing any inputs" + Environment.NewLine;
-                // Takes the lower of PARTIAL and the current status, so a worse status already
+                // Takes the lower of Failure and the current status, so a worse status already
                 // recorded is kept.
-                Result.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.PARTIAL, (int)Result.RunStatus);
+                Result.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.Failure, (int)Result.RunStatus);
                 return false;
             }
 
@@ -1416,9 +1416,9 @@ namespace SnapPlus.Models {
             if (string.IsNullOrWhiteSpace(this.Input.FieldName))
             {
                 string theMessage = "Field name missing";
-                Result.LogEntry = new RunLogEntry(this.Input.FarmID, "", -9999, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                Result.LogEntry = new RunLogEntry(this.Input.FarmID, "", -9999, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 Result.RunLog += theMessage + Environment.NewLine;
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1446,9 +1446,9 @@ namespace SnapPlus.Models {
                 }
 
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FieldName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, errMsg);
+                            this.Input.FieldName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, errMsg);
                 Result.RunLog += errMsg + Environment.NewLine;
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1456,13 +1456,13 @@ namespace SnapPlus.Models {
             {
                 string theMessage = "Missing Slope";
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 if (this.Input.InRotation)
                 {
                     Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                     theMessage + Environment.NewLine;
                 }
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1470,13 +1470,13 @@ namespace SnapPlus.Models {
             {
                 string theMessage = "Missing SlopeLength";
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 if (this.Input.InRotation)
                 {
                     Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                     theMessage + Environment.NewLine;
                 }
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1484,13 +1484,13 @@ namespace SnapPlus.Models {
             {
                 string theMessage = "Missing SoilSymbol";
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 if (this.Input.InRotation)
                 {
                     Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                     theMessage + Environment.NewLine;
                 }
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1498,13 +1498,13 @@ namespace SnapPlus.Models {
             {
                 string theMessage = "Missing SoilSeries";
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 if (this.Input.InRotation)
                 {
                     Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                     theMessage + Environment.NewLine;
                 }
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1512,13 +1512,13 @@ namespace SnapPlus.Models {
             {
                 string theMessage = "Missing SoilGroup";
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 if (this.Input.InRotation)
                 {
                     Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                     theMessage + Environment.NewLine;
                 }
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1526,13 +1526,13 @@ namespace SnapPlus.Models {
             {
                 string theMessage = "Missing SoilFertilityGroup";
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 if (this.Input.InRotation)
                 {
                     Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                     theMessage + Environment.NewLine;
                 }
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1540,9 +1540,9 @@ namespace SnapPlus.Models {
             {
                 string theMessage = "Cropping data missing";
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 Result.RunLog += theMessage + Environment.NewLine;
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1551,28 +1551,28 @@ namespace SnapPlus.Models {
                 string errMsg1 = "Missing tillage";
 
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, errMsg1);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, errMsg1);
                 if (this.Input.InRotation)
                 {
                     Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                     errMsg1 + Environment.NewLine;
                 }
 
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
-            if (this.Input.Params.ResultsBrayP1.RunStatus == RunStatusType.INVALIDINPUT)
+            if (this.Input.Params.ResultsBrayP1.RunStatus == RunStatusType.InputFailure)
             {
                 string theMessage = this.Input.Params.ResultsBrayP1.RunLog;
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 if (this.Input.InRotation)
                 {
                     Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                         theMessage + Environment.NewLine;
                 }
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1587,10 +1587,10 @@ namespace SnapPlus.Models {
                 {
                     string theMessage = "Missing R2 sediment delivery values";
                     Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                                this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                                this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                     Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                         theMessage + Environment.NewLine;
-                    Result.RunStatus = RunStatusType.INVALIDINPUT;
+                    Result.RunStatus = RunStatusType.InputFailure;
                     return false;
                 }
             }
@@ -1599,10 +1599,10 @@ namespace SnapPlus.Models {
             {
                 string theMessage = "Missing field slope";
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                         theMessage + Environment.NewLine;
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1610,10 +1610,10 @@ namespace SnapPlus.Models {
             {
                 string theMessage = "Missing soil fertility group for soil " + this.Input.Params.SoilSymbol;
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                         theMessage + Environment.NewLine;
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1621,10 +1621,10 @@ namespace SnapPlus.Models {
             {
                 string theMessage = "Missing soil group for soil " + this.Input.Params.SoilSymbol;
                 Result.LogEntry = new RunLogEntry(this.Input.FieldID,
-                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.INVALIDINPUT, SnapPlusModelType.PI, theMessage);
+                            this.Input.FarmName, this.Input.Year, (int)RunStatusType.InputFailure, SnapPlusModelType.PI, theMessage);
                 Result.RunLog += "PI field " + Input.FieldName + "(" + Input.Year.ToString() + ") " +
                         theMessage + Environment.NewLine;
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1634,7 +1634,7 @@ namespace SnapPlus.Models {
 
         /// <summary>
         /// Reads its inputs from Input.Params, which must already hold the lists, TPDF, adjusted
-        /// Bray values and sediment figures. Any exception gives a PARTIAL status and returns
+        /// Bray values and sediment figures. Any exception gives a Failure status and returns
         /// false.
         /// </summary>
         public override Boolean Update()
@@ -1647,7 +1647,7 @@ namespace SnapPlus.Models {
 
             if (!ValidateInput())
             {
-                Result.RunStatus = RunStatusType.INVALIDINPUT;
+                Result.RunStatus = RunStatusType.InputFailure;
                 return false;
             }
 
@@ -1710,7 +1710,7 @@ namespace SnapPlus.Models {
             {
                 WriteLog("Problem with PIUpdate: " + ex.Message, Syslog.Error);
                 Result.RunLog += "Problem with PI in field " + Input.FieldName;
-                Result.RunStatus = RunStatusType.PARTIAL;
+                Result.RunStatus = RunStatusType.Failure;
             }
 
             return retVal;
@@ -1748,11 +1748,11 @@ namespace SnapPlus.Models {
             if (input == null)
             {
                 Syslog.WriteEntry("AdjBray input is null.", Syslog.Error);
-                retPIBray.RunStatus = RunStatusType.INVALIDINPUT;
+                retPIBray.RunStatus = RunStatusType.InputFailure;
                 return retPIBray;
             }
 
-            // A null farm name returns UNINITIALIZED status, not INVALIDINPUT.
+            // A null farm name returns InProgress status, not InputFailure.
             if (input.FarmName == null)
             {
                 Syslog.WriteEntry("Bad PIBray input in " + this.Farm.Name + "." + this.Field.Name +
@@ -1768,7 +1768,7 @@ namespace SnapPlus.Models {
             retPIBray.InitialSurfaceTotalP = 0;
             retPIBray.TotalAddedSurfaceP = 0.0;
             retPIBray.FallTotalAddedSurfaceP = 0.0;
-            retPIBray.RunStatus = RunStatusType.UNINITIALIZED;
+            retPIBray.RunStatus = RunStatusType.InProgress;
 
             if (input.InitialPlowLayerBrayP < 0.0 || input.InitialPlowLayerBrayP > 5000.0)
             {
@@ -1776,7 +1776,7 @@ namespace SnapPlus.Models {
                                     " for " + input.FarmName + " " +
                                     input.FieldName + ": " + input.PlanYear +
                                     ". Possible missing soil test P value.", Syslog.Error);
-                retPIBray.RunStatus = RunStatusType.INVALIDINPUT;
+                retPIBray.RunStatus = RunStatusType.InputFailure;
                 retPIBray.RunLog += "Problem with starting BrayPI value " +
                         input.InitialPlowLayerBrayP.ToString();
                 return retPIBray;

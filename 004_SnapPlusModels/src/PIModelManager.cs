@@ -125,7 +125,7 @@ namespace SnapPlus.Models
                 {
                     Dictionary<int, SnapPlusModelResult<PIInputParams, PIResultParams>> results = new Dictionary<int, SnapPlusModelResult<PIInputParams, PIResultParams>>();
                     results[0] = new SnapPlusModelResult<PIInputParams, PIResultParams>();
-                    results[0].RunStatus = RunStatusType.Ignored;
+                    results[0].RunStatus = RunStatusType.Stored;
                     results[0].RunLog = e.Message;
                     results[0].Input = Model.Input;
                     Syslog.Log.WriteEntry("Problem in PI Model Init: " + e.Message, Log.Error);
@@ -156,7 +156,7 @@ namespace SnapPlus.Models
                 {
                     Dictionary<int, SnapPlusModelResult<PIInputParams, PIResultParams>> results = new Dictionary<int, SnapPlusModelResult<PIInputParams, PIResultParams>>();
                     results[0] = new SnapPlusModelResult<PIInputParams, PIResultParams>();
-                    results[0].RunStatus = RunStatusType.ModelError;
+                    results[0].RunStatus = RunStatusType.Failure;
                     results[0].RunLog = e.Message;
                     results[0].Input = Model.Input;
                     Syslog.Log.WriteEntry("Problem in PI Model Init: " + e.Message, Log.Error);
@@ -199,8 +199,8 @@ namespace SnapPlus.Models
                         continue;
                     }
 
-                    // Only Warning and Success results are written back. Ignored, InputError and
-                    // NotInRotation results leave the stored row unchanged.
+                    // Only Warning and Success results are written back. Stored, InputFailure and
+                    // OutOfRotation results leave the stored row unchanged.
                     if (result1.RunStatus == RunStatusType.Warning || result1.RunStatus == RunStatusType.Success)
                     {
                         ModelResultsPI modelResultsPI = getModelResultsPI(result1);
@@ -388,10 +388,10 @@ namespace SnapPlus.Models
                 ModelResultsPI lastRun = GetData.Data.getModelResultsPI(Model.Farm.ID, Model.Field.ID, planYear);
                 Invalidate(Model.Field, planYear);
 
-                // With bad input, the last stored values are shown with InputError status instead
+                // With bad input, the last stored values are shown with InputFailure status instead
                 // of a fresh run.
                 Model.Result = getSnapPlusModelResultPI(lastRun);
-                Model.Result.RunStatus = RunStatusType.InputError;
+                Model.Result.RunStatus = RunStatusType.InputFailure;
                 Model.Result.RunLog = lastLog;
                 Model.Result.Input = Model.Input;
                 Model.Result.Params.Input = Model.Input.Params;
@@ -405,7 +405,7 @@ namespace SnapPlus.Models
                 Model.Result.Input = Model.Input;
                 Model.Result.Params.Input = Model.Input.Params;
                 Model.Result.Params.FieldAndYear = Model.Input.FieldName + "(" + Model.Input.Year.ToString() + ")";
-                Model.Result.RunStatus = RunStatusType.Ignored;
+                Model.Result.RunStatus = RunStatusType.Stored;
                 Model.ValidateInput();
                 update = true;
             }
@@ -417,7 +417,7 @@ namespace SnapPlus.Models
                 Model.Result.Input = Model.Input;
                 Model.Result.Params.Input = Model.Input.Params;
                 Model.Result.Params.FieldAndYear = Model.Input.FieldName + "(" + Model.Input.Year.ToString() + ")";
-                Model.Result.RunStatus = RunStatusType.NotInRotation;
+                Model.Result.RunStatus = RunStatusType.OutOfRotation;
                 Model.Result.RunLog = "";
                 Model.ValidateInput();
                 update = true;
@@ -438,11 +438,11 @@ namespace SnapPlus.Models
             return update;
         }
 
-        //R2 modes
+        //RotationModel and Trade modes
         private bool inRotation(CropYears cropYear)
         {
             bool result = false;
-            if (RunType == ErosionModelRunType.R2 || RunType == ErosionModelRunType.R2PTradeoff)
+            if (RunType == ErosionModelRunType.RotationModel || RunType == ErosionModelRunType.Trade)
             {
                 FieldPlans fplan = GetData.Data.getFieldPlans(cropYear.farmID, cropYear.fieldID);
                 // With Contour == 2 the last two crop years fall outside the rotation. Example:
@@ -488,7 +488,7 @@ namespace SnapPlus.Models
             Guid fieldID = Model.Field.ID;
 
             // Example: start year 2020 with 5 crop years gives an end year of 2020 + 5 − 1 = 2024.
-            // R2 modes pass this span to the Bray P lookup.
+            // RotationModel and Trade modes pass this span to the Bray P lookup.
             int farmStartYear = this.StartYear;
             int farmCropYears = SnapPlus.GetData.Data.getCropYears(farmID, fieldID).ToList().Count;
             int farmEndYear = farmStartYear + farmCropYears - 1;
@@ -515,10 +515,10 @@ namespace SnapPlus.Models
                 modelInput.SoilSymbol = field.SoilSymbol;
                 modelInput.SoilSeries = field.SoilSeries;
 
-                // R2PTradeoff takes slope and slope length from the R2 soil tables using the ag
+                // Trade takes slope and slope length from the R2 soil tables using the ag
                 // soil symbol and series. Other modes use the values stored on the field.
-                modelInput.Slope = (RunType == ErosionModelRunType.R2PTradeoff) ? GetLookup.Data.getR2SoilSlope("WI", field.County, field.SoilSymbolAg, field.SoilSeriesAg) : field.Slope;
-                modelInput.SlopeLength = (RunType == ErosionModelRunType.R2PTradeoff) ? GetLookup.Data.getR2SoilSlopeLength("WI", field.County, field.SoilSymbolAg, field.SoilSeriesAg) : field.SlopeLength;
+                modelInput.Slope = (RunType == ErosionModelRunType.Trade) ? GetLookup.Data.getR2SoilSlope("WI", field.County, field.SoilSymbolAg, field.SoilSeriesAg) : field.Slope;
+                modelInput.SlopeLength = (RunType == ErosionModelRunType.Trade) ? GetLookup.Data.getR2SoilSlopeLength("WI", field.County, field.SoilSymbolAg, field.SoilSeriesAg) : field.SlopeLength;
 
                 //TPDF = transport potential downstream factor. This is an NRCS factor. The below-field slope (% rise over run) is followed by the below-field length in feet.
                 modelInput.BelowFieldSlope = field.SlopeToWater;
@@ -544,9 +544,9 @@ namespace SnapPlus.Models
 
                 //Is the field in the specified rotation
                 FieldPlans fplan = GetData.Data.getFieldPlans(field.farmID, field.ID);
-                // R2 modes count two extra years before StartYear as in rotation. Example: start
+                // RotationModel and Trade modes count two extra years before StartYear as in rotation. Example: start
                 // 2020 with length 4 gives 2018–2023, against 2020–2023 in other modes.
-                modelInput.InRotation = ((RunType == ErosionModelRunType.R2PTradeoff || RunType == ErosionModelRunType.R2) ? 
+                modelInput.InRotation = ((RunType == ErosionModelRunType.Trade || RunType == ErosionModelRunType.RotationModel) ? 
                         (fplan.StartYear - 2 <= year && (year <= (fplan.StartYear + fplan.RotationLength - 1))) :
                         (fplan.StartYear <= year && year <= (fplan.StartYear + fplan.RotationLength - 1)));
 
@@ -592,9 +592,9 @@ namespace SnapPlus.Models
 
                 PIBrayInputParams pins = new PIBrayInputParams();
 
-                // R2 modes bound the soil-test error reporting by the farm's crop-year span. Other
+                // RotationModel and Trade modes bound the soil-test error reporting by the farm's crop-year span. Other
                 // modes use the plan's rotation years.
-                if (RunType == ErosionModelRunType.R2 || RunType == ErosionModelRunType.R2PTradeoff)
+                if (RunType == ErosionModelRunType.RotationModel || RunType == ErosionModelRunType.Trade)
                 {
                     pins = getPIBrayInput(GetData.Data.getCropYear(field.farmID, field.ID, modelInput.PlanYear), farmStartYear, farmEndYear,
                     modelInput.SoilGroup, modelInput.SoilFertilityGroup, modelInput.ManureList, modelInput.FertilizerList, modelInput.PrevInitialBrayP);
@@ -606,12 +606,12 @@ namespace SnapPlus.Models
                 }
                 // A Bray input error returns early. Soil P and sediment/curve-number fields are
                 // then left unset, so validation of this input is expected to fail.
-                if (pins.RunStatus == RunStatusType.InputError)
+                if (pins.RunStatus == RunStatusType.InputFailure)
                 {
                     PIBrayResultParams results = new PIBrayResultParams();
                     results.Inputs = pins;
                     results.RunLog += !string.IsNullOrEmpty(pins.RunLog) ? pins.RunLog : "Missing Bray PI inputs\r\n";
-                    results.RunStatus = RunStatusType.InputError;
+                    results.RunStatus = RunStatusType.InputFailure;
                     modelInput.ResultsBrayP1 = results;
                     return modelInput;
                 }
@@ -624,15 +624,15 @@ namespace SnapPlus.Models
                 {
                     string s = "BrayP1 missing inputs";
                     bResults.RunLog += (s + "\r\n");
-                    bResults.RunStatus = RunStatusType.InputError;
+                    bResults.RunStatus = RunStatusType.InputFailure;
                     bResults.Inputs = new PIBrayInputParams();
                     Syslog.Log.WriteEntry("Bad BrayP1 results for " + Model.Farm.Name + ":" + Model.Field.Name + " " + Model.CropYear.ToString(), Log.Error);
                 }
-                else if (bResults.Inputs.RunStatus == RunStatusType.InputError)
+                else if (bResults.Inputs.RunStatus == RunStatusType.InputFailure)
                 { 
                     bResults.RunLog += " BrayP1 bad inputs\r\n";
                     bResults.RunLog += bResults.Inputs.RunLog;
-                    bResults.RunStatus = RunStatusType.InputError;
+                    bResults.RunStatus = RunStatusType.InputFailure;
                     Syslog.Log.WriteEntry("Bad BrayP1 input for " + Model.Farm.Name + ":" + Model.Field.Name + " " + Model.CropYear.ToString(), Log.Error);
                 }
                 else
@@ -640,34 +640,34 @@ namespace SnapPlus.Models
                     if (bResults.Inputs.BufferCapacity < 0)
                     {
                         bResults.RunLog += " BrayP1 missing buffer capacity";
-                        bResults.RunStatus = RunStatusType.InputError;
+                        bResults.RunStatus = RunStatusType.InputFailure;
                     }
                     if (string.IsNullOrWhiteSpace(bResults.Inputs.SoilFertilityGroup))
                     {
                         bResults.RunLog += " BrayP1 missing soil group";
-                        bResults.RunStatus = RunStatusType.InputError;
+                        bResults.RunStatus = RunStatusType.InputFailure;
                     }
                     if (bResults.Inputs.StratificationFactor < 0)
                     {
                         bResults.RunLog += " BrayP1 missing soil stratification factor in soil " + modelInput.SoilSymbol + "(" + modelInput.SoilFertilityGroup + ") tillage " + modelInput.CurrentTillage;
-                        bResults.RunStatus = RunStatusType.InputError;
+                        bResults.RunStatus = RunStatusType.InputFailure;
                     }
                     if (bResults.Inputs.SurfaceBufferConsolidationFactor < 0)
                     {
                         bResults.RunLog += " BrayP1 missing surface buffer consolidation factor";
-                        bResults.RunStatus = RunStatusType.InputError;
+                        bResults.RunStatus = RunStatusType.InputFailure;
                     }
                     if (string.IsNullOrWhiteSpace(bResults.Inputs.TillageName))
                     {
                         bResults.RunLog += " BrayP1 missing field tillage";
-                        bResults.RunStatus = RunStatusType.InputError;
+                        bResults.RunStatus = RunStatusType.InputFailure;
                     }
                 }
                 modelInput.ResultsBrayP1 = bResults;
                 #endregion rotation params
 
                 #region model results
-                // These are copied even when bResults is flagged InputError.
+                // These are copied even when bResults is flagged InputFailure.
                 modelInput.BulkSoilTotalP = bResults.BulkSoilTotalP;
                 modelInput.AdjSurfaceBrayP1 = bResults.AdjSurfaceBrayP1;
                 modelInput.AdjFallSurfaceBrayP1 = bResults.AdjFallSurfaceBrayP1;
@@ -675,9 +675,9 @@ namespace SnapPlus.Models
                 #endregion model results
 
                 #region model-specific params
-                //R2 & R2PTradeoff
+                //RotationModel & Trade
                 //slope and sediment delivery values can be different from NMWI version
-                if (RunType == ErosionModelRunType.R2 || RunType == ErosionModelRunType.R2PTradeoff)
+                if (RunType == ErosionModelRunType.RotationModel || RunType == ErosionModelRunType.Trade)
                 {
                     ModelResultsR2PTrade modelResultR2PTrade = GetData.Data.getModelResultsR2PTrade(field.farmID, field.ID, modelInput.PlanYear);
                     // A soil symbol from the stored erosion results overrides the field's own.
@@ -686,9 +686,9 @@ namespace SnapPlus.Models
                     if (!string.IsNullOrWhiteSpace(mu))
                     {
                         modelInput.SoilSymbol = mu;
-                        // R2PTradeoff pairs the override symbol with the ag soil series. R2 uses
+                        // Trade pairs the override symbol with the ag soil series. RotationModel uses
                         // the field's plain series.
-                        modelInput.SoilSeries = RunType == ErosionModelRunType.R2PTradeoff ? field.SoilSeriesAg : field.SoilSeries;
+                        modelInput.SoilSeries = RunType == ErosionModelRunType.Trade ? field.SoilSeriesAg : field.SoilSeries;
                     }
                     modelInput.SedimentDeliveryClay = modelResultR2PTrade.SedDeliveryClay;
                     modelInput.SedimentDeliverySilt = modelResultR2PTrade.SedDeliverySilt;
@@ -772,7 +772,7 @@ namespace SnapPlus.Models
                 //soil loss only mode - ignore bad soil test
                 if (!SoilLossOnlyMode)
                 {
-                    inputs.RunStatus = RunStatusType.InputError;
+                    inputs.RunStatus = RunStatusType.InputFailure;
                     if (ok)
                     {
                         string runLog = "PI - No soil test";
@@ -790,7 +790,7 @@ namespace SnapPlus.Models
                 //soil loss only mode - ignore bad soil test
                 if (!SoilLossOnlyMode)
                 {
-                    inputs.RunStatus = RunStatusType.InputError;
+                    inputs.RunStatus = RunStatusType.InputFailure;
                     if (ok)
                     {
                         string runLog = "Invalid soil test values: ";
@@ -815,7 +815,7 @@ namespace SnapPlus.Models
                     if (ok)
                     {
                         string runLog = "Invalid soil test date: " + testDate.Year.ToString();
-                        inputs.RunStatus = RunStatusType.InputError;
+                        inputs.RunStatus = RunStatusType.InputFailure;
                         inputs.RunLog = inputs.RunLog + runLog + "\r\n";
                     }
                     return inputs;
@@ -872,7 +872,7 @@ namespace SnapPlus.Models
             else if (prevInitialPlowLayerBrayP < 0)
             {
                 // Previous PI was not in rotation -> cannot evaluate
-                inputs.RunStatus = RunStatusType.InputError;
+                inputs.RunStatus = RunStatusType.InputFailure;
                 if (!carryOverSoilTest && !isOutOfRotation)
                 {
                     inputs.RunLog += "Invalid prior year for PI\r\n";
@@ -887,7 +887,7 @@ namespace SnapPlus.Models
             if (initialPlowLayerBrayP < 0 || initialPlowLayerBrayP > 5000)
             {
                 Syslog.Log.WriteEntry("initalPlowLayerBrayP " + initialPlowLayerBrayP.ToString() + " out of acceptable range", Log.Warning);
-                inputs.RunStatus = RunStatusType.InputError;
+                inputs.RunStatus = RunStatusType.InputFailure;
                 if (initialPlowLayerBrayP > 5000)
                 {
                     inputs.RunLog += "Invalid PI initial BrayP plow layer " + initialPlowLayerBrayP.ToString() + "\r\n";
@@ -913,7 +913,7 @@ namespace SnapPlus.Models
 
             if (string.IsNullOrWhiteSpace(tillName))
             {
-                inputs.RunStatus = RunStatusType.InputError;
+                inputs.RunStatus = RunStatusType.InputFailure;
                 if (!carryOverSoilTest && !isOutOfRotation)
                 {
                     inputs.RunLog += "Missing PI tillage \r\n";
@@ -1005,12 +1005,12 @@ namespace SnapPlus.Models
                         }
                         break;
 
-                    // An unknown spread method flags InputError but still lets the loop total the
+                    // An unknown spread method flags InputFailure but still lets the loop total the
                     // remaining applications.
                     default:
                         s = "Bad spread method for " + appRew.SourceName + "(" + appRew.Incorp + ") on field " + field.Name + " in " + theCropYear.CropYear;
                         Syslog.Log.WriteEntry(s, Log.Warning);
-                        inputs.RunStatus = RunStatusType.InputError;
+                        inputs.RunStatus = RunStatusType.InputFailure;
                         if (!carryOverSoilTest)
                         {
                             inputs.RunLog += s + "\r\n";
@@ -1060,7 +1060,7 @@ namespace SnapPlus.Models
                     default:
                         s = "Bad spread method for " + appRew.sourceName + "(" + appRew.Incorp + ") on field " + field.Name  + " in " + theCropYear.CropYear;
                         Syslog.Log.WriteEntry(s, Log.Warning);
-                        inputs.RunStatus = RunStatusType.InputError;
+                        inputs.RunStatus = RunStatusType.InputFailure;
                         if (!carryOverSoilTest && !isOutOfRotation)
                         {
                             inputs.RunLog += s + "\r\n";
@@ -1098,7 +1098,7 @@ namespace SnapPlus.Models
             double cropRemovals = Math.Max(mNM.CropRemovalP2O5, 0.0);
             if (mNM.CropRemovalP2O5 < 0)
             {
-                inputs.RunStatus = RunStatusType.InputError;
+                inputs.RunStatus = RunStatusType.InputFailure;
                 if (!carryOverSoilTest && !isOutOfRotation)
                 {
                     inputs.RunLog += "CropYear " + theCropYear.CropYear + " is invalid\r\n";
@@ -1233,7 +1233,7 @@ namespace SnapPlus.Models
             // Rerun when any ForceUpdate is requested, when PI bit 2 of the plan's InvalidModel
             // mask is set, or when the stored row is flagged invalid. lastRun must be non-null
             // here.
-            return (ForceUpdate != ModelUpdateType.None || (fp.InvalidModel & 2) > 0 || lastRun.InvalidModel);
+            return (ForceUpdate != ModelUpdateType.Invalid || (fp.InvalidModel & 2) > 0 || lastRun.InvalidModel);
         }
 
         #region invalidate methods

@@ -925,7 +925,7 @@ namespace SnapPlus.Models
         {
             string ignore = "";
 
-            return InvalidateModels(field, AllModelsMask, ref ignore);
+            return InvalidateModels(field, AllModelsMask, out ignore);
         }
  
         /// <summary>
@@ -933,8 +933,9 @@ namespace SnapPlus.Models
         /// others. Returns the mask of models that succeeded; callers compare it with mask to find
         /// which failed. For example, mask 31 with a PI failure returns 29.
         /// </summary>
-        public int InvalidateModels(Fields field, int mask, ref string errMessage)
+        public int InvalidateModels(Fields field, int mask, out string errMessage)
         {
+            errMessage = "";
             if(field == null)
                 return NoModelsMask;
 
@@ -1073,8 +1074,9 @@ namespace SnapPlus.Models
         /// Invalidates for one crop year. Lime, nutrient and compliance take the year, but erosion
         /// and PI are invalidated for the whole field.
         /// </summary>
-        public int InvalidateModels(Fields field, int cropYear, int mask, ref string errMessage)
+        public int InvalidateModels(Fields field, int cropYear, int mask, out string errMessage)
         {
+            errMessage = "";
             if (field == null)
                 return NoModelsMask;
 

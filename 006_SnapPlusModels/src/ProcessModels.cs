@@ -559,7 +559,7 @@ namespace SnapPlus.Models
                         int mask = 31;  // cumulative mask
                         string errors = "";
                         ModelUtil modelUtil = new ModelUtil(SnapPlusSettings.SoilLossOnlyMode);
-                        int invalidResult = modelUtil.InvalidateModels(field, mask, ref errors);
+                        int invalidResult = modelUtil.InvalidateModels(field, mask, out errors);
                         if (!invalidResult.Equals(mask) || !String.IsNullOrWhiteSpace(errors))
                         {
                             if (String.IsNullOrWhiteSpace(errors))
@@ -1598,7 +1598,8 @@ namespace SnapPlus.Models
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             this.Font = new System.Drawing.Font("Arial", 10F);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            // The form icon resource is not shipped: a blank 16x16 icon stands in for it.
+            this.Icon = System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon());
             this.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
             this.MaximizeBox = false;
             this.MinimizeBox = false;

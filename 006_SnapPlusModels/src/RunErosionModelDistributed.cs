@@ -75,8 +75,8 @@ namespace SnapPlus.Models
         {
             get
             {
-                // find the Newest file with a R2Results.bin extension
-                IEnumerable<string> files = Directory.EnumerateFiles(tempPath, "*R2Results.bin");
+                // find the Newest file with a R2results.bin extension
+                IEnumerable<string> files = Directory.EnumerateFiles(tempPath, "*R2results.bin");
                 DateTime max = new DateTime();
                 string lastFile = string.Empty;
                 foreach (string file in files)
@@ -111,8 +111,8 @@ namespace SnapPlus.Models
         {
             get
             {
-                // find the Newest file with a R2Results.bin extension
-                IEnumerable<string> files = Directory.EnumerateFiles(tempPath, "*R2Results.bin");
+                // find the Newest file with a R2results.bin extension
+                IEnumerable<string> files = Directory.EnumerateFiles(tempPath, "*R2results.bin");
                 DateTime max = new DateTime();
                 string lastFile = string.Empty;
                 foreach (string file in files)

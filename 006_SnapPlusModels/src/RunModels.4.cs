@@ -51,7 +51,7 @@ namespace SnapPlus.Models
 
             fields.ForEach(f =>
             {
-                // Keeps only fields with UseRUSLE true and drops repeats of the same ID, so no
+                // Keeps only fields RUSLE2 can run (erosion crops) and drops repeats of the same ID, so no
                 // field is sent to the erosion model twice.
                 if (isR2CropField(f) && validFields.Count(x => x.ID == f.ID) == 0)
                     validFields.Add(f);

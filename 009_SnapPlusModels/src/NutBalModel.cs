@@ -343,7 +343,7 @@ namespace SnapPlus.Models
 
             // rslt starts from base.Update() and is otherwise only cleared by the P2O5 lookup
             // check above.
-            Result.RunStatus = rslt ? RunStatusType.Success : RunStatusType.Error;
+            Result.RunStatus = rslt ? RunStatusType.Success : RunStatusType.Failure;
 
 
             return rslt;

@@ -386,7 +386,7 @@ namespace SnapPlus.Models
             Model.Input.InRotation = Model.InRotation;
             bool success;
 
-            // Stored values are reused only when ForceUpdate is Auto and the stored record is not
+            // Stored values are reused only when ForceUpdate is Invalid (the default) and the stored record is not
             // flagged invalid.
             if (!IsInvalidModel(planYear))
             {
@@ -394,9 +394,9 @@ namespace SnapPlus.Models
                 Model.Result = getSnapPlusModelResultNM(modelResult);
                 Model.Result.Input = Model.Input;
                 Model.Result.RunStatus = RunStatusType.Stored;
-                // A stored result whose current inputs fail validation is marked InputErrors, but
+                // A stored result whose current inputs fail validation is marked InputFailure, but
                 // the call still counts as a success and its carry-over is still used.
-                if (!Model.ValidateInput()) Model.Result.RunStatus = RunStatusType.InputErrors;
+                if (!Model.ValidateInput()) Model.Result.RunStatus = RunStatusType.InputFailure;
                 success = true;
             }
             else
@@ -404,9 +404,9 @@ namespace SnapPlus.Models
                 success = Model.Update();
                 if (!success)
                 {
-                    // Keeps whichever of ModelErrors and the current status has the lower integer
-                    // value. A status that already sorts below ModelErrors is left unchanged.
-                    Model.Result.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.ModelErrors, (int)Model.Result.RunStatus);
+                    // Keeps whichever of Failure and the current status has the lower integer
+                    // value. A status that already sorts below Failure is left unchanged.
+                    Model.Result.RunStatus = (RunStatusType)Math.Min((int)RunStatusType.Failure, (int)Model.Result.RunStatus);
 
                     if (Model.Result.RunLog == null) Model.Result.RunLog = "";
                     // Log messages are appended with no separator between them.
@@ -418,7 +418,7 @@ namespace SnapPlus.Models
                     // zeroed. After a failed year, the next year starts with no carry-over.
                     return success; //hard error, no recovery
                 }
-                Model.Result.RunStatus = RunStatusType.NoErrors;
+                Model.Result.RunStatus = RunStatusType.Success;
             }
             // Carry-over is floored at zero, so a negative balance from this year never reduces
             // next year's input. Stored and freshly run results feed it alike. The next
@@ -451,9 +451,9 @@ namespace SnapPlus.Models
                         Log.WriteEntry("Problem with NutBal result for a year", Log.Error);
                         continue;
                     }
-                    // Only NoErrors results are written. Stored results, and results with input or
+                    // Only Success results are written. Stored results, and results with input or
                     // model errors, leave their database record as it was.
-                    if (snapModelResult.RunStatus == RunStatusType.NoErrors)
+                    if (snapModelResult.RunStatus == RunStatusType.Success)
                     {
                         // The record is fetched, or created and registered, and then overwritten,
                         // which also clears its InvalidModel flag.
@@ -657,8 +657,8 @@ namespace SnapPlus.Models
         public bool IsInvalidModel(int year)
         {
             ModelResultsNM modelResult = Data.getModelResultsNM(Model.Farm.ID, Model.Field.ID, year);
-            // Any ForceUpdate value other than Auto forces a rerun, whatever the stored flag says.
-            return !ForceUpdate.Equals(ModelUpdateType.Auto) || modelResult.InvalidModel;
+            // Any ForceUpdate value other than Invalid (the default) forces a rerun, whatever the stored flag says.
+            return !ForceUpdate.Equals(ModelUpdateType.Invalid) || modelResult.InvalidModel;
         }
 
         /// <summary>

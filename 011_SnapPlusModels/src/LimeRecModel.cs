@@ -57,7 +57,7 @@ namespace SnapPlus.Models
                 // Any exception in the calculation leaves the earlier Result.Params and RunStatus
                 // in place and returns false.
                 Result.Params = modelUpdate(Input.Params);
-                Result.RunStatus = RunStatusType.OK;
+                Result.RunStatus = RunStatusType.Success;
             }
             catch (Exception ex)
             {

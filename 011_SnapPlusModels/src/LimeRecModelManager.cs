@@ -114,8 +114,8 @@ namespace SnapPlus.Models
                 SoilTests st = Data.getSoilTestByDate(Model.Farm.ID, Model.Field.ID, Data.getSoilTestDate(Model.Farm.ID, Model.Field.ID, planYear));
                 Model.Result = getSnapPlusModelResultLR(uf, st);
                 Model.Result.Input = Model.Input;
-                // NOTRUN marks the result as coming from storage, so SaveModelResults skips it.
-                Model.Result.RunStatus = RunStatusType.NOTRUN;
+                // Stored marks the result as coming from storage, so SaveModelResults skips it.
+                Model.Result.RunStatus = RunStatusType.Stored;
                 b = true;
             }
             return b;
@@ -187,9 +187,9 @@ namespace SnapPlus.Models
                             continue;
                         }
                         // Only freshly computed results are written back. Results rebuilt from
-                        // storage carry NOTRUN, so saving them again would only repeat what is
+                        // storage carry Stored, so saving them again would only repeat what is
                         // stored.
-                        if (snapModelResult.RunStatus == RunStatusType.OK) // don't store results for modelResult data
+                        if (snapModelResult.RunStatus == RunStatusType.Success) // don't store results for modelResult data
                         {
                             // Both stored rows are fetched before either is changed, so a year
                             // without a valid soil test leaves its model result unchanged.
@@ -339,10 +339,10 @@ namespace SnapPlus.Models
                 Syslog.Log.WriteEntry(ex.Message + fieldMsg,
                                       "LimeRecModelManager: IsInvalidModel(" + year + ")", Syslog.Log.Error);
             }
-            // Any ForceUpdate other than NOUPDATE forces a rerun regardless of the stored flag. If
+            // Any ForceUpdate other than Invalid (the default) forces a rerun regardless of the stored flag. If
             // the lookup throws, a new ModelResultsLR stands in and only its default InvalidModel
             // decides.
-            return ForceUpdate != ModelUpdateType.NOUPDATE || modelResultsLR.InvalidModel;
+            return ForceUpdate != ModelUpdateType.Invalid || modelResultsLR.InvalidModel;
         }
 
         public override void Invalidate(Farms farm)

@@ -4,6 +4,7 @@ using System.Linq;
 
 using SnapPlus.Abstract;
 using SnapPlus.Models;
+using SnapPlus.Utility;
 
 namespace SnapPlus.Models {
    public partial class ComplianceModel : SnapPlusModel<ComplianceInputParams, ComplianceResultParams> {

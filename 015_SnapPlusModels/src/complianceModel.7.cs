@@ -567,7 +567,7 @@ namespace SnapPlus.Models
                     GetWinterManureSpreadingPractices(field, fieldPlan, restrictions, theCropYear, prevCropYear, manureSources, manureApps, ref iMask);
                     // Mask keys are counted over 64 positions; three practices stored on the crop
                     // year add to the count.
-                    int count = iMask.GetMaskKeys(64).Count;
+                    int count = SnapMath.GetMaskKeys(iMask, 64).Count;
 
                     if (theCropYear.WinterManureSpreadingPracticesMask.isMaskKeySet((int)WinterManureApplicationPrac.StandingCorn))
                             count++;

@@ -7,7 +7,7 @@ namespace SnapPlus.Reports
 {
     public enum ExcelReportFormatType
     {
-        RawData,
+        Data,
         Report
     };
     /// <summary>

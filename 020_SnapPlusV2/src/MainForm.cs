@@ -26,6 +26,8 @@ namespace SnapPlusV2
 
         /// <summary>Raised after a farm database was opened; each screen refreshes from it.</summary>
         event EventHandler FarmOpened;
+        /// <summary>Raised before the farm database is closed; each screen saves its pending input.</summary>
+        event EventHandler FarmClosing;
         /// <summary>Raised after the farm database was closed; each screen clears itself.</summary>
         event EventHandler FarmClosed;
         /// <summary>Raised when another field was made current; the field's screens refresh.</summary>
@@ -161,8 +163,8 @@ namespace SnapPlusV2
             if (!GetData.Data.isDatabaseActive())
                 return;
 
-            // An input still being edited is saved first.
-            Validate();
+            FarmClosing?.Invoke(this, EventArgs.Empty);
+            DataAccess.Data.Save(false);
             DataAccess.Data.Close();
             FarmClosed?.Invoke(this, EventArgs.Empty);
             SetCurrentFieldAndCropYearText("", 0);

@@ -41,6 +41,11 @@ namespace SnapPlusV2
            Properties.Settings.Default.LoadFinished = true;
             Thread.Sleep(10);
             dummyForm.Show();
+
+            // The progress bar fills over the minimum display time.
+            UpdateSplashProgress updater = new UpdateSplashProgress();
+            updater.ProgressChanged += (s, args) => { if (IsHandleCreated && !IsDisposed) BeginInvoke((Action)(() => Progress = args.Progress)); };
+            new Thread(() => updater.DoUpdateProgress(MinDisplayTime)) { IsBackground = true }.Start();
         }
 
 

@@ -162,6 +162,7 @@ namespace SnapPlusV2
             // isFirstRun is set in OnInitialize, which runs before this, so the install notice
             // matches the first-run decision.
             SplashScreen = new SplashScreen1(isFirstRun);
+            ((SplashScreen1)SplashScreen).MinDisplayTime = MinimumSplashScreenDisplayTime;
 
             SplashScreen.TopMost = false;
             SplashScreen.BringToFront();

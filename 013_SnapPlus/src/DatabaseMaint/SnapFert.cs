@@ -70,7 +70,7 @@ namespace DatabaseMaint {
                         !string.IsNullOrWhiteSpace(fertName) &&
                         SnapPlus.GetShared.Data.obsoleteFertilizers.FindIndex(Item => Item.Equals(fertName, StringComparison.OrdinalIgnoreCase)) < 0) {
                         FertilizerSources frt = SnapPlus.GetShared.Data.getFertilizerSourceCopy(fertName);
-                        if (frt.Equals(null)) {
+                        if (frt != null) {
                             if (frt.ID.Equals(Guid.Empty)) {
                                 frt.ID = Guid.NewGuid();
 
@@ -191,7 +191,7 @@ namespace DatabaseMaint {
                         !fertName.Trim().Equals("Ammonium thiosulfate (AMS)", StringComparison.OrdinalIgnoreCase)) {
 
                         FertilizerSources srcTemp = SnapPlus.GetShared.Data.getFertilizerSourceCopy(fertName);
-                        if (srcTemp.Equals(null)) {
+                        if (srcTemp != null) {
                             if (srcTemp.ID.Equals(Guid.Empty)) {
                                 srcTemp.ID = Guid.NewGuid();
 
@@ -293,7 +293,7 @@ namespace DatabaseMaint {
                     !string.IsNullOrWhiteSpace(misc.Name) &&
                     SnapPlus.GetShared.Data.obsoleteFertilizers.FindIndex(Item => Item.Equals(misc.Name, StringComparison.OrdinalIgnoreCase)) < 0) {
                     FertilizerSources frt = SnapPlus.GetShared.Data.getFertilizerSourceCopy(misc.Name);
-                    if (frt.Equals(null)) {
+                    if (frt != null) {
                         if (frt.ID.Equals(Guid.Empty)) {
                             frt.Name = misc.Name;
                             frt.IsSolid = misc.IsSolid;

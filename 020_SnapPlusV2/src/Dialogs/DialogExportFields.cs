@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using SnapPlus.DAL;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.GetData;
+using static SnapPlus.Logging.Syslog;
+using static SnapPlus.GetData;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
 

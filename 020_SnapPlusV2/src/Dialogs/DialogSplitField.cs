@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using FieldsTab = SnapPlusV2.Tabs.FieldsTab;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 using SnapPlus.Utility;
 using SnapPlus.DejaDAL;
 using DataAccess = SnapPlus.DataAccess;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SnapPlus;
 using SnapPlus.Abstract;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlusV2.Dialogs;
 using SnapPlusV2.Tabs;
 using SnapPlus.Utility;

@@ -104,11 +104,14 @@ namespace SnapPlusV2.Menus
 
       public void SaveSettings()
       {
-         Properties.Settings.Default.RecentDatabases.Clear();
+         // A new collection is assigned (not the saved one changed in place), so the settings
+         // provider sees the change and saves it.
+         System.Collections.Specialized.StringCollection recent = new System.Collections.Specialized.StringCollection();
          foreach( string fileName in RecentDatabases.Keys )
          {
-            Properties.Settings.Default.RecentDatabases.Add( fileName );
+            recent.Add( fileName );
          }
+         Properties.Settings.Default.RecentDatabases = recent;
       }
 
       /// <summary>

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 
 using SnapPlus;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
 using DejaCache;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 
 namespace SnapPlusV2.Tabs

@@ -5,7 +5,7 @@ using System.Diagnostics.Eventing.Reader;
 
 using SnapPlus;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using SnapPlusV2.Dialogs;
 using SnapPlusV2.Events;

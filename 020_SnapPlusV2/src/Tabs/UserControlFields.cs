@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
 using SnapPlus.SnapExceptions;
-using SnapPlus.UpdateData;
-using SnapPlus.GetLookup;
+using static SnapPlus.UpdateData;
+using static SnapPlus.GetLookup;
 using SnapPlusV2.Dialogs;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using NetTopologySuite.Geometries;
 using SnapPlusV2.MainFrm;
 using SnapPlus.UI_Controls.Linked_Controls;

@@ -8,10 +8,10 @@ namespace SnapPlusV2.Tabs
     using System.Linq;
     using System.Windows.Forms;
     using SnapPlus.Utility;
-    using SnapPlus.GetLookup;
-    using SnapPlus.Logging.Syslog;
+    using static SnapPlus.GetLookup;
+    using static SnapPlus.Logging.Syslog;
     using SnapPlus.DejaDAL;
-    using SnapPlus.GetData;
+    using static SnapPlus.GetData;
 
     public partial class UserControlSoilTest : UserControl
     {

@@ -6,7 +6,7 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using SnapPlus;
 using SnapPlus.Abstract;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Models;
 
 namespace RunErosionModel
@@ -38,7 +38,7 @@ namespace RunErosionModel
             debugOutput("Finished parsing commandline args");
 
             runType = ErosionModelRunType.Normal;
-            if (Environment.GetEnvironmentVariable("RunType") == "PTrade")
+            if (Environment.GetEnvironmentVariable("RunType") == "Trade")
                 runType = ErosionModelRunType.Trade;
             else if (Environment.GetEnvironmentVariable("RunType") == "Sequence")
                 runType = ErosionModelRunType.Sequence;
@@ -48,7 +48,7 @@ namespace RunErosionModel
 
             if (tempRunType != "")
             {
-                if (tempRunType == "PTrade")
+                if (tempRunType == "Trade")
                     runType = ErosionModelRunType.Trade;
                 else if (tempRunType == "Sequence")
                     runType = ErosionModelRunType.Sequence;

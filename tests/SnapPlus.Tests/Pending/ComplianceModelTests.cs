@@ -39,25 +39,33 @@ namespace SnapPlus.Tests
             Assert.True(UpdateData.Data.CreateFarm(file));
             Assert.True(GetData.Data.InitializeData(file) >= 0);
 
-            var farm = new Farms { Name = "Compliance Farm" };
+            dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
+            var farm = new Farms { ID = Guid.NewGuid(), Name = "Compliance Farm" };
             Assert.True(UpdateData.Data.AddToList(farm, true));
-            var field = new Fields { Name = "East 80", farmID = farm.ID, Acres = 80, County = "Dane", StateAbbr = "WI" };
+            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            var field = new Fields { ID = Guid.NewGuid(), Name = "East 80", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 80,
+                                     Slope = 3, SlopeLength = 150, SoilSymbol = "PnB", SoilSeries = "PLANO", SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO" };
             Assert.True(UpdateData.Data.AddToList(field, Year, true));
 
-            var soilTest = new SoilTests { farmID = farm.ID, fieldID = field.ID, TestDate = "2023-10-01", AvgP = 30, AvgK = 150, AvgOM = 3, AvgpH = 6.5 };
+            var soilTest = new SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023",
+                                           AvgpH = 6.5, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
             Assert.True(UpdateData.Data.AddToList(soilTest, true));
 
             CropYears cy = GetData.Data.getCropYear(farm.ID, field.ID, Year);
             cy.CropName = "Corn grain";
             cy.YieldGoal = "151-170";
+            cy.Tillage = "Fall chisel, disked";
+            cy.soilTestID = soilTest.ID;
             cy.soilTestDate = soilTest.TestDate;
             cy.SpecialN = 10;
             cy.SpecialNeedsNote = "Other (explain): sweet corn contract";
 
-            var source = new NutrientSources { farmID = farm.ID, CropYear = Year, nutrientName = "Dairy liquid", nutrientType = "Dairy, liquid", N = 20, P2O5 = 10, K2O = 20, DM = 6, IsActive = true };
+            var source = new NutrientSources { ID = Guid.NewGuid(), farmID = farm.ID, nutrientName = "Dairy liquid", nutrientType = "Dairy", CropYear = Year,
+                                               IsActive = true, IsSolid = false, N = 25, NIncorp = 25, P2O5 = 3, K2O = 20, DM = 4 };
             Assert.True(UpdateData.Data.AddToList(source, true));
-            var app = new NutrientApps { farmID = farm.ID, fieldID = field.ID, sourceID = source.ID, sourceName = source.nutrientName, CropYear = Year,
-                                         Season = "Spring", SeasonCode = 2, Rate = 10000, RateUnits = "gal/acre", AppliedAcres = 80, AppliedRate = 10000, PercentOfField = 100, IsActive = true };
+            var app = new NutrientApps { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, sourceID = source.ID, sourceName = source.nutrientName,
+                                         CropYear = Year, Season = "Spring", SeasonCode = 2, RateUnits = "gal/acre", Rate = 10000, AppliedRate = 10000,
+                                         AppliedAcres = 80, PercentOfField = 100, IsActive = true };
             Assert.True(UpdateData.Data.AddToList(app, true));
 
             ModelResultsNM nm = GetData.Data.getModelResultsNM(farm.ID, field.ID, Year);

@@ -8,9 +8,9 @@ using Xunit;
 namespace SnapPlus.Tests
 {
     /// <summary>
-    /// The data API the screens call (GetData/UpdateData), the database repair pass and the merge
-    /// of two farm files, each on farm databases made here. DataAccess is one instance for the
-    /// process, so these share the FarmDatabase collection.
+    /// The data API the screens call (GetData/UpdateData), the database repair pass, the merge
+    /// of two farm files and the standard fertilizer load, each on databases made here.
+    /// DataAccess is one instance for the process, so these share the FarmDatabase collection.
     /// </summary>
     [Collection("FarmDatabase")]
     public class DataApiTests : IDisposable
@@ -20,6 +20,7 @@ namespace SnapPlus.Tests
         public DataApiTests()
         {
             Directory.CreateDirectory(dir);
+            GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
         }
 
         public void Dispose()
@@ -35,11 +36,15 @@ namespace SnapPlus.Tests
         {
             Assert.True(UpdateData.Data.CreateFarm(file));
             Assert.True(GetData.Data.InitializeData(file) >= 0);
+            DejaDAL.dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
             var farm = new DejaDAL.Farms { Name = farmName };
             Assert.True(UpdateData.Data.AddToList(farm, true));
+            UpdateData.Data.UpdateSnapMapFarm(version.Version);
             foreach (string name in fieldNames)
             {
-                Assert.True(UpdateData.Data.AddToList(new DejaDAL.Fields { Name = name, farmID = farm.ID, Acres = 40 }, 2024, true));
+                // as the fields tab adds a field: the sort name is set from the name
+                var field = new DejaDAL.Fields { Name = name, farmID = farm.ID, Acres = 40, AlphaNumericName = Utility.Parsers.Data.GetAlphaNumericString(name) };
+                Assert.True(UpdateData.Data.AddToList(field, 2024, true));
             }
             UpdateData.Data.SaveToDatabase();
             return farm;
@@ -134,6 +139,28 @@ namespace SnapPlus.Tests
 
             Assert.False(DatabaseMaint.MergeFarms.Data.ImportFarm(home, copy));
             Assert.Equal(before, File.ReadAllBytes(home));
+        }
+
+        [Fact]
+        public void TheStandardFertilizersAreLoadedIntoTheSharedListOnceAndSaved()
+        {
+            string shared = Path.Combine(dir, "Shared.sqlite");
+            File.Copy(Utility.Paths.SnapPlusSharedDBFile, shared);
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(shared));
+            Assert.Empty(SharedDataAccess.Data.FertilizerSourcesList);
+
+            int added = DatabaseMaint.SnapFert.Data.getFertDataFromXML();
+
+            Assert.True(added > 0);
+            var ammoniumNitrate = SharedDataAccess.Data.FertilizerSourcesList.Single(f => f.Name == "Ammonium nitrate (34-0-0)");
+            Assert.True(ammoniumNitrate.IsSolid);
+            Assert.Equal(34, ammoniumNitrate.N);
+            Assert.Equal(0, DatabaseMaint.SnapFert.Data.getFertDataFromXML());   // a second load adds nothing
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(shared));
+            Assert.Equal(added, SharedDataAccess.Data.FertilizerSourcesList.Count);
+            SharedDataAccess.Data.Close();
         }
     }
 }

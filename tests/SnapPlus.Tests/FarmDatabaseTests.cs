@@ -6,8 +6,8 @@ using Xunit;
 namespace SnapPlus.Tests
 {
     /// <summary>
-    /// The farm database (*.snapDb) through the program's own calls: create, add, save, reopen.
-    /// DataAccess is one instance for the process, so these run in one collection.
+    /// The farm database (*.snapDb) through the program's own calls: create, add, save, reopen,
+    /// delete. DataAccess is one instance for the process, so these run in one collection.
     /// </summary>
     [Collection("FarmDatabase")]
     public class FarmDatabaseTests : IDisposable
@@ -25,22 +25,32 @@ namespace SnapPlus.Tests
             try { Directory.Delete(dir, true); } catch { }
         }
 
-        [Fact]
-        public void AFarmAndFieldSavedInANewFarmDatabaseAreReadBackAfterReopening()
+        /// <summary>A new farm database with one farm and one field, saved and closed.</summary>
+        private string CreateFarmWithField(out DejaDAL.Farms farm)
         {
             string file = Path.Combine(dir, "Test Farm.snapDb");
             Assert.True(UpdateData.Data.CreateFarm(file));
             Assert.True(GetData.Data.InitializeData(file) >= 0);
 
-            var farm = new DejaDAL.Farms { Name = "O'Brien Dairy" };
+            DejaDAL.dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
+            farm = new DejaDAL.Farms { Name = "O'Brien Dairy" };
             Assert.True(UpdateData.Data.AddToList(farm, true));
+            UpdateData.Data.UpdateSnapMapFarm(version.Version);
             var field = new DejaDAL.Fields { Name = "North 40", farmID = farm.ID };
             Assert.True(UpdateData.Data.AddToList(field, 2024, true));
             UpdateData.Data.SaveToDatabase();
             GetData.Data.CloseData();
+            return file;
+        }
+
+        [Fact]
+        public void AFarmAndFieldSavedInANewFarmDatabaseAreReadBackAfterReopening()
+        {
+            string file = CreateFarmWithField(out DejaDAL.Farms farm);
 
             Assert.True(GetData.Data.InitializeData(file) > 0);
             Assert.True(GetData.Data.isFarmDatabaseActive());
+            Assert.Single(DataAccess.Data.dbVersionList);
             DejaDAL.Farms farmBack = Assert.Single(DataAccess.Data.FarmsList);
             Assert.Equal(farm.ID, farmBack.ID);
             Assert.Equal("O'Brien Dairy", farmBack.Name);
@@ -48,6 +58,20 @@ namespace SnapPlus.Tests
             Assert.Equal("North 40", fieldBack.Name);
             Assert.Equal(farm.ID, fieldBack.farmID);
             Assert.False(fieldBack.IsDirty);
+        }
+
+        [Fact]
+        public void ADeletedFieldIsGoneAfterReopeningWhileItsFarmStays()
+        {
+            string file = CreateFarmWithField(out DejaDAL.Farms farm);
+            GetData.Data.InitializeData(file);
+
+            Assert.Equal(1, RemoveData.Data.DeleteFromList(DataAccess.Data.FieldsList[0], true));
+            GetData.Data.CloseData();
+
+            GetData.Data.InitializeData(file);
+            Assert.Empty(DataAccess.Data.FieldsList);
+            Assert.Equal(farm.ID, Assert.Single(DataAccess.Data.FarmsList).ID);
         }
 
         [Fact]

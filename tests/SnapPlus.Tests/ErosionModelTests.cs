@@ -44,8 +44,10 @@ namespace SnapPlus.Tests
             file = Path.Combine(dir, "Erosion Farm.snapDb");
             Assert.True(UpdateData.Data.CreateFarm(file));
             Assert.True(GetData.Data.InitializeData(file) >= 0);
+            dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
             farm = new Farms { Name = "Hillside Farm" };
             Assert.True(UpdateData.Data.AddToList(farm, true));
+            UpdateData.Data.UpdateSnapMapFarm(version.Version);
             var field = new Fields { Name = "Back 20", farmID = farm.ID, StateAbbr = "WI", County = soil.County, SoilSymbol = soil.MapSymbol, SoilSeries = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, IsActive = true };
             Assert.True(UpdateData.Data.AddToList(field, 2024, true));
 
@@ -90,7 +92,7 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
-        public void WithoutAnEngineConnectionTheRunFailsAndNoResultIsSaved()
+        public void WithoutAnEngineConnectionTheRunFailsAndTheStoredResultsAreMarkedInvalid()
         {
             using (var manager = new ErosionModelManager())
             {
@@ -104,7 +106,7 @@ namespace SnapPlus.Tests
                 Assert.Contains("No R2 connection", result.RunLog);
 
                 Assert.True(manager.SaveModelResults(new List<R2ResultParams> { result }));
-                Assert.Empty(GetData.Data.getModelResultsR2(farm.ID, field.ID));
+                Assert.All(GetData.Data.getModelResultsR2(farm.ID, field.ID), r => { Assert.True(r.InvalidModel); Assert.Equal(-9999, r.SoilLoss); });
             }
         }
     }

@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using SnapPlus.DejaDAL;
+using SnapPlus.LookupDAL;
+using SnapPlus.Models;
+using SnapPlus.Utility;
+using Xunit;
+
+namespace SnapPlus.Tests
+{
+    /// <summary>
+    /// Running the models (006 ProcessModels / RunModels) on a farm database made here, and the
+    /// erosion model program RunErosionModel.exe (022, built into bin/ beside the main program)
+    /// on an input file made from a field of that farm. The RUSLE2 engine is the stand-in in
+    /// stubs/R2Interface.cs; its data folder and database are only checked for being there.
+    /// </summary>
+    [Collection("FarmDatabase")]
+    public class RunModelsTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "snapplus-runmodels-" + Guid.NewGuid().ToString("N"));
+        private readonly string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "bin", "RunErosionModel.exe"));
+        private string file;
+        private Farms farm;
+
+        public RunModelsTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            GetData.Data.CloseData();
+            try { Directory.Delete(dir, true); } catch { }
+        }
+
+        /// <summary>
+        /// A farm with fields on a lookup soil and slope, crop years 2024 and 2025 (two lookup
+        /// crop managements) and a soil test before the rotation.
+        /// </summary>
+        private List<Fields> makeFarm(int fieldCount)
+        {
+            SoilsData_R2Soils soil = LookupDataAccess.Data.SoilsData_R2SoilsList.First(s => s.K > 0 && !string.IsNullOrWhiteSpace(s.R2String) && s.Slope > 0 && s.SlopeLength > 0 && !string.IsNullOrWhiteSpace(s.County));
+            int zone = GetLookup.Data.getR2Zone("WI", soil.County);
+            List<CropData_R2Management> mgts = LookupDataAccess.Data.CropData_R2ManagementList
+                .FindAll(m => m.Zone == zone && !string.IsNullOrWhiteSpace(m.R2String) && !m.Tillage.Equals("Any", StringComparison.OrdinalIgnoreCase))
+                .GroupBy(m => m.CropName).Select(g => g.First()).Take(2).ToList();
+            Assert.Equal(2, mgts.Count);
+
+            file = Path.Combine(dir, "Run Models Farm.snapDb");
+            Assert.True(UpdateData.Data.CreateFarm(file));
+            Assert.True(GetData.Data.InitializeData(file) >= 0);
+            farm = new Farms { Name = "Run Models Farm" };
+            Assert.True(UpdateData.Data.AddToList(farm, true));
+            List<Fields> fields = new List<Fields>();
+            for (int i = 1; i <= fieldCount; i++)
+            {
+                var field = new Fields { Name = "Field " + i, farmID = farm.ID, StateAbbr = "WI", County = soil.County, Acres = 20 + i, SoilSymbol = soil.MapSymbol,
+                    SoilSeries = soil.SeriesName, SoilSymbolAg = soil.MapSymbol, SoilSeriesAg = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, IsActive = true };
+                Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+                GetData.Data.getFieldPlans(farm.ID, field.ID).RotationLength = 2;
+
+                var test = new SoilTests { farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023", AvgpH = 6.0, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
+                Assert.True(UpdateData.Data.AddToList(test, true));
+                Assert.True(UpdateData.Data.AddToList(new SoilTestSamples { farmID = farm.ID, fieldID = field.ID, testID = test.ID, Name = "1", pH = 6.0, BpH = 6.6, OM = 3, P = 30, K = 120 }, true));
+
+                CropYears first = GetData.Data.getCropYears(farm.ID, field.ID).Single(c => c.CropYear == 2024);
+                first.CropName = mgts[0].CropName;
+                first.Tillage = GetLookup.Data.getCropData_TillageName(mgts[0].Tillage);
+                first.YieldGoal = "151-170";
+                first.soilTestID = test.ID;
+                first.soilTestDate = test.TestDate;
+                var second = new CropYears { farmID = farm.ID, fieldID = field.ID, CropYear = 2025, CropName = mgts[1].CropName,
+                    Tillage = GetLookup.Data.getCropData_TillageName(mgts[1].Tillage), YieldGoal = "4-5", soilTestID = test.ID, soilTestDate = test.TestDate };
+                Assert.True(UpdateData.Data.AddToList(second, true));
+                fields.Add(field);
+            }
+            UpdateData.Data.SaveToDatabase();
+            return fields;
+        }
+
+        /// <summary>Writes the erosion input of a field as the main program hands it to the program.</summary>
+        private string writeInput(Fields field)
+        {
+            string inFile = Path.Combine(dir, field.Name + "-R2input.bin");
+            using (var manager = new ErosionModelManager(farm))
+            using (Stream writer = File.OpenWrite(inFile))
+                new BinaryFormatter().Serialize(writer, manager.getR2Inputs(field));
+            return inFile;
+        }
+
+        private int runProgram(string arguments)
+        {
+            var start = new ProcessStartInfo(exe, arguments) { UseShellExecute = false, CreateNoWindow = true };
+            using (Process proc = Process.Start(start))
+            {
+                Assert.True(proc.WaitForExit(120000));
+                return proc.ExitCode;
+            }
+        }
+
+        private string r2Paths()
+        {
+            File.WriteAllText(Path.Combine(dir, "moses.gdb"), "");
+            return " --lookupDBPath=\"" + Paths.SnapPlusLookupDBFile + "\" --R2dirPath=\"" + dir + "\" --R2dbPath=\"" + Path.Combine(dir, "moses.gdb") + "\"";
+        }
+
+        [Fact]
+        public void RunningAllModelsAsTheProcessDialogDoesSavesTheResultsOfEachModel()
+        {
+            Fields field = makeFarm(1).Single();
+            Paths.R2DataDir = dir;
+            Paths.R2DataBase = Path.Combine(dir, "moses.gdb");
+
+            // As ModelUtil.RunAllModels opens the dialog; its worker body runs here on the test thread.
+            using (ProcessModels dialog = new ProcessModels(SnapPlusModelType.All, farm, new List<Fields> { field }, 0, 0, 2024, true, ModelUpdateType.Force, false))
+            {
+                dialog.RunModel_DoWork(dialog, new DoWorkEventArgs(dialog.WorkerParams));
+                ModelsResult result = dialog.Results.First(r => r.FieldID == field.ID && r.ErosionResult != null);
+                Assert.Equal((int)RunStatusType.Success, result.ErosionResult.RunStatus);
+                Assert.True(result.ErosionResult.AveSoilLoss > 0);
+            }
+
+            GetData.Data.CloseData();
+            Assert.True(GetData.Data.InitializeData(file) > 0);
+            int[] years = { 2024, 2025 };
+            Assert.Equal(years, GetData.Data.getModelResultsR2(farm.ID, field.ID).Where(r => r.SoilLoss > 0).Select(r => r.cropYear).OrderBy(y => y));
+            Assert.Equal(years, GetData.Data.getModelResultsLR(farm.ID, field.ID, 2024, 2025).Select(r => r.cropYear).OrderBy(y => y));
+            Assert.Equal(years, GetData.Data.getModelResultsNM(farm.ID, field.ID, 2024, 2025).Where(r => !r.InvalidModel).Select(r => r.cropYear).OrderBy(y => y));
+            Assert.Equal(years, GetData.Data.getModelResultsPI(farm.ID, field.ID, 2024, 2025).Where(r => !r.InvalidModel).Select(r => r.cropYear).OrderBy(y => y));
+            Assert.Equal(years, GetData.Data.getModelResultsCompliance(farm.ID, field.ID, 2024, 2025).Where(r => !r.InvalidModel).Select(r => r.cropYear).OrderBy(y => y));
+            FieldPlans plan = GetData.Data.getFieldPlans(farm.ID, field.ID);
+            Assert.True(plan.ConsSoilLoss > 0);
+            Assert.Equal(0, plan.InvalidModel);
+        }
+
+        [Fact]
+        public void TheErosionProgramWritesTheResultFileOfAFieldAndEndsWithZero()
+        {
+            Fields field = makeFarm(1).Single();
+            string inFile = writeInput(field);
+            string outFile = inFile.Replace("R2input", "R2results");
+
+            Assert.Equal(0, runProgram("--inFile=\"" + inFile + "\" --outFile=\"" + outFile + "\"" + r2Paths()));
+
+            R2ResultParams result;
+            using (Stream reader = File.OpenRead(outFile))
+                result = (R2ResultParams)new BinaryFormatter().Deserialize(reader);
+            Assert.Equal(field.ID, result.Input.FieldID);
+            Assert.Equal((int)RunStatusType.Success, result.RunStatus);
+            Assert.True(result.AveSoilLoss > 0);
+        }
+
+        [Fact]
+        public void TheErosionProgramEndsWithMinus21WhenTheLookupDatabaseIsMissing()
+        {
+            Fields field = makeFarm(1).Single();
+            string inFile = writeInput(field);
+            string outFile = inFile.Replace("R2input", "R2results");
+            string arguments = r2Paths().Replace(Paths.SnapPlusLookupDBFile, Path.Combine(dir, "missing.sqlite"));
+
+            Assert.Equal(-21, runProgram("--inFile=\"" + inFile + "\" --outFile=\"" + outFile + "\"" + arguments));
+            Assert.False(File.Exists(outFile));
+        }
+
+        [Fact]
+        public void TheDistributedRunHandsEachProgramItsListOfRunsAndCollectsEveryResult()
+        {
+            List<Fields> fields = makeFarm(5);
+            List<R2InputParams> inputs;
+            using (var manager = new ErosionModelManager(farm))
+                inputs = fields.Select(f => manager.getR2Inputs(f)).ToList();
+            File.WriteAllText(Path.Combine(dir, "moses.gdb"), "");
+
+            var runs = new RunErosionModelDistributed(ErosionModelRunType.Normal, exe, Paths.SnapPlusLookupDBFile, dir, Path.Combine(dir, "moses.gdb"));
+            inputs.ForEach(runs.Schedule);
+            Assert.True(runs.Launch() > 0);
+            var waited = Stopwatch.StartNew();
+            while (runs.RunErosionModelCount > 0 && waited.ElapsedMilliseconds < 120000)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal(100, runs.PercentDone);
+            runs.Cleanup();
+
+            Assert.Equal(fields.Select(f => f.ID).OrderBy(id => id), runs.Results.Select(r => r.Input.FieldID).OrderBy(id => id));
+            Assert.All(runs.Results, r => Assert.True(r.RunStatus == (int)RunStatusType.Success && r.AveSoilLoss > 0));
+        }
+    }
+}
