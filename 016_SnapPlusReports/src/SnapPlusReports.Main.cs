@@ -113,7 +113,7 @@ namespace SnapPlus.Reports
 
         private List<DejaDAL.Fields> reportFields;
         private List<RunLogEntry> inputProblems;
-        private List<MissingInputs> missingInputProblems;
+        private List<ReportDAL.MissingInputs> missingInputProblems;
         private List<ReportDAL.NutrientAppsField> m_NutrientAppsFieldList = new List<ReportDAL.NutrientAppsField>();
         private List<ReportDAL.SortedByCrop> quantityByCropList = new List<ReportDAL.SortedByCrop>();
         private List<ReportDAL.CroppingSummary> m_CropTabSummary;
@@ -202,11 +202,14 @@ namespace SnapPlus.Reports
         }
 
         /// <summary>
-        /// The legends of only the fields in the summary rows.
+        /// The legends of only the abbreviations in the summary rows.
         /// </summary>
         private void setTillageAndCropAbbrLists(out List<ReportDAL.LookUpDataField> tillageAbbrvList, out List<ReportDAL.LookUpCropDataField> cropAbbrvList, List<ReportDAL.AnnualSoilLoss> rows)
         {
-            setTillageAndCropAbbrLists(out tillageAbbrvList, out cropAbbrvList, rows.Select(r => r.ID));
+            tillageAbbrvList = rows.Where(r => !string.IsNullOrWhiteSpace(r.tillageAbbrev)).GroupBy(r => r.tillageAbbrev).OrderBy(g => g.Key)
+                .Select(g => new ReportDAL.LookUpDataField { code = g.Key, name = g.First().tillage }).ToList();
+            cropAbbrvList = rows.Where(r => !string.IsNullOrWhiteSpace(r.cropAbbrev)).GroupBy(r => r.cropAbbrev).OrderBy(g => g.Key)
+                .Select(g => new ReportDAL.LookUpCropDataField { code = g.Key, name = g.First().cropName }).ToList();
         }
 
         private void setTillageAndCropAbbrLists(out List<ReportDAL.LookUpDataField> tillageAbbrvList, out List<ReportDAL.LookUpCropDataField> cropAbbrvList, IEnumerable<Guid> fieldIDs)
@@ -221,9 +224,9 @@ namespace SnapPlus.Reports
             }
 
             tillageAbbrvList = RemoveDuplicateWords(tillages).Split(' ').Where(a => a.Length > 0).OrderBy(a => a)
-                .Select(a => new ReportDAL.LookUpDataField { Abbr = a, Name = GetLookup.Data.getCropData_TillageName(a) }).ToList();
+                .Select(a => new ReportDAL.LookUpDataField { code = a, name = GetLookup.Data.getCropData_TillageName(a) }).ToList();
             cropAbbrvList = CropAbbrvRemoveDuplicateWords(crops.TrimStart('-')).Split(' ').Where(a => a.Length > 0).OrderBy(a => a)
-                .Select(a => new ReportDAL.LookUpCropDataField { Abbr = a, Name = GetLookup.Data.getCropNameFromAbbrev(a) }).ToList();
+                .Select(a => new ReportDAL.LookUpCropDataField { code = a, name = GetLookup.Data.getCropNameFromAbbrev(a) }).ToList();
         }
 
         /// <summary>
@@ -233,7 +236,7 @@ namespace SnapPlus.Reports
         {
             tillageAbbrvList = m_NutrientAppsFieldList.Where(a => !string.IsNullOrWhiteSpace(a.Tillage))
                 .GroupBy(a => a.Tillage).OrderBy(g => g.Key)
-                .Select(g => new ReportDAL.LookUpDataField { Abbr = g.Key, Name = g.First().TillageName }).ToList();
+                .Select(g => new ReportDAL.LookUpDataField { code = g.Key, name = g.First().TillageName }).ToList();
         }
 
         /// <summary>
@@ -241,8 +244,8 @@ namespace SnapPlus.Reports
         /// </summary>
         private List<ReportDAL.LookUpCropDataField> setCropListForCNM1(List<ReportDAL.CafoAnnualSpreading> theData)
         {
-            return theData.Where(d => !string.IsNullOrWhiteSpace(d.CropName)).Select(d => d.CropName).Distinct().OrderBy(c => c)
-                .Select(c => new ReportDAL.LookUpCropDataField { Abbr = GetLookup.Data.getCropAbbrev(c), Name = c }).ToList();
+            return theData.Where(d => !string.IsNullOrWhiteSpace(d.cropName)).GroupBy(d => d.cropName).OrderBy(g => g.Key)
+                .Select(g => new ReportDAL.LookUpCropDataField { code = g.First().cropAbbrev, name = g.Key }).ToList();
         }
 
         /// <summary>

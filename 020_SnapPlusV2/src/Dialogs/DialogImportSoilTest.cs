@@ -16,7 +16,6 @@ using System.IO;
 using System.Drawing;
 using SnapPlus.UI.CustomColumn;
 using DataAccess = SnapPlus.DataAccess;
-using DejaDAL = SnapPlus.DejaDAL;
 using GetData = SnapPlus.GetData;
 using GetLookup = SnapPlus.GetLookup;
 using UpdateData = SnapPlus.UpdateData;
@@ -26,6 +25,7 @@ using Parsers = SnapPlus.Utility.Parsers;
 
 namespace SnapPlusV2.Dialogs
 {
+    using DejaDAL = SnapPlus.DejaDAL;
     public partial class DialogImportSoilTest : Form
     {
         public SoilTestImportStatusBarTextCallbackType callbackSoilTestImport = null;

@@ -7,7 +7,6 @@ using SnapPlus;
 using SnapPlus.Abstract;
 using SnapPlusV2.Dialogs;
 using SnapPlusV2.Events;
-using DejaDAL = SnapPlus.DejaDAL;
 using LookupDAL = SnapPlus.LookupDAL;
 using Logging = SnapPlus.Logging;
 using Models = SnapPlus.Models;
@@ -17,6 +16,7 @@ using DataClasses = SnapPlus.DataClasses;
 
 namespace SnapPlusV2.Tabs
 {
+    using DejaDAL = SnapPlus.DejaDAL;
     // This is a data only used class
     public class FieldsTab : AbstractSnapPlus 
     {

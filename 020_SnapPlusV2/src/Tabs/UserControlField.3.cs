@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DataAccess = SnapPlus.DataAccess;
-using DatabaseMaint = SnapPlus.DataClasses.DatabaseMaint;
-using DejaDAL = SnapPlus.DejaDAL;
 using GetData = SnapPlus.GetData;
 using GetLookup = SnapPlus.GetLookup;
 using Syslog = SnapPlus.Logging.Syslog;
@@ -16,6 +14,8 @@ using UpdateData = SnapPlus.UpdateData;
 using Utility = SnapPlus.Utility;
 namespace SnapPlusV2.Tabs
 {
+    using DatabaseMaint = SnapPlus.DataClasses.DatabaseMaint;
+    using DejaDAL = SnapPlus.DejaDAL;
     public partial class UserControlField : UserControl
     {
         /// <summary>

@@ -5,12 +5,12 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using localSyslog = SnapPlus.Logging.Syslog.Log;
+using localSyslog = SnapPlus.Logging.Syslog;
 using localHelpTopics = SnapPlus.Utility.HelpTopics;
-using locallists = SnapPlus.Utility.Lists.Data;
-using localGetData = SnapPlus.GetData.Data;
-using localGetLookup = SnapPlus.GetLookup.Data;
-using localSave = SnapPlus.DataAccess.Data;
+using locallists = SnapPlus.Utility.Lists;
+using localGetData = SnapPlus.GetData;
+using localGetLookup = SnapPlus.GetLookup;
+using localSave = SnapPlus.DataAccess;
 using localGridControl = SnapPlus.Utility.GridControl;
 using localControlsUtility = SnapPlus.Utility.Controls;
 using localReferences = SnapPlus.Utility.References;
@@ -73,8 +73,8 @@ namespace SnapPlusV2.Tabs
 			// Defaults are looked up with the previous county before PreviousFieldCounty is
 			// overwritten, so the slope comparison below tests against the default of the soil the
 			// field had, not the new county's.
-			double deflt_slope = localGetLookup.getR2SoilSlope(st, oldCounty, su, sn);
-			double dfltSlopeLen = localGetLookup.getR2SoilSlopeLength(st, oldCounty, su, sn);
+			double deflt_slope = localGetLookup.Data.getR2SoilSlope(st, oldCounty, su, sn);
+			double dfltSlopeLen = localGetLookup.Data.getR2SoilSlopeLength(st, oldCounty, su, sn);
 			FieldsTab.Data.PreviousFieldCounty = value;
 			DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell();
 
@@ -123,7 +123,7 @@ namespace SnapPlusV2.Tabs
 			bool result = false;
 			if (rr < 0 || rr >= control.RowCount)
 				return result;
-			if (locallists.DistanceToPerennialWater.ContainsKey(value)) {
+			if (locallists.Data.DistanceToPerennialWater.ContainsKey(value)) {
 				FieldsTab.Data.SetFieldSWQMA(value);
 				FieldsTab.Data.UpdateFieldRestrictions(rr);
 				result = true;
@@ -160,9 +160,9 @@ namespace SnapPlusV2.Tabs
 				if (cc == FieldSoilSymbol.Index) {
 					series = FieldsTab.Data.GridDataSource[rr].SoilSeries;
 					// use highest ErosionSensitivity. We could find the top most series for the symbol
-					List<SnapPlus.LookupDAL.SoilsData_R2Soils> seriesList = localGetLookup.getR2Soils(state, county, symbol).OrderByDescending(o => o.ErosionSensitivity).ToList();
+					List<SnapPlus.LookupDAL.SoilsData_R2Soils> seriesList = localGetLookup.Data.getR2Soils(state, county, symbol).OrderByDescending(o => o.ErosionSensitivity).ToList();
 					if (seriesList.Count == 0) {
-						localSyslog.WriteEntry(String.Format("{0}, {1}", county, symbol), "No Soil Names found", localSyslog.Warning);
+						localSyslog.Log.WriteEntry(String.Format("{0}, {1}", county, symbol), "No Soil Names found", localSyslog.Warning);
 					}
 					else if (seriesList.Find(f => f.SeriesName.Equals(series)) == null) {
 						series = seriesList[0].SeriesName;
@@ -170,16 +170,16 @@ namespace SnapPlusV2.Tabs
 					}
 				} else
 					symbol = FieldsTab.Data.GridDataSource[rr].SoilSymbol;
-				double deflt_slope = localGetLookup.getR2SoilSlope(state, county, symbol, series);
-				double dfltSlopeLen = localGetLookup.getR2SoilSlopeLength(state, county, symbol, series);
+				double deflt_slope = localGetLookup.Data.getR2SoilSlope(state, county, symbol, series);
+				double dfltSlopeLen = localGetLookup.Data.getR2SoilSlopeLength(state, county, symbol, series);
 				if (cc == FieldSoilSeries.Index) {
 					// The default flags are recomputed only when the series actually changed,
 					// comparing the current slope with the default of the previous series; slopes
 					// at or under 0.1 or lengths under 1 count as defaults.
 					if (!series.Equals(FieldsTab.Data.PreviousFieldSoilSeries)) {
-						double OldDefalt_slope = localGetLookup.getR2SoilSlope(state, county, symbol, FieldsTab.Data.PreviousFieldSoilSeries);
+						double OldDefalt_slope = localGetLookup.Data.getR2SoilSlope(state, county, symbol, FieldsTab.Data.PreviousFieldSoilSeries);
 						FieldsTab.Data.GridDataSource[rr].IsDefaultSlope = FieldsTab.Data.GridDataSource[rr].Slope.Equals(OldDefalt_slope);
-						double OldDfltSlopeLen = localGetLookup.getR2SoilSlopeLength(state, county, symbol, FieldsTab.Data.PreviousFieldSoilSeries);
+						double OldDfltSlopeLen = localGetLookup.Data.getR2SoilSlopeLength(state, county, symbol, FieldsTab.Data.PreviousFieldSoilSeries);
 						FieldsTab.Data.GridDataSource[rr].IsDefaultSlopeLength = FieldsTab.Data.GridDataSource[rr].SlopeLength.Equals(OldDfltSlopeLen);
 						if (FieldsTab.Data.GridDataSource[rr].Slope <= 0.1)
 							FieldsTab.Data.GridDataSource[rr].IsDefaultSlope = true;
@@ -205,7 +205,7 @@ namespace SnapPlusV2.Tabs
 					symbol = FieldsTab.Data.GridDataSource[rr].SoilSymbolAg;
 			}
 			// restrictions need to be evaluated whenever the repeating soil event fires
-			List<string> rs = localGetLookup.fillR2SoilNameList(state, county, symbol);
+			List<string> rs = localGetLookup.Data.fillR2SoilNameList(state, county, symbol);
 			// A symbol change redraws its paired series column; a series change redraws its own
 			// column.
 			int idx = cc;
@@ -235,9 +235,9 @@ namespace SnapPlusV2.Tabs
 						control.Rows[rr].Cells[FieldSoilSeriesAg.Index].ReadOnly = true;
 						FieldsTab.Data.GridDataSource[rr].SoilSeriesAg = series;
 						string str = string.Format("Field: {0} missing SoilSeriesAg set to '{1}'", FieldsTab.Data.GridDataSource[rr].Name, series);
-						localSyslog.WriteEntry(str, className + "UpdateFieldSoilSeries()", localSyslog.Info);
+						localSyslog.Log.WriteEntry(str, className + "UpdateFieldSoilSeries()", localSyslog.Info);
 					} catch (Exception ex) {
-						localSyslog.WriteEntry(ex.Message, className + "UpdateFieldSoilSeries()", localSyslog.Error);
+						localSyslog.Log.WriteEntry(ex.Message, className + "UpdateFieldSoilSeries()", localSyslog.Error);
 					}
 				}
 				result = true;
@@ -284,7 +284,7 @@ namespace SnapPlusV2.Tabs
 				if (string.IsNullOrWhiteSpace(FieldsTab.Data.GridDataSource[rr].SoilSeriesAg) && FieldsTab.Data.GridDataSource[rr].SoilSymbol.Equals(FieldsTab.Data.GridDataSource[rr].SoilSymbolAg)) {
 					FieldsTab.Data.GridDataSource[rr].SoilSeriesAg = series;
 					string str2 = string.Format("Field: {0} missing SoilSeriesAg set to '{1}'", FieldsTab.Data.GridDataSource[rr].Name, series);
-					localSyslog.WriteEntry(str2, className + "UpdateFieldSoilSeries()", localSyslog.Info);
+					localSyslog.Log.WriteEntry(str2, className + "UpdateFieldSoilSeries()", localSyslog.Info);
 				}
 			} else if (cc == FieldSoilSeriesAg.Index)
 				FieldsTab.Data.GridDataSource[rr].SoilSeriesAg = series;
@@ -298,7 +298,7 @@ namespace SnapPlusV2.Tabs
 			}
 			// Every handled soil change is saved immediately, before the dirty-cell flag is
 			// released.
-			localSave.Save(false);
+			localSave.Data.Save(false);
 			control.Refresh();
 			// set the dirty cell state back to nothing changed
 			FieldsTab.Data.DisableDirtyCell = false;
@@ -328,7 +328,7 @@ namespace SnapPlusV2.Tabs
 				// add the editing control then attache the handlers.
 				localGridControl.SetComboBoxColumns(ref dataGridViewFields);
 			} catch (Exception ex) {
-				localSyslog.WriteEntry(ex.Message, className.Trim() + "_Load()", localSyslog.Error);
+				localSyslog.Log.WriteEntry(ex.Message, className.Trim() + "_Load()", localSyslog.Error);
             }
 			// The sort setting is reset on load to name ascending, so the first VisibleChanged
 			// pass restores that order.
@@ -369,7 +369,7 @@ namespace SnapPlusV2.Tabs
 			try {
 				localHelpTopics.SnapPlusHelp(this, page);
 			} catch (Exception ex) {
-				localSyslog.WriteEntry(ex.Message, "Help:Topic-" + page, localSyslog.Error);
+				localSyslog.Log.WriteEntry(ex.Message, "Help:Topic-" + page, localSyslog.Error);
 			}
 		}
 		
@@ -399,12 +399,12 @@ namespace SnapPlusV2.Tabs
 					FieldIsApproved.Visible = thisFarm != null && thisFarm.IsCafo;
 					
 					
-					Guid farm_id = localGetData.getFarmID();
+					Guid farm_id = localGetData.Data.getFarmID();
 					// The GDD override checkbox is reloaded only when the farm changes; its
 					// handler is detached meanwhile so setting Checked does not run the change
 					// logic.
 					if (lastFarmID != farm_id) {
-						SnapPlus.DejaDAL.GDDOverride o = localGetData.getGDDOverride(farm_id);
+						SnapPlus.DejaDAL.GDDOverride o = localGetData.Data.getGDDOverride(farm_id);
 						checkBoxGDDOverride.CheckedChanged -= checkBoxGDDOverride_CheckedChanged;
 						// A stored Override below zero is shown as checked; no stored override
 						// shows unchecked.
@@ -447,7 +447,7 @@ namespace SnapPlusV2.Tabs
 									dataGridViewFields.CurrentCell = dataGridViewFields.Rows[rowIdx].Cells[0];
 							}
 						} catch (Exception ex) {
-							localSyslog.WriteEntry(ex.Message, "UserControlFarm UserControlField_VisibleChanged()", localSyslog.Warning);
+							localSyslog.Log.WriteEntry(ex.Message, "UserControlFarm UserControlField_VisibleChanged()", localSyslog.Warning);
 							// Any failure restoring the sort falls back to name ascending so the
 							// next pass does not retry a bad setting.
 							SnapPlusV2.Properties.Settings.Default.FieldSortColumn = FieldNameAlphaNumeric.Name + "," + System.Windows.Forms.SortOrder.Ascending.ToString();
@@ -485,7 +485,7 @@ namespace SnapPlusV2.Tabs
 					if (fileName.Length > 0)
 						localReferences.Open(fileName);
 				} catch (Exception exc) {
-					localSyslog.WriteEntry(exc.Message, localSyslog.Error);
+					localSyslog.Log.WriteEntry(exc.Message, localSyslog.Error);
 				}
 			}
 		}

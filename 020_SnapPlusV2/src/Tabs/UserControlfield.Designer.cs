@@ -5,13 +5,13 @@ using System.Windows.Forms;
 using GetData = SnapPlus.GetData;
 using UpdateData = SnapPlus.UpdateData;
 using DataAccess = SnapPlus.DataAccess;
-using DejaDAL = SnapPlus.DejaDAL;
 using Utility = SnapPlus.Utility;
 using GetLookup = SnapPlus.GetLookup;
 using Logging = SnapPlus.Logging;
 
 namespace SnapPlusV2.Tabs
 {
+    using DejaDAL = SnapPlus.DejaDAL;
     partial class UserControlField
     {
         private int updateAddAllFieldsGroupFieldsXref()

@@ -163,7 +163,8 @@ namespace SnapPlus.Tests
             string outFile = inFile.Replace("R2input", "R2results");
             string arguments = r2Paths().Replace(Paths.SnapPlusLookupDBFile, Path.Combine(dir, "missing.sqlite"));
 
-            Assert.Equal(-21, runProgram("--inFile=\"" + inFile + "\" --outFile=\"" + outFile + "\"" + arguments));
+            // Main returns -21; an exit status is one byte on Unix (235), so it is read back as signed.
+            Assert.Equal(-21, (sbyte)runProgram("--inFile=\"" + inFile + "\" --outFile=\"" + outFile + "\"" + arguments));
             Assert.False(File.Exists(outFile));
         }
 
