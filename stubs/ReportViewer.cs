@@ -112,11 +112,12 @@ namespace Microsoft.Reporting.WinForms
             return DataSources.Select(d => d.Name).ToArray();
         }
 
-        /// <summary>Each data set as a table: its name, the column names and the rows as text.</summary>
-        public List<Tuple<string, string[], List<string[]>>> GetTables()
+        /// <summary>Each data set as a table: its name, the column names and the rows as text;
+        /// withHeader puts the header subreport's data sets first.</summary>
+        public List<Tuple<string, string[], List<string[]>>> GetTables(bool withHeader = true)
         {
             var tables = new List<Tuple<string, string[], List<string[]>>>();
-            if (SubreportProcessing != null)
+            if (withHeader && SubreportProcessing != null)
             {
                 var e = new SubreportProcessingEventArgs(HeaderSubreport);
                 SubreportProcessing(this, e);
@@ -208,7 +209,8 @@ namespace Microsoft.Reporting.WinForms
             var sb = new StringBuilder();
             sb.Append("<?xml version=\"1.0\"?>\n<?mso-application progid=\"Excel.Sheet\"?>\n");
             sb.Append("<Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\">\n");
-            var tables = GetTables().Where(t => t.Item3.Count > 0).ToList();
+            // One worksheet per data set with rows, in the order the report's data sets were added.
+            var tables = GetTables(false).Where(t => t.Item3.Count > 0).ToList();
             if (tables.Count == 0)
                 tables.Add(Tuple.Create(DisplayName, new[] { "Report" }, new List<string[]> { new[] { DisplayName } }));
             int n = 1;

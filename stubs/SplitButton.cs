@@ -14,7 +14,7 @@ namespace wyDay.Controls
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            if (SplitMenuStrip != null && (e.Button == MouseButtons.Right || e.X >= Width - SplitWidth))
+            if (SplitMenuStrip != null && ((e.Button == MouseButtons.Left && e.X >= Width - SplitWidth) || (e.Button == MouseButtons.Right && ContextMenuStrip == null)))
             {
                 SplitMenuStrip.Show(this, new Point(0, Height));
                 return;

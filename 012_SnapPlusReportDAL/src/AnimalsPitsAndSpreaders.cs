@@ -1,5 +1,4 @@
 using SnapPlus;
-using SnapPlus.DAL;
 using System.Data.SqlClient;
 using SnapPlus.BasicDAL;
 

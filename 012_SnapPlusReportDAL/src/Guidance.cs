@@ -1,5 +1,4 @@
 using System;
-using SnapPlus.DAL;
 using System.Data.SqlClient;
 
 

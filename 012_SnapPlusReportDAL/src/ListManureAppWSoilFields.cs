@@ -17,5 +17,9 @@ namespace SnapPlus.ReportDAL
         public string isWSoilsAck { get; set; }
         public string hasRSoilsRes { get; set; }
         public string isRSoilsAck { get; set; }
+        public string wRestriction { get; set; }
+        public string rRestriction { get; set; }
+        public string winterRestrictionsInclude { get; set; }
+        public string rockNeedlesIncluded { get; set; }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Dejavu.Attributes;
 using SnapPlus.DejaDAL;
 
 namespace SnapPlus.ReportDAL

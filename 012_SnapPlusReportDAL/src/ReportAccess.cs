@@ -1,4 +1,3 @@
-using SnapPlus.DAL;
 using SnapPlus.DejaDAL;
 using System.Data.SqlClient;
 

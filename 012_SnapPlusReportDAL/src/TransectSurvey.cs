@@ -1,4 +1,3 @@
-using SnapPlus.DAL;
 using System.Data.SqlClient;
 using SnapPlus.BasicDAL;
 

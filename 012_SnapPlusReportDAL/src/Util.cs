@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SnapPlus.DAL;
 using SnapPlus.DejaDAL;
-using SnapPlus.Models.Util;
 using SnapPlus.LookupDAL;
 namespace SnapPlus.ReportDAL
 {
@@ -78,7 +76,7 @@ namespace SnapPlus.ReportDAL
             List<TSSTradeResult> ineligibleResults = new List<TSSTradeResult>();
             foreach (Fields f in fieldsNotEligible)
             {
-                List<Fieldplans> fieldplans = GetData.Data.getFieldPlans(f.farmID, f.ID);
+                FieldPlans fieldplans = GetData.Data.getFieldPlans(f.farmID, f.ID);
                 var cropYears = GetData.Data.getCropYears(f.farmID, f.ID).ToList();
 
                 // Each crop year of an ineligible field gets its own row, so a field with no crop
@@ -196,11 +194,11 @@ namespace SnapPlus.ReportDAL
                                    frest
                                }).Select(o => new
                                {
-                                   o.fm.IsCafo,
-                                   subFarmName = o.fld.subFarmName,
+                                   isCAFO = o.fm.IsCafo,
+                                   subfarm = o.fld.subFarmName,
                                    fieldName = o.fld.Name,
-                                   fieldID = o.fld.ID,
-                                   swqma = o.frest.CafoSWQMA || o.frest.SWQMA ? "Yes" : "No",
+                                   fldID = o.fld.ID,
+                                   isSWQMA = o.frest.CafoSWQMA || o.frest.SWQMA ? "Yes" : "No",
                                    wRestriction = o.frest.CafoNRestriction.Contains("W") ? "Yes" : "No",
                                    rRestriction = o.frest.CafoNRestriction.Contains("R") ? "Yes" : "No",
                                    winterRestrictionsInclude = o.frest.CafoNRestriction.Contains("W") ? (o.frest.CafoWSoils ? "Yes" : "No") : "NA",
@@ -213,7 +211,7 @@ namespace SnapPlus.ReportDAL
         {
             List<WSPWinterSpreadingPlan> wsm = new List<WSPWinterSpreadingPlan>();
             foreach (var item in (from np in DataAccess.Data.NutrientProductionList.FindAll(n => n.CropYear == cropYear)
-                                  orderby np.Specie, np.housingCaption
+                                  orderby np.animalGroup, np.barnName
                                   select np).ToList())
             {
                 // Only animals present in winter with at least one day on the farm get a row.

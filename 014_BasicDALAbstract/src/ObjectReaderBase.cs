@@ -4,7 +4,7 @@ using System.Data;
 
 namespace BasicDAL.Abstract
 {
-    public abstract class ObjectReaderBase<T>
+    public abstract class ObjectReaderBase<T> : IDisposable
     {
         protected abstract IDbConnection GetConnection();
         protected abstract String CommandText { get; }

@@ -7,8 +7,6 @@ using DocumentFormat.OpenXml.Packaging;
 
 
 using Microsoft.Reporting.WinForms;
-using SnapPlus.DAL;
-using SnapPlus.ReportDAL.ReportData;
 
 namespace SnapPlus.Reports
 

@@ -6,9 +6,7 @@ using SnapPlus.Reports;
 using SnapPlus.ReportDAL;
 using SnapPlus.Models;
 using System.Windows.Forms;
-using SnapPlus.Models.Util;
 using DejaDAL = SnapPlus.DejaDAL;
-using SnapPlus.Models.Tillage;
 
 namespace SnapPlus.Reports
 {

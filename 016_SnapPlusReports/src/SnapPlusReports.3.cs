@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Reporting.WinForms;
-using SnapPlus.Models.NutBalModel;
+using static SnapPlus.Models.NutBalModel;
 using SnapPlus.Utility;
 using DocumentFormat.OpenXml;
 

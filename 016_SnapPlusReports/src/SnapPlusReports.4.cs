@@ -3,9 +3,10 @@ using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using Microsoft.Reporting.WinForms;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 using SnapPlus.ReportDAL;
 using SnapPlus.Reports.Properties;
+using Settings = SnapPlus.Reports.Properties.Settings;
 using SnapPlus.Utility;
 using SnapPlusV2.ReusableCode.Liquid_Waste;
 using System;
@@ -35,8 +36,8 @@ namespace SnapPlus.Reports
 
 
             Dictionary<string, string> bookMarkValues = new Dictionary<string, string>();
-            SnapPlus.DejaDAL.Farms theFarm = Data.getCurrentFarm();
-            List<Fields> theFields = Data.getFields(theFarm.ID, true);
+            SnapPlus.DejaDAL.Farms theFarm = GetData.Data.getCurrentFarm();
+            List<Fields> theFields = GetData.Data.getFields(theFarm.ID, true);
             var groupName = this.getSubFarmGroup(isSubFarm, subFarmGroupName);
             // A subfarm group narrows the farm's fields by subFarmName. Any other named group
             // replaces the list with the fields stored in that group. "All" keeps every field.
@@ -46,7 +47,7 @@ namespace SnapPlus.Reports
             }
             else if (groupName != "All")
             {
-                theFields = Data.getFieldsInGroup(theFarm.ID, subFarmGroupName);
+                theFields = GetData.Data.getFieldsInGroup(theFarm.ID, subFarmGroupName);
             }
             // Only annual plans whose fieldID matches a field left after the group filter are
             // kept. An empty field list therefore gives an empty plan list.
@@ -61,7 +62,7 @@ namespace SnapPlus.Reports
             }
             // Bookmark values are gathered from the farm data first, so every value is ready
             // before the new document opens.
-            Data.GetChecklistCompliance(theFarm, theFields, cy, ref bookMarkValues);
+            GetData.Data.GetChecklistCompliance(theFarm, theFields, cy, out bookMarkValues);
 
             using (WordprocessingDocument sourceChecklistTemplate = WordprocessingDocument.Open(templateFilepath, true))
             {
@@ -143,7 +144,7 @@ namespace SnapPlus.Reports
             // Create report parameters
             ReportParameter repFarmName = new ReportParameter("FarmName", fName);
             // Query database
-            List<AnimalUnitsList> theData = ReportDAL.Util.getAnimalUnitsForCropYear(Data.getCurrentFarmID(), sy);
+            List<AnimalUnitsList> theData = ReportDAL.Util.getAnimalUnitsForCropYear(GetData.Data.getCurrentFarmID(), sy);
             ReportDataSource reportDataSource1 = new ReportDataSource();
             reportDataSource1.Name = "DataSet1";
             reportDataSource1.Value = theData;

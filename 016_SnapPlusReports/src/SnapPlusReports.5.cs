@@ -1,8 +1,9 @@
 using Microsoft.Reporting.WinForms;
-using SnapPlus.DAL;
-using SnapPlus.Logging.Syslog;
+using Syslog = SnapPlus.Logging.Syslog;
 using SnapPlus.Models;
 using SnapPlus.Reports.Properties;
+using SnapPlus.Reports.Dialogs;
+using dbVersion = SnapPlus.DejaDAL.dbVersion;
 using SnapPlus.ReportDAL;
 using SnapPlus.UI.ControlLibrary;
 using SnapPlus.Utility;
@@ -535,7 +536,7 @@ namespace SnapPlus.Reports
         }
 
         public void updateModels(SnapPlusModelType modelType, string subFarmGroupName, bool isSubFarmMode) {
-            updateModels(modelType, ModelUpdateType.Ignore, DateTimeUtil.getCropYear(), subFarmGroupName, isSubFarmMode);
+            updateModels(modelType, ModelUpdateType.Invalid, DateTimeUtil.getCropYear(), subFarmGroupName, isSubFarmMode);
         }
 
         private void updateModels(SnapPlusModelType modelType, ModelUpdateType updateType, string subFarmGroupName, bool isSubFarmMode)
@@ -577,7 +578,7 @@ namespace SnapPlus.Reports
             {
                 mutil.RunErosionModel(currentFarm, reportFields);
             }
-            else if (modelType == SnapPlusModelType.PhosphorusIndex)
+            else if (modelType == SnapPlusModelType.PI)
             {
                 // The PI model runs on the farm and does not use the filtered report field list.
                 mutil.RunPIModel(currentFarm);

@@ -132,12 +132,12 @@ namespace SnapPlus.Reports
             else if (reportName == "Compliance Check")
             {
                 reportViewer1.LocalReport.ReportEmbeddedResource = "SnapPlus.Reports.Rdlc.Excel.ComplianceCheckUnformatted.rdlc";
-                SnapPlus.DejaDAL.Farms f = DAL.GetData.Data.getCurrentFarm();
+                SnapPlus.DejaDAL.Farms f = GetData.Data.getCurrentFarm();
                 string calibrationMsg = "";
                 // The calibration message is built only when the farm's RateCalibrationMask is 0.
                 // Otherwise the Calibration parameter is passed an empty string.
                 if (f.RateCalibrationMask.Equals(0))
-                    calibrationMsg = SnapPlus.DAL.GetData.Data.getCalibrationMessage(',');
+                    calibrationMsg = SnapPlus.GetData.Data.getCalibrationMessage(',');
                 ReportParameter p = new ReportParameter("Calibration", calibrationMsg);
                 reportViewer1.LocalReport.SetParameters(p);
                 reportNameForExcelSheets = "Compl ";
@@ -470,7 +470,7 @@ namespace SnapPlus.Reports
                 excelWorkbook = null;
                 excelApp.Quit();
                 excelApp = null;
-                DAL.UpdateData.Data.doGarbageCollection("SnapPlusReports::renameExcelSheets", false);
+                UpdateData.Data.doGarbageCollection("SnapPlusReports::renameExcelSheets", false);
             }
         }
 

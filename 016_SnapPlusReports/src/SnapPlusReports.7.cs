@@ -7,24 +7,14 @@ using System.ComponentModel;
 using Microsoft.Reporting.WinForms;
 using SnapPlus.ReportDAL;
 using SnapPlus.Reports.Dialogs;
-using SnapPlus.Reports.Exceptions;
-using SnapPlus.Reports.Extraction;
 using GetData = SnapPlus.ReportDAL.Util;
 using Paths = SnapPlus.Utility.Paths;
-using DeJaVu.Data.Sqlite;
-using DeJaVu.Data;
 using System.Windows;
-using SnapPlus.Errors;
-using SnapPlus.Utility.Provider;
-using SnapPlus.Utility.Enumerations;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using Syslog = SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using SnapPlus.DAL;
 using SnapPlus.DejaDAL;
 using System.Diagnostics;
-using SnapPlus.ReportModels;
-using SnapPlus.Utility.Data;
 using DateTimeUtil = SnapPlus.Utility.DateTimeUtil;
 using FieldPlans = SnapPlus.DejaDAL.FieldPlans;
 using Fields = SnapPlus.DejaDAL.Fields;
@@ -527,7 +517,7 @@ namespace SnapPlus.Reports
                 // every out-of-range field in a single message.
                 foreach (FieldPlans badFieldPlan in fieldsWithPlanYearAndNoRotation)
                 {
-                    Fields badField = GetData.Data.getFieldByID(badFieldPlan.farmID, badFieldPlan.fieldID);
+                    Fields badField = SnapPlus.GetData.Data.getFieldByID(badFieldPlan.farmID, badFieldPlan.fieldID);
                     if (fieldName == "")
                     {
                         fieldName = badField.Name;

@@ -7,7 +7,7 @@ using Microsoft.Reporting.WinForms;
 using SnapPlus.Models;
 using DocumentFormat.OpenXml.Packaging;
 using System.Diagnostics;
-using SnapPlus.Logging.Syslog;
+using Syslog = SnapPlus.Logging.Syslog;
 using SnapPlus.Reports.Dialogs;
 using SnapPlus.Utility;
 
@@ -38,7 +38,7 @@ namespace SnapPlus.Reports
 
             // This is a default for the run. Every branch that updates models sets modelType again
             // before it calls updateModels.
-            this.modelType = SnapPlusModelType.Ministry;
+            this.modelType = SnapPlusModelType.All;
                      
             // The branches below add sheet names to this list only when a dataset has rows. The
             // list is cleared here so that names from an earlier report are not carried into this
@@ -69,9 +69,9 @@ namespace SnapPlus.Reports
                         this.subFarmGroupName = dlg1.SubFarmGroupName();
                         this.preparerInfo = dlg1.getPreparerInfo();
                                                                         
-                        this.modelType = SnapPlusModelType.Ministry;
+                        this.modelType = SnapPlusModelType.All;
 
-                        this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                        this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                         this.NarrativeAndCrops(this.reportViewer1.LocalReport, startYear, endYear, this.farmName, this.reportMode, this.isSubFarm, this.subFarmGroupName, false);
                         reportLoaded = true;
@@ -125,11 +125,11 @@ namespace SnapPlus.Reports
                     this.subFarmGroupName = dlg1.SubFarmGroupName();
                     this.preparerInfo = dlg1.getPreparerInfo();
                                                             
-                    this.modelType = SnapPlusModelType.WholeFarm;
+                    this.modelType = SnapPlusModelType.All;
 
                     // Models are updated for planYear here, while most other branches pass
                     // this.startYear.
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.planYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.planYear, this.subFarmGroupName, this.isSubFarm);
                     // ComplianceCheck reports whether it loaded. On false the method returns at
                     // once, so restoreReportViewerSettings at the end is skipped for this path.
                     reportLoaded = this.ComplianceCheck(this.reportViewer1.LocalReport, startYear, endYear, this.planYear, this.farmName, this.reportMode, this.isSubFarm, subFarmGroupName, complianceMethod, this.STPorPIMethod, false);
@@ -159,8 +159,8 @@ namespace SnapPlus.Reports
                     // or off.
                     bool show590worksheet = dlg1.checkBox2.Checked;
 
-                    SnapPlus.Models.SnapPlusModelType mt = SnapPlus.Models.SnapPlusModelType.WholeFarm;
-                    this.updateModels(mt, SnapPlus.Models.ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    SnapPlus.Models.SnapPlusModelType mt = SnapPlus.Models.SnapPlusModelType.All;
+                    this.updateModels(mt, SnapPlus.Models.ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     this.FieldDataAnd590Assessment(this.reportViewer1.LocalReport, this.farmName, this.reportMode, this.isSubFarm, this.subFarmGroupName, show590worksheet, false);
                     reportLoaded = true;
@@ -193,9 +193,9 @@ namespace SnapPlus.Reports
                         this.subFarmGroupName = dlg1.SubFarmGroupName();
                         this.preparerInfo = dlg1.getPreparerInfo();
                                                 
-                        this.modelType = SnapPlusModelType.Ministry;
+                        this.modelType = SnapPlusModelType.All;
 
-                        this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                        this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                         this.ManureTracking(this.reportViewer1.LocalReport, cropYear1, cropYear2, planYear, this.farmName, rMode, this.isSubFarm, this.subFarmGroupName, false);
                         reportLoaded = true;
@@ -228,9 +228,9 @@ namespace SnapPlus.Reports
                     this.preparerInfo = dlg1.getPreparerInfo();
                      
 
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
                     this.SpreadingAndNMbyCrop(this.reportViewer1.LocalReport, planYear, this.farmName, this.reportMode, this.isSubFarm, this.subFarmGroupName, false);
                     reportLoaded = true;
                 }
@@ -266,9 +266,9 @@ namespace SnapPlus.Reports
                         this.preparerInfo = dlg1.getPreparerInfo();
                                                 
 
-                        this.modelType = SnapPlusModelType.Ministry;
+                        this.modelType = SnapPlusModelType.All;
 
-                        this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                        this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                         // Only the end year (cropYear2) is passed on as the report year. The start
                         // year is used only in the check above.
@@ -316,9 +316,9 @@ namespace SnapPlus.Reports
                     this.subFarmGroupName = dlg1.SubFarmGroupName();
                     this.preparerInfo = dlg1.getPreparerInfo();
 
-                    this.modelType = SnapPlusModelType.WholeFarm;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
                     this.Guidance(this.reportViewer1.LocalReport, this.startYear, this.farmName, this.reportMode, this.isSubFarm, this.subFarmGroupName, false);
                     reportLoaded = true;
                 }
@@ -353,9 +353,9 @@ namespace SnapPlus.Reports
                     this.isSubFarm = dlg1.IsSubFarmMode();
                     this.subFarmGroupName = dlg1.SubFarmGroupName();
                     
-                    this.modelType = SnapPlusModelType.WholeFarm;
+                    this.modelType = SnapPlusModelType.All;
                     
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     // ChecklistDummy writes the document named by fileName. On false the method
                     // returns before trying to open a file that may not exist.
@@ -422,9 +422,9 @@ namespace SnapPlus.Reports
                     this.subFarmGroupName = dlg1.SubFarmGroupName();
                     this.preparerInfo = dlg1.getPreparerInfo();
                                         
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     this.CAFOannualSpreading(this.reportViewer1.LocalReport, planYear, this.farmName, reportMode, this.isSubFarm, this.subFarmGroupName, false);
                     reportLoaded = true;
@@ -449,9 +449,9 @@ namespace SnapPlus.Reports
                     this.subFarmGroupName = dlg1.SubFarmGroupName();
                     this.preparerInfo = dlg1.getPreparerInfo();
                                         
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     this.CAFOanimalUnits(this.reportViewer1.LocalReport, cYear, this.farmName, false);
                     reportLoaded = true;
@@ -478,9 +478,9 @@ namespace SnapPlus.Reports
                     this.subFarmGroupName = dlg1.SubFarmGroupName();
                     this.preparerInfo = dlg1.getPreparerInfo();
                                         
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     this.DNRdailyLog(this.reportViewer1.LocalReport, cYear, this.farmName, this.reportMode, this.isSubFarm, this.subFarmGroupName, false);
                     reportLoaded = true;
@@ -509,9 +509,9 @@ namespace SnapPlus.Reports
                     this.subFarmGroupName = dlg1.SubFarmGroupName();
                     this.preparerInfo = dlg1.getPreparerInfo();
                                         
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     this.CAFOnutrientMassBalance(this.reportViewer1.LocalReport, cropYear1, cropYear2, planYear, this.farmName, rMode, this.isSubFarm, this.subFarmGroupName, false);
                     reportLoaded = true;
@@ -545,14 +545,14 @@ namespace SnapPlus.Reports
                    
                     // Guid.Empty is passed as the first argument. A null result means the name was
                     // not found for cYear.
-                    SnapPlus.Models.Ministry.DAL.NutrientSource n = SnapPlus.Models.Ministry.GetData.Data.getNutrientSource(Guid.Empty, Manure, cYear);
+                    DejaDAL.NutrientSources n = GetData.Data.getNutrientSource(Guid.Empty, Manure, cYear);
 
                     if(n == null)
                     {
                         Manure = "";
                     }
 
-                    this.modelType = SnapPlusModelType.WholeFarm;
+                    this.modelType = SnapPlusModelType.All;
 
                     // This overload takes no update type and no year, unlike the FieldData calls
                     // in most other branches.
@@ -584,9 +584,9 @@ namespace SnapPlus.Reports
 
                     this.fileName = this.farmName + "." + timestamp + ".LiquidWasteStorage.Report";
                                         
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
                     
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     // The Liquid Waste Storage report writes a file named with the same timestamp
                     // pattern as the Checklist report. Whether it loaded is taken from the return
@@ -618,9 +618,9 @@ namespace SnapPlus.Reports
                         this.subFarmGroupName = dlg1.SubFarmGroupName();
                         this.preparerInfo = dlg1.getPreparerInfo();
                         
-                        this.modelType = SnapPlusModelType.Ministry;
+                        this.modelType = SnapPlusModelType.All;
 
-                        this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                        this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                         this.CropProductionTrends(this.reportViewer1.LocalReport, cropYear1, cropYear2, this.farmName, this.reportMode, this.isSubFarm, this.subFarmGroupName, false);
                         reportLoaded = true;
@@ -655,9 +655,9 @@ namespace SnapPlus.Reports
                     bool preferLatestTest = dlg1.checkBox3.Checked;
                     bool includeSoilTestNeededAssessments = dlg1.checkBoxIncludeSoilTestNeeded.Checked;
                                         
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
                    
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
                     // SoilTestSum returns a mode that is kept in a field for later use.
                     this.soilTstSummaryReportMode = this.SoilTestSum(this.reportViewer1.LocalReport, this.farmName, this.reportMode, this.isSubFarm, this.subFarmGroupName, includeActive, includeInactive, preferLatestTest, includeSoilTestNeededAssessments, false);
                     reportLoaded = true;
@@ -685,9 +685,9 @@ namespace SnapPlus.Reports
                     this.subFarmGroupName = dlg1.SubFarmGroupName();
                     this.preparerInfo = dlg1.getPreparerInfo();
                                         
-                    this.modelType = SnapPlusModelType.WholeFarm;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     this.AnnualPI(this.reportViewer1.LocalReport, this.farmName, this.reportMode, this.isSubFarm, this.subFarmGroupName, false);
                     reportLoaded = true;
@@ -770,7 +770,7 @@ namespace SnapPlus.Reports
                     string subFarm = this.getSubFarmGroup(this.isSubFarm, this.subFarmGroupName);
                     this.preparerInfo = dlg1.getPreparerInfo();
                     
-                    this.modelType = SnapPlusModelType.Cropping;
+                    this.modelType = SnapPlusModelType.NonErosion;
                     this.updateModels(this.modelType, this.subFarmGroupName, this.isSubFarm);
 
 
@@ -826,7 +826,7 @@ namespace SnapPlus.Reports
                     {
                         reportViewer1.Reset();
 
-                        this.modelType = SnapPlusModelType.WholeFarm;
+                        this.modelType = SnapPlusModelType.All;
                         this.reportMode = dlg1.getReportMode();
                         this.isSubFarm = dlg1.IsSubFarmMode();
                         year = dlg1.GetCropYear();
@@ -860,7 +860,7 @@ namespace SnapPlus.Reports
                         reportLoaded = true;
                         // ISO_Date is added to the file name so that repeated exports get distinct
                         // names.
-                        this.fileName = this.farmName + "." + dlg1.SY.Value.ToString() + ".PrecisionRecs" + this.ISO_Date();
+                        this.fileName = this.farmName + "." + dlg1.SY.Value.ToString() + ".PrecisionRecs" + ISO_Date();
                         reportViewer1.LocalReport.DisplayName = this.fileName;
                         // This flag and InitExcel are set together in the Excel-style branches.
                         // They route the output to the Excel export path.
@@ -884,7 +884,7 @@ namespace SnapPlus.Reports
                 {
                     reportViewer1.Reset();
                                         
-                    this.modelType = SnapPlusModelType.WholeFarm;                    
+                    this.modelType = SnapPlusModelType.All;                    
                     // This branch passes the sub-farm fields left over from the previous run,
                     // because this dialog does not set them.
                     this.updateModels(this.modelType, this.subFarmGroupName, this.isSubFarm);
@@ -901,7 +901,7 @@ namespace SnapPlus.Reports
                     this.reportViewer1.LocalReport.ReportEmbeddedResource = "SnapPlus.Reports.Rdlc.Excel.Data Dump.rdlc";
                     this.reportLoaded = true;
 
-                    this.fileName = this.farmName + "." + dlg1.SY.Value.ToString() + ".AnnualCroppingData" + this.ISO_Date();
+                    this.fileName = this.farmName + "." + dlg1.SY.Value.ToString() + ".AnnualCroppingData" + ISO_Date();
                     reportViewer1.LocalReport.DisplayName = this.fileName;
                     this.doNotRevertReportParams = true;
                     this.InitExcel(reportName);
@@ -921,7 +921,7 @@ namespace SnapPlus.Reports
                 {
                     reportViewer1.Reset();
 
-                    this.modelType = SnapPlusModelType.WholeFarm;
+                    this.modelType = SnapPlusModelType.All;
                     this.updateModels(this.modelType, this.subFarmGroupName, this.isSubFarm);
 
                     List<ReportDAL.DataDumpAllSpreadingApplications> DataDumpAllSpreadingApplications = ReportDAL.Util.getAllSourcesDataDump((int)dlg1.SY.Value, (int)dlg1.EY.Value);
@@ -938,7 +938,7 @@ namespace SnapPlus.Reports
 
                     this.reportLoaded = true;
 
-                    this.fileName = this.farmName + "." + dlg1.SY.Value.ToString() + "." + reportName + this.ISO_Date();
+                    this.fileName = this.farmName + "." + dlg1.SY.Value.ToString() + "." + reportName + ISO_Date();
                     reportViewer1.LocalReport.DisplayName = this.fileName;
                     this.doNotRevertReportParams = true;
                     this.InitExcel(reportName);
@@ -966,9 +966,9 @@ namespace SnapPlus.Reports
                     string subFarm = this.getSubFarmGroup(this.isSubFarm, this.subFarmGroupName);
                     this.preparerInfo = dlg1.getPreparerInfo();
                                         
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
                     
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
                                         
                     ReportParameter param7 = new ReportParameter("SubFarm", subFarm);
                     ReportParameter param8 = new ReportParameter("FarmName", this.farmName);
@@ -1010,9 +1010,9 @@ namespace SnapPlus.Reports
                     this.subFarmGroupName = dlg1.SubFarmGroupName();
                     this.preparerInfo = dlg1.getPreparerInfo();
 
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     List<ReportDAL.FMAnnualManureProd> annualManureProductionSum = ReportDAL.Util.getAnnualManureProduction((int)dlg1.SY.Value);
                                         
@@ -1103,9 +1103,9 @@ namespace SnapPlus.Reports
                     string subFarm = this.getSubFarmGroup(this.isSubFarm, subFarmGroupName);
                     this.preparerInfo = dlg1.getPreparerInfo();
 
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     ReportParameter param7 = new ReportParameter("SubFarm", subFarm);
                     ReportParameter param8 = new ReportParameter("FarmName", this.farmName);
@@ -1162,9 +1162,9 @@ namespace SnapPlus.Reports
                         string subFarm = this.getSubFarmGroup(this.isSubFarm, this.subFarmGroupName);
                         this.preparerInfo = dlg1.getPreparerInfo();
 
-                        this.modelType = SnapPlusModelType.Ministry;
+                        this.modelType = SnapPlusModelType.All;
 
-                        this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                        this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                         ReportParameter param7 = new ReportParameter("SubFarm", subFarm);
                         ReportParameter param8 = new ReportParameter("FarmName", this.farmName);
@@ -1233,7 +1233,7 @@ namespace SnapPlus.Reports
                     string subFarm = this.getSubFarmGroup(this.isSubFarm, this.subFarmGroupName);
                     this.preparerInfo = dlg1.getPreparerInfo();
                     
-                    this.modelType = SnapPlusModelType.Compaction;
+                    this.modelType = SnapPlusModelType.Erosion;
 
                     // For the Compaction model, the dialog supplies the model update type itself.
                     this.updateModels(this.modelType, dlg1.UpdateType, this.subFarmGroupName, this.isSubFarm);
@@ -1337,9 +1337,9 @@ namespace SnapPlus.Reports
                     this.isSubFarm = dlg1.IsSubFarmMode();
                     this.subFarmGroupName = dlg1.SubFarmGroupName();
                     
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     List<ReportDAL.SoilTestSummaryLog> m_SoilTestSummaryLog = ReportDAL.Util.getSoilTestSummaryLog(dlg1.checkBox1.Checked, dlg1.checkBox3.Checked, this.reportMode, this.subFarmGroupName);
 
@@ -1369,7 +1369,7 @@ namespace SnapPlus.Reports
                     reportViewer1.LocalReport.DisplayName = this.fileName;
 
                     // This second assignment decides the final display name.
-                    this.fileName = this.farmName + ".SoilSampleLog.Report " + this.ISO_Date();
+                    this.fileName = this.farmName + ".SoilSampleLog.Report " + ISO_Date();
                     reportViewer1.LocalReport.DisplayName = this.fileName;
                     this.InitExcel(reportName);
                 }
@@ -1396,9 +1396,9 @@ namespace SnapPlus.Reports
                     string subFarm = this.getSubFarmGroup(this.isSubFarm, this.subFarmGroupName);
                     this.preparerInfo = dlg1.getPreparerInfo();
 
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     ReportParameter param7 = new ReportParameter("IncludeFieldNotes", dlg1.checkBox2.Checked.ToString());
                     ReportParameter param8 = new ReportParameter("SubFarm", subFarm);
@@ -1650,9 +1650,9 @@ namespace SnapPlus.Reports
                     string subFarm = this.getSubFarmGroup(this.isSubFarm, this.subFarmGroupName);
                     this.preparerInfo = dlg1.getPreparerInfo();
 
-                    this.modelType = SnapPlusModelType.Ministry;
+                    this.modelType = SnapPlusModelType.All;
 
-                    this.updateModels(this.modelType, ModelUpdateType.FieldData, this.startYear, this.subFarmGroupName, this.isSubFarm);
+                    this.updateModels(this.modelType, ModelUpdateType.Invalid, this.startYear, this.subFarmGroupName, this.isSubFarm);
 
                     ReportParameter param7 = new ReportParameter("SubFarm", subFarm);
                     ReportParameter param8 = new ReportParameter("IncludeFieldNotes", dlg1.checkBox2.Checked.ToString());

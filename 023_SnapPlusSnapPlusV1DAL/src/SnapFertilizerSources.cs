@@ -2,7 +2,6 @@ using BasicDAL;
 using BasicDAL.Abstract;
 using System;
 using System.Data.SQLite;
-using SnapPlus.Syslog;
 
 namespace SnapPlus.SnapPlusV1DAL
 {
@@ -267,7 +266,7 @@ namespace SnapPlus.SnapPlusV1DAL
 				this.fertCost.GetHashCode(); ;
 		}
 
-		private class Mapper : BasicDAL.Abstract.MapperBase<SnapFertilizerSources>
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<SnapFertilizerSources>
 		{
 			/// <summary>
 			/// Reads each column by name. If the indexer throws, for example because the column is
@@ -336,7 +335,7 @@ namespace SnapPlus.SnapPlusV1DAL
 		/// </summary>
 		public class Reader : SnapPlusReaderBase<SnapFertilizerSources>
 		{
-			protected override BasicDAL.Abstract.MapperBase<SnapFertilizerSources> GetMapper()
+			protected override global::BasicDAL.Abstract.MapperBase<SnapFertilizerSources> GetMapper()
 			{
 				return new SnapFertilizerSources.Mapper();
 			}

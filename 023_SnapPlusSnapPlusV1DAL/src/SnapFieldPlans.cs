@@ -2,7 +2,6 @@ using BasicDAL;
 using BasicDAL.Abstract;
 using System;
 using System.Data.SQLite;
-using SnapPlus.Syslog;
 
 namespace SnapPlus.SnapPlusV1DAL
 {
@@ -335,7 +334,7 @@ namespace SnapPlus.SnapPlusV1DAL
 				this.fieldplanSedDelLargeAgg.GetHashCode(); ;
 		}
 
-		private class Mapper : BasicDAL.Abstract.MapperBase<SnapFieldPlans>
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<SnapFieldPlans>
 		{
 			/// <summary>
 			/// Any column whose indexer throws, for example because it is missing, takes its type's
@@ -416,7 +415,7 @@ namespace SnapPlus.SnapPlusV1DAL
 		/// </summary>
 		public class Reader : SnapPlusReaderBase<SnapFieldPlans>
 		{
-			protected override BasicDAL.Abstract.MapperBase<SnapFieldPlans> GetMapper()
+			protected override global::BasicDAL.Abstract.MapperBase<SnapFieldPlans> GetMapper()
 			{
 				return new SnapFieldPlans.Mapper();
 			}

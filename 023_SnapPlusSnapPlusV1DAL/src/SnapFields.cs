@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using BasicDAL.Abstract;
-using SnapPlus.Syslog;
 
 namespace SnapPlus.SnapPlusV1DAL
 {

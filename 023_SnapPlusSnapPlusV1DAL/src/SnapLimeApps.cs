@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using SnapPlus.Data;
-using SnapPlus.Syslog;
 using BasicDAL.Abstract;
  
  

@@ -1,10 +1,7 @@
 using System;
 using System.Data;
 using BasicDAL.Abstract;
-using BasicDAL.Exceptions;
-using System.Data.SQLite.Linq;
 
-using SnapPlus.Syslog;
 
 namespace SnapPlus.SnapPlusV1DAL
 {
@@ -188,7 +185,7 @@ namespace SnapPlus.SnapPlusV1DAL
 		#endregion
 
 		#region Mapper
-		private class Mapper : BasicDAL.Abstract.MapperBase<SnapRotationApps>	{
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<SnapRotationApps>	{
 			
 			protected override SnapRotationApps Map(IDataRecord record)	{
 				try {

@@ -1,10 +1,7 @@
 using System;
 using System.Data;
 using BasicDAL.Abstract;
-using BasicDAL.Exceptions;
-using System.Data.SQLite.Linq;
 
-using SnapPlus.Syslog;
 
 namespace SnapPlus.SnapPlusV1DAL
 {
@@ -140,7 +137,7 @@ namespace SnapPlus.SnapPlusV1DAL
 		#endregion
 
 		#region Mapper
-		private class Mapper : BasicDAL.Abstract.MapperBase<SnapRotationData>	{
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<SnapRotationData>	{
 			
 			protected override SnapRotationData Map(IDataRecord record)	{
 				try {

@@ -1,9 +1,6 @@
 using System.Data;
 using BasicDAL.Abstract;
-using BasicDAL.Exceptions;
-using System.Data.SQLite.Linq;
 
-using SnapPlus.Syslog;
 
 namespace SnapPlus.SnapPlusV1DAL
 {
@@ -84,7 +81,7 @@ namespace SnapPlus.SnapPlusV1DAL
 		#endregion
 
 		#region Mapper
-		private class Mapper : BasicDAL.Abstract.MapperBase<SnapRotations>	{
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<SnapRotations>	{
 			
 			protected override SnapRotations Map(IDataRecord record)	{
 				try {

@@ -1,5 +1,4 @@
 using System;
-using SnapPlus.SnapPlusCommon;
 using System.Data.SQLite;
 
 namespace SnapPlus.SnapPlusV1DAL
@@ -1136,7 +1135,7 @@ namespace SnapPlus.SnapPlusV1DAL
 		/// failing the whole row. The only exceptions that can leave Map are the ones thrown by the
 		/// Convert calls.
 		/// </summary>
-		private class Mapper : BasicDAL.Abstract.MapperBase<SnapSeasons>
+		private class Mapper : global::BasicDAL.Abstract.MapperBase<SnapSeasons>
         {
             protected override SnapSeasons Map(System.Data.IDataRecord record)
             {
@@ -2570,7 +2569,7 @@ namespace SnapPlus.SnapPlusV1DAL
             /// a data reader into a SnapSeasons object.
             /// </summary>
             /// <returns></returns>
-            protected override BasicDAL.Abstract.MapperBase<SnapSeasons> GetMapper()
+            protected override global::BasicDAL.Abstract.MapperBase<SnapSeasons> GetMapper()
             {
                 // A new mapper is returned on each call. The mapper holds no state between rows.
                 return new SnapSeasons.Mapper();

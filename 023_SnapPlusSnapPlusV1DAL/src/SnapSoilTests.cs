@@ -348,7 +348,7 @@ namespace SnapPlus.SnapPlusV1DAL
         /// <summary>
         /// Private so that rows are only turned into records through Reader.GetMapper.
         /// </summary>
-        private class Mapper : BasicDAL.Abstract.MapperBase<SnapSoilTests>
+        private class Mapper : global::BasicDAL.Abstract.MapperBase<SnapSoilTests>
         {
             #region Map Methods
             /// <summary>
@@ -621,7 +621,7 @@ namespace SnapPlus.SnapPlusV1DAL
         /// </summary>
         public class Reader : SnapPlusReaderBase<SnapSoilTests>
         {
-            protected override BasicDAL.Abstract.MapperBase<SnapSoilTests> GetMapper()
+            protected override global::BasicDAL.Abstract.MapperBase<SnapSoilTests> GetMapper()
             {
                 return new SnapSoilTests.Mapper();
             }

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using Microsoft.Reporting.WinForms;
 
-using SnapPlus.DAL;
 using SnapPlus.ReportDAL; 
 using SnapPlus.Models;
 using SnapPlus.DejaDAL;

@@ -3,15 +3,15 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using Common_Core_Classes;
-using Dejavu;
-using GeoAPI.Geometries;
+
+using NetTopologySuite.Geometries;
 using NetTopologySuite.IO;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
 using SnapPlusV2.Dialogs;
 
-using GetData = SnapPlus.GetData.Data;
-using Parser = SnapPlus.Utility.Parsers.Data;
+using GetData = SnapPlus.GetData;
+using Parser = SnapPlus.Utility.Parsers;
 using Syslog = SnapPlus.Logging.Syslog;
 
 namespace SnapPlusV2.Tabs
@@ -285,7 +285,7 @@ namespace SnapPlusV2.Tabs
                 sqlText += "DELETE FROM Fields WHERE ID='" + fg.ToString() + "';";
                 // The map row is looked up through GetData, not this connection, so
                 // mapSpreadableAcres is only cleared for fields that lookup still finds.
-                var mapField = GetData.getMapField(fg);
+                var mapField = GetData.Data.getMapField(fg);
                 if (mapField != null)
                     sqlText += "DELETE FROM mapSpreadableAcres WHERE mapID='" + mapField.ID.ToString() + "';";
             }
@@ -358,7 +358,7 @@ namespace SnapPlusV2.Tabs
             var equipmentRestricted = false;
             // The two flags come back by ref and decide whether shared source and name tables may
             // be emptied along with the applications.
-            var rotationSources = GetData.GetRotationSources(ref applicationSourcesRestricted, ref equipmentRestricted);
+            var rotationSources = GetData.Data.GetRotationSources(ref applicationSourcesRestricted, ref equipmentRestricted);
             if (!exportParams.UseNutrientApps)
             {
                 sqlText += "DELETE FROM NutrientApps;";
@@ -399,7 +399,7 @@ namespace SnapPlusV2.Tabs
 
             // One new farm map ID is made and written to every map table, so all of them stay
             // linked to the same farm.
-            var newMapFarmGUID = Parser.GetSnapMapFarmID(Guid.NewGuid(), DateTime.Now);
+            var newMapFarmGUID = Parser.Data.GetSnapMapFarmID(Guid.NewGuid(), DateTime.Now);
             sqlText += "UPDATE mapFarm SET SnapMapFarmID='" + newMapFarmGUID + "';";
             sqlText += "UPDATE mapFeatures SET SnapMapFarmID='" + newMapFarmGUID + "';";
             sqlText += "UPDATE mapFields SET SnapMapFarmID='" + newMapFarmGUID + "';";
@@ -410,9 +410,9 @@ namespace SnapPlusV2.Tabs
 
             // Delete map features
             var wktReaderPolysPolys = new WKTReader();
-            var mapPolygonFeaturesForDeleteCheck = GetData.getMapPolygonFeaturesList();
-            var mapFeaturesForDeleteCheck = GetData.getMapFeaturesList();
-            var mapSoilSamplesForDeleteCheck = GetData.getMapSoilSamplePointsList();
+            var mapPolygonFeaturesForDeleteCheck = GetData.Data.getMapPolygonFeaturesList();
+            var mapFeaturesForDeleteCheck = GetData.Data.getMapFeaturesList();
+            var mapSoilSamplesForDeleteCheck = GetData.Data.getMapSoilSamplePointsList();
             var checkFields = false;
             var polySnapPolysID = "";
             var polySnapFeaturesID = "";
@@ -430,7 +430,7 @@ namespace SnapPlusV2.Tabs
             var notIncludingThese = "";
             foreach (var ef in exportParams.SelectedFields)
             {
-                var mapField = GetData.getMapFieldByName(ef.Name);
+                var mapField = GetData.Data.getMapFieldByName(ef.Name);
                 string mapFieldGeoFeature;
                 if (mapField == null)
                 {
@@ -459,7 +459,7 @@ namespace SnapPlusV2.Tabs
                 {
                     // The field is looked up by name a second time here. Fields with no geometry
                     // skip all three checks, so their nearby features are not kept by this field.
-                    var geometryMapField = wktReaderPolysPolys.Read(GetData.getMapFieldByName(ef.Name).GeoFeature);
+                    var geometryMapField = wktReaderPolysPolys.Read(GetData.Data.getMapFieldByName(ef.Name).GeoFeature);
                     foreach (var mapF in mapFeaturesForDeleteCheck)
                     {
                         var geoProj = new GeoProjection();
@@ -487,7 +487,7 @@ namespace SnapPlusV2.Tabs
                     foreach (var mapPoly in mapPolygonFeaturesForDeleteCheck)
                     {
                         var geoProj = new GeoProjection();
-                        IGeometry geom;
+                        Geometry geom;
                         // The buffer distance depends on FeatureCategory. Categories 10, 11 and 2
                         // use 91.44 and 9 uses 304.8. Other categories are tested as drawn, with
                         // no buffer.

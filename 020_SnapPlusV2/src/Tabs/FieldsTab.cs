@@ -2336,7 +2336,7 @@ namespace SnapPlusV2.Tabs
             Models.PIModelManager piMgr = new Models.PIModelManager();
             FieldsChangedEventArgs fields = new FieldsChangedEventArgs(changedFields);
             Models.RunModels mm = new SnapPlus.Models.RunModels(Utility.SnapPlusSettings.SoilLossOnlyMode);
-            mm.ForceUpdate = Models.ModelUpdateType.ProgramForced;
+            mm.ForceUpdate = Models.ModelUpdateType.Force;
 
             if (fields.Acres > 0)
             {
@@ -2954,7 +2954,7 @@ namespace SnapPlusV2.Tabs
                     theFields.ForEach(f => piMgr.Invalidate(f));
 
                     Models.RunModels mm = new Models.RunModels(Utility.SnapPlusSettings.SoilLossOnlyMode);
-                    mm.ForceUpdate = Models.ModelUpdateType.ProgramForced;
+                    mm.ForceUpdate = Models.ModelUpdateType.Force;
                     FieldsTab_UpdateProgress("Running NutBal model...", 30);
                     mm.RunNutBalModel(FarmsTab.Data.CurrentFarm, theFields);
                     FieldsTab_UpdateProgress("Running LimeRec model...", 40);
@@ -2988,7 +2988,7 @@ namespace SnapPlusV2.Tabs
             {
                 FieldsTab_UpdateProgress("Updating models on changed fields ...", 10);
                 Models.RunModels mm = new Models.RunModels(Utility.SnapPlusSettings.SoilLossOnlyMode);
-                mm.ForceUpdate = Models.ModelUpdateType.ProgramForced;
+                mm.ForceUpdate = Models.ModelUpdateType.Force;
                 SnapPlus.Models.ErosionModelManager eroMgr = new SnapPlus.Models.ErosionModelManager();
                 SnapPlus.Models.PIModelManager piMgr = new SnapPlus.Models.PIModelManager();
                 SnapPlus.Models.NutBalModelManager nbMgr = new SnapPlus.Models.NutBalModelManager();
@@ -3046,7 +3046,7 @@ namespace SnapPlusV2.Tabs
             {
                 FieldsTab_UpdateProgress("Running Compliance model ...", 75);
                 Models.RunModels mm = new Models.RunModels(Utility.SnapPlusSettings.SoilLossOnlyMode);
-                mm.ForceUpdate = Models.ModelUpdateType.ProgramForced;
+                mm.ForceUpdate = Models.ModelUpdateType.Force;
                 mm.RunComplianceModel(FarmsTab.Data.CurrentFarm, ChangedFieldRestrictions);
                 runFields.AddRange(ChangedFieldRestrictions);
             }
@@ -3065,7 +3065,7 @@ namespace SnapPlusV2.Tabs
             {
                 FieldsTab_UpdateProgress("Updating models on changed fields ...", 10);
                 Models.RunModels mm = new Models.RunModels(Utility.SnapPlusSettings.SoilLossOnlyMode);
-                mm.ForceUpdate = Models.ModelUpdateType.ProgramForced;
+                mm.ForceUpdate = Models.ModelUpdateType.Force;
                 SnapPlus.Models.ErosionModelManager eroMgr = new SnapPlus.Models.ErosionModelManager();
                 SnapPlus.Models.PIModelManager piMgr = new SnapPlus.Models.PIModelManager();
                 SnapPlus.Models.NutBalModelManager nbMgr = new SnapPlus.Models.NutBalModelManager();
@@ -3194,7 +3194,7 @@ namespace SnapPlusV2.Tabs
             {
                 Cursor.Current = Cursors.WaitCursor;
                 Models.RunModels mm = new Models.RunModels( Utility.SnapPlusSettings.SoilLossOnlyMode);
-                mm.ForceUpdate = Models.ModelUpdateType.ProgramForced;
+                mm.ForceUpdate = Models.ModelUpdateType.Force;
 
                 try
                 {

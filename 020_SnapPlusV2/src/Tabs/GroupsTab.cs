@@ -5,7 +5,7 @@ using SnapPlus;
 using static SnapPlus.GetData;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
-using DejaCache;
+
 using static SnapPlus.Logging.Syslog;
 
 

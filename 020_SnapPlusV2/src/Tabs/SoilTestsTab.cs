@@ -10,7 +10,7 @@ using SnapPlus.Models;
 using SnapPlus.Utility;
 using SnapPlusV2.Dialogs;
 using SnapPlusV2.Events;
-using SnapPlusReports;
+
 using SnapPlus.DejaDAL;
 
 namespace SnapPlusV2.Tabs
@@ -880,7 +880,7 @@ namespace SnapPlusV2.Tabs
             }
 
             string errors = "";
-            if (!Validity.isValidName(newName, ref errors))
+            if (!Validity.isValidName(newName, out errors))
             {
                 MessageBox.Show("SAMPLE NAME: '" + newName + "'" + errors);
                 return false;
@@ -943,7 +943,7 @@ namespace SnapPlusV2.Tabs
             GridDataSourceSamples.Remove(smp);
             UpdateData.Data.DeleteFromDatabase(smp, true);
             SnapPlus.DataAccess.Data.Delete(sample);
-            SnapPlus.DataAccess.Data.Save(typeof(DejaDAL.SoilTestSamples), false);
+            SnapPlus.DataAccess.Data.Save(typeof(SnapPlus.DejaDAL.SoilTestSamples), false);
             SnapPlus.DataAccess.Data.Save(false);
 
             returnval = true;
@@ -2056,7 +2056,7 @@ namespace SnapPlusV2.Tabs
             RunModels runModels = new RunModels(SnapPlusSettings.SoilLossOnlyMode);
             // ONLYKEY1 limits RunModels to a forced-update mode; how that mode behaves is defined
             // by RunModels, not here.
-            runModels.ForceUpdate = ModelUpdateType.ONLYKEY1;
+            runModels.ForceUpdate = ModelUpdateType.Invalid;
 
             SoilTests theTest = SnapPlus.GetData.Data.getSoilTestByID(farm.ID, field.ID, soilTest.ID);
             List<SoilTestSamples> myList = SnapPlus.GetData.Data.getSoilSamplesList(farm.ID, field.ID, soilTest.ID);

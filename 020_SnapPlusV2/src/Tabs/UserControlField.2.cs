@@ -294,16 +294,16 @@ namespace SnapPlusV2.Tabs
 
             // Ctrl toggles the row and Shift adds it. With any modifier held, the method stops
             // before selecting the field or opening an editor.
-            if (System.Windows.Input.Keyboard.Modifiers == System.Windows.Input.ModifierKeys.Control)
+            if (Control.ModifierKeys == Keys.Control)
             {
                 control.Rows[rr].Selected = !control.Rows[rr].Selected;
             }
-            else if (System.Windows.Input.Keyboard.Modifiers == System.Windows.Input.ModifierKeys.Shift)
+            else if (Control.ModifierKeys == Keys.Shift)
             {
                 control.Rows[rr].Selected = true;
             }
 
-            if (System.Windows.Input.Keyboard.Modifiers != System.Windows.Input.ModifierKeys.None) return;
+            if (Control.ModifierKeys != Keys.None) return;
 
             control.Rows[rr].Selected = true;
             string archivedRow = "";

@@ -793,7 +793,7 @@ namespace SnapPlusV2.Tabs
             m.Dispose();
 
             // Required for Syncing
-            UpdateAcres();
+            updateAcres();
             Refresher();
         }
 

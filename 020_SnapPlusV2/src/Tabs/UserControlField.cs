@@ -162,7 +162,7 @@ namespace SnapPlusV2.Tabs
 					// use highest ErosionSensitivity. We could find the top most series for the symbol
 					List<SnapPlus.LookupDAL.SoilsData_R2Soils> seriesList = localGetLookup.Data.getR2Soils(state, county, symbol).OrderByDescending(o => o.ErosionSensitivity).ToList();
 					if (seriesList.Count == 0) {
-						localSyslog.Log.WriteEntry(String.Format("{0}, {1}", county, symbol), "No Soil Names found", localSyslog.Warning);
+						localSyslog.Log.WriteEntry(String.Format("{0}, {1}", county, symbol), "No Soil Names found", localSyslog.Log.Warning);
 					}
 					else if (seriesList.Find(f => f.SeriesName.Equals(series)) == null) {
 						series = seriesList[0].SeriesName;
@@ -235,9 +235,9 @@ namespace SnapPlusV2.Tabs
 						control.Rows[rr].Cells[FieldSoilSeriesAg.Index].ReadOnly = true;
 						FieldsTab.Data.GridDataSource[rr].SoilSeriesAg = series;
 						string str = string.Format("Field: {0} missing SoilSeriesAg set to '{1}'", FieldsTab.Data.GridDataSource[rr].Name, series);
-						localSyslog.Log.WriteEntry(str, className + "UpdateFieldSoilSeries()", localSyslog.Info);
+						localSyslog.Log.WriteEntry(str, className + "UpdateFieldSoilSeries()", localSyslog.Log.Info);
 					} catch (Exception ex) {
-						localSyslog.Log.WriteEntry(ex.Message, className + "UpdateFieldSoilSeries()", localSyslog.Error);
+						localSyslog.Log.WriteEntry(ex.Message, className + "UpdateFieldSoilSeries()", localSyslog.Log.Error);
 					}
 				}
 				result = true;
@@ -284,7 +284,7 @@ namespace SnapPlusV2.Tabs
 				if (string.IsNullOrWhiteSpace(FieldsTab.Data.GridDataSource[rr].SoilSeriesAg) && FieldsTab.Data.GridDataSource[rr].SoilSymbol.Equals(FieldsTab.Data.GridDataSource[rr].SoilSymbolAg)) {
 					FieldsTab.Data.GridDataSource[rr].SoilSeriesAg = series;
 					string str2 = string.Format("Field: {0} missing SoilSeriesAg set to '{1}'", FieldsTab.Data.GridDataSource[rr].Name, series);
-					localSyslog.Log.WriteEntry(str2, className + "UpdateFieldSoilSeries()", localSyslog.Info);
+					localSyslog.Log.WriteEntry(str2, className + "UpdateFieldSoilSeries()", localSyslog.Log.Info);
 				}
 			} else if (cc == FieldSoilSeriesAg.Index)
 				FieldsTab.Data.GridDataSource[rr].SoilSeriesAg = series;
@@ -328,7 +328,7 @@ namespace SnapPlusV2.Tabs
 				// add the editing control then attache the handlers.
 				localGridControl.SetComboBoxColumns(ref dataGridViewFields);
 			} catch (Exception ex) {
-				localSyslog.Log.WriteEntry(ex.Message, className.Trim() + "_Load()", localSyslog.Error);
+				localSyslog.Log.WriteEntry(ex.Message, className.Trim() + "_Load()", localSyslog.Log.Error);
             }
 			// The sort setting is reset on load to name ascending, so the first VisibleChanged
 			// pass restores that order.
@@ -369,7 +369,7 @@ namespace SnapPlusV2.Tabs
 			try {
 				localHelpTopics.SnapPlusHelp(this, page);
 			} catch (Exception ex) {
-				localSyslog.Log.WriteEntry(ex.Message, "Help:Topic-" + page, localSyslog.Error);
+				localSyslog.Log.WriteEntry(ex.Message, "Help:Topic-" + page, localSyslog.Log.Error);
 			}
 		}
 		
@@ -447,7 +447,7 @@ namespace SnapPlusV2.Tabs
 									dataGridViewFields.CurrentCell = dataGridViewFields.Rows[rowIdx].Cells[0];
 							}
 						} catch (Exception ex) {
-							localSyslog.Log.WriteEntry(ex.Message, "UserControlFarm UserControlField_VisibleChanged()", localSyslog.Warning);
+							localSyslog.Log.WriteEntry(ex.Message, "UserControlFarm UserControlField_VisibleChanged()", localSyslog.Log.Warning);
 							// Any failure restoring the sort falls back to name ascending so the
 							// next pass does not retry a bad setting.
 							SnapPlusV2.Properties.Settings.Default.FieldSortColumn = FieldNameAlphaNumeric.Name + "," + System.Windows.Forms.SortOrder.Ascending.ToString();
@@ -485,7 +485,7 @@ namespace SnapPlusV2.Tabs
 					if (fileName.Length > 0)
 						localReferences.Open(fileName);
 				} catch (Exception exc) {
-					localSyslog.Log.WriteEntry(exc.Message, localSyslog.Error);
+					localSyslog.Log.WriteEntry(exc.Message, localSyslog.Log.Error);
 				}
 			}
 		}

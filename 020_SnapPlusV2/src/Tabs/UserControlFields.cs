@@ -5,14 +5,12 @@ using System.Windows.Forms;
 using static SnapPlus.GetData;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
-using SnapPlus.SnapExceptions;
 using static SnapPlus.UpdateData;
 using static SnapPlus.GetLookup;
 using SnapPlusV2.Dialogs;
 using static SnapPlus.Logging.Syslog;
 using NetTopologySuite.Geometries;
 using SnapPlusV2.MainFrm;
-using SnapPlus.UI_Controls.Linked_Controls;
 
 namespace SnapPlusV2.Tabs
 {
@@ -86,7 +84,7 @@ namespace SnapPlusV2.Tabs
             List<int> row_list;
             // Builds the list of affected rows and the cells to edit, along with the cells whose
             // state is restored afterwards. An empty restore list means there is nothing to do.
-            row_list = SnapPlus.Utility.Controls.SetupMultiEdit(control, columnIndex, ref cells, ref revert_cells);
+            row_list = SnapPlus.Utility.Controls.SetupMultiEdit(control, columnIndex, out cells, out revert_cells);
             if (revert_cells.Count == 0)
                 return (success);
 
@@ -130,7 +128,7 @@ namespace SnapPlusV2.Tabs
             control.CurrentCell = null;
 
             // disable events
-            ReSelectCells(control, row_list, cells);
+            ReSelectCells(control, row_list, cells, false);
 
             List<Fields> sf_list = new List<Fields>();
 

@@ -173,7 +173,7 @@ namespace SnapPlusV2.Tabs
         private void updateModels(List<SnapPlus.DejaDAL.Fields> fields)
         {
             var runModel = new SnapPlus.Models.RunModels();
-            runModel.ForceUpdate = SnapPlus.Models.ModelUpdateType.MUpdateAll;
+            runModel.ForceUpdate = SnapPlus.Models.ModelUpdateType.Force;
             
             Tabs.FieldsTab.Data.FieldsTab_UpdateProgress("Running NutBal model ...", 35);
             runModel.RunNutBalModel(FarmsTab.Data.CurrentFarm, fields);

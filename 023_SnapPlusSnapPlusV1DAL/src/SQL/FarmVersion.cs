@@ -21,13 +21,13 @@ namespace SnapPlus.SnapPlusV1DAL.SQL
     /// </summary>
     public class FarmVersion
     {
-        private BasicDAL.DALLib.DALGeneric.getSql _sqlItem;
+        private getSql _sqlItem;
         
         public FarmVersion()
         {
             // getSql is assigned field by field after default(), so any member not set here stays
             // at its default value.
-            BasicDAL.DALLib.DALGeneric.getSql sqlItem = default(BasicDAL.DALLib.DALGeneric.getSql);
+            getSql sqlItem = default(getSql);
             sqlItem.CommandText = FarmVersion.CommandText;
             sqlItem.Create = FarmVersion.getSqlCreate;
             sqlItem.OrderBy = FarmVersion.getSqlOrderBy;
@@ -42,7 +42,7 @@ namespace SnapPlus.SnapPlusV1DAL.SQL
             this.SqlItem = sqlItem;        
         }
         
-        public BasicDAL.DALLib.DALGeneric.getSql SqlItem
+        public getSql SqlItem
         {
             get { return this._sqlItem; }
             set { this._sqlItem = value; }

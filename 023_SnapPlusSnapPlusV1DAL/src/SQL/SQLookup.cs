@@ -21,34 +21,34 @@ namespace SnapPlus.SnapPlusV1DAL.SQL
         {
             // The indexer overwrites rather than throws, so a type listed twice keeps only its
             // last entry.
-            Lookup[typeof(FarmVersion)] = new FarmVersion().SqlItem;
-            Lookup[typeof(SnapClients)] = new SnapClients().SqlItem;
-            Lookup[typeof(SnapFarms)] = new SnapFarms().SqlItem;
-            Lookup[typeof(SnapFields)] = new SnapFields().SqlItem;
-            Lookup[typeof(SnapRotations)] = new SnapRotations().SqlItem;
-            Lookup[typeof(SnapRotationApps)] = new SnapRotationApps().SqlItem;
-            Lookup[typeof(SnapRotationData)] = new SnapRotationData().SqlItem;
-            Lookup[typeof(SnapAnimalUnits)] = new SnapAnimalUnits().SqlItem;
-            Lookup[typeof(SnapBioSolidSource)] = new SnapBioSolidSource().SqlItem;
-            Lookup[typeof(SnapContacts)] = new SnapContacts().SqlItem;
-            Lookup[typeof(SnapFertilizerSources)] = new SnapFertilizerSources().SqlItem;
-            Lookup[typeof(SnapFertilizerApps)] = new SnapFertilizerApps().SqlItem;
-            Lookup[typeof(SnapFieldPlans)] = new SnapFieldPlans().SqlItem;
-            Lookup[typeof(SnapGrazingData)] = new SnapGrazingData().SqlItem;
-            Lookup[typeof(SnapLimeApps)] = new SnapLimeApps().SqlItem;
-            Lookup[typeof(SnapManureCollected)] = new SnapManureCollected().SqlItem;
-            Lookup[typeof(SnapNutrientStorage)] = new SnapNutrientStorage().SqlItem;
-            Lookup[typeof(SnapNutrientApps)] = new SnapNutrientApps().SqlItem;
-            Lookup[typeof(SnapNutrientProduction)] = new SnapNutrientProduction().SqlItem;
-            Lookup[typeof(SnapNutrientValue)] = new SnapNutrientValue().SqlItem;
-            Lookup[typeof(SnapPlans)] = new SnapPlans().SqlItem;
-            Lookup[typeof(SnapPreparers)] = new SnapPreparers().SqlItem;
-            Lookup[typeof(SnapSeasons)] = new SnapSeasons().SqlItem;
-            Lookup[typeof(SnapSelectedCounties)] = new SnapSelectedCounties().SqlItem;
-            Lookup[typeof(SnapSelectedCrops)] = new SnapSelectedCrops().SqlItem;
-            Lookup[typeof(SnapSlopes)] = new SnapSlopes().SqlItem;
-            Lookup[typeof(SnapSoilTests)] = new SnapSoilTests().SqlItem;
-            Lookup[typeof(SnapSoilSamples)] = new SnapSoilSamples().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.FarmVersion)] = new FarmVersion().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapClients)] = new SnapClients().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapFarms)] = new SnapFarms().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapFields)] = new SnapFields().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapRotations)] = new SnapRotations().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapRotationApps)] = new SnapRotationApps().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapRotationData)] = new SnapRotationData().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapAnimalUnits)] = new SnapAnimalUnits().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapBioSolidSource)] = new SnapBioSolidSource().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapContacts)] = new SnapContacts().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapFertilizerSources)] = new SnapFertilizerSources().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapFertilizerApps)] = new SnapFertilizerApps().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapFieldPlans)] = new SnapFieldPlans().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapGrazingData)] = new SnapGrazingData().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapLimeApps)] = new SnapLimeApps().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapManureCollected)] = new SnapManureCollected().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapNutrientStorage)] = new SnapNutrientStorage().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapNutrientApps)] = new SnapNutrientApps().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapNutrientProduction)] = new SnapNutrientProduction().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapNutrientValue)] = new SnapNutrientValue().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapPlans)] = new SnapPlans().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapPreparers)] = new SnapPreparers().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapSeasons)] = new SnapSeasons().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapSelectedCounties)] = new SnapSelectedCounties().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapSelectedCrops)] = new SnapSelectedCrops().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapSlopes)] = new SnapSlopes().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapSoilTests)] = new SnapSoilTests().SqlItem;
+            Lookup[typeof(SnapPlus.SnapPlusV1DAL.SnapSoilSamples)] = new SnapSoilSamples().SqlItem;
         }
 
         /// <summary>

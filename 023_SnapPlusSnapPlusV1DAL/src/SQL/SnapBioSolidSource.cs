@@ -18,7 +18,7 @@ namespace SnapPlus.SnapPlusV1DAL.SQL
             // statements without knowing the class. The delegate assignments must match the method
             // group signatures in getSql, so renaming or reshaping a builder breaks this
             // initializer at compile time.
-            this.SqlItem = new SnapPlus.SnapPlusV1DAL.getSql
+            this.SqlItem = new getSql
             {
                 CommandText = CommandText,
                 Create = getSqlCreate,

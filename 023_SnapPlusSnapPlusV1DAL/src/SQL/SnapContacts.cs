@@ -15,7 +15,7 @@ namespace SnapPlus.SnapPlusV1DAL.SQL
         {
             // Exposes the static builders through a getSql bundle, in the same arrangement as the
             // other table classes.
-            this.SqlItem = new SnapPlus.SnapPlusV1DAL.getSql
+            this.SqlItem = new getSql
             {
                 CommandText = CommandText,
                 Create = getSqlCreate,

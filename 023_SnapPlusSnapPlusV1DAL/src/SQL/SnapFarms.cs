@@ -21,12 +21,12 @@ namespace SnapPlus.SnapPlusV1DAL.SQL
     /// </summary>
     public class SnapFarms
     {
-        private BasicDAL.DALLib.DALGeneric.getSql _sqlItem;
+        private getSql _sqlItem;
         
         public SnapFarms()
         {
             // Members of getSql not assigned below keep their default values.
-            BasicDAL.DALLib.DALGeneric.getSql sqlItem = default(BasicDAL.DALLib.DALGeneric.getSql);
+            getSql sqlItem = default(getSql);
             sqlItem.CommandText = SnapFarms.CommandText;
             sqlItem.Create = SnapFarms.getSqlCreate;
             sqlItem.OrderBy = SnapFarms.getSqlOrderBy;
@@ -41,7 +41,7 @@ namespace SnapPlus.SnapPlusV1DAL.SQL
             this.SqlItem = sqlItem;        
         }
         
-        public BasicDAL.DALLib.DALGeneric.getSql SqlItem
+        public getSql SqlItem
         {
             get { return this._sqlItem; }
             set { this._sqlItem = value; }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using SnapPlus.SQL;
-using SnapPlus.Syslog;
 
 using SnapPlus.SnapPlusV1DAL;
 

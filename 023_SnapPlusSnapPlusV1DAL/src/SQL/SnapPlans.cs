@@ -2,11 +2,7 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 
-using ZalsaTro.DAL.DBUtils;
-using SQLiteDAL.SQL;
-using SQLite_Utils;
 
-using Syslog;
 
 namespace SnapPlus.SnapPlusV1DAL.SQL
 {

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.SnapPlusV1DAL;
-using SnapPlus.SnapPlusV1DAL.SQL;
+using SQLookup = SnapPlus.SnapPlusV1DAL.SQL.SQLookup;
 
 namespace SnapPlus
 {

@@ -23,16 +23,19 @@ namespace SnapPlus.Tests
         public AgronomicModelTests()
         {
             Directory.CreateDirectory(dir);
+            GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
             string file = Path.Combine(dir, "Models.snapDb");
             Assert.True(UpdateData.Data.CreateFarm(file));
             Assert.True(GetData.Data.InitializeData(file) >= 0);
 
+            dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
             farm = new Farms { ID = Guid.NewGuid(), Name = "Model Farm" };
             Assert.True(UpdateData.Data.AddToList(farm, true));
+            UpdateData.Data.UpdateSnapMapFarm(version.Version);
             field = new Fields
             {
                 ID = Guid.NewGuid(), Name = "North 40", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40,
-                Slope = 3, SlopeLength = 150, SoilSymbol = "PnB", SoilSeries = "PLANO", SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO"
+                Slope = 3, SlopeLength = 150, SlopeToWater = "2-6%", SlopeLengthToWater = "300-1000 ft", SoilSymbol = "PnB", SoilSeries = "PLANO", SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO"
             };
             Assert.True(UpdateData.Data.AddToList(field, Year, true));
             CropYears cropYear = GetData.Data.getCropYear(farm.ID, field.ID, Year);
@@ -111,7 +114,7 @@ namespace SnapPlus.Tests
             double creditsWithout = manager.Model.Result.Params.TotalCreditsP2O5;
 
             NutrientApps app = new NutrientApps { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, sourceID = manure.ID,
-                sourceName = manure.nutrientName, CropYear = Year, Season = "Spring", RateUnits = "gal/acre", Rate = 10000,
+                sourceName = manure.nutrientName, CropYear = Year, Season = "Spring", SeasonCode = 2, RateUnits = "gal/acre", Rate = 10000,
                 AppliedRate = 10000, AppliedAcres = 40, PercentOfField = 100, IsActive = true };
             Assert.True(UpdateData.Data.AddToList(app, true));
             Assert.True(manager.Update(Year));

@@ -8,6 +8,7 @@ using Xunit;
 
 namespace SnapPlus.Tests
 {
+    [Collection("FarmDatabase")]
     public class MainFormTests
     {
         static MainForm NewMainForm()

@@ -5,11 +5,22 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Xml.Linq;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public class Application
+    /// <summary>As in the interop assembly, "new Application()" makes an ApplicationClass.</summary>
+    [ComImport, Guid("000208D5-0000-0000-C000-000000000046"), CoClass(typeof(ApplicationClass))]
+    public interface Application
+    {
+        bool Visible { get; set; }
+        Workbooks Workbooks { get; }
+        Application Application { get; }
+        void Quit();
+    }
+
+    public class ApplicationClass : Application
     {
         private readonly WorkbooksStandIn workbooks = new WorkbooksStandIn();
 

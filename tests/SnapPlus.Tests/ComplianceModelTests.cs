@@ -9,8 +9,9 @@ namespace SnapPlus.Tests
 {
     /// <summary>
     /// The compliance model run through its manager on a farm database the test makes: one corn
-    /// field whose crop need is hand-entered (special N), so the allowable N is the stored
-    /// nutrient-balance need and the excess is the manure N credit above it.
+    /// grain field (yield goal 151-170 bu, which removes 107 lb N/acre in the shipped lookup data)
+    /// with a spring manure application whose N credit comes from the stored nutrient-balance
+    /// result. Manure N beyond the crop's N removal (plus the 9 lb cushion) is an overapplication.
     /// </summary>
     [Collection("FarmDatabase")]
     public class ComplianceModelTests : IDisposable
@@ -29,22 +30,29 @@ namespace SnapPlus.Tests
             try { Directory.Delete(dir, true); } catch { }
         }
 
+        private ComplianceModelManager manager;
+        private Farms farm;
+        private Fields field;
+
         /// <summary>
         /// Makes the farm, a corn field with a soil test, one spring manure application and the
-        /// stored nutrient-balance result (manure N credit and total N need) the model reads.
+        /// stored nutrient-balance result (manure N credit) the model reads.
         /// </summary>
-        private ModelResultsCompliance runCompliance(double manureCreditN, double totalNeedsN)
+        private void makeFarm(double manureCreditN, bool soilTestOnCropYear = true)
         {
+            // The manager loads the lookup data, as the program does at start, before the field's
+            // crop year is added.
+            manager = new ComplianceModelManager();
             string file = Path.Combine(dir, "Compliance Farm.snapDb");
             Assert.True(UpdateData.Data.CreateFarm(file));
             Assert.True(GetData.Data.InitializeData(file) >= 0);
 
             dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
-            var farm = new Farms { ID = Guid.NewGuid(), Name = "Compliance Farm" };
+            farm = new Farms { ID = Guid.NewGuid(), Name = "Compliance Farm" };
             Assert.True(UpdateData.Data.AddToList(farm, true));
             UpdateData.Data.UpdateSnapMapFarm(version.Version);
-            var field = new Fields { ID = Guid.NewGuid(), Name = "East 80", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 80,
-                                     Slope = 3, SlopeLength = 150, SoilSymbol = "PnB", SoilSeries = "PLANO", SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO" };
+            field = new Fields { ID = Guid.NewGuid(), Name = "East 80", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 80,
+                                 Slope = 3, SlopeLength = 150, SoilSymbol = "PnB", SoilSeries = "PLANO", SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO" };
             Assert.True(UpdateData.Data.AddToList(field, Year, true));
 
             var soilTest = new SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023",
@@ -55,10 +63,11 @@ namespace SnapPlus.Tests
             cy.CropName = "Corn grain";
             cy.YieldGoal = "151-170";
             cy.Tillage = "Fall chisel, disked";
-            cy.soilTestID = soilTest.ID;
-            cy.soilTestDate = soilTest.TestDate;
-            cy.SpecialN = 10;
-            cy.SpecialNeedsNote = "Other (explain): sweet corn contract";
+            if (soilTestOnCropYear)
+            {
+                cy.soilTestID = soilTest.ID;
+                cy.soilTestDate = soilTest.TestDate;
+            }
 
             var source = new NutrientSources { ID = Guid.NewGuid(), farmID = farm.ID, nutrientName = "Dairy liquid", nutrientType = "Dairy", CropYear = Year,
                                                IsActive = true, IsSolid = false, N = 25, NIncorp = 25, P2O5 = 3, K2O = 20, DM = 4 };
@@ -70,45 +79,59 @@ namespace SnapPlus.Tests
 
             ModelResultsNM nm = GetData.Data.getModelResultsNM(farm.ID, field.ID, Year);
             nm.PlanManureCreditN = manureCreditN;
-            nm.TotalNeedsN = totalNeedsN;
             nm.InvalidModel = false;
             UpdateData.Data.SaveToDatabase();
+        }
 
-            // As the program runs it: the manager updates the field's crop years, then saves the
-            // results as the compliance rows the reports read.
-            var manager = new ComplianceModelManager();
+        /// <summary>
+        /// As the program runs it: the manager updates the field's crop years, then saves the
+        /// results as the compliance rows the reports read.
+        /// </summary>
+        private SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams> runAndSave()
+        {
             manager.ForceUpdate = ModelUpdateType.Force;
             Assert.True(manager.ModelInit(farm, field));
-            Assert.True(manager.UpdateAll(farm, new List<Fields> { field }));
+            manager.UpdateAll(farm, new List<Fields> { field });
             var run = manager.Results[field.ID][Year];
-            Assert.Equal(RunStatusType.Success, run.RunStatus);
             Assert.True(manager.SaveModelResults(new List<List<SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams>>> { new List<SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams>> { run } }));
-
-            ModelResultsCompliance saved = GetData.Data.getModelResultsCompliance(farm.ID, field.ID, Year);
-            Assert.False(saved.InvalidModel);
-            return saved;
+            return run;
         }
 
         [Fact]
         public void ManureNAboveTheCropNeedIsReportedAsAnOverapplicationOfManure()
         {
-            ModelResultsCompliance result = runCompliance(220, 140);
+            makeFarm(220);
+            Assert.Equal(RunStatusType.Success, runAndSave().RunStatus);
 
-            Assert.Equal(80, result.ExcessN);
+            ModelResultsCompliance result = GetData.Data.getModelResultsCompliance(farm.ID, field.ID, Year);
+            Assert.False(result.InvalidModel);
+            Assert.Equal(113, result.ExcessN);
             Assert.Equal(3, result.ExcessLevelN);
-            Assert.Contains("Overapplication of manure N of 80 lbs N/acre.", result.AppProblems);
-            Assert.Contains("hand-entered adjustment to the N recommendations with the following explanation: Other (explain): sweet corn contract", result.AppProblems);
+            Assert.Contains("Overapplication of manure N of 113 lbs N/acre.", result.AppProblems);
             Assert.True(((NutrientAppType)result.HasRestrictionAppProblems & NutrientAppType.ManureApp) != 0);
         }
 
         [Fact]
         public void ManureNWithinTheCropNeedComplies()
         {
-            ModelResultsCompliance result = runCompliance(120, 140);
+            makeFarm(100);
+            Assert.Equal(RunStatusType.Success, runAndSave().RunStatus);
 
+            ModelResultsCompliance result = GetData.Data.getModelResultsCompliance(farm.ID, field.ID, Year);
+            Assert.False(result.InvalidModel);
             Assert.Equal(0, result.ExcessN);
             Assert.Equal(0, result.ExcessLevelN);
             Assert.DoesNotContain("Overapplication", result.AppProblems);
+        }
+
+        [Fact]
+        public void ACropYearWithoutASoilTestIsReportedAsMissingDataAndNotSaved()
+        {
+            makeFarm(220, soilTestOnCropYear: false);
+            Assert.Equal(RunStatusType.NoData, runAndSave().RunStatus);
+
+            Assert.Contains(manager.Model.LogMessage, m => m.StartsWith("East 80: Bad or missing soil test interp"));
+            Assert.True(GetData.Data.getModelResultsCompliance(farm.ID, field.ID, Year).InvalidModel);
         }
     }
 }
