@@ -29,7 +29,7 @@ namespace SnapPlus.Reports
         {
             // The header data is rebuilt every time a subreport is processed, so each header shows
             // the current location and preparer.
-            List<ContactNamesField> contactNamesFieldData= GetData.createContactNamesFieldData(location);
+            List<ContactNamesField> contactNamesFieldData= ReportDAL.Util.createContactNamesFieldData(location);
             ContactNamesFieldBindingSource.DataSource = contactNamesFieldData;
 
             // Starts as an empty list so DataSet2 is bound to no rows rather than to null when
@@ -37,7 +37,7 @@ namespace SnapPlus.Reports
             List<ContactNamesField> contactNames = new List<ContactNamesField>();
             if (preparerInfo != null)
             {
-                contactNames = GetData.getContactNames(location, preparerInfo);
+                contactNames = ReportDAL.Util.getContactNames(location, preparerInfo);
             }
             PreparedForBindingSource.DataSource = contactNames;
             // These names must match the subreport names in the report definitions exactly. A
@@ -305,7 +305,7 @@ namespace SnapPlus.Reports
 
         private void btnBulkReports_Click(object sender, EventArgs e)
         {
-            var activeFields = GetData.getActiveFields();
+            var activeFields = ReportDAL.Util.getActiveFields();
             // Bulk runs need at least one active field. With none, the dialog is never opened.
             if (activeFields.Count < 1)
             {
@@ -517,7 +517,7 @@ namespace SnapPlus.Reports
                 // every out-of-range field in a single message.
                 foreach (FieldPlans badFieldPlan in fieldsWithPlanYearAndNoRotation)
                 {
-                    Fields badField = SnapPlus.GetData.Data.getFieldByID(badFieldPlan.farmID, badFieldPlan.fieldID);
+                    Fields badField = GetData.Data.getFieldByID(badFieldPlan.farmID, badFieldPlan.fieldID);
                     if (fieldName == "")
                     {
                         fieldName = badField.Name;

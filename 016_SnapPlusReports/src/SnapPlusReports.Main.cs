@@ -117,10 +117,10 @@ namespace SnapPlus.Reports
         private List<ReportDAL.NutrientAppsField> m_NutrientAppsFieldList = new List<ReportDAL.NutrientAppsField>();
         private List<ReportDAL.SortedByCrop> quantityByCropList = new List<ReportDAL.SortedByCrop>();
         private List<ReportDAL.CroppingSummary> m_CropTabSummary;
-        private List<ReportDAL.FieldPlan590> m_FieldList;
+        private List<ReportDAL.ReportData> m_FieldList;
         private List<ReportDAL.ComplianceCheckField> m_ComplianceCheckFieldList = new List<ReportDAL.ComplianceCheckField>();
-        private List<ReportDAL.ComplianceAppRestriction> m_ComplianceCheckAppResList;
-        private List<ReportDAL.ComplianceSoilTestProblems> m_ComplianceSoilTestProblemsList;
+        private List<ReportDAL.ComplianceCheckField> m_ComplianceCheckAppResList;
+        private List<ReportDAL.SoilTestSummaryLog> m_ComplianceSoilTestProblemsList;
         #endregion
 
         /// <summary>

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SnapPlus;
 using SnapPlus.Utility;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.DejaDAL;
 using SnapPlusV2.Events;
 using SnapPlusV2.Tabs.FieldsTab;

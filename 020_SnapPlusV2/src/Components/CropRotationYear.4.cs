@@ -6,7 +6,7 @@ using System.Drawing;
 
 using Zenlelio.ExtendedTextBox;
 
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using SnapPlus.DejaDAL;
 
@@ -16,7 +16,7 @@ using SnapPlusV2.Tabs.FieldsTab;
 using SnapPlus.Models;
 using SnapPlus.UI.ControlLibrary;
 using System.Data.SqlClient;
-using SnapPlus.Models.ErosionModel;
+using static SnapPlus.Models.ErosionModel;
 using SnapPlusV2.Tabs.FarmTab;
 using SnapPlus.Abstract;
 using SnapPlusV2.Tabs.FieldsTab.Dialogs;

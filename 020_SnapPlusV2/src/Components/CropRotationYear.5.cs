@@ -6,9 +6,9 @@ using System.Drawing;
 
 using Syslog = SnapPlus.Logging.Syslog.Log;
 using SnapPlus.Utility;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 using SnapPlus.UsefulStuff;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Abstract;
 
 using SnapPlusV2.Tabs;

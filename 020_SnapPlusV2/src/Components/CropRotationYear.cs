@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using SnapPlus.Utility;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlusV2.Components
 {

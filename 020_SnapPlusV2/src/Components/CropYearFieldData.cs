@@ -11,7 +11,7 @@ using SnapPlus;
 using SnapPlus.DejaDAL;
 using SnapPlus.LookupDAL;
 using SnapPlus.Logging;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlusV2.Events;
 using SnapPlusV2.Tabs.FieldsTab;
 using SnapPlusV2.Dialogs;

@@ -1,6 +1,6 @@
 using SnapPlusV2.Dialogs;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.GetData;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
 using Lists = SnapPlus.Utility.Lists;

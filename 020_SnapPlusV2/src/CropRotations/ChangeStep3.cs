@@ -5,9 +5,9 @@ using System.Windows.Forms;
 
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
-using SnapPlus.GetLookup;
-using SnapPlus.GetData;
-using SnapPlus.Utility.Lists;
+using static SnapPlus.GetLookup;
+using static SnapPlus.GetData;
+using static SnapPlus.Utility.Lists;
 using SnapPlus.UI;
 using SnapPlus.Abstract;
 using SnapPlusV2.Dialogs;

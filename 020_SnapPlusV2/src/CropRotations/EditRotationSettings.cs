@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 
 namespace SnapPlusV2.CropRotations
 {

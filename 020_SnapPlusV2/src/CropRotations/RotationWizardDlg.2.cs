@@ -6,18 +6,18 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Reports;
 using SnapPlus.UI.ControlLibrary;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Parsers;
-using SnapPlus.Utility.Lists;
+using static SnapPlus.Utility.Parsers;
+using static SnapPlus.Utility.Lists;
 using SnapPlusV2.Events;
-using SnapPlus.GetData;
-using SnapPlus.UpdateData;
+using static SnapPlus.GetData;
+using static SnapPlus.UpdateData;
 using SnapPlusV2.Dialogs;
 using SnapPlusV2.Tabs.FieldsTab;
-using SnapPlus.GetLookup;
+using static SnapPlus.GetLookup;
 using SnapPlusV2.Properties;
 
 namespace SnapPlusV2.CropRotations

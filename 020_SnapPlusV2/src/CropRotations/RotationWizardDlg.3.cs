@@ -6,10 +6,10 @@ using System.Windows.Forms;
 
 using SnapPlus.DejaDAL;
 using SnapPlus;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlusV2.Dialogs;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Parsers;
+using static SnapPlus.Utility.Parsers;
 
 #pragma warning disable 1591
 

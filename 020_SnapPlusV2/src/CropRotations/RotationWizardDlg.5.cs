@@ -8,13 +8,13 @@ using SnapPlus;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
-using SnapPlus.GetData;
-using SnapPlus.UpdateData;
-using SnapPlus.DataAccess;
+using static SnapPlus.GetData;
+using static SnapPlus.UpdateData;
+using static SnapPlus.DataAccess;
 using SnapPlusV2.SnapEvents;
 using SnapPlusV2.Events;
 using SnapPlusV2.Tabs;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlusV2.Resources;
 
 

@@ -9,7 +9,7 @@ using SnapPlus.Abstract;
 using SnapPlus.DataClasses.DatabaseMaint;
 using SnapPlus.DejaDAL;
 using SnapPlus.DejaDAL.Filters;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using SnapPlusV2.Events;
 using SnapPlusV2.Tools;

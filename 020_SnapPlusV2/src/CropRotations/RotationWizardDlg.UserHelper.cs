@@ -1,5 +1,5 @@
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 using SnapPlusV2.Dialogs;
 using SnapPlusV2.Events;
 using System;

@@ -5,10 +5,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using SnapPlusV2.Events;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 
 //
 // ***********************************************************

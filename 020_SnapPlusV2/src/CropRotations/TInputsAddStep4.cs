@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SnapPlus.Utility.Lists;
+using static SnapPlus.Utility.Lists;
 
 namespace SnapPlusV2.CropRotations
 {

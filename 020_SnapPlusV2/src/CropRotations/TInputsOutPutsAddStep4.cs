@@ -1,5 +1,5 @@
 using System;
-using SnapPlus.Utility.Lists;
+using static SnapPlus.Utility.Lists;
 
 namespace SnapPlusV2.CropRotations
 {

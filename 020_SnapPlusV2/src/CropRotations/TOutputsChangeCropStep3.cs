@@ -1,5 +1,5 @@
 using SnapPlus.DejaDAL;
-using SnapPlus.Utility.Lists;
+using static SnapPlus.Utility.Lists;
 using System.Collections.Generic;
 
 namespace SnapPlusV2.CropRotations

@@ -1,4 +1,4 @@
-using SnapPlus.Utility.Lists;
+using static SnapPlus.Utility.Lists;
 
 namespace SnapPlusV2.CropRotations
 {

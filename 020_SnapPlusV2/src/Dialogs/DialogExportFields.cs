@@ -91,9 +91,9 @@ namespace SnapPlusV2.Dialogs
             int minYear = 0, maxYear = 0;
             // Year bounds start from the farm's crop years and are widened by every application
             // and soil-test list below, so the year range covers all exportable data.
-            Data.getMinMaxCropYears(FarmID, Guid.Empty, out minYear, out maxYear);
+            SnapPlus.GetData.Data.getMinMaxCropYears(FarmID, Guid.Empty, out minYear, out maxYear);
 
-            List<SnapPlus.DejaDAL.NutrientApps> NutAppList = Data.getNutrientAppsDistinct(Guid.Empty);
+            List<SnapPlus.DejaDAL.NutrientApps> NutAppList = SnapPlus.GetData.Data.getNutrientAppsDistinct(Guid.Empty);
             // The list is sorted by crop year so that index 0 is the earliest and the last index
             // is the latest. nRec is Count-1, so it is -1 for an empty list and the block is
             // skipped.
@@ -109,7 +109,7 @@ namespace SnapPlusV2.Dialogs
             // Unlike the nutrient list, the fertilizer and lime lists are not sorted here. The
             // first and last elements are taken as earliest and latest in the order the data layer
             // returns them.
-            List<FertilizerApps> FertAppList = Data.getFertilizerAppsDistinct(Guid.Empty);
+            List<FertilizerApps> FertAppList = SnapPlus.GetData.Data.getFertilizerAppsDistinct(Guid.Empty);
             nRec = (FertAppList.Count - 1);
             if (nRec >= 0)
             {
@@ -117,7 +117,7 @@ namespace SnapPlusV2.Dialogs
                 maxYear = Math.Max(maxYear, FertAppList[nRec].CropYear);
             }
 
-            List<LimeApps> LimeAppList = Data.getLimeAppsDistinct(Guid.Empty);
+            List<LimeApps> LimeAppList = SnapPlus.GetData.Data.getLimeAppsDistinct(Guid.Empty);
             nRec = (LimeAppList.Count - 1);
             if (nRec >= 0)
             {
@@ -129,7 +129,7 @@ namespace SnapPlusV2.Dialogs
 
             if (exportCode.Equals(3))
             {
-                List<SnapPlus.DejaDAL.SoilTests> soilTests = (from st in Data.getSoilTests(this.FarmID) orderby st.TestDate select st).ToList<SnapPlus.DejaDAL.SoilTests>();
+                List<SnapPlus.DejaDAL.SoilTests> soilTests = (from st in SnapPlus.GetData.Data.getSoilTests(this.FarmID) orderby st.TestDate select st).ToList<SnapPlus.DejaDAL.SoilTests>();
                 int testCount = soilTests.Count;
                 if (testCount.Equals(0))
                 {
@@ -159,7 +159,7 @@ namespace SnapPlusV2.Dialogs
 
             try
             {
-                List<Fields> Flist = Data.getFields(farmID);
+                List<Fields> Flist = SnapPlus.GetData.Data.getFields(farmID);
                 UnSelectedFieldNames.Clear();
                 SelectedFieldNames.Clear();
                 foreach (Fields F in Flist)
@@ -417,13 +417,13 @@ namespace SnapPlusV2.Dialogs
                 rbFertilizers.CheckedChanged += applicationOptions_CheckedChanged;
                 rbLime.CheckedChanged += applicationOptions_CheckedChanged;
 
-                List<string> Drivers = Data.getDailyLogsDistinctDrivers();
+                List<string> Drivers = SnapPlus.GetData.Data.getDailyLogsDistinctDrivers();
                 comboBoxDriver.Items.Clear();
                 foreach (string str in Drivers)
                     comboBoxDriver.Items.Add(str);
 
 
-                List<Fields> FList = Data.getFields(FarmID);
+                List<Fields> FList = SnapPlus.GetData.Data.getFields(FarmID);
                 UnSelectedFieldNames.Clear();
                 SelectedFieldNames.Clear();
                 foreach (Fields F in FList)
@@ -431,7 +431,7 @@ namespace SnapPlusV2.Dialogs
                     UnSelectedFieldNames.Add(F.Name);
                 }
 
-                List<SubFarmNames> GSList = (from item in Data.getSubFarmNames (FarmID) orderby item.Name select item).ToList<SubFarmNames>();
+                List<SubFarmNames> GSList = (from item in SnapPlus.GetData.Data.getSubFarmNames (FarmID) orderby item.Name select item).ToList<SubFarmNames>();
                 UnSelectedSubFarmNames.Clear();
                 SelectedSubFarmNames.Clear();
                 foreach (SubFarmNames Item in GSList)
@@ -531,7 +531,7 @@ namespace SnapPlusV2.Dialogs
             }
             // The Misc. Defaults panel (driver, soil conditions, weather) is shown only for CAFO
             // farms. This runs on every Next click, not only at load.
-            panelDefaultsTop.Visible = Data.isFarmCAFO();
+            panelDefaultsTop.Visible = SnapPlus.GetData.Data.isFarmCAFO();
         }
 
         private void checkYearRange(object sender)
@@ -672,7 +672,7 @@ namespace SnapPlusV2.Dialogs
             // Answering No keeps the dialog open through CancelClose.
             if (sender == buttonExport && ExportCode == 1)
             {
-                int nFlist = Data.getFieldListCount();
+                int nFlist = SnapPlus.GetData.Data.getFieldListCount();
                 if (MySelectedFields.Count == nFlist)
                 {
                     string mess = "You have selected to export all of the fields in this farm.";
@@ -784,19 +784,19 @@ namespace SnapPlusV2.Dialogs
                     // nRecTot is a running sum of all counts, so each type's share is the new
                     // total minus the earlier shares. Example: 10 manure, then 16 total after
                     // fertilizer gives 6, then 19 after lime gives 3. nRecCnt ends at 19.
-                    nRecTot = Data.GetApplicationCount(startYear, endYear, season, 0, ref minYear, ref maxYear);
+                    nRecTot = SnapPlus.GetData.Data.GetApplicationCount(startYear, endYear, season, 0, ref minYear, ref maxYear);
                     nRecNA = nRecTot;
                     nRecCnt += nRecTot;
                 }
                 if (fertApp)
                 {
-                    nRecTot += Data.GetApplicationCount(startYear, endYear, season, 1, ref minYear, ref maxYear);
+                    nRecTot += SnapPlus.GetData.Data.GetApplicationCount(startYear, endYear, season, 1, ref minYear, ref maxYear);
                     nRecFA = nRecTot - nRecNA;
                     nRecCnt += nRecFA;
                 }
                 if (limeApp)
                 {
-                    nRecTot += Data.GetApplicationCount(startYear, endYear, season, 3, ref minYear, ref maxYear);
+                    nRecTot += SnapPlus.GetData.Data.GetApplicationCount(startYear, endYear, season, 3, ref minYear, ref maxYear);
                     nRecLA = nRecTot - nRecNA - nRecFA;
                     nRecCnt += nRecLA;
                 }
@@ -843,7 +843,7 @@ namespace SnapPlusV2.Dialogs
                 if (rbCalendarYears.Checked) dateType = 2;
                 else if (rbRotationYears.Checked) dateType = 3;
 
-                nRec = Data.GetSoilTestCount(startYear, endYear, dateType, ref minYear, ref maxYear);
+                nRec = SnapPlus.GetData.Data.GetSoilTestCount(startYear, endYear, dateType, ref minYear, ref maxYear);
                 l.Text = nRec.ToString();
                 l.Text += " distinct test dates ";
                 if (nRec == 1)

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 
 namespace SnapPlusV2.Dialogs
 {

@@ -127,7 +127,7 @@ namespace SnapPlusV2.Dialogs
       // if the field from the plan, has an empty guid, it must be the results field, and we need a default field structure.
       if (index < 0)
       {
-        Farms farm = Data.getFarmByID(inField.farmID);
+        Farms farm = SnapPlus.GetData.Data.getFarmByID(inField.farmID);
         MyEdit = new TRestrictions(farm,inField,inPlan,fldRestrict);
         // A Guid.Empty ID marks a field with no saved row. VerifyRestrictionCode and the panel
         // visibility test both branch on it.
@@ -152,8 +152,8 @@ namespace SnapPlusV2.Dialogs
       checkBoxCafoRRestriction.Text = checkBoxCafoRRestriction.Text.Replace("than 24 inches", "than\r\n24 inches");
 
       UpdateTheModels = updateModels;
-      Farms farm = Data.getFarmByID(inField.farmID);
-      Fields field = Data.getFieldByID(rest.farmID,rest.fieldID);
+      Farms farm = SnapPlus.GetData.Data.getFarmByID(inField.farmID);
+      Fields field = SnapPlus.GetData.Data.getFieldByID(rest.farmID,rest.fieldID);
 
       try
       {
@@ -200,8 +200,8 @@ namespace SnapPlusV2.Dialogs
         else
           panelSelectField.Visible = false;
 
-        MyEdit.fieldRestrictions.RestrictionMask590 = Data.get590Mask(rest);
-        MyEdit.fieldRestrictions.RestrictionMaskCafo = Data.getCafoMask(rest);
+        MyEdit.fieldRestrictions.RestrictionMask590 = SnapPlus.GetData.Data.get590Mask(rest);
+        MyEdit.fieldRestrictions.RestrictionMaskCafo = SnapPlus.GetData.Data.getCafoMask(rest);
 
         // In feet; it matches the "within 300 ft" wording of the conduits group. Map features
         // farther away are ignored.
@@ -214,7 +214,7 @@ namespace SnapPlusV2.Dialogs
           MyEdit.fieldRestrictions.RestrictionMaskConduitsCafo = 0;
         }
 
-        theMapRestrictions = Data.getMapRestrictions(inField.ID).FindAll(f => f.DistanceToField <= conduitBuffer);
+        theMapRestrictions = SnapPlus.GetData.Data.getMapRestrictions(inField.ID).FindAll(f => f.DistanceToField <= conduitBuffer);
         // With no mapped feature inside the buffer, both conduit masks start empty. Only the
         // user's check boxes can set them afterwards.
         if (theMapRestrictions.Count.Equals(0))
@@ -577,7 +577,7 @@ namespace SnapPlusV2.Dialogs
       bool was590wellcomp = MyEdit.fieldRestrictions.RestrictionMask590.isMaskKeySet(16);
       bool was590WetLands = MyEdit.fieldRestrictions.RestrictionMask590.isMaskKeySet(8);
       bool shallowSilurian = MyEdit.fieldRestrictions.RestrictionMask590.isMaskKeySet(16);
-      Farms farm = Data.getCurrentFarm();
+      Farms farm = SnapPlus.GetData.Data.getCurrentFarm();
       if (!farm.IsCafo)
       {
         MyEdit.fieldRestrictions.RestrictionMask590 = MyEdit.fieldRestrictions.RestrictionMask590.SetMaskKey(4, was590ShallowSilurian, ref dbg);
@@ -592,9 +592,9 @@ namespace SnapPlusV2.Dialogs
         MyEdit.fieldRestrictions.RestrictionMaskCafo = MyEdit.fieldRestrictions.RestrictionMaskCafo.SetMaskKey(256, was590wellcomp, ref dbg);
         // The map is consulted because a mapped feature may be present before it has been saved
         // into the masks.
-        var isSilurian = Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(42));  // these may have been set (from mapRestrictions) but may not have been saved
-        var isNlt20 = Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(41));
-        var silurian = Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(256));
+        var isSilurian = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(42));  // these may have been set (from mapRestrictions) but may not have been saved
+        var isNlt20 = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(41));
+        var silurian = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(256));
 
         // Mapped or masked features give a "mapped" tip. Otherwise the tip names only what the
         // user set, read from keys 16 and 8.
@@ -786,7 +786,7 @@ namespace SnapPlusV2.Dialogs
 
     public bool AreRestrictions()
     {
-      bool result = Data.AreRestrictions( MyEdit.fieldRestrictions);
+      bool result = SnapPlus.GetData.Data.AreRestrictions( MyEdit.fieldRestrictions);
       return result;
     }
 
@@ -809,13 +809,13 @@ namespace SnapPlusV2.Dialogs
       { // get the restrictions as if they didn't exist
         MyEdit.fieldRestrictions.ID = System.Guid.NewGuid();
 
-        MyEdit.fieldRestrictions.NRestriction = Data.getNRestrictedSoilRestrictions(MyEdit.field, MyEdit.fieldRestrictions, true, false, ref symbol);
+        MyEdit.fieldRestrictions.NRestriction = SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.field, MyEdit.fieldRestrictions, true, false, ref symbol);
         MyEdit.fieldRestrictions.NRestrictionSoilSymbol = symbol;
         MyEdit.fieldRestrictions.ID = Guid.Empty; // put the original back since they were not found in updateion
       }
       else
       {
-       MyEdit.fieldRestrictions.NRestriction = Data.getNRestrictedSoilSymbols(MyEdit.field, true, ref symbol );
+       MyEdit.fieldRestrictions.NRestriction = SnapPlus.GetData.Data.getNRestrictedSoilSymbols(MyEdit.field, true, ref symbol );
 
         MyEdit.fieldRestrictions.NRestrictionSoilSymbol = symbol;
       }
@@ -830,12 +830,12 @@ namespace SnapPlusV2.Dialogs
       comboBoxRestrictedSoil.Enabled = true;
       if (!MyEdit.field.ID.Equals(Guid.Empty) && MyEdit.fieldRestrictions.ID.Equals(Guid.Empty))
       { // get the restrictions as if they didn't exist
-        MyEdit.fieldRestrictions.CafoNRestriction = Data.getNRestrictedSoilRestrictions(MyEdit.field, MyEdit.fieldRestrictions, false, false, ref symbol);
+        MyEdit.fieldRestrictions.CafoNRestriction = SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.field, MyEdit.fieldRestrictions, false, false, ref symbol);
         MyEdit.fieldRestrictions.CafoNRestrictionSoilSymbol = symbol;
       }
       else
       {
-        MyEdit.fieldRestrictions.CafoNRestriction = Data.getNRestrictedSoilSymbols(MyEdit.field, false, ref symbol);
+        MyEdit.fieldRestrictions.CafoNRestriction = SnapPlus.GetData.Data.getNRestrictedSoilSymbols(MyEdit.field, false, ref symbol);
         MyEdit.fieldRestrictions.CafoNRestrictionSoilSymbol = symbol;
       }
 
@@ -850,7 +850,7 @@ namespace SnapPlusV2.Dialogs
         FebMarch |= MyEdit.FebMarchLiquidManureProhibition;  // checked when reset check boxes, and just in case
       }
 
-      bool shallowSilurian = Data.isSilurianRestriction(MyEdit.fieldRestrictions);
+      bool shallowSilurian = SnapPlus.GetData.Data.isSilurianRestriction(MyEdit.fieldRestrictions);
       // Well compensation (key 8) survives only while the Feb/March prohibition is on.
       bool wellComp = FebMarch && MyEdit.fieldRestrictions.RestrictionMask590.isMaskKeySet(8);
 
@@ -879,9 +879,9 @@ namespace SnapPlusV2.Dialogs
       if (MyEdit.fieldRestrictions.CafoNRestriction.Equals("None", StringComparison.OrdinalIgnoreCase))
         MyEdit.fieldRestrictions.CafoNRestriction = "";
 
-      MyEdit.fieldRestrictions.RestrictionMask590 = Data.get590Mask(MyEdit.fieldRestrictions);
+      MyEdit.fieldRestrictions.RestrictionMask590 = SnapPlus.GetData.Data.get590Mask(MyEdit.fieldRestrictions);
 
-      MyEdit.fieldRestrictions.RestrictionMaskCafo = Data.getCafoMask(MyEdit.fieldRestrictions);
+      MyEdit.fieldRestrictions.RestrictionMaskCafo = SnapPlus.GetData.Data.getCafoMask(MyEdit.fieldRestrictions);
     }
 
     /// <summary>
@@ -913,7 +913,7 @@ namespace SnapPlusV2.Dialogs
       }
       else
       {
-        var winterWell = Data.getMapRestrictions(fieldID).Find(f => f.RestrictionCode.Equals(4));
+        var winterWell = SnapPlus.GetData.Data.getMapRestrictions(fieldID).Find(f => f.RestrictionCode.Equals(4));
         winterSet = winterSet && winterWell != null;
         // Otherwise the box is locked only while a public or irrigation well box is checked, since
         // those already imply it.
@@ -924,7 +924,7 @@ namespace SnapPlusV2.Dialogs
     // This method is done before any changes are made in the GetResults above - so the restrictinos on the form and this one differ if changes were made ...
     public bool IsDirty()
     {
-      return !Data.AreRestrictionsEqual(MyEdit.fieldRestrictions, SaveRestrictions);
+      return !SnapPlus.GetData.Data.AreRestrictionsEqual(MyEdit.fieldRestrictions, SaveRestrictions);
     }
 
     private void set590RestrictedSoils(ComboBox control)
@@ -939,7 +939,7 @@ namespace SnapPlusV2.Dialogs
       string CodeStrCafo = "";
       // One call yields both codes. The symbol is written again afterwards in case the call
       // changed it.
-      Data.getNRestrictedSoilRestrictions(MyEdit.farm, MyEdit.field, MyEdit.fieldRestrictions, ref CodeStr, ref CodeStrCafo);
+      SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.farm, MyEdit.field, MyEdit.fieldRestrictions, ref CodeStr, ref CodeStrCafo);
       MyEdit.fieldRestrictions.NRestrictionSoilSymbol = symbol;
       textBoxRestrictionCode.Text = CodeStr;
       MyEdit.fieldRestrictions.NRestriction = CodeStr;
@@ -961,7 +961,7 @@ namespace SnapPlusV2.Dialogs
       MyEdit.fieldRestrictions.CafoNRestrictionSoilSymbol = symbol;
       string CodeStr = "";
       string CodeStrCafo = "";
-      Data.getNRestrictedSoilRestrictions(MyEdit.farm, MyEdit.field, MyEdit.fieldRestrictions, ref CodeStr, ref CodeStrCafo);
+      SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.farm, MyEdit.field, MyEdit.fieldRestrictions, ref CodeStr, ref CodeStrCafo);
       MyEdit.fieldRestrictions.CafoNRestrictionSoilSymbol = symbol;
       textBoxRestrictionCodeCafo.Text = CodeStrCafo;
       MyEdit.fieldRestrictions.CafoNRestriction = CodeStrCafo;
@@ -981,7 +981,7 @@ namespace SnapPlusV2.Dialogs
       MyEdit.fieldRestrictions.RestrictionMaskCafo = MyEdit.fieldRestrictions.RestrictionMaskCafo.SetMaskKey(8, false, ref dbg);
 
       // A mapped code 256 forces the box on, and the user sees why.
-      var isNlt20 = Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(256));
+      var isNlt20 = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(256));
       if (isNlt20 != null)
       {
         check = true;
@@ -1000,7 +1000,7 @@ namespace SnapPlusV2.Dialogs
       MyEdit.FebMarchLiquidManureProhibition = check;
       MyEdit.fieldRestrictions.RestrictionMaskCafo = MyEdit.fieldRestrictions.RestrictionMaskCafo.SetMaskKey(256, check, ref dbg);
       // Re-derived last, so any bits getCafoMask computes are restored after the manual edits.
-      MyEdit.fieldRestrictions.RestrictionMaskCafo = Data.getCafoMask(MyEdit.fieldRestrictions);
+      MyEdit.fieldRestrictions.RestrictionMaskCafo = SnapPlus.GetData.Data.getCafoMask(MyEdit.fieldRestrictions);
 
       return (dbg);
     }
@@ -1014,8 +1014,8 @@ namespace SnapPlusV2.Dialogs
         return (dbg);
 
       bool check = control.Checked;
-      var isSilurian = Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(42));  // these may have been set (from mapRestrictions) but may not have been saved
-      var isNlt20 = Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(41));
+      var isSilurian = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(42));  // these may have been set (from mapRestrictions) but may not have been saved
+      var isNlt20 = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(41));
       if (isSilurian != null || isNlt20 != null)
       {
         check = true;
@@ -1064,7 +1064,7 @@ namespace SnapPlusV2.Dialogs
       MyEdit.fieldRestrictions.RestrictionMask590 = MyEdit.fieldRestrictions.RestrictionMask590.SetMaskKey(16, ShallowSilurian, ref dbg);
       MyEdit.fieldRestrictions.RestrictionMask590 = MyEdit.fieldRestrictions.RestrictionMask590.SetMaskKey(8, WellComp, ref dbg);
       // Re-derived last, so bits that get590Mask computes win over the manual writes.
-      MyEdit.fieldRestrictions.RestrictionMask590 = Data.get590Mask(MyEdit.fieldRestrictions);
+      MyEdit.fieldRestrictions.RestrictionMask590 = SnapPlus.GetData.Data.get590Mask(MyEdit.fieldRestrictions);
 
       return (dbg);
     }
@@ -1203,7 +1203,7 @@ namespace SnapPlusV2.Dialogs
       checkBoxWetlands.CheckStateChanged -= checkBoxSWQMA_CheckStateChanged;
       if (chk == checkBoxSWQMA) // SWQMA button can't be clicked by the user anymore because the field has the method to determine, thus it can only be set programically at field load
       {
-        if (Data.isFarmCAFO() && (chk.Checked))
+        if (SnapPlus.GetData.Data.isFarmCAFO() && (chk.Checked))
         {  // if cafo then the swqma flag will be set
           // On a CAFO farm, a checked 590 SWQMA always implies CAFO SWQMA.
           checkBoxCafoSWQMA.Checked = true;
@@ -1463,9 +1463,9 @@ namespace SnapPlusV2.Dialogs
       }
 
       // A farm ID of Guid.Empty looks the field up by name alone.
-      saveField = Data.getFieldByName(Guid.Empty, name); // can't call FieldsTab.Data == this will reset the states
-      saveFieldPlans = Data.getFieldPlans(saveField.farmID,saveField.ID);
-      saveRestrictions = Data.getFieldRestrictions(saveField.farmID, saveField.ID);
+      saveField = SnapPlus.GetData.Data.getFieldByName(Guid.Empty, name); // can't call FieldsTab.Data == this will reset the states
+      saveFieldPlans = SnapPlus.GetData.Data.getFieldPlans(saveField.farmID,saveField.ID);
+      saveRestrictions = SnapPlus.GetData.Data.getFieldRestrictions(saveField.farmID, saveField.ID);
       // A field without saved restrictions cannot be edited here, so the dialog stays on the
       // current field.
       if (saveField.ID.Equals(Guid.Empty) || saveRestrictions.ID.Equals(Guid.Empty))
@@ -1511,7 +1511,7 @@ namespace SnapPlusV2.Dialogs
       if (index >= 0 && index < comboBoxFieldNames.Items.Count)
       { // if changes were made update the previous field restrictions (by the method called in FieldSelection Method)
         UpdateFieldRestrictions();
-        FieldRestrictions rest = Data.getFieldRestrictions(MyEdit.fieldRestrictions.farmID, MyEdit.fieldRestrictions.fieldID);
+        FieldRestrictions rest = SnapPlus.GetData.Data.getFieldRestrictions(MyEdit.fieldRestrictions.farmID, MyEdit.fieldRestrictions.fieldID);
         // this is not the saved value, because if dirty, then the bindings have occurred during this session and will be updated.
         // copy the changes made, since they can be made back and forth on each selection ...Setting bindings to save restrictions to the database will slow UI Responsiveness.
         if (rest != null && !rest.ID.Equals(Guid.Empty))
@@ -1607,7 +1607,7 @@ namespace SnapPlusV2.Dialogs
         MyEdit.fieldRestrictions.RestrictionMaskCafo = MyEdit.fieldRestrictions.RestrictionMaskCafo.SetMaskKey(256, FebMarch, ref dbg);
         MyEdit.fieldRestrictions.RestrictionMaskCafo = MyEdit.fieldRestrictions.RestrictionMaskCafo.SetMaskKey(4, wetlands, ref dbg);
       }
-      FieldRestrictions stored = Data.getFieldRestrictions(MyEdit.farm.ID, MyEdit.field.ID);
+      FieldRestrictions stored = SnapPlus.GetData.Data.getFieldRestrictions(MyEdit.farm.ID, MyEdit.field.ID);
       // Persisted only when the field has a stored restrictions row. A new field keeps its edits
       // in memory only.
       if (!stored.fieldID.Equals(Guid.Empty))

@@ -5,13 +5,13 @@ using System.Windows.Forms;
 
 using SnapPlus.Abstract;
 
-using SnapPlus.DataAccess;
+using static SnapPlus.DataAccess;
 
 using SnapPlus.DejaDAL;
 
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 
-using SnapPlus.GetLookup;
+using static SnapPlus.GetLookup;
 using SnapPlus.Models;
 
 using SnapPlus.UI.ControlLibrary;
@@ -19,11 +19,11 @@ using SnapPlus.UI.ControlLibrary.Collections.Generic;
 using SnapPlus.UI.ControlLibrary.Collections.Generic.Forms;
 using SnapPlus.UI.ControlLibrary.DataGridViewControl;
 
-using SnapPlus.Models.ErosionModel;
+using static SnapPlus.Models.ErosionModel;
 using SnapPlus.Models.ErosionModel.Properties;
 
 using SnapPlus.Utility;
-using SnapPlus.Utility.Parsers;
+using static SnapPlus.Utility.Parsers;
 
 using SnapPlusV2.Tabs.FieldsTab;
 using SnapPlusV2.Events;

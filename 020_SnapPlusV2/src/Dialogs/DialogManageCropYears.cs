@@ -1,4 +1,4 @@
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

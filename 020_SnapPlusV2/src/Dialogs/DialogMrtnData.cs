@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SnapPlus.DataAccess;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.DataAccess;
+using static SnapPlus.GetData;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Models;
 using SnapPlus.Utility;
 using SnapPlusV2.Events;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlusV2.Tabs.FieldsTab;
 using SnapPlusV2.Properties;
 

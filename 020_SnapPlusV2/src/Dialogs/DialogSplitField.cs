@@ -68,7 +68,7 @@ namespace SnapPlusV2.Dialogs
 			checkBoxCopyField.Visible = false;
 			// The copy option is shown only to the user matched by IsUserMe, and is always
 			// unchecked on open.
-			if (Data.IsUserMe("DialogSplitField", "", false))
+			if (SnapPlus.GetData.Data.IsUserMe("DialogSplitField", "", false))
 			{
 				checkBoxCopyField.Visible = true;
 			}
@@ -77,14 +77,14 @@ namespace SnapPlusV2.Dialogs
 			this.ActiveControl = buttonClose;
 
 			// Get the farmID.
-			FarmID = Data.getCurrentFarmID();
+			FarmID = SnapPlus.GetData.Data.getCurrentFarmID();
 
 			// Get current field and make a copy.
 			FieldID = FieldsTab.Data.GetCurrentID();
 			SplitField.ID = Guid.Empty;
 
 			// Get all field names.
-			List<string> fieldNames = Data.fillAllFieldsList(FarmID);
+			List<string> fieldNames = SnapPlus.GetData.Data.fillAllFieldsList(FarmID);
 
 			// The combo box is filled only when a current field exists and the farm has fields;
 			// otherwise the left panel is disabled.
@@ -224,7 +224,7 @@ namespace SnapPlusV2.Dialogs
 			string selectedName = comboBoxName.SelectedItem.ToString();
 
 			// Get the selected Field and check that it is valid.
-			SplitField = Data.getFieldByName(FarmID, selectedName);
+			SplitField = SnapPlus.GetData.Data.getFieldByName(FarmID, selectedName);
 			// An empty ID marks a name that did not resolve to a field; acres show two decimals,
 			// e.g. 12.5 shows as "12.50".
 			if (!SplitField.ID.Equals(Guid.Empty))

@@ -356,9 +356,9 @@ namespace SnapPlusV2.Tabs
             // Delete Applications?
             var applicationSourcesRestricted = false;
             var equipmentRestricted = false;
-            // The two flags come back by ref and decide whether shared source and name tables may
+            // The two flags come back as out values and decide whether shared source and name tables may
             // be emptied along with the applications.
-            var rotationSources = GetData.Data.GetRotationSources(ref applicationSourcesRestricted, ref equipmentRestricted);
+            var rotationSources = GetData.Data.GetRotationSources(out applicationSourcesRestricted, out equipmentRestricted);
             if (!exportParams.UseNutrientApps)
             {
                 sqlText += "DELETE FROM NutrientApps;";

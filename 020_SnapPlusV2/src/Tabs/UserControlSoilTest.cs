@@ -1176,6 +1176,17 @@ namespace SnapPlusV2.Tabs
         }
 
         /// <summary>
+        /// Saves the sample of the row and its test, with the test averages recomputed from its samples.
+        /// </summary>
+        private void SaveSamplesToDatabase(int rr)
+        {
+            if (rr < 0 || rr >= SoilTestsTab.Data.GridDataSourceSamples.Count) return;
+            SoilTestsTab.Data.CalculateAverages();
+            SnapPlus.DataAccess.Data.Save(typeof(SoilTestSamples), false);
+            SnapPlus.DataAccess.Data.Save(typeof(SoilTests), false);
+        }
+
+        /// <summary>
         /// Checks sample values against the allowed ranges. Rejected values are rolled back with
         /// CancelEdit. Accepted values are rounded and written straight into the backing sample.
         /// </summary>

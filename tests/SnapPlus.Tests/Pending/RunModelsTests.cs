@@ -59,13 +59,15 @@ namespace SnapPlus.Tests
             file = Path.Combine(dir, "Run Models Farm.snapDb");
             Assert.True(UpdateData.Data.CreateFarm(file));
             Assert.True(GetData.Data.InitializeData(file) >= 0);
+            dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
             farm = new Farms { Name = "Run Models Farm" };
             Assert.True(UpdateData.Data.AddToList(farm, true));
+            UpdateData.Data.UpdateSnapMapFarm(version.Version);
             List<Fields> fields = new List<Fields>();
             for (int i = 1; i <= fieldCount; i++)
             {
                 var field = new Fields { Name = "Field " + i, farmID = farm.ID, StateAbbr = "WI", County = soil.County, Acres = 20 + i, SoilSymbol = soil.MapSymbol,
-                    SoilSeries = soil.SeriesName, SoilSymbolAg = soil.MapSymbol, SoilSeriesAg = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, IsActive = true };
+                    SoilSeries = soil.SeriesName, SoilSymbolAg = soil.MapSymbol, SoilSeriesAg = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, SlopeToWater = "2-6%", SlopeLengthToWater = "300-1000 ft", IsActive = true };
                 Assert.True(UpdateData.Data.AddToList(field, 2024, true));
                 GetData.Data.getFieldPlans(farm.ID, field.ID).RotationLength = 2;
 
@@ -76,16 +78,23 @@ namespace SnapPlus.Tests
                 CropYears first = GetData.Data.getCropYears(farm.ID, field.ID).Single(c => c.CropYear == 2024);
                 first.CropName = mgts[0].CropName;
                 first.Tillage = GetLookup.Data.getCropData_TillageName(mgts[0].Tillage);
-                first.YieldGoal = "151-170";
+                first.YieldGoal = yieldGoal(2024, first.CropName);
                 first.soilTestID = test.ID;
                 first.soilTestDate = test.TestDate;
                 var second = new CropYears { farmID = farm.ID, fieldID = field.ID, CropYear = 2025, CropName = mgts[1].CropName,
-                    Tillage = GetLookup.Data.getCropData_TillageName(mgts[1].Tillage), YieldGoal = "4-5", soilTestID = test.ID, soilTestDate = test.TestDate };
+                    Tillage = GetLookup.Data.getCropData_TillageName(mgts[1].Tillage), YieldGoal = yieldGoal(2025, mgts[1].CropName), soilTestID = test.ID, soilTestDate = test.TestDate };
                 Assert.True(UpdateData.Data.AddToList(second, true));
                 fields.Add(field);
             }
             UpdateData.Data.SaveToDatabase();
             return fields;
+        }
+
+        /// <summary>A middle yield goal of the crop's lookup list.</summary>
+        private static string yieldGoal(int year, string cropName)
+        {
+            List<string> goals = GetLookup.Data.fillYieldGoalList(year, cropName, out List<string> secondCrop);
+            return goals[goals.Count / 2];
         }
 
         /// <summary>Writes the erosion input of a field as the main program hands it to the program.</summary>

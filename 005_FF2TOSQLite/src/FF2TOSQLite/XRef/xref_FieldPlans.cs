@@ -1,6 +1,5 @@
 using SnapPlus.Abstract;
 using SnapPlus.BasicDAL;
-using SnapPlus.GetLookup;
 using SnapPlus.SnapPlusV1DAL;
 using System;
 using System.Collections.Generic;
@@ -130,9 +129,9 @@ namespace FF2TOSQLite.XRef
                         // Replaces the SoilT copied from the legacy plan above whenever the field
                         // is found; when it is not, the legacy value stays and SoilK and
                         // SoilTexture keep their defaults.
-                        dbObj.SoilT = Data.getR2SoilT(theState, theCounty, theSymbol, theSeries);
-                        dbObj.SoilK = Data.getR2SoilK(theState, theCounty, theSymbol, theSeries);
-                        dbObj.SoilTexture = Data.getR2SoilTexture(theState, theCounty, theSymbol, theSeries);
+                        dbObj.SoilT = SnapPlus.GetLookup.Data.getR2SoilT(theState, theCounty, theSymbol, theSeries);
+                        dbObj.SoilK = SnapPlus.GetLookup.Data.getR2SoilK(theState, theCounty, theSymbol, theSeries);
+                        dbObj.SoilTexture = SnapPlus.GetLookup.Data.getR2SoilTexture(theState, theCounty, theSymbol, theSeries);
                     }
                     dbObjs.Add(dbObj);
                 }

@@ -1,7 +1,6 @@
 using SnapPlus;
 using SnapPlus.BasicDAL;
 using SnapPlus.SnapPlusV1DAL;
-using SnapPlus.SnapPlusV2DAL;
 using System;
 using System.Collections.Generic;
 

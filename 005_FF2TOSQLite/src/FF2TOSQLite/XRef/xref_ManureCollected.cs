@@ -1,9 +1,7 @@
 using SnapPlus.BasicDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.SnapPlusV1DAL;
-using SnapPlus.SnapPlusV2DAL;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Parsers;
 using System;
 using System.Collections.Generic;
 
@@ -97,7 +95,7 @@ namespace FF2TOSQLite.XRef
                         String outDate2="";
                         // The calibration date is whatever text the parser returns in outDate2,
                         // even when parsing fails; only a non-blank input that fails is logged.
-                        if (!Data.getDateFromString(v1.PitSpreaderDate, "yyyy-MM-dd", out outDate, out outDate2, out xx))
+                        if (!Parsers.Data.getDateFromString(v1.PitSpreaderDate, "yyyy-MM-dd", out outDate, out outDate2, out xx))
                         {
                             if (!String.IsNullOrWhiteSpace(v1.PitSpreaderDate))
                             {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using SnapPlusV1DAL = SnapPlus.SnapPlusV1DAL;
 using BasicDAL = SnapPlus.BasicDAL;
 using XRef = FF2TOSQLite.XRef;
-using LookupDataAccess = SnapPlus.LookupDAL.LookupDataAccess;
+using LookupDataAccess = SnapPlus.LookupDataAccess;
 using SoilLookupData = SnapPlus.LookupDAL.SoilsData_A2809MapUnits;
 
 using Syslog = SnapPlus.Logging.Syslog;
@@ -593,7 +593,7 @@ namespace SnapPlus.DataBaseConversion
                         V2Preparer.Url = FF2Preparer.preparerURL;
                         // Preparers become advisor contacts. The company name serves as both the
                         // organisation and the full name.
-                        V2Preparer.TypeMask = (int)BasicDAL.ContactNames.Type.eAdvisor;
+                        V2Preparer.TypeMask = (int)Utility.EContactType.Advisor;
                         V2Preparer.ZipCode = FF2Preparer.preparerPostalCode;
                         V2Preparer.FullName = FF2Preparer.preparerCompanyName;
                         V2Preparer.License = FF2Preparer.preparerLicense;

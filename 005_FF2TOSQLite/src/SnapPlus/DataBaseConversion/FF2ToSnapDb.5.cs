@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SnapPlus.Abstract;
-using SnapPlus.DataAccess;
-using SnapPlus.GeoUtility;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Project;
 
 using FF2TOSQLite;
 

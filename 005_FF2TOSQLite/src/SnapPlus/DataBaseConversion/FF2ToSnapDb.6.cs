@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SnapPlus.Abstract;
 using SnapPlus.BasicDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using SnapPlus.LookupDAL;
 using SnapPlus.SnapPlusV1DAL;

@@ -5,7 +5,7 @@ using System.Linq;
 
 using SnapPlus.Abstract;
 using SnapPlus.Utility;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.SnapPlusV1DAL;
 using SnapPlus.LookupDAL;
 using SnapPlus.DataBaseConversion;

@@ -6,11 +6,9 @@ using System.IO;
 using BasicDAL;
 using SnapPlus.BasicDAL;
 using SnapPlus.SnapPlusV1DAL;
-using SnapPlus.DAL;
 
-using DAL = SnapPlus.DAL;
 using Log = SnapPlus.Logging.Syslog.Log;
-using GetLookup = SnapPlus.DAL.GetLookup;
+using GetLookup = SnapPlus.GetLookup;
 using System.Windows.Forms;
 using SnapPlus.Abstract;
 
@@ -144,7 +142,7 @@ namespace SnapPlus.DataBaseConversion
                 try
                 {
                     // Initialize the Data Access Library
-                    SnapPlus.BasicDAL.LookupDataAccess.Data.Init(SourceXmlDataTable);
+                    SnapPlus.LookupDataAccess.Data.Init(SourceXmlDataTable);
                 }
                 catch (Exception exc)
                 {

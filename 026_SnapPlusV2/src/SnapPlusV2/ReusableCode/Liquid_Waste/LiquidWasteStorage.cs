@@ -4,7 +4,7 @@ using System.Linq;
 using NPOI.XSSF.UserModel;
 using System.IO;
 using ReusableCode;
-using SnapPlus.GetData;
+using GetData = SnapPlus.GetData;
 using SnapPlus.DejaDAL;
 using NPOI.SS.UserModel;
 using SnapPlus.Utility;
@@ -219,21 +219,21 @@ namespace SnapPlusV2.ReusableCode.Liquid_Waste
         //-------------------------------------------------------------
         public List<TFarmPlans> getloadHaulingLogs(int cropYear, bool refresh)
         {
-            Guid farmID = Data.getFarmID();
+            Guid farmID = GetData.Data.getFarmID();
             List<TFarmPlans> tFarmPlans = new List<TFarmPlans>();
             //-------------------------------------------------------------
-            List<Fields> fields = Data.getFields(farmID, true);
+            List<Fields> fields = GetData.Data.getFields(farmID, true);
             // Hauling applications cover the five years before cropYear.
-            List<NutrientApps> nutrientApps = Data.getHaulingLogNutrientApps(farmID, fields, cropYear - 5, cropYear - 1);
+            List<NutrientApps> nutrientApps = GetData.Data.getHaulingLogNutrientApps(farmID, fields, cropYear - 5, cropYear - 1);
             int nonwhole;
-            int animalUnits = Data.getAnimalUnits(Guid.Empty, cropYear, out nonwhole);
+            int animalUnits = GetData.Data.getAnimalUnits(Guid.Empty, cropYear, out nonwhole);
 
             // Animal unit counts below one are treated as zero.
             if (animalUnits < 1)
                 animalUnits = 0;
             // The current-year plan is created and queued if it is missing, so that
             // HaulCurrentYearAUs has a place to live.
-            FarmPlans cy5farmPlan = Data.getFarmPlan(cropYear);
+            FarmPlans cy5farmPlan = GetData.Data.getFarmPlan(cropYear);
             if (cy5farmPlan == null)
             {
                 cy5farmPlan = new FarmPlans();
@@ -259,10 +259,10 @@ namespace SnapPlusV2.ReusableCode.Liquid_Waste
             {
                 int haulingYear = cropYear - cy;
 
-                animalUnits = Data.getAnimalUnits(Guid.Empty, haulingYear, out nonwhole);
+                animalUnits = GetData.Data.getAnimalUnits(Guid.Empty, haulingYear, out nonwhole);
                 if (animalUnits < 1)
                     animalUnits = 0;
-                FarmPlans farmPlan = Data.getFarmPlan(haulingYear);
+                FarmPlans farmPlan = GetData.Data.getFarmPlan(haulingYear);
                 if (farmPlan == null)
                 {
                     farmPlan = new FarmPlans();
@@ -290,7 +290,7 @@ namespace SnapPlusV2.ReusableCode.Liquid_Waste
 
                     foreach (NutrientApps nApps in tempNApps)
                     {
-                        NutrientSources ns = Data.getNutrientSource(nApps.farmID, nApps.sourceID);
+                        NutrientSources ns = GetData.Data.getNutrientSource(nApps.farmID, nApps.sourceID);
                         if (ns != null)
                         {
                             // Sources with an empty ID or a type starting with "bios"
