@@ -23,6 +23,8 @@ namespace SnapPlusV2
         readonly SettingsUtil settingsUtil = new SettingsUtil();
         readonly RecentDatabasesMenu recentDatabases;
         readonly string startFile;
+        /// <summary>This session's row in the open database's user log.</summary>
+        dbUsers currentUser;
 
         /// <summary>Raised after a farm database was opened; each screen refreshes from it.</summary>
         event EventHandler FarmOpened;
@@ -105,7 +107,9 @@ namespace SnapPlusV2
             Farms farm = new Farms();
             farm.Name = Path.GetFileNameWithoutExtension(fileName);
             UpdateData.Data.AddToList(farm, true);
-            UpdateData.Data.AdddbVersion_NewDatabase(fileName);
+            dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(fileName);
+            // The map farm row, which every field added later refers to.
+            UpdateData.Data.UpdateSnapMapFarm(version.Version);
             GetData.Data.CloseData();
 
             return OpenDatabase(fileName);
@@ -133,6 +137,19 @@ namespace SnapPlusV2
                     SetStatusText("Could not open " + fileName);
                     return false;
                 }
+                // This session's user row, then the repair passes that a database saved by an older
+                // version needs.
+                Version version = typeof(MainForm).Assembly.GetName().Version;
+                currentUser = UpdateData.Data.AddbUser_StartSession(0);
+                currentUser.Major = version.Major;
+                currentUser.Minor = version.Minor;
+                currentUser.Build = version.Build;
+                currentUser.ReleaseNumber = version.Revision;
+                var changedAll = new System.Collections.Generic.List<Guid>();
+                var changedNonErosion = new System.Collections.Generic.List<Guid>();
+                new SnapPlus.DataClasses.DatabaseMaint.RepairDatabase().UpdateRepairDatabase(GetData.Data.getCurrentFarm().ID,
+                    new System.Collections.Generic.List<int>(), new System.Collections.Generic.List<int> { version.Major, version.Minor, version.Build, version.Revision },
+                    true, ref currentUser, ref changedAll, ref changedNonErosion);
                 ModelData.Data.Init(GetData.Data.getCurrentFarm());
 
                 recentDatabases.Add(fileName);
@@ -164,6 +181,7 @@ namespace SnapPlusV2
                 return;
 
             FarmClosing?.Invoke(this, EventArgs.Empty);
+            UpdateData.Data.UpdatedbUser_EndSession(ref currentUser);
             DataAccess.Data.Save(false);
             DataAccess.Data.Close();
             FarmClosed?.Invoke(this, EventArgs.Empty);

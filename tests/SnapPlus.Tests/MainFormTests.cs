@@ -34,6 +34,9 @@ namespace SnapPlus.Tests
                 Assert.True(main.OpenDatabase(file));
                 Assert.Equal("Sunny Acres", GetData.Data.getCurrentFarm().Name);
                 Assert.Contains(file, SnapPlusV2.Properties.Settings.Default.RecentDatabases.Cast<string>());
+                // a field can be added to the new farm, and the session was logged under this version
+                Assert.True(UpdateData.Data.AddToList(new Fields { Name = "North 40", farmID = farm.ID }, 2024, true));
+                Assert.Contains(DataAccess.Data.dbUsersList, u => u.Major == 21 && !u.ClosedProperly);
                 main.CloseDatabase();
             }
             File.Delete(file);

@@ -10,9 +10,10 @@ using SnapPlus.Utility;
 using static SnapPlus.Logging.Syslog;
 using SnapPlus.DejaDAL;
 using SnapPlusV2.Events;
-using SnapPlusV2.Tabs.FieldsTab;
+using static SnapPlusV2.Tabs.FieldsTab;
 
 namespace SnapPlusV2.Components {
+    using DejaDAL = SnapPlus.DejaDAL;
     public partial class CropRotationYear : UserControl {
         public SoilTestDateChangedCallbackType callbackSoilTest = null;
         public bool IsActive = false;

@@ -4,22 +4,20 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Zenlelio.ExtendedTextBox;
 
+using SnapPlus.Logging;
 using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using SnapPlus.DejaDAL;
 
 using SnapPlusV2.Events;
-using SnapPlusV2.Tabs.FieldsTab;
+using static SnapPlusV2.Tabs.FieldsTab;
 
 using SnapPlus.Models;
 using SnapPlus.UI.ControlLibrary;
 using System.Data.SqlClient;
 using static SnapPlus.Models.ErosionModel;
-using SnapPlusV2.Tabs.FarmTab;
 using SnapPlus.Abstract;
-using SnapPlusV2.Tabs.FieldsTab.Dialogs;
 using SnapPlusV2.Dialogs;
 using System.Diagnostics;
 

@@ -4,10 +4,8 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
 
-using Syslog = SnapPlus.Logging.Syslog.Log;
 using SnapPlus.Utility;
 using static SnapPlus.GetData;
-using SnapPlus.UsefulStuff;
 using static SnapPlus.Logging.Syslog;
 using SnapPlus.Abstract;
 
@@ -77,7 +75,7 @@ namespace SnapPlusV2.Components
             }
             catch (Exception ex)
             {
-                Syslog.WriteEntry(ex.Message, "CropRotationYear_MrtnDataChanged", Syslog.Error);
+                Log.WriteEntry(ex.Message, "CropRotationYear_MrtnDataChanged", Log.Error);
             }
 
         }
@@ -273,7 +271,7 @@ namespace SnapPlusV2.Components
             }
             catch (Exception ex)
             {
-                Syslog.WriteEntry(ex.Message, "CropRotationYears::LabelLegumeCredit_Click()", Syslog.Error);
+                Log.WriteEntry(ex.Message, "CropRotationYears::LabelLegumeCredit_Click()", Log.Error);
 
 
             }
@@ -415,7 +413,7 @@ namespace SnapPlusV2.Components
             }
             catch (Exception ex)
             {
-                Syslog.WriteEntry(ex.Message, className, Syslog.Error);
+                Log.WriteEntry(ex.Message, className, Log.Error);
             }
 
             // This is raised even when the reload above failed and was only logged, so listeners
@@ -664,7 +662,7 @@ namespace SnapPlusV2.Components
             }
             catch (Exception ex)
             {
-                Syslog.WriteEntry(ex.Message, "CropRotationYear SetLabelText(" + control.Name + "): " + CropYear.ToString(), Syslog.Error);
+                Log.WriteEntry(ex.Message, "CropRotationYear SetLabelText(" + control.Name + "): " + CropYear.ToString(), Log.Error);
             }
         }
 
@@ -694,7 +692,7 @@ namespace SnapPlusV2.Components
             }
             catch (Exception ex)
             {
-                Syslog.WriteEntry(ex.Message, "CropRotationYear UpdateControl(" + control.Name + "): " + CropYear.ToString(), Syslog.Error);
+                Log.WriteEntry(ex.Message, "CropRotationYear UpdateControl(" + control.Name + "): " + CropYear.ToString(), Log.Error);
             }
         }
         private int getHighlightLevel(double planCredits,  int excessLevel, bool hasProblems)
@@ -815,7 +813,7 @@ namespace SnapPlusV2.Components
             }
             catch (Exception ex)
             {
-                Syslog.WriteEntry(ex.Message, "CropsTab_CropRotationChanged", Syslog.Error);
+                Log.WriteEntry(ex.Message, "CropsTab_CropRotationChanged", Log.Error);
             }
         }
 
@@ -837,7 +835,7 @@ namespace SnapPlusV2.Components
             }
             catch (Exception ex)
             {
-                Syslog.WriteEntry(ex.Message, "FieldsTab_FieldsChanged", Syslog.Error);
+                Log.WriteEntry(ex.Message, "FieldsTab_FieldsChanged", Log.Error);
             }
         }
         

@@ -76,12 +76,12 @@ namespace SnapPlusV2.Components
         {
             if (dbFarm == null || dbCropYear == null || dbCropYear.ID.Equals(Guid.Empty))
                 return;
-            dbCropYear = Data.CropYearsList.Find(c => c.ID.Equals(dbCropYear.ID));
+            dbCropYear = DataAccess.Data.CropYearsList.Find(c => c.ID.Equals(dbCropYear.ID));
         }
 
         private void SaveDbCropYear()
         {
-            Data.Save(typeof(CropYears), false);
+            DataAccess.Data.Save(typeof(CropYears), false);
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ using SnapPlus.LookupDAL;
 using SnapPlus.Logging;
 using static SnapPlus.Logging.Syslog;
 using SnapPlusV2.Events;
-using SnapPlusV2.Tabs.FieldsTab;
+using static SnapPlusV2.Tabs.FieldsTab;
 using SnapPlusV2.Dialogs;
 
 using SnapPlus.Utility;

@@ -6,12 +6,12 @@ using System.Windows.Forms;
 
 using SnapPlus;
 using SnapPlus.Utility;
-using DejaDAL = SnapPlus.DejaDAL;
 using Syslog = SnapPlus.Logging.Syslog;
 #endregion
 
 namespace SnapPlusV2.CropRotations
 {
+    using DejaDAL = SnapPlus.DejaDAL;
     public partial class AddCropStep3 : UserControl
     {
         private const string className = "UserControlFarm ";

@@ -11,7 +11,7 @@ using static SnapPlus.Utility.Lists;
 using SnapPlus.UI;
 using SnapPlus.Abstract;
 using SnapPlusV2.Dialogs;
-using SnapPlusV2.Tabs.FarmsTab;
+using static SnapPlusV2.Tabs.FarmsTab;
 using Logging = SnapPlus.Logging;
 
 namespace SnapPlusV2.CropRotations

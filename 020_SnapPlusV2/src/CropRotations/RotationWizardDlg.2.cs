@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SnapPlus.DejaDAL;
 using static SnapPlus.Logging.Syslog;
-using SnapPlus.Reports;
 using SnapPlus.UI.ControlLibrary;
 using SnapPlus.Utility;
 using static SnapPlus.Utility.Parsers;
@@ -16,7 +15,7 @@ using SnapPlusV2.Events;
 using static SnapPlus.GetData;
 using static SnapPlus.UpdateData;
 using SnapPlusV2.Dialogs;
-using SnapPlusV2.Tabs.FieldsTab;
+using static SnapPlusV2.Tabs.FieldsTab;
 using static SnapPlus.GetLookup;
 using SnapPlusV2.Properties;
 

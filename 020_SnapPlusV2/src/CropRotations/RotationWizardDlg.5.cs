@@ -11,11 +11,9 @@ using SnapPlus.Utility;
 using static SnapPlus.GetData;
 using static SnapPlus.UpdateData;
 using static SnapPlus.DataAccess;
-using SnapPlusV2.SnapEvents;
 using SnapPlusV2.Events;
 using SnapPlusV2.Tabs;
 using static SnapPlus.Logging.Syslog;
-using SnapPlusV2.Resources;
 
 
 namespace SnapPlusV2.CropRotations

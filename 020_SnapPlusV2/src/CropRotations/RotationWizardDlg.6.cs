@@ -8,11 +8,9 @@ using SnapPlus;
 using SnapPlus.Abstract;
 using SnapPlus.DataClasses.DatabaseMaint;
 using SnapPlus.DejaDAL;
-using SnapPlus.DejaDAL.Filters;
 using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using SnapPlusV2.Events;
-using SnapPlusV2.Tools;
 
 #endregion
 

@@ -1,4 +1,3 @@
-using SnapPlus.DAL;
 using SnapPlus.Utility;
 using System;
 using System.Collections.Generic;

@@ -7,8 +7,6 @@ namespace SnapPlusV2.Dialogs
         using System.Drawing;
         using System.Windows.Forms;
         using SnapPlus;
-        using SnapPlus.DAL;
-        using SnapPlus.Models.Exerciser;
         using SnapPlus.UI.ControlLibrary;
         using SnapPlus.Utility;
         using SnapPlus.Logging.Syslog;

@@ -6,15 +6,14 @@ using System.Drawing;
 using System.ComponentModel;
 
 using SnapPlus;
-using SnapPlus.GetData;
-using SnapPlus.GetLookup;
-using SnapPlus.GetCrops;
-using SnapPlus.GetShared;
+using static SnapPlus.GetData;
+using static SnapPlus.GetLookup;
+using static SnapPlus.GetShared;
 using SnapPlus.DejaDAL;
 using SnapPlus.LookupDAL;
 using SnapPlus.SharedDAL;
 using SnapPlus.Utility;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlusV2.Dialogs
 {

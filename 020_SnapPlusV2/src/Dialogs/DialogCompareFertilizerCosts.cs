@@ -6,11 +6,11 @@ using System.Windows.Forms;
 using SnapPlus.Utility;
 using SnapPlus;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.UpdateData;
-using SnapPlus.DataAccess;
+using static SnapPlus.GetData;
+using static SnapPlus.UpdateData;
+using static SnapPlus.DataAccess;
 using Lists = SnapPlus.Utility.Lists;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlusV2.Dialogs
 {

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SQLite;
 using System.Windows.Forms;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetLookup;
+using static SnapPlus.GetLookup;
 using SnapPlus.LookupDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using SnapPlusV2.Tabs.NutrientSourcesTab;
+using static SnapPlusV2.Tabs.NutrientSourcesTab;
 
 namespace SnapPlusV2.Dialogs
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using SnapPlus.DAL;
+using static SnapPlus.Utility.Constants;
 using static SnapPlus.Logging.Syslog;
 using static SnapPlus.GetData;
 using SnapPlus.DejaDAL;
@@ -448,19 +448,13 @@ namespace SnapPlusV2.Dialogs
                 }
 
                 comboBoxSoilConditions.Items.Clear();
-                comboBoxSoilConditions.Items.Add(SnapPlus.Utility.Lists.Data.DailyLogSoilConditionsStr[(int)DailyLogSoilConditions.dry]);
-                comboBoxSoilConditions.Items.Add(SnapPlus.Utility.Lists.Data.DailyLogSoilConditionsStr[(int)DailyLogSoilConditions.unknown]);
-                comboBoxSoilConditions.Items.Add(SnapPlus.Utility.Lists.Data.DailyLogSoilConditionsStr[(int)DailyLogSoilConditions.light_Rutting]);
-                comboBoxSoilConditions.Items.Add(SnapPlus.Utility.Lists.Data.DailyLogSoilConditionsStr[(int)DailyLogSoilConditions.moderate_Rutting]);
-                comboBoxSoilConditions.Items.Add(SnapPlus.Utility.Lists.Data.DailyLogSoilConditionsStr[(int)DailyLogSoilConditions.severe_Rutting]);
+                foreach (string condition in SnapPlus.Utility.Lists.Data.DailyLogSoilConditionsStr.Values) comboBoxSoilConditions.Items.Add(condition);
                 // Items[2] is selected here and then replaced by Items[0] further down, so the
                 // first soil condition in the list ends up selected.
                 comboBoxSoilConditions.SelectedItem = comboBoxSoilConditions.Items[2];
 
                 comboBoxApplication.Items.Clear();
-                comboBoxApplication.Items.Add(SnapPlus.Utility.Lists.Data.DailyLogSpreadMethodStr[(int)DailyLogSpreadMethod.broadcast]);
-                comboBoxApplication.Items.Add(SnapPlus.Utility.Lists.Data.DailyLogSpreadMethodStr[(int)DailyLogSpreadMethod.incorporated]);
-                comboBoxApplication.Items.Add(SnapPlus.Utility.Lists.Data.DailyLogSpreadMethodStr[(int)DailyLogSpreadMethod.injected]);
+                foreach (string method in SnapPlus.Utility.Lists.Data.DailyLogSpreadMethodStr.Values) comboBoxApplication.Items.Add(method);
                 comboBoxSoilConditions.SelectedItem = comboBoxSoilConditions.Items[0];
             }
             catch (Exception ex)
@@ -784,19 +778,19 @@ namespace SnapPlusV2.Dialogs
                     // nRecTot is a running sum of all counts, so each type's share is the new
                     // total minus the earlier shares. Example: 10 manure, then 16 total after
                     // fertilizer gives 6, then 19 after lime gives 3. nRecCnt ends at 19.
-                    nRecTot = SnapPlus.GetData.Data.GetApplicationCount(startYear, endYear, season, 0, ref minYear, ref maxYear);
+                    nRecTot = SnapPlus.GetData.Data.GetApplicationCount(startYear, endYear, season, 0, out minYear, out maxYear);
                     nRecNA = nRecTot;
                     nRecCnt += nRecTot;
                 }
                 if (fertApp)
                 {
-                    nRecTot += SnapPlus.GetData.Data.GetApplicationCount(startYear, endYear, season, 1, ref minYear, ref maxYear);
+                    nRecTot += SnapPlus.GetData.Data.GetApplicationCount(startYear, endYear, season, 1, out minYear, out maxYear);
                     nRecFA = nRecTot - nRecNA;
                     nRecCnt += nRecFA;
                 }
                 if (limeApp)
                 {
-                    nRecTot += SnapPlus.GetData.Data.GetApplicationCount(startYear, endYear, season, 3, ref minYear, ref maxYear);
+                    nRecTot += SnapPlus.GetData.Data.GetApplicationCount(startYear, endYear, season, 3, out minYear, out maxYear);
                     nRecLA = nRecTot - nRecNA - nRecFA;
                     nRecCnt += nRecLA;
                 }
@@ -843,7 +837,7 @@ namespace SnapPlusV2.Dialogs
                 if (rbCalendarYears.Checked) dateType = 2;
                 else if (rbRotationYears.Checked) dateType = 3;
 
-                nRec = SnapPlus.GetData.Data.GetSoilTestCount(startYear, endYear, dateType, ref minYear, ref maxYear);
+                nRec = SnapPlus.GetData.Data.GetSoilTestCount(startYear, endYear, dateType, out minYear, out maxYear);
                 l.Text = nRec.ToString();
                 l.Text += " distinct test dates ";
                 if (nRec == 1)

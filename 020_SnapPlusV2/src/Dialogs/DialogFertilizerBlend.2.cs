@@ -1,5 +1,5 @@
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 using SnapPlus.Utility;
 using System;
 using System.Collections;

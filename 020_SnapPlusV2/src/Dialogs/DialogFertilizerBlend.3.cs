@@ -6,8 +6,8 @@ using System.Linq;
 using System.Windows.Forms;
 
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.GetData;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.UI.ControlLibrary;
 
 namespace SnapPlusV2.Dialogs
@@ -23,7 +23,7 @@ namespace SnapPlusV2.Dialogs
 
         private void InitializeAverages()
         {
-            MySelectedFields = Data.getFields(FarmID, true).ToList();
+            MySelectedFields = SnapPlus.GetData.Data.getFields(FarmID, true).ToList();
             if (MySelectedFields.Count == 0) { return; }
 
             TMinerals thisAverage = new TMinerals();
@@ -45,7 +45,7 @@ namespace SnapPlusV2.Dialogs
 
                 int resCount = theResult.Count;
 
-                CropYears theCropYear = Data.getCropYear(@field.farmID, field.ID, CropYear);
+                CropYears theCropYear = SnapPlus.GetData.Data.getCropYear(@field.farmID, field.ID, CropYear);
                 TMinerals thisField = getFieldNeeds(@field);
 
                 if (thisField.N.Equals(-9999)) { theResult.Add(field.Name + " - NetRec N has no value."); }
@@ -194,13 +194,13 @@ namespace SnapPlusV2.Dialogs
             {
                 // Groups and subfarms are expanded into their field names. A field in several
                 // groups can appear more than once.
-                foreach (string s in dualListControlSelect.getSelectedList()) theSelectedNames.AddRange(Data.getFieldNamesInGroup(FarmID, s));
-                foreach (string s in dualListControlSelect.getUnselectedList()) theUnselectedNames.AddRange(Data.getFieldNamesInGroup(FarmID, s));
+                foreach (string s in dualListControlSelect.getSelectedList()) theSelectedNames.AddRange(SnapPlus.GetData.Data.getFieldNamesInGroup(FarmID, s));
+                foreach (string s in dualListControlSelect.getUnselectedList()) theUnselectedNames.AddRange(SnapPlus.GetData.Data.getFieldNamesInGroup(FarmID, s));
             }
             else if (radioButtonSubfarms.Checked)
             {
-                foreach (string s in dualListControlSelect.getSelectedList()) theSelectedNames.AddRange(Data.getFieldNamesInSubFarm(FarmID, s));
-                foreach (string s in dualListControlSelect.getUnselectedList()) theUnselectedNames.AddRange(Data.getFieldNamesInSubFarm(FarmID, s));
+                foreach (string s in dualListControlSelect.getSelectedList()) theSelectedNames.AddRange(SnapPlus.GetData.Data.getFieldNamesInSubFarm(FarmID, s));
+                foreach (string s in dualListControlSelect.getUnselectedList()) theUnselectedNames.AddRange(SnapPlus.GetData.Data.getFieldNamesInSubFarm(FarmID, s));
             }
 
             ViewFieldNeeds(theSelectedNames, theUnselectedNames);
@@ -227,7 +227,7 @@ namespace SnapPlusV2.Dialogs
             List<string> uniqueList = new List<string>();
             foreach (string s in theFieldNames)
             {
-                Fields field = Data.getFieldByName(FarmID, s);
+                Fields field = SnapPlus.GetData.Data.getFieldByName(FarmID, s);
                 // Names with no matching field are skipped without being counted as bad fields.
                 if (field.ID.Equals(Guid.Empty)) { continue; }
 
@@ -356,7 +356,7 @@ namespace SnapPlusV2.Dialogs
                             }
                         }
 
-                        List<string> fieldListNames = Data.fillActiveFieldsList(FarmID);
+                        List<string> fieldListNames = SnapPlus.GetData.Data.fillActiveFieldsList(FarmID);
                         foreach (string item in fieldListNames)
                         {
                             // Every active field goes into the unselected list. The list control
@@ -389,7 +389,7 @@ namespace SnapPlusV2.Dialogs
 
             if (!field.ID.Equals(Guid.Empty))
             {
-                ModelResultsLR ModelResLime = Data.getModelResultsLR(FarmID, field.ID, CropYear);
+                ModelResultsLR ModelResLime = SnapPlus.GetData.Data.getModelResultsLR(FarmID, field.ID, CropYear);
                 if (ModelResLime != null)
                 {
                     // A missing lime result gives a need of 0.
@@ -404,18 +404,18 @@ namespace SnapPlusV2.Dialogs
             string Abbrev = "";
             isCorn = false; isCornOnCorn = false; isAlfalfa = false;
 
-            FieldPlans theFieldPlan = Data.getFieldPlans(field.farmID, field.ID);
+            FieldPlans theFieldPlan = SnapPlus.GetData.Data.getFieldPlans(field.farmID, field.ID);
             // Without a field plan, the crop is blank and all flags are false.
             if (theFieldPlan.ID.Equals(Guid.Empty)) return Abbrev;
 
             bool isCornResidue = false;
             // Corn-on-corn means this year's crop uses the corn MRTN and last year's crop did too.
-            CropYears cY = Data.getCropYear(field.farmID, field.ID, cropYear - 1);
+            CropYears cY = SnapPlus.GetData.Data.getCropYear(field.farmID, field.ID, cropYear - 1);
             if ((cY != null) && !cY.ID.Equals(Guid.Empty))
             {
                 isCornResidue = SnapPlus.GetLookup.Data.getCropData_UsesCornMRTN(cY.CropName, cropYear - 1);
             }
-            cY = Data.getCropYear(field.farmID, field.ID, cropYear);
+            cY = SnapPlus.GetData.Data.getCropYear(field.farmID, field.ID, cropYear);
             if (cY == null || cY.ID.Equals(Guid.Empty)) Abbrev = "";
             else
             {
@@ -473,7 +473,7 @@ namespace SnapPlusV2.Dialogs
         {
             TMinerals fieldNeed = new TMinerals();
 
-            ModelResultsNM modelResultsNM = Data.getModelResultsNM(fld.farmID, fld.ID, CropYear);
+            ModelResultsNM modelResultsNM = SnapPlus.GetData.Data.getModelResultsNM(fld.farmID, fld.ID, CropYear);
             // A missing record, an empty ID or a NetRecN of -9999 makes all three nutrients -9999.
             // P2O5 and K2O are then never read, even if they hold values.
             if (modelResultsNM != null && !modelResultsNM.ID.Equals(Guid.Empty) && !modelResultsNM.NetRecN.Equals(-9999))

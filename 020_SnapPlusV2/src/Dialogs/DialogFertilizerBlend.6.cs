@@ -6,8 +6,8 @@ using System.Windows.Forms;
 
 
 using SnapPlus.Utility;
-using SnapPlus.Utility.Parsers;
-using SnapPlus.GetData;
+using static SnapPlus.Utility.Parsers;
+using static SnapPlus.GetData;
 using SnapPlus.DejaDAL;
 
 namespace SnapPlusV2.Dialogs

@@ -6,16 +6,11 @@ using System.Linq;
 using System.Windows.Forms;
 
 using SnapPlus.DejaDAL;
-using SnapPlus.DialogViewer;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.Model.Changing;
-using SnapPlus.Restrictions;
+using static SnapPlus.GetData;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Colours;
 using SnapPlus.UI.ControlLibrary;
 
-using Data = SnapPlus.GetData.Data;
 
 namespace SnapPlusV2.Dialogs
 {
@@ -69,10 +64,10 @@ namespace SnapPlusV2.Dialogs
                         {
                             foreach (string name in this.dualListControlSelect.getSelectedList())
                             {
-                                List<Fields> temp = Data.getFieldsInGroup(Guid.Empty, name);
+                                List<Fields> temp = SnapPlus.GetData.Data.getFieldsInGroup(Guid.Empty, name);
                                 foreach (Fields f in temp)
                                 {
-                                    CropYears c = Data.getCropYear(Guid.Empty, f.ID, CropYear);
+                                    CropYears c = SnapPlus.GetData.Data.getCropYear(Guid.Empty, f.ID, CropYear);
                                     // A missing crop year records the group name, not the field
                                     // name, so the message lists groups.
                                     if (c == null || c.ID.Equals(Guid.Empty))
@@ -89,10 +84,10 @@ namespace SnapPlusV2.Dialogs
                         {
                             foreach (string name in this.dualListControlSelect.getSelectedList())
                             {
-                                List<Fields> temp = Data.getFieldsInSubFarm(Guid.Empty, name).ToList();
+                                List<Fields> temp = SnapPlus.GetData.Data.getFieldsInSubFarm(Guid.Empty, name).ToList();
                                 foreach (Fields f in temp)
                                 {
-                                    CropYears c = Data.getCropYear(Guid.Empty, f.ID, CropYear);
+                                    CropYears c = SnapPlus.GetData.Data.getCropYear(Guid.Empty, f.ID, CropYear);
                                     if (c == null || c.ID.Equals(Guid.Empty)) 
                                         noCrops += name + ",";
                                     else
@@ -109,8 +104,8 @@ namespace SnapPlusV2.Dialogs
                             {
                                 // In field mode, UpdateFieldInGroup is left empty and only the
                                 // names are collected.
-                                Fields f = Data.getFieldByName(Guid.Empty, fName);
-                                CropYears c = Data.getCropYear(Guid.Empty, f.ID, CropYear);
+                                Fields f = SnapPlus.GetData.Data.getFieldByName(Guid.Empty, fName);
+                                CropYears c = SnapPlus.GetData.Data.getCropYear(Guid.Empty, f.ID, CropYear);
                                 if (c == null || c.ID.Equals(Guid.Empty))
                                     noCrops += fName + ",";
                                 else
@@ -213,9 +208,9 @@ namespace SnapPlusV2.Dialogs
         /// </summary>
         private bool CreateBlendSource()
         {
-            List<FertilizerNames> fNames = Data.getFertilizerNames(Guid.Empty);
-            List<FertilizerSources> fSources = Data.getFertilizerSources(Guid.Empty, CropYear);
-            List<FertilizerApps> fApps = Data.getFertilizerApps(Guid.Empty, CropYear);
+            List<FertilizerNames> fNames = SnapPlus.GetData.Data.getFertilizerNames(Guid.Empty);
+            List<FertilizerSources> fSources = SnapPlus.GetData.Data.getFertilizerSources(Guid.Empty, CropYear);
+            List<FertilizerApps> fApps = SnapPlus.GetData.Data.getFertilizerApps(Guid.Empty, CropYear);
             // Builds an N-P-K label such as " (10-20-30)". It is not used later in this method.
             string blendName = " (" + BlendSource.N.ToString("N0") + "-" + BlendSource.P2O5.ToString("N0") + "-" + BlendSource.K2O.ToString("N0") + ")";
 
@@ -305,7 +300,7 @@ namespace SnapPlusV2.Dialogs
             // The handler is detached while it runs, so that unchecking the box on failure does
             // not call it again.
             checkBoxCreateBlendSource.CheckedChanged -= new System.EventHandler(checkBoxShowBlend_CheckedChanged);
-            FertilizerSources exists = Data.getFertilizerSourceByName(BlendSource.fertilizerName, CropYear);
+            FertilizerSources exists = SnapPlus.GetData.Data.getFertilizerSourceByName(BlendSource.fertilizerName, CropYear);
             // A source is created only when the box is checked and the current blend is unsaved,
             // or still carries the default name.
             if ((exists.ID.Equals(Guid.Empty) || BlendSource.fertilizerName.Equals(DEFAULT_FERTILIZER_NAME)) && checkBoxCreateBlendSource.Checked)
@@ -480,7 +475,7 @@ namespace SnapPlusV2.Dialogs
             List<Fields> tempFields = new List<Fields>();
             ArrayList selected = dualListControlSelect.getSelectedList();
             ArrayList unselected = dualListControlSelect.getUnselectedList();
-            List<string> fieldNames = Data.fillActiveFieldsList(FarmID);
+            List<string> fieldNames = SnapPlus.GetData.Data.fillActiveFieldsList(FarmID);
             fieldNames = SnapPlus.Utility.Parsers.Data.SortNumericList(fieldNames);
             TheFieldNames.Clear();
             UnSelectedFieldNames.Clear();
@@ -490,7 +485,7 @@ namespace SnapPlusV2.Dialogs
             {
                 foreach (string name in fieldNames)
                 {
-                    Fields f = Data.getFieldByName(FarmID, name);
+                    Fields f = SnapPlus.GetData.Data.getFieldByName(FarmID, name);
                     if (!f.ID.Equals(Guid.Empty) && f.IsActive)
                         tempFields.Add(f);
                 }
@@ -501,7 +496,7 @@ namespace SnapPlusV2.Dialogs
                 {
                     foreach (string name in selected)
                     {
-                        Fields f = Data.getFieldByName(FarmID, name);
+                        Fields f = SnapPlus.GetData.Data.getFieldByName(FarmID, name);
                         if (!f.ID.Equals(Guid.Empty) && f.IsActive)
                             tempFields.Add(f);
                     }
@@ -510,7 +505,7 @@ namespace SnapPlusV2.Dialogs
                 {
                     foreach (string name in selected)
                     {
-                        List<Fields> temp = Data.getFieldsInGroup(FarmID, name);
+                        List<Fields> temp = SnapPlus.GetData.Data.getFieldsInGroup(FarmID, name);
                         temp = temp.FindAll(ff => ff.IsActive).OrderBy(ff => ff.Name).ToList();
                         tempFields.AddRange(temp);
                     }
@@ -519,7 +514,7 @@ namespace SnapPlusV2.Dialogs
                 {
                     foreach (string name in selected)
                     {
-                        List<Fields> temp = Data.getFieldsInSubFarm(FarmID, name).ToList();
+                        List<Fields> temp = SnapPlus.GetData.Data.getFieldsInSubFarm(FarmID, name).ToList();
                         temp = temp.FindAll(ff => ff.IsActive).OrderBy(ff => ff.Name).ToList();
                         tempFields.AddRange(temp);
                     }
@@ -531,7 +526,7 @@ namespace SnapPlusV2.Dialogs
                 {
                     foreach (string name in unselected)
                     {
-                        Fields f = Data.getFieldByName(FarmID, name);
+                        Fields f = SnapPlus.GetData.Data.getFieldByName(FarmID, name);
                         if (!f.ID.Equals(Guid.Empty) && f.IsActive)
                             tempFields.Add(f);
                     }
@@ -540,7 +535,7 @@ namespace SnapPlusV2.Dialogs
                 {
                     foreach (string name in unselected)
                     {
-                        List<Fields> temp = Data.getFieldsInGroup(FarmID, name);
+                        List<Fields> temp = SnapPlus.GetData.Data.getFieldsInGroup(FarmID, name);
                         temp = temp.FindAll(ff => ff.IsActive).OrderBy(ff => ff.Name).ToList();
                         tempFields.AddRange(temp);
                     }
@@ -549,7 +544,7 @@ namespace SnapPlusV2.Dialogs
                 {
                     foreach (string name in unselected)
                     {
-                        List<Fields> temp = Data.getFieldsInSubFarm(FarmID, name).ToList();
+                        List<Fields> temp = SnapPlus.GetData.Data.getFieldsInSubFarm(FarmID, name).ToList();
                         temp = temp.FindAll(ff => ff.IsActive).OrderBy(ff => ff.Name).ToList();
                         tempFields.AddRange(temp);
                     }
@@ -572,7 +567,7 @@ namespace SnapPlusV2.Dialogs
             List<ModelResultsNM> mR = getModelResultsRange(tempFields, MinMineral, MaxMineral);
             foreach (ModelResultsNM m in mR)
             {
-                Fields temp = Data.getFieldByID(m.farmID, m.fieldID);
+                Fields temp = SnapPlus.GetData.Data.getFieldByID(m.farmID, m.fieldID);
                 if (!temp.ID.Equals(Guid.Empty) && temp.IsActive)
                 {
                     TheFieldNames.Add(temp.Name);

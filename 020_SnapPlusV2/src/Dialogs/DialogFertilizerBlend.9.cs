@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 namespace SnapPlusV2.Dialogs {
     public partial class DialogFertilizerBlend : Form {
         /// <summary>

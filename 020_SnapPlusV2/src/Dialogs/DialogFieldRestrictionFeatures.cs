@@ -214,7 +214,7 @@ namespace SnapPlusV2.Dialogs
           MyEdit.fieldRestrictions.RestrictionMaskConduitsCafo = 0;
         }
 
-        theMapRestrictions = SnapPlus.GetData.Data.getMapRestrictions(inField.ID).FindAll(f => f.DistanceToField <= conduitBuffer);
+        theMapRestrictions = SnapPlus.GetData.Data.getMapRestrictions(inField.ID, "").FindAll(f => f.DistanceToField <= conduitBuffer);
         // With no mapped feature inside the buffer, both conduit masks start empty. Only the
         // user's check boxes can set them afterwards.
         if (theMapRestrictions.Count.Equals(0))
@@ -592,9 +592,9 @@ namespace SnapPlusV2.Dialogs
         MyEdit.fieldRestrictions.RestrictionMaskCafo = MyEdit.fieldRestrictions.RestrictionMaskCafo.SetMaskKey(256, was590wellcomp, ref dbg);
         // The map is consulted because a mapped feature may be present before it has been saved
         // into the masks.
-        var isSilurian = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(42));  // these may have been set (from mapRestrictions) but may not have been saved
-        var isNlt20 = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(41));
-        var silurian = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(256));
+        var isSilurian = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID, "").Find(f => f.RestrictionCode.Equals(42));  // these may have been set (from mapRestrictions) but may not have been saved
+        var isNlt20 = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID, "").Find(f => f.RestrictionCode.Equals(41));
+        var silurian = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID, "").Find(f => f.RestrictionCode.Equals(256));
 
         // Mapped or masked features give a "mapped" tip. Otherwise the tip names only what the
         // user set, read from keys 16 and 8.
@@ -809,13 +809,13 @@ namespace SnapPlusV2.Dialogs
       { // get the restrictions as if they didn't exist
         MyEdit.fieldRestrictions.ID = System.Guid.NewGuid();
 
-        MyEdit.fieldRestrictions.NRestriction = SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.field, MyEdit.fieldRestrictions, true, false, ref symbol);
+        MyEdit.fieldRestrictions.NRestriction = SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.field, MyEdit.fieldRestrictions, true, false, out symbol);
         MyEdit.fieldRestrictions.NRestrictionSoilSymbol = symbol;
         MyEdit.fieldRestrictions.ID = Guid.Empty; // put the original back since they were not found in updateion
       }
       else
       {
-       MyEdit.fieldRestrictions.NRestriction = SnapPlus.GetData.Data.getNRestrictedSoilSymbols(MyEdit.field, true, ref symbol );
+       MyEdit.fieldRestrictions.NRestriction = SnapPlus.GetData.Data.getNRestrictedSoilSymbols(MyEdit.field, true, out symbol );
 
         MyEdit.fieldRestrictions.NRestrictionSoilSymbol = symbol;
       }
@@ -830,12 +830,12 @@ namespace SnapPlusV2.Dialogs
       comboBoxRestrictedSoil.Enabled = true;
       if (!MyEdit.field.ID.Equals(Guid.Empty) && MyEdit.fieldRestrictions.ID.Equals(Guid.Empty))
       { // get the restrictions as if they didn't exist
-        MyEdit.fieldRestrictions.CafoNRestriction = SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.field, MyEdit.fieldRestrictions, false, false, ref symbol);
+        MyEdit.fieldRestrictions.CafoNRestriction = SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.field, MyEdit.fieldRestrictions, false, false, out symbol);
         MyEdit.fieldRestrictions.CafoNRestrictionSoilSymbol = symbol;
       }
       else
       {
-        MyEdit.fieldRestrictions.CafoNRestriction = SnapPlus.GetData.Data.getNRestrictedSoilSymbols(MyEdit.field, false, ref symbol);
+        MyEdit.fieldRestrictions.CafoNRestriction = SnapPlus.GetData.Data.getNRestrictedSoilSymbols(MyEdit.field, false, out symbol);
         MyEdit.fieldRestrictions.CafoNRestrictionSoilSymbol = symbol;
       }
 
@@ -913,7 +913,7 @@ namespace SnapPlusV2.Dialogs
       }
       else
       {
-        var winterWell = SnapPlus.GetData.Data.getMapRestrictions(fieldID).Find(f => f.RestrictionCode.Equals(4));
+        var winterWell = SnapPlus.GetData.Data.getMapRestrictions(fieldID, "").Find(f => f.RestrictionCode.Equals(4));
         winterSet = winterSet && winterWell != null;
         // Otherwise the box is locked only while a public or irrigation well box is checked, since
         // those already imply it.
@@ -939,7 +939,7 @@ namespace SnapPlusV2.Dialogs
       string CodeStrCafo = "";
       // One call yields both codes. The symbol is written again afterwards in case the call
       // changed it.
-      SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.farm, MyEdit.field, MyEdit.fieldRestrictions, ref CodeStr, ref CodeStrCafo);
+      SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.farm, MyEdit.field, MyEdit.fieldRestrictions, out CodeStr, out CodeStrCafo);
       MyEdit.fieldRestrictions.NRestrictionSoilSymbol = symbol;
       textBoxRestrictionCode.Text = CodeStr;
       MyEdit.fieldRestrictions.NRestriction = CodeStr;
@@ -961,7 +961,7 @@ namespace SnapPlusV2.Dialogs
       MyEdit.fieldRestrictions.CafoNRestrictionSoilSymbol = symbol;
       string CodeStr = "";
       string CodeStrCafo = "";
-      SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.farm, MyEdit.field, MyEdit.fieldRestrictions, ref CodeStr, ref CodeStrCafo);
+      SnapPlus.GetData.Data.getNRestrictedSoilRestrictions(MyEdit.farm, MyEdit.field, MyEdit.fieldRestrictions, out CodeStr, out CodeStrCafo);
       MyEdit.fieldRestrictions.CafoNRestrictionSoilSymbol = symbol;
       textBoxRestrictionCodeCafo.Text = CodeStrCafo;
       MyEdit.fieldRestrictions.CafoNRestriction = CodeStrCafo;
@@ -981,7 +981,7 @@ namespace SnapPlusV2.Dialogs
       MyEdit.fieldRestrictions.RestrictionMaskCafo = MyEdit.fieldRestrictions.RestrictionMaskCafo.SetMaskKey(8, false, ref dbg);
 
       // A mapped code 256 forces the box on, and the user sees why.
-      var isNlt20 = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(256));
+      var isNlt20 = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID, "").Find(f => f.RestrictionCode.Equals(256));
       if (isNlt20 != null)
       {
         check = true;
@@ -1014,8 +1014,8 @@ namespace SnapPlusV2.Dialogs
         return (dbg);
 
       bool check = control.Checked;
-      var isSilurian = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(42));  // these may have been set (from mapRestrictions) but may not have been saved
-      var isNlt20 = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID).Find(f => f.RestrictionCode.Equals(41));
+      var isSilurian = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID, "").Find(f => f.RestrictionCode.Equals(42));  // these may have been set (from mapRestrictions) but may not have been saved
+      var isNlt20 = SnapPlus.GetData.Data.getMapRestrictions(MyEdit.field.ID, "").Find(f => f.RestrictionCode.Equals(41));
       if (isSilurian != null || isNlt20 != null)
       {
         check = true;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using SnapPlus.DAL;
 using GetData = SnapPlus.GetData;
 using GetShared = SnapPlus.GetShared;
 using Syslog = SnapPlus.Logging.Syslog;
-using DejaDAL = SnapPlus.DejaDAL;
 using SnapPlus.SharedDAL;
 using UpdateData = SnapPlus.UpdateData;
 using DataAccess = SnapPlus.DataAccess;
@@ -16,6 +14,7 @@ using System.Windows.Forms;
 
 namespace SnapPlusV2.Dialogs
 {
+    using DejaDAL = SnapPlus.DejaDAL;
     public partial class DialogImportRotations : Form
     {
         #region Fields

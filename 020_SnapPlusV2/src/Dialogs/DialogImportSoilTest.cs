@@ -2306,7 +2306,7 @@ namespace SnapPlusV2.Dialogs
 
             var selectedCells = new List<DataGridViewCell>();
             var listToAverage = new List<DataGridViewCell>();
-            List<int> rows = Utility.Controls.SetupMultiEdit(control, cc, ref selectedCells, ref listToAverage);
+            List<int> rows = Utility.Controls.SetupMultiEdit(control, cc, out selectedCells, out listToAverage);
             if (listToAverage.Count == 0)
                 return;
 
@@ -3100,19 +3100,17 @@ namespace SnapPlusV2.Dialogs
                 return;
 
             // User can multi-select via Ctrl-Click or Shift-Click.
-            if (System.Windows.Input.Keyboard.Modifiers == System.Windows.Input.ModifierKeys.Control)
+            if (Control.ModifierKeys == Keys.Control)
             {
                 control.Rows[rr].Selected = !control.Rows[rr].Selected;
                 return;
             }
-            if (System.Windows.Input.Keyboard.Modifiers == System.Windows.Input.ModifierKeys.Shift)
+            if (Control.ModifierKeys == Keys.Shift)
             {
                 control.Rows[rr].Selected = true;
                 return;
             }
-            // Modifiers are read from the WPF keyboard state, so a reference to that assembly is
-            // needed.
-            if (System.Windows.Input.Keyboard.Modifiers != System.Windows.Input.ModifierKeys.None)
+            if (Control.ModifierKeys != Keys.None)
                 return;
 
             control.Rows[rr].Selected = true;

@@ -15,17 +15,13 @@ using static SnapPlus.GetLookup;
 using SnapPlus.Models;
 
 using SnapPlus.UI.ControlLibrary;
-using SnapPlus.UI.ControlLibrary.Collections.Generic;
-using SnapPlus.UI.ControlLibrary.Collections.Generic.Forms;
-using SnapPlus.UI.ControlLibrary.DataGridViewControl;
 
 using static SnapPlus.Models.ErosionModel;
-using SnapPlus.Models.ErosionModel.Properties;
 
 using SnapPlus.Utility;
 using static SnapPlus.Utility.Parsers;
 
-using SnapPlusV2.Tabs.FieldsTab;
+using static SnapPlusV2.Tabs.FieldsTab;
 using SnapPlusV2.Events;
 
 using static SnapPlus.Abstract.AbstractSnapPlus;

@@ -7,7 +7,7 @@ using SnapPlus.Abstract;
 using SnapPlus.DejaDAL;
 using SnapPlus.Utility;
 using static SnapPlus.Logging.Syslog;
-using SnapPlusV2.Tabs.FieldsTab;
+using static SnapPlusV2.Tabs.FieldsTab;
 using SnapPlusV2.Properties;
 
 namespace SnapPlusV2.Dialogs {
@@ -338,7 +338,7 @@ namespace SnapPlusV2.Dialogs {
 			}
 			// This runs whether or not the dialog closes, so the compliance results are marked
 			// outdated even when the explanation prompt is shown.
-			Data.InvalidateComplianceModel(dbField);
+			GetData.Data.InvalidateComplianceModel(dbField);
 		}
 
 		private void dataGridViewRecDetails_CellValueChanged(object sender, DataGridViewCellEventArgs e) {

@@ -11,9 +11,9 @@ using static SnapPlus.GetData;
 using SnapPlus.Utility;
 using SnapPlus.DejaDAL;
 using DataAccess = SnapPlus.DataAccess;
-using UpdateData = SnapPlus.UpdateData.Data;
-using Parsers = SnapPlus.Utility.Parsers.Data;
-using SnapPlus.Utility.IO;
+using UpdateData = SnapPlus.UpdateData;
+using Parsers = SnapPlus.Utility.Parsers;
+
 
 namespace SnapPlusV2.Dialogs
 {
@@ -94,7 +94,7 @@ namespace SnapPlusV2.Dialogs
 				Classes.CopyTo(FieldsTab.Data.CurrentField, SplitField);
 
 				// Sort and populate combobox.
-				fieldNames = Parsers.SortNumericList(fieldNames);
+				fieldNames = Parsers.Data.SortNumericList(fieldNames);
 				comboBoxName.Items.Clear();
 				foreach (string fieldname in fieldNames)
 					comboBoxName.Items.Add(fieldname);
@@ -179,15 +179,15 @@ namespace SnapPlusV2.Dialogs
 					// The name is the new index padded to four digits, e.g. index 37 gives "0037";
 					// indexes above 9999 print in full.
 					newField.Name = newIndex1.ToString("0000");
-					newField.AlphaNumericName = Parsers.GetAlphaNumericString(newField.Name);
-					UpdateData.AddToList(newField, 2020, false);
+					newField.AlphaNumericName = Parsers.Data.GetAlphaNumericString(newField.Name);
+					UpdateData.Data.AddToList(newField, 2020, false);
 
 					// Copy the soiltesttable, create new
 					SoilTests newSoilTest = new SoilTests();
 					Classes.CopyTo(copysoiltests, newSoilTest);
 					newSoilTest.ID = Guid.NewGuid();
 					newSoilTest.fieldID = newField.ID;
-					UpdateData.AddToList(newSoilTest, false);
+					UpdateData.Data.AddToList(newSoilTest, false);
 
 					// Copy the soil test samples
 					SoilTestSamples newSoilTestSamples = new SoilTestSamples();
@@ -197,7 +197,7 @@ namespace SnapPlusV2.Dialogs
 					newSoilTestSamples.testID = newSoilTest.ID;
 					newSoilTestSamples.ID = Guid.NewGuid();
 					newSoilTestSamples.fieldID = newSoilTest.fieldID;
-					UpdateData.AddToList(newSoilTestSamples, false);
+					UpdateData.Data.AddToList(newSoilTestSamples, false);
 
 				}
 				// Nothing is written until every copy is in the in-memory lists; fields are saved

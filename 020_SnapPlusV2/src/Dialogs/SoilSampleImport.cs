@@ -34,6 +34,9 @@ namespace SnapPlusV2.Dialogs
         public double CEC { get; set; }
         public double Cu { get; set; }
         public double Fe { get; set; }
+        /// <summary>Location of the sample (0 when the file has none or it lies outside the state).</summary>
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
         public List<bool> validCell { get; set; }
 
         public SoilSampleImport()

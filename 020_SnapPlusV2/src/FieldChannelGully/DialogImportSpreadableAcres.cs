@@ -388,7 +388,7 @@ namespace SnapPlusV2.FieldChannelGully
                 string fileName = "";
                 string caption = "Select a spreadable acres import Excel file";
 
-                if (Parsers.Data.OpenFile(this, caption, filter, ref importDirectory, ref fileName) == System.Windows.Forms.DialogResult.OK)
+                if (Parsers.Data.OpenFile(this, caption, filter, ref importDirectory, out fileName) == System.Windows.Forms.DialogResult.OK)
                 {
                     if (LastFileImported.Equals(fileName))
                     {

@@ -189,8 +189,8 @@ namespace SnapPlusV2.FieldChannelGully
 
             // Problem names for the combo column come from the values of MyFieldProblems. Names
             // from the dialog are turned back into codes through the same map.
-            theProblems = SnapPlus.Utility.Lists.Data.GetValueList(SnapPlus.Utility.Lists.Data.MyFieldProblems);
-            Problem.DataSource = theProblems;
+            this.theProblems = SnapPlus.Utility.Lists.Data.GetValueList(SnapPlus.Utility.Lists.Data.MyFieldProblems);
+            Problem.DataSource = this.theProblems;
         }
 
         private void dataGridView1_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -544,7 +544,7 @@ namespace SnapPlusV2.FieldChannelGully
             SnapPlus.Utility.GridControl.DeleteCurrentRow(ref dataGridView1);
 
             //actualy delete record from database
-            SnapPlus.UpdateData.Data.DeleteFromDatabase(fp.theProblem);
+            SnapPlus.UpdateData.Data.DeleteFromDatabase(fp.theProblem, true);
         }
 
         private void ManageFieldProblems_HelpButtonClicked(object sender, CancelEventArgs e)

@@ -1173,7 +1173,7 @@ namespace SnapPlusV2.ImportExport
                             List<mapFeatures> newFeatureList = new List<mapFeatures>();
                             if (mapField.GeoFeature != "")
                             {
-                                GeoAPI.Geometries.IGeometry field = parser.Read(mapField.GeoFeature);
+                                NetTopologySuite.Geometries.Geometry field = parser.Read(mapField.GeoFeature);
                                 //
                                 foreach (mapFeatures obj in geoFeatureList)
                                 {
@@ -1181,8 +1181,8 @@ namespace SnapPlusV2.ImportExport
                                     // Point features are buffered by 300 feet, converted to
                                     // meters: 300 × 0.3048 = 91.44. A point is copied into the
                                     // open farm when its buffer touches this field's geometry.
-                                    GeoAPI.Geometries.IGeometry t1 = parser.Read(proj.Buffer(obj.GeoFeature, 300.0 * 0.3048));
-                                    GeoAPI.Geometries.IGeometry buffIntersection = t1.Intersection(field);
+                                    NetTopologySuite.Geometries.Geometry t1 = parser.Read(proj.Buffer(obj.GeoFeature, 300.0 * 0.3048));
+                                    NetTopologySuite.Geometries.Geometry buffIntersection = t1.Intersection(field);
                                     if (buffIntersection.IsEmpty == false)
                                     {
                                         obj.SnapMapFarmID = geoFarm.SnapMapFarmID;
@@ -1207,7 +1207,7 @@ namespace SnapPlusV2.ImportExport
                                 foreach (mapPolygonFeatures obj in geoPolygonFeatureList)
                                 {
                                     GeoProjection proj = new GeoProjection();
-                                    GeoAPI.Geometries.IGeometry t1;
+                                    NetTopologySuite.Geometries.Geometry t1;
                                     // Categories 10, 11 and 2 are buffered by 91.44 m (300 ft),
                                     // and category 9 by 304.8 m (1000 ft). Every other category is
                                     // tested with its own geometry, unbuffered.
@@ -1217,7 +1217,7 @@ namespace SnapPlusV2.ImportExport
                                         t1 = parser.Read(proj.Buffer(obj.GeoFeature, 1000.0 * 0.3048));
                                     else
                                         t1 = parser.Read(obj.GeoFeature);//lakes and pounds use the actual geometry
-                                    GeoAPI.Geometries.IGeometry buffIntersection = t1.Intersection(field);
+                                    NetTopologySuite.Geometries.Geometry buffIntersection = t1.Intersection(field);
                                     if (buffIntersection.IsEmpty == false)
                                     {
                                         obj.SnapMapFarmID = geoFarm.SnapMapFarmID;
@@ -1240,8 +1240,8 @@ namespace SnapPlusV2.ImportExport
                                 List<mapSoilSamplePoints> newSoilSampleList = new List<mapSoilSamplePoints>();
                                 foreach (mapSoilSamplePoints obj in geoSoilSampleFeatureList)
                                 {
-                                    GeoAPI.Geometries.IGeometry t1 = parser.Read(obj.GeoFeature);
-                                    GeoAPI.Geometries.IGeometry buffIntersection = t1.Intersection(field);
+                                    NetTopologySuite.Geometries.Geometry t1 = parser.Read(obj.GeoFeature);
+                                    NetTopologySuite.Geometries.Geometry buffIntersection = t1.Intersection(field);
                                     if (buffIntersection.IsEmpty == false)
                                     {
                                         obj.SnapMapFarmID = geoFarm.SnapMapFarmID;

@@ -7,10 +7,10 @@ using System.Security.Principal;
 
 using SnapPlus.DejaDAL;
 using SnapPlusV2.Dialogs;
-using SnapPlus.GetData;
-using SnapPlus.UpdateData;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.Utility.Lists;
+using static SnapPlus.GetData;
+using static SnapPlus.UpdateData;
+using static SnapPlus.Logging.Syslog;
+using static SnapPlus.Utility.Lists;
 
 namespace SnapPlusV2.ImportExport
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
-using SnapPlus.DAL;
 using System.Xml;
 
 namespace SnapPlusV2.SnapClasses

@@ -3,17 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using SnapPlus.Abstract;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 using SnapPlus.LookupDAL;
 using SnapPlusV2.Dialogs;
 using SnapPlusV2.Events;
 using SnapPlus.DejaDAL;
-using SnapPlus.UpdateData;
-using SnapPlus.DataAccess;
+using static SnapPlus.UpdateData;
+using static SnapPlus.DataAccess;
 using System.ComponentModel;
 using SnapPlus.Utility;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.RemoveData;
+using static SnapPlus.Logging.Syslog;
+using static SnapPlus.RemoveData;
 using SnapPlus.Models;
 
 namespace SnapPlusV2.Tabs

@@ -8,13 +8,12 @@ using System.Windows.Forms;
 using DejaVu;
 using DejaVu.Collections.Generic;
 
-using SnapPlus.DataAccess;
+using static SnapPlus.DataAccess;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
+using static SnapPlus.GetData;
 using SnapPlus.UI.ControlLibrary;
 using SnapPlus.Utility;
 using SnapPlusV2.Dialogs;
-using Data = SnapPlus.DataAccess.Data;
 using Lists = SnapPlus.Utility.Lists;
 using Parsers = SnapPlus.Utility.Parsers;
 using Syslog = SnapPlus.Logging.Syslog;
@@ -153,7 +152,7 @@ namespace SnapPlusV2.Tabs
         {
             bool status = false;
 
-            if (!Data.IsActive)
+            if (!SnapPlus.DataAccess.Data.IsActive)
             {
                 return status;
             }
@@ -211,7 +210,7 @@ namespace SnapPlusV2.Tabs
 
             int minCropYear = 0;
             int maxCropYear = 0;
-            if (Data.IsActive)
+            if (SnapPlus.DataAccess.Data.IsActive)
             {
                 SnapPlus.GetData.Data.getMinMaxCropYears(
                     this.FarmID, Guid.Empty, out minCropYear, out maxCropYear);
@@ -266,7 +265,7 @@ namespace SnapPlusV2.Tabs
             // exists, or when its source is in the biosolid or grazing groups. All removals happen
             // in one invisible undo step, and both tables are saved after it closes.
             int records = 0;
-            if (!Data.IsActive)
+            if (!SnapPlus.DataAccess.Data.IsActive)
             {
                 return records;
             }
@@ -286,7 +285,7 @@ namespace SnapPlusV2.Tabs
                         xref.farmID, xref.nutrientAppID);
                         if (apps == null)
                         {
-                            Data.Delete(xref);
+                            SnapPlus.DataAccess.Data.Delete(xref);
                             records++;
                         }
                     }
@@ -327,18 +326,18 @@ namespace SnapPlusV2.Tabs
                                 this.FarmID, log.ID);
                             foreach(NutrientDailyLogXref app in apps)
                             {
-                                Data.Delete(app);
+                                SnapPlus.DataAccess.Data.Delete(app);
                                 deleted++;
                             }
-                            Data.Delete(log);
+                            SnapPlus.DataAccess.Data.Delete(log);
                             orphanCount++;
                         }
                     }
                     UndoRedoManager.Commit();
                 }
 
-                Data.Save(typeof(NutrientDailyLogXref));
-                Data.Save(typeof(NutrientDailyLog));
+                SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLogXref));
+                SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLog));
 
                 string message = "";
                 if(records > 0)
@@ -388,14 +387,14 @@ namespace SnapPlusV2.Tabs
         private int RepairWinterSpreadMethod()
         {
             // Forces IncorpCode to NoneApplied on every season-code-1 log in
-            // Data.NutrientDailyLogList, without filtering by FarmID. Returns how many logs
+            // SnapPlus.DataAccess.Data.NutrientDailyLogList, without filtering by FarmID. Returns how many logs
             // changed.
             int records = 0;
             using (UndoRedoManager.StartInvisible("RepairXref"))
             {
                 // Remove winter incorporation methods
                 foreach (NutrientDailyLog log
-                        in Data.NutrientDailyLogList)
+                        in SnapPlus.DataAccess.Data.NutrientDailyLogList)
                 {
                     if (log.SeasonCode == 1)
                     {
@@ -411,7 +410,7 @@ namespace SnapPlusV2.Tabs
                 UndoRedoManager.Commit();
             }
 
-            Data.Save(typeof(NutrientDailyLog));
+            SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLog));
 
             return records;
         }
@@ -484,7 +483,7 @@ namespace SnapPlusV2.Tabs
         /// </summary>
         private void fillCropYearItems(int cropYear)
         {
-            if (Data.IsActive == false || FieldsTab.Data.fieldIsActive() == false)
+            if (SnapPlus.DataAccess.Data.IsActive == false || FieldsTab.Data.fieldIsActive() == false)
             {
                 this.setDefaultCropYear();
                 this.DisableRefresh = true;
@@ -693,7 +692,7 @@ namespace SnapPlusV2.Tabs
         /// </summary>
         private void setNumericUpDown(Guid fieldID, int cropYear)
         {
-            if (Data.IsActive == false || FieldsTab.Data.fieldIsActive() == false)
+            if (SnapPlus.DataAccess.Data.IsActive == false || FieldsTab.Data.fieldIsActive() == false)
             {
                 this.setDefaultCropYear();
                 this.DisableRefresh = true;
@@ -763,7 +762,7 @@ namespace SnapPlusV2.Tabs
             }
 
             // Check with daily log
-            if (Data.IsActive)
+            if (SnapPlus.DataAccess.Data.IsActive)
             {
                 // This pass uses fieldID, so the field's own daily-log years can only widen the
                 // range further.
@@ -803,7 +802,7 @@ namespace SnapPlusV2.Tabs
                 return status;
             }
 
-            if (Data.IsActive == false)
+            if (SnapPlus.DataAccess.Data.IsActive == false)
             {
                 return status;
             }
@@ -932,11 +931,11 @@ namespace SnapPlusV2.Tabs
                     // Check the list and remove non-grazing manure entries
                     // Fix the type field
                     NutrientNames nameObj =
-                            Data.NutrientNamesList.Find(Item => Item.Name.Equals(logObj.sourceName));
+                            SnapPlus.DataAccess.Data.NutrientNamesList.Find(Item => Item.Name.Equals(logObj.sourceName));
                     if (nameObj != null)
                     {
                         NutrientSources sourceObj =
-                            Data.NutrientSourcesList.Find(Item => Item.ID.Equals(logObj.sourceID));
+                            SnapPlus.DataAccess.Data.NutrientSourcesList.Find(Item => Item.ID.Equals(logObj.sourceID));
                         if (sourceObj != null)
                         {
                             if (Lists.Data.ManureBiosolidGroups.ContainsKey(sourceObj.nutrientType))
@@ -970,7 +969,7 @@ namespace SnapPlusV2.Tabs
                                 if (logObj.AcresApplied > fieldObj.Acres)
                                 {
                                     NutrientDailyLogXref xrefObj =
-                                            Data.NutrientDailyLogXrefList.Find(Item => Item.dailyLogID.Equals(logObj.ID));
+                                            SnapPlus.DataAccess.Data.NutrientDailyLogXrefList.Find(Item => Item.dailyLogID.Equals(logObj.ID));
                                     if (xrefObj == null)
                                     {
                                         // Field new, not associated
@@ -1445,7 +1444,7 @@ namespace SnapPlusV2.Tabs
                             this.GridDataSource[rr].AcresApplied = fieldByName.Acres;
                             UndoRedoManager.Commit();
                         }
-                        Data.Save(typeof(NutrientDailyLog));
+                        SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLog));
                     }
                 }
                 catch (Exception ex)
@@ -1507,7 +1506,7 @@ namespace SnapPlusV2.Tabs
                 {
                     defaulted = true;
                     NutrientDailyLogXref xref =
-                            Data.NutrientDailyLogXrefList.Find(
+                            SnapPlus.DataAccess.Data.NutrientDailyLogXrefList.Find(
                             Item => Item.dailyLogID.Equals(this.GridDataSource[rr].ID));
                     if (xref == null)
                     {
@@ -2006,7 +2005,7 @@ namespace SnapPlusV2.Tabs
                     source.CropYear = this.GridDataSource[rr].CropYear;
                     using (UndoRedoManager.StartInvisible("ColumnNutrientSource - add source"))
                     {
-                        Data.NutrientSourcesList.Add(source);
+                        SnapPlus.DataAccess.Data.NutrientSourcesList.Add(source);
                         UndoRedoManager.Commit();
                     }
                 }
@@ -2114,14 +2113,14 @@ namespace SnapPlusV2.Tabs
                     {
                         if (Classes.isDefaultGUID(appObj.ID))
                         {
-                            Data.Delete(appObj);
+                            SnapPlus.DataAccess.Data.Delete(appObj);
                             changedArgs.ManureAppsDeleted.Add(appObj);
                             continue;
                         }
                         Fields field = SnapPlus.GetData.Data.getFieldByID(appObj.farmID, appObj.fieldID);
                         if (Classes.isDefaultGUID(field.ID))
                         {
-                            Data.Delete(appObj);
+                            SnapPlus.DataAccess.Data.Delete(appObj);
                             changedArgs.ManureAppsDeleted.Add(appObj);
                             continue;
                         }
@@ -2131,7 +2130,7 @@ namespace SnapPlusV2.Tabs
                                     appObj.ID);
                         if (allXref.Count == 0)
                         {
-                            Data.Delete(appObj);
+                            SnapPlus.DataAccess.Data.Delete(appObj);
                             changedArgs.ManureAppsDeleted.Add(appObj);
                             continue;
                         }
@@ -2142,7 +2141,7 @@ namespace SnapPlusV2.Tabs
                         appObj.TotalApplied = appObj.TotalApplied - xref.TotalApplied;
                         if (Classes.isDefaultGUID(field.ID) || appObj.TotalApplied < 0.1)
                         {
-                            Data.Delete(appObj);
+                            SnapPlus.DataAccess.Data.Delete(appObj);
                             changedArgs.ManureAppsDeleted.Add(appObj);
                         }
                         else
@@ -2156,7 +2155,7 @@ namespace SnapPlusV2.Tabs
                                 // When the rate falls under 0.5 the application is deleted after
                                 // it was already placed in ManureAppsAdded. It then appears in
                                 // both lists of the event args.
-                                Data.Delete(appObj);
+                                SnapPlus.DataAccess.Data.Delete(appObj);
                                 changedArgs.ManureAppsDeleted.Add(appObj);
                             }
                         }
@@ -2167,13 +2166,13 @@ namespace SnapPlusV2.Tabs
                 foreach (NutrientDailyLogXref xref in logXref)
                 {
                     // Do not overdo it with events
-                    Data.Delete(xref);
+                    SnapPlus.DataAccess.Data.Delete(xref);
                 }
                 UndoRedoManager.Commit();
             }
 
-            Data.Save(typeof(NutrientApps));
-            Data.Save(typeof(NutrientDailyLogXref));
+            SnapPlus.DataAccess.Data.Save(typeof(NutrientApps));
+            SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLogXref));
             this.addNutrientAppEvents(changedArgs);
 
             return true;
@@ -2247,10 +2246,10 @@ namespace SnapPlusV2.Tabs
                                                     item.farmID, item.nutrientAppID);
 
                             // now only first key
-                            Data.Delete(item);
+                            SnapPlus.DataAccess.Data.Delete(item);
 
                             // Delete the appObj too
-                            Data.Delete(appTemp);
+                            SnapPlus.DataAccess.Data.Delete(appTemp);
                         }
 
                         // Remove any matches for delete fertilizer, biosolids, manure
@@ -2259,7 +2258,7 @@ namespace SnapPlusV2.Tabs
                             // On a match with field and crop year remove - filtering is available
                             // through the dialog.
                             List<NutrientApps> filterList =
-                                    Data.NutrientAppsList.FindAll(Item => Item.CropYear.Equals(logObj.CropYear)
+                                    SnapPlus.DataAccess.Data.NutrientAppsList.FindAll(Item => Item.CropYear.Equals(logObj.CropYear)
                                     && Item.fieldID.Equals(logObj.fieldID));
                             // Matching uses only field and crop year, so every planned application
                             // of a chosen group on that field and year is removed, not just ones
@@ -2299,7 +2298,7 @@ namespace SnapPlusV2.Tabs
 
                                 if (remove)
                                 {
-                                    Data.Delete(item);
+                                    SnapPlus.DataAccess.Data.Delete(item);
                                     deleted++;
                                 }
                             }
@@ -2308,9 +2307,9 @@ namespace SnapPlusV2.Tabs
                 }
                 UndoRedoManager.Commit();
             }
-            Data.Save(typeof(NutrientApps));
-            Data.Save(typeof(NutrientDailyLog));
-            Data.Save(typeof(NutrientDailyLogXref));
+            SnapPlus.DataAccess.Data.Save(typeof(NutrientApps));
+            SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLog));
+            SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLogXref));
 
             // Gather all of the new application entries in one list
             List<NutrientApps> newAppList = new List<NutrientApps>();
@@ -2519,7 +2518,7 @@ namespace SnapPlusV2.Tabs
                     if (newApp.TotalApplied > 0)
                     {
                         SnapPlus.GetData.Data.getFieldByID(newApp.farmID, newApp.fieldID);
-                        Data.NutrientAppsList.Add(newApp);
+                        SnapPlus.DataAccess.Data.NutrientAppsList.Add(newApp);
                         changedArgs.ManureAppsAdded.Add(newApp);
                         updated++;
                     }
@@ -2528,14 +2527,14 @@ namespace SnapPlusV2.Tabs
                 {
                     if (newXref.TotalApplied > 0)
                     {
-                        Data.NutrientDailyLogXrefList.Add(newXref);
+                        SnapPlus.DataAccess.Data.NutrientDailyLogXrefList.Add(newXref);
                     }
                 }
                 UndoRedoManager.Commit();
             }
-            Data.Save(typeof(NutrientApps));
-            Data.Save(typeof(NutrientDailyLog));
-            Data.Save(typeof(NutrientDailyLogXref));
+            SnapPlus.DataAccess.Data.Save(typeof(NutrientApps));
+            SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLog));
+            SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLogXref));
 
             string msg = updated.ToString();
             string ofMsg = " of ";
@@ -2807,9 +2806,9 @@ namespace SnapPlusV2.Tabs
                     }
 
                     this.GridDataSource.Insert(theRow, newLog);
-                    Data.NutrientDailyLogList.Add(newLog);
+                    SnapPlus.DataAccess.Data.NutrientDailyLogList.Add(newLog);
                     UndoRedoManager.Commit();
-                    Data.Save(typeof(NutrientDailyLog));
+                    SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLog));
                     grid.Refresh();
 
                     // Make the added row visible
@@ -2837,7 +2836,7 @@ namespace SnapPlusV2.Tabs
 
         /// <summary>
         /// Deletes one log row and its xrefs. When deleteApp is true it also lowers or deletes the
-        /// linked applications. Returns how many records Data.Delete reported as deleted: the log
+        /// linked applications. Returns how many records SnapPlus.DataAccess.Data.Delete reported as deleted: the log
         /// row, its xrefs and any dropped applications. Each application is reduced by the larger
         /// of the xref's stored total and the row's loads × spreader volume.
         /// </summary>
@@ -2912,7 +2911,7 @@ namespace SnapPlusV2.Tabs
             // Applications are deleted only after the loop, so the loop can still read them.
             foreach (NutrientApps apps in appToAppSet)
             {
-                if (Data.Delete(apps))
+                if (SnapPlus.DataAccess.Data.Delete(apps))
                 {
                     status++;
                 }
@@ -2922,13 +2921,13 @@ namespace SnapPlusV2.Tabs
             }
 
             // The log row and its xrefs are deleted whether or not deleteApp is set.
-            if (Data.Delete(obj))
+            if (SnapPlus.DataAccess.Data.Delete(obj))
             {
                 status++;
             }
             foreach (NutrientDailyLogXref xref in delXref)
             {
-                if (Data.Delete(xref))
+                if (SnapPlus.DataAccess.Data.Delete(xref))
                 {
                     status++;
                 }
@@ -3021,9 +3020,9 @@ namespace SnapPlusV2.Tabs
             }
             status = totalDel > 0;
             totalDel = 0;
-            totalDel += Data.Save(typeof(NutrientDailyLogXref));
-            totalDel += Data.Save(typeof(NutrientApps));
-            totalDel += Data.Save(typeof(NutrientDailyLog));
+            totalDel += SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLogXref));
+            totalDel += SnapPlus.DataAccess.Data.Save(typeof(NutrientApps));
+            totalDel += SnapPlus.DataAccess.Data.Save(typeof(NutrientDailyLog));
             this.RefreshDailyLog(this.CropYear);
 
             // Special events
@@ -3259,7 +3258,7 @@ namespace SnapPlusV2.Tabs
                 {
                     // Check application cross reference list
                     NutrientDailyLogXref xref =
-                            Data.NutrientDailyLogXrefList.Find(
+                            SnapPlus.DataAccess.Data.NutrientDailyLogXrefList.Find(
                             Item => Item.dailyLogID.Equals(this.GridDataSource[row.Index].ID));
                     bool status = false;
                     if (xref != null)
@@ -3374,7 +3373,7 @@ namespace SnapPlusV2.Tabs
         private void dataGridViewDailyLog_ColumnWidthChanged(object sender,
                 DataGridViewColumnEventArgs e)
         {
-            if (Data.IsActive && this.Loaded)
+            if (SnapPlus.DataAccess.Data.IsActive && this.Loaded)
             {
                 this.SaveGridColumns();
             }
@@ -3387,7 +3386,7 @@ namespace SnapPlusV2.Tabs
 
         private void UserControlDailyLog_VisibleChanged(object sender, EventArgs e)
         {
-            if (Data.IsActive && this.Loaded)
+            if (SnapPlus.DataAccess.Data.IsActive && this.Loaded)
             {
                 // Restore whenever form becomes visible
                 this.RestoreGridColumns(false);
@@ -3396,7 +3395,7 @@ namespace SnapPlusV2.Tabs
 
         private void dataGridViewDailyLog_ColumnWidthChanged_1(object sender, DataGridViewColumnEventArgs e)
         {
-            if (Data.IsActive && this.Loaded)
+            if (SnapPlus.DataAccess.Data.IsActive && this.Loaded)
             {
                 this.SaveGridColumns();
             }

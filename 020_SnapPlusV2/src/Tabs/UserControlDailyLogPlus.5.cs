@@ -4,13 +4,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using SnapPlusV2.Events;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.UpdateData;
+using static SnapPlus.GetData;
+using static SnapPlus.UpdateData;
 using SnapPlus.Utility;
 using SnapPlusV2.Dialogs;
 using System.Linq;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.RemoveData;
+using static SnapPlus.Logging.Syslog;
+using static SnapPlus.RemoveData;
 
 namespace SnapPlusV2.Tabs
 {

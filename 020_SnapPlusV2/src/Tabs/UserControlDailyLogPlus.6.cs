@@ -4,23 +4,16 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using DejaVu.HtmlWidgets.HtmlCreator;
 
-using ReusableCode.Html;
 
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.GetData;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Models;
 using SnapPlus.Models.ComplianceModel.ModelClasses;
-using SnapPlus.ReportDAL;
-using SnapPlus.ReportGenerator;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Java_Script_Object_Notation;
-using SnapPlus.Utility.TreeConstructor;
 using SnapPlusV2.Dialogs;
 using SnapPlusV2.Events;
-using SnapPlusV2.Rules;
 
 using Lists = SnapPlus.Utility.Lists;
 
@@ -44,7 +37,7 @@ namespace SnapPlusV2.Tabs
             NutrientDailyLog nutrientLog = GridDataSource[rowIndex];
 
             Fields field = null;
-            field = Data.getFieldByID(nutrientLog.farmID, nutrientLog.fieldID);
+            field = SnapPlus.GetData.Data.getFieldByID(nutrientLog.farmID, nutrientLog.fieldID);
 
             double num;
             // Changing acres or spreader volume keeps the quantity the user locked with the radio
@@ -87,7 +80,7 @@ namespace SnapPlusV2.Tabs
                     // is worded in gallons per acre.
                     if (srcClass.Equals(0) || srcClass.Equals(4))
                     {
-                        NutrientSources source = Data.getNutrientSource(nutrientLog.farmID, nutrientLog.sourceID);
+                        NutrientSources source = SnapPlus.GetData.Data.getNutrientSource(nutrientLog.farmID, nutrientLog.sourceID);
                         if (source != null && source.ID.Equals(System.Guid.Empty) == false && source.IsSolid == false)
                         {
                             // A zero rate is not flagged; only a positive rate below 40, e.g. 25,
@@ -141,12 +134,12 @@ namespace SnapPlusV2.Tabs
                 {
                     // try to find a field record that matches the log's identifier name
                     string fieldName = nutrientLog.fieldName;
-                    Fields field2 = Data.getFieldByName(FarmID, fieldName);
+                    Fields field2 = SnapPlus.GetData.Data.getFieldByName(FarmID, fieldName);
 
                     int cropYear = GridDataSource[rowIndex].CropYear;
                     // If the name finds no field, field2 may be null and this line throws; the
                     // catch below logs the error and leaves the row unchanged.
-                    CropYears fieldCY = Data.getCropYear(field2.farmID, field2.ID, cropYear);
+                    CropYears fieldCY = SnapPlus.GetData.Data.getCropYear(field2.farmID, field2.ID, cropYear);
                     if ((object)fieldCY == null || fieldCY.ID.Equals(System.Guid.Empty))
                     {
                         string msg = "This field does not have a defined " +  cropYear.ToString() + " crop year.\r\n\r\nYou will not be able to import this application until\r\nthe field's " + cropYear.ToString() + "crop year is added.";
@@ -161,7 +154,7 @@ namespace SnapPlusV2.Tabs
                         // Switching to another field resets the log to cover the whole field, so
                         // the acres applied become that field's spreadable acres.
                         nutrientLog.PercentOfField = 100d;
-                        double num1 = Data.getSpreadableAcres(nutrientLog);
+                        double num1 = SnapPlus.GetData.Data.getSpreadableAcres(nutrientLog);
                         nutrientLog.AcresApplied = num1;
                         nutrientLog.fieldAcres = num1;
                         // The recalculated quantity follows the radio button: rate mode
@@ -201,18 +194,18 @@ namespace SnapPlusV2.Tabs
             // The field is looked up by farm and field ID at the top of the handler; a successful
             // field-name change replaces it so the farmed-acres tooltip reflects the newly chosen
             // field.
-            num = Data.getFarmedAcres(field);
+            num = SnapPlus.GetData.Data.getFarmedAcres(field);
             dataView.Rows[rowIndex].Cells[ColumnSpreadableAcres.Index].ToolTipText = "farmed acres = " + num.ToString("###,##0.##");
             if (tabControlClass.SelectedTab.Equals(tabPageManure))
             {
-                num = Data.getSpreadableAcres(nutrientLog);
+                num = SnapPlus.GetData.Data.getSpreadableAcres(nutrientLog);
                 if (nutrientLog.SeasonCode.Equals(1))
                 {
                     dataView.Rows[rowIndex].Cells[ColumnSpreadableAcres.Index].ToolTipText = "winter acres = " + num.ToString("###,##0.##");
                     // The field is dereferenced here without a null check, so a log whose field ID
                     // finds no field fails on this line when the season code is 1 on the manure
                     // tab.
-                    if (Data.isPracticeC_Valid(field.ID, nutrientLog.CropYear))
+                    if (SnapPlus.GetData.Data.isPracticeC_Valid(field.ID, nutrientLog.CropYear))
                     {
                         dataView.Rows[rowIndex].Cells[ColumnSpreadableAcres.Index].ToolTipText += "; Practice C is 50%";
                         // With Practice C valid for the field and crop year, winter spreadable
@@ -278,7 +271,7 @@ namespace SnapPlusV2.Tabs
                 myDataView.CurrentCell = null;
 
                 // for now restrict to a single user's behavior
-                bool Allow = Data.IsUserMe("UserControlFarm dataGridViewDailyLog_ColumnHeaderMouseClick", "ADMIN-USER", false);
+                bool Allow = SnapPlus.GetData.Data.IsUserMe("UserControlFarm dataGridViewDailyLog_ColumnHeaderMouseClick", "ADMIN-USER", false);
                 
                 if (Allow)
                 {
@@ -336,7 +329,7 @@ namespace SnapPlusV2.Tabs
         private void dataGridViewDailyLog_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
             // for column with change save for all tabs and customs
-            if (Data.isDatabaseActive())
+            if (SnapPlus.GetData.Data.isDatabaseActive())
             {
                 SaveGridColumns();
             }
@@ -615,7 +608,7 @@ namespace SnapPlusV2.Tabs
                             // add the reecomputation requirements from the impacted arrays to the global list for invalidiation and re-computation
                             foreach (NutrientApps na in nutrientApps)
                             {
-                                Fields field = Data.getFieldByID(na.farmID, na.fieldID);
+                                Fields field = SnapPlus.GetData.Data.getFieldByID(na.farmID, na.fieldID);
                                 // The field list is deduplicated by field ID across all app types
                                 // and events, so each model invalidates a field only once.
                                 if (fieldsReturn.Exists(x => x.ID == field.ID) == false )
@@ -624,14 +617,14 @@ namespace SnapPlusV2.Tabs
 
                             foreach (FertilizerApps fa in fertilizerApps)
                             {
-                                Fields field = Data.getFieldByID(fa.farmID, fa.fieldID);
+                                Fields field = SnapPlus.GetData.Data.getFieldByID(fa.farmID, fa.fieldID);
                                 if (fieldsReturn.Exists(x => x.ID == field.ID) == false )
                                     fieldsReturn.Add(field);
                             }
 
                             foreach (LimeApps la in limeApps)
                             {
-                                Fields field = Data.getFieldByID(la.farmID, la.fieldID);
+                                Fields field = SnapPlus.GetData.Data.getFieldByID(la.farmID, la.fieldID);
                                 if (fieldsReturn.Exists(x => x.ID == field.ID) == false )
                                     fieldsReturn.Add(field);
                             }

@@ -1,6 +1,5 @@
 #region
 
-using SnapPlus.DataBaseConversion.Json;
 using SnapPlusV2.Events;
 using System;
 using System.Collections.Generic;
@@ -11,15 +10,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SnapPlus.DejaDAL;
-using SnapPlus.Exceptions;
-using SnapPlus.GetData;
-using SnapPlus.SetData;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.GetData;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using Expr = System.Linq.Expressions.Expression;
-using SnapPlus.Developer.Logging;
-using SnapPlus.Utility.Parsers;
-using DataGet = SnapPlus.GetData.Data;
+using static SnapPlus.Utility.Parsers;
 
 #endregion
 
@@ -171,7 +166,7 @@ namespace SnapPlusV2.Tabs
         {
             try
             {
-                var drivers = DataGet.getDailyLogsDistinctDrivers();
+                var drivers = SnapPlus.GetData.Data.getDailyLogsDistinctDrivers();
                 drivers.Sort();
                 ColumnDriver.Items.Clear();
                 foreach (string driver in drivers) ColumnDriver.Items.Add(driver);
@@ -188,7 +183,7 @@ namespace SnapPlusV2.Tabs
 
         private void fillCropYearItems(int cropYear)
         {
-            if (!DataGet.isDatabaseActive() || !FieldsTab.Data.fieldIsActive())
+            if (!SnapPlus.GetData.Data.isDatabaseActive() || !FieldsTab.Data.fieldIsActive())
             {
                 ColumnCropYear.Items.Clear();
             }
@@ -201,7 +196,7 @@ namespace SnapPlusV2.Tabs
                 DisableRefresh = true;
                 try
                 {
-                    DataGet.getMinMaxCropYears(FarmID, Guid.Empty, out minYear, out maxYear);
+                    SnapPlus.GetData.Data.getMinMaxCropYears(FarmID, Guid.Empty, out minYear, out maxYear);
                     int maxOld = maxYear;
 
                     // Get max from the comboBoxCropYear from the last addition
@@ -219,7 +214,7 @@ namespace SnapPlusV2.Tabs
                     // Check daily log
                     int minOper = 0;
                     int maxOper = 0;
-                    DataGet.getMinMaxDailyLog(FarmID, Guid.Empty, ref minOper, ref maxOper);
+                    SnapPlus.GetData.Data.getMinMaxDailyLog(FarmID, Guid.Empty, ref minOper, ref maxOper);
                     minYear = Math.Min(minOper, minYear);
                     maxYear = Math.Max(maxOper, maxYear);
 
@@ -263,7 +258,7 @@ namespace SnapPlusV2.Tabs
             {
                 int iclass = 0;
                 // Sorted by name first, so the drop-down is alphabetical.
-                List<NutrientSources> NutSourcesList = DataGet.getNutrientSources(FarmID, CurrentCropYear).OrderBy(Item => Item.nutrientName).ToList();
+                List<NutrientSources> NutSourcesList = SnapPlus.GetData.Data.getNutrientSources(FarmID, CurrentCropYear).OrderBy(Item => Item.nutrientName).ToList();
                 foreach (NutrientSources src in NutSourcesList)
                 {
                     // Manure and grazing read the same source list. Manure keeps only types not in
@@ -284,7 +279,7 @@ namespace SnapPlusV2.Tabs
             else if (activeTabPage == tabPageGrazing)
             {
                 int iclass = 3;
-                List<NutrientSources> NutSourcesList = DataGet.getNutrientSources(FarmID, CurrentCropYear).OrderBy(Item => Item.nutrientName).ToList();
+                List<NutrientSources> NutSourcesList = SnapPlus.GetData.Data.getNutrientSources(FarmID, CurrentCropYear).OrderBy(Item => Item.nutrientName).ToList();
                 foreach (NutrientSources src in NutSourcesList)
                 {
                     if (Lists.Data.ManureGrazingGroups.ContainsKey(src.nutrientType))
@@ -300,7 +295,7 @@ namespace SnapPlusV2.Tabs
             else if (activeTabPage == tabPageFertilizer)
             {
                 int iclass = 1;
-                List<FertilizerSources> fertSources = DataGet.getFertilizerSources(FarmID, CurrentCropYear).OrderBy(Item => Item.fertilizerName).ToList();
+                List<FertilizerSources> fertSources = SnapPlus.GetData.Data.getFertilizerSources(FarmID, CurrentCropYear).OrderBy(Item => Item.fertilizerName).ToList();
                 foreach (FertilizerSources src in fertSources)
                 {
                     if (MySourcesLists[iclass].FindIndex(Item => Item.Equals(src.fertilizerName)) < 0)
@@ -315,7 +310,7 @@ namespace SnapPlusV2.Tabs
                 int iclass = 2;
                 // The crop year is passed as both bounds, so only lime sources for that single
                 // year are listed.
-                List<LimeSources> limeSources = DataGet.getLimeSources(FarmID, CurrentCropYear, CurrentCropYear).OrderBy(Item => Item.limeName).ToList();
+                List<LimeSources> limeSources = SnapPlus.GetData.Data.getLimeSources(FarmID, CurrentCropYear, CurrentCropYear).OrderBy(Item => Item.limeName).ToList();
                 foreach (LimeSources src in limeSources)
                 {
                     if (MySourcesLists[iclass].FindIndex(Item => Item.Equals(src.limeName)) < 0)
@@ -668,7 +663,7 @@ namespace SnapPlusV2.Tabs
             comboBoxCropYear.SelectionChangeCommitted -= comboBoxCropYear_SelectionChangeCommitted;
             try
             {
-                if (!DataGet.isDatabaseActive() || !FieldsTab.Data.fieldIsActive())
+                if (!SnapPlus.GetData.Data.isDatabaseActive() || !FieldsTab.Data.fieldIsActive())
                 {
                     setDefaultCropYear();
                     comboBoxCropYear.Items.Clear();
@@ -690,10 +685,10 @@ namespace SnapPlusV2.Tabs
                     int minYearA = 0;
                     int maxYearN = 0;
                     int maxYearA = 0;
-                    Guid farmid = DataGet.getCurrentFarmID();
+                    Guid farmid = SnapPlus.GetData.Data.getCurrentFarmID();
 
-                    retValNutrient = DataGet.getMinMaxNutrientSources(farmid, out minYearN, out maxYearN);
-                    retValAnalysis = DataGet.getMinMaxCropYears(farmid, fieldID, out minYearA, out maxYearA);
+                    retValNutrient = SnapPlus.GetData.Data.getMinMaxNutrientSources(farmid, out minYearN, out maxYearN);
+                    retValAnalysis = SnapPlus.GetData.Data.getMinMaxCropYears(farmid, fieldID, out minYearA, out maxYearA);
                     // Both ranges are merged. Example: sources 2016 to 2021 and analysis 2018 to
                     // 2023 give 2016 to 2023. If only the analysis range is found, it is kept as
                     // it is.
@@ -736,7 +731,7 @@ namespace SnapPlusV2.Tabs
 
         private void setDefaultCropYear()
         {
-            CurrentCropYear = DataGet.getCurrentCropYear();
+            CurrentCropYear = SnapPlus.GetData.Data.getCurrentCropYear();
         }
 
         private void ShowCafoNotice()

@@ -1,7 +1,7 @@
 using SnapPlus.DataClasses.DatabaseMaint;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.GetData;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using SnapPlusV2.Dialogs;
 using System;
@@ -44,7 +44,7 @@ namespace SnapPlusV2.Tabs
             set
             {
                 if (value > 1980 && value < 2100) _CurrentCropYear = value;
-                else _CurrentCropYear = Data.getCurrentCropYear();
+                else _CurrentCropYear = SnapPlus.GetData.Data.getCurrentCropYear();
             }
         }
         private int _CurrentCropYear { get; set; } = 0;
@@ -131,9 +131,9 @@ namespace SnapPlusV2.Tabs
         public bool Init()
         {
             bool ret = false;
-            if (!Data.isDatabaseActive()) return ret;
-            FarmName = Data.getCurrentFarmName();
-            FarmID = Data.getCurrentFarmID();
+            if (!SnapPlus.GetData.Data.isDatabaseActive()) return ret;
+            FarmName = SnapPlus.GetData.Data.getCurrentFarmName();
+            FarmID = SnapPlus.GetData.Data.getCurrentFarmID();
             getExcel();
             enableUpdateEvents(false);
 
@@ -141,7 +141,7 @@ namespace SnapPlusV2.Tabs
             {
                 Utility.GridColors.SetGridColors(dataGridViewAvg);
                 Utility.GridColors.SetGridColors(dataGridViewLog);
-                CurrentCropYear = Data.getCurrentCropYear();
+                CurrentCropYear = SnapPlus.GetData.Data.getCurrentCropYear();
                 GridDataSourceAvg = new MySortableBindingList<ManureAnalysis>();
                 GridDataSourceLog = new MySortableBindingList<ManureAnalysis>();
                 DebugLevel = 1;
@@ -251,16 +251,16 @@ namespace SnapPlusV2.Tabs
         public void OnSourceChanged(NutrientSources theSource)
         {
             if (theSource == null) return;
-            Farms theFarm = Data.getFarmByID(theSource.farmID);
+            Farms theFarm = SnapPlus.GetData.Data.getFarmByID(theSource.farmID);
             if (theFarm == null) return;
 
-            List<NutrientApps> theApps = Data.getNutrientAppsBySourceID(theFarm.ID, theSource.ID);
+            List<NutrientApps> theApps = SnapPlus.GetData.Data.getNutrientAppsBySourceID(theFarm.ID, theSource.ID);
             if (theApps.Count > 0)
             {
                 List<string> strList = new List<string>();
                 foreach (NutrientApps app in theApps)
                 {
-                    Fields field = Data.getFieldByID(app.farmID, app.fieldID);
+                    Fields field = SnapPlus.GetData.Data.getFieldByID(app.farmID, app.fieldID);
                     FieldsTab.Data.AddToChangedFields(field);
 
                 }
@@ -450,8 +450,8 @@ namespace SnapPlusV2.Tabs
                     if (!newCropYear.Equals(oldCropYear))
                     {
                         labelNoteText =  "Log record " + GridDataSourceLog[rr].sourceName + " -- " + sampleDateString + " moved to " + newCropYear.ToString() ;
-                        NutrientSources oldSource = Data.getNutrientSource(Guid.Empty, GridDataSourceLog[rr].sourceName, oldCropYear);
-                        NutrientSources newSource = Data.getNutrientSource(Guid.Empty, GridDataSourceLog[rr].sourceName, newCropYear);
+                        NutrientSources oldSource = SnapPlus.GetData.Data.getNutrientSource(Guid.Empty, GridDataSourceLog[rr].sourceName, oldCropYear);
+                        NutrientSources newSource = SnapPlus.GetData.Data.getNutrientSource(Guid.Empty, GridDataSourceLog[rr].sourceName, newCropYear);
                         if (newSource.ID.Equals(Guid.Empty)) // new source not found
                         {
                             Classes.CopyTo(oldSource, newSource);
@@ -533,7 +533,7 @@ namespace SnapPlusV2.Tabs
             // database and from the grid.
             try
             {
-                List<ManureAnalysis> theRecords = Data.getManureAnalysis(avgRecord.farmID, avgRecord.sourceID, avgRecord.CropYear, avgRecord.SeasonCode, false);
+                List<ManureAnalysis> theRecords = SnapPlus.GetData.Data.getManureAnalysis(avgRecord.farmID, avgRecord.sourceID, avgRecord.CropYear, avgRecord.SeasonCode, false);
                 if (theRecords.Count.Equals(0))
                 {
                     UpdateData.Data.DeleteFromDatabase(avgRecord);
@@ -633,7 +633,7 @@ namespace SnapPlusV2.Tabs
             ColumnSeason.Items.Clear();
             foreach (string Item in seasonList) ColumnSeason.Items.Add(Item);
 
-            ManureSourcesList = Data.getNutrientSources(cropYear, true, true);
+            ManureSourcesList = SnapPlus.GetData.Data.getNutrientSources(cropYear, true, true);
             ColumnSourceName.Items.Clear();
             comboBoxSources.Items.Clear();
             comboBoxSources.Items.Add(ShowAllSources);
@@ -652,7 +652,7 @@ namespace SnapPlusV2.Tabs
         /// </summary>
         private void resetGrids()
         {
-            if (!Data.isDatabaseActive()) return;
+            if (!SnapPlus.GetData.Data.isDatabaseActive()) return;
             labelNoteLog.Text = "";
             enableUpdateEvents(false);
             ClearAvgBindings();
@@ -691,16 +691,16 @@ namespace SnapPlusV2.Tabs
                 if (comboBoxSources.SelectedItem != null) theName = comboBoxSources.SelectedItem.ToString();
                 if (theName.Equals(ShowAllSources))
                 {
-                    mastLst = Data.getManureAnalysis(FarmID, cropYear, true);
+                    mastLst = SnapPlus.GetData.Data.getManureAnalysis(FarmID, cropYear, true);
                 }
                 else
-                    mastLst = Data.getManureAnalysisAvg(FarmID, theName, cropYear);
+                    mastLst = SnapPlus.GetData.Data.getManureAnalysisAvg(FarmID, theName, cropYear);
                 
                 // Filters to average records only, since the source-filter query may return log
                 // rows as well.
                 mastLst = mastLst.FindAll(Item => Item.IsAverage);
                 GridDataSourceAvg.Clear();
-                List<ManureAnalysis> logLst = Data.getManureAnalysis(FarmID, cropYear, false);
+                List<ManureAnalysis> logLst = SnapPlus.GetData.Data.getManureAnalysis(FarmID, cropYear, false);
                 logLst = logLst.FindAll(Item => !Item.IsAverage);
                 List<ManureAnalysis> tempLogLst = new List<ManureAnalysis>();
                 List<ManureAnalysis> uniqueList = mastLst.GroupBy(gg => gg.sourceID).Select(g => g.First()).ToList();
@@ -817,7 +817,7 @@ namespace SnapPlusV2.Tabs
 
                 Guid farmID = GridDataSourceAvg[rr].farmID;
                 Guid sourceID = GridDataSourceAvg[rr].sourceID;
-                List<ManureAnalysis> theList = Data.getManureAnalysis(farmID, sourceID, cropYear, theSeason, false);
+                List<ManureAnalysis> theList = SnapPlus.GetData.Data.getManureAnalysis(farmID, sourceID, cropYear, theSeason, false);
 
                 enableUpdateEvents(false);
                 enableRowEnterEvents(false);
@@ -826,7 +826,7 @@ namespace SnapPlusV2.Tabs
                     // n >= 0 means a row with the same sample number was already added. The user
                     // chooses between deleting the newcomer and keeping both.
                     int n = GridDataSourceLog.ToList().FindIndex(f => f.SampleNumber.Equals(item.SampleNumber));
-                    NutrientSources ns = Data.getNutrientSource(FarmID, item.sourceID);
+                    NutrientSources ns = SnapPlus.GetData.Data.getNutrientSource(FarmID, item.sourceID);
                     // Log records whose source no longer exists are deleted rather than shown.
                     if (ns == null || ns.ID.Equals(Guid.Empty))
                     {
@@ -1119,18 +1119,18 @@ namespace SnapPlusV2.Tabs
         /// </summary>
         private void CalculateAverages(int cropYear)
         {
-            if (!Data.isDatabaseActive()) return;
+            if (!SnapPlus.GetData.Data.isDatabaseActive()) return;
 
             try
             {
                 PurgeAverageRecords(true);
                 AddMissingAverages(cropYear);
-                List<ManureAnalysis> avgRecords = Data.getManureAnalysis(FarmID, cropYear, true);
+                List<ManureAnalysis> avgRecords = SnapPlus.GetData.Data.getManureAnalysis(FarmID, cropYear, true);
                 foreach (ManureAnalysis avg in avgRecords)
                 {
                     // Each average is recomputed from the database rows of its own source, year
                     // and season, not from what the grids show.
-                    List<ManureAnalysis> recs = Data.getManureAnalysis(FarmID, avg.sourceID, cropYear, avg.SeasonCode, false);
+                    List<ManureAnalysis> recs = SnapPlus.GetData.Data.getManureAnalysis(FarmID, avg.sourceID, cropYear, avg.SeasonCode, false);
                     List<double> DM = new List<double>();
                     List<double> NSurface = new List<double>();
                     List<double> NIncorp = new List<double>();
@@ -1202,7 +1202,7 @@ namespace SnapPlusV2.Tabs
             List<ManureAnalysis> LogRecords = GridDataSourceLog.ToList().FindAll(Item => Item.farmID.Equals(theFarmID) && Item.sourceID.Equals(theSourceID) && Item.CropYear.Equals(theYear) && Item.SeasonCode.Equals(theSeason));
             TAvgRecord theAvg = AverageAnalysis(LogRecords);
             ManureAnalysis logRec = GridDataSourceLog[rowIndex];
-            NutrientSources ns = Data.getNutrientSource(theFarmID, theSourceID);
+            NutrientSources ns = SnapPlus.GetData.Data.getNutrientSource(theFarmID, theSourceID);
             // If the group's source is gone, the log row is deleted instead of averaged.
             if (ns.ID.Equals(Guid.Empty))
             {
@@ -1243,7 +1243,7 @@ namespace SnapPlusV2.Tabs
 
             avgRowIndex = GridDataSourceAvg.ToList().FindIndex(Item => Item.sourceID.Equals(GridDataSourceLog[rr].sourceID) && Item.CropYear.Equals(GridDataSourceLog[rr].CropYear) && Item.SeasonCode.Equals(GridDataSourceLog[rr].SeasonCode));
             if (avgRowIndex >= 0) return avgRowIndex;               // exists, nothing to do
-            List<ManureAnalysis> theList = Data.getManureAnalysis(GridDataSourceLog[rr].farmID, GridDataSourceLog[rr].sourceID, GridDataSourceLog[rr].CropYear, GridDataSourceLog[rr].SeasonCode, true);
+            List<ManureAnalysis> theList = SnapPlus.GetData.Data.getManureAnalysis(GridDataSourceLog[rr].farmID, GridDataSourceLog[rr].sourceID, GridDataSourceLog[rr].CropYear, GridDataSourceLog[rr].SeasonCode, true);
             int currentYear = GridDataSourceLog[rr].CropYear;
 
             if (theList.Count > 0)
@@ -1281,13 +1281,13 @@ namespace SnapPlusV2.Tabs
         /// </summary>
         private int AddMissingAverages(int cropYear)
         {
-            List<ManureAnalysis> avgRecords = Data.getManureAnalysis(System.Guid.Empty, true);
-            List<ManureAnalysis> logRecords = Data.getManureAnalysis(System.Guid.Empty, cropYear, false);
+            List<ManureAnalysis> avgRecords = SnapPlus.GetData.Data.getManureAnalysis(System.Guid.Empty, true);
+            List<ManureAnalysis> logRecords = SnapPlus.GetData.Data.getManureAnalysis(System.Guid.Empty, cropYear, false);
             List<ManureAnalysis> missingRecords = new List<ManureAnalysis>();
             List<ManureAnalysis> deleteRecords = new List<ManureAnalysis>();
             foreach (ManureAnalysis rec in logRecords)
             {
-                NutrientSources ns = Data.getNutrientSource(System.Guid.Empty, rec.sourceName, rec.CropYear);
+                NutrientSources ns = SnapPlus.GetData.Data.getNutrientSource(System.Guid.Empty, rec.sourceName, rec.CropYear);
                 if (ns == null || ns.ID.Equals(Guid.Empty)) // source name not found
                 {
                     deleteRecords.Add(rec);
@@ -1334,7 +1334,7 @@ namespace SnapPlusV2.Tabs
 
         private void SaveGridColumns()
         {
-            if (!Data.isDatabaseActive()) return;
+            if (!SnapPlus.GetData.Data.isDatabaseActive()) return;
 
 
             string colWidths = "";
@@ -1351,7 +1351,7 @@ namespace SnapPlusV2.Tabs
         /// </summary>
         public void RestoreGridColumns(bool reset)
         {
-            if (!Data.isDatabaseActive()) return;
+            if (!SnapPlus.GetData.Data.isDatabaseActive()) return;
             String str = "";
             try
             {
@@ -1451,7 +1451,7 @@ namespace SnapPlusV2.Tabs
                     string sampleString = SnapPlus.Utility.Lists.Data.GetSeasonString(CurrentRecords[rr].SeasonCode);
                     x.Rows[rr].Cells["ColumnAvgSeason"].Value = sampleString;
 
-                    NutrientNames nn = Data.getNutrientName(FarmID, CurrentRecords[rr].sourceName);
+                    NutrientNames nn = SnapPlus.GetData.Data.getNutrientName(FarmID, CurrentRecords[rr].sourceName);
                     if (nn != null) x.Rows[rr].Cells["ColumnAvgSourceType"].Value = nn.NutrientType;
                 }
             }
@@ -1472,7 +1472,7 @@ namespace SnapPlusV2.Tabs
                     if (CurrentRecords[rr].SeasonCode < 0) CurrentRecords[rr].SeasonCode = SnapPlus.Utility.Parsers.Data.getSeasonCode(CurrentRecords[rr].SampleDate);
                     string sampleString = SnapPlus.Utility.Lists.Data.GetSeasonString(CurrentRecords[rr].SeasonCode);
                     x.Rows[rr].Cells["ColumnSeason"].Value = sampleString;
-                    NutrientNames nn = Data.getNutrientName(FarmID, CurrentRecords[rr].sourceName);
+                    NutrientNames nn = SnapPlus.GetData.Data.getNutrientName(FarmID, CurrentRecords[rr].sourceName);
                     if (nn != null) x.Rows[rr].Cells["ColumnSourceType"].Value = nn.NutrientType;
                 }
 
@@ -1489,7 +1489,7 @@ namespace SnapPlusV2.Tabs
         /// </summary>
         private void UserControlManureAnalysisLog_Resize(object sender, EventArgs e)
         {
-            if (Data.isDatabaseActive())
+            if (SnapPlus.GetData.Data.isDatabaseActive())
             {
                 RestoreGridColumns(false);
                 SaveGridColumns();
@@ -1514,10 +1514,10 @@ namespace SnapPlusV2.Tabs
                 RestoreSplitterSettings(false);
             }
             RestoreGridColumns(false);
-            if (Data.isFarmDatabaseActive())
+            if (SnapPlus.GetData.Data.isFarmDatabaseActive())
             {
-                CurrentCropYear = Data.getCurrentCropYear();
-                RefreshManureAnalysisLog(Data.CurrentCropYear);
+                CurrentCropYear = SnapPlus.GetData.Data.getCurrentCropYear();
+                RefreshManureAnalysisLog(SnapPlus.GetData.Data.CurrentCropYear);
             }
             VisibleComplete = true;
         }
@@ -1569,11 +1569,11 @@ namespace SnapPlusV2.Tabs
             if (ManureSourcesList.Count == 0) return;
             enableUpdateEvents(false);
 
-            FarmID = Data.getFarmID();
+            FarmID = SnapPlus.GetData.Data.getFarmID();
 
             try
             {
-                FarmID = Data.getCurrentFarmID();
+                FarmID = SnapPlus.GetData.Data.getCurrentFarmID();
                 DataGridView dataGridView1 = dataGridViewAvg;
                 DataGridView dataGridView2 = dataGridViewLog;
                 ManureAnalysis avgRec = null;
@@ -1589,8 +1589,8 @@ namespace SnapPlusV2.Tabs
 
                     // The lookup is tried by ID first and then by name and year, so a source
                     // renamed since the row was loaded is still found.
-                    theSource = Data.getNutrientSource(FarmID, currentID); // new name might be editted
-                    if (theSource.ID.Equals(Guid.Empty)) theSource = Data.getNutrientSource(FarmID, currentName, currentYr);
+                    theSource = SnapPlus.GetData.Data.getNutrientSource(FarmID, currentID); // new name might be editted
+                    if (theSource.ID.Equals(Guid.Empty)) theSource = SnapPlus.GetData.Data.getNutrientSource(FarmID, currentName, currentYr);
                     if (theSource != null && !theSource.ID.Equals(Guid.Empty))
                     {
                         GridDataSourceLog[row].sourceID = theSource.ID;
@@ -1612,8 +1612,8 @@ namespace SnapPlusV2.Tabs
                     int idx = 0;
                     Guid defaultID = ManureSourcesList[idx].ID;
                     string defaultName = ManureSourcesList[idx].nutrientName;
-                    NutrientSources theSource = Data.getNutrientSource(FarmID, defaultID);
-                    if (theSource.ID.Equals(Guid.Empty)) theSource = Data.getNutrientSource(FarmID, defaultName, CurrentCropYear);
+                    NutrientSources theSource = SnapPlus.GetData.Data.getNutrientSource(FarmID, defaultID);
+                    if (theSource.ID.Equals(Guid.Empty)) theSource = SnapPlus.GetData.Data.getNutrientSource(FarmID, defaultName, CurrentCropYear);
                     if (theSource == null || theSource.ID.Equals(Guid.Empty)) return;
                     recToCopy = new ManureAnalysis();
 
@@ -1674,7 +1674,7 @@ namespace SnapPlusV2.Tabs
                 }
                 else
                 {
-                    List<ManureAnalysis> theList = Data.getManureAnalysis(Guid.Empty, recToCopy.sourceID, recToCopy.CropYear, recToCopy.SeasonCode, true);
+                    List<ManureAnalysis> theList = SnapPlus.GetData.Data.getManureAnalysis(Guid.Empty, recToCopy.sourceID, recToCopy.CropYear, recToCopy.SeasonCode, true);
                     if (theList.Count > 0)
                     {
                         avgRec = theList[0];
@@ -1760,7 +1760,7 @@ namespace SnapPlusV2.Tabs
             mList = mList.Replace("  ", "");
             string headerList = "Lab Name,Lab No,Sample Date,Sample ID,Farm Name,Manure Source,Pct Solid,Total N,NH-4,N Surface,N Incorp,N Inject,P2O5,K2O,S";
 
-            List<SnapPlus.DejaDAL.ManureAnalysis> theLogs = Data.getManureAnalysis(FarmID, CurrentCropYear, false);
+            List<SnapPlus.DejaDAL.ManureAnalysis> theLogs = SnapPlus.GetData.Data.getManureAnalysis(FarmID, CurrentCropYear, false);
             List<string> nameList = new List<string>();
             string tab = "\t";
 
@@ -1791,7 +1791,7 @@ namespace SnapPlusV2.Tabs
             dlg.MyTitle = "Export Manure Analysis";
             dlg.MyExt = ext;
             dlg.MyPath = Utility.Paths.MySnapPlusExportDir;
-            dlg.MyFilename = Data.getCurrentFarmName() + " ManureAnalysis " + SnapPlus.Utility.Parsers.Data.getFileTimeStamp().Trim();
+            dlg.MyFilename = SnapPlus.GetData.Data.getCurrentFarmName() + " ManureAnalysis " + SnapPlus.Utility.Parsers.Data.getFileTimeStamp().Trim();
             dlg.MyFolderPrompt = "Select the export folder";
             dlg.MyFilePrompt = "Enter the export file name";
             if (dlg.ShowDialog(this) == DialogResult.OK)
@@ -1831,7 +1831,7 @@ namespace SnapPlusV2.Tabs
             string headStr = "";
 
             ManureAnalysis avgRec = GridDataSourceAvg[rr];
-            NutrientSources ns = Data.getNutrientSource(avgRec.farmID, avgRec.sourceID);
+            NutrientSources ns = SnapPlus.GetData.Data.getNutrientSource(avgRec.farmID, avgRec.sourceID);
             if (ns == null || ns.ID.Equals(Guid.Empty))
             {
                 headStr = "Nutrient source not found";
@@ -1856,7 +1856,7 @@ namespace SnapPlusV2.Tabs
             }
             else
             {
-                List<NutrientSources> ls = Data.getNutrientSources(Guid.Empty, ns.nutrientID, ns.CropYear, 2099);
+                List<NutrientSources> ls = SnapPlus.GetData.Data.getNutrientSources(Guid.Empty, ns.nutrientID, ns.CropYear, 2099);
                 if (ls.Count > 0)
                 {
                     List<string> unSelList = new List<string>();
@@ -1962,7 +1962,7 @@ namespace SnapPlusV2.Tabs
 
         private void dataGridView_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
-            if (Data.isDatabaseActive())
+            if (SnapPlus.GetData.Data.isDatabaseActive())
             {
                 SaveGridColumns();
             }
@@ -2012,7 +2012,7 @@ namespace SnapPlusV2.Tabs
             {
                 enableUpdateEvents(!BindingGrid);
                 int rr = e.RowIndex;
-                NutrientSources ns = Data.getNutrientSource(Guid.Empty, GridDataSourceLog[rr].sourceID);
+                NutrientSources ns = SnapPlus.GetData.Data.getNutrientSource(Guid.Empty, GridDataSourceLog[rr].sourceID);
                 thisDataGridView.Rows[rr].Cells["ColumnNInject"].ReadOnly = ns.nutrientType.StartsWith("High NH4-N");
             }
             catch (Exception ex)
@@ -2029,7 +2029,7 @@ namespace SnapPlusV2.Tabs
                 enableUpdateEvents(!BindingGrid);
                 DataGridView thisDataGridView = sender as DataGridView;
                 int rr = e.RowIndex;
-                NutrientSources ns = Data.getNutrientSource(Guid.Empty, GridDataSourceLog[rr].sourceID);
+                NutrientSources ns = SnapPlus.GetData.Data.getNutrientSource(Guid.Empty, GridDataSourceLog[rr].sourceID);
                 thisDataGridView.Rows[rr].Cells["ColumnNInject"].ReadOnly = ns.nutrientType.StartsWith("High NH4-N");
 
                 if (string.IsNullOrWhiteSpace(GridDataSourceLog[rr].SampleNumber))
@@ -2106,7 +2106,7 @@ namespace SnapPlusV2.Tabs
 
             if (rr < GridDataSourceLog.Count)
             {
-                NutrientSources ns = Data.getNutrientSource(Guid.Empty, GridDataSourceLog[rr].sourceID);
+                NutrientSources ns = SnapPlus.GetData.Data.getNutrientSource(Guid.Empty, GridDataSourceLog[rr].sourceID);
                 double temp = GridDataSourceLog[rr].DM;
 
                 // For High NH4-N sources, NInject comes from the dialog's available-N calculation

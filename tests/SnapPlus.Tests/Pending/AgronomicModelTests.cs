@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SnapPlus.DejaDAL;
@@ -140,6 +141,14 @@ namespace SnapPlus.Tests
         public void PrecisionRecommendationsAreWrittenBackOntoEachSoilSample()
         {
             SoilTestSamples sample = AddSoilTest(5.4, 6.2);
+            // As the program runs them: the lime model stores the target pH on the soil test first.
+            LimeRecModelManager lime = new LimeRecModelManager { ForceUpdate = ModelUpdateType.Force };
+            Assert.True(lime.ModelInit(farm, field));
+            Assert.True(lime.Update(Year));
+            Assert.True(lime.SaveModelResults(new List<List<SnapPlusModelResult<LimeRecInputParams, LimeRecResultParams>>> {
+                new List<SnapPlusModelResult<LimeRecInputParams, LimeRecResultParams>> { lime.Model.Result } }));
+            Assert.Equal(lime.Model.Result.Params.TargetpH, GetData.Data.getSoilTestByID(farm.ID, field.ID, sample.testID).TargetpH);
+
             PrecisionRecsModelManager manager = new PrecisionRecsModelManager { PlanYear = Year, ForceUpdate = ModelUpdateType.Force };
             Assert.True(manager.ModelInit(farm, field));
 

@@ -101,23 +101,23 @@ namespace FF2TOSQLite.XRef
                             string lower = dbObj.Season.ToLower();
                             if (lower.Equals("fall"))
                             {
-                                dbObj.SeasonCode = (int)RotationApps.Applications.fall;
+                                dbObj.SeasonCode = (int)SnapPlus.Utility.Constants.Season.fall;
                             }
                             else if (lower.Equals("winter"))
                             {
-                                dbObj.SeasonCode = (int)RotationApps.Applications.winter;
+                                dbObj.SeasonCode = (int)SnapPlus.Utility.Constants.Season.winter;
                             }
                             else if (lower.Equals("spring"))
                             {
-                                dbObj.SeasonCode = (int)RotationApps.Applications.spring;
+                                dbObj.SeasonCode = (int)SnapPlus.Utility.Constants.Season.spring;
                             }
                             else if (lower.Equals("summer"))
                             {
-                                dbObj.SeasonCode = (int)RotationApps.Applications.summer;
+                                dbObj.SeasonCode = (int)SnapPlus.Utility.Constants.Season.summer;
                             }
                             else
                             {
-                                dbObj.SeasonCode = (int)RotationApps.Applications.fall;
+                                dbObj.SeasonCode = (int)SnapPlus.Utility.Constants.Season.fall;
                             }
 
                             dbObjs.Add(dbObj);

@@ -7,7 +7,7 @@ using BasicDAL;
 using SnapPlus.BasicDAL;
 using SnapPlus.SnapPlusV1DAL;
 
-using Log = SnapPlus.Logging.Syslog.Log;
+using static SnapPlus.Logging.Syslog;
 using GetLookup = SnapPlus.GetLookup;
 using System.Windows.Forms;
 using SnapPlus.Abstract;
