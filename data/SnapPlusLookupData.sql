@@ -84,6 +84,8 @@ INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertility
 INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('88140653-9dd3-553f-97c8-af1e6babb459','StratificationFactor','O',1.0);
 INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e14','PBufferCapacity','Other',18.0);
 INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e15','SurfaceBufferingConsolidationFactor','Other',1.0);
+INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('a0000000-0000-0000-0000-000000000001','PBufferCapacity','Other',18.0);
+INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('a0000000-0000-0000-0000-000000000002','SurfaceBufferingConsolidationFactor','Other',1.0);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('cada3168-a7d0-5f2a-9560-5029cf86ea99','A','FCH',1.0);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('49eb214e-7d1f-553d-a325-e065af62d3fd','A','SCU',1.0);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('37a5dbf1-10df-517c-b526-f9a6635902af','A','NT',1.3);
@@ -105,6 +107,7 @@ INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('eb931ff
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e11','A,B,C,D','FCH',1.0);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e12','A,B,C,D','SCU',1.0);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e13','A,B,C,D','NT',1.3);
+INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('a0000000-0000-0000-0000-000000000003','A,B,C,D','FCH',1.0);
 INSERT INTO PConfig_ParticulateP (ID,BulkSoilPUnits,SlopeOM,SlopeAdjP,Intercept,OSlopeAdjP,OIntercept,BufferEffectiveness,CorrectionParticulate,ClayRatioUnits,ClayRatio,SiltRatioUnits,SiltRatio,LargeRatioUnits,LargeRatio) VALUES ('7cb469ff-5f33-52e7-a2cc-a702f726178b','ppm',0.1,1.5,300.0,1.5,300.0,0.5,1.0,'fraction',0.2,'fraction',0.7,'fraction',0.1);
 INSERT INTO PConfig_SoilSolubleP (ID,RunoffName,SubsoilFertilityGroup,Runoff) VALUES ('bbd725c0-0ce4-50a2-b222-a02c0c5cebf3','SoilSolubleP','A',0.0028);
 INSERT INTO PConfig_SoilSolubleP (ID,RunoffName,SubsoilFertilityGroup,Runoff) VALUES ('eb1f7b2a-9c2d-5ee2-a4e3-5a57d9e1a6be','WinterRunoff','A',0.5);

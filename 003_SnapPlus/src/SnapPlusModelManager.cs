@@ -36,8 +36,6 @@ namespace SnapPlus.Models
         InvalidCrop = 3,
         OutOfRotation = 4,
         Warning = 5,
-        NoData = 6,
-        Stored = 7,
     };
 
 

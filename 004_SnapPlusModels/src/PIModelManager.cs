@@ -125,7 +125,7 @@ namespace SnapPlus.Models
                 {
                     Dictionary<int, SnapPlusModelResult<PIInputParams, PIResultParams>> results = new Dictionary<int, SnapPlusModelResult<PIInputParams, PIResultParams>>();
                     results[0] = new SnapPlusModelResult<PIInputParams, PIResultParams>();
-                    results[0].RunStatus = RunStatusType.Stored;
+                    results[0].RunStatus = RunStatusType.ValidModel;
                     results[0].RunLog = e.Message;
                     results[0].Input = Model.Input;
                     Syslog.Log.WriteEntry("Problem in PI Model Init: " + e.Message, Log.Error);
@@ -405,7 +405,7 @@ namespace SnapPlus.Models
                 Model.Result.Input = Model.Input;
                 Model.Result.Params.Input = Model.Input.Params;
                 Model.Result.Params.FieldAndYear = Model.Input.FieldName + "(" + Model.Input.Year.ToString() + ")";
-                Model.Result.RunStatus = RunStatusType.Stored;
+                Model.Result.RunStatus = RunStatusType.ValidModel;
                 Model.ValidateInput();
                 update = true;
             }

@@ -376,7 +376,7 @@ namespace SnapPlus.Models
                 logMessage = "No field";
                 String logIt = baseString + logMessage;
 
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
                 Result.RunLog += logIt + "\r\n";
 
@@ -391,7 +391,7 @@ namespace SnapPlus.Models
 
             if ((String.IsNullOrWhiteSpace(Input.Params.SoilSymbol) || String.IsNullOrWhiteSpace(Field.SoilSymbolAg)))
             {
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 logMessage = "No predominant soil map unit defined";
                 String logIt = baseString + logMessage;
                 Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
@@ -403,7 +403,7 @@ namespace SnapPlus.Models
 
             if ((String.IsNullOrWhiteSpace(Input.Params.SoilSeries) || String.IsNullOrWhiteSpace(Field.SoilSeriesAg)))
             {
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 logMessage = "No predominant soil series name defined";
                 String logIt = baseString + logMessage;
                 Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
@@ -417,7 +417,7 @@ namespace SnapPlus.Models
 
             if (Field.Slope < 0)
             {
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 logMessage = "Invalid slope (-1)";
                 String logIt = baseString + logMessage;
                 Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
@@ -429,7 +429,7 @@ namespace SnapPlus.Models
 
             if (Field.SlopeLength < 0)
             {
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 logMessage = "Invalid slope length (-1)";
                 String logIt = baseString + logMessage;
                 Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
@@ -441,7 +441,7 @@ namespace SnapPlus.Models
 
             if (String.IsNullOrWhiteSpace(Field.SlopeToWater) || Field.SlopeToWater.Equals("Missing", StringComparison.OrdinalIgnoreCase))
             {
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 logMessage = "No slope to water defined";
                 String logIt = baseString + logMessage;
                 Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
@@ -454,7 +454,7 @@ namespace SnapPlus.Models
 
             if (String.IsNullOrWhiteSpace(Field.SlopeLengthToWater) || Field.SlopeLengthToWater.Equals("Missing", StringComparison.OrdinalIgnoreCase))
             {
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 logMessage = "No slope length to water defined";
                 String logIt = baseString + logMessage;
                 Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
@@ -467,7 +467,7 @@ namespace SnapPlus.Models
 
             if (String.IsNullOrWhiteSpace(Input.Params.SubsoilGroupP))
             {
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 logMessage = "No subsoil group in soil " + Input.Params.SoilSeries + "/" + Input.Params.SoilSymbol;
                 string logItNoLog = baseString + logMessage;
                 Syslog.Log.WriteEntry("Problem NutBal cannot run: " + logItNoLog, Syslog.Log.Warning);
@@ -497,7 +497,7 @@ namespace SnapPlus.Models
                     {
                         Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
                         Result.RunLog += logItNoLog + "\r\n";
-                        Result.RunStatus = RunStatusType.NoData;
+                        Result.RunStatus = RunStatusType.InputFailure;
                     }
                     rslt = false;
                 }
@@ -524,7 +524,7 @@ namespace SnapPlus.Models
                         {
                             Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
                             Result.RunLog += logIt + "\r\n";
-                            Result.RunStatus = RunStatusType.NoData;
+                            Result.RunStatus = RunStatusType.InputFailure;
                         }
 
                         rslt = false;
@@ -549,7 +549,7 @@ namespace SnapPlus.Models
                         {
                             Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
                             Result.RunLog += logIt + "\r\n";
-                            Result.RunStatus = RunStatusType.NoData;
+                            Result.RunStatus = RunStatusType.InputFailure;
 
                         }
 
@@ -569,7 +569,7 @@ namespace SnapPlus.Models
 
                         if (Input.InRotation)
                         {
-                            Result.RunStatus = RunStatusType.NoData;
+                            Result.RunStatus = RunStatusType.InputFailure;
                             Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
                             Result.RunLog += logIt + "\r\n";
                         }
@@ -587,7 +587,7 @@ namespace SnapPlus.Models
                 logMessage = "No cropping data";
                 String logIt = baseString + logMessage;
 
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
                 Result.RunLog += logIt + "\r\n";
 
@@ -597,7 +597,7 @@ namespace SnapPlus.Models
 
             if (Parsers.Data.isEmptyOrNone(Input.Params.CropName) || Parsers.Data.isEmptyOrNone(Input.Params.a2809Crop1))
             {
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 logMessage = "No crop found";
                 String logIt = baseString + logMessage;
                 Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
@@ -617,7 +617,7 @@ namespace SnapPlus.Models
             if (Parsers.Data.isEmptyOrNone(Input.Params.CropYears[0].YieldGoal) ||
                 string.IsNullOrWhiteSpace(Input.Params.CropYears[0].Tillage))
             {
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 logMessage = "No yield goal or tillage found";
                 String logIt = baseString + logMessage;
 
@@ -638,7 +638,7 @@ namespace SnapPlus.Models
          
             if (Parsers.Data.isEmptyOrNone(Input.Params.yieldGoal1))
             {
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 logMessage = "No yield goal for crop " + Input.Params.a2809Crop1;
                 String logIt = baseString + logMessage;
 
@@ -659,7 +659,7 @@ namespace SnapPlus.Models
             // Yield potential is required only in years where the 2013 rules apply.
             if (base.isA2809_2013(Input.Year) && Parsers.Data.isEmptyOrNone(Input.Params.yieldPotential1))
             {
-                Result.RunStatus = RunStatusType.NoData;
+                Result.RunStatus = RunStatusType.InputFailure;
                 logMessage = " No yield potential for crop " + Input.Params.a2809Crop1 +
                     " in soil " + Input.Params.SoilSeries + "/" + Input.Params.SoilSymbol;
 
@@ -677,7 +677,7 @@ namespace SnapPlus.Models
             {
                 if (Parsers.Data.isEmptyOrNone(Input.Params.yieldGoalLow2))
                 {
-                    Result.RunStatus = RunStatusType.NoData;
+                    Result.RunStatus = RunStatusType.InputFailure;
                     logMessage = " No yield goal for crop " + Input.Params.a2809Crop2;
                     String logIt = baseString + logMessage;
 
@@ -697,7 +697,7 @@ namespace SnapPlus.Models
 
                 if (base.isA2809_2013(Input.Year) && Parsers.Data.isEmptyOrNone(Input.Params.yieldPotential2))
                 {
-                    Result.RunStatus = RunStatusType.NoData;
+                    Result.RunStatus = RunStatusType.InputFailure;
                     logMessage = "No yield potential for crop 2 " + Input.Params.a2809Crop2 +
                          " in soil " + Input.Params.SoilSeries + "/" + Input.Params.SoilSymbol;
 

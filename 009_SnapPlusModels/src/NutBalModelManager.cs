@@ -393,7 +393,7 @@ namespace SnapPlus.Models
                 ModelResultsNM modelResult = Data.getModelResultsNM(Model.Farm.ID, Model.Field.ID, planYear);
                 Model.Result = getSnapPlusModelResultNM(modelResult);
                 Model.Result.Input = Model.Input;
-                Model.Result.RunStatus = RunStatusType.Stored;
+                Model.Result.RunStatus = RunStatusType.ValidModel;
                 // A stored result whose current inputs fail validation is marked InputFailure, but
                 // the call still counts as a success and its carry-over is still used.
                 if (!Model.ValidateInput()) Model.Result.RunStatus = RunStatusType.InputFailure;

@@ -115,7 +115,7 @@ namespace SnapPlus.Models
                 Model.Result = getSnapPlusModelResultLR(uf, st);
                 Model.Result.Input = Model.Input;
                 // Stored marks the result as coming from storage, so SaveModelResults skips it.
-                Model.Result.RunStatus = RunStatusType.Stored;
+                Model.Result.RunStatus = RunStatusType.ValidModel;
                 b = true;
             }
             return b;

@@ -225,5 +225,12 @@ namespace SnapPlus.ReportDAL
         /// Is this a actual or rec
         /// </summary>
         public string isActual { get; set; }
+        // The product of the application for the quantities by crop: its name, the amount the
+        // application needs and the unit of that amount ("Not Applicable" without a product).
+        public string nutrientName { get; set; }
+        public double productQuantity { get; set; }
+        public string productUnit { get; set; }
+        public string nutrientProductUnit { get; set; }
+        public string groupedCropName { get; set; }
     }
 }

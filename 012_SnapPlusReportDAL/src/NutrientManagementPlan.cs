@@ -26,5 +26,6 @@ namespace SnapPlus.ReportDAL
         public double netRecN { get; set; }
         public double netRecP2O5 { get; set; }
         public double netRecK2O { get; set; }
+        public int levelN { get; set; }
     }
 }

@@ -1173,9 +1173,24 @@ namespace SnapPlus.ReportDAL
                 }
                 string seasons = string.Join(", ", rows.Select(r => r.season).Where(s => !String.IsNullOrEmpty(s)).Distinct());
                 rows.ForEach(r => r.seasons = seasons);
+                rows.ForEach(r => setProduct(r));
                 result.AddRange(rows);
             }
             return result;
+        }
+
+        /// <summary>
+        /// The product of an application row: its source, the total amount and the amount part
+        /// of the rate units (gal of gal/a); rows without an application have none.
+        /// </summary>
+        private static void setProduct(NutrientAppsField row)
+        {
+            row.groupedCropName = row.CropName;
+            row.nutrientName = row.fertilizerName;
+            row.productQuantity = row.totalAmt;
+            string unit = String.IsNullOrWhiteSpace(row.RateUnits) ? "" : row.RateUnits.Split('/')[0].Trim();
+            row.productUnit = String.IsNullOrWhiteSpace(row.applicationID) ? "Not Applicable" : unit;
+            row.nutrientProductUnit = row.productUnit;
         }
 
         private static NutrientAppsField newNutrientAppsField(string farm, Fields f, CropYears c, CropYears prior, ModelResultsNM nm, SoilTests t)
@@ -1263,6 +1278,8 @@ namespace SnapPlus.ReportDAL
                     p.netRecP2O5 = nm.NetRecP2O5;
                     p.netRecK2O = nm.NetRecK2O;
                 }
+                ModelResultsCompliance comp = DataAccess.Data.ModelResultsComplianceList.Find(r => r.fieldID.Equals(f.ID) && r.cropYear == cropYear);
+                p.levelN = comp == null ? 0 : comp.ExcessLevelN;
                 result.Add(p);
             }
             return result;

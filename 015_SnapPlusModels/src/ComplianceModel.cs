@@ -83,8 +83,8 @@ namespace SnapPlus.Models
             if (cropYear == null || cropYear.ID == Guid.Empty)
             {
                 string msg = "No CropYear data";
-                Result.RunStatus = RunStatusType.NoData;
-                Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
+                Result.RunStatus = RunStatusType.InputFailure;
+                Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.InputFailure, SnapPlusModelType.Compliance, msg);
                 LogMessage.Add(Field.Name + ": " + msg + " for " + inParams.Year);
                 retVal = false;
             }
@@ -243,8 +243,8 @@ namespace SnapPlus.Models
                 if (cropYears.Count <= 0)
                 {
                     string msg = "No CropYears records.";
-                    Result.RunStatus = RunStatusType.NoData;
-                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
+                    Result.RunStatus = RunStatusType.InputFailure;
+                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.InputFailure, SnapPlusModelType.Compliance, msg);
                     LogMessage.Add(Field.Name + ": " + msg);
                     return false;
                 }
@@ -256,8 +256,8 @@ namespace SnapPlus.Models
                 if (inpYieldRates1Back.Length == 0)
                 {
                     string msg = "No yield goal";
-                    Result.RunStatus = RunStatusType.NoData;
-                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
+                    Result.RunStatus = RunStatusType.InputFailure;
+                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.InputFailure, SnapPlusModelType.Compliance, msg);
                     LogMessage.Add(Field.Name + ": " + msg + " for " + inParams.Year);
                     return false;
                 }
@@ -283,8 +283,8 @@ namespace SnapPlus.Models
                 if (inpSoilTestDate.Length == 0)
                 {
                     string msg = "Comp - No soil test date";
-                    Result.RunStatus = RunStatusType.NoData;
-                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
+                    Result.RunStatus = RunStatusType.InputFailure;
+                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.InputFailure, SnapPlusModelType.Compliance, msg);
                     LogMessage.Add(Field.Name + ": " + msg + " for " + inParams.Year);
                     return false;
                 }
@@ -304,8 +304,8 @@ namespace SnapPlus.Models
                 if (testValues == null)
                 {
                     string msg = "Bad or missing soil test values";
-                    Result.RunStatus = RunStatusType.NoData;
-                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
+                    Result.RunStatus = RunStatusType.InputFailure;
+                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.InputFailure, SnapPlusModelType.Compliance, msg);
                     LogMessage.Add(Field.Name + ": " + msg + " for " + inpSoilTestDate);
                     // This and the returns below give retVal as it came from base.Update(), not
                     // false. Callers must also check RunStatus to spot these data problems.
@@ -322,8 +322,8 @@ namespace SnapPlus.Models
                 if (testValues.AvgOM > 100)
                 {
                     string msg = "OM soil test value in soil test " + inpSoilTestDate + " cannot be greater than 100%";
-                    Result.RunStatus = RunStatusType.NoData;
-                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
+                    Result.RunStatus = RunStatusType.InputFailure;
+                    Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.InputFailure, SnapPlusModelType.Compliance, msg);
                     LogMessage.Add(Field.Name + ": " + msg);
                     return retVal;
                 }
@@ -341,8 +341,8 @@ namespace SnapPlus.Models
                     if (testPInterp1.Equals("") || testKInterp1.Equals(""))
                     {
                         string msg = "Bad or missing soil test interp for " + inpSoilTestDate;
-                        Result.RunStatus = RunStatusType.NoData;
-                        Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
+                        Result.RunStatus = RunStatusType.InputFailure;
+                        Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.InputFailure, SnapPlusModelType.Compliance, msg);
                         LogMessage.Add(Field.Name + ": " + msg);
                         return retVal;
                     }
@@ -363,8 +363,8 @@ namespace SnapPlus.Models
                     if (testPInterp2.Equals("") || testKInterp2.Equals(""))
                     {
                         string msg = "Bad or missing soil test interp2 for " + inpSoilTestDate;
-                        Result.RunStatus = RunStatusType.NoData;
-                        Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.NoData, SnapPlusModelType.Compliance, msg);
+                        Result.RunStatus = RunStatusType.InputFailure;
+                        Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, -9999, (int)RunStatusType.InputFailure, SnapPlusModelType.Compliance, msg);
                         LogMessage.Add(Field.Name + ": " + msg);
                         return retVal;
                     }

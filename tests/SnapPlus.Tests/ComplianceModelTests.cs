@@ -128,7 +128,7 @@ namespace SnapPlus.Tests
         public void ACropYearWithoutASoilTestIsReportedAsMissingDataAndNotSaved()
         {
             makeFarm(220, soilTestOnCropYear: false);
-            Assert.Equal(RunStatusType.NoData, runAndSave().RunStatus);
+            Assert.Equal(RunStatusType.InputFailure, runAndSave().RunStatus);
 
             Assert.Contains(manager.Model.LogMessage, m => m.StartsWith("East 80: Bad or missing soil test interp"));
             Assert.True(GetData.Data.getModelResultsCompliance(farm.ID, field.ID, Year).InvalidModel);

@@ -188,7 +188,7 @@ namespace SnapPlusV2.Components
             buttonIsActual.Visible = dbFarm.IsCafo && dbCropYear.CropYear <= currentYear;
 
             bool isActualYield = false;
-            SnapPlus.GetData.Data.isActualYield(dbCropYear, ref isActualYield);
+            SnapPlus.GetData.Data.isActualYield(dbCropYear, out isActualYield);
             if (isActualYield)
             {
                 buttonIsActual.BackColor = Color.WhiteSmoke;
@@ -758,12 +758,12 @@ namespace SnapPlusV2.Components
             fieldZone = SnapPlus.GetLookup.Data.getStatData_Zone("WI", dbField.County);
 
             string y1 = "", y2 = "";
-            int n2809Rotations = SnapPlus.GetLookup.Data.getA2809Crops(dbCropYear.CropName, fieldZone, ref y1, ref y2);
+            int n2809Rotations = SnapPlus.GetLookup.Data.getA2809Crops(dbCropYear.CropName, fieldZone, out y1, out y2);
 
             List<string> cropYieldGoals = null;
-            List<string> yieldGoalList = SnapPlus.GetLookup.Data.fillYieldGoalList(dbCropYear.CropName, ref cropYieldGoals);
+            List<string> yieldGoalList = SnapPlus.GetLookup.Data.fillYieldGoalList(dbCropYear.CropName, out cropYieldGoals);
 
-            theList = SnapPlus.GetLookup.Data.fillYieldGoalList(dbCropYear.CropYear, dbCropYear.CropName, fieldZone, ref theList2);
+            theList = SnapPlus.GetLookup.Data.fillYieldGoalList(dbCropYear.CropYear, dbCropYear.CropName, fieldZone, out theList2);
             bool doubleCrop = theList2.Count > 0;
 
             if (!doubleCrop)

@@ -224,7 +224,7 @@ namespace SnapPlusV2.Components
 
                 SnapPlus.Models.RunModels runModels = new RunModels(SnapPlusSettings.SoilLossOnlyMode);
                 // Update mode makes the run recompute the models.
-                runModels.ForceUpdate = ModelUpdateType.Update;
+                runModels.ForceUpdate = ModelUpdateType.Invalid;
                 
                 try
                 {
@@ -274,7 +274,7 @@ namespace SnapPlusV2.Components
                 SnapPlus.Models.RunModels runModels = new RunModels(SnapPlusSettings.SoilLossOnlyMode);
                 // Update mode makes the run recompute compliance for the freshly loaded farm and
                 // field.
-                runModels.ForceUpdate = ModelUpdateType.Update;
+                runModels.ForceUpdate = ModelUpdateType.Invalid;
                 try
                 {
                     this.CropRotationYear_UpdateProgress("Running Compliance...", 30);
@@ -301,7 +301,7 @@ namespace SnapPlusV2.Components
                 SnapPlus.Models.RunModels runModels = new RunModels(SnapPlusSettings.SoilLossOnlyMode);
                 // Update mode makes the run recompute the lime recommendation for the freshly
                 // loaded farm and field.
-                runModels.ForceUpdate = ModelUpdateType.Update;
+                runModels.ForceUpdate = ModelUpdateType.Invalid;
                 try
                 {                    
                     this.CropRotationYear_UpdateProgress("Running LimeRec...", 30);
@@ -639,8 +639,8 @@ namespace SnapPlusV2.Components
                 // MRTN use and legume status are checked for both the old and the new crop.
                 bool onePastUsesMRTN = SnapPlus.GetLookup.Data.getCropData_UsesMRTN(dbCropYear.CropName, dbCropYear.CropYear)
                                     || SnapPlus.GetLookup.Data.getCropData_UsesMRTN(strCrop, dbCropYear.CropYear);
-                bool onePastIsLegume = SnapPlus.GetLookup.Data.isLegume(dbCropYear.CropName, dbCropYear.CropYear, AbstractSnapPlus.LegumeType.WithMRTN, AbstractSnapPlus.SeedingYearType.All) 
-                                    || SnapPlus.GetLookup.Data.isLegume(strCrop, dbCropYear.CropYear, AbstractSnapPlus.LegumeType.WithMRTN, AbstractSnapPlus.SeedingYearType.All);
+                bool onePastIsLegume = SnapPlus.GetLookup.Data.isLegume(dbCropYear.CropName, dbCropYear.CropYear, AbstractSnapPlus.LegumeType.All, AbstractSnapPlus.SeedingYearType.BothSeedingAndEstablished) 
+                                    || SnapPlus.GetLookup.Data.isLegume(strCrop, dbCropYear.CropYear, AbstractSnapPlus.LegumeType.All, AbstractSnapPlus.SeedingYearType.BothSeedingAndEstablished);
 
                 if (onePastUsesMRTN || onePastIsLegume)
                 {
@@ -808,7 +808,7 @@ namespace SnapPlusV2.Components
             string name1 = "";
             string name2 = "";
             //Check if this is a dual cropping year
-            int dualCropYears = SnapPlus.GetLookup.Data.getA2809Crops(dbCropYear.CropName, ref name1, ref name2);
+            int dualCropYears = SnapPlus.GetLookup.Data.getA2809Crops(dbCropYear.CropName, out name1, out name2);
             bool secondCropSeeded = SnapPlus.GetLookup.Data.IsSecondCropSeeding(dbCropYear.CropName);
             if (dualCropYears > 1 && !secondCropSeeded)
             {
@@ -821,7 +821,7 @@ namespace SnapPlusV2.Components
 
                 //Get the list of yield goals
                 List<string> defaultListValues = new List<string>();
-                List<string> yieldGoalList = SnapPlus.GetLookup.Data.fillYieldGoalList(dbCropYear.CropYear, dbCropYear.CropName, ref defaultListValues);
+                List<string> yieldGoalList = SnapPlus.GetLookup.Data.fillYieldGoalList(dbCropYear.CropYear, dbCropYear.CropName, out defaultListValues);
 
                 DialogDualCropYield dualYieldGoalDialog = new DialogDualCropYield(name1, name2, yield1, yieldGoalList, defaultListValues);
                 if (dualYieldGoalDialog.ShowDialog(this) == DialogResult.OK)
@@ -958,7 +958,7 @@ namespace SnapPlusV2.Components
                 if (control == comboBoxTillage)
                 {
                     string passes = "";
-                    SnapPlus.GetLookup.Data.getTillageNumberOfPasses(result, ref passes);
+                    SnapPlus.GetLookup.Data.getTillageNumberOfPasses(result, out passes);
                     result = passes;
                 }
                 tooltipCropping.SetToolTip(control, result);

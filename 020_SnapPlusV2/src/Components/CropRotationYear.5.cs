@@ -121,9 +121,9 @@ namespace SnapPlusV2.Components
             double crop1Rec = 0;
             double crop2Rec = 0;
 
-            Data.getNutrientRecDetails(dbField, dbCropYear, dbResultsNM, ref crop1, ref crop2, ref crop1Legume, ref crop2Legume,
-                                ref prevLegume, ref prevLegumeCredit, ref crop1Credit,
-                                ref crop2Credit, ref crop1Rec, ref crop2Rec);
+            Data.getNutrientRecDetails(dbField, dbCropYear, dbResultsNM, out crop1, out crop2, out crop1Legume, out crop2Legume,
+                                out prevLegume, out prevLegumeCredit, out crop1Credit,
+                                out crop2Credit, out crop1Rec, out crop2Rec);
 
             inputs.Crop1 = crop1; 
             inputs.Crop2 = crop2; // If nothing was retrieved, this will be empty string for both outputs
@@ -198,7 +198,7 @@ namespace SnapPlusV2.Components
                 }
                 // Saves even when no value changed; the change event is raised only when a rate
                 // actually changed.
-                Data.Save(false);
+                SnapPlus.DataAccess.Data.Save(false);
                 if (args.NutRec) OnCropRotationYearChanged(args);
             } 
         }
@@ -233,7 +233,7 @@ namespace SnapPlusV2.Components
                 // small-grain tests.
                 string prevA2809 = SnapPlus.GetLookup.Data.getA2809Crop(inputs.LastCrop, dbCropYear.CropYear - 1, 3);
                 hasSecondYear = !prevA2809.isEmptyOrNone() || SnapPlus.GetLookup.Data.isLegume(lastCrop.CropName, lastCrop.CropYear, AbstractSnapPlus.LegumeType.BroadLeaf, AbstractSnapPlus.SeedingYearType.Second);
-                enableLegumeCredits = !Data.hasLegumeCredits(lastCrop, dbCropYear, ref prevA2809, ref prevLegume);
+                enableLegumeCredits = !Data.hasLegumeCredits(lastCrop, dbCropYear, out prevA2809, out prevLegume);
 
 
                 //Allow legume density edits for second year legume
@@ -341,7 +341,7 @@ namespace SnapPlusV2.Components
             f.ReportProgress += new EventHandler<ReportProgressEventArgs>(CropRotationYears_ReportProgress);
             // Pending edits are saved before the planner opens, because the planner reads the data
             // from storage.
-            Data.Save(false);
+            SnapPlus.DataAccess.Data.Save(false);
             // The year is captured before the dialog runs, because the dialog may switch to
             // another field.
             int currentCropYear = inputs.CropYear;
@@ -409,7 +409,7 @@ namespace SnapPlusV2.Components
                 dbResultsPI.InvalidModel |= SnapMath.isMaskKeySet(e.invalidMask, 2);
                 dbResultsNM.InvalidModel |= SnapMath.isMaskKeySet(e.invalidMask, 4);
                 dbResultsCompliance.InvalidModel |= SnapMath.isMaskKeySet(e.invalidMask, 16);
-                Data.Save(false);
+                SnapPlus.DataAccess.Data.Save(false);
             }
             catch (Exception ex)
             {

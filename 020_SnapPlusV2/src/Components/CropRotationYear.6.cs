@@ -76,12 +76,12 @@ namespace SnapPlusV2.Components
         {
             if (dbFarm == null || dbCropYear == null || dbCropYear.ID.Equals(Guid.Empty))
                 return;
-            dbCropYear = DataAccess.Data.CropYearsList.Find(c => c.ID.Equals(dbCropYear.ID));
+            dbCropYear = SnapPlus.DataAccess.Data.CropYearsList.Find(c => c.ID.Equals(dbCropYear.ID));
         }
 
         private void SaveDbCropYear()
         {
-            DataAccess.Data.Save(typeof(CropYears), false);
+            SnapPlus.DataAccess.Data.Save(typeof(CropYears), false);
         }
 
         /// <summary>
@@ -112,10 +112,10 @@ namespace SnapPlusV2.Components
                 // Confirming as actual copies the goal value for each crop out of the YieldGoal
                 // text. Crop 2 is read only when crop 1 parsed; if crop 1 fails, both yields keep
                 // their old values.
-                if (SnapPlus.Utility.Parsers.Data.GetYieldValues(dbCropYear.YieldGoal, 1, ref goal, ref min, ref max))
+                if (SnapPlus.Utility.Parsers.Data.GetYieldValues(dbCropYear.YieldGoal, 1, out goal, out min, out max))
                 {
                     dbCropYear.Crop1Yield = goal;
-                    if (SnapPlus.Utility.Parsers.Data.GetYieldValues(dbCropYear.YieldGoal, 2, ref goal, ref min, ref max))
+                    if (SnapPlus.Utility.Parsers.Data.GetYieldValues(dbCropYear.YieldGoal, 2, out goal, out min, out max))
                         dbCropYear.Crop2Yield = goal;
                 }
             }

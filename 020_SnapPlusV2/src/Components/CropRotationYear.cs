@@ -318,8 +318,6 @@ namespace SnapPlusV2.Components
                 #endregion
 
                 #region NPK labels
-                else if (e.PropertyName == nameof(SnapPlus.DejaDAL.ModelResultsNM.PriorCarryoverN))
-                    updateNPKLabel(labelPriorN, nameof(SnapPlus.DejaDAL.ModelResultsNM.PriorCarryoverN));
                 else if (e.PropertyName == nameof(SnapPlus.DejaDAL.ModelResultsNM.PriorCarryoverP2O5))
                     updateNPKLabel(labelPriorP2O5, nameof(SnapPlus.DejaDAL.ModelResultsNM.PriorCarryoverP2O5));
                 else if (e.PropertyName == nameof(SnapPlus.DejaDAL.ModelResultsNM.PriorCarryoverK2O))

@@ -18,9 +18,6 @@ using SnapPlusV2.Dialogs;
 
 using SnapPlus.Utility;
 
-using Data = SnapPlus.GetData.Data;
-using Lookup = SnapPlus.GetLookup.Data;
-using Update = SnapPlus.UpdateData.Data;
 using FieldsTab = SnapPlusV2.Tabs.FieldsTab;
 using SoilTestsTab = SnapPlusV2.Tabs.SoilTestsTab;
 
@@ -29,6 +26,9 @@ namespace SnapPlusV2.Components
   public class CropYearFieldData : UserControl
   {
     const string className = "CropYearFieldData ";
+    private static GetData Data => GetData.Data;
+    private static GetLookup Lookup => GetLookup.Data;
+    private static new UpdateData Update => UpdateData.Data;
     public int CropYear;
     public ModelResultsChangedCallbackType callbackModelResults = null;
 

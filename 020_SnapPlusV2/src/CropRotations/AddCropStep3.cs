@@ -166,18 +166,18 @@ namespace SnapPlusV2.CropRotations
             int rowIndex = e.RowIndex;
 
             //check the validity of other settings
-            if (System.Windows.Input.Keyboard.Modifiers == System.Windows.Input.ModifierKeys.Control)
+            if (Control.ModifierKeys == Keys.Control)
             {
                 dataGridView.Rows[rowIndex].Selected = !(dataGridView.Rows[rowIndex].Selected);
             }
-            else if (System.Windows.Input.Keyboard.Modifiers == System.Windows.Input.ModifierKeys.Shift)
+            else if (Control.ModifierKeys == Keys.Shift)
             {
                 dataGridView.Rows[rowIndex].Selected = true;
             }
             
             // Ctrl or Shift only toggles or extends the row selection; the contour and filter
             // strip check runs only on a plain click with no modifier held.
-            if (System.Windows.Input.Keyboard.Modifiers != System.Windows.Input.ModifierKeys.None) return;
+            if (Control.ModifierKeys != Keys.None) return;
 
             dataGridView.Rows[rowIndex].Selected = true;
 

@@ -118,7 +118,7 @@ namespace SnapPlusV2.CropRotations
             ColumnSelectAcres.HeaderCell.Style = style;
             ColumnSelectAcres.HeaderCell.ToolTipText = "Select an option for the application applied acres.";
 
-            Farms thisFarm = GetData.Data.getFarmByID(FarmID);            
+            Farms thisFarm = SnapPlus.GetData.Data.getFarmByID(FarmID);            
             string ttipText = String.Format(
 
               "Manure spread methods\r\n" +
@@ -152,7 +152,7 @@ namespace SnapPlusV2.CropRotations
                 GridDataSource = new BindingList<RotationApps>();
 
                 // nutrient sources
-                CropNames = GetData.Data.fillCropsList(FarmID);
+                CropNames = SnapPlus.GetData.Data.fillCropsList(FarmID);
 
                 BindCrop(CropNames);
 
@@ -381,18 +381,18 @@ namespace SnapPlusV2.CropRotations
 
                 List<Guid> ApplicationIDs = new List<Guid>();
                 string ChangeAppToSeason = MyOutputs.ChangeAppToSeason;
-                MyOutputs.CropYearMatches = GetData.Data.getAppChangeRateMatches(FarmID, MyInputs.FieldNames, MyInputs.StartYear, MyInputs.EndYear,
+                MyOutputs.CropYearMatches = SnapPlus.GetData.Data.getAppChangeRateMatches(FarmID, MyInputs.FieldNames, MyInputs.StartYear, MyInputs.EndYear,
                     currentCrop, prior1Crop, prior2Crop,
                     MyOutputs.EditExistingSeasonOnly, ChangeAppToSeason,
                     srcApplications,
-                    ref ApplicationIDs,
-                    ref Status);
+                    out ApplicationIDs,
+                    out Status);
             }
             else
-                MyOutputs.CropYearMatches = GetData.Data.getCropSequence(FarmID, MyInputs.FieldNames, MyInputs.StartYear, MyInputs.EndYear,
+                MyOutputs.CropYearMatches = SnapPlus.GetData.Data.getCropSequence(FarmID, MyInputs.FieldNames, MyInputs.StartYear, MyInputs.EndYear,
                     currentCrop, prior1Crop, prior2Crop,
                     MyOutputs.CurrentCrops, MyOutputs.Prior1Crops, MyOutputs.Prior2Crops,
-                    ref Status);
+                    out Status);
 
 
 
@@ -421,7 +421,7 @@ namespace SnapPlusV2.CropRotations
             }
             else
             {
-                FarmID = GetData.Data.getFarmID();
+                FarmID = SnapPlus.GetData.Data.getFarmID();
                 // The flag is set so that binding the new row does not run the value-changed
                 // handler.
                 DisableSelectIndexChanged = true;
@@ -435,9 +435,9 @@ namespace SnapPlusV2.CropRotations
                 newApp.Season = "";
                 newApp.SeasonCode = -1;
                 int incorpCode = 0;
-                GetData.Data.getDefaultIncorpCode(newApp.sourceName, ref incorpCode);
+                SnapPlus.GetData.Data.getDefaultIncorpCode(newApp.sourceName, ref incorpCode);
                 newApp.SpreadMethod = incorpCode;
-                List<string> acreOptions = Lists.Data.getSelectedAcresOptions(GetData.Data.getCurrentFarm().IsCafo, newApp.SourceClass);
+                List<string> acreOptions = Lists.Data.getSelectedAcresOptions(SnapPlus.GetData.Data.getCurrentFarm().IsCafo, newApp.SourceClass);
                 if (acreOptions.Count > 0)
                     newApp.AcresCode = Lists.Data.getSelectedAcresCode(acreOptions[0]);
                 else
@@ -473,7 +473,7 @@ namespace SnapPlusV2.CropRotations
             int spreadMethod = thisApp.SpreadMethod;
             if (thisApp.SourceClass.StartsWith("Fert", StringComparison.OrdinalIgnoreCase))
             {
-                GetData.Data.getDefaultIncorpCode(thisApp.sourceName, ref spreadMethod);
+                SnapPlus.GetData.Data.getDefaultIncorpCode(thisApp.sourceName, ref spreadMethod);
                 thisApp.SpreadMethod = spreadMethod;
             }
 
@@ -515,7 +515,7 @@ namespace SnapPlusV2.CropRotations
                     {
                         MessageBox.Show("Sorry. The System you have chosen has no applications to apply.");
                     }
-                    FarmID = GetData.Data.getFarmID();
+                    FarmID = SnapPlus.GetData.Data.getFarmID();
 
                     foreach (RotationApps ra in sds.AppsToApply)
                     {
@@ -598,11 +598,11 @@ namespace SnapPlusV2.CropRotations
 
             if (cc == ColumnRate.Index)
             {
-                NutrientSources source = GetData.Data.getLastNutrientSource(FarmID, GridDataSource[rr].sourceName, 0);
+                NutrientSources source = SnapPlus.GetData.Data.getLastNutrientSource(FarmID, GridDataSource[rr].sourceName, 0);
                 bool isManureGroup = Lists.Data.ManureBiosolidGroups.ContainsKey(source.nutrientType);
                 if (source.IsSolid && isManureGroup)
                 {
-                    BiosolidSources s = GetData.Data.getBiosolidSource(source.ID, source.CropYear);
+                    BiosolidSources s = SnapPlus.GetData.Data.getBiosolidSource(source.ID, source.CropYear);
                     if (s != null)
                     {
                         Fields field = new Fields();
@@ -667,7 +667,7 @@ namespace SnapPlusV2.CropRotations
                 GridDataSource[rr].SourceClass = v;
                 setAcresCode(v, rr, ColumnSelectAcres.Index);
                 int spreadMethod = GridDataSource[rr].SpreadMethod;
-                GetData.Data.getDefaultIncorpCode(GridDataSource[rr].sourceName, ref spreadMethod);
+                SnapPlus.GetData.Data.getDefaultIncorpCode(GridDataSource[rr].sourceName, ref spreadMethod);
                 GridDataSource[rr].SpreadMethod = spreadMethod;
             }
             if (cc == ColumnSourceName.Index)
@@ -683,7 +683,7 @@ namespace SnapPlusV2.CropRotations
 
                 // Winter manure forces the area to the first option with code 10 and locks that
                 // cell. For any other season the area cell stays editable.
-                bool winter = GetData.Data.isManureWinter(GridDataSource[rr]);
+                bool winter = SnapPlus.GetData.Data.isManureWinter(GridDataSource[rr]);
                 if (winter)
                 {
                     DataGridViewComboBoxCell acreCell = dgv.Rows[rr].Cells[ColumnSelectAcres.Index] as DataGridViewComboBoxCell;
@@ -834,7 +834,7 @@ namespace SnapPlusV2.CropRotations
             if (cb.SelectedItem == null) return;
 
             string selectedItem = cb.SelectedItem.ToString();
-            List<string> selectedCrops = GetData.Data.GetSelectedCropNamesList(selectedItem);
+            List<string> selectedCrops = SnapPlus.GetData.Data.GetSelectedCropNamesList(selectedItem);
             if (selectedCrops.Count > 1)
             {
                 DialogCheckListBox dclb = new DialogCheckListBox(true);
@@ -869,7 +869,7 @@ namespace SnapPlusV2.CropRotations
             bool isPrior2Crop = cb == comboBoxCropPrior2;
             if (isPrior2Crop)
                 MyOutputs.Prior2Crops.Clear();
-            List<string> selectedCrops = GetData.Data.GetSelectedCropNamesList(selectedItem);
+            List<string> selectedCrops = SnapPlus.GetData.Data.GetSelectedCropNamesList(selectedItem);
 
             if (selectedCrops.Count > 1)
             {
@@ -941,7 +941,7 @@ namespace SnapPlusV2.CropRotations
 
             // nutrient sources
 
-            CropNames = GetData.Data.fillCropsList(FarmID);
+            CropNames = SnapPlus.GetData.Data.fillCropsList(FarmID);
 
             SourceClasses = new List<string>();
             SourceNames = new List<List<string>>();
@@ -950,12 +950,12 @@ namespace SnapPlusV2.CropRotations
             int e = MyInputs.EndYear;
 
             // Computer nutrient sources
-            List<NutrientNames> nutrientSources = GetData.Data.getNutrientNames(FarmID);
+            List<NutrientNames> nutrientSources = SnapPlus.GetData.Data.getNutrientNames(FarmID);
             foreach (NutrientNames source in nutrientSources)
             {
                 // A source with no nonzero-nutrient version in the selected years, or only an
                 // empty ID, is skipped.
-                NutrientSources thisNutSource = GetData.Data.getNutrientSources(source.farmID, source.ID, s, e).Find(f => (f.N != 0.0 || f.P2O5 != 0.0 || f.K2O != 0.0) || f.S != 0.0);
+                NutrientSources thisNutSource = SnapPlus.GetData.Data.getNutrientSources(source.farmID, source.ID, s, e).Find(f => (f.N != 0.0 || f.P2O5 != 0.0 || f.K2O != 0.0) || f.S != 0.0);
                 if (thisNutSource == null || thisNutSource.ID.Equals(Guid.Empty))
                     continue;
 
@@ -978,10 +978,10 @@ namespace SnapPlusV2.CropRotations
             }
 
             // fertilizer sources
-            List<FertilizerNames> fertilizerSources = GetData.Data.getFertilizerNames(FarmID);
+            List<FertilizerNames> fertilizerSources = SnapPlus.GetData.Data.getFertilizerNames(FarmID);
             foreach (FertilizerNames source in fertilizerSources)
             {
-                FertilizerSources thisNutSource = GetData.Data.getFertilizerSources(source.farmID, source.ID, s, e).Find(f => (f.N != 0.0 || f.P2O5 != 0.0 || f.K2O != 0.0) || f.S != 0.0);
+                FertilizerSources thisNutSource = SnapPlus.GetData.Data.getFertilizerSources(source.farmID, source.ID, s, e).Find(f => (f.N != 0.0 || f.P2O5 != 0.0 || f.K2O != 0.0) || f.S != 0.0);
                 if (thisNutSource == null || thisNutSource.ID.Equals(Guid.Empty))
                     continue;
 
@@ -1000,7 +1000,7 @@ namespace SnapPlusV2.CropRotations
             // Computer grazing sources
             foreach (NutrientNames source in nutrientSources)
             {
-                NutrientSources thisNutSource = GetData.Data.getNutrientSources(source.farmID, source.ID, s, e).Find(f => (f.N != 0.0 || f.P2O5 != 0.0 || f.K2O != 0.0) || f.S != 0.0);
+                NutrientSources thisNutSource = SnapPlus.GetData.Data.getNutrientSources(source.farmID, source.ID, s, e).Find(f => (f.N != 0.0 || f.P2O5 != 0.0 || f.K2O != 0.0) || f.S != 0.0);
                 if (thisNutSource == null || thisNutSource.ID.Equals(Guid.Empty))
                     continue;
 
@@ -1148,7 +1148,7 @@ namespace SnapPlusV2.CropRotations
                     int m = GridDataSource[rr].SpreadMethod;
                     // For fertilizer the displayed text is the value returned by the default
                     // lookup, and the code it writes back is also kept.
-                    thisStr = GetData.Data.getDefaultIncorpCode(GridDataSource[rr].sourceName, ref m);
+                    thisStr = SnapPlus.GetData.Data.getDefaultIncorpCode(GridDataSource[rr].sourceName, ref m);
                     GridDataSource[rr].SpreadMethod = m;
                 }
             }
@@ -1236,7 +1236,7 @@ namespace SnapPlusV2.CropRotations
                 {
                     if (classCode.Equals((int)NutrientClass.Manure))
                     {
-                        bool winter = GetData.Data.isManureWinter(GridDataSource[rr]);
+                        bool winter = SnapPlus.GetData.Data.isManureWinter(GridDataSource[rr]);
                         if (winter)
                             GridDataSource[rr].AcresCode = 10;
                         else if (!GridDataSource[rr].AcresCode.Equals(10) && !GridDataSource[rr].AcresCode.Equals(2))
@@ -1247,13 +1247,13 @@ namespace SnapPlusV2.CropRotations
 
                     // Grazing uses the manure option list; only the code set above differs between
                     // the two.
-                    options = Lists.Data.getSelectedAcresOptions(GetData.Data.getCurrentFarm().IsCafo, ((int)(NutrientClass.Manure)));
+                    options = Lists.Data.getSelectedAcresOptions(SnapPlus.GetData.Data.getCurrentFarm().IsCafo, ((int)(NutrientClass.Manure)));
                 }
                 else
                 {
                     if (GridDataSource[rr].AcresCode.Equals(10))
                         GridDataSource[rr].AcresCode = 0;
-                    options = Lists.Data.getSelectedAcresOptions(GetData.Data.getCurrentFarm().IsCafo, ((int)(NutrientClass.Fertilizer)));
+                    options = Lists.Data.getSelectedAcresOptions(SnapPlus.GetData.Data.getCurrentFarm().IsCafo, ((int)(NutrientClass.Fertilizer)));
                 }
 
                 if (options.Count > 0)
@@ -1491,19 +1491,19 @@ namespace SnapPlusV2.CropRotations
                     srcApp.Season = app.Season;
                     srcApplications.Add(srcApp);
                 }
-                MyOutputs.CropYearMatches = GetData.Data.getAppChangeRateMatches(FarmID, MyInputs.FieldNames, MyInputs.StartYear, MyInputs.EndYear,
+                MyOutputs.CropYearMatches = SnapPlus.GetData.Data.getAppChangeRateMatches(FarmID, MyInputs.FieldNames, MyInputs.StartYear, MyInputs.EndYear,
                     currentCrop, prior1Crop, prior2Crop,
                     MyOutputs.EditExistingSeasonOnly, MyOutputs.ChangeAppToSeason,
                     srcApplications,
-                    ref allIDs,
-                    ref Status);
+                    out allIDs,
+                    out Status);
                 MyOutputs.ApplicationIDs.AddRange(allIDs);
             }
             else
-                MyOutputs.CropYearMatches = GetData.Data.getCropSequence(FarmID, MyInputs.FieldNames, MyInputs.StartYear, MyInputs.EndYear,
+                MyOutputs.CropYearMatches = SnapPlus.GetData.Data.getCropSequence(FarmID, MyInputs.FieldNames, MyInputs.StartYear, MyInputs.EndYear,
                     currentCrop, prior1Crop, prior2Crop,
                     MyOutputs.CurrentCrops, MyOutputs.Prior1Crops, MyOutputs.Prior2Crops,
-                    ref Status);
+                    out Status);
             MyOutputs.MeetsCriteria = Status;
             return MyOutputs;
         }
@@ -1784,7 +1784,7 @@ namespace SnapPlusV2.CropRotations
             // check if source name exists if not add it to the source name list
             if (theClass.Equals((int)NutrientClass.Manure) || theClass.Equals((int)NutrientClass.Grazing))
             {
-                NutrientSources source = GetData.Data.getLastNutrientSource(FarmID, theName, 0);
+                NutrientSources source = SnapPlus.GetData.Data.getLastNutrientSource(FarmID, theName, 0);
                 // A source name that has no stored source for this farm is left out of the lists.
                 // The row is then removed by the caller's name check.
                 if (source.ID.Equals(Guid.Empty))
@@ -1794,7 +1794,7 @@ namespace SnapPlusV2.CropRotations
             }
             else if (thisClass.Equals((int)NutrientClass.Fertilizer))
             {
-                FertilizerSources source = GetData.Data.getLastFertilizerSource(FarmID, theName, 0);
+                FertilizerSources source = SnapPlus.GetData.Data.getLastFertilizerSource(FarmID, theName, 0);
                 if (source.ID.Equals(Guid.Empty))
                 {
                     return found;

@@ -73,7 +73,7 @@ namespace SnapPlusV2.CropRotations
 
                     // the fillYieldGoalList method allows for empty 
                     //          strings for the yield goal.
-                    List<string> yieldGoals = SnapPlus.GetLookup.Data.fillYieldGoalList(2013, myInputs.CropIs, 4, ref ygCalcParms);
+                    List<string> yieldGoals = SnapPlus.GetLookup.Data.fillYieldGoalList(2013, myInputs.CropIs, 4, out ygCalcParms);
                     YieldGoalList.AddRange(yieldGoals);
 
                     List<string> tillages = SnapPlus.GetLookup.Data.getTillageNameListForCrop(myInputs.CropIs, 4);
@@ -364,7 +364,7 @@ namespace SnapPlusV2.CropRotations
 
                 List<string> ygCalcParms = new List<string>();
 
-                YieldGoalList = SnapPlus.GetLookup.Data.fillYieldGoalList(2013,selectedCrop, zone,ref ygCalcParms);
+                YieldGoalList = SnapPlus.GetLookup.Data.fillYieldGoalList(2013,selectedCrop, zone,out ygCalcParms);
 
                 
                 DisableSelectIndexChanged = true;
@@ -374,7 +374,7 @@ namespace SnapPlusV2.CropRotations
                 // "No change" can remain an option. Example: current {150,170} with new
                 // {130,150,170} is equal; current {150,190} is not.
                 bool yieldGoalsEqual = true; // assume that all yield goals are equal
-                List<string> testYieldGoalList = SnapPlus.GetLookup.Data.fillYieldGoalList(2013,cropIs, zone, ref ygCalcParms);
+                List<string> testYieldGoalList = SnapPlus.GetLookup.Data.fillYieldGoalList(2013,cropIs, zone, out ygCalcParms);
                 foreach (string yieldGoal in testYieldGoalList)            
                 {
                     if (YieldGoalList.IndexOf(yieldGoal) < 0)
@@ -527,7 +527,7 @@ namespace SnapPlusV2.CropRotations
                 {
                     // This overload takes no zone, unlike the zone-specific call in the
                     // crop-change handler.
-                    nextList = SnapPlus.GetLookup.Data.fillYieldGoalList(2013, cropName, ref ygCalcParms);
+                    nextList = SnapPlus.GetLookup.Data.fillYieldGoalList(2013, cropName, out ygCalcParms);
                     cropLists.Add(nextList);
                 }
             }
@@ -657,13 +657,13 @@ namespace SnapPlusV2.CropRotations
 
                 // When the new crop has no entries here, the current crop is tried, and cropTo
                 // then refers to that crop for the rest of this method.
-                int cropCnt = SnapPlus.GetLookup.Data.getA2809Crops(cropTo, ref crops, ref units);
+                int cropCnt = SnapPlus.GetLookup.Data.getA2809Crops(cropTo, out crops, out units);
 
                 if (SnapPlus.Utility.Parsers.Data.isEmptyOrNone(units)) units = "";
 
                 if (cropCnt == 0)
                 {
-                    cropCnt = SnapPlus.GetLookup.Data.getA2809Crops(cropIs, ref crops, ref units);
+                    cropCnt = SnapPlus.GetLookup.Data.getA2809Crops(cropIs, out crops, out units);
                     if (cropCnt > 0) 
                         cropTo = cropIs;
                 }
@@ -679,7 +679,7 @@ namespace SnapPlusV2.CropRotations
                         if (control.SelectedItem != null) selectedValue = control.SelectedItem.ToString();
 
                         List<string> ygCalcParms = new List<string>();
-                        List<string> ys = SnapPlus.GetLookup.Data.fillYieldGoalList(2013, cropTo, ref ygCalcParms);
+                        List<string> ys = SnapPlus.GetLookup.Data.fillYieldGoalList(2013, cropTo, out ygCalcParms);
 
                         DialogDualCropYield form = new DialogDualCropYield(crops, units, selectedValue, ys, ygCalcParms);
                         if (form.ShowDialog(this) == DialogResult.OK)
@@ -749,7 +749,7 @@ namespace SnapPlusV2.CropRotations
                      MyOutputs.CurrentCrops,
                      MyOutputs.Prior1Crops,
                      MyOutputs.Prior2Crops,
-                     ref cropNames);
+                     out cropNames);
 
                 // The query fills cropNames through the ref parameter. An empty result is shown as
                 // a message instead of a blank box.
@@ -812,8 +812,8 @@ namespace SnapPlusV2.CropRotations
                 if (control.SelectedItem != null) cropName = control.SelectedItem.ToString();
 
                 panelLegumeData.Enabled = SnapPlus.GetLookup.Data.isLegume(cropName,
-                    AbstractSnapPlus.LegumeType.Any,
-                    AbstractSnapPlus.SeedingYearType.Any);
+                    AbstractSnapPlus.LegumeType.All,
+                    AbstractSnapPlus.SeedingYearType.BothSeedingAndEstablished);
             }
             catch (Exception theException)
             {
@@ -850,7 +850,7 @@ namespace SnapPlusV2.CropRotations
                         MyOutputs.CurrentCrops,
                         MyOutputs.Prior1Crops,
                         MyOutputs.Prior2Crops,
-                        ref cropNames);
+                        out cropNames);
 
                     MyOutputs.CurrentCrop = cropIs;
                     MyOutputs.Prior1Crop = cropPrior1;

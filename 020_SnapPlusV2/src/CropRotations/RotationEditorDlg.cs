@@ -574,7 +574,7 @@ namespace SnapPlusV2.CropRotations
             if (minCropYear < 1981)
                 minCropYear = DateTimeUtil.getCropYear();
 
-            defaultManureSources = GetData.Data.getNutrientSources(FarmID, ref defaultManureNames);
+            defaultManureSources = GetData.Data.getNutrientSources(FarmID, out defaultManureNames);
             List<string> manureGroupsList = GetLookup.Data.fillManureGroupsList(minCropYear);
             manureGroupsList.Sort();
 
@@ -608,7 +608,7 @@ namespace SnapPlusV2.CropRotations
                 }
             }
             List<String> fertilizerMatList = new List<string>();
-            defaultFertilizerSources = GetData.Data.getFertilizerSources(FarmID, ref defaultFertilizerNames);
+            defaultFertilizerSources = GetData.Data.getFertilizerSources(FarmID, out defaultFertilizerNames);
             // Two lists of fertilizer names are joined, each sorted on its own. The result is the
             // first list in order, followed by the second list in order.
             List<String> fertilizerList = GetShared.Data.fillFertilizerNamesList(true, true, -1, ref fertilizerMatList);
@@ -1000,7 +1000,7 @@ namespace SnapPlusV2.CropRotations
             DataGridView control = dataGridViewData;
             List<String> list2 = new List<String>();
             int year = DateTimeUtil.getCropYear();
-            List<String> list = GetLookup.Data.fillYieldGoalList(year, theCrop, ref list2);
+            List<String> list = GetLookup.Data.fillYieldGoalList(year, theCrop, out list2);
             // An empty second list means the crop has one yield goal.
             if (list2.Count == 0)
             {
@@ -1063,7 +1063,7 @@ namespace SnapPlusV2.CropRotations
             DataGridView control = dataGridViewData;
             string mainCrop = "";
             string cropAbbr = "";
-            GetLookup.Data.getA2809Crops(theCrop, ref mainCrop, ref cropAbbr);
+            GetLookup.Data.getA2809Crops(theCrop, out mainCrop, out cropAbbr);
             if (Parsers.Data.isEmptyOrNone(cropAbbr))
                 cropAbbr = "";
             List<String> list = GetLookup.Data.getTillageNameListForCrop(theCrop, 4);
@@ -3088,7 +3088,7 @@ namespace SnapPlusV2.CropRotations
                                 cropValue = row.Cells[ColumnCrop.Index].Value.ToString();
                             String mainYield = "";
                             String fallYield = "";
-                            int yieldcount = GetLookup.Data.getA2809Crops(cropValue, ref mainYield, ref fallYield);
+                            int yieldcount = GetLookup.Data.getA2809Crops(cropValue, out mainYield, out fallYield);
                             if (Parsers.Data.isEmptyOrNone(fallYield))
                                 fallYield = "";
                             Boolean isSecondCropSeeding = GetLookup.Data.IsSecondCropSeeding(cropValue);
@@ -3100,7 +3100,7 @@ namespace SnapPlusV2.CropRotations
                                     yieldValue = row.Cells[ColumnYieldGoal.Index].Value.ToString();
                                 List<String> list2 = new List<String>();
                                 int year = DateTimeUtil.getCropYear();
-                                List<String> list = GetLookup.Data.fillYieldGoalList(year, cropValue, ref list2);
+                                List<String> list = GetLookup.Data.fillYieldGoalList(year, cropValue, out list2);
                                 
                                 DialogDualCropYield dlg = new DialogDualCropYield(mainYield, fallYield, yieldValue, list, list2);
                                 dlg.StartPosition = FormStartPosition.CenterParent;

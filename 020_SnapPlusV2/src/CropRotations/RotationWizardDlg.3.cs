@@ -293,7 +293,7 @@ namespace SnapPlusV2.CropRotations
 					int seasonCode = SnapPlus.Utility.Lists.Data.GetSeasonCode(grazingManure, ref season);
 
 					// Create one
-					NutrientApps onApp = SnapPlus.GetData.Data.createApplication(theField, src, item.Rate, seasonCode, item.SpreadMethod, item.AppTime, item.AppNotes, item.AcresCode, ref biosource);
+					NutrientApps onApp = SnapPlus.GetData.Data.createApplication(theField, src, item.Rate, seasonCode, item.SpreadMethod, item.AppTime, item.AppNotes, item.AcresCode, out biosource);
 
 					if (onApp is null)
 					{

@@ -69,7 +69,7 @@ namespace SnapPlusV2.CropRotations
             if (startYear > 1981)
             {
                 List<string> missingCrops = new List<string>();
-                List<NutrientSources> NutrientSources = GetData.Data.getNutrientSources(FarmID, startYear, ref missingCrops);
+                List<NutrientSources> NutrientSources = GetData.Data.getNutrientSources(FarmID, startYear, out missingCrops);
                 int ManureYear = startYear - 1;
                 if (ManureYear < minYear)
                     ManureYear = minYear;
@@ -79,9 +79,9 @@ namespace SnapPlusV2.CropRotations
                 // earliest start year, clamped to the first planned year; with one year or none,
                 // the unfiltered list is used.
                 if (!minYear.Equals(maxYear))
-                    oldNutrientSources = GetData.Data.getNutrientSources(FarmID, ManureYear, ref ManureMissingCrops);
+                    oldNutrientSources = GetData.Data.getNutrientSources(FarmID, ManureYear, out ManureMissingCrops);
                 else
-                    oldNutrientSources = GetData.Data.getNutrientSources(FarmID, ref ManureMissingCrops);
+                    oldNutrientSources = GetData.Data.getNutrientSources(FarmID, out ManureMissingCrops);
                 foreach (NutrientSources src in oldNutrientSources)
                 {
                     Guid sourceID = src.ID;
@@ -122,9 +122,9 @@ namespace SnapPlusV2.CropRotations
                 UpdateData.Data.repairFertilizerSourceCA(ManureYear);
                 List<FertilizerSources> oldFertilizerSources = new List<FertilizerSources>();
                 if (!minYear.Equals(maxYear))
-                    oldFertilizerSources = GetData.Data.getFertilizerSources(FarmID, ManureYear, ref ManureMissingCrops);
+                    oldFertilizerSources = GetData.Data.getFertilizerSources(FarmID, ManureYear, out ManureMissingCrops);
                 else
-                    oldFertilizerSources = GetData.Data.getFertilizerSources(FarmID, ref ManureMissingCrops);
+                    oldFertilizerSources = GetData.Data.getFertilizerSources(FarmID, out ManureMissingCrops);
                 foreach (FertilizerSources src in oldFertilizerSources)
                 {
                     if (NewFertilizerSources.FindIndex(x => x.fertilizerID == src.fertilizerID) < 0)

@@ -288,7 +288,7 @@ namespace SnapPlusV2.CropRotations
                     if (!lastYear.ID.Equals(Guid.Empty) && lastYear.fieldID.Equals(y.fieldID))
                     {
                         isLegumeCrop = true;
-                        doLastLegume = SnapPlus.GetLookup.Data.isLegume(lastYear.CropName, lastYear.CropYear, AbstractSnapPlus.LegumeType.BOTH, AbstractSnapPlus.SeedingYearType.SEEDING);
+                        doLastLegume = SnapPlus.GetLookup.Data.isLegume(lastYear.CropName, lastYear.CropYear, AbstractSnapPlus.LegumeType.All, AbstractSnapPlus.SeedingYearType.Seeding);
                     }
                     // && binds tighter than |, but doLastLegume can only be true when isLegumeCrop
                     // is, so this works out to isLegumeCrop && (r.IsLegume || doLastLegume).

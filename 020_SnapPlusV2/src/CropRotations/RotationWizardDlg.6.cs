@@ -11,6 +11,9 @@ using SnapPlus.DejaDAL;
 using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using SnapPlusV2.Events;
+using SnapPlus.Logging;
+using Utility = SnapPlus.Utility;
+using CheckData = SnapPlus.CheckData;
 
 #endregion
 
@@ -114,7 +117,7 @@ namespace SnapPlusV2.CropRotations {
                     
                     //these dislocate the existing data, so keep them to a minimum.
                     int newStart = 0;
-                    UpdateData.Data.VerifyCropYears(currentField.farmID, currentField.ID, 0, ref newStart);
+                    UpdateData.Data.VerifyCropYears(currentField.farmID, currentField.ID, 0, out newStart);
                     // Notes a start year that VerifyCropYears moved out of the deleted range, so
                     // listeners see it.
                     if (newStart > 0 && (newStart < minY || newStart > maxY)) {
@@ -134,7 +137,7 @@ namespace SnapPlusV2.CropRotations {
 
                 // A true result means the field lost every crop year; it is reported and given
                 // back one year further down.
-                if (repair.ValidateCropYears(currentField, true)) {
+                if (repair.ValidateCropYears(currentField, true) > 0) {
                     //repair is supposed to fix the crop years.
                     badFields += "\r\n" + currentField.Name + ": At least one crop year must remain; all associated data has been cleared. ";
                     fieldsToReset.Add(currentField);

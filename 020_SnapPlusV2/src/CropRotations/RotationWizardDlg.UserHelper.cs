@@ -244,7 +244,7 @@ namespace SnapPlusV2.CropRotations
             int minRotEnd = 0;
             int maxRotEnd = 0;
 
-            SnapPlus.GetData.Data.getMinMaxCropYears(FieldList, ref minRotStart, ref maxRotStart, ref minRotEnd, ref maxRotEnd);
+            SnapPlus.GetData.Data.getMinMaxCropYears(FieldList, out minRotStart, out maxRotStart, out minRotEnd, out maxRotEnd);
 
             ret.StartYear = SnapPlus.Utility.Parsers.Data.getCropYear(DateTime.Now);
             ret.CopyToYear = ret.StartYear + 1;

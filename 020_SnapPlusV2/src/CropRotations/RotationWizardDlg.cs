@@ -209,7 +209,7 @@ namespace SnapPlusV2.CropRotations
                However, it is not possible to know what the source class should be so it was replaced by "Other" or "Fertilizer"
                depending on the source.  Now, we will default to by figuring out the nutrient type and assigning the source class
                if we can determine what the class should be.*/
-            List<RotationApps> apps = GetData.Data.getRotationAppsList(Guid.Empty,Guid.Empty);
+            List<RotationApps> apps = SnapPlus.GetData.Data.getRotationAppsList(Guid.Empty,Guid.Empty);
             foreach (RotationApps app in apps)
             {
                 // Applications whose source class starts with "F" are left as they are; the others
@@ -219,10 +219,10 @@ namespace SnapPlusV2.CropRotations
                 {
                     // Each application's source is looked up by name, and its nutrient type is
                     // read straight away.
-                    NutrientSources nut = GetData.Data.getNutrientSourcesByName(app.sourceName);
-                    if (GetData.Data.getIsGrazing(nut.nutrientType))
+                    NutrientSources nut = SnapPlus.GetData.Data.getNutrientSourcesByName(app.sourceName);
+                    if (SnapPlus.GetData.Data.getIsGrazing(nut.nutrientType))
                         app.SourceClass = Lists.Data.NutrientClassStr[2];
-                    else if (GetData.Data.getIsBiosolid(nut.nutrientType))
+                    else if (SnapPlus.GetData.Data.getIsBiosolid(nut.nutrientType))
                         app.SourceClass = Lists.Data.NutrientClassStr[0];
                 }
             }
@@ -245,9 +245,9 @@ namespace SnapPlusV2.CropRotations
 
         public void Init(bool useSubfarm, string theName)
         {
-            if (!GetData.Data.isDatabaseActive()) return;
+            if (!SnapPlus.GetData.Data.isDatabaseActive()) return;
             if (SnapPlusV2.Tabs.FarmsTab.Data.CurrentFarm == null) return;
-            Guid FID = GetData.Data.getCurrentFarmID();
+            Guid FID = SnapPlus.GetData.Data.getCurrentFarmID();
             if (FID.Equals(Guid.Empty)) return;
             labelProcessing.Visible = false;
             labelStatus.Text = "";
@@ -313,7 +313,7 @@ namespace SnapPlusV2.CropRotations
             SubFarmNamesList = new List<String>();
             MultiSelectList = new List<String>();
             UsingSubFarm = true;            //Default is true - use subfarms
-            theFarm = GetData.Data.getCurrentFarm();
+            theFarm = SnapPlus.GetData.Data.getCurrentFarm();
             // localInit reads the current farm's ID directly, so a current farm has to exist when
             // the form is built.
             FarmID = theFarm.ID;
@@ -464,7 +464,7 @@ namespace SnapPlusV2.CropRotations
             // back in front only when some fields have no sub-farm.
             namesList.Remove("");
             namesList.Remove("...");
-            if (GetData.Data.AnyFieldsInSubFarm("") && namesList.IndexOf("...") < 0)
+            if (SnapPlus.GetData.Data.AnyFieldsInSubFarm("") && namesList.IndexOf("...") < 0)
             {
                 namesList.Insert(0, "...");
             }            
@@ -487,7 +487,7 @@ namespace SnapPlusV2.CropRotations
                 comboBoxSubFarms.Items.Add("Show all fields.");          // Add a "show all" item up front
 
                 SubFarmNamesList.Clear();
-                List<string> nameList = verifySubfarmList(GetData.Data.fillSubfarmOrGroupNamesList(true));  // Make and display a list of subfarm names
+                List<string> nameList = verifySubfarmList(SnapPlus.GetData.Data.fillSubfarmOrGroupNamesList(true));  // Make and display a list of subfarm names
                 // Duplicates are dropped before sorting so each name is shown once.
                 foreach (string item in nameList) if (SubFarmNamesList.IndexOf(item) < 0) SubFarmNamesList.Add(item);
                 SubFarmNamesList.Sort();
@@ -507,7 +507,7 @@ namespace SnapPlusV2.CropRotations
                 comboBoxGroups.Items.Add("Show all fields.");            // Add a "show all" item up front
 
                 GroupNamesList.Clear();
-                List<string> nameList = GetData.Data.fillSubfarmOrGroupNamesList(false);    // Make and display a list of group names
+                List<string> nameList = SnapPlus.GetData.Data.fillSubfarmOrGroupNamesList(false);    // Make and display a list of group names
                 foreach (string item in nameList) if (GroupNamesList.IndexOf(item) < 0) GroupNamesList.Add(item);
                 GroupNamesList.Sort();
                 foreach (string item in GroupNamesList) comboBoxGroups.Items.Add(item);
@@ -557,7 +557,7 @@ namespace SnapPlusV2.CropRotations
             selectedFields.Clear();
             unselectedFields.Clear();
 
-            List<string> nameList = verifySubfarmList(GetData.Data.fillSubFarmNamesList(FarmID));
+            List<string> nameList = verifySubfarmList(SnapPlus.GetData.Data.fillSubFarmNamesList(FarmID));
             bool nameFound = false;
 
             // Both loops test whether the form's own Name is missing from the combo, not each
@@ -573,7 +573,7 @@ namespace SnapPlusV2.CropRotations
                 refreshSubFarmItems();
             }
 
-            nameList = GetData.Data.fillGroupNamesList(FarmID);
+            nameList = SnapPlus.GetData.Data.fillGroupNamesList(FarmID);
             nameFound = false;
             foreach (string item in nameList) if (comboBoxGroups.Items.IndexOf(this.Name) < 0) nameFound = true;
             if (nameFound || nameList.Count != (comboBoxGroups.Items.Count - 1))
@@ -780,7 +780,7 @@ namespace SnapPlusV2.CropRotations
                 SeqTitle = "Unknown operation";
                 labelCaption2.Text = "Select the fields you'd like to set MRTN settings for...";
             }
-            string farmName = GetData.Data.getCurrentFarmName();
+            string farmName = SnapPlus.GetData.Data.getCurrentFarmName();
             labelTitle.Text = SeqTitle + " for fields in: " + farmName;
         }
 
@@ -789,12 +789,12 @@ namespace SnapPlusV2.CropRotations
         private void buttonRotationsRefreshFields_Click(object sender, EventArgs e)
         {
             //added testing for sub farms so that if other programs alter the list that we will recognize it. In particular GIS will add subfarms.
-            List<string> nameList = verifySubfarmList(GetData.Data.fillSubFarmNamesList(FarmID));
+            List<string> nameList = verifySubfarmList(SnapPlus.GetData.Data.fillSubFarmNamesList(FarmID));
             // The combos are only rebuilt when there are at least as many names as entries,
             // including "Show all fields."; so a rebuild happens when a name has been added, but
             // not when one has been removed.
             if (nameList.Count >= comboBoxSubFarms.Items.Count) ResetComboboxItems(true, false);
-            nameList = GetData.Data.fillGroupNamesList(FarmID);
+            nameList = SnapPlus.GetData.Data.fillGroupNamesList(FarmID);
             if (nameList.Count >= comboBoxGroups.Items.Count) ResetComboboxItems(false, true);
             refreshFieldNames();
         }

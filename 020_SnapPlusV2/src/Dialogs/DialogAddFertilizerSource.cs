@@ -9,7 +9,7 @@ namespace SnapPlusV2.Dialogs
         using SnapPlus;
         using SnapPlus.UI.ControlLibrary;
         using SnapPlus.Utility;
-        using SnapPlus.Logging.Syslog;
+        using static SnapPlus.Logging.Syslog;
     #endregion
     public partial class DialogAddFertilizerSource : System.Windows.Forms.Form
     {

@@ -200,7 +200,7 @@ namespace SnapPlusV2.Dialogs
 			ManureGroup = comboBox1.Text;
 
 			string message = "";
-			bool isValid = Validity.isValidName(SourceName, ref message);
+			bool isValid = Validity.isValidName(SourceName, out message);
 			// A name rejected only because its message mentions "date/time format" is still
 			// accepted; any other validation message is shown and the dialog stays open.
 			if (!isValid)

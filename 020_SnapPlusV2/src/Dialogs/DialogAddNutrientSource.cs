@@ -12,6 +12,7 @@ using static SnapPlus.GetShared;
 using SnapPlus.DejaDAL;
 using SnapPlus.LookupDAL;
 using SnapPlus.SharedDAL;
+using FertilizerSources = SnapPlus.SharedDAL.FertilizerSources;
 using SnapPlus.Utility;
 using static SnapPlus.Logging.Syslog;
 

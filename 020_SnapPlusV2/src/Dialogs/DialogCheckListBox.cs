@@ -14,6 +14,7 @@ namespace SnapPlusV2.Dialogs
         private CheckedListBox checkedListBox = new CheckedListBox();
         private Button buttonOK = new Button();
         private Button buttonCancel = new Button();
+        private string helpTopic = "";
 
         public DialogCheckListBox() : this(false)
         {
@@ -24,6 +25,17 @@ namespace SnapPlusV2.Dialogs
         {
             InitializeComponent();
             checkedListBox.CheckOnClick = checkOnClick;
+            this.HelpRequested += (s, e) =>
+            {
+                if (helpTopic.Length > 0)
+                    SnapPlus.Utility.HelpTopics.SnapPlusHelp(this, helpTopic);
+            };
+        }
+
+        /// <summary>The help topic F1 shows.</summary>
+        public void SetHelpTopic(string topic)
+        {
+            helpTopic = topic ?? "";
         }
 
         private void InitializeComponent()

@@ -188,7 +188,7 @@ namespace SnapPlusV2.Dialogs
                 }
 
                 string text = "";
-                if (!Validity.isValidSourceName(newName, ref text))
+                if (!Validity.isValidSourceName(newName, out text))
                 {
                     // Validation text containing "not valid)" blocks the rename; any other message
                     // is only a warning the user may accept.

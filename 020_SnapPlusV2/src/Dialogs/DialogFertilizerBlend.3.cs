@@ -14,12 +14,6 @@ namespace SnapPlusV2.Dialogs
 {
 	public partial class DialogFertilizerBlend : Form
 	{
-        private struct TMinerals
-        {
-            public double N;
-            public double P2O5;
-            public double K2O;
-        }
 
         private void InitializeAverages()
         {

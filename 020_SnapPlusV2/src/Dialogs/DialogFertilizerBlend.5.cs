@@ -459,7 +459,7 @@ namespace SnapPlusV2.Dialogs
                 }
                             
 				NutrientApps app = SnapPlus.GetData.Data.createApplication(field, ManureSelected, applicationRate, 
-                              season, incorp, ref bsource);
+                              season, incorp, out bsource);
                 // bsource is checked only for non-null, and the message is logged in that case.
                 if (bsource != null) SnapPlus.Logging.Syslog.Log.WriteEntry(ManureSelected.CropYear.ToString() + "Biosource not found for " + ManureSelected.nutrientName, "CalculateManure()", SnapPlus.Logging.Syslog.Log.Error);
  

@@ -25,6 +25,8 @@ namespace SnapPlusV2.Dialogs {
             }
         }
         private class TMinerals { public double N = 0.0, P2O5 = 0.0, K2O = 0.0, S = 0.0; }
+        /// <summary>The index of a nutrient in MinMaxValues and the min/max text boxes.</summary>
+        private enum TReceiver { N = 0, P2O5 = 1, K2O = 2 }
         private class TViewNeeds {
             public string Name = "", NeedsName = "";
             public double N = 0.0, P2O5 = 0.0, K2O = 0.0;
@@ -53,7 +55,7 @@ namespace SnapPlusV2.Dialogs {
         public DialogGDDOverride(string collection) {
             InitializeComponent();
             labelGroupName.Text = collection;
-            gddOverrideInitial = Data.HasFieldGDDOverride();
+            gddOverrideInitial = SnapPlus.GetData.Data.HasFieldGDDOverride();
             checkBoxOverride.Checked = gddOverrideInitial;
             // Reset is only offered when some field already has an override.
             btnReset.Enabled = gddOverrideInitial;

@@ -86,7 +86,7 @@ namespace SnapPlusV2.Dialogs
             lastLegumeCreditRegrowth = inputs.LegumeCreditRegrowth;
             lastAdditionalLegCredits = inputs.AddtionalLegCredit;
             inputs.LastCrop = lastCropYear.CropName;
-            inputs.LegumeCreditCrop = SnapPlus.GetLookup.Data.getLegumeCreditCrop(lastCropYear.CropName, lastCropYear.CropYear, LegumeType.Regular, SeedingYearType.BeforeAfterEndOfRotation);
+            inputs.LegumeCreditCrop = SnapPlus.GetLookup.Data.getLegumeCreditCrop(lastCropYear.CropName, lastCropYear.CropYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished);
             string cc = SnapPlus.GetLookup.Data.getLegumeCoverCrop(lastCropYear.CropName);
 
             // A lookup result of "None" or blank means the prior crop is not a legume cover crop.
@@ -126,9 +126,9 @@ namespace SnapPlusV2.Dialogs
                 groupBoxStandDensity.Text = "Prior crop";
                 // Both ranges are looked up only to fill in the label text. The lclMin and lclMax
                 // values are overwritten by the second call and are not used afterwards.
-                string s = SnapPlus.GetLookup.Data.getGreenCreditRange(inputs.LegumeCreditCrop, (int)SnapPlus.Management.Enums.LeguminousGreenCredit.GreaterThan6, ref lclMin, ref lclMax);
+                string s = SnapPlus.GetLookup.Data.getGreenCreditRange(inputs.LegumeCreditCrop, (int)SnapPlus.Management.Enums.LeguminousGreenCredit.GreaterThan6, out lclMin, out lclMax);
                 labelCreditRange.Text += s;
-                s = SnapPlus.GetLookup.Data.getGreenCreditRange(inputs.LegumeCreditCrop, (int)SnapPlus.Management.Enums.LeguminousGreenCredit.LessOrEqualTo6, ref lclMin, ref lclMax);
+                s = SnapPlus.GetLookup.Data.getGreenCreditRange(inputs.LegumeCreditCrop, (int)SnapPlus.Management.Enums.LeguminousGreenCredit.LessOrEqualTo6, out lclMin, out lclMax);
                 labelCreditRangeNo.Text += s;
                 rbStandDensityGood.Visible = false;
                 rbStandDensityFair.Visible = false;
@@ -203,7 +203,7 @@ namespace SnapPlusV2.Dialogs
             {
                 // The regrowth code 0 or 1 is passed as the green-credit category here, so its
                 // values must line up with the height categories used in init.
-                string s = SnapPlus.GetLookup.Data.getGreenCreditRange(inputs.LegumeCreditCrop, outputs.LegumeCreditRegrowth, ref lclMin, ref lclMax);
+                string s = SnapPlus.GetLookup.Data.getGreenCreditRange(inputs.LegumeCreditCrop, outputs.LegumeCreditRegrowth, out lclMin, out lclMax);
             }
             // Events fire often (every keystroke, every radio toggle, Leave, Validating,
             // FormClosed). This early return stops the models from rerunning and the database from
@@ -341,7 +341,7 @@ namespace SnapPlusV2.Dialogs
 
                 // Force the update so the models rerun even if they consider their inputs
                 // unchanged.
-                rm.ForceUpdate = SnapPlus.Models.ModelUpdateType.ForceUpdate;
+                rm.ForceUpdate = SnapPlus.Models.ModelUpdateType.Force;
 
                 //NutBal model 25
                 try

@@ -145,7 +145,7 @@ namespace SnapPlusV2.Dialogs
             {
                 SourceIsNew = isNewSource(ref s);
                 string errMsg = "";
-                bool isValid = Validity.isValidName(s, ref errMsg);
+                bool isValid = Validity.isValidName(s, out errMsg);
                 // A name rejected only for its date/time format is still accepted.
                 if (!isValid) isValid = errMsg.Contains("date/time format");
                 // An invalid name is refused only when it is new; a name matching an existing

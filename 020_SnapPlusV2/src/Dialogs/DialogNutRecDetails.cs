@@ -338,7 +338,7 @@ namespace SnapPlusV2.Dialogs {
 			}
 			// This runs whether or not the dialog closes, so the compliance results are marked
 			// outdated even when the explanation prompt is shown.
-			GetData.Data.InvalidateComplianceModel(dbField);
+			SnapPlusV2.Tabs.FieldsTab.Data.InvalidateComplianceModel(dbField);
 		}
 
 		private void dataGridViewRecDetails_CellValueChanged(object sender, DataGridViewCellEventArgs e) {

@@ -117,7 +117,7 @@ namespace SnapPlusV2.Dialogs {
 
                 int tempMinYear = 0;
                 int tempMaxYear = 0;
-                GetData.Data.getMinMaxNutrientApplications(Guid.Empty, ref tempMinYear, ref tempMaxYear);
+                GetData.Data.getMinMaxNutrientApplications(Guid.Empty, out tempMinYear, out tempMaxYear);
                 if (tempMinYear < minYear) minYear = tempMinYear;
                 if (tempMaxYear > maxYear) maxYear = tempMaxYear;
 

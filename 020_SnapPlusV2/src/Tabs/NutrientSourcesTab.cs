@@ -180,12 +180,12 @@ namespace SnapPlusV2.Tabs
             changedFields = new List<Fields>();
             foreach (NutrientSources ms in copyManure)
             {
-                counter += SnapPlus.UpdateData.Data.copyNutrientSources(farmID, ms, startYear, endYear, overwrite, ref changedFields);
+                counter += SnapPlus.UpdateData.Data.copyNutrientSources(farmID, ms, startYear, endYear, overwrite, out changedFields);
             }
             foreach (FertilizerSources fs in copyFert)
             {
                 List<Fields> chs = new List<Fields>();
-                counter += SnapPlus.UpdateData.Data.copyFertilizerSources(farmID, fs, startYear, endYear, overwrite, ref chs);
+                counter += SnapPlus.UpdateData.Data.copyFertilizerSources(farmID, fs, startYear, endYear, overwrite, out chs);
                 // The fertilizer and herd copies fill their own lists, which are merged into
                 // changedFields. A null result is skipped.
                 if (chs != null)
@@ -194,7 +194,7 @@ namespace SnapPlusV2.Tabs
             foreach (GrazingHerds ghs in copyHerd)
             {
                 List<Fields> chs = new List<Fields>();
-                counter += SnapPlus.UpdateData.Data.copyGrazingHerds(farmID, ghs, startYear, endYear, overwrite, ref chs);
+                counter += SnapPlus.UpdateData.Data.copyGrazingHerds(farmID, ghs, startYear, endYear, overwrite, out chs);
                 if ((chs != null) && (chs.Count > 0))
                     changedFields.AddRange(chs);
             }

@@ -285,7 +285,7 @@ namespace SnapPlusV2.Tabs
             if (!GridControl.isValidGridRowColunm(grid, e.RowIndex, e.ColumnIndex, GridDataSource.Count)) return;
 
             int i = 0;
-            GridControl.getCellValueInteger(grid[c, r], 0, ref i);
+            GridControl.getCellValueInteger(grid[c, r], 0, out i);
             // A negative count is reset to 0 before recalculating. Non-numeric input is read as
             // the default value 0.
             if (i < 0)

@@ -102,7 +102,7 @@ namespace SnapPlusV2.Tabs
 
 		private void UserControlGroup_HelpRequested(object sender, HelpEventArgs hlpevent)
 		{
-            SnapPlus.Utility.HelpTopics.SnapPlusHelp(this, SnapPlus.Utility.Const.HELP_TOPIC_GROUP);
+            SnapPlus.Utility.HelpTopics.SnapPlusHelp(this, SnapPlus.Utility.HelpTopics.FieldUsingTheGroupsScreen);
 		}//UserControlGroup_HelpRequested
 
 
@@ -183,7 +183,7 @@ namespace SnapPlusV2.Tabs
 
 		public bool Refresh(List<string> groupNames)
 		{
-			string cboGroupIndex = SnapPlus.Utility.Const.GROUP_DEFAULT_NAME;
+			string cboGroupIndex = Const.GROUP_DEFAULT_NAME;
 
 			Reset();
 
@@ -1723,7 +1723,7 @@ namespace SnapPlusV2.Tabs
             {
                 //reset from Deleted Group
                 CurrentGroup.farmID = FarmID;
-                CurrentGroup.Name = SnapPlus.Utility.Const.GROUP_DEFAULT_NAME;
+                CurrentGroup.Name = Const.GROUP_DEFAULT_NAME;
             }
             else
             {

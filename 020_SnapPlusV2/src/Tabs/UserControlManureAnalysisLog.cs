@@ -457,7 +457,7 @@ namespace SnapPlusV2.Tabs
                             Classes.CopyTo(oldSource, newSource);
                             newSource.ID = Guid.NewGuid();
                             newSource.CropYear = newCropYear;
-                            UpdateData.Data.AddToList(newSource);
+                            UpdateData.Data.AddToList(newSource, true);
                             GridDataSourceLog[rr].sourceID = newSource.ID;
                             labelNoteText = labelNoteText.Replace(" moved to ", " added to ");
                         }
@@ -536,11 +536,11 @@ namespace SnapPlusV2.Tabs
                 List<ManureAnalysis> theRecords = SnapPlus.GetData.Data.getManureAnalysis(avgRecord.farmID, avgRecord.sourceID, avgRecord.CropYear, avgRecord.SeasonCode, false);
                 if (theRecords.Count.Equals(0))
                 {
-                    UpdateData.Data.DeleteFromDatabase(avgRecord);
+                    UpdateData.Data.DeleteFromDatabase(avgRecord, true);
                     int avgRecordIndex = GridDataSourceAvg.ToList().FindIndex(f => f.ID.Equals(avgRecord.ID));
                     if (avgRecordIndex >= 0)
                     {
-                        UpdateData.Data.DeleteFromDatabase(GridDataSourceAvg[avgRecordIndex]);
+                        UpdateData.Data.DeleteFromDatabase(GridDataSourceAvg[avgRecordIndex], true);
                         GridDataSourceAvg.RemoveAt(avgRecordIndex);
                     }
 
@@ -577,7 +577,7 @@ namespace SnapPlusV2.Tabs
         private int DeleteLogRecord(DataGridView control, int rr, int avgRowIndex)
         {
             int Yr = GridDataSourceLog[rr].CropYear;
-            UpdateData.Data.DeleteFromDatabase(GridDataSourceLog[rr]);
+            UpdateData.Data.DeleteFromDatabase(GridDataSourceLog[rr], true);
             GridDataSourceLog.RemoveAt(rr);
             SnapPlus.DataAccess.Data.Save(false);
             if (GridDataSourceLog.Count == 0)
@@ -633,7 +633,7 @@ namespace SnapPlusV2.Tabs
             ColumnSeason.Items.Clear();
             foreach (string Item in seasonList) ColumnSeason.Items.Add(Item);
 
-            ManureSourcesList = SnapPlus.GetData.Data.getNutrientSources(cropYear, true, true);
+            ManureSourcesList = SnapPlus.GetData.Data.getNutrientSources(cropYear, true, false, true);
             ColumnSourceName.Items.Clear();
             comboBoxSources.Items.Clear();
             comboBoxSources.Items.Add(ShowAllSources);
@@ -830,13 +830,13 @@ namespace SnapPlusV2.Tabs
                     // Log records whose source no longer exists are deleted rather than shown.
                     if (ns == null || ns.ID.Equals(Guid.Empty))
                     {
-                        UpdateData.Data.DeleteFromDatabase(item);
+                        UpdateData.Data.DeleteFromDatabase(item, true);
                         continue;
                     }
                     if (n >= 0)
                     {
                         DialogResult ret = System.Windows.Forms.MessageBox.Show("Two or more samples have the same sample number", "Delete sample", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
-                        if (ret == System.Windows.Forms.DialogResult.Yes) UpdateData.Data.DeleteFromDatabase(item);
+                        if (ret == System.Windows.Forms.DialogResult.Yes) UpdateData.Data.DeleteFromDatabase(item, true);
                         else
                         {
                             item.IsSolid = ns.IsSolid;
@@ -915,7 +915,7 @@ namespace SnapPlusV2.Tabs
                     else
                     {
                         SnapPlus.Logging.Syslog.Log.WriteEntry("Source not found", "UserControlManureAnalysisLog::refreshGridColumns()", SnapPlus.Logging.Syslog.Log.Error);
-                        SnapPlus.UpdateData.Data.DeleteFromDatabase(log);
+                        SnapPlus.UpdateData.Data.DeleteFromDatabase(log, true);
                     }
                     String newVal = SnapPlus.Utility.Lists.Data.GetSeasonString(log.SeasonCode);
                     dataGridRow.Cells[seasonIdx].Value = newVal.ToString();
@@ -1206,7 +1206,7 @@ namespace SnapPlusV2.Tabs
             // If the group's source is gone, the log row is deleted instead of averaged.
             if (ns.ID.Equals(Guid.Empty))
             {
-                UpdateData.Data.DeleteFromDatabase(logRec);
+                UpdateData.Data.DeleteFromDatabase(logRec, true);
                 GridDataSourceLog.RemoveAt(rowIndex);
                 dataGridViewLog.Refresh();
             }
@@ -1257,7 +1257,7 @@ namespace SnapPlusV2.Tabs
                 avgRec.ID = Guid.NewGuid();
                 avgRec.IsAverage = true;
                 avgRec.SampleNumber = AVG_SAMPLE_NUMBER;
-                UpdateData.Data.AddToList(avgRec);
+                UpdateData.Data.AddToList(avgRec, true);
                 if (CurrentCropYear.Equals(currentYear))
                 {
                     GridDataSourceAvg.Add(avgRec);
@@ -1320,12 +1320,12 @@ namespace SnapPlusV2.Tabs
             if (missingRecords.Count > 0)
             {
                 Log.WriteEntry(missingRecords.Count.ToString() + " added averages.", "UserControlFarm AddMissingAverages()", Log.Warning);
-                UpdateData.Data.AddToList(missingRecords);
+                UpdateData.Data.AddToList(missingRecords, true);
             }
             if (deleteRecords.Count > 0)
             {
                 Log.WriteEntry(deleteRecords.Count.ToString() + " deleted records: Unknown source.", "UserControlFarm AddMissingAverages()", Log.Warning);
-                foreach (ManureAnalysis rec in deleteRecords) UpdateData.Data.DeleteFromDatabase(rec);
+                foreach (ManureAnalysis rec in deleteRecords) UpdateData.Data.DeleteFromDatabase(rec, true);
             }
             SnapPlus.UpdateData.Data.SaveToDatabase(typeof(ManureAnalysis));
 
@@ -1688,14 +1688,14 @@ namespace SnapPlusV2.Tabs
                     avgRec.ID = Guid.NewGuid();
                     avgRec.IsAverage = true;
                     avgRec.SampleNumber = AVG_SAMPLE_NUMBER;
-                    UpdateData.Data.AddToList(avgRec);
+                    UpdateData.Data.AddToList(avgRec, true);
                     GridDataSourceAvg.Add(avgRec);
 
                 }
 
                 GridDataSourceLog.Add(recToCopy);
 
-                UpdateData.Data.AddToList(recToCopy);
+                UpdateData.Data.AddToList(recToCopy, true);
                 SnapPlus.UpdateData.Data.SaveToDatabase(typeof(ManureAnalysis));
                 int rowIdx = GridDataSourceLog.Count - 1;
 

@@ -105,10 +105,11 @@ namespace SnapPlus.Tests
             Assert.True(UpdateData.Data.AddToList(group, true));
             Assert.True(UpdateData.Data.AddToList(new GroupFieldsXref { farmID = farm.ID, groupID = group.ID, fieldID = south.ID }, true));
             DataAccess.Data.FieldPlansList.Find(p => p.fieldID.Equals(south.ID)).SoilT = 5;
-            DataAccess.Data.ModelResultsR2List.Add(new ModelResultsR2 { farmID = farm.ID, fieldID = north.ID, cropYear = 2025, SoilLoss = 1.5 });
-            DataAccess.Data.ModelResultsR2List.Add(new ModelResultsR2 { farmID = farm.ID, fieldID = south.ID, cropYear = 2025, SoilLoss = 3.25 });
+            // as the erosion model stores them: one result row per crop year
+            DataAccess.Data.ModelResultsR2List.Single(r => r.fieldID.Equals(north.ID) && r.cropYear == 2025).SoilLoss = 1.5;
+            DataAccess.Data.ModelResultsR2List.Single(r => r.fieldID.Equals(south.ID) && r.cropYear == 2025).SoilLoss = 3.25;
 
-            Assert.Equal(new[] { "North", "South" }, Util.getAnnualSoilLoss(0, "").Select(r => r.fieldName).ToArray());
+            Assert.Equal(new[] { "North 2024", "North 2025", "South 2025" }, Util.getAnnualSoilLoss(0, "").Select(r => r.fieldName + " " + r.cropYear).ToArray());
             AnnualSoilLoss row = Util.getAnnualSoilLoss(2, "Hill").Single();
             Assert.Equal("South", row.fieldName);
             Assert.Equal(3.25, row.soilLoss);

@@ -34,6 +34,8 @@ namespace SnapPlus.Tests
 
         public RunModelsTests()
         {
+            // The data at its default paths (the main window's saved settings may have moved them).
+            Paths.Reset();
             Directory.CreateDirectory(dir);
         }
 

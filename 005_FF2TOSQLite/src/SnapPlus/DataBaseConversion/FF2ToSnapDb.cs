@@ -18,7 +18,7 @@ namespace SnapPlus.DataBaseConversion
     {
         public ProgressCallbackType callback;
         private List<string> SoilUpdateCounties;
-        private static FF2ToSnapDb instance;
+        private static FF2ToSnapDb instance = new FF2ToSnapDb();
         /// <summary>
         /// The constructor is private, so code outside this class gets the shared instance through
         /// this property and cannot create its own.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using SnapPlus.DejaDAL;
 using SnapPlus.Models;
 using Xunit;
@@ -9,7 +8,7 @@ using Xunit;
 namespace SnapPlus.Tests
 {
     /// <summary>
-    /// The agronomic models (lime, nutrient balance, precision recommendations) run through their
+    /// The agronomic models (lime, nutrient balance, P index, P trade, precision recommendations) run through their
     /// managers on a farm database made here, with the shipped lookup data.
     /// DataAccess is one instance for the process, so these share the farm database collection.
     /// </summary>
@@ -135,6 +134,69 @@ namespace SnapPlus.Tests
 
             Assert.False(manager.Update(Year + 3));
             Assert.True(manager.Model.Result.RunStatus < 0);
+        }
+
+        /// <summary>
+        /// The erosion results the P index reads, on the rows the crop year made for them, as the
+        /// erosion runs (normal and trade) store them.
+        /// </summary>
+        private void StoreErosionResults()
+        {
+            ModelResultsR2 r2 = GetData.Data.getModelResultsR2(farm.ID, field.ID, Year);
+            ModelResultsR2PTrade trade = GetData.Data.getModelResultsR2PTrade(farm.ID, field.ID, Year);
+            Assert.NotEqual(Guid.Empty, r2.ID);
+            Assert.NotEqual(Guid.Empty, trade.ID);
+            r2.SoilSymbol = trade.SoilSymbol = "PnB";
+            r2.SoilLoss = trade.SoilLoss = 2;
+            r2.SedDeliveryTotal = trade.SedDeliveryTotal = 1.5;
+            r2.SedDeliveryClay = trade.SedDeliveryClay = 0.3;
+            r2.SedDeliverySilt = trade.SedDeliverySilt = 0.6;
+            r2.SedDeliverySand = trade.SedDeliverySand = r2.SedDeliverySmallAgg = trade.SedDeliverySmallAgg = r2.SedDeliveryLargeAgg = trade.SedDeliveryLargeAgg = 0.2;
+            r2.FrostFreeCN = trade.FrostFreeCN = 78;
+            r2.FallCN = trade.FallCN = 80;
+            r2.SpringCN = trade.SpringCN = 79;
+            r2.SummerCN = trade.SummerCN = 75;
+        }
+
+        [Fact]
+        public void PIndexIsTheParticulatePlusTheSolublePhosphorusFromTheStoredErosionResults()
+        {
+            AddSoilTest(6.5, 6.8);
+            StoreErosionResults();
+            PIModelManager manager = new PIModelManager { ForceUpdate = ModelUpdateType.Force };
+
+            Assert.True(manager.UpdateAll(farm, new List<Fields> { field }));
+
+            SnapPlusModelResult<PIInputParams, PIResultParams> run = manager.Results[field.ID][Year];
+            Assert.Equal(RunStatusType.Success, run.RunStatus);
+            Assert.True(run.Params.ParticulatePI > 0);
+            Assert.Equal(run.Params.ParticulatePI + run.Params.SolublePI, run.Params.TotalPI, 6);
+        }
+
+        [Fact]
+        public void PIndexWithoutASoilTestIsAnInputFailure()
+        {
+            StoreErosionResults();
+            PIModelManager manager = new PIModelManager { ForceUpdate = ModelUpdateType.Force };
+            Assert.True(manager.ModelInit(farm, field));
+
+            manager.Update(Year);
+
+            Assert.Equal(RunStatusType.InputFailure, manager.Model.Result.RunStatus);
+        }
+
+        [Fact]
+        public void PTradePhosphorusIsTheFieldsPIndexTimesItsAcres()
+        {
+            AddSoilTest(6.5, 6.8);
+            StoreErosionResults();
+            PTradeModelManager manager = new PTradeModelManager(Year) { ForceUpdate = ModelUpdateType.Force };
+
+            Assert.True(manager.UpdateAll(farm, new List<Fields> { field }));
+
+            PTradeResultParams trade = manager.Results[field.ID][Year].Params;
+            Assert.True(trade.TotalPI > 0);
+            Assert.Equal(trade.TotalPI * 40, trade.PTP, 6);
         }
 
         [Fact]

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using SnapPlus.DataBaseConversion;
+using SnapPlus.Utility;
+using V1 = SnapPlus.SnapPlusV1DAL;
+using Xunit;
+
+namespace SnapPlus.Tests
+{
+    /// <summary>
+    /// Converting a version-1 farm file (read through the 023 readers) into a farm database with
+    /// FF2ToSnapDb, then opening the result with the program's own GetData.
+    /// </summary>
+    [Collection("FarmDatabase")]
+    public class ConversionTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "snapplus-ff2-" + Guid.NewGuid().ToString("N"));
+
+        public ConversionTests()
+        {
+            Directory.CreateDirectory(dir);
+            FF2ToSnapDb.Data.ErrorLog.Clear();
+            Assert.True(FF2ToSnapDb.Data.Init(Paths.SnapPlusLookupDBFile));
+        }
+
+        public void Dispose()
+        {
+            GetData.Data.CloseData();
+            try { Directory.Delete(dir, true); } catch { }
+        }
+
+        /// <summary>Fills the version-1 tables of one farm with two fields, a soil test and a crop year.</summary>
+        private string MakeVersion1File(string clientID, string farmID, string fieldID, string testID)
+        {
+            string file = Path.Combine(dir, "FF2_Hill.sqlite");
+            string source = "DATA SOURCE=" + file + ";Version=3;";
+
+            var version = new V1.FarmVersion.Reader(source);
+            version.ExecuteCreateTable();
+            version.ExecuteInsert(new V1.FarmVersion { theVersion = "1.0", thePath = dir, theDate = new DateTime(2011, 3, 1) });
+
+            var clients = new V1.SnapClients.Reader(source);
+            clients.ExecuteCreateTable();
+            clients.ExecuteInsert(new V1.SnapClients { clientID = clientID, clientName = "Hill" });
+
+            var farms = new V1.SnapFarms.Reader(source);
+            farms.ExecuteCreateTable();
+            farms.ExecuteInsert(new V1.SnapFarms { clientID = clientID, farmID = farmID, farmName = "Hill Farm", farmNarrativeDate = new DateTime(2010, 5, 1), farmLastEdited = new DateTime(2011, 3, 1) });
+
+            var fields = new V1.SnapFields.Reader(source);
+            fields.ExecuteCreateTable();
+            fields.ExecuteInsert(new V1.SnapFields { clientID = clientID, farmID = farmID, fieldID = fieldID, fieldName = "North", fieldCounty = "Dane", fieldSoilSymbol = "PnA", fieldSoilName = "PLANO", fieldSize = 40, fieldSizeInAcres = true, fieldPlanYear = 2010 });
+            fields.ExecuteInsert(new V1.SnapFields { clientID = clientID, farmID = farmID, fieldID = Guid.NewGuid().ToString(), fieldName = "South", fieldCounty = "Dane", fieldSoilSymbol = "DnC2", fieldSoilName = "DODGE", fieldSize = 25, fieldSizeInAcres = true, fieldPlanYear = 2010 });
+
+            var tests = new V1.SnapSoilTests.Reader(source);
+            tests.ExecuteCreateTable();
+            tests.ExecuteInsert(new V1.SnapSoilTests { clientID = clientID, farmID = farmID, fieldID = fieldID, testID = testID, testDate = new DateTime(2009, 10, 15), testAvepH = 6.4, testAveOM = 3.1, testAveP = 28, testAveK = 140 });
+
+            var seasons = new V1.SnapSeasons.Reader(source);
+            seasons.ExecuteCreateTable();
+            seasons.ExecuteInsert(new V1.SnapSeasons { clientID = clientID, farmID = farmID, fieldID = fieldID, seasonYear = 2010, seasonCrop = "Corn grain", seasonYieldGoal = "151-170", planSoilTestID = testID, planSoilTestDate = new DateTime(2009, 10, 15) });
+
+            return file;
+        }
+
+        [Fact]
+        public void AVersion1FarmFileConvertsIntoAFarmDatabaseWithItsFarmFieldsSoilTestAndCropYear()
+        {
+            string fieldID = Guid.NewGuid().ToString();
+            string testID = Guid.NewGuid().ToString();
+            string file = MakeVersion1File(Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), fieldID, testID);
+
+            FF2ToSnapDb.Data.ConvertFF2File(1, file, dir);
+
+            Assert.Equal(0, FF2ToSnapDb.Data.Result.Status);
+            string converted = Directory.GetFiles(dir, "*.snapDb").Single();
+            Assert.Equal("Hill.snapDb", Path.GetFileName(converted));
+
+            Assert.True(GetData.Data.InitializeData(converted) > 0);
+            Assert.Equal("Hill Farm", Assert.Single(DataAccess.Data.FarmsList).Name);
+            Assert.Equal(new[] { "North", "South" }, DataAccess.Data.FieldsList.Select(f => f.Name).OrderBy(n => n));
+            DejaDAL.Fields north = DataAccess.Data.FieldsList.Single(f => f.Name == "North");
+            DejaDAL.SoilTests test = Assert.Single(DataAccess.Data.SoilTestsList);
+            Assert.Equal(north.ID, test.fieldID);
+            Assert.Equal(6.4, test.AvgpH);
+            Assert.Equal(28, test.AvgP);
+            DejaDAL.CropYears year = Assert.Single(DataAccess.Data.CropYearsList);
+            Assert.Equal(north.ID, year.fieldID);
+            Assert.Equal(2010, year.CropYear);
+            Assert.Equal("Corn grain", year.CropName);
+        }
+
+        [Fact]
+        public void AMissingInputFileIsReportedAsNotAVersion1FileAndNothingIsWritten()
+        {
+            string missing = Path.Combine(dir, "FF2_Gone.sqlite");
+
+            FF2ToSnapDb.Data.ConvertFF2File(1, missing, dir);
+
+            Assert.Equal(-9, FF2ToSnapDb.Data.Result.Status);
+            Assert.Contains(FF2ToSnapDb.Data.ErrorLog, e => e.Contains("FarmVersion table not found"));
+            Assert.Empty(Directory.GetFiles(dir, "*.snapDb"));
+        }
+    }
+}
