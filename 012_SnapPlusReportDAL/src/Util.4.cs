@@ -1005,30 +1005,46 @@ namespace SnapPlus.ReportDAL
         }
 
         /// <summary>
-        /// Sediment trade: the stored trade erosion results (clay and silt delivery in tons per
-        /// acre) of the collection's fields from the start year on.
+        /// Runs the P trade model (as updateType asks: only stale results, or all) over the
+        /// fields from the start year on and returns its results for the plan years from the
+        /// start year with a P delivered (PTP) of zero or more.
+        /// </summary>
+        private static List<SnapPlusModelResult<PTradeInputParams, PTradeResultParams>> runPTrade(ModelUpdateType updateType, Farms theFarm, List<Fields> fields, int startYear)
+        {
+            ModelUtil mutil = new ModelUtil(SnapPlusSettings.SoilLossOnlyMode);
+            mutil.ForceUpdate = updateType;
+            mutil.RunAllPTrade(theFarm, fields, startYear);
+            return (mutil.Results ?? new List<ModelsResult>()).Where(r => r.PTradeResults != null).SelectMany(r => r.PTradeResults)
+                .Where(r => r.Input.Params.PlanYear >= startYear && r.Params.PTP >= 0).ToList();
+        }
+
+        /// <summary>
+        /// Sediment trade: the clay and silt the P trade run delivers (tons per acre) for each
+        /// field year of the collection from the start year on, and the field's total.
         /// </summary>
         public static List<TSSTradeResult> GetTSSTradeResults(ModelUpdateType updateType, int mode, string collection, int startYear)
         {
-            string farm = currentFarmName();
+            Farms theFarm = GetData.Data.getCurrentFarm();
             List<Fields> fields = collectionFields(mode, collection);
             List<TSSTradeResult> result = new List<TSSTradeResult>();
-            foreach (ModelResultsR2PTrade r in DataAccess.Data.ModelResultsR2PTradeList.FindAll(r => r.cropYear >= startYear && fields.Exists(f => f.ID.Equals(r.fieldID))).OrderBy(r => r.cropYear))
+            foreach (SnapPlusModelResult<PTradeInputParams, PTradeResultParams> r in runPTrade(updateType, theFarm, fields, startYear))
             {
-                Fields f = fields.First(x => x.ID.Equals(r.fieldID));
+                Fields f = fields.Find(x => x.ID.Equals(r.Input.FieldID));
+                if (f == null)
+                    continue;
                 TSSTradeResult t = new TSSTradeResult();
-                t.Farm = farm;
+                t.Farm = theFarm.Name;
                 t.Field = f.Name;
                 t.FieldID = f.ID;
                 t.County = f.County;
-                t.SoilSymbol = r.SoilSymbol;
-                t.SoilSeries = f.SoilSeries;
+                t.SoilSymbol = r.Input.Params.SoilSymbol;
+                t.SoilSeries = r.Input.Params.SoilSeries;
                 t.Acres = f.Acres;
-                t.CropYear = r.cropYear;
+                t.CropYear = r.Input.Year;
                 t.SlopeLengthToWater = f.SlopeLengthToWater;
-                t.SedDeliveryClay = r.SedDeliveryClay;
-                t.SedDeliverySilt = r.SedDeliverySilt;
-                t.TSSperAcre = r.SedDeliveryClay + r.SedDeliverySilt;
+                t.SedDeliveryClay = r.Input.Params.SedimentDeliveryClay;
+                t.SedDeliverySilt = r.Input.Params.SedimentDeliverySilt;
+                t.TSSperAcre = t.SedDeliveryClay + t.SedDeliverySilt;
                 t.TSS = t.TSSperAcre * f.Acres;
                 result.Add(t);
             }
@@ -1036,28 +1052,28 @@ namespace SnapPlus.ReportDAL
         }
 
         /// <summary>
-        /// Phosphorus trade: each field year from the start year on with its stored P index as
-        /// the P delivered (PTP) and its stored trade erosion results.
+        /// Phosphorus trade: each field year of the P trade run from the start year on with its P
+        /// delivered (PTP, pounds per field), its field, plan and crop data.
         /// </summary>
         public static List<PTradeResult> GetPTradeResults(ModelUpdateType updateType, int mode, string collection, int startYear)
         {
-            string farm = currentFarmName();
+            Farms theFarm = GetData.Data.getCurrentFarm();
             List<Fields> fields = collectionFields(mode, collection);
             List<PTradeResult> result = new List<PTradeResult>();
-            foreach (ModelResultsPI pi in DataAccess.Data.ModelResultsPIList.FindAll(r => r.cropYear >= startYear && fields.Exists(f => f.ID.Equals(r.fieldID))).OrderBy(r => r.cropYear))
+            foreach (SnapPlusModelResult<PTradeInputParams, PTradeResultParams> r in runPTrade(updateType, theFarm, fields, startYear))
             {
-                Fields f = fields.First(x => x.ID.Equals(pi.fieldID));
-                CropYears c = cropYearOf(f, pi.cropYear);
+                Fields f = fields.Find(x => x.ID.Equals(r.Input.FieldID));
+                if (f == null)
+                    continue;
+                CropYears c = cropYearOf(f, r.Input.Year);
                 FieldPlans plan = DataAccess.Data.FieldPlansList.Find(p => p.fieldID.Equals(f.ID));
-                ModelResultsR2PTrade r2 = DataAccess.Data.ModelResultsR2PTradeList.Find(r => r.fieldID.Equals(f.ID) && r.cropYear == pi.cropYear);
-                SoilTests t = lastSoilTest(f);
                 PTradeResult p = new PTradeResult();
-                p.Farm = farm;
+                p.Farm = theFarm.Name;
                 p.Field = f.Name;
                 p.FieldID = f.ID;
                 p.County = f.County;
-                p.SoilSymbol = f.SoilSymbol;
-                p.SoilSeries = f.SoilSeries;
+                p.SoilSymbol = r.Input.Params.SoilSymbol;
+                p.SoilSeries = r.Input.Params.SoilSeries;
                 p.Acres = f.Acres;
                 p.Slope = f.Slope;
                 p.SlopeLength = f.SlopeLength;
@@ -1069,11 +1085,15 @@ namespace SnapPlus.ReportDAL
                 p.Irrigated = c != null && c.IsIrrigated;
                 p.Crop = c == null ? "" : c.CropName;
                 p.Tillage = c == null ? "" : c.Tillage;
-                p.Year = pi.cropYear;
-                p.SoilTestOM = t == null ? 0 : t.AvgOM;
-                p.SoilTestP = t == null ? 0 : t.AvgP;
-                p.SoilLoss = r2 == null ? 0 : r2.SedDeliveryTotal;
-                p.PTP = Math.Max(0, pi.Total);
+                p.Year = r.Input.Year;
+                if (r.Input.Params.ResultsBrayP1 != null && r.Input.Params.ResultsBrayP1.Inputs != null)
+                {
+                    p.SoilGroup = r.Input.Params.ResultsBrayP1.Inputs.SoilFertilityGroup;
+                    p.SoilTestOM = r.Input.Params.ResultsBrayP1.Inputs.TestOM;
+                    p.SoilTestP = r.Input.Params.ResultsBrayP1.Inputs.TestP;
+                }
+                p.SoilLoss = r.Input.Params.SedimentDeliveryTotal;
+                p.PTP = r.Params.PTP;
                 result.Add(p);
             }
             double totalAcres = result.Select(r => r.FieldID).Distinct().Sum(id => fields.First(f => f.ID.Equals(id)).Acres);

@@ -74,7 +74,7 @@ namespace SnapPlus.Reports
         private string DBFile = "";
         private string myReportsDirPath = "";
         private string tempPath = "";
-        /// <summary>The open farm database; the header subreports show its contacts.</summary>
+        /// <summary>The farm's location (its counties), shown in the report headers.</summary>
         internal string location;
         /// <summary>The preparer's name chosen in the input dialog.</summary>
         internal string preparerInfo;
@@ -142,12 +142,12 @@ namespace SnapPlus.Reports
         }
 
         /// <summary>
-        /// Reads the open farm: its database, name and the folders reports are written to.
+        /// Reads the open farm: its database, name, location and the folders reports are written to.
         /// </summary>
         private void Initialize()
         {
             DBFile = GetData.Data.getDatabaseFileName();
-            location = DBFile;
+            location = string.Join(", ", GetData.Data.fillSelectedCountiesList());
             DejaDAL.Farms farm = GetData.Data.getCurrentFarm();
             farmName = (farm == null) ? "" : farm.Name;
             myReportsDirPath = Paths.MyReportsDir;

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using SnapPlus.Models;
 
@@ -25,7 +26,7 @@ namespace SnapPlus.Reports.Dialogs
         /// <summary>Whether the farm has a crop year after 2017 (the guidance report needs one).</summary>
         public bool anyYearAfter2018ForGuidance
         {
-            get { return SY.Maximum >= 2018; }
+            get { return m_rangeList.Any(r => r.maxYear >= 2018); }
         }
     }
 }

@@ -10,7 +10,6 @@ using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 using SnapPlusV2.Dialogs;
 using SnapPlusV2.Properties;
-using Data = SnapPlus.GetData.Data;
 using DataAccess = SnapPlus.DataAccess;
 using GetLookup = SnapPlus.GetLookup;
 using Lists = SnapPlus.Utility.Lists;
@@ -22,6 +21,7 @@ namespace SnapPlusV2.RotEditor
     public class FertilizerSystem : Form
     {
         private const string ClassName = "Nutrient System Editor";
+        private static SnapPlus.GetData Data => SnapPlus.GetData.Data;
         private Guid FarmID { get; set; }
         private DialogGrazingEstimator grazingEstimatorDlg;
         private List<string> defaultManureNames;
@@ -381,7 +381,7 @@ namespace SnapPlusV2.RotEditor
             if (cropYear < 1981)
                 cropYear = DateTimeUtil.getCropYear();
 
-            defaultManureSources = Data.getNutrientSources(FarmID, ref defaultManureNames);
+            defaultManureSources = Data.getNutrientSources(FarmID, out defaultManureNames);
             List<string> manureGroups = GetLookup.Data.fillManureGroupsList(cropYear);
             manureGroups.Sort();
 
@@ -415,7 +415,7 @@ namespace SnapPlusV2.RotEditor
             }
 
             List<string> fertilizerGroup = new List<string>();
-            defaultFertilizerSources = Data.getFertilizerSources(FarmID, ref defaultFertilizerNames);
+            defaultFertilizerSources = Data.getFertilizerSources(FarmID, out defaultFertilizerNames);
             // The liquid and solid names share one fertilizerGroup list passed by ref; the solids
             // are then appended after the sorted liquids.
             List<string> fertilizerLiquids = SnapPlus.GetShared.Data.fillFertilizerNamesList(true, true, 0, ref fertilizerGroup);
