@@ -244,7 +244,6 @@ namespace SnapPlusV2.ImportExport
             else
             {
                 TopMostMessageBox.Show(ExportParams.Location, "Data saved to: " + Filename);
-                result = -1;
             }
             if (containsComma.Count > 0)
             {

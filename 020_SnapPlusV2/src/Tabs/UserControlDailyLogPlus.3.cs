@@ -5,7 +5,7 @@ namespace SnapPlusV2.Tabs
   using System.Linq;
   using System.Windows.Forms;
   using SnapPlus.DejaDAL;
-  using SnapPlus.GetData;
+  using static SnapPlus.GetData;
   using SnapPlus.Utility;
   using SnapPlusV2.Dialogs;
   using SnapPlusV2.Events;
