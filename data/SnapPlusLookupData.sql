@@ -82,8 +82,6 @@ INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertility
 INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('5ea65c70-ab51-58a4-983f-c84fb629a0b5','PBufferCapacity','O',18.0);
 INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('344f4fe2-af8a-5ed9-8f9d-cd62693c274d','SurfaceBufferingConsolidationFactor','O',1.0);
 INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('88140653-9dd3-553f-97c8-af1e6babb459','StratificationFactor','O',1.0);
-INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e14','PBufferCapacity','Other',18.0);
-INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e15','SurfaceBufferingConsolidationFactor','Other',1.0);
 INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('a0000000-0000-0000-0000-000000000001','PBufferCapacity','Other',18.0);
 INSERT INTO NutBal_SubsoilFertilityGroupFactors (ID,FactorGroup,SubsoilFertilityGroup,Factor) VALUES ('a0000000-0000-0000-0000-000000000002','SurfaceBufferingConsolidationFactor','Other',1.0);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('cada3168-a7d0-5f2a-9560-5029cf86ea99','A','FCH',1.0);
@@ -104,7 +102,6 @@ INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('c0e2722
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('e5783e11-731d-55fe-85ca-889c8e0a1152','O','FCH',1.0);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('aa711536-2229-5a66-841e-e78ed5b6650f','O','SCU',1.0);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('eb931ff0-d9fd-53a0-b61f-9f05102f5526','O','NT',1.3);
-INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e11','A,B,C,D','FCH',1.0);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e12','A,B,C,D','SCU',1.0);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e13','A,B,C,D','NT',1.3);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('a0000000-0000-0000-0000-000000000003','A,B,C,D','FCH',1.0);

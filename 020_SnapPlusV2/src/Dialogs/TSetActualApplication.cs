@@ -4,6 +4,17 @@ using System.Collections.Generic;
 
 namespace SnapPlusV2.Dialogs
 {
+    /// <summary>Which fields: all, or those of the chosen subfarms or groups.</summary>
+    public enum SetCollection { None = 0, AllFields = 1, Subfarm = 2, Group = 3 }
+
+    /// <summary>The seasons of the planned applications to mark actual (flags).</summary>
+    [System.Flags]
+    public enum SetSeasons { None = 0, Fall = 1, Winter = 2, Spring = 4, Summer = 8, Grazing = 16 }
+
+    /// <summary>The kinds of planned applications to mark actual (flags).</summary>
+    [System.Flags]
+    public enum SetSource { None = 0, Manure = 1, Fertilizer = 2, Lime = 4 }
+
     public class TSetActualApplicationInputs
     {
         public int CropYear { get; set; }

@@ -193,6 +193,7 @@ namespace SnapPlusV2.Tabs
             if (!GetData.Data.isDatabaseActive())
             {
                 CurrentFarm = new Farms();
+                CurrentFarm.ID = Guid.Empty;
                 CurrentContact = new ContactNames();
                 CountyNames = new List<string>();
 				CountyFips = new List<string>();

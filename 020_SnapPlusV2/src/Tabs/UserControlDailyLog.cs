@@ -399,10 +399,10 @@ namespace SnapPlusV2.Tabs
                     if (log.SeasonCode == 1)
                     {
                         // season is winter
-                        if (log.IncorpCode != (int)IncorpMethods.NoneApplied)
+                        if (log.IncorpCode != (int)SnapPlus.Utility.Enums.DailyLogIncorporations.None)
                         {
                             // Not set to none
-                            log.IncorpCode = (int)IncorpMethods.NoneApplied;
+                            log.IncorpCode = (int)SnapPlus.Utility.Enums.DailyLogIncorporations.None;
                             records++;
                         }
                     }
@@ -2438,19 +2438,19 @@ namespace SnapPlusV2.Tabs
                     }
                     else if (logObj.Application.Contains("Surface"))
                     {
-                        appTemp.Incorp = (int)IncorpMethods.NoneApplied;
+                        appTemp.Incorp = (int)SnapPlus.Utility.Enums.DailyLogIncorporations.None;
                     }
                     else if (logObj.Application.Contains("Inject"))
                     {
-                        appTemp.Incorp = (int)IncorpMethods.Injected;
+                        appTemp.Incorp = (int)SnapPlus.Utility.Enums.DailyLogIncorporations.Injected;
                     }
                     else if (logObj.Application.Contains("Incorp"))
                     {
-                        appTemp.Incorp = (int)IncorpMethods.Incorporated;
+                        appTemp.Incorp = (int)SnapPlus.Utility.Enums.DailyLogIncorporations.Incorporated;
                     }
                     else
                     {
-                        appTemp.Incorp = (int)IncorpMethods.NoneApplied;
+                        appTemp.Incorp = (int)SnapPlus.Utility.Enums.DailyLogIncorporations.None;
                     }
 
 

@@ -57,7 +57,7 @@ namespace SnapPlusV2.Tabs
         {
           string msg1 = "Replace planned applications with the same field, crop year, season and source?";
           string caption1 = "Add Daily Log rows to applications";
-          if (!Data.isFarmCAFO())
+          if (!SnapPlus.GetData.Data.isFarmCAFO())
             caption1 = caption1.Replace("Daily Log", "Record Log");
           DialogResult dr = System.Windows.Forms.MessageBox.Show(msg1, caption1, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
           if (dr == DialogResult.Cancel)
@@ -72,7 +72,7 @@ namespace SnapPlusV2.Tabs
         foreach (NutrientDailyLog log in GridDataSource)
         {
           rowInt++;
-          List<NutrientDailyLogXref> clist1 = Data.getDailyLogXrefsByLogID(FarmID, log.ID);
+          List<NutrientDailyLogXref> clist1 = SnapPlus.GetData.Data.getDailyLogXrefsByLogID(FarmID, log.ID);
           bool cbCell = setCheckBoxCell(rowInt);
           // Outside add-all mode, rows whose check-box helper returns true are skipped. This test
           // is repeated in the creation pass so that both passes handle the same rows.
@@ -88,17 +88,17 @@ namespace SnapPlusV2.Tabs
             // First remove the created applications, if any.
             //
             object deleteObj = null;
-            NutrientApps napp = Data.getNutrientApp(xref.farmID, xref.nutrientAppID);
+            NutrientApps napp = SnapPlus.GetData.Data.getNutrientApp(xref.farmID, xref.nutrientAppID);
             if (napp != null && !napp.ID.Equals(Guid.Empty))
               deleteObj = napp;
             else
             {
-              FertilizerApps fapp = Data.getFertilizerApp(xref.farmID, xref.nutrientAppID);
+              FertilizerApps fapp = SnapPlus.GetData.Data.getFertilizerApp(xref.farmID, xref.nutrientAppID);
               if (fapp != null && !fapp.ID.Equals(Guid.Empty))
                 deleteObj = fapp;
               else
               {
-                LimeApps lapp = Data.getLimeApps(xref.farmID, xref.nutrientAppID);
+                LimeApps lapp = SnapPlus.GetData.Data.getLimeApps(xref.farmID, xref.nutrientAppID);
                 if (lapp != null && !lapp.ID.Equals(Guid.Empty))
                   deleteObj = lapp;
               }
@@ -112,11 +112,11 @@ namespace SnapPlusV2.Tabs
           // counts as manure, and sources that cannot be found are never deleted.
           if (removeManure | removeGrazing | removeBiosolid)
           {
-            List<NutrientApps> clist2 = Data.getNutrientApps(log.farmID, log.fieldID, log.CropYear);
+            List<NutrientApps> clist2 = SnapPlus.GetData.Data.getNutrientApps(log.farmID, log.fieldID, log.CropYear);
             foreach (NutrientApps app in clist2)
             {
               bool bDelete = false;
-              NutrientSources src = Data.getNutrientSource(app.farmID, app.sourceID);
+              NutrientSources src = SnapPlus.GetData.Data.getNutrientSource(app.farmID, app.sourceID);
               if (src != null)
               {
                 if (Lists.Data.ManureGrazingGroupStr.ContainsValue(src.nutrientType))
@@ -164,7 +164,7 @@ namespace SnapPlusV2.Tabs
 
           if (removeFertilizer)
           {
-            List<FertilizerApps> fapps = Data.getFertilizerApps(log.farmID, log.fieldID, log.CropYear);
+            List<FertilizerApps> fapps = SnapPlus.GetData.Data.getFertilizerApps(log.farmID, log.fieldID, log.CropYear);
             foreach (FertilizerApps app in fapps)
             {
               int intIndex = -1;
@@ -189,7 +189,7 @@ namespace SnapPlusV2.Tabs
 
           if (removeLime)
           {
-            List<LimeApps> lapps = Data.getLimeApplications(log.farmID, log.ID, log.CropYear);
+            List<LimeApps> lapps = SnapPlus.GetData.Data.getLimeApplications(log.farmID, log.ID, log.CropYear);
             foreach (LimeApps app in lapps)
             {
               int intIndex = -1;
@@ -223,7 +223,7 @@ namespace SnapPlusV2.Tabs
         List<LimeSources> nlsources = new List<LimeSources>();
         List<LimeApps> nlapplications = new List<LimeApps>();
         List<Guid> updatedfieldApps = new List<Guid>();
-        Guid currFarmID = Data.getCurrentFarmID();
+        Guid currFarmID = SnapPlus.GetData.Data.getCurrentFarmID();
         Dictionary<string, int> dicManureSources = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         Dictionary<string, int> dicFertSources = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         Dictionary<string, int> dicLimeSources = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
@@ -243,12 +243,12 @@ namespace SnapPlusV2.Tabs
           bool isSolidSource = true;  // Nutrient and Lime sources
           if (key1.Equals("Fertilizer"))
           {
-            FertilizerSources fsrc = Data.getFertilizerSource(Guid.Empty, log.sourceID);
+            FertilizerSources fsrc = SnapPlus.GetData.Data.getFertilizerSource(Guid.Empty, log.sourceID);
             isSolidSource = fsrc.IsSolid;
           }
           else if (!key1.Equals("Lime"))
           {
-            NutrientSources src = Data.getNutrientSource(Guid.Empty, log.sourceID);
+            NutrientSources src = SnapPlus.GetData.Data.getNutrientSource(Guid.Empty, log.sourceID);
             isSolidSource = src.IsSolid;
           }
 
@@ -275,13 +275,13 @@ namespace SnapPlusV2.Tabs
             continue;
           }
 
-          Fields field = Data.getFieldByName(FarmID, log.fieldName);
+          Fields field = SnapPlus.GetData.Data.getFieldByName(FarmID, log.fieldName);
           if (field.Acres <= 0)
           {
             messageLow += "\r\n\tNote: Field '" + field.Name + "' acres <= 0\r\n";
             continue;
           }
-          CropYears cyear = Data.getCropYear(log.farmID, log.fieldID, log.CropYear);
+          CropYears cyear = SnapPlus.GetData.Data.getCropYear(log.farmID, log.fieldID, log.CropYear);
           if (cyear == null || cyear.ID.Equals(Guid.Empty))
           {
             messageLow += "\r\n\tNote: Field '" + field.Name + "' the " + log.CropYear.ToString() + " crop year does not exist\r\n";
@@ -324,10 +324,10 @@ namespace SnapPlusV2.Tabs
             // source, crop year and season that were not added earlier in this session. They are
             // ordered by closeness of rate, so a new 12 t/a app replaces a planned 10 t/a app
             // before a planned 20 t/a app.
-            List<NutrientApps> apps = Data.getNutrientApps(app.farmID, app.fieldID, app.sourceID, app.CropYear, app.SeasonCode)
+            List<NutrientApps> apps = SnapPlus.GetData.Data.getNutrientApps(app.farmID, app.fieldID, app.sourceID, app.CropYear, app.SeasonCode)
                                           .Where(f => !f.IsActual &&
                                                 changedArgs.ManureAppsAdded.Find(x => x.ID.Equals(f.ID)) == null &&
-                                                Data.getDailyLogXrefByAppID(Guid.Empty, app.ID) == null)
+                                                SnapPlus.GetData.Data.getDailyLogXrefByAppID(Guid.Empty, app.ID) == null)
                                           .OrderBy(a => Math.Abs(a.Rate - app.Rate)).ToList();
 
             if (apps.Count > 0)
@@ -387,10 +387,10 @@ namespace SnapPlusV2.Tabs
 
           if (deleteOrReplace)
           {
-            List<FertilizerApps> apps = Data.getFertilizerApps(app.farmID, app.fieldID, app.sourceID, app.CropYear, app.SeasonCode)
+            List<FertilizerApps> apps = SnapPlus.GetData.Data.getFertilizerApps(app.farmID, app.fieldID, app.sourceID, app.CropYear, app.SeasonCode)
                                           .Where(f => !f.IsActual &&
                                                 changedArgs.ManureAppsAdded.Find(x => x.ID.Equals(f.ID)) == null &&
-                                                Data.getDailyLogXrefByAppID(Guid.Empty, app.ID) == null)
+                                                SnapPlus.GetData.Data.getDailyLogXrefByAppID(Guid.Empty, app.ID) == null)
                                           .OrderBy(a => Math.Abs(a.Rate - app.Rate)).ToList();
 
             if (apps.Count > 0)
@@ -434,10 +434,10 @@ namespace SnapPlusV2.Tabs
         {
           if (deleteOrReplace)
           {
-            List<LimeApps> apps = Data.getLimeApps(app.farmID, app.fieldID, app.sourceID, app.CropYear, app.SeasonCode)
+            List<LimeApps> apps = SnapPlus.GetData.Data.getLimeApps(app.farmID, app.fieldID, app.sourceID, app.CropYear, app.SeasonCode)
                                           .Where(f => !f.IsActual &&
                                                 changedArgs.ManureAppsAdded.Find(x => x.ID.Equals(f.ID)) == null &&
-                                                Data.getDailyLogXrefByAppID(Guid.Empty, app.ID) == null)
+                                                SnapPlus.GetData.Data.getDailyLogXrefByAppID(Guid.Empty, app.ID) == null)
                                           .OrderBy(a => Math.Abs(a.Rate - app.Rate)).ToList();
 
             if (apps.Count > 0)
@@ -482,7 +482,7 @@ namespace SnapPlusV2.Tabs
         returnString = updated.ToString() + " of " + ++rowInt + " daily log entries have been added to the nutrient applications.";
         if (updated == 1)
           returnString = returnString.Replace("log entries have", "log entry has");
-        if (!Data.isFarmCAFO())
+        if (!SnapPlus.GetData.Data.isFarmCAFO())
           returnString = returnString.Replace("daily log", "record log");
 
         if (numDeleted > 0)
@@ -527,7 +527,7 @@ namespace SnapPlusV2.Tabs
       log.ID = Guid.Empty;
       log.sourceClass = Lists.Data.DailyLogClassesStr[classIndex];
 
-      int numFields = Data.getFieldListCount();
+      int numFields = SnapPlus.GetData.Data.getFieldListCount();
       List<string> sourceList = MySourcesLists[classIndex];
       int numSources = sourceList.Count;
 
@@ -540,11 +540,11 @@ namespace SnapPlusV2.Tabs
       List<string> cList3 = new List<string>();
       foreach (string name in ColumnFieldName.Items)
       {
-        Fields field = Data.getFieldByName(name);
+        Fields field = SnapPlus.GetData.Data.getFieldByName(name);
         if (field == null || field.ID.Equals(Guid.Empty))
           continue;
 
-        CropYears cropYear = Data.getCropYear(field.farmID, field.ID, CurrentCropYear);
+        CropYears cropYear = SnapPlus.GetData.Data.getCropYear(field.farmID, field.ID, CurrentCropYear);
         if (cropYear != null && !cropYear.ID.Equals(Guid.Empty))
         {
           cList1.Add(name);
@@ -559,7 +559,7 @@ namespace SnapPlusV2.Tabs
 
       int numFieldYrs = cList3.Count;
       string caption = "You must complete entering your cropping data before adding field applications to the daily log.";
-      if (!Data.isFarmCAFO())
+      if (!SnapPlus.GetData.Data.isFarmCAFO())
         caption = caption.Replace("daily log", "record log");
       int fieldsWithYear = cList1.Count;
       // Adding stops when there are no fields, no sources for the class, or no field with the
@@ -628,8 +628,8 @@ namespace SnapPlusV2.Tabs
             rowIndex = 0;
 
           // get seasons spreadable and farmed acres
-          double spreadable = Data.getSpreadableAcres(log);
-          double farmed = Data.getFarmedAcres(log.fieldID);
+          double spreadable = SnapPlus.GetData.Data.getSpreadableAcres(log);
+          double farmed = SnapPlus.GetData.Data.getFarmedAcres(log.fieldID);
           log.AcresApplied = spreadable;
           log.fieldAcres = farmed;
           if (log.AcresCode == 0)
@@ -661,7 +661,7 @@ namespace SnapPlusV2.Tabs
           log.NumberOfLoads = 1;
           log.Rate = 1;
 
-          double spreadable = Data.getSpreadableAcres(log);
+          double spreadable = SnapPlus.GetData.Data.getSpreadableAcres(log);
           log.fieldAcres = spreadable;
           rowIndex++;
           log.ID = Guid.NewGuid();
@@ -698,8 +698,8 @@ namespace SnapPlusV2.Tabs
         }
 
         setSourceInfo(log);
-        Fields field = Data.getFieldByID(log.farmID, log.fieldID);
-        Data.getDefaultSpreadableAcres(field, ref log);
+        Fields field = SnapPlus.GetData.Data.getFieldByID(log.farmID, log.fieldID);
+        SnapPlus.GetData.Data.getDefaultSpreadableAcres(field, ref log);
 
         // For example, 40 acres with a spreader volume of 8 gives 5 loads. A volume of zero gives
         // 0 loads instead of dividing by zero.

@@ -222,7 +222,7 @@ namespace SnapPlusV2.Tabs
                 if (double.IsNaN(obj.Rate))
                     obj.Rate = 0;
                 SnapPlus.DejaDAL.BiosolidSources isiteApp = null;
-                SnapPlus.DejaDAL.NutrientApps theApp = SnapPlus.GetData.Data.createApplication(newField, theBiosource, obj.Rate, season, incorp, ref isiteApp);
+                SnapPlus.DejaDAL.NutrientApps theApp = SnapPlus.GetData.Data.createApplication(newField, theBiosource, obj.Rate, season, incorp, out isiteApp);
                 theApp.IsActual = true;
                 theApp.AppliedAcres = obj.AcresApplied;
                 // TotalApplied is acres times the applied rate, e.g. 20 acres at AppliedRate 3
@@ -241,7 +241,7 @@ namespace SnapPlusV2.Tabs
                     SnapPlus.Logging.Syslog.Log.WriteEntry(theBiosource.CropYear.ToString()+ "Biosource not found for " + theBiosource.nutrientName, "CreateNutrientApp()",
                                         SnapPlus.Logging.Syslog.Log.Error);
                 }
-                string error = SnapPlus.GetData.Data.getDefaultSpreadableAcresLog(newField, ref theApp);
+                bool error = SnapPlus.GetData.Data.getDefaultSpreadableAcresLog(newField, ref theApp);
                 // The index is taken before Add, so it points at the new app. The range check
                 // after it always passes.
                 int thisOne = newApps.Count;

@@ -10,7 +10,6 @@ using SnapPlus.DejaDAL;
 using static SnapPlus.GetData;
 using static SnapPlus.Logging.Syslog;
 using SnapPlus.Models;
-using SnapPlus.Models.ComplianceModel.ModelClasses;
 using SnapPlus.Utility;
 using SnapPlusV2.Dialogs;
 using SnapPlusV2.Events;

@@ -56,7 +56,7 @@ namespace SnapPlusV2.Tabs
             // of every rate below.
             if (this.GridDataSource[index].fieldAcres <= 0)
             {
-                string msg = dvg.Columns[SnapPlus.ReadOnlyVariables.Data_Date].HeaderText + " " + this.GridDataSource[index].date.ToShortDateString() + "\r\nThe field must have a size";
+                string msg = dvg.Columns[SnapPlus.ReadOnlyVariables.Data_Date].HeaderText + " " + this.GridDataSource[index].AppDate + "\r\nThe field must have a size";
                 string title = "Missing field acres";
                 System.Windows.Forms.MessageBox.Show(msg, title);
                 return;
@@ -64,7 +64,7 @@ namespace SnapPlusV2.Tabs
             double acres = this.GridDataSource[index].AcresApplied;
             if (acres <= 0)
             {
-                string msg = dvg.Columns[SnapPlus.ReadOnlyVariables.Data_Date].HeaderText + " " + this.GridDataSource[index].date.ToShortDateString() + "\r\nThe applied acres must be more than 0";
+                string msg = dvg.Columns[SnapPlus.ReadOnlyVariables.Data_Date].HeaderText + " " + this.GridDataSource[index].AppDate + "\r\nThe applied acres must be more than 0";
                 string title = "Missing spreadable acres";
                 System.Windows.Forms.MessageBox.Show(msg, title);
                 return;
@@ -85,7 +85,7 @@ namespace SnapPlusV2.Tabs
                     string className = getClassIndex().ToString();
                     // The upper bound and unit come from the class first, then from words in the
                     // source type; an unmatched type leaves the bound at 0.
-                    if (className == ((int)SnapPlus.ClassIndex.Commercial).ToString())
+                    if (className == (SnapPlus.Utility.Lists.Data.DailyLogClasses["Fertilizer"]).ToString())
                     {
                         max = 10000;
                         units = "tons";
@@ -160,7 +160,7 @@ namespace SnapPlusV2.Tabs
             double maxAmount = 0;
             string type = "";
             int Class = getClassIndex();
-            if (Class.Equals((int)SnapPlus.ClassIndex.Commercial))
+            if (Class.Equals(SnapPlus.Utility.Lists.Data.DailyLogClasses["Fertilizer"]))
             {
                 maxAmount = 10000;
                 type = "tons";

@@ -214,7 +214,7 @@ namespace SnapPlusV2.Tabs
                     // Check daily log
                     int minOper = 0;
                     int maxOper = 0;
-                    SnapPlus.GetData.Data.getMinMaxDailyLog(FarmID, Guid.Empty, ref minOper, ref maxOper);
+                    SnapPlus.GetData.Data.getMinMaxDailyLog(FarmID, Guid.Empty, out minOper, out maxOper);
                     minYear = Math.Min(minOper, minYear);
                     maxYear = Math.Max(maxOper, maxYear);
 

@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SnapPlusV2.Dialogs;
+using SnapPlusV2.ImportExport;
+using SnapPlusV2.Tabs;
+using Xunit;
+
+namespace SnapPlus.Tests
+{
+    /// <summary>
+    /// The fields jobs of the main window through their Tab classes: fields added as the Add Field
+    /// dialog hands them to FieldsTab, two of them exported to a new farm file and imported into
+    /// another farm, and the soil tests exported. DataAccess is one instance for the process, so
+    /// these share the FarmDatabase collection.
+    /// </summary>
+    [Collection("FarmDatabase")]
+    public class FieldsTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "snapplus-fields-" + Guid.NewGuid().ToString("N"));
+
+        public FieldsTests()
+        {
+            Directory.CreateDirectory(dir);
+            GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
+        }
+
+        public void Dispose()
+        {
+            GetData.Data.CloseData();
+            try { Directory.Delete(dir, true); } catch { }
+        }
+
+        /// <summary>A new farm database with one farm, open, and the farm and fields tabs set up for it.</summary>
+        private static void NewFarm(string file, string farmName)
+        {
+            Assert.True(UpdateData.Data.CreateFarm(file));
+            Assert.True(GetData.Data.InitializeData(file) >= 0);
+            DejaDAL.dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.Farms { Name = farmName }, true));
+            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            UpdateData.Data.SaveToDatabase();
+            // as the main window does when a farm database opens
+            FarmsTab.Data.Init();
+            FarmsTab.Data.RefreshFarms();
+        }
+
+        /// <summary>A field as the Add Field dialog hands it to the fields tab.</summary>
+        private static void AddField(string name, double acres)
+        {
+            var output = new TDialogFieldEditOutput { AddField = true };
+            output.EditField = new DejaDAL.Fields { Name = name, County = "Dane", SoilSymbol = "PnB", SoilSeries = "PLANO", Acres = acres, IsActive = true };
+            output.EditPlan.StartYear = 2024;
+            Assert.True(FieldsTab.Data.AddField(0, output, false) >= 0);
+        }
+
+        /// <summary>Closes the message boxes the export and import show when they are done.</summary>
+        private static Timer CloseMessageBoxes()
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) => { foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) if (form.Modal) form.Close(); };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void TwoFieldsExportedToANewFarmFileAreImportedIntoAnotherFarmAndTheSoilTestIsExported()
+        {
+            string home = Path.Combine(dir, "Home.snapDb"), export = Path.Combine(dir, "Two fields.snapDb"), other = Path.Combine(dir, "Other.snapDb");
+            NewFarm(home, "Home Farm");
+            AddField("North", 40);
+            AddField("South", 25.5);
+            AddField("East", 12);
+            FieldsTab.Data.RefreshCurrentFields();
+            Assert.Equal(new[] { "East", "North", "South" }, FieldsTab.Data.GridDataSource.Select(f => f.Name).OrderBy(n => n));
+            DejaDAL.Fields north = FieldsTab.Data.GridDataSource.First(f => f.Name == "North");
+            var test = new DejaDAL.SoilTests { farmID = north.farmID, fieldID = north.ID, TestDate = "2024-10-01", LabName = "Lab" };
+            Assert.True(UpdateData.Data.AddToList(test, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.SoilTestSamples { farmID = north.farmID, fieldID = north.ID, testID = test.ID, Name = "1", pH = 6.5, P = 30, K = 120 }, true));
+            UpdateData.Data.SaveToDatabase();
+
+            Timer closer = CloseMessageBoxes();
+            try
+            {
+                var exportParams = new TDialogFieldImportExportParams { FarmFile = export, StartYear = 1981, EndYear = 2099 };
+                exportParams.SelectedFields = FieldsTab.Data.GridDataSource.Where(f => f.Name != "East").ToList();
+                exportParams.SelectedFieldIDs = exportParams.SelectedFields.Select(f => f.ID).ToList();
+                Assert.True(FieldsImport.Data.ExportFields(home, exportParams));
+
+                string xlsx = Path.Combine(dir, "SoilTests.xlsx");
+                var soilParams = new TDialogSoilTestExportParams { FarmFile = xlsx, StartYear = 2024, EndYear = 2024, UseCalendarYears = true };
+                soilParams.SelectedFieldIDs = FieldsTab.Data.GridDataSource.Select(f => f.ID).ToList();
+                Assert.Equal(1, ExportSoilTests.Data.Export(soilParams));
+                Assert.True(File.Exists(xlsx));
+                GetData.Data.CloseData();
+
+                NewFarm(other, "Other Farm");
+                var importParams = new TDialogFieldImportExportParams { FarmFile = export, StartYear = 1981, EndYear = 2099, FarmPrefix = "", PrefixCode = 0 };
+                importParams.SelectedFields = DatabaseMaint.MergeFarms.Data.getFieldData(export);
+                Assert.Equal(new[] { "North", "South" }, importParams.SelectedFields.Select(f => f.Name).OrderBy(n => n));
+                FieldsImport.Data.ImportFields(importParams, false);
+            }
+            finally
+            {
+                closer.Dispose();
+            }
+
+            FieldsTab.Data.RefreshCurrentFields();
+            Assert.Equal(new[] { "North", "South" }, FieldsTab.Data.GridDataSource.Select(f => f.Name).OrderBy(n => n));
+            Assert.Equal(25.5, FieldsTab.Data.GridDataSource.First(f => f.Name == "South").Acres);
+            DejaDAL.Fields northHere = FieldsTab.Data.GridDataSource.First(f => f.Name == "North");
+            DejaDAL.SoilTests testHere = Assert.Single(GetData.Data.getSoilTests(northHere.farmID, northHere.ID));
+            Assert.Equal("2024-10-01", testHere.TestDate);
+        }
+    }
+}
