@@ -13,13 +13,14 @@ namespace SnapPlus.Utility
     {
         public string Paths { get; set; }
         private char[] delimiter = new char[] { ';' };
+        private static readonly string sep = Path.DirectorySeparatorChar.ToString();
 
         public SearchPath(string searchPath)
         {
             Paths = searchPath;
         }
         /// <summary>
-        /// Returns the first folder containing fileName, with a trailing backslash, or "" when none
+        /// Returns the first folder containing fileName, with a trailing directory separator, or "" when none
         /// does. Relative entries resolve against the process's current directory.
         /// </summary>
         public string GetPath(string fileName)
@@ -31,7 +32,7 @@ namespace SnapPlus.Utility
             foreach (string aPath in paths)
             {
                 string temp = Path.GetFullPath(aPath);
-                temp = temp.EndsWith("\\") ? temp : temp + "\\";
+                temp = temp.EndsWith(sep) ? temp : temp + sep;
 
                 if (File.Exists(temp + fileName))
                     return temp;
@@ -64,15 +65,15 @@ namespace SnapPlus.Utility
             string thePath = GetPath(fileName);
 
             // An empty result stays "" rather than becoming a bare file name.
-            return string.IsNullOrWhiteSpace(thePath) ? thePath : (thePath[thePath.Count() - 1] == '\\' ? thePath : thePath + "\\") + fileName;
+            return string.IsNullOrWhiteSpace(thePath) ? thePath : (thePath.EndsWith(sep) ? thePath : thePath + sep) + fileName;
         }
         
         public string GetDirectoryPath()
         {
             string thePath = GetPath();
 
-            // Ensures exactly one trailing backslash so callers can append a file name directly.
-            return string.IsNullOrWhiteSpace(thePath) ? thePath : (thePath[thePath.Count() - 1] == '\\' ? thePath : thePath + "\\");
+            // Ensures exactly one trailing directory separator so callers can append a file name directly.
+            return string.IsNullOrWhiteSpace(thePath) ? thePath : (thePath.EndsWith(sep) ? thePath : thePath + sep);
         }
     }
 }

@@ -24,10 +24,13 @@ using Utility = SnapPlus.Utility;
 
 namespace SnapPlusV2.CropRotations
 {
+    using SEASON = SnapPlus.Utility.Enums.Seasons;
+    using GSEAS = SnapPlus.Utility.Enums.Seasons;
+    using CT = SnapPlus.Utility.NutrientClass;
 	/// <summary>
 	/// Editor for crop rotations and their nutrient applications.
 	/// </summary>
-	public class RotationEditorDlg : Form
+	public partial class RotationEditorDlg : Form
 	{
 		#region Designer generated code
 		private System.ComponentModel.IContainer components = null;
@@ -664,8 +667,8 @@ namespace SnapPlusV2.CropRotations
                             nutName.NutrientType = str;
                             NutrientSources nns = GetData.Data.copyToNutrientSource(nutName, minCropYear);
                             defaultGrazingSources.Add(nns);
-                            UpdateData.Data.AddToList(nutName);
-                            UpdateData.Data.AddToList(nns);
+                            UpdateData.Data.AddToList(nutName, true);
+                            UpdateData.Data.AddToList(nns, true);
                             NewGrazingSources.Add(nns);
                         }
                         // A grazing group never also becomes a manure source.
@@ -681,8 +684,8 @@ namespace SnapPlusV2.CropRotations
                         nutName.NutrientType = str;
                         NutrientSources nns = GetData.Data.copyToNutrientSource(nutName, minCropYear);
                         defaultManureSources.Add(nns);
-                        UpdateData.Data.AddToList(nutName);
-                        UpdateData.Data.AddToList(nns);
+                        UpdateData.Data.AddToList(nutName, true);
+                        UpdateData.Data.AddToList(nns, true);
                         NewManureSources.Add(nns);
                     }
                 }
@@ -709,8 +712,8 @@ namespace SnapPlusV2.CropRotations
                             // Make an updated local copy from the shared source
                             fs = GetShared.Data.GetSharedSourceAnalysis(fs, userFromShared);
                             defaultFertilizerSources.Add(fs);
-                            UpdateData.Data.AddToList(fn);
-                            UpdateData.Data.AddToList(fs);
+                            UpdateData.Data.AddToList(fn, true);
+                            UpdateData.Data.AddToList(fs, true);
                             NewFertilizerSources.Add(fs);
                         }
                     }
@@ -1495,7 +1498,7 @@ namespace SnapPlusV2.CropRotations
             if (ccode.Equals((int)CT.Fertilizer))
                 list = Lists.Data.getSelectedAcresOptions(GetData.Data.getCurrentFarm().IsCafo, 1);
             else
-                list = Lists.Data.getSelectedAcresOptions(GetData.Data.getCurrentFarm().IsCafo);
+                list = Lists.Data.getSelectedAcresOptions(GetData.Data.getCurrentFarm().IsCafo, ccode);
 
             // Manure, fert or grazing
             control.Rows[rr].Cells[cc].ReadOnly = false;
@@ -1769,7 +1772,7 @@ namespace SnapPlusV2.CropRotations
                 if (!String.IsNullOrWhiteSpace(obj.Name) &&
                    !obj.Name.Equals("Missing", StringComparison.OrdinalIgnoreCase))
                 {
-                    if (UpdateData.Data.AddToList(obj))
+                    if (UpdateData.Data.AddToList(obj, true))
                         save++;               // Add to the global list to save
                 }
             }
@@ -1780,7 +1783,7 @@ namespace SnapPlusV2.CropRotations
         private int SaveRotationData(RotationData obj)
         {
             int save = 0;
-            if (UpdateData.Data.AddToList(obj))
+            if (UpdateData.Data.AddToList(obj, true))
                 save++;
             UpdateData.Data.SaveToDatabase(typeof(RotationData));
             return save;
@@ -1794,7 +1797,7 @@ namespace SnapPlusV2.CropRotations
         {
             fixApp(ref obj);
             int save = 0;
-            if (UpdateData.Data.AddToList(obj))
+            if (UpdateData.Data.AddToList(obj, true))
                 save++;             
             else
             {
@@ -1959,7 +1962,7 @@ namespace SnapPlusV2.CropRotations
              List<String> theList = new List<String>();
              int resultMax = 0;
              int spaceSize = Utility.Controls.GetTextWidth(" ", buttonEditRotationName.Font);
-             List<LookupDAL.CropData_R2Management> crops = GetLookup.Data.getCropData_R2Managements();
+             List<LookupDAL.CropData_R2Management> crops = GetLookup.Data.getCropData_R2Managements(0);
              foreach (LookupDAL.CropData_R2Management theCrop in crops)
              {
                  String theName = theCrop.CropName;
@@ -2537,7 +2540,7 @@ namespace SnapPlusV2.CropRotations
                 }
                 BindGrids(true, true);
                 foreach (RotationData rd in GridDataSource)
-                    UpdateData.Data.AddToList(rd);
+                    UpdateData.Data.AddToList(rd, true);
                 UpdateData.Data.SaveToDatabase(typeof(Rotations));
                 UpdateData.Data.SaveToDatabase(typeof(RotationData));
             }
@@ -3636,7 +3639,7 @@ namespace SnapPlusV2.CropRotations
                     {
                         DialogComboBox dlg = new DialogComboBox(
                             GridDataSourceApps[rr].SourceClass, 
-                            "Select spread method", list, cellValue, false);
+                            "Select spread method", cellValue, list, false);
                         if (!dlg.ShowDialog(this).Equals(System.Windows.Forms.DialogResult.OK))
                         {
                             enableCellValueChangedApps(true);
@@ -3842,7 +3845,7 @@ namespace SnapPlusV2.CropRotations
                         valRR2 = GridDataSourceApps.Count - 1;
                     }
 
-                    UpdateData.Data.AddToList(newRa);
+                    UpdateData.Data.AddToList(newRa, true);
                     SaveRotationApps(GridDataSourceApps);
                     if (GridDataSourceApps.Count > 1)
                         loadApplicationsRow(valRR2);
@@ -3869,7 +3872,7 @@ namespace SnapPlusV2.CropRotations
                         {
                             RotationApps ra = GridDataSourceApps[rr];
                             GridDataSourceApps.Remove(ra);
-                            UpdateData.Data.DeleteFromDatabase(ra);
+                            UpdateData.Data.DeleteFromDatabase(ra, true);
                             ReBindRotationApps(ra);
                             if (rr < GridDataSourceApps.Count)
                                 control.CurrentCell = control.Rows[rr].Cells[ColumnClass.Index];
@@ -4073,7 +4076,7 @@ namespace SnapPlusV2.CropRotations
                         rot.appTime = ra.appTime;
                         rot.AcresCode = ra.AcresCode;
                         GridDataSourceApps.Add(rot);
-                        UpdateData.Data.AddToList(rot);
+                        UpdateData.Data.AddToList(rot, true);
                     }
                     loadApplicationsGrid();
                     SaveRotationApps(GridDataSourceApps);

@@ -214,15 +214,15 @@ namespace SnapPlusV2.Tabs
             {
                 SnapPlus.GetData.Data.getMinMaxCropYears(
                     this.FarmID, Guid.Empty, out minCropYear, out maxCropYear);
-                // Only CropsTab.Data.CurrentCropYear is reset; this.CropYear keeps its value here.
+                // Only CropsTab.Data._CurrentCropYear is reset; this.CropYear keeps its value here.
                 if(this.CropYear < 1981 || this.CropYear > maxCropYear)
                 {
                     // If bad set it to max
-                    CropsTab.Data.CurrentCropYear = maxCropYear;
+                    CropsTab.Data._CurrentCropYear = maxCropYear;
                 }
             }
 
-            this.setNumericUpDown(Guid.Empty, NutrientSourcesTab.Data.NutrientSourceCropYear);
+            this.setNumericUpDown(Guid.Empty, NutrientSourcesTab.Data._CurrentCropYear);
 
             this.IsCAFO = FarmsTab.Data.CurrentFarm.IsCafo;
             this.buttonNotice.Visible = this.IsCAFO;
@@ -322,7 +322,7 @@ namespace SnapPlusV2.Tabs
                         if(remove)
                         {
                             // Delet all xref for this, all NutrientApps, and the log entry
-                            List<NutrientDailyLogXref> apps = SnapPlus.GetData.Data.getDailyLogXrefByLogID(
+                            List<NutrientDailyLogXref> apps = SnapPlus.GetData.Data.getDailyLogXrefsByLogID(
                                 this.FarmID, log.ID);
                             foreach(NutrientDailyLogXref app in apps)
                             {
@@ -491,7 +491,7 @@ namespace SnapPlusV2.Tabs
                 // holding a single year.
                 this.numericUpDownCropYear.Minimum = int.MinValue;
                 this.numericUpDownCropYear.Maximum = int.MaxValue;
-                this.numericUpDownCropYear.Value = NutrientSourcesTab.Data.NutrientSourceCropYear;
+                this.numericUpDownCropYear.Value = NutrientSourcesTab.Data._CurrentCropYear;
                 this.numericUpDownCropYear.Minimum = this.numericUpDownCropYear.Value;
                 this.numericUpDownCropYear.Maximum = this.numericUpDownCropYear.Value;
                 this.DisableRefresh = false;
@@ -658,15 +658,15 @@ namespace SnapPlusV2.Tabs
         private void setDefaultCropYear()
         {
             // Try to use the current nutrient source crop year
-            if (NutrientSourcesTab.Data.NutrientSourceCropYear > 1980)
+            if (NutrientSourcesTab.Data._CurrentCropYear > 1980)
             {
                 // Takes the first year above 1980 from the nutrient source tab, then from the
                 // crops tab, and otherwise the calendar year.
-                this.CropYear = NutrientSourcesTab.Data.NutrientSourceCropYear;
+                this.CropYear = NutrientSourcesTab.Data._CurrentCropYear;
             }
-            else if (CropsTab.Data.CurrentCropYear > 1980)
+            else if (CropsTab.Data._CurrentCropYear > 1980)
             {
-                this.CropYear = CropsTab.Data.CurrentCropYear;
+                this.CropYear = CropsTab.Data._CurrentCropYear;
             }
             else
             {
@@ -680,8 +680,8 @@ namespace SnapPlusV2.Tabs
             }
 
             // Make sure the nutrient planner is consistent
-            CropsTab.Data.CurrentCropYear = this.CropYear;
-            NutrientSourcesTab.Data.NutrientSourceCropYear = this.CropYear;
+            CropsTab.Data._CurrentCropYear = this.CropYear;
+            NutrientSourcesTab.Data._CurrentCropYear = this.CropYear;
         }
 
         /// <summary>
@@ -701,7 +701,7 @@ namespace SnapPlusV2.Tabs
                 // after Value is placed.
                 this.numericUpDownCropYear.Minimum = int.MinValue;
                 this.numericUpDownCropYear.Maximum = int.MaxValue;
-                this.numericUpDownCropYear.Value = NutrientSourcesTab.Data.NutrientSourceCropYear;
+                this.numericUpDownCropYear.Value = NutrientSourcesTab.Data._CurrentCropYear;
                 this.numericUpDownCropYear.Minimum = this.numericUpDownCropYear.Value;
                 this.numericUpDownCropYear.Maximum = this.numericUpDownCropYear.Value;
                 this.DisableRefresh = false;
@@ -906,12 +906,12 @@ namespace SnapPlusV2.Tabs
                 if (this.checkBoxDailyLogShowAll.Checked)
                 {
                     logList = SnapPlus.GetData.Data.getDailyLogs(
-                            this.FarmID, this.CropYear);
+                            this.FarmID, this.CropYear, Lists.Data.DailyLogClasses["Manure"]);
                 }
                 else
                 {
                     logList = SnapPlus.GetData.Data.getDailyLogs(
-                            this.FarmID, this.FieldID, this.CropYear);
+                            this.FarmID, this.CropYear, Lists.Data.DailyLogClasses["Manure"]).FindAll(Item => Item.fieldID.Equals(this.FieldID));
                 }
 
                 // Clear existing bindings
@@ -948,7 +948,7 @@ namespace SnapPlusV2.Tabs
                             }
 
                             logObj.sourceClass =
-                                    Lists.Data.DailyLogClassesStr[Lists.Data.DailyLogClasses.Manure];
+                                    Lists.Data.DailyLogClassesStr[Lists.Data.DailyLogClasses["Manure"]];
                             logObj.sourceType = sourceObj.nutrientType;
 
                             // A field name not found in the farm is reported, and the row is not
@@ -1043,7 +1043,7 @@ namespace SnapPlusV2.Tabs
                                 if (nn >= 0)
                                 {
                                     List<NutrientDailyLogXref> xref =
-                                        SnapPlus.GetData.Data.getDailyLogXrefByLogID(this.FarmID, logObj.ID);
+                                        SnapPlus.GetData.Data.getDailyLogXrefsByLogID(this.FarmID, logObj.ID);
                                     bool found = xref.Count > 0;
                                     if (nn >= 0)
                                     {
@@ -1459,7 +1459,7 @@ namespace SnapPlusV2.Tabs
                 {
                     this.GridDataSource[rr].sourceID = source.ID;
                     this.GridDataSource[rr].sourceClass =
-                        Lists.Data.DailyLogClassesStr[Lists.Data.DailyLogClasses.Manure];
+                        Lists.Data.DailyLogClassesStr[Lists.Data.DailyLogClasses["Manure"]];
                     this.GridDataSource[rr].sourceType = source.nutrientType;
                 }
 
@@ -1927,7 +1927,7 @@ namespace SnapPlusV2.Tabs
             DialogShowList dlg = new DialogShowList();
             dlg.Init(
                 "Form 3200-123A (R 11/05)",
-                FarmsTab.Data.CafoNotice);
+                Lists.Data.GetCafoNotice());
             dlg.ShowDialog();
             dlg.Dispose();
         }
@@ -2092,7 +2092,7 @@ namespace SnapPlusV2.Tabs
             // Returns false only for a row index outside GridDataSource. A row with links and a
             // row without links both return true.
             List<NutrientDailyLogXref> logXref =
-                    SnapPlus.GetData.Data.getDailyLogXrefByLogID(
+                    SnapPlus.GetData.Data.getDailyLogXrefsByLogID(
                         this.GridDataSource[rr].farmID,
                         this.GridDataSource[rr].ID);
             if (logXref.Count == 0)
@@ -2125,9 +2125,8 @@ namespace SnapPlusV2.Tabs
                             continue;
                         }
                         List<NutrientDailyLogXref> allXref =
-                                SnapPlus.GetData.Data.getDailyLogXrefByAppID(
-                                    this.GridDataSource[rr].farmID,
-                                    appObj.ID);
+                                SnapPlus.DataAccess.Data.NutrientDailyLogXrefList.FindAll(
+                                    Item => Item.nutrientAppID.Equals(appObj.ID));
                         if (allXref.Count == 0)
                         {
                             SnapPlus.DataAccess.Data.Delete(appObj);
@@ -2200,7 +2199,7 @@ namespace SnapPlusV2.Tabs
             // flags stay false, and no planned application is removed.
             if (addAll)
             {
-                DialogDeletePlannedManureApps dlg = new DialogDeletePlannedManureApps(false);
+                DialogDeletePlannedManureApps dlg = new DialogDeletePlannedManureApps(this.CropYear);
                 if (dlg.ShowDialog() == DialogResult.Cancel)
                 {
                     retMsg = "Operation cancelled.";
@@ -2226,7 +2225,7 @@ namespace SnapPlusV2.Tabs
                 {
                     rr += 1;
                     List<NutrientDailyLogXref> xref =
-                        SnapPlus.GetData.Data.getDailyLogXrefByLogID(this.FarmID, logObj.ID);
+                        SnapPlus.GetData.Data.getDailyLogXrefsByLogID(this.FarmID, logObj.ID);
                     doneList.Add(xref.Count > 0);
                     // The string "True" or "False" is what CellContentClick later reads back with
                     // Convert.ToBoolean.
@@ -2391,7 +2390,7 @@ namespace SnapPlusV2.Tabs
                     // updateLogSourceID may add a copy of the source for the row's crop year. An
                     // empty ID means no source of that name exists, and the row is reported
                     // instead of sent.
-                    logObj.sourceClass = Lists.Data.DailyLogClassesStr[Lists.Data.DailyLogClasses.Manure];
+                    logObj.sourceClass = Lists.Data.DailyLogClassesStr[Lists.Data.DailyLogClasses["Manure"]];
                     if (Classes.isDefaultGUID(source.ID))
                     {
                         // no valid source
@@ -2408,7 +2407,7 @@ namespace SnapPlusV2.Tabs
 
                     logObj.sourceID = source.ID;
                     logObj.sourceType = source.nutrientType;
-                    logObj.sourceClass = Lists.Data.DailyLogClassesStr[Lists.Data.DailyLogClasses.Manure];
+                    logObj.sourceClass = Lists.Data.DailyLogClassesStr[Lists.Data.DailyLogClasses["Manure"]];
                     // The incorporation code is taken from the Application text below. Contains is
                     // case-sensitive and the tests run in order, so text holding more than one of
                     // the words takes the first match. Text holding none of them is sent as
@@ -2672,7 +2671,7 @@ namespace SnapPlusV2.Tabs
                     newLog.sourceID = src.ID;
                     newLog.CropYear = Parsers.Data.getCropYear(newLog.AppDate);
                     newLog.sourceClass =
-                            Lists.Data.DailyLogClassesStr[Lists.Data.DailyLogClasses.Manure];
+                            Lists.Data.DailyLogClassesStr[Lists.Data.DailyLogClasses["Manure"]];
                     newLog.NumberOfLoads = 0;
                     newLog.SpreaderVolume = 0;
                     newLog.Rate = 0;
@@ -2683,7 +2682,7 @@ namespace SnapPlusV2.Tabs
                     DialogAddDailyLog dlg = new DialogAddDailyLog();
                     // Return value
                     dlg.GetResults();
-                    dlg.Init(dlgInput, FarmsTab.Data.CafoNotice);
+                    dlg.Init(dlgInput, Lists.Data.GetCafoNotice());
                     if (dlg.ShowDialog() == DialogResult.OK)
                     {
                         try
@@ -2718,9 +2717,9 @@ namespace SnapPlusV2.Tabs
                                 Lists.Data.ManureGrazingGroups.ContainsKey(nutrition.nutrientType);
                             if (isGrazing)
                             {
-                                if (!newLog.SeasonCode.Equals((int)Lists.Data.seasonValue.Winter))
+                                if (!newLog.SeasonCode.Equals((int)SnapPlus.Utility.Enums.Seasons.Winter))
                                 {
-                                    newLog.SeasonCode = (int)Lists.Data.seasonValue.Grazing;
+                                    newLog.SeasonCode = (int)SnapPlus.Utility.Enums.Seasons.Grazing;
                                 }
                             }
                             // Name and prepend season is only changable for a CAFO - and the
@@ -2849,7 +2848,7 @@ namespace SnapPlusV2.Tabs
 
             // Check for any xref, to change Apps table too
             List<NutrientDailyLogXref> delXref =
-                    SnapPlus.GetData.Data.getDailyLogXrefByLogID(obj.farmID, obj.ID);
+                    SnapPlus.GetData.Data.getDailyLogXrefsByLogID(obj.farmID, obj.ID);
 
             // remember to delete app obj
             List<NutrientApps> appToAppSet = new List<NutrientApps>();

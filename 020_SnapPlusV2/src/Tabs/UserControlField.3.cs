@@ -639,6 +639,9 @@ namespace SnapPlusV2.Tabs
                 {
                     TDialogFieldEditOutput eOut = eDlg.MyOutputs;
                     Utility.Controls.setWaitCursor();
+                    // The new field is inserted above the current row: the grid lets go of its
+                    // current cell first, so no cell is left pointing at a moved row.
+                    grid.CurrentCell = null;
                     int newRow = FieldsTab.Data.AddField(currentRow, eOut, false);
                     Utility.Controls.restoreDefaultCursor();
                     grid.Refresh();
