@@ -639,10 +639,11 @@ namespace SnapPlusV2.Tabs
                 {
                     TDialogFieldEditOutput eOut = eDlg.MyOutputs;
                     Utility.Controls.setWaitCursor();
-                    // The new field is inserted above the current row: the grid lets go of its
-                    // current cell first, so no cell is left pointing at a moved row.
-                    grid.CurrentCell = null;
+                    // The new field is inserted above the current row while the grid is unbound,
+                    // so the grid never holds a current cell on a row that moves.
+                    ClearBindings();
                     int newRow = FieldsTab.Data.AddField(currentRow, eOut, false);
+                    BindControls();
                     Utility.Controls.restoreDefaultCursor();
                     grid.Refresh();
 
