@@ -191,6 +191,7 @@ namespace SnapPlus
             newCropYear = SetCropYearDefaults(newCropYear);
             // If the crop year cannot be added, nothing else is copied for the farm.
             if (!AddToList(newCropYear, true)) return count;
+            count++;
 
             List<AnimalUnits> newAnimalUnitsList = new List<AnimalUnits>();
             List<FertilizerSources> newFertilizerSourceList = new List<FertilizerSources>();

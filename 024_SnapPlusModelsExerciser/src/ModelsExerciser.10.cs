@@ -5,15 +5,7 @@ namespace SnapPlus.Models.Exerciser
     using System.IO;
     using System.Windows.Forms;
 
-    using DAL;
-    using Models.ComplianceModel;
     using Models.Exerciser.BatchProcesssing;
-    using Models.LimeRecModel;
-    using Models.PIModel;
-    using Models.PrecisionRecsModel;
-    using Models.PTradeModel;
-    using Models.ErosionModel;
-    using Syslog;
 
     /// <summary>
     /// A UI in WinForms that will exercise all the models with the displays.

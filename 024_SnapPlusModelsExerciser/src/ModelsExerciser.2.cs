@@ -11,12 +11,8 @@ using SnapPlus.DejaDAL;
 using DejaVu;
 
 using SnapPlus.Logging;
-using SnapPlus.GetData;
 
-using SnapPlus.Models.ComplianceModel;
 
-using SnapPlus.Models.PrecisionRecsModel;
-using SnapPlus.Models.ErosionModel;
 using SnapPlus.Utility;
 
 namespace SnapPlus.Models.Exerciser
@@ -86,7 +82,7 @@ namespace SnapPlus.Models.Exerciser
             List<Fields> theFields = GetData.Data.getFields(currentFarm.ID).FindAll(f => f.IsActive == true).ToList();
 
             // Forced makes the manager recompute even results it considers current.
-            this.ComplianceModelManager.ForceUpdate = (checkBoxComplianceForceUpdate.Checked == true) ? ModelUpdateType.Forced : ModelUpdateType.Normal;
+            this.ComplianceModelManager.ForceUpdate = (checkBoxComplianceForceUpdate.Checked == true) ? ModelUpdateType.Force : ModelUpdateType.Invalid;
 
             ComplianceModelManager.UpdateAll(currentFarm, theFields);
             TotalNeedN = 0;
@@ -340,7 +336,7 @@ namespace SnapPlus.Models.Exerciser
                     this.PrecisionRecsModelManager.Results.Clear();
                     this.PrecisionRecsModelManager.ModelInit(farm, field);
                     this.PrecisionRecsModelManager.SoilLossOnlyMode = Utility.SnapPlusSettings.SoilLossOnlyMode;
-                    this.PrecisionRecsModelManager.ForceUpdate = (checkBoxPrecisionRecsForceUpdate.Checked == true) ? ModelUpdateType.Forced : ModelUpdateType.Normal;
+                    this.PrecisionRecsModelManager.ForceUpdate = (checkBoxPrecisionRecsForceUpdate.Checked == true) ? ModelUpdateType.Force : ModelUpdateType.Invalid;
                     this.PrecisionRecsModelManager.Update();
 
                     foreach (Dictionary<int, SnapPlusModelResult<PrecisionRecsInputParams, PrecisionRecsResultParams>> fieldResults in this.PrecisionRecsModelManager.Results.Values)
@@ -352,7 +348,7 @@ namespace SnapPlus.Models.Exerciser
                             if (theResult.Input.Year.Equals(theCropYear))
                             {
 
-                                SnapPlus.Models.PrecisionRecsModel.PrecisionRecsResultParams x = theResult.Params;
+                                SnapPlus.Models.PrecisionRecsResultParams x = theResult.Params;
                                 foreach (var soilTestResult in x.SoilTestResults)
                                 {
                                     PrecisionRecsModelResultSimple totals = new PrecisionRecsModelResultSimple();

@@ -9,14 +9,9 @@ using System.Text;
 using System.Windows.Forms;
 
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.GetLookup;
 using SnapPlus.Logging;
 using SnapPlus.Models;
-using SnapPlus.Models.Common.Erosion;
-using SnapPlus.Models.PTrade;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.Models.Util;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Utility;
 
 namespace SnapPlus.Models.Exerciser
@@ -144,7 +139,7 @@ namespace SnapPlus.Models.Exerciser
             }
 
             ModelUtil mUtil = new ModelUtil();
-            mUtil.ForceUpdate = ModelUpdateType.Update_State;
+            mUtil.ForceUpdate = ModelUpdateType.Invalid;
             mUtil.DistributedRun = distributedRunPTrade.Checked;
 
             RunModels ru = new RunModels();
@@ -301,7 +296,7 @@ namespace SnapPlus.Models.Exerciser
                         sw.Write(output);
                         sw.Flush();
 
-                        FormExportMessage fEM = new FormExportMessage();
+                        FormLogSaveMessage fEM = new FormLogSaveMessage();
                         fEM.LinkLabelFilePath.Text = filePath;
                         fEM.ShowDialog(this);
                     }

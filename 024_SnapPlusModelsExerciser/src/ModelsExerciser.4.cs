@@ -1,18 +1,10 @@
 namespace SnapPlus.Models.Exerciser
 {
     using SnapPlus.Abstract;
-    using SnapPlus.DataAccess;
     using SnapPlus.DejaDAL;
     using SnapPlus.Logging;
     using SnapPlus.Models.DisplayResults;
-    using SnapPlus.Models.ErosionModel;
     using SnapPlus.Models.Exerciser.BatchProcesssing;
-    using SnapPlus.Models.LimeRecModel;
-    using SnapPlus.Models.NutBalModel;
-    using SnapPlus.Models.PIModel;
-    using SnapPlus.Models.PrecisionRecsModel;
-    using SnapPlus.Models.PTradeModel;
-    using SnapPlus.Models.Util;
     using SnapPlus.Utility;
     using System;
     using System.Collections.Generic;
@@ -495,8 +487,8 @@ namespace SnapPlus.Models.Exerciser
             }
 
             //if filter, clear contour
-            Data.FieldPlansList.ForEach(p => p.Contour = contourSetting);
-            Data.FieldPlansList.ForEach(p => p.FilterStrip = filterSetting);
+            DataAccess.Data.FieldPlansList.ForEach(p => p.Contour = contourSetting);
+            DataAccess.Data.FieldPlansList.ForEach(p => p.FilterStrip = filterSetting);
 
             //3 - apply the nutrient specs
             NutrientP_Spec[] specs;
@@ -600,7 +592,7 @@ namespace SnapPlus.Models.Exerciser
                 List<CropYears> newCropYears = new List<CropYears>(); //not used for batch runs here
 
                 //set all active to false
-                Data.FieldsList.ForEach(f => f.IsActive = false);
+                DataAccess.Data.FieldsList.ForEach(f => f.IsActive = false);
 
                 //setup the field characteristics
                 UpdateFieldCharacteristics(farmGUID, val, ref newFieldPlans, ref newSoilTests, ref newSoilSamples);
@@ -629,7 +621,7 @@ namespace SnapPlus.Models.Exerciser
                     farmGUID = GetData.Data.getCurrentFarmID();
                     // Fields are ordered by DisplayIndex before the active filter, so applications
                     // reach the fields in rotation and setup order.
-                    List<Fields> fields = Data.FieldsList.OrderBy(o => o.DisplayIndex).ToList().FindAll(f => f.IsActive);
+                    List<Fields> fields = DataAccess.Data.FieldsList.OrderBy(o => o.DisplayIndex).ToList().FindAll(f => f.IsActive);
 
                     DBUpdateTimer.Restart();
                     //update the fields applications
@@ -871,7 +863,7 @@ namespace SnapPlus.Models.Exerciser
                             break;
                         }
 
-                        List<Fields> fields = Data.FieldsList.FindAll(f => f.Name.StartsWith(src.RotationAbbr) && !f.IsActive);
+                        List<Fields> fields = DataAccess.Data.FieldsList.FindAll(f => f.Name.StartsWith(src.RotationAbbr) && !f.IsActive);
 
                         fields = fields.OrderBy(o => o.DisplayIndex).ToList();
 
@@ -901,7 +893,7 @@ namespace SnapPlus.Models.Exerciser
 
                         //setup field data per field[ID]
                         bool isNew = false;
-                        SoilTests soilTest = Data.SoilTestsList.Find(s => s.fieldID.Equals(field.ID));
+                        SoilTests soilTest = DataAccess.Data.SoilTestsList.Find(s => s.fieldID.Equals(field.ID));
                         if (soilTest == null)
                         {
                             isNew = true;
@@ -933,7 +925,7 @@ namespace SnapPlus.Models.Exerciser
                         }
 
                         //setup sample data
-                        SoilTestSamples sample = Data.SoilTestSamplesList.Find(s => s.fieldID.Equals(field.ID));
+                        SoilTestSamples sample = DataAccess.Data.SoilTestSamplesList.Find(s => s.fieldID.Equals(field.ID));
 
                         isNew = false;
                         if (sample == null)

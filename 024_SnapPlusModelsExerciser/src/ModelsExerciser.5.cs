@@ -1,17 +1,7 @@
-using SnapPlus.DataAccess;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
-using SnapPlus.GetLookup;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.Models.ComplianceModel;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Models.DisplayResults;
-using SnapPlus.Models.ErosionModel;
 using SnapPlus.Models.Exerciser.BatchProcesssing;
-using SnapPlus.Models.LimeRecModel;
-using SnapPlus.Models.ModelBase;
-using SnapPlus.Models.NutBalModel;
-using SnapPlus.Models.PIModel;
-using SnapPlus.Models.Util;
 using SnapPlus.Utility;
 using System;
 using System.Collections.Generic;
@@ -142,7 +132,7 @@ namespace SnapPlus.Models.Exerciser
 
                                     if (!mat.Equals("P2O5 0-46-0"))
                                     {
-                                        _ = runTmdl.ApplyManure(farmGUID, aField.ID,
+                                        runTmdl.ApplyManure(farmGUID, aField.ID,
                                                 cropyear, spreadSeason, sprdMeth, mat, mrt);
                                     }
                                 }
@@ -169,7 +159,7 @@ namespace SnapPlus.Models.Exerciser
                                         // above) with spread method slot 2. Only corn grain or
                                         // silage crops, or potato or vegetable rotations, get it,
                                         // and only when the rotation's P2O5Fertilizer is positive.
-                                        _ = runTmdl.ApplyFertilizerP2O5(farmGUID, aField.ID, cropyear,
+                                        runTmdl.ApplyFertilizerP2O5(farmGUID, aField.ID, cropyear,
                                             2, fertSpreadMethod, mat, rate);
                                     }
                                 }
@@ -416,7 +406,7 @@ namespace SnapPlus.Models.Exerciser
 
             // run! Run! RUN!
             ModelUtil aModelList = new ModelUtil();
-            aModelList.ForceUpdate = (this.checkBoxRunAllForceUpdate.Checked) ? ModelUpdateType.ForceUpdateAndOverwrite: ModelUpdateType.AlwaysUpdate;
+            aModelList.ForceUpdate = (this.checkBoxRunAllForceUpdate.Checked) ? ModelUpdateType.Force: ModelUpdateType.Invalid;
             Paths.SnapPlusLookupDBFile = LookupDatabasePath;
 
             ModelUpdateTimer.Restart();

@@ -1,4 +1,5 @@
 using System;
+using SnapPlus.Logging;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
@@ -7,9 +8,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
-using SnapPlus.DataAccess;
 using SnapPlus.DejaDAL;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 using SnapPlus.Models.Exerciser.BatchProcesssing;
 using SnapPlus.Utility;

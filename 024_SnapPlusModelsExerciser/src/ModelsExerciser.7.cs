@@ -1,4 +1,5 @@
 using System;
+using SnapPlus.Logging;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SnapPlus.DejaDAL;

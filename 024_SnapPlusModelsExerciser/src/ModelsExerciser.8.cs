@@ -1,7 +1,7 @@
-using SnapPlus.ErosionModel;
 
 using SnapPlus.Models.Exerciser.BatchProcesssing;
-using SnapPlus.Models.Util;
+
+using SnapPlus.Logging;
 using SnapPlus.Utility;
 using System;
 using System.Collections.Generic;
@@ -586,7 +586,7 @@ namespace SnapPlus.Models.Exerciser
 
         private void RunBatch()
         {
-            erosionRunType = ErosionModelRunType.BatchProcess;
+            erosionRunType = ErosionModelRunType.Normal;
             SetupBackGround();
         }
 

@@ -5,6 +5,8 @@
 #region using statements
 
 using System;
+
+using SnapPlus.Logging;
 using System.IO;
 using System.Data.Odbc;
 using System.Windows.Forms;
@@ -14,32 +16,9 @@ using System.Reflection;
 using System.ComponentModel;
 
 using SnapPlus.Models.Exerciser.BatchProcesssing;
-using SnapPlus.GetLookup;
-using SnapPlus.GetLookup.Abstract;
-using SnapPlus.GetLookup.Interface;
-using SnapPlus.AppDataSource;
-using SnapPlus.Logging.Syslog;
-using SnapPlus.Models.PIModel;
-using SnapPlus.Models.NutBalModel;
-using SnapPlus.Models.LimeRecModel;
-using SnapPlus.Models.ComplianceModel;
-using SnapPlus.Models.ModelBase;
-using SnapPlus.Models.PrecisionRecsModel;
-using SnapPlus.Models.PTradeModel;
-using SnapPlus.Models.ErosionModel;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Models.DisplayResults;
 
-using SnapPlus.Utility.CustomError;
-using SnapPlus.Utility.FileService;
-using SnapPlus.Utility.FileService.Interface;
-using SnapPlus.Utility.FileService.Factory;
-using SnapPlus.Utility.TableService;
-using SnapPlus.Utility.TableService.Interface;
-using SnapPlus.Utility.TableService.Factory;
-using SnapPlus.Utility.TableService.Client;
-using SnapPlus.Utility.TableService.Context;
-using SnapPlus.Utility.ADO.Client;
-using SnapPlus.Utility.ADO.Connection;
 
 using SnapPlus.Abstract;
 #endregion
@@ -474,7 +453,7 @@ namespace SnapPlus.Models.Exerciser
 
         private void BatchMenuSoilsCounty_Click(object sender, EventArgs e)
         {
-            List<string> countyNames = Data.fillCountyNamesList();
+            List<string> countyNames = GetLookup.Data.fillCountyNamesList();
             DialogComboBox dCountyName = new DialogComboBox("Wisconsin Counties",
                 "Select one county for batch processing", countyNames);
             // Batch export works on one county at a time, so single selection is forced.

@@ -1,18 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using SnapPlus.GetData;
-using SnapPlus.Models.Util;
 using SnapPlus.Models.DisplayResults;
-using ModelBase = SnapPlus.Models.ModelBase.SnapPlusModel;
-using SnapPlus.Models.ErosionModel;
-using SnapPlus.Models.PIModel;
-using SnapPlus.Models.NutBalModel;
-using SnapPlus.Models.PrecisionRecsModel;
-using SnapPlus.Models.ComplianceModel;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetLookup;
-using SnapPlus.Models.LimeRecModel;
 using SnapPlus.Utility;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -83,7 +73,7 @@ namespace SnapPlus.Models.Exerciser
 
             // The checkbox picks whether results are recalculated even when the manager considers
             // them current.
-            LimeRecModelManager.ForceUpdate = checkBoxLRForceUpdate.Checked ? ModelUpdateType.ForceUpdate : ModelUpdateType.NormalUpdate;
+            LimeRecModelManager.ForceUpdate = checkBoxLRForceUpdate.Checked ? ModelUpdateType.Force : ModelUpdateType.Invalid;
 
             LimeRecModelManager.UpdateAll(farm, fields);
 
@@ -218,7 +208,7 @@ namespace SnapPlus.Models.Exerciser
                 return;
 
             ModelUtil modelUtil = new ModelUtil();
-            modelUtil.ForceUpdate = checkBoxRunAllForceUpdate.Checked ? ModelUpdateType.ForceUpdate : ModelUpdateType.NormalUpdate;
+            modelUtil.ForceUpdate = checkBoxRunAllForceUpdate.Checked ? ModelUpdateType.Force : ModelUpdateType.Invalid;
             // The lookup database path is set before RunAllModels so the models read their lookups
             // from the chosen file.
             Paths.SnapPlusLookupDBFile = LookupDatabasePath;

@@ -1,4 +1,5 @@
 using System;
+using SnapPlus.Logging;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
@@ -6,10 +7,8 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Threading.Tasks;
 using System.Diagnostics;
-using SnapPlus.DejaDataAccess;
 using SnapPlus.DejaDAL;
-using SnapPlus.IOClasses;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Models;
 using SnapPlus.Utility;
 

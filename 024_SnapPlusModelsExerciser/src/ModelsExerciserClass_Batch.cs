@@ -1,10 +1,9 @@
 using System;
+using SnapPlus.Logging;
 using System.IO;
 using System.Windows.Forms;
-using SnapPlus.DejaDataAccess;
 using SnapPlus.DejaDAL;
-using SnapPlus.IOClasses;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 using SnapPlus.Models;
 using SnapPlus.Utility;
 

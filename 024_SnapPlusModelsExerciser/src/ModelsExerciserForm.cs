@@ -5,14 +5,9 @@ using System.Diagnostics;
 using System.Diagnostics.Eventing.Reader;
 using System.Linq;
 using System.Windows.Forms;
-
-using SnapPlus.DataAccess;
 using SnapPlus.DejaDAL;
 using SnapPlus.Logging;
-using SnapPlus.Models.ModelBase;
-using SnapPlus.Models.PIModel;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Controls;
 
 namespace SnapPlus.Models.Exerciser
 {
@@ -76,10 +71,10 @@ namespace SnapPlus.Models.Exerciser
 
             // Each rotation needs a block of template fields: 9 fields for a normal run and 2 for
             // TMDL. For example, 90 fields hold 10 normal rotations or 45 TMDL rotations.
-            int maxRotationCount = Data.FieldsList.Count / 9;
+            int maxRotationCount = DataAccess.Data.FieldsList.Count / 9;
             if (isTmdlRun)
             {
-                maxRotationCount = Data.FieldsList.Count / 2;
+                maxRotationCount = DataAccess.Data.FieldsList.Count / 2;
             }
 
             if (mCropRotationDef.Count > maxRotationCount)
@@ -206,20 +201,20 @@ namespace SnapPlus.Models.Exerciser
             // Every template field is reset to inactive with a sequential four-digit name,
             // starting at "0001", and 1 acre. The rotation setup then reactivates the fields it
             // uses.
-            Data.FieldsList.ForEach(f => { f.farmID = farm.ID; f.DisplayIndex = ix; f.IsActive = false;
+            DataAccess.Data.FieldsList.ForEach(f => { f.farmID = farm.ID; f.DisplayIndex = ix; f.IsActive = false;
                         f.Acres = 1; f.Name = f.AlphaNumericName = ix.ToString("0000");
                         f.Notes = ""; ix++; });
 
-            Data.FieldSpreadableAcresList.ForEach(f => { if (f.Acres > 1.0) f.Acres = 1; } );
+            DataAccess.Data.FieldSpreadableAcresList.ForEach(f => { if (f.Acres > 1.0) f.Acres = 1; } );
 
-            Data.SoilTestsList.ForEach(f => f.SampleDensity = 1.0);
+            DataAccess.Data.SoilTestsList.ForEach(f => f.SampleDensity = 1.0);
 
             // The template sources are looked up by crop year 2020 and by name. Find returns null
             // when no match exists, so these fields can be null on a template that lacks them.
-            BatchManureSource = Data.NutrientSourcesList.Find(n => n.CropYear.Equals(2020) && n.nutrientName.Equals("Dairy Slurry"));
-            BatchGrazingSource = Data.NutrientSourcesList.Find(n => n.CropYear.Equals(2020) && n.nutrientName.Equals(GRAZING_NAME));
-            BatchTspSource = Data.FertilizerSourcesList.Find(n => n.CropYear.Equals(2020) && n.fertilizerName.Equals(TSP_NAME));
-            BatchUreaSource = Data.FertilizerSourcesList.Find(n => n.CropYear.Equals(2020) && n.fertilizerName.Equals(UREA_NAME));
+            BatchManureSource = DataAccess.Data.NutrientSourcesList.Find(n => n.CropYear.Equals(2020) && n.nutrientName.Equals("Dairy Slurry"));
+            BatchGrazingSource = DataAccess.Data.NutrientSourcesList.Find(n => n.CropYear.Equals(2020) && n.nutrientName.Equals(GRAZING_NAME));
+            BatchTspSource = DataAccess.Data.FertilizerSourcesList.Find(n => n.CropYear.Equals(2020) && n.fertilizerName.Equals(TSP_NAME));
+            BatchUreaSource = DataAccess.Data.FertilizerSourcesList.Find(n => n.CropYear.Equals(2020) && n.fertilizerName.Equals(UREA_NAME));
 
 
             BuildFieldNames();
@@ -270,7 +265,7 @@ namespace SnapPlus.Models.Exerciser
                 // here. InitializeBatchLists has just marked every field inactive and renamed it
                 // to a four-digit number, so this match depends on names and flags set elsewhere
                 // before this loop.
-                List<Fields> fdds = Data.FieldsList.FindAll(f => f.IsActive && f.Name.StartsWith(cropRotDef.RotationAbbr));
+                List<Fields> fdds = DataAccess.Data.FieldsList.FindAll(f => f.IsActive && f.Name.StartsWith(cropRotDef.RotationAbbr));
                 foreach (Fields fd in fdds)
                 {
                     useGdb = false;
@@ -284,7 +279,7 @@ namespace SnapPlus.Models.Exerciser
                     fd.SlopeLengthToWater = "0 - 300";
                     fd.DistToWaterFeet = 150.0;
                     
-                    FieldPlans fp = Data.FieldPlansList.Find(p => p.fieldID.Equals(fd.ID));
+                    FieldPlans fp = DataAccess.Data.FieldPlansList.Find(p => p.fieldID.Equals(fd.ID));
                     // A field with no existing plan gets a new FieldPlans, and only that new plan
                     // is added to fps. An existing plan is updated in place and keeps its own ID.
                     useGdb = (fp == null);
@@ -317,11 +312,11 @@ namespace SnapPlus.Models.Exerciser
                         fps.Add(fp);
                     }
 
-                    var fyears = Data.CropYearsList.FindAll( c => c.fieldID.Equals(fd.ID) ).OrderBy( o => o.CropYear ).ToList();
+                    var fyears = DataAccess.Data.CropYearsList.FindAll( c => c.fieldID.Equals(fd.ID) ).OrderBy( o => o.CropYear ).ToList();
                     // CropYears is saved before the loop below starts reusing inactive rows from
-                    // Data.CropYearsList. The original comment marks this save as required, so
+                    // DataAccess.Data.CropYearsList. The original comment marks this save as required, so
                     // keep it ahead of that reuse.
-                    Data.Save(typeof(CropYears), false); //!important
+                    DataAccess.Data.Save(typeof(CropYears), false); //!important
                     
                     
                     int theYear = 2020;
@@ -334,7 +329,7 @@ namespace SnapPlus.Models.Exerciser
                     int extras = 8 % cropCount;
                     if (extras > 0) cycles++;
 
-                    SoilTests stest = Data.SoilTestsList.Find(s => s.fieldID.Equals(fd.ID));
+                    SoilTests stest = DataAccess.Data.SoilTestsList.Find(s => s.fieldID.Equals(fd.ID));
 
                     for (int cycle = 0;cycle < cycles;cycle++)
                     {
@@ -355,7 +350,7 @@ namespace SnapPlus.Models.Exerciser
                                 // With no row for this year, an inactive crop year from the
                                 // template is reused before a new one is created. Only newly
                                 // created rows go into cys and get the "New crop year" note.
-                                cy = Data.CropYearsList.Find(c => !c.IsActive); // gdb srce has 528
+                                cy = DataAccess.Data.CropYearsList.Find(c => !c.IsActive); // gdb srce has 528
                                 if (cy == null)
                                 {
                                     useGdb = true;

@@ -1,14 +1,5 @@
 using System.Windows.Forms;
 
-using SnapPlus.DAL;
-using SnapPlus.Models.Compliance;
-using SnapPlus.Models.LimeRec;
-using SnapPlus.Models.NutBal;
-using SnapPlus.Models.Perm;
-using SnapPlus.Models.Precision;
-using SnapPlus.Models.PTrade;
-using SnapPlus.Models.Util;
-using SnapPlus.Models.Erosion;
 
 namespace SnapPlus.Models.Exerciser
 {

@@ -4,26 +4,11 @@ using System.Linq;
 using System.Windows.Forms;
 using SnapPlus;
 using SnapPlus.Abstract;
-using SnapPlus.Syslog;
 using SnapPlus.DejaDAL;
-using SnapPlus.OldDAL;
 using SnapPlus.LookupDAL;
 using SnapPlus.Utility;
-using SnapPlus.GetLookup;
-using SnapPlus.GetData;
-using SnapPlus.DataAccess;
 using SnapPlus.Models;
-using SnapPlus.Models.Util;
-using SnapPlus.Models.ModelBase;
-using SnapPlus.Models.Compliance;
-using SnapPlus.Models.Erosion;
-using SnapPlus.Models.LimeRec;
-using SnapPlus.Models.NutBal;
-using SnapPlus.Models.PIModel;
-using SnapPlus.Models.PrecisionRecs;
-using SnapPlus.Models.PTrade;
 using SnapPlus.Models.DisplayResults;
-using Dejavu.Collections.Generic;
 
 namespace SnapPlus.Models.Exerciser
 {
@@ -559,10 +544,10 @@ namespace SnapPlus.Models.Exerciser
 			public float percSynthetic;
 			public List<float> rateManure;
 
-			public NutrientP_Spec(float perc_manure, float perc_synthetic)
+			public NutrientP_Spec(float manure, float synth)
 			{
-				this.percManure = perc_manure;
-				this.percSynthetic = perc_synthetic;
+				this.percManure = manure;
+				this.percSynthetic = synth;
 				
 				this.rateManure = new List<float>();
 			}	

@@ -83,8 +83,7 @@ namespace SnapPlusV2.SnapMap
             try
             {
                 // Items are matched by the start of their display text, so renaming an item in the
-                // designer changes which flag it sets. "Soil test sample points" matches none of
-                // these prefixes, so PrecisionAg is never set from this list.
+                // designer changes which flag it sets.
                 foreach (var item in checkedListBoxSelect.CheckedItems)
                 {  // Only checked items in list
                     String selected = (string)item;
@@ -96,7 +95,7 @@ namespace SnapPlusV2.SnapMap
                         safeResults.Flags.Applications = true;
                     if (selected.StartsWith("Model"))
                         safeResults.Flags.Models = true;
-                    if (selected.StartsWith("Pre"))
+                    if (selected.StartsWith("Soil"))
                         safeResults.Flags.PrecisionAg = true;
                     if (selected.StartsWith("Label"))
                         safeResults.Flags.Labels = true;

@@ -1066,6 +1066,94 @@ namespace SnapPlusV2.Tabs
         #endregion
 
 
+        #region manage crop years
+        /// <summary>
+        /// Opens DialogManageCropYears on the current field (add, delete, copy crop years, create a
+        /// rotation from them, insert or paste a rotation) and carries out the chosen operation.
+        /// Returns true when the field's crop years were changed.
+        /// </summary>
+        public bool ManageCropYears(IWin32Window owner)
+        {
+            if (CropYearDetails.Count <= 0 || CropYearDetails[0].ID.Equals(Guid.Empty)) return false;
+            Guid FarmID = CropYearDetails[0].farmID;
+            Guid FieldID = CropYearDetails[0].fieldID;
+            SnapPlus.DejaDAL.Fields field = SnapPlus.GetData.Data.getFieldByID(FarmID, FieldID);
+            SnapPlus.DejaDAL.FieldPlans plan = SnapPlus.GetData.Data.getFieldPlans(FarmID, FieldID);
+            int minYear, maxYear;
+            SnapPlus.GetData.Data.getMinMaxCropYears(FarmID, FieldID, out minYear, out maxYear);
+            bool areActuals = SnapPlus.GetData.Data.getNutrientApps(FarmID, FieldID, minYear, maxYear).Exists(a => a.IsActual)
+                || SnapPlus.GetData.Data.getFertilizerApps(FarmID, FieldID, minYear, maxYear).Exists(a => a.IsActual);
+
+            string errMsg;
+            List<SnapPlus.DejaDAL.Rotations> rotations = SnapPlus.GetData.Data.getRotationsList(FarmID, className + "ManageCropYears", false, out errMsg);
+            List<Dialogs.TManageCropYearsRotation> rotationList = rotations.Select(r => new Dialogs.TManageCropYearsRotation
+            {
+                Name = r.Name,
+                Length = SnapPlus.GetData.Data.getRotationDataList(FarmID, r.ID).Count
+            }).ToList();
+
+            using (Dialogs.DialogManageCropYears dlg = new Dialogs.DialogManageCropYears())
+            {
+                dlg.Init(field.Name, minYear, maxYear, plan.StartYear, plan.RotationLength, areActuals, 1);
+                dlg.InitPasteCropYear(plan.StartYear, plan.RotationLength, _CurrentCropYear, rotationList);
+                if (dlg.ShowDialog(owner) != DialogResult.OK) return false;
+
+                int startYear, lastYear, copyToYear;
+                List<bool> includeApps;
+                Dialogs.STCropYears action = dlg.getResults(out startYear, out lastYear, out copyToYear, out includeApps);
+                bool overwrite;
+                int rotStartYear, rotLength;
+                string rotationName = dlg.getResultsRotation(out overwrite, out rotStartYear, out rotLength);
+                return ApplyManageCropYears(field, action, startYear, lastYear, copyToYear, includeApps, rotationName, overwrite, rotStartYear, rotLength);
+            }
+        }
+
+        /// <summary>
+        /// Carries out one crop year operation of DialogManageCropYears on a field and saves it.
+        /// Add copies the nearest existing year into the new years; Copy copies the years and the
+        /// applications flagged in includeApps (manure, fertilizer, lime); Create makes a rotation
+        /// named after the field and years from the years and their applications (manure,
+        /// fertilizer); InsertRotation puts the named rotation between startYear and lastYear.
+        /// </summary>
+        public bool ApplyManageCropYears(SnapPlus.DejaDAL.Fields field, Dialogs.STCropYears action, int startYear, int lastYear, int copyToYear,
+                                         List<bool> includeApps, string rotationName, bool overwrite, int rotStartYear, int rotLength)
+        {
+            bool ret = false;
+            int minYear, maxYear;
+            SnapPlus.GetData.Data.getMinMaxCropYears(field.farmID, field.ID, out minYear, out maxYear);
+            switch (action)
+            {
+                case Dialogs.STCropYears.Add:
+                    ret = SnapPlus.UpdateData.Data.AddCropYears(field.farmID, field.ID, startYear < minYear ? minYear : maxYear, startYear, lastYear) > 0;
+                    break;
+                case Dialogs.STCropYears.Delete:
+                    ret = SnapPlus.RemoveData.Data.DeleteCropYears(field.farmID, field.ID, startYear, lastYear) > 0;
+                    break;
+                case Dialogs.STCropYears.Copy:
+                    ret = SnapPlus.UpdateData.Data.CopyCropYears(field, startYear, lastYear, copyToYear, includeApps);
+                    break;
+                case Dialogs.STCropYears.Create:
+                    SnapPlus.DejaDAL.FieldPlans plan = SnapPlus.GetData.Data.getFieldPlans(field.farmID, field.ID);
+                    ret = SnapPlus.UpdateData.Data.CreateRotation(field, plan, field.Name + " " + startYear + "-" + lastYear, startYear, lastYear,
+                                                                  includeApps.Count > 0 && includeApps[0], includeApps.Count > 1 && includeApps[1]);
+                    break;
+                case Dialogs.STCropYears.InsertRotation:
+                    string errMsg;
+                    SnapPlus.DejaDAL.Rotations rot = SnapPlus.GetData.Data.getRotationsList(field.farmID, className + "ApplyManageCropYears", false, out errMsg)
+                                                        .Find(r => r.Name.Equals(rotationName));
+                    if (rot != null)
+                        ret = SnapPlus.UpdateData.Data.InsertRotation(field, rotStartYear, rotLength, lastYear, overwrite, rot);
+                    break;
+            }
+            if (ret)
+            {
+                SnapPlus.DataAccess.Data.Save(false);
+                FieldsTab.Data.InvalidateAllModels(field);
+            }
+            return ret;
+        }
+        #endregion
+
         #region move applications
         /// <summary>
         /// Trims the rotation and P-balance windows of the field plan after a delete and saves the

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using SnapPlus;
 using SnapPlus.Abstract;
 using SnapPlus.Utility;
-using SnapPlus.Utility.Parsers;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Utility.Parsers;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlusV2.Tabs
 {

@@ -54,7 +54,9 @@ namespace SnapPlusV2.Tabs
             SoilConditionList = new List<string>();
             NutrientAppliedEvents = new List<NutrientPlannerAppliedEventArgs>();
             LimeAppliedEvents = new List<LimeAppsChangedEventArgs>();
+            // One source-name list per class slot (0 to 5), see loadColumnNutrientSource.
             MySourcesLists = new List<List<string>>();
+            for (int i = 0; i <= 5; i++) MySourcesLists.Add(new List<string>());
             try
             {
                 // One letter per line, so the header fits the 30-pixel Added column.
@@ -108,10 +110,12 @@ namespace SnapPlusV2.Tabs
             List<string> notFound = new List<string>();
             try
             {
-                CurrentCropYear = theCropYear;
                 FarmID = SnapPlus.GetData.Data.getCurrentFarmID();
                 FieldID = FieldsTab.Data.GetCurrentID();
-                setComboBoxCropYear(checkBoxDailyLogShowAll.Checked ? Guid.Empty : FieldID, CurrentCropYear);
+                setComboBoxCropYear(checkBoxDailyLogShowAll.Checked ? Guid.Empty : FieldID, theCropYear);
+                // The year list falls back to the current crop year without a current field; the
+                // log shown is still the one asked for.
+                CurrentCropYear = theCropYear;
                 if (dataGridViewDailyLog.DataSource != GridDataSource) localBindDailyLog();
 
                 int classIndex = getClassIndex();

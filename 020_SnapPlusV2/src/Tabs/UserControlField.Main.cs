@@ -74,6 +74,14 @@ namespace SnapPlusV2.Tabs
         public UserControlField()
         {
             InitializeComponent();
+            // Subscribed before the grid binds to the list, so this runs ahead of the grid: when
+            // fields are cleared or removed the grid lets go of its current cell first, and never
+            // leaves a cell of a row that is gone.
+            FieldsTab.Data.GridDataSource.ListChanged += (s, e) =>
+            {
+                if ((e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.ItemDeleted) && dataGridViewFields.CurrentCell != null)
+                    dataGridViewFields.CurrentCell = null;
+            };
         }
 
         #region InitializeComponent
@@ -348,6 +356,7 @@ namespace SnapPlusV2.Tabs
 
         public void ClearBindings()
         {
+            dataGridViewFields.CurrentCell = null;
             dataGridViewFields.DataBindings.Clear();
             dataGridViewFields.DataSource = null;
             FieldsTab.Data.GridLoaded = false;
@@ -405,21 +414,23 @@ namespace SnapPlusV2.Tabs
             callBackDisplayRotationStatus?.Invoke();
         }
 
+        /// <summary>
+        /// Selects the row of the current field and scrolls it into view.
+        /// </summary>
         private void selectGridRow(int row)
         {
             if (row < 0 || row >= dataGridViewFields.Rows.Count) return;
-            if (dataGridViewFields.CurrentCell != null && dataGridViewFields.CurrentCell.RowIndex == row) return;
-            bool disable = FieldsTab.Data.DisableGridRowEnter;
-            FieldsTab.Data.DisableGridRowEnter = true;
             try
             {
-                dataGridViewFields.CurrentCell = dataGridViewFields.Rows[row].Cells[FieldName.Index];
+                dataGridViewFields.ClearSelection();
+                dataGridViewFields.Rows[row].Selected = true;
+                if (!dataGridViewFields.Rows[row].Displayed)
+                    dataGridViewFields.FirstDisplayedScrollingRowIndex = row;
             }
             catch (Exception ex)
             {
                 Log.WriteEntry(ex.Message, className + "selectGridRow()", Log.Warning);
             }
-            FieldsTab.Data.DisableGridRowEnter = disable;
         }
 
         /// <summary>

@@ -92,6 +92,9 @@ namespace SnapPlusV2.Tabs
         {
             InitializeComponent();
             enableUpdateEvents(false);
+            // Empty lists until Init, so the tab can be shown before a farm is open.
+            GridDataSourceAvg = new MySortableBindingList<ManureAnalysis>();
+            GridDataSourceLog = new MySortableBindingList<ManureAnalysis>();
             try
             {
                 GridColumnWidthsDefaultLog = Utility.Controls.GetGridColumnSettings(dataGridViewLog);

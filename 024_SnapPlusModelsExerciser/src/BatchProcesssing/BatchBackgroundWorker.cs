@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using SnapPlus.DejaDAL;
 using SnapPlus.Models.Exerciser;
 using SnapPlus.Utility;
-using SnapPlus.Models.NutBal;
-using SnapPlus.Models.Compliance;
 using SnapPlus.Models;
 
 

@@ -1,5 +1,5 @@
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
+using SnapPlus.Logging;
+using static SnapPlus.Logging.Syslog;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -61,21 +61,21 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
         public bool isTmdlRun = false;  // tmdl installed at either C: or D:
         public bool isTmdlRunC = false; // is tmdl installed at C:
         public bool isTmdlRunD = false; // is tmdl installed at D:
-        public string TmdlFolder = @"C:\SnapProcessData\";
-        public string TmdlRuntime = @"C:\SnapProcessData\MySnapPlusData\";       // base folder for all runtime databases
-        public string TmdlInputs = @"C:\SnapProcessData\InputsTmdl\";
-        public string TmdlOutputs = @"C:\SnapProcessData\out\";                  // folder for output records
-        public string TmdlResults = @"C:\SnapProcessData\Results\";              // folder for results to be processed by arcGis
-        public string TmdlGDBPath = @"C:\SnapProcessData\Inputs\";               // base path for output files
-        public string TmdlGDBFileOrig = @"C:\SnapProcessData\InputsTmdl\moses.SnapTmdl.gdb.orig";
-        public string TmdlGDBFile = @"C:\SnapProcessData\InputsTmdl\moses.SnapTmdl.gdb";
-        public string TmdlGDBSoilsFile = @"C:\SnapProcessData\InputsTmdl\RUSLE2_GDB_Soils.xlsx"; // look up file for GDB soils s-value
-        public string TmdlBaseDBFile = @"C:\SnapProcessData\InputsTmdl\Tmdl Template.snapDb";  // SNAP+ base db file
-        public string TmdlHelpFile = @"C:\SnapProcessData\TmdlProcessingDesign-UI.docx";     // help file with process descriptions
-        public string TmdlLookupFile = @"C:\SnapProcessData\InputsTmdl\SnapPlusLookupDataTmdl.sqlite";   // Lookup table of soils to GDB and SCS soils
-        public string TmdlCropDefsFile = @"C:\SnapProcessData\InputsTmdl\CropDefinitionsTmdl.xlsx";
-        public string TmdlRotDefsFile = @"C:\SnapProcessData\InputsTmdl\RotationDefinitionsTmdl.xlsx";
-        public string TmdlSoilDefsFile = @"C:\SnapProcessData\InputsTmdl\SoilDefinitionsTmdl.xlsx";
+        public string TmdlFolder = Properties.Settings.BatchPath(@"");
+        public string TmdlRuntime = Properties.Settings.BatchPath(@"MySnapPlusData\");       // base folder for all runtime databases
+        public string TmdlInputs = Properties.Settings.BatchPath(@"InputsTmdl\");
+        public string TmdlOutputs = Properties.Settings.BatchPath(@"out\");                  // folder for output records
+        public string TmdlResults = Properties.Settings.BatchPath(@"Results\");              // folder for results to be processed by arcGis
+        public string TmdlGDBPath = Properties.Settings.BatchPath(@"Inputs\");               // base path for output files
+        public string TmdlGDBFileOrig = Properties.Settings.BatchPath(@"InputsTmdl\moses.SnapTmdl.gdb.orig");
+        public string TmdlGDBFile = Properties.Settings.BatchPath(@"InputsTmdl\moses.SnapTmdl.gdb");
+        public string TmdlGDBSoilsFile = Properties.Settings.BatchPath(@"InputsTmdl\RUSLE2_GDB_Soils.xlsx"); // look up file for GDB soils s-value
+        public string TmdlBaseDBFile = Properties.Settings.BatchPath(@"InputsTmdl\Tmdl Template.snapDb");  // SNAP+ base db file
+        public string TmdlHelpFile = Properties.Settings.BatchPath(@"TmdlProcessingDesign-UI.docx");     // help file with process descriptions
+        public string TmdlLookupFile = Properties.Settings.BatchPath(@"InputsTmdl\SnapPlusLookupDataTmdl.sqlite");   // Lookup table of soils to GDB and SCS soils
+        public string TmdlCropDefsFile = Properties.Settings.BatchPath(@"InputsTmdl\CropDefinitionsTmdl.xlsx");
+        public string TmdlRotDefsFile = Properties.Settings.BatchPath(@"InputsTmdl\RotationDefinitionsTmdl.xlsx");
+        public string TmdlSoilDefsFile = Properties.Settings.BatchPath(@"InputsTmdl\SoilDefinitionsTmdl.xlsx");
 
         public BatchInputFiles(System.Windows.Forms.Form mainform)
         {
@@ -145,7 +145,7 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
                 {
                     // The question is asked only in standalone mode and only when IsUserMe returns
                     // false. The standalone argument is passed as true from the constructor.
-                    bool user = Data.IsUserMe("ModelExerciser:: Load", "", false);
+                    bool user = GetData.Data.IsUserMe("ModelExerciser:: Load", "", false);
                     if (!user)
                     {
                         string msg = "TMDL Batch is installed.";

@@ -1,9 +1,5 @@
-using SnapPlus.DataAccess;
 using SnapPlus.DejaDAL;
-using SnapPlus.GetData;
 using SnapPlus.Logging;
-using SnapPlus.UpdateData;
-using SnapPlus.Utility.Lists;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,4 +1,5 @@
 using System;
+using SnapPlus.Logging;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -6,14 +7,10 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 using DejaVu;
-using SnapPlus.DataAccess;
-using SnapPlus.Utility.Parsers;
 using SnapPlus.Models;
-using SnapPlus.Models.Util;
 using SnapPlus.DejaDAL;
 using SnapPlus.LookupDAL;
-using SnapPlus.GetData;
-using SnapPlus.Logging.Syslog;
+using static SnapPlus.Logging.Syslog;
 
 namespace SnapPlus.Models.Exerciser.BatchProcesssing
 {

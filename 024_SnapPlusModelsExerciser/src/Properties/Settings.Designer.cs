@@ -33,5 +33,17 @@ namespace SnapPlus.Models.Exerciser.Properties {
                 return ((bool)(this["IsBatchRun"]));
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string BatchFolder {
+            get {
+                return ((string)(this["BatchFolder"]));
+            }
+            set {
+                this["BatchFolder"] = value;
+            }
+        }
     }
 }
