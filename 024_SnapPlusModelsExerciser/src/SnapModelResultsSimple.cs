@@ -4,39 +4,6 @@ using System.Windows.Forms;
 namespace SnapPlus.Models.Exerciser
 {
     /// <summary>
-    /// Holds one row of precision fertilizer recommendation output for a field and year. Unset
-    /// numeric properties stay 0 and unset strings stay null, so a missing value cannot be told
-    /// apart from a real zero.
-    /// </summary>
-    public class PrecisionRecsModelResultSimple
-    {
-        public string Field { get; set; }
-        public int Year { get; set; }
-        public string SampleName { get; set; }
-        /// <summary>
-        /// Kept as text rather than DateTime, so no date parsing or validation happens here and
-        /// rows sort by string order.
-        /// </summary>
-        public string TestDate { get; set; }
-        public string Crop { get; set; }
-        /// <summary>
-        /// The range is held as text, while YGLow and YGHigh hold the numeric bounds; nothing here
-        /// keeps the two consistent.
-        /// </summary>
-        public string YieldRange { get; set; }
-        public double YG { get; set; }
-        public double YGLow { get; set; }
-        public double YGHigh { get; set; }
-        public double pkCropDemand { get; set; }
-        public double P2O5 { get; set; }
-        public double K2O { get; set; }
-        public double NI65 { get; set; }
-        public double NI85 { get; set; }
-        public double Latitude { get; set; }
-        public double Longitude { get; set; }
-    }
-
-    /// <summary>
     /// One row of nutrient balance output per field and year; Time, CPU and Mem record run cost
     /// alongside the results.
     /// </summary>

@@ -11,8 +11,10 @@ namespace SnapPlus.Tests
     [Collection("FarmDatabase")]
     public class MainFormTests
     {
-        static MainForm NewMainForm()
+        /// <summary>The main window on the settings' defaults, not on what an earlier run saved.</summary>
+        internal static MainForm NewMainForm()
         {
+            SnapPlusV2.Properties.Settings.Default.Reset();
             return new MainForm(new ReadOnlyCollection<string>(new string[0]));
         }
 

@@ -20,7 +20,7 @@ namespace SnapPlus.Tests
         public void OpeningAFarmFillsTheMapsGridWithARowPerFieldAndClosingEmptiesIt()
         {
             string file = Path.Combine(Path.GetTempPath(), "MapsTests-" + Guid.NewGuid().ToString("N") + ".snapDb");
-            using (MainForm main = new MainForm(new ReadOnlyCollection<string>(new string[0])))
+            using (MainForm main = MainFormTests.NewMainForm())
             {
                 Assert.True(main.CreateDatabase(file));
                 Farms farm = GetData.Data.getCurrentFarm();

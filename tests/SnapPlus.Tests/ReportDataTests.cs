@@ -22,6 +22,8 @@ namespace SnapPlus.Tests
         private readonly string dir = Path.Combine(Path.GetTempPath(), "snapplus-reports-" + Guid.NewGuid().ToString("N"));
         private Farms farm;
         private Fields north, south;
+        // the templates as the build ships them, in the docs folder under the program folder
+        private readonly string docs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "docs");
 
         public ReportDataTests()
         {
@@ -125,7 +127,7 @@ namespace SnapPlus.Tests
             Assert.Equal("Report Farm", values["farmname"]);
 
             string file = Path.Combine(dir, "Checklist.docx");
-            using (WordprocessingDocument template = WordprocessingDocument.Open(Utility.Paths.SnapPlusDocsDir + "590ChecklistEditable.docx", false))
+            using (WordprocessingDocument template = WordprocessingDocument.Open(Path.Combine(docs, "590ChecklistEditable.docx"), false))
             using (WordprocessingDocument doc = WordprocessingDocument.Create(file, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
             {
                 foreach (var part in template.Parts)
@@ -151,7 +153,7 @@ namespace SnapPlus.Tests
             var plan = new FarmPlans { farmID = farm.ID, CropYear = 2025, LiqWasteManure = 100000, LiqWasteWastewater = 20000 };
             Assert.True(UpdateData.Data.AddToList(plan, true));
             string file = Path.Combine(dir, "Storage.xlsx");
-            File.Copy(Utility.Paths.SnapPlusDocsDir + "DNR Liquid Waste Storage.xlsx", file);
+            File.Copy(Path.Combine(docs, "DNR Liquid Waste Storage.xlsx"), file);
 
             new LiquidWasteStorage().createLiquidWasteReport(file, plan, 2025);
 
