@@ -137,7 +137,7 @@ namespace SnapPlus.Models.Exerciser
                     totals.IsManureWithR = theResult.Params.IsManureAppliedWithRRestriction;
                     totals.IsManureWithW = theResult.Params.IsManureAppliedWithWRestriction;
                     totals.IncorpNotNoTill = theResult.Params.IncorpNotPossibleNoTill;
-                    totals.CAFOProblems = theResult.Params.CafoProblems;
+                    totals.CafoProblems = theResult.Params.CafoProblems;
                     totals.AppProblems = theResult.Params.AppProblems;
                     totals.ExPProblems = theResult.Params.ExcessProblemsP2O5;
                     totals.RestrictionProblems = theResult.Params.RestrictionProblems;

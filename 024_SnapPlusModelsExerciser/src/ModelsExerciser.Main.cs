@@ -155,9 +155,7 @@ namespace SnapPlus.Models.Exerciser
             PTradeSimpleResults = new BindingList<PTradeModelResultsSimple>();
             PTradeModelResults = new List<SnapPlusModelResult<PTradeInputParams, PTradeResultParams>>();
             Results = new List<R2ResultParams>();
-            comboBoxA2809_VersionYear.SelectedItem = DateTime.Now.Year.ToString();
-            if (comboBoxA2809_VersionYear.SelectedIndex < 0)
-                comboBoxA2809_VersionYear.SelectedIndex = comboBoxA2809_VersionYear.Items.Count - 1;
+            comboBoxA2809_VersionYear.SelectedItem = GetLookup.Data.A2809_VersionYear.ToString();
             numericUpDownStartYear.Value = DateTime.Now.Year;
 
             GetLookup.Data.InitializeLookup(LookupDatabasePath);
@@ -167,6 +165,7 @@ namespace SnapPlus.Models.Exerciser
             if (isTmdlRun)
                 RedirectBatchFiles(TmdlFiles);
             CheckForBatchRun(Properties.Settings.Default.IsBatchRun || !isTmdlRun);
+            batchToolStripMenuItem.Visible = isBatchRun;
             if (isBatchRun)
                 InitBatch();
 
@@ -269,7 +268,6 @@ namespace SnapPlus.Models.Exerciser
             ModelUtil modelUtil = new ModelUtil();
             modelUtil.ForceUpdate = checkBoxErosionForceUpdate.Checked ? ModelUpdateType.Force : ModelUpdateType.Invalid;
             modelUtil.DistributedRun = distributedRun.Checked;
-            modelUtil.SkipComplianceModel = true;
             modelUtil.RunAllModels(farm);
 
             BindingList<R2ModelResultSimple> rows = new BindingList<R2ModelResultSimple>();

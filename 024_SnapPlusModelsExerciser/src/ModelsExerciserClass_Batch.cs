@@ -187,7 +187,9 @@ namespace SnapPlus.Models.Exerciser
             // The import button needs only the crop and rotation files, not the full set.
             buttonBatchImport.Visible = File.Exists(BatchCropDefsFile) && File.Exists(BatchRotDefsFile);
 
-            bool DDrive = File.Exists(BatchTemplateDBFile.Replace("C:", "D:")) &&
+            // The D: copy is looked for only when the batch folder setting is on C:.
+            bool DDrive = BatchTemplateDBFile.StartsWith("C:") &&
+                           File.Exists(BatchTemplateDBFile.Replace("C:", "D:")) &&
                            File.Exists(BatchGDBFileOrig.Replace("C:", "D:")) &&
                            File.Exists(BatchGDBFile.Replace("C:", "D:")) &&
                            File.Exists(BatchGDBSoilsFile.Replace("C:", "D:")) &&

@@ -519,7 +519,6 @@ namespace SnapPlus.Models.Exerciser
         private DataTable GetBatchDataTable(string path, int minColumns)
         {
             ExcelData.Init();
-            string conn = ExcelData.GetConnectionString(path);
             // The load is traced only for rotation definition files, and those are recognised by
             // the file name.
             bool isRotation = path.Contains("RotationDefinition");

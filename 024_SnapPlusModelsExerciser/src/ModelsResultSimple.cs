@@ -65,7 +65,7 @@ namespace SnapPlus.Models.Exerciser
         public bool IsManureWithR { get; set; }
         public bool IsManureWithW { get; set; }
         public bool IncorpNotNoTill { get; set; }
-        public string CAFOProblems { get; set; }
+        public string CafoProblems { get; set; }
         public string AppProblems { get; set; }
         public string ExPProblems { get; set; }
         public string RestrictionProblems { get; set; }

@@ -47,28 +47,41 @@ namespace SnapPlusV2.CropRotations
 
                     if (r.EditExistingSeasonOnly || r.EditExistingSpreadMethodAndRate)
                     {
-                        TApplicationsChangeStep3 change = r.Applications.FirstOrDefault();
+                        // The step matched the applications on source and season (and spread
+                        // method for a rate edit); a season edit moves them to the new season, a
+                        // rate edit gives them the rate of the change they matched.
                         foreach (NutrientApps a in yearManure.Where(a => r.ApplicationIDs.Contains(a.ID)))
                         {
-                            if (r.EditExistingSeasonOnly && !string.IsNullOrWhiteSpace(r.ChangeAppToSeason))
-                                a.Season = r.ChangeAppToSeason;
-                            else if (change != null)
+                            bool grazing = SnapPlus.GetData.Data.getIsGrazing(a);
+                            if (r.EditExistingSeasonOnly)
                             {
-                                string spread = change.SpreadMethod;
+                                string season = r.ChangeAppToSeason;
+                                a.SeasonCode = SnapPlus.Utility.Lists.Data.GetSeasonCode(grazing, ref season);
+                                a.Season = season;
+                            }
+                            else
+                            {
+                                TApplicationsChangeStep3 change = r.Applications.FirstOrDefault(c => !c.SourceClass.StartsWith("Fert") && c.SourceName.Equals(a.sourceName) && c.Season.Equals(a.Season));
+                                if (change == null) continue;
+                                a.AppliedRate = change.Rate;
                                 a.Rate = change.Rate;
-                                a.Incorp = SnapPlus.Utility.Lists.Data.GetSpreadMethodCode(true, change.SourceClass.StartsWith("G"), ref spread);
                             }
                             count++;
                         }
                         foreach (FertilizerApps a in yearFertilizer.Where(a => r.ApplicationIDs.Contains(a.ID)))
                         {
-                            if (r.EditExistingSeasonOnly && !string.IsNullOrWhiteSpace(r.ChangeAppToSeason))
-                                a.Season = r.ChangeAppToSeason;
-                            else if (change != null)
+                            if (r.EditExistingSeasonOnly)
                             {
-                                string spread = change.SpreadMethod;
+                                string season = r.ChangeAppToSeason;
+                                a.SeasonCode = SnapPlus.Utility.Lists.Data.GetSeasonCode(false, ref season);
+                                a.Season = season;
+                            }
+                            else
+                            {
+                                TApplicationsChangeStep3 change = r.Applications.FirstOrDefault(c => c.SourceClass.StartsWith("Fert") && c.SourceName.Equals(a.sourceName) && c.Season.Equals(a.Season));
+                                if (change == null) continue;
+                                a.AppliedRate = change.Rate;
                                 a.Rate = change.Rate;
-                                a.Incorp = SnapPlus.Utility.Lists.Data.GetSpreadMethodCode(false, false, ref spread);
                             }
                             count++;
                         }

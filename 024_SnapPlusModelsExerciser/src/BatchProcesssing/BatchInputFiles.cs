@@ -100,7 +100,9 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
                         && File.Exists(TmdlSoilDefsFile);
             // The D: check uses the same paths with the drive letter swapped, so both drives must
             // keep the same folder layout under SnapProcessData.
-            bool fd = File.Exists(TmdlBaseDBFile.Replace("C:", "D:"))
+            // The D: copy is looked for only when the batch folder setting is on C:.
+            bool fd = TmdlBaseDBFile.StartsWith("C:")
+                        && File.Exists(TmdlBaseDBFile.Replace("C:", "D:"))
                         && File.Exists(TmdlGDBFileOrig.Replace("C:", "D:"))
                         && File.Exists(TmdlGDBFile.Replace("C:", "D:"))
                         && File.Exists(TmdlGDBSoilsFile.Replace("C:", "D:"))

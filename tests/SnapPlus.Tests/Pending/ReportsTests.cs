@@ -65,8 +65,10 @@ namespace SnapPlus.Tests
             string file = Path.Combine(dir, "Report Test Farm.snapDb");
             Assert.True(UpdateData.Data.CreateFarm(file));
             Assert.True(GetData.Data.InitializeData(file) >= 0);
+            dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
             var farm = new Farms { Name = "Report Test Farm" };
             Assert.True(UpdateData.Data.AddToList(farm, true));
+            UpdateData.Data.UpdateSnapMapFarm(version.Version);
             var field = new Fields { Name = FieldName, farmID = farm.ID, StateAbbr = "WI", County = soil.County, Acres = 27, SoilSymbol = soil.MapSymbol,
                 SoilSeries = soil.SeriesName, SoilSymbolAg = soil.MapSymbol, SoilSeriesAg = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, IsActive = true };
             Assert.True(UpdateData.Data.AddToList(field, 2024, true));
