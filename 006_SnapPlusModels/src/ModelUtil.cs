@@ -212,10 +212,9 @@ namespace SnapPlus.Models
 
             SnapPlusModelType modelType = SnapPlusModelType.All;
 
-            // Nothing appears to select all models. NutBal is used when compliance should be left
-            // out.
+            // Every model but compliance when compliance should be left out.
             if (SkipComplianceModel)
-                modelType = SnapPlusModelType.NutBal;
+                modelType = SnapPlusModelType.AllButCompliance;
 
             processModels(modelType, farm, fields, distributedRun);
 

@@ -31,6 +31,10 @@ namespace SnapPlusV2
             ToolStripMenuItem menu = AddMenu("&Crops");
             AddMenuItem(menu, "&Rotation Wizard...", rotationWizard_Click);
             AddMenuItem(menu, "RUSLE2 &Management Builder...", r2ManagementBuilder_Click);
+            AddMenuItem(menu, "Manage Crop &Years...", (s, e) => { if (CropsTab.Data.ManageCropYears(this)) RefreshCropScreens(); });
+            AddMenuItem(menu, "Nutrient &Systems...", (s, e) => { using (var dlg = new RotEditor.FertilizerSystem(GetData.Data.getCurrentFarmID(), "")) dlg.ShowDialog(this); });
+            AddMenuItem(menu, "&Import Rotations...", (s, e) => { using (var dlg = new Dialogs.DialogImportRotations()) { dlg.Init(GetData.Data.getRotationNames(Guid.Empty), GetData.Data.getNutrientNames(Guid.Empty), GetData.Data.getFertilizerNames(Guid.Empty)); dlg.ShowDialog(this); } });
+            AddMenuItem(menu, "&Export Rotation...", (s, e) => { using (var dlg = new Dialogs.DialogExportRotation()) dlg.ShowDialog(this); });
             menu.DropDownOpening += (s, e) => { foreach (ToolStripItem item in menu.DropDownItems) item.Enabled = GetData.Data.isFarmDatabaseActive(); };
 
             FarmOpened += (s, e) => CropsTab.Data.Init();

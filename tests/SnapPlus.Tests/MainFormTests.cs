@@ -28,8 +28,8 @@ namespace SnapPlus.Tests
                 Farms farm = GetData.Data.getCurrentFarm();
                 Assert.Equal(Path.GetFileNameWithoutExtension(file), farm.Name);
 
-                farm.Name = "Sunny Acres";
-                UpdateData.Data.SaveToDatabase(typeof(Farms));
+                // typed into the farm tab; closing takes the pending input
+                ((System.Windows.Forms.TextBox)main.Controls.Find("textBoxFarmName", true).Single()).Text = "Sunny Acres";
                 main.CloseDatabase();
                 Assert.False(GetData.Data.isDatabaseActive());
 

@@ -735,7 +735,7 @@ namespace SnapPlusV2.Dialogs
             SnapPlus.LookupDAL.MiscData_SnapFertilizer miscFert = SnapPlus.GetLookup.Data.getMiscData_Fertilizer(name);
             SnapPlus.SharedDAL.FertilizerSources sourceFert = SnapPlus.GetShared.Data.getFertilizerSource(name);
 
-            if (sourceFert != null)
+            if (sourceFert != null && !sourceFert.ID.Equals(Guid.Empty))
             {
                 MyOutput.FertilizerRecord.B = sourceFert.B;
                 MyOutput.FertilizerRecord.Ca = sourceFert.Ca;

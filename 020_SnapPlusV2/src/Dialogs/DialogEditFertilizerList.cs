@@ -1127,7 +1127,7 @@ namespace SnapPlusV2.Dialogs
                 // Farm sources whose name already exists in the shared list are skipped. Only
                 // unshared ones are kept, to be listed under the farm header.
                 SnapPlus.SharedDAL.FertilizerSources shareSrc = SnapPlus.GetShared.Data.getFertilizerSource(dejaSrc.fertilizerName);
-                if (shareSrc != null)
+                if (shareSrc != null && !shareSrc.ID.Equals(Guid.Empty))
                 {
                     continue;
                 }

@@ -9,7 +9,6 @@ using System.Drawing;
 using System.Linq;
 
 using SnapPlus;
-using SnapPlus.GetData;
 using SnapPlus.DejaDAL;
 using SnapPlus.LookupDAL;
 using SnapPlusV2.Dialogs;
@@ -24,6 +23,7 @@ namespace SnapPlusV2.ImportExport
 {
     public class DialogImportCropYields : Form
     {
+        private static GetData Data => GetData.Data;
         const string className = "DialogImportCropYields:: ";
 
         #region Fields and objects
@@ -175,7 +175,7 @@ namespace SnapPlusV2.ImportExport
                 string fullPath = "";
                 string title = "Select a crop yield import Excel file";
 
-                if (Parsers.Data.OpenFile(this, title, filter, ref dir, ref fullPath) == DialogResult.OK)
+                if (Parsers.Data.OpenFile(this, title, filter, ref dir, out fullPath) == DialogResult.OK)
                 {
                     Paths.MySnapPlusImportDir = dir;
                     textBoxSelectedFile.Text = fullPath;
@@ -682,7 +682,7 @@ namespace SnapPlusV2.ImportExport
             List<DataGridViewCell> theOthers = new List<DataGridViewCell>();
 
             List<int> r_selectedCells = SnapPlus.Utility.Controls.SetupMultiEdit(control, columnIndex,
-                ref theCells, ref theOthers);
+                out theCells, out theOthers);
 
             string newDate = "";
             double newVal = -1;
@@ -991,7 +991,7 @@ namespace SnapPlusV2.ImportExport
             // When the screen is narrower than the form, the form is shrunk to 95% of the screen
             // width.
             int screenDimension = 0;
-            int maxWidth = Parsers.Data.getScreenDimensions(ref screenDimension);
+            int maxWidth = Parsers.Data.getScreenDimensions(out screenDimension);
             if (maxWidth < Width) Width = (int)(maxWidth * 0.95);
 
             // GridDataSource must exist before any button handler runs. All of them use it without
@@ -1295,7 +1295,7 @@ namespace SnapPlusV2.ImportExport
                         // A new harvest crop resets the row to its primary A2809 crop. A second
                         // crop is added only when the lookup returns more than one.
                         int nCrops = GetLookup.Data.getA2809Crops(newFarmerCrop, 4 /* Use the SNAP default */,
-                            ref a2809Crop1, ref a2809Crop2);
+                            out a2809Crop1, out a2809Crop2);
 
                         obj.HarvestCropName = newFarmerCrop;
                         obj.SnapA2809Crop = a2809Crop1; // Update the new primary snap crop

@@ -215,8 +215,8 @@ namespace SnapPlusV2.Tabs
                 Data.PreviousFieldCounty = "";
                 Data.PreviousFieldSoilSymbol = "";
                 Data.PreviousFieldSoilSeries = "";
-                Data.PreviousFieldSlope = SnapPlus.Util.SnapConstants.MISSING_VALUE_INT;
-                Data.PreviousFieldSlopeLength = SnapPlus.Util.SnapConstants.MISSING_VALUE_INT;
+                Data.PreviousFieldSlope = SnapPlus.Utility.Const.NOVALUE;
+                Data.PreviousFieldSlopeLength = SnapPlus.Utility.Const.NOVALUE;
             }
 
         }
@@ -1375,7 +1375,7 @@ namespace SnapPlusV2.Tabs
                     continue;
 
                 double pi = plan.AvgPI;
-                if (pi <= SnapPlus.Util.SnapConstants.MISSING_VALUE_INT)
+                if (pi <= SnapPlus.Utility.Const.NOVALUE)
                     continue;
 
                 string name = fld.Name;
@@ -1417,7 +1417,7 @@ namespace SnapPlusV2.Tabs
                     continue;
 
                 double soilLoss = plan.ConsSoilLoss;
-                if (soilLoss <= SnapPlus.Util.SnapConstants.MISSING_VALUE_INT)
+                if (soilLoss <= SnapPlus.Utility.Const.NOVALUE)
                     continue;
 
                 string name = fld.Name;
@@ -1457,7 +1457,7 @@ namespace SnapPlusV2.Tabs
                     continue;
 
                 double slope = fld.Slope;
-                if (slope <= SnapPlus.Util.SnapConstants.MISSING_VALUE_INT)
+                if (slope <= SnapPlus.Utility.Const.NOVALUE)
                     continue;
 
                 string name = fld.Name;

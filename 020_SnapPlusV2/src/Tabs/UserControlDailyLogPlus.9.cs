@@ -117,6 +117,7 @@ namespace SnapPlusV2.Tabs
                 // log shown is still the one asked for.
                 CurrentCropYear = theCropYear;
                 if (dataGridViewDailyLog.DataSource != GridDataSource) localBindDailyLog();
+                loadColumnNutrientSource();
 
                 int classIndex = getClassIndex();
                 if (classIndex < 0) classIndex = 0;
