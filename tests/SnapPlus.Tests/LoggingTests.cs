@@ -2,6 +2,9 @@ using System.Diagnostics;
 using SnapPlus.Logging;
 using Xunit;
 
+// The program's data, lookup and log are one instance each for the process: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SnapPlus.Tests
 {
     public class LoggingTests

@@ -25,6 +25,7 @@ namespace SnapPlus.Tests
         public NutrientSourcesTests()
         {
             Directory.CreateDirectory(dir);
+            GetData.Data.CloseData();
             GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
         }
 
