@@ -44,6 +44,8 @@ namespace SnapPlusV2
             AddMenuItem(menu, "&Compare Fertilizer Costs...", compareFertilizerCosts_Click);
             AddMenuItem(menu, "Shared &Fertilizer List...", fertilizerList_Click);
             AddMenuItem(menu, "&Lime Sources...", lime_Click);
+            AddMenuItem(menu, "&Export Daily Log...", exportDailyLog_Click);
+            AddMenuItem(menu, "&Mark Planned Applications Actual...", markActual_Click);
             menu.DropDownOpening += (s, e) => { foreach (ToolStripItem item in menu.DropDownItems) item.Enabled = GetData.Data.isFarmDatabaseActive(); };
 
             FarmOpened += (s, e) => RefreshNutrientScreens();
@@ -97,6 +99,31 @@ namespace SnapPlusV2
                 dlg.Init();
                 dlg.ShowDialog(this);
             }
+        }
+
+        private void exportDailyLog_Click(object sender, EventArgs e)
+        {
+            using (DialogExportFields dlg = new DialogExportFields())
+            {
+                dlg.Init(GetData.Data.getCurrentFarmID(), GetData.Data.getCurrentCropYear(), 0);
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                int count = ImportExport.ExportDailyLog.Data.Export(dlg.getDailyLogResults());
+                SetStatusText(count.ToString() + " daily log entries exported.");
+            }
+        }
+
+        private void markActual_Click(object sender, EventArgs e)
+        {
+            TSetActualApplicationInputs inputs = new TSetActualApplicationInputs { CropYear = GetData.Data.getCurrentCropYear(), SubfarmNames = SubFarmsTab.Data.GetSubFarmNames(), GroupNames = GroupsTab.Data.GetGroupNames() };
+            using (DialogSetActualApplication dlg = new DialogSetActualApplication(inputs))
+            {
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                int count = new ImportExport.ImportDailyLog(Location).SetIsActualApplication(dlg.Results);
+                SetStatusText(count.ToString() + " planned applications marked actual.");
+            }
+            RefreshNutrientScreens();
         }
 
         private void lime_Click(object sender, EventArgs e)
