@@ -25,13 +25,7 @@ namespace SnapPlus.Tests
             Directory.CreateDirectory(dir);
             GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
             string file = Path.Combine(dir, "Models.snapDb");
-            Assert.True(UpdateData.Data.CreateFarm(file));
-            Assert.True(GetData.Data.InitializeData(file) >= 0);
-
-            dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
-            farm = new Farms { ID = Guid.NewGuid(), Name = "Model Farm" };
-            Assert.True(UpdateData.Data.AddToList(farm, true));
-            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            farm = TestFarm.Create(file, new Farms { ID = Guid.NewGuid(), Name = "Model Farm" });
             field = new Fields
             {
                 ID = Guid.NewGuid(), Name = "North 40", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40,

@@ -44,13 +44,7 @@ namespace SnapPlus.Tests
             // crop year is added.
             manager = new ComplianceModelManager();
             string file = Path.Combine(dir, "Compliance Farm.snapDb");
-            Assert.True(UpdateData.Data.CreateFarm(file));
-            Assert.True(GetData.Data.InitializeData(file) >= 0);
-
-            dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
-            farm = new Farms { ID = Guid.NewGuid(), Name = "Compliance Farm" };
-            Assert.True(UpdateData.Data.AddToList(farm, true));
-            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            farm = TestFarm.Create(file, new Farms { ID = Guid.NewGuid(), Name = "Compliance Farm" });
             field = new Fields { ID = Guid.NewGuid(), Name = "East 80", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 80,
                                  Slope = 3, SlopeLength = 150, SoilSymbol = "PnB", SoilSeries = "PLANO", SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO" };
             Assert.True(UpdateData.Data.AddToList(field, Year, true));

@@ -34,11 +34,7 @@ namespace SnapPlus.Tests
         public void CopiedCropYearsKeepTheirCropAndManureApplications()
         {
             string file = Path.Combine(dir, "Crops.snapDb");
-            Assert.True(UpdateData.Data.CreateFarm(file));
-            Assert.True(GetData.Data.InitializeData(file) >= 0);
-            DejaDAL.dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
-            Assert.True(UpdateData.Data.AddToList(new DejaDAL.Farms { Name = "Crop Farm" }, true));
-            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            TestFarm.Create(file, new DejaDAL.Farms { Name = "Crop Farm" });
             UpdateData.Data.SaveToDatabase();
             FarmsTab.Data.Init();
             FarmsTab.Data.RefreshFarms();

@@ -34,12 +34,7 @@ namespace SnapPlus.Tests
         /// </summary>
         private DejaDAL.Farms NewFarm(string file, string farmName, params string[] fieldNames)
         {
-            Assert.True(UpdateData.Data.CreateFarm(file));
-            Assert.True(GetData.Data.InitializeData(file) >= 0);
-            DejaDAL.dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
-            var farm = new DejaDAL.Farms { Name = farmName };
-            Assert.True(UpdateData.Data.AddToList(farm, true));
-            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            var farm = TestFarm.Create(file, new DejaDAL.Farms { Name = farmName });
             foreach (string name in fieldNames)
             {
                 // as the fields tab adds a field: the sort name is set from the name

@@ -42,12 +42,7 @@ namespace SnapPlus.Tests
             Assert.Equal(2, mgts.Count);
 
             file = Path.Combine(dir, "Erosion Farm.snapDb");
-            Assert.True(UpdateData.Data.CreateFarm(file));
-            Assert.True(GetData.Data.InitializeData(file) >= 0);
-            dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
-            farm = new Farms { Name = "Hillside Farm" };
-            Assert.True(UpdateData.Data.AddToList(farm, true));
-            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            farm = TestFarm.Create(file, new Farms { Name = "Hillside Farm" });
             var field = new Fields { Name = "Back 20", farmID = farm.ID, StateAbbr = "WI", County = soil.County, SoilSymbol = soil.MapSymbol, SoilSeries = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, IsActive = true };
             Assert.True(UpdateData.Data.AddToList(field, 2024, true));
 

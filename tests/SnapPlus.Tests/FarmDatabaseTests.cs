@@ -29,13 +29,7 @@ namespace SnapPlus.Tests
         private string CreateFarmWithField(out DejaDAL.Farms farm)
         {
             string file = Path.Combine(dir, "Test Farm.snapDb");
-            Assert.True(UpdateData.Data.CreateFarm(file));
-            Assert.True(GetData.Data.InitializeData(file) >= 0);
-
-            DejaDAL.dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
-            farm = new DejaDAL.Farms { Name = "O'Brien Dairy" };
-            Assert.True(UpdateData.Data.AddToList(farm, true));
-            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "O'Brien Dairy" });
             var field = new DejaDAL.Fields { Name = "North 40", farmID = farm.ID };
             Assert.True(UpdateData.Data.AddToList(field, 2024, true));
             UpdateData.Data.SaveToDatabase();

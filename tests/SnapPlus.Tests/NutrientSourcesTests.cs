@@ -38,12 +38,7 @@ namespace SnapPlus.Tests
         /// <summary>A new farm database with one farm, a 40-acre field and a liquid manure source for 2024.</summary>
         private static DejaDAL.NutrientSources NewFarm(string file, string farmName, string sourceName, out DejaDAL.Fields field)
         {
-            Assert.True(UpdateData.Data.CreateFarm(file));
-            Assert.True(GetData.Data.InitializeData(file) >= 0);
-            DejaDAL.dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
-            var farm = new DejaDAL.Farms { Name = farmName, IsCafo = true };
-            Assert.True(UpdateData.Data.AddToList(farm, true));
-            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            var farm = TestFarm.Create(file, new DejaDAL.Farms { Name = farmName, IsCafo = true });
             field = new DejaDAL.Fields { Name = "North", farmID = farm.ID, Acres = 40, IsActive = true };
             Assert.True(UpdateData.Data.AddToList(field, 2024, true));
             var name = new DejaDAL.NutrientNames { ID = Guid.NewGuid(), farmID = farm.ID, Name = sourceName, NutrientType = "Dairy, liquid" };

@@ -30,12 +30,7 @@ namespace SnapPlus.Tests
             Directory.CreateDirectory(dir);
             GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
             string file = Path.Combine(dir, "Reports.snapDb");
-            Assert.True(UpdateData.Data.CreateFarm(file));
-            Assert.True(GetData.Data.InitializeData(file) >= 0);
-            DejaDAL.dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
-            farm = new Farms { Name = "Report Farm" };
-            Assert.True(UpdateData.Data.AddToList(farm, true));
-            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            farm = TestFarm.Create(file, new Farms { Name = "Report Farm" });
             Assert.True(UpdateData.Data.AddToList(new SubFarmNames { farmID = farm.ID, Name = "Home" }, true));
             north = new Fields { Name = "North", farmID = farm.ID, Acres = 30, AlphaNumericName = "North", subFarmName = "Home" };
             south = new Fields { Name = "South", farmID = farm.ID, Acres = 50, AlphaNumericName = "South" };

@@ -59,12 +59,7 @@ namespace SnapPlus.Tests
             Assert.Equal(2, mgts.Count);
 
             file = Path.Combine(dir, "Run Models Farm.snapDb");
-            Assert.True(UpdateData.Data.CreateFarm(file));
-            Assert.True(GetData.Data.InitializeData(file) >= 0);
-            dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
-            farm = new Farms { Name = "Run Models Farm" };
-            Assert.True(UpdateData.Data.AddToList(farm, true));
-            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            farm = TestFarm.Create(file, new Farms { Name = "Run Models Farm" });
             List<Fields> fields = new List<Fields>();
             for (int i = 1; i <= fieldCount; i++)
             {
