@@ -61,7 +61,7 @@ namespace SnapPlusV2
 
             int cropHistory, historyNotDisplayed;
             CropsTab.Data.RefreshCropYearDetails(className + "RefreshCropScreens", out cropHistory, out historyNotDisplayed);
-            List<string> cropNames = CropsTab.Data.CropNames.ToList();
+            List<string> cropNames = GetData.Data.fillCropsList(field.farmID);
             foreach (CropYears cropYear in CropsTab.Data.CropYearDetails)
             {
                 if (cropYear.ID.Equals(Guid.Empty))

@@ -490,9 +490,11 @@ namespace SnapPlusV2.Components
         /// <summary>
         /// Control enter for TinName CropRotationYear.cs.  This is the first control enter to get called.
         /// </summary>
+        private bool enteringNotes;
         private void CropRotationYear_Enter(object sender, EventArgs e)
         {
-            if (this.Enabled)
+            // Under Mono, setting ActiveControl here fires Enter on this panel again.
+            if (this.Enabled && !enteringNotes)
             {
                 // Switching year and firing the soil test event happens only when this panel is
                 // not already the current crop year.
@@ -502,7 +504,9 @@ namespace SnapPlusV2.Components
                     this.OnSoilTestDateChanged(sender);
                 }
                 // Focus moves to the notes box when the panel is entered.
+                enteringNotes = true;
                 this.ActiveControl = textBoxNotes;
+                enteringNotes = false;
                 SetLabelTextColor();
                 ActualComboBoxesEnabled();
             }

@@ -32,7 +32,9 @@ namespace SnapPlus.UI.CustomColumn
 
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // Mono's text box cell puts its own text box into the grid's editing slot; keep the date picker there.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             CalendarEditingControl ctl = DataGridView.EditingControl as CalendarEditingControl;
             ctl.ValueIsText = !typeof(DateTime).IsAssignableFrom(ValueType);
             ctl.Value = ToDate(rowIndex < 0 ? null : GetValue(rowIndex));

@@ -100,7 +100,7 @@ namespace SnapPlusV2.Dialogs
         {
             this.Text = MyInputs.Title;
             Fields field = MyInputs.Field ?? new Fields();
-            textBoxName.Text = string.IsNullOrEmpty(MyInputs.FieldName) ? field.Name : MyInputs.FieldName;
+            textBoxName.Text = MyInputs.AddField || !string.IsNullOrEmpty(MyInputs.FieldName) ? (MyInputs.FieldName ?? "") : field.Name;
             Fill(comboBoxSubFarm, MyInputs.SubFarms, field.subFarmName);
             Fill(comboBoxSlopeToWater, Lists.Data.GetKeyList(Lists.Data.BelowFieldSlopeToWater), field.SlopeToWater);
             Fill(comboBoxDistanceToWater, Lists.Data.GetKeyList(Lists.Data.DistanceToPerennialWater), field.SlopeLengthToWater);
@@ -109,6 +109,9 @@ namespace SnapPlusV2.Dialogs
                 comboBoxSoilSymbol.SelectedItem = field.SoilSymbol;
             if (comboBoxSoilSeries.Items.Contains(field.SoilSeries ?? ""))
                 comboBoxSoilSeries.SelectedItem = field.SoilSeries;
+            // A new field starts with no acres and the slope of its soil; an edited field keeps its own.
+            if (MyInputs.AddField)
+                return;
             numericUpDownAcres.Value = (decimal)Math.Max(0, field.Acres);
             if (field.Slope >= 0.1)
                 numericUpDownSlope.Value = (decimal)Math.Min(60, field.Slope);

@@ -72,7 +72,7 @@ namespace SnapPlusV2.Tabs
             //
             this.panelButtons.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelButtons.Name = "panelButtons";
-            this.panelButtons.Size = new System.Drawing.Size(900, 37);
+            this.panelButtons.Size = new System.Drawing.Size(900, 68);
             this.labelYear.AutoSize = true;
             this.labelYear.Location = new System.Drawing.Point(6, 11);
             this.labelYear.Name = "labelYear";
@@ -126,7 +126,7 @@ namespace SnapPlusV2.Tabs
             this.buttonManureNames.Click += new System.EventHandler(this.buttonManureNames_Click);
             this.toolTip1.SetToolTip(this.buttonManureNames, "Edit the farm manure source names");
             this.panelButtons.Controls.Add(this.buttonManureNames);
-            this.buttonFertilizerNames.Location = new System.Drawing.Point(878, 6);
+            this.buttonFertilizerNames.Location = new System.Drawing.Point(130, 37);
             this.buttonFertilizerNames.Name = "buttonFertilizerNames";
             this.buttonFertilizerNames.Size = new System.Drawing.Size(168, 25);
             this.buttonFertilizerNames.Text = "Fertilizer Na&mes...";
@@ -134,7 +134,7 @@ namespace SnapPlusV2.Tabs
             this.buttonFertilizerNames.Click += new System.EventHandler(this.buttonFertilizerNames_Click);
             this.toolTip1.SetToolTip(this.buttonFertilizerNames, "Edit the farm fertilizer names");
             this.panelButtons.Controls.Add(this.buttonFertilizerNames);
-            this.buttonLime.Location = new System.Drawing.Point(1050, 6);
+            this.buttonLime.Location = new System.Drawing.Point(302, 37);
             this.buttonLime.Name = "buttonLime";
             this.buttonLime.Size = new System.Drawing.Size(72, 25);
             this.buttonLime.Text = "&Lime...";
@@ -142,7 +142,7 @@ namespace SnapPlusV2.Tabs
             this.buttonLime.Click += new System.EventHandler(this.buttonLime_Click);
             this.toolTip1.SetToolTip(this.buttonLime, "Edit the lime sources");
             this.panelButtons.Controls.Add(this.buttonLime);
-            this.buttonCopy.Location = new System.Drawing.Point(1126, 6);
+            this.buttonCopy.Location = new System.Drawing.Point(378, 37);
             this.buttonCopy.Name = "buttonCopy";
             this.buttonCopy.Size = new System.Drawing.Size(136, 25);
             this.buttonCopy.Text = "&Copy Sources...";
@@ -150,7 +150,7 @@ namespace SnapPlusV2.Tabs
             this.buttonCopy.Click += new System.EventHandler(this.buttonCopy_Click);
             this.toolTip1.SetToolTip(this.buttonCopy, "Copy or delete sources over a range of crop years");
             this.panelButtons.Controls.Add(this.buttonCopy);
-            this.buttonDelete.Location = new System.Drawing.Point(1266, 6);
+            this.buttonDelete.Location = new System.Drawing.Point(518, 37);
             this.buttonDelete.Name = "buttonDelete";
             this.buttonDelete.Size = new System.Drawing.Size(64, 25);
             this.buttonDelete.Text = "&Delete";

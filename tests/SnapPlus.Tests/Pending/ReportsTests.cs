@@ -20,7 +20,7 @@ namespace SnapPlus.Tests
     /// The reports screen (016) on a farm made here, with its models run: one report of each
     /// family built by the program's own builders (or, where the screen builds it itself, run
     /// from the report tree with its input dialog accepted), checking that the farm's field name
-    /// reaches the rendered output.
+    /// (or its acres) reaches the rendered output.
     /// </summary>
     [Collection("FarmDatabase")]
     public class ReportsTests : IDisposable
@@ -119,9 +119,11 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
-        public void CafoEmergencySpreadingListsTheField()
+        public void CafoNutrientMassBalanceGivesTheFarmsAcresForEachYear()
         {
-            Assert.Contains(FieldName, build(r => reports.CAFOemergencySpreading(r, 2024, "Report Test Farm", 0, false, "All", "", false, false)));
+            string text = build(r => reports.CAFOnutrientMassBalance(r, 2024, 2025, 2024, "Report Test Farm", 0, false, "All", false));
+            Assert.Contains("2024 | 27 |", text);
+            Assert.Contains("2025 | 27 |", text);
         }
 
         [Fact]
@@ -150,10 +152,16 @@ namespace SnapPlus.Tests
         [Fact]
         public void DataDumpAnnualCroppingDataIsExportedToAnExcelWorkbookWithTheField()
         {
+            // As in the program, the models dialog's worker reports back on this (the UI) thread.
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             reports.Show();
             var accept = new Timer { Interval = 200 };
             accept.Tick += (s, e) =>
             {
+                // The models dialog stays open when a model reports problems, until Close.
+                foreach (Button close in Application.OpenForms.OfType<ProcessModels>().SelectMany(f => f.Controls.Find("btnClose", true)).OfType<Button>().Where(b => b.Visible).ToList())
+                    close.PerformClick();
                 foreach (Form f in Application.OpenForms.OfType<AnnualCropDataInputForm>().ToList())
                 {
                     ((AnnualCropDataInputForm)f).SY.Value = 2024;
@@ -171,6 +179,7 @@ namespace SnapPlus.Tests
                 // Opening the workbook needs a program registered for it; none is here.
             }
             accept.Stop();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
 
             string workbook = Directory.GetFiles(dir, "*AnnualCroppingData*.xls").Single();
             string text = File.ReadAllText(workbook);

@@ -36,11 +36,7 @@ namespace SnapPlus.Tests
         /// <summary>A new farm database with one farm, open, and the farm and fields tabs set up for it.</summary>
         private static void NewFarm(string file, string farmName)
         {
-            Assert.True(UpdateData.Data.CreateFarm(file));
-            Assert.True(GetData.Data.InitializeData(file) >= 0);
-            DejaDAL.dbVersion version = UpdateData.Data.AdddbVersion_NewDatabase(file);
-            Assert.True(UpdateData.Data.AddToList(new DejaDAL.Farms { Name = farmName }, true));
-            UpdateData.Data.UpdateSnapMapFarm(version.Version);
+            TestFarm.Create(file, new DejaDAL.Farms { Name = farmName });
             UpdateData.Data.SaveToDatabase();
             // as the main window does when a farm database opens
             FarmsTab.Data.Init();
