@@ -72,10 +72,12 @@ namespace SnapPlusV2
 
         private void RefreshFieldScreens()
         {
+            userControlSubFarm.Refresh(GetData.Data.fillSubFarmNamesList(Guid.Empty));
+            userControlGroup.Refresh(GetData.Data.fillGroupNamesList(GetData.Data.getCurrentFarmID()));
+            // The group screen selects its first group; the fields grid starts on all fields.
+            GroupsTab.Data.RefreshGroups();
             FieldsTab.Data.RefreshCurrentFields();
             userControlField.Refresher();
-            userControlSubFarm.Refresh(SubFarmsTab.Data.GetSubFarmNames());
-            userControlGroup.Refresh(GroupsTab.Data.GetGroupNames());
             userControlSoilTest.Init();
             userControlSoilTest.BindControls();
             FieldsDisplayRotationStatus();
@@ -119,6 +121,7 @@ namespace SnapPlusV2
                     names.Add(GetData.Data.getFieldByID(Guid.Empty, id).Name);
                 UpdateData.Data.AddGroupFieldsXref(group, names);
             }
+            userControlGroup.Refresh(GetData.Data.fillGroupNamesList(GetData.Data.getCurrentFarmID()));
             GroupChanged(null);
         }
 
@@ -146,7 +149,6 @@ namespace SnapPlusV2
         private void GroupChanged(GroupNames group)
         {
             FieldsTab.Data.RefreshGroups();
-            userControlGroup.Refresh(GroupsTab.Data.GetGroupNames());
             userControlField.Refresher();
         }
 

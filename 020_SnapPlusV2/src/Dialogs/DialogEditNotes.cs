@@ -29,7 +29,7 @@ namespace SnapPlusV2.Dialogs
             richTextBoxNote.Dock = DockStyle.Fill;
             Panel panelButtons = new Panel();
             panelButtons.Dock = DockStyle.Bottom;
-            panelButtons.Height = 40;
+            panelButtons.Size = new Size(490, 40);
             buttonOK.Text = "OK";
             buttonOK.DialogResult = DialogResult.OK;
             buttonOK.Anchor = AnchorStyles.Top | AnchorStyles.Right;

@@ -64,10 +64,10 @@ namespace SnapPlusV2.Dialogs
             buttonCancel = new Button() { Text = "Cancel", Location = new System.Drawing.Point(571, 346), Width = 75, DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
             buttonBrowse.Click += buttonBrowse_Click;
             buttonImport.Click += buttonImport_Click;
+            ClientSize = new System.Drawing.Size(654, 378);
             Controls.AddRange(new Control[] { labelClass, comboBoxClass, labelFile, textBoxFile, buttonBrowse, dataGridViewRows, buttonImport, buttonCancel });
             AcceptButton = buttonImport;
             CancelButton = buttonCancel;
-            ClientSize = new System.Drawing.Size(654, 378);
             Text = "Import Daily Log";
             StartPosition = FormStartPosition.CenterParent;
             MinimizeBox = false;

@@ -59,10 +59,10 @@ namespace SnapPlusV2.Dialogs
             buttonCancel = new Button() { Text = "Cancel", Location = new System.Drawing.Point(571, 346), Width = 75, DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
             buttonBrowse.Click += buttonBrowse_Click;
             buttonImport.Click += buttonImport_Click;
+            ClientSize = new System.Drawing.Size(654, 378);
             Controls.AddRange(new Control[] { labelFile, textBoxFile, buttonBrowse, dataGridViewRows, buttonImport, buttonCancel });
             AcceptButton = buttonImport;
             CancelButton = buttonCancel;
-            ClientSize = new System.Drawing.Size(654, 378);
             Text = "Import Manure Analysis";
             StartPosition = FormStartPosition.CenterParent;
             MinimizeBox = false;

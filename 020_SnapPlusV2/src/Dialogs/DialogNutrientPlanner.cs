@@ -67,12 +67,16 @@ namespace SnapPlusV2.Dialogs
         private void SetColumns(DataGridView grid, object source, string[] shown)
         {
             grid.AutoGenerateColumns = true;
-            grid.DataSource = source;
-            foreach (DataGridViewColumn col in grid.Columns)
+            // The columns are made when the grid binds, which may come after this call.
+            grid.DataBindingComplete += (s, e) =>
             {
-                col.Visible = shown.Contains(col.DataPropertyName);
-                col.ReadOnly = !col.DataPropertyName.Equals("Rate");
-            }
+                foreach (DataGridViewColumn col in grid.Columns)
+                {
+                    col.Visible = shown.Contains(col.DataPropertyName);
+                    col.ReadOnly = !col.DataPropertyName.Equals("Rate");
+                }
+            };
+            grid.DataSource = source;
             grid.CellValueChanged += (s, e) => changed = true;
         }
 

@@ -43,11 +43,12 @@ namespace SnapPlusV2.Dialogs
             textBoxList.BackColor = SystemColors.Window;
             Panel panelButtons = new Panel();
             panelButtons.Dock = DockStyle.Bottom;
-            panelButtons.Height = 40;
+            panelButtons.Size = new Size(580, 40);
             buttonOK.Text = "OK";
             buttonOK.DialogResult = DialogResult.OK;
             buttonOK.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             buttonOK.SetBounds(400, 8, 80, 25);
+            buttonOK.Click += (s, e) => { if (!Modal) Close(); };
             buttonCancel.Text = "Cancel";
             buttonCancel.DialogResult = DialogResult.Cancel;
             buttonCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;

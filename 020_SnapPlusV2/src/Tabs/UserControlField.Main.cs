@@ -457,6 +457,9 @@ namespace SnapPlusV2.Tabs
                 labelFieldsAcres.Text = FieldsTab.Data.GetActiveFieldLabel(true, true);
                 return;
             }
+            // The farm totals follow every add, delete and acre change.
+            FieldsTab.Data.TotalFieldsFarmedAcres = GetData.Data.GetFarmAcres(true, out FieldsTab.Data.TotalFieldsAcresCount);
+            FieldsTab.Data.TotalFieldsFarmedInactiveAcres = GetData.Data.GetFarmInactiveAcres(true, out FieldsTab.Data.TotalFieldsInactiveAcresCount);
             bool all = callBackCollectionNames == null || string.IsNullOrEmpty(callBackCollectionNames(true)) ||
                 callBackCollectionNames(true).Equals("Show all fields.");
             string text = FieldsTab.Data.GetActiveFieldLabel(false, all);
@@ -657,9 +660,16 @@ namespace SnapPlusV2.Tabs
             }
             using (DialogSplitField dlg = new DialogSplitField())
             {
-                dlg.ShowDialog(this);
-                if (dlg.Count > 0)
+                if (dlg.ShowDialog(this) == DialogResult.OK && dlg.Count > 1 && !dlg.SplitField.ID.Equals(Guid.Empty))
                 {
+                    List<Fields> newFields = GetData.Data.SplitFieldAndData(dlg.SplitField, dlg.Count);
+                    if (newFields.Count == 0)
+                    {
+                        MessageBox.Show(this, "Field '" + dlg.SplitField.Name + "' was not split.", "Split field");
+                        return;
+                    }
+                    FieldsTab.Data.SplitFieldsUpdate(dlg.SplitField, newFields);
+                    UpdateData.Data.SaveToDatabase(typeof(Fields));
                     FieldsTab.Data.RefreshCurrentFields();
                     Refresher();
                     callBackDisplayRotationStatus?.Invoke();

@@ -233,6 +233,9 @@ namespace SnapPlusV2.Tabs
 
             int r = e.RowIndex;
             int c = e.ColumnIndex;
+            // The read-only columns are set by RunCalcs itself (Mono raises the event even for an
+            // unchanged value).
+            if (grid.Columns[c].ReadOnly) return;
             if (grid[c, r].Value == null) return;
             string val = grid[c, r].Value.ToString();
 

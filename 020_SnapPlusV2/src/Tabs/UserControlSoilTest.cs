@@ -286,6 +286,7 @@ namespace SnapPlusV2.Tabs
             if (FieldsTab.Data.GridDataSource.Count <= 0)
             {
                 field = new Fields();
+                field.ID = System.Guid.Empty;
                 field.Name = "na";
             }
 
