@@ -20,6 +20,7 @@ namespace SnapPlusV2
         UserControlGrazingTab userControlGrazingTab;
         UserControlAnimalUnitsGrid userControlAnimalUnitsGrid;
         UserControlDailyLogPlus userControlDailyLog;
+        DialogNutrientApplicationsBySeason applicationsBySeason;
 
         partial void InitNutrientScreens()
         {
@@ -69,11 +70,9 @@ namespace SnapPlusV2
 
         private void applicationsBySeason_Click(object sender, EventArgs e)
         {
-            using (DialogNutrientApplicationsBySeason dlg = new DialogNutrientApplicationsBySeason())
-            {
-                dlg.Init(GetData.Data.getCurrentFarmID(), GetData.Data.getCurrentCropYear());
-                dlg.ShowDialog(this);
-            }
+            // A modeless window that Close hides: one is kept and Init shows it again.
+            if (applicationsBySeason == null || applicationsBySeason.IsDisposed) applicationsBySeason = new DialogNutrientApplicationsBySeason();
+            applicationsBySeason.Init(GetData.Data.getCurrentFarmID(), GetData.Data.getCurrentCropYear());
         }
 
         private void fertilizerBlend_Click(object sender, EventArgs e)

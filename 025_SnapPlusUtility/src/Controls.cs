@@ -956,8 +956,9 @@ namespace SnapPlus.Utility
 
         public static int GetTextWidth(string theText, Font theFont)
         {
-            int unit = TextRenderer.MeasureText("X", theFont).Width;
-            return TextRenderer.MeasureText(theText, theFont).Width + unit;
+            // The text and the unit "X" are measured together, so trailing spaces count (Mono
+            // leaves them out when they end the measured text).
+            return TextRenderer.MeasureText(theText + "X", theFont).Width;
         }
 
         #endregion

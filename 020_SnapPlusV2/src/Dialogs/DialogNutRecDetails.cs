@@ -296,8 +296,6 @@ namespace SnapPlusV2.Dialogs {
 		#region Events
 
 		private void DialogNutRecDetails_Load(object sender, EventArgs e) {
-			// The form is scaled to its font when it loads, so its full height is taken here.
-			formHeight = this.Height;
 			Init();
 		}
 

@@ -411,6 +411,7 @@ namespace SnapPlusV2.Tabs
                 if (row >= 0 && !FieldsTab.Data.DisableGridRowEnter)
                     selectGridRow(row);
             }
+            updateAcres();
             callBackDisplayRotationStatus?.Invoke();
         }
 
@@ -460,8 +461,11 @@ namespace SnapPlusV2.Tabs
             // The farm totals follow every add, delete and acre change.
             FieldsTab.Data.TotalFieldsFarmedAcres = GetData.Data.GetFarmAcres(true, out FieldsTab.Data.TotalFieldsAcresCount);
             FieldsTab.Data.TotalFieldsFarmedInactiveAcres = GetData.Data.GetFarmInactiveAcres(true, out FieldsTab.Data.TotalFieldsInactiveAcresCount);
-            bool all = callBackCollectionNames == null || string.IsNullOrEmpty(callBackCollectionNames(true)) ||
-                callBackCollectionNames(true).Equals("Show all fields.");
+            // The shown collection (subfarm or group, as the fields tab uses) holds all fields when it is
+            // "Show all fields." or the default group "...".
+            bool subfarm = FieldsTab.Data.UseSubFarmFields;
+            string collection = callBackCollectionNames == null ? "" : callBackCollectionNames(subfarm);
+            bool all = string.IsNullOrEmpty(collection) || collection.Equals("Show all fields.") || (!subfarm && collection.Equals("..."));
             string text = FieldsTab.Data.GetActiveFieldLabel(false, all);
             if (labelHideInactiveFields.Visible)
                 text += "    " + FieldsTab.Data.GetInactiveFieldLabel(false, all);
@@ -670,6 +674,8 @@ namespace SnapPlusV2.Tabs
                     }
                     FieldsTab.Data.SplitFieldsUpdate(dlg.SplitField, newFields);
                     UpdateData.Data.SaveToDatabase(typeof(Fields));
+                    // The fields of the shown group are read again, so the grid gets the new fields.
+                    GroupsTab.Data.SetCurrentGroup(GroupsTab.Data.MyCollection.Name);
                     FieldsTab.Data.RefreshCurrentFields();
                     Refresher();
                     callBackDisplayRotationStatus?.Invoke();

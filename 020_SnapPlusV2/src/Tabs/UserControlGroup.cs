@@ -1712,7 +1712,7 @@ namespace SnapPlusV2.Tabs
             // this control knowing.
             FarmID = GetData.Data.getFarmID();
 
-            CurrentGroup = GetData.Data.getGroupName(FarmID, name);
+            CurrentGroup = GetData.Data.getGroupName(FarmID, name) ?? UpdateData.Data.getDefaultGroupName();
 			SelectedList.Clear();
 			UnselectedList.Clear();
 

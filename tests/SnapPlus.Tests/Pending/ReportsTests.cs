@@ -138,10 +138,48 @@ namespace SnapPlus.Tests
             Assert.Contains(FieldName, build(r => reports.AnnualSoilLoss(r, "Report Test Farm", 0, false, "All", false, false, false)));
         }
 
+        /// <summary>
+        /// Runs what opens the program's dialogs as a user would answer them: the models dialog is
+        /// closed once it is done (or shows Close after problems), the others get answer.
+        /// </summary>
+        private static void answeringDialogs(Action run, Action<Form> answer)
+        {
+            // As in the program, the models dialog's worker reports back on this (the UI) thread.
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    if (f is ProcessModels)
+                    {
+                        // Done, or stopped with problems (Close shown): the user closes it.
+                        if (f.Controls.Find("btnClose", true).Any(b => b.Visible) || f.Controls.Find("txtProgress", true).Any(t => t.Text.StartsWith("Done")))
+                            f.DialogResult = DialogResult.OK;
+                    }
+                    else
+                        answer(f);
+                }
+            };
+            timer.Start();
+            try
+            {
+                run();
+            }
+            finally
+            {
+                timer.Stop();
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         [Fact]
         public void WaterQualitySedimentTradeListsTheField()
         {
-            Assert.Contains(FieldName, build(r => reports.SedimentTrade(r, 2024, "Report Test Farm", 0, false, "All", false)));
+            string text = "";
+            answeringDialogs(() => text = build(r => reports.SedimentTrade(r, 2024, "Report Test Farm", 0, false, "All", false)), f => { });
+            Assert.Contains(FieldName, text);
         }
 
         /// <summary>
@@ -152,34 +190,24 @@ namespace SnapPlus.Tests
         [Fact]
         public void DataDumpAnnualCroppingDataIsExportedToAnExcelWorkbookWithTheField()
         {
-            // As in the program, the models dialog's worker reports back on this (the UI) thread.
-            var context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             reports.Show();
-            var accept = new Timer { Interval = 200 };
-            accept.Tick += (s, e) =>
+            answeringDialogs(() =>
             {
-                // The models dialog stays open when a model reports problems, until Close.
-                foreach (Button close in Application.OpenForms.OfType<ProcessModels>().SelectMany(f => f.Controls.Find("btnClose", true)).OfType<Button>().Where(b => b.Visible).ToList())
-                    close.PerformClick();
-                foreach (Form f in Application.OpenForms.OfType<AnnualCropDataInputForm>().ToList())
+                try
                 {
-                    ((AnnualCropDataInputForm)f).SY.Value = 2024;
-                    ((AnnualCropDataInputForm)f).EY.Value = 2025;
-                    f.DialogResult = DialogResult.OK;
+                    reports.runSelectedReport("Annual Cropping Data");
                 }
-            };
-            accept.Start();
-            try
+                catch (Win32Exception)
+                {
+                    // Opening the workbook needs a program registered for it; none is here.
+                }
+            }, f =>
             {
-                reports.runSelectedReport("Annual Cropping Data");
-            }
-            catch (Win32Exception)
-            {
-                // Opening the workbook needs a program registered for it; none is here.
-            }
-            accept.Stop();
-            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+                var input = (AnnualCropDataInputForm)f;
+                input.SY.Value = 2024;
+                input.EY.Value = 2025;
+                input.DialogResult = DialogResult.OK;
+            });
 
             string workbook = Directory.GetFiles(dir, "*AnnualCroppingData*.xls").Single();
             string text = File.ReadAllText(workbook);

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Linq;
+using SnapPlusV2.Dialogs;
+using SnapPlusV2.Tabs;
+using Xunit;
+
+namespace SnapPlus.Tests
+{
+    /// <summary>
+    /// Split Field on the fields tab, through the calls its button makes: the field is split in the
+    /// data, the source goes inactive and the grid shows the new fields of the shown group.
+    /// </summary>
+    [Collection("FarmDatabase")]
+    public class FieldsSplitTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "snapplus-split-" + Guid.NewGuid().ToString("N"));
+
+        public FieldsSplitTests()
+        {
+            Directory.CreateDirectory(dir);
+            GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
+        }
+
+        public void Dispose()
+        {
+            GetData.Data.CloseData();
+            try { Directory.Delete(dir, true); } catch { }
+        }
+
+        [Fact]
+        public void ASplitFieldGoesInactiveAndTheGridShowsItsTwoHalves()
+        {
+            TestFarm.Create(Path.Combine(dir, "Split.snapDb"), new DejaDAL.Farms { Name = "Split Farm" });
+            UpdateData.Data.SaveToDatabase();
+            FarmsTab.Data.Init();
+            FarmsTab.Data.RefreshFarms();
+            GroupsTab.Data.RefreshGroups();
+            var output = new TDialogFieldEditOutput { AddField = true };
+            output.EditField = new DejaDAL.Fields { Name = "West", County = "Dane", SoilSymbol = "PnB", SoilSeries = "PLANO", Acres = 30, IsActive = true };
+            output.EditPlan.StartYear = 2024;
+            Assert.True(FieldsTab.Data.AddField(0, output, false) >= 0);
+            DejaDAL.Fields west = GetData.Data.getFieldByName(GetData.Data.getCurrentFarmID(), "West");
+
+            var halves = GetData.Data.SplitFieldAndData(west, 2);
+            FieldsTab.Data.SplitFieldsUpdate(west, halves);
+            UpdateData.Data.SaveToDatabase(typeof(DejaDAL.Fields));
+            GroupsTab.Data.SetCurrentGroup(GroupsTab.Data.MyCollection.Name);
+            FieldsTab.Data.RefreshCurrentFields();
+
+            Assert.False(GetData.Data.getFieldByName(GetData.Data.getCurrentFarmID(), "West").IsActive);
+            var active = FieldsTab.Data.GridDataSource.Where(f => f.IsActive).ToList();
+            Assert.Equal(new[] { "West [S01]", "West [S02]" }, active.Select(f => f.Name).OrderBy(n => n));
+            Assert.Equal(30, active.Sum(f => f.Acres), 2);
+        }
+    }
+}
