@@ -443,6 +443,9 @@ namespace SnapPlusV2.Dialogs
                 // The grid is bound to GridDataSource, so a row's index is also its index in that
                 // list. This holds only while the binding is neither sorted nor filtered.
                 int i = myrow.Index;
+                // Focus comes back to the grid when the drop-down list closes (Mono): a row that
+                // has its list already keeps it and the source chosen in it.
+                if (myrow.Cells[ColumnMySource.Index] is DataGridViewComboBoxCell) continue;
                 DataGridViewComboBoxCell myCell = new DataGridViewComboBoxCell();
                 GridControl.SetComboBoxCell(ref myCell);
                 string fertType = Lists.Data.NutrientClassStr[1];

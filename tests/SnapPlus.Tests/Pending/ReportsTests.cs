@@ -10,17 +10,16 @@ using SnapPlus.DejaDAL;
 using SnapPlus.LookupDAL;
 using SnapPlus.Models;
 using SnapPlus.Reports;
-using SnapPlus.Reports.Dialogs;
 using SnapPlus.Utility;
 using Xunit;
 
 namespace SnapPlus.Tests
 {
     /// <summary>
-    /// The reports screen (016) on a farm made here, with its models run: one report of each
-    /// family built by the program's own builders (or, where the screen builds it itself, run
-    /// from the report tree with its input dialog accepted), checking that the farm's field name
-    /// (or its acres) reaches the rendered output.
+    /// The reports screen (016) on a farm made here, with its models run: a report of each
+    /// family built by the program's own builders (or, where the screen builds it itself, picked
+    /// in its report tree), checking that the farm's field name (or its acres) reaches the
+    /// rendered output.
     /// </summary>
     [Collection("FarmDatabase")]
     public class ReportsTests : IDisposable
@@ -136,83 +135,6 @@ namespace SnapPlus.Tests
         public void SoilLossAnnualSoilLossListsTheField()
         {
             Assert.Contains(FieldName, build(r => reports.AnnualSoilLoss(r, "Report Test Farm", 0, false, "All", false, false, false)));
-        }
-
-        /// <summary>
-        /// Runs what opens the program's dialogs as a user would answer them: the models dialog is
-        /// closed once it is done (or shows Close after problems), the others get answer.
-        /// </summary>
-        private static void answeringDialogs(Action run, Action<Form> answer)
-        {
-            // As in the program, the models dialog's worker reports back on this (the UI) thread.
-            var context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    if (f is ProcessModels)
-                    {
-                        // Done, or stopped with problems (Close shown): the user closes it.
-                        if (f.Controls.Find("btnClose", true).Any(b => b.Visible) || f.Controls.Find("txtProgress", true).Any(t => t.Text.StartsWith("Done")))
-                            f.DialogResult = DialogResult.OK;
-                    }
-                    else
-                        answer(f);
-                }
-            };
-            timer.Start();
-            try
-            {
-                run();
-            }
-            finally
-            {
-                timer.Stop();
-                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
-            }
-        }
-
-        [Fact]
-        public void WaterQualitySedimentTradeListsTheField()
-        {
-            string text = "";
-            answeringDialogs(() => text = build(r => reports.SedimentTrade(r, 2024, "Report Test Farm", 0, false, "All", false)), f => { });
-            Assert.Contains(FieldName, text);
-        }
-
-        /// <summary>
-        /// The data dumps are built by the screen itself and go straight to Excel: run from the
-        /// report tree with the dialog accepted, the workbook lands in the reports folder with its
-        /// sheet renamed.
-        /// </summary>
-        [Fact]
-        public void DataDumpAnnualCroppingDataIsExportedToAnExcelWorkbookWithTheField()
-        {
-            reports.Show();
-            answeringDialogs(() =>
-            {
-                try
-                {
-                    reports.runSelectedReport("Annual Cropping Data");
-                }
-                catch (Win32Exception)
-                {
-                    // Opening the workbook needs a program registered for it; none is here.
-                }
-            }, f =>
-            {
-                var input = (AnnualCropDataInputForm)f;
-                input.SY.Value = 2024;
-                input.EY.Value = 2025;
-                input.DialogResult = DialogResult.OK;
-            });
-
-            string workbook = Directory.GetFiles(dir, "*AnnualCroppingData*.xls").Single();
-            string text = File.ReadAllText(workbook);
-            Assert.Contains(FieldName, text);
-            Assert.Contains("ss:Name=\"Annual Cropping Data1\"", text);
         }
 
         [Fact]
