@@ -260,8 +260,8 @@ namespace SnapPlus.Models
             Dictionary<Guid, Dictionary<int, SnapPlusModelResult<NutBalInputParams, NutBalResultParams>>> nutBalResultSuccess = new Dictionary<Guid, Dictionary<int, SnapPlusModelResult<NutBalInputParams, NutBalResultParams>>>();
             Dictionary<Guid, Dictionary<int, SnapPlusModelResult<NutBalInputParams, NutBalResultParams>>> nutBalResultNeverRun = new Dictionary<Guid, Dictionary<int, SnapPlusModelResult<NutBalInputParams, NutBalResultParams>>>();
             if (successFields != null && successFields.Count > 0) {
-                // Fields whose erosion succeeded run with UpdateFromDataEntry.
-                nutBalResultSuccess = DoNutBalModel(farm, successFields, ModelUpdateType.Invalid);
+                // Fields whose erosion succeeded are rerun (data entry changed them).
+                nutBalResultSuccess = DoNutBalModel(farm, successFields, ModelUpdateType.Force);
             }
 
             // Entries from the erosion-success run are added first, so when both runs return the
@@ -339,7 +339,7 @@ namespace SnapPlus.Models
             // fields as successFields.
             List<Fields> fieldsWoErrors = successFields.Except(erosionErrorFields).ToList();
             if (fieldsWoErrors != null && fieldsWoErrors.Count > 0) {
-                piResultSuccess = DoPIModel(farm, fieldsWoErrors, ModelUpdateType.Invalid);
+                piResultSuccess = DoPIModel(farm, fieldsWoErrors, ModelUpdateType.Force);
             }
             foreach (Guid fieldKey in piResultSuccess.Keys) {
                 if (!piResultNeverRun.ContainsKey(fieldKey))
@@ -399,7 +399,7 @@ namespace SnapPlus.Models
             updateProgress("Update compliance checks", -1, "Working...", 80);
             Dictionary<Guid, Dictionary<int, SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams>>> complianceResultSuccess = new Dictionary<Guid, Dictionary<int, SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams>>>();
             if (successFields != null && successFields.Count > 0) {
-                complianceResultSuccess = DoComplianceModel(farm, successFields, ModelUpdateType.Invalid);
+                complianceResultSuccess = DoComplianceModel(farm, successFields, ModelUpdateType.Force);
             }
             Dictionary<Guid, Dictionary<int, SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams>>> complianceResultReferenceLast = new Dictionary<Guid, Dictionary<int, SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams>>>();
             // As in the nutrient stage, the default-mode run takes all active fields, and only the

@@ -224,7 +224,7 @@ namespace SnapPlusV2.Components
 
                 SnapPlus.Models.RunModels runModels = new RunModels(SnapPlusSettings.SoilLossOnlyMode);
                 // Update mode makes the run recompute the models.
-                runModels.ForceUpdate = ModelUpdateType.Invalid;
+                runModels.ForceUpdate = ModelUpdateType.Force;
                 
                 try
                 {
@@ -274,7 +274,7 @@ namespace SnapPlusV2.Components
                 SnapPlus.Models.RunModels runModels = new RunModels(SnapPlusSettings.SoilLossOnlyMode);
                 // Update mode makes the run recompute compliance for the freshly loaded farm and
                 // field.
-                runModels.ForceUpdate = ModelUpdateType.Invalid;
+                runModels.ForceUpdate = ModelUpdateType.Force;
                 try
                 {
                     this.CropRotationYear_UpdateProgress("Running Compliance...", 30);
@@ -301,7 +301,7 @@ namespace SnapPlusV2.Components
                 SnapPlus.Models.RunModels runModels = new RunModels(SnapPlusSettings.SoilLossOnlyMode);
                 // Update mode makes the run recompute the lime recommendation for the freshly
                 // loaded farm and field.
-                runModels.ForceUpdate = ModelUpdateType.Invalid;
+                runModels.ForceUpdate = ModelUpdateType.Force;
                 try
                 {                    
                     this.CropRotationYear_UpdateProgress("Running LimeRec...", 30);
