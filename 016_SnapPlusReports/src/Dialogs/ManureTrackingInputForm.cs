@@ -21,6 +21,9 @@ namespace SnapPlus.Reports.Dialogs
             : base(reportTitle, oneYear ? new[] { null, yearLabel } : new[] { "Start Year:", yearLabel, "Storage Year:" }, true, true)
         {
             this.oneYear = oneYear;
+            // The one report year starts at the current crop year, like the other report years.
+            if (oneYear)
+                EY.Value = SY.Value;
             Finish();
         }
 

@@ -19,7 +19,7 @@ namespace SnapPlus.Reports.Dialogs
         protected mySubFarmComboBox mySubFarmComboBox1;
         protected PreparerComboBox preparerComboBox1;
         protected readonly List<RangeofDataInYears> m_rangeList;
-        private readonly FlowLayoutPanel inputs = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Dock = DockStyle.Fill, WrapContents = false };
+        private readonly FlowLayoutPanel inputs = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, WrapContents = false };
         private readonly string[] yearLabels;
         private readonly bool subFarm;
         private readonly bool preparer;
@@ -87,7 +87,7 @@ namespace SnapPlus.Reports.Dialogs
 
         protected void AddInput(string label, Control input)
         {
-            FlowLayoutPanel row = new FlowLayoutPanel { AutoSize = true };
+            FlowLayoutPanel row = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
             row.Controls.Add(new Label { Text = label, Width = 140, TextAlign = System.Drawing.ContentAlignment.MiddleRight });
             row.Controls.Add(input);
             inputs.Controls.Add(row);
