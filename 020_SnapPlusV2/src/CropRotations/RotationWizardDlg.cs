@@ -235,9 +235,10 @@ namespace SnapPlusV2.CropRotations
         private void RotationWizardDlg_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing only hides the form and cancels the close, so the same instance and its
-            // wizard state can be shown again.
+            // wizard state can be shown again. A modal close is let through, since a cancelled
+            // modal close leaves the owner window disabled.
             this.Hide();
-            e.Cancel = true;
+            e.Cancel = !Modal;
         }
         #endregion
 
