@@ -69,7 +69,7 @@ namespace SnapPlus.Tests
             Assert.True(UpdateData.Data.AddToList(farm, true));
             UpdateData.Data.UpdateSnapMapFarm(version.Version);
             var field = new Fields { Name = FieldName, farmID = farm.ID, StateAbbr = "WI", County = soil.County, Acres = 27, SoilSymbol = soil.MapSymbol,
-                SoilSeries = soil.SeriesName, SoilSymbolAg = soil.MapSymbol, SoilSeriesAg = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, IsActive = true };
+                SoilSeries = soil.SeriesName, SoilSymbolAg = soil.MapSymbol, SoilSeriesAg = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, SlopeToWater = "2-6%", SlopeLengthToWater = "300-1000 ft", IsActive = true };
             Assert.True(UpdateData.Data.AddToList(field, 2024, true));
             GetData.Data.getFieldPlans(farm.ID, field.ID).RotationLength = 2;
 
@@ -135,6 +135,23 @@ namespace SnapPlus.Tests
         public void SoilLossAnnualSoilLossListsTheField()
         {
             Assert.Contains(FieldName, build(r => reports.AnnualSoilLoss(r, "Report Test Farm", 0, false, "All", false, false, false)));
+        }
+
+        [Fact]
+        public void WaterQualitySedimentTradeListsTheField()
+        {
+            Assert.Contains(FieldName, build(r => reports.SedimentTrade(r, 2024, "Report Test Farm", 0, false, "All", false)));
+        }
+
+        [Fact]
+        public void DataDumpAnnualCroppingDataListsTheField()
+        {
+            reports.updateModels(SnapPlusModelType.All, "All", false);
+            Assert.Contains(FieldName, build(r =>
+            {
+                r.DataSources.Add(new ReportDataSource("DataSet1", SnapPlus.ReportDAL.Util.getDataDump(2024, 2025)));
+                r.ReportEmbeddedResource = "SnapPlus.Reports.Rdlc.Excel.Data Dump.rdlc";
+            }));
         }
 
         [Fact]
