@@ -2859,6 +2859,7 @@ namespace SnapPlusV2.CropRotations
                     if (ii < 0 || ii >= dataGridViewData.Rows.Count)
                         return;
                     SaveRotationApps(GridDataSourceApps);
+                    dataGridViewApps.CurrentCell = null;
                     GridDataSourceApps.Clear();
 
                     int yr = -1;
