@@ -747,11 +747,11 @@ namespace SnapPlus
         {
             // The last crop is tested as an established grain/forage legume, while the new crop is
             // tested as an interseeded forage legume.
-            bool lastCropIsForageLegume = GetLookup.Data.isLegume(lastCropYear.CropName, lastCropYear.CropYear, AbstractSnapPlus.LegumeType.GRAIN_FORAGE, AbstractSnapPlus.SeedingYearType.ESTABLISHED);
+            bool lastCropIsForageLegume = GetLookup.Data.isLegume(lastCropYear.CropName, lastCropYear.CropYear, AbstractSnapPlus.LegumeType.All, AbstractSnapPlus.SeedingYearType.Established);
 
-            LegumeCreditCrop = GetLookup.Data.getLegumeCreditCrop(lastCropYear.CropName, lastCropYear.CropYear, AbstractSnapPlus.LegumeType.GRAIN_FORAGE, AbstractSnapPlus.SeedingYearType.ESTABLISHED);
+            LegumeCreditCrop = GetLookup.Data.getLegumeCreditCrop(lastCropYear.CropName, lastCropYear.CropYear, AbstractSnapPlus.LegumeType.All, AbstractSnapPlus.SeedingYearType.Established);
 
-            isEstablishedForageLegume = GetLookup.Data.isLegume(dbCropYear.CropName, dbCropYear.CropYear, AbstractSnapPlus.LegumeType.FORAGE, AbstractSnapPlus.SeedingYearType.INTERSEEDED);
+            isEstablishedForageLegume = GetLookup.Data.isLegume(dbCropYear.CropName, dbCropYear.CropYear, AbstractSnapPlus.LegumeType.Hay, AbstractSnapPlus.SeedingYearType.Seeding);
 
             // hasLegumeCredits holds the opposite of the answer here: true means credits do not
             // apply. The method returns its negation.

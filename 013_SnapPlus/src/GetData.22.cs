@@ -47,11 +47,11 @@ namespace SnapPlus
                 }
                 isDoubleCrop = !Parsers.Data.isEmptyOrNone(a2809Crop2);
                 crop1IsLegume = GetLookup.Data.isA2809Legume(a2809Crop1, dbCropYear.CropYear,
-                                                             SnapPlus.Abstract.AbstractSnapPlus.LegumeType.ESTABLISHMENT,
-                                                             SnapPlus.Abstract.AbstractSnapPlus.SeedingYearType.ACTUAL);
+                                                             SnapPlus.Abstract.AbstractSnapPlus.LegumeType.All,
+                                                             SnapPlus.Abstract.AbstractSnapPlus.SeedingYearType.BothSeedingAndEstablished);
                 crop2IsLegume = GetLookup.Data.isA2809Legume(a2809Crop2, dbCropYear.CropYear,
-                                                             SnapPlus.Abstract.AbstractSnapPlus.LegumeType.ESTABLISHMENT,
-                                                             SnapPlus.Abstract.AbstractSnapPlus.SeedingYearType.ACTUAL);
+                                                             SnapPlus.Abstract.AbstractSnapPlus.LegumeType.All,
+                                                             SnapPlus.Abstract.AbstractSnapPlus.SeedingYearType.BothSeedingAndEstablished);
                 string priorCrop = "";
                 if (!isDoubleCrop)
                 {

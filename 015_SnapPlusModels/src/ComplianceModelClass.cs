@@ -239,11 +239,11 @@ namespace SnapPlus.Models {
 
          // hasLegume counts legumes from 0 to 2: any legume as crop 1 plus a legume cover crop as
          // crop 2.
-         hasLegume = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop1, cropYear, LegumeType.Either, SeedingYearType.NoSelect) ? 1 : 0;
-         hasLegume1 = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop1, cropYear, LegumeType.Either, SeedingYearType.NoSelect);
+         hasLegume = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop1, cropYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished) ? 1 : 0;
+         hasLegume1 = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop1, cropYear, LegumeType.All, SeedingYearType.BothSeedingAndEstablished);
 
-         hasLegume += SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop2, cropYear, LegumeType.NonHay, SeedingYearType.NoSelect) ? 1 : 0;
-         bool hasLegume2 = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop2, cropYear, LegumeType.NonHay, SeedingYearType.NoSelect);
+         hasLegume += SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop2, cropYear, LegumeType.NonHay, SeedingYearType.BothSeedingAndEstablished) ? 1 : 0;
+         bool hasLegume2 = SnapPlus.GetLookup.Data.isA2809Legume(a2809Crop2, cropYear, LegumeType.NonHay, SeedingYearType.BothSeedingAndEstablished);
 
          int manureAppCount = inputs.ManureApps.Count;
          int fertAppCount = inputs.FertApps.Count;

@@ -229,7 +229,7 @@ namespace SnapPlus.Reports
             saveFileDialog1.Title = "Save Reports";
             // FilterIndex is 1-based and follows this string's order: 1 is PDF and 2 is Word.
             // Reordering the filters requires changing the checks below.
-            saveFileDialog1.Filter = "PDF files (.pdf)|.pdf|Doc files (.doc)|.doc";
+            saveFileDialog1.Filter = "PDF files (.pdf)|*.pdf|Doc files (.doc)|*.doc";
             saveFileDialog1.FileName = fileName + DateTimeUtil.GetDateStamp();
 
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)

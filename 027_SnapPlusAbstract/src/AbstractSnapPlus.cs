@@ -41,13 +41,7 @@ namespace SnapPlus.Abstract
             None = 0,		                                                    // no legume selected.
             Hay = 1,		                                                    // Hay legume.
             NonHay = 2,         	                                            // Non-hay legume.
-            All = 3,                                                            // All legumes.
-            // Names other parts use for the same choices.
-            Either = All,
-            ESTABLISHMENT = All,
-            GRAIN_FORAGE = All,
-            BroadLeaf = All,
-            FORAGE = Hay
+            All = 3                                                             // All legumes.
         }
 
         // Legume seeding year types:
@@ -64,14 +58,7 @@ namespace SnapPlus.Abstract
             /// </summary>
             Seeding = 1,                                                        // Set to Seeding once in final seeding year.
             Established = 2,                                                    // Once legume stand is established, until it needs renovating.
-            BothSeedingAndEstablished = 3,				                        // If legume stand is both established and seeding, but not yet in final seeding year.
-            // Names other parts use for the same choices.
-            INTERSEEDED = Seeding,
-            First = Seeding,
-            ESTABLISHED = Established,
-            Second = Established,
-            NoSelect = BothSeedingAndEstablished,
-            ACTUAL = BothSeedingAndEstablished
+            BothSeedingAndEstablished = 3				                        // If legume stand is both established and seeding, but not yet in final seeding year.
         }
 
         // Manure options:

@@ -216,7 +216,7 @@ namespace SnapPlusV2.Components
 
             inputs.LastCrop = lastCrop.CropName;
 
-            bool isLegume = SnapPlus.GetLookup.Data.isLegume(inputs.CropName, dbCropYear.CropYear, AbstractSnapPlus.LegumeType.BroadLeaf, AbstractSnapPlus.SeedingYearType.First);
+            bool isLegume = SnapPlus.GetLookup.Data.isLegume(inputs.CropName, dbCropYear.CropYear, AbstractSnapPlus.LegumeType.All, AbstractSnapPlus.SeedingYearType.Seeding);
             inputs.AddtionalLegCredit = (int)dbCropYear.AdditionalNCredit;
 
             inputs.LegumeCreditRegrowth = lastCrop.LegumeCreditRegrowth;
@@ -232,7 +232,7 @@ namespace SnapPlusV2.Components
                 // year for a second-year entry and 1 gives the crop name used in the corn and
                 // small-grain tests.
                 string prevA2809 = SnapPlus.GetLookup.Data.getA2809Crop(inputs.LastCrop, dbCropYear.CropYear - 1, 3);
-                hasSecondYear = !prevA2809.isEmptyOrNone() || SnapPlus.GetLookup.Data.isLegume(lastCrop.CropName, lastCrop.CropYear, AbstractSnapPlus.LegumeType.BroadLeaf, AbstractSnapPlus.SeedingYearType.Second);
+                hasSecondYear = !prevA2809.isEmptyOrNone() || SnapPlus.GetLookup.Data.isLegume(lastCrop.CropName, lastCrop.CropYear, AbstractSnapPlus.LegumeType.All, AbstractSnapPlus.SeedingYearType.Established);
                 enableLegumeCredits = !Data.hasLegumeCredits(lastCrop, dbCropYear, out prevA2809, out prevLegume);
 
 
@@ -247,7 +247,7 @@ namespace SnapPlusV2.Components
                     (prevCrop.StartsWith("wheat", StringComparison.OrdinalIgnoreCase) && prevCrop.Contains("grain"));
 
                 SnapPlus.DejaDAL.CropYears prevPrevCrop = Data.getCropYear(dbCropYear.farmID, dbCropYear.fieldID, dbCropYear.CropYear - 2);
-                bool prevPrevIsLegume = SnapPlus.GetLookup.Data.isLegume(prevPrevCrop.CropName, dbCropYear.CropYear - 2, AbstractSnapPlus.LegumeType.BroadLeaf, AbstractSnapPlus.SeedingYearType.First);
+                bool prevPrevIsLegume = SnapPlus.GetLookup.Data.isLegume(prevPrevCrop.CropName, dbCropYear.CropYear - 2, AbstractSnapPlus.LegumeType.All, AbstractSnapPlus.SeedingYearType.Seeding);
 
                 // Credits can be changed only for the second year after a first-year legume, where
                 // both the current and prior crops are corn or small-grain wheat.

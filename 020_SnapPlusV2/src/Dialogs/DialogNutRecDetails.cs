@@ -577,6 +577,7 @@ namespace SnapPlusV2.Dialogs {
 			this.panelBottom.Name = "panelBottom";
 			this.panelBottom.Size = new Size(674, 183);
 			this.panelBottom.TabIndex = 1;
+			this.panelBottom.VisibleChanged += new EventHandler(this.panelBottom_VisibleChanged);
 			// 
 			// panelAdjustments
 			// 
