@@ -57,6 +57,7 @@ namespace SnapPlusV2
         {
             int cropYear = GetData.Data.getCurrentCropYear();
             Farms farm = GetData.Data.getCurrentFarm();
+            userControlNutrientSources.RefreshSources(cropYear);
             userControlManureAnalysisLog.Init();
             userControlManureAnalysisLog.RefreshManureAnalysisLog(cropYear);
             userControlGrazingTab.Init();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using SnapPlusV2.Dialogs;
@@ -65,6 +66,34 @@ namespace SnapPlus.Tests
             Assert.Equal(5000, copied.AppliedRate);
             Assert.False(copied.IsActual);
             Assert.Single(GetData.Data.getNutrientApps(field.farmID, field.ID, 2024));
+        }
+
+        /// <summary>
+        /// The panel's N column after a nutrient balance run: an alfalfa year needs no N (not the
+        /// lookup's missing-row ERR), and corn after it gets the first-year credit of the default
+        /// stand (fair, regrowth under 8 inches: 120 lb N/a in the alfalfa legume rows).
+        /// </summary>
+        [Fact]
+        public void CornAfterAlfalfaGetsTheDefaultStandLegumeCredit()
+        {
+            string file = Path.Combine(dir, "Legume.snapDb");
+            DejaDAL.Farms farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "Legume Farm" });
+            var field = new DejaDAL.Fields { Name = "North", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40, SoilSymbol = "PnB", SoilSeries = "PLANO",
+                SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO", Slope = 4, SlopeLength = 150, SlopeToWater = "2-6%", SlopeLengthToWater = "300-1000 ft", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            var test = new DejaDAL.SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023", AvgpH = 6.5, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
+            Assert.True(UpdateData.Data.AddToList(test, true));
+            DejaDAL.CropYears alfalfa = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+            alfalfa.CropName = "Alfalfa"; alfalfa.Tillage = "No till"; alfalfa.YieldGoal = "4.6-5.5"; alfalfa.soilTestID = test.ID; alfalfa.soilTestDate = test.TestDate;
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.CropYears { farmID = farm.ID, fieldID = field.ID, CropYear = 2025, CropName = "Corn grain",
+                Tillage = "Fall chisel, disked", YieldGoal = "151-170", soilTestID = test.ID, soilTestDate = test.TestDate }, true));
+            UpdateData.Data.SaveToDatabase();
+
+            using (var dialog = new Models.ProcessModels(Models.SnapPlusModelType.All, farm, new List<DejaDAL.Fields> { field }, 0, 0, 2024, false, Models.ModelUpdateType.Force, false))
+                dialog.RunModel_DoWork(dialog, new DoWorkEventArgs(dialog.WorkerParams));
+
+            Assert.Equal(0, GetData.Data.getModelResultsNM(farm.ID, field.ID, 2024).RecN);
+            Assert.Equal(120, GetData.Data.getModelResultsNM(farm.ID, field.ID, 2025).Prior1LegumeCreditN);
         }
     }
 }

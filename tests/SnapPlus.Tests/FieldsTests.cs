@@ -110,5 +110,30 @@ namespace SnapPlus.Tests
             DejaDAL.SoilTests testHere = Assert.Single(GetData.Data.getSoilTests(northHere.farmID, northHere.ID));
             Assert.Equal("2024-10-01", testHere.TestDate);
         }
+
+        /// <summary>
+        /// The field the fields screen selects (a new one, or the neighbour of a deleted one) is the
+        /// grid's current row, which Delete names and deletes.
+        /// </summary>
+        [Fact]
+        public void TheSelectedFieldIsTheCurrentRowOfTheFieldsGrid()
+        {
+            string file = Path.Combine(dir, "Grid.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("East", 10);
+                AddField("West", 20);
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                UserControlField screen = main.Controls.Find("UserControlField", true).OfType<UserControlField>().Single();
+                DataGridView grid = screen.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+
+                screen.updateSelectedField(FieldsTab.Data.GridDataSource.First(f => f.Name == "West"));
+                Assert.Equal("West", grid.CurrentRow.Cells[0].Value);
+                main.CloseDatabase();
+            }
+        }
     }
 }

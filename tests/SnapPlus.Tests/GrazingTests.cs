@@ -5,7 +5,7 @@ namespace SnapPlus.Tests
 {
     /// <summary>
     /// The grazing herd job's lookups, made as the Grazing tab makes them: the animal types of a
-    /// Dairy herd (solid manure in lbs) and the daily manure rate of the type picked.
+    /// Dairy herd (solid manure in lbs), the daily manure rate and the animal-unit factor of the type picked.
     /// </summary>
     public class GrazingTests
     {
@@ -17,6 +17,7 @@ namespace SnapPlus.Tests
             Assert.NotEmpty(types);
             string heifers = types.Single(t => t.Contains("Heifers"));
             Assert.Equal(65.0, GetLookup.Data.getAnimalManureProductionRate(heifers, true, "lbs/day"));
+            Assert.Equal(0.6, GetLookup.Data.getAnimalUnitsByType(heifers).EqFactorNR243);   // the AU column: head x factor
         }
     }
 }

@@ -110,13 +110,13 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
-        public void APlannedManureApplicationMarkedActualGetsADailyLogEntry()
+        public void APlannedFallManureApplicationMarkedActualGetsADailyLogEntryOfItsCropYear()
         {
             DejaDAL.NutrientSources pit = NewFarm(Path.Combine(dir, "Plans.snapDb"), "Plans Farm", "Pit 1", out DejaDAL.Fields north);
-            DejaDAL.NutrientApps planned = GetData.Data.createApplication(north, pit, 3000, 2, 0, out DejaDAL.BiosolidSources bio);
+            DejaDAL.NutrientApps planned = GetData.Data.createApplication(north, pit, 3000, 0, 0, out DejaDAL.BiosolidSources bio);
             planned.IsActual = false;
             Assert.True(UpdateData.Data.AddToList(planned, true));
-            var input = new TSetActualApplicationResults { CollectionType = SetCollection.AllFields, CropYear = 2024, Seasons = SetSeasons.Spring, SourceType = SetSource.Manure };
+            var input = new TSetActualApplicationResults { CollectionType = SetCollection.AllFields, CropYear = 2024, Seasons = SetSeasons.Fall, SourceType = SetSource.Manure };
             input.SourceNames.Add("Pit 1");
 
             int updated;
@@ -128,6 +128,7 @@ namespace SnapPlus.Tests
             DejaDAL.NutrientDailyLog log = Assert.Single(GetData.Data.getDailyLogs(north.farmID, 2024, 0));
             Assert.Equal(north.ID, log.fieldID);
             Assert.Equal(pit.ID, log.sourceID);
+            Assert.Equal(2024, Utility.Parsers.Data.getCropYear(log.AppDate));   // a fall date reads back as its crop year
             Assert.NotNull(GetData.Data.getDailyLogXrefByAppID(north.farmID, planned.ID));
         }
     }

@@ -791,9 +791,9 @@ namespace SnapPlusV2.Dialogs
             if (K2Oval > 0) k2obar /= K2Oval;
             if (Sval > 0) sbar /= Sval;
             NutrientCosts curNutCost = SnapPlus.GetData.Data.getNutrientCosts(FarmID, CropYear);
-            // A new record for the farm and crop year is made and added when none is found or its
-            // IsDirty is empty.
-            bool bNew = curNutCost == null || curNutCost.IsDirty.Equals(Guid.Empty);
+            // A new record for the farm and crop year is made and added when none is found (the
+            // lookup then gives a record with an empty ID).
+            bool bNew = curNutCost == null || curNutCost.ID.Equals(Guid.Empty);
             if (bNew)
             {
                 curNutCost = new NutrientCosts();
@@ -831,6 +831,7 @@ namespace SnapPlusV2.Dialogs
             GridDataSource[rr].CostK2O = 0;
             GridDataSource[rr].CostS = 0;
             UpdateCosts(rr);
+            dgv.Refresh();
         }
 
         private void buttonClose_Click(object sender, EventArgs e)

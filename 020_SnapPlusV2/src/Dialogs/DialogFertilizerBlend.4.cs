@@ -25,6 +25,7 @@ namespace SnapPlusV2.Dialogs
                 GridDataSource.Clear();
                 GridDataBlendSource.Clear();
                 listBoxResults.Text = "";
+                BlendInfo = "";
             }
             catch (Exception e)
             {
@@ -226,6 +227,7 @@ namespace SnapPlusV2.Dialogs
                     {
                         ApplicationRate = CalculateTotalApplied(FieldNeeds.P2O5, fertApplied.P2O5, SpreaderMinRate, SpreaderIncRate);
                         UpdateTotalApplied(ApplicationRate, fertApplied, ref TotalRatio, ref BlendApplied, ref FieldNeeds);
+                        FertilizersRates[0] = ApplicationRate;
                     }
                     else
                         indexP2O5 = -1;     // no phosphorous so ignore it
@@ -253,11 +255,13 @@ namespace SnapPlusV2.Dialogs
                     {
                         ApplicationRate = CalculateTotalApplied(FieldNeeds.P2O5, fertApplied.P2O5, SpreaderMinRate, SpreaderIncRate);
                         UpdateTotalApplied(ApplicationRate, fertApplied, ref TotalRatio, ref BlendApplied, ref FieldNeeds);
+                        FertilizersRates[1] = ApplicationRate;
                     }
                     else if (fertApplied.K2O > 0)
                     {
                         ApplicationRate = CalculateTotalApplied(FieldNeeds.K2O, fertApplied.K2O, SpreaderMinRate, SpreaderIncRate);
                         UpdateTotalApplied(ApplicationRate, fertApplied, ref TotalRatio, ref BlendApplied, ref FieldNeeds);
+                        FertilizersRates[1] = ApplicationRate;
                     }
                 }
                 else
@@ -291,11 +295,13 @@ namespace SnapPlusV2.Dialogs
                     {
                         ApplicationRate = CalculateTotalApplied(FieldNeeds.P2O5, fertApplied.P2O5, SpreaderMinRate, SpreaderIncRate);
                         UpdateTotalApplied(ApplicationRate, fertApplied, ref TotalRatio, ref BlendApplied, ref FieldNeeds);
+                        FertilizersRates[2] = ApplicationRate;
                     }
                     else if (fertApplied.N > 0)
                     {
                         ApplicationRate = CalculateTotalApplied(FieldNeeds.N, fertApplied.N, SpreaderMinRate, SpreaderIncRate);
                         UpdateTotalApplied(ApplicationRate, fertApplied, ref TotalRatio, ref BlendApplied, ref FieldNeeds);
+                        FertilizersRates[2] = ApplicationRate;
                     }
                 }
                 else
@@ -304,17 +310,20 @@ namespace SnapPlusV2.Dialogs
 
             // Whole-number ratio terms are taken from the pounds of product for each slot, before
             // any reduction.
-            RatioNumbers[0] = Convert.ToInt32(Math.Round((BlendApplied.P2O5), 0, MidpointRounding.AwayFromZero));
-            FertilizersRates[0] = BlendApplied.P2O5;
-            RatioNumbers[1] = Convert.ToInt32(Math.Round((BlendApplied.K2O), 0, MidpointRounding.AwayFromZero));
-            FertilizersRates[1] = BlendApplied.K2O;
-            RatioNumbers[2] = Convert.ToInt32(Math.Round((BlendApplied.N), 0, MidpointRounding.AwayFromZero));
-            FertilizersRates[2] = BlendApplied.N;
+            RatioNumbers[0] = Convert.ToInt32(Math.Round((FertilizersRates[0]), 0, MidpointRounding.AwayFromZero));
+            RatioNumbers[1] = Convert.ToInt32(Math.Round((FertilizersRates[1]), 0, MidpointRounding.AwayFromZero));
+            RatioNumbers[2] = Convert.ToInt32(Math.Round((FertilizersRates[2]), 0, MidpointRounding.AwayFromZero));
 
             // Every index is now 0 or below, so there is nothing to show; the grids stay empty.
             if (indexP2O5 <= 0 && indexK2O <= 0 && indexN <= 0) return;
 
-            double TotalRatioApplied = BlendApplied.N + BlendApplied.P2O5 + BlendApplied.K2O;
+            double TotalRatioApplied = TotalRatio;
+            // The slot (0 = P2O5, 1 = K2O, 2 = N) of each source in FertilizersSelected, in the
+            // order the sources were added.
+            List<int> SelectedSlots = new List<int>();
+            if (indexP2O5 > 0) SelectedSlots.Add(0);
+            if (indexK2O > 0) SelectedSlots.Add(1);
+            if (indexN > 0) SelectedSlots.Add(2);
 
             int TotalBlendCount = 0;
             if (FertilizersRates[0] > 0) TotalBlendCount++;
@@ -416,7 +425,7 @@ namespace SnapPlusV2.Dialogs
                 if (indexP2O5.Equals(0)) iFertSelection = 1;
                 Potential_Percent_Text = "Mix Ratio:  " + RatioNumbers[iFertSelection].ToString() + " " + mineralNames[iFertSelection];
 
-                if (iFertSelection.Equals(1) || indexK2O.Equals(0)) iFertSelection = 2;
+                iFertSelection = (iFertSelection.Equals(1) || !(indexK2O > 0)) ? 2 : 1;
                 if (RatioNumbers[iFertSelection] > 0)
                 {
                     Potential_Percent_Text = Potential_Percent_Text + " to " + RatioNumbers[iFertSelection].ToString() + " " + mineralNames[iFertSelection];
@@ -460,16 +469,16 @@ namespace SnapPlusV2.Dialogs
             }
 
             // Are blend needs and fertilzer needs similar?
-            Delta_N = Math.Abs(AverageNeeds.N - BlendSource.N);
-            Delta_P2O5 = Math.Abs(AverageNeeds.P2O5 - BlendSource.P2O5);
-            Delta_K2O = Math.Abs(AverageNeeds.K2O - BlendSource.K2O);
+            Delta_N = Math.Abs(AverageNeeds.N - BlendApplied.N);
+            Delta_P2O5 = Math.Abs(AverageNeeds.P2O5 - BlendApplied.P2O5);
+            Delta_K2O = Math.Abs(AverageNeeds.K2O - BlendApplied.K2O);
 
             if (radioButtonMinimumNeeds.Checked)
             {
                 RefreshMinimumNeeds();
-                Delta_N = Math.Abs(MinimumNeeds.N - BlendSource.N);
-                Delta_P2O5 = Math.Abs(MinimumNeeds.P2O5 - BlendSource.P2O5);
-                Delta_K2O = Math.Abs(MinimumNeeds.K2O - BlendSource.K2O);
+                Delta_N = Math.Abs(MinimumNeeds.N - BlendApplied.N);
+                Delta_P2O5 = Math.Abs(MinimumNeeds.P2O5 - BlendApplied.P2O5);
+                Delta_K2O = Math.Abs(MinimumNeeds.K2O - BlendApplied.K2O);
             }
 
             if (indexP2O5.Equals(0)) Delta_P2O5 = 0;
@@ -575,7 +584,7 @@ namespace SnapPlusV2.Dialogs
                     foreach (FertilizerSources fert in FertilizersSelected)
                     {
                         indexer += 1;
-                        ratioId += 1;
+                        ratioId = SelectedSlots[indexer];
                         bool availP2O5 = fert.P2O5 > 0;
                         bool availK2O = fert.K2O > 0;
                         bool availN = fert.N > 0;
@@ -663,11 +672,16 @@ namespace SnapPlusV2.Dialogs
                             BlendTotalApplied.S += blendFert.TotalApplied * (fert.S / 100);
 
                             // Needs are lowered per acre, by the product rate times its analysis,
-                            // so later sources for this field see only what is left.
-                            SelectedFieldNeeds.N -= blendFert.Rate * (fert.N / 100);
-                            SelectedFieldNeeds.P2O5 -= blendFert.Rate * (fert.P2O5 / 100);
-                            SelectedFieldNeeds.K2O -= blendFert.Rate * (fert.K2O / 100);
-                            SelectedFieldNeeds.S -= blendFert.Rate * (fert.S / 100);
+                            // so later sources for this field see only what is left. Sized by the
+                            // blend analysis, every source takes its share of the one blend rate
+                            // for the field's whole needs, so the needs stay as they are.
+                            if (NumberOfSourcesSelected.Equals(1) || Alert)
+                            {
+                                SelectedFieldNeeds.N -= blendFert.Rate * (fert.N / 100);
+                                SelectedFieldNeeds.P2O5 -= blendFert.Rate * (fert.P2O5 / 100);
+                                SelectedFieldNeeds.K2O -= blendFert.Rate * (fert.K2O / 100);
+                                SelectedFieldNeeds.S -= blendFert.Rate * (fert.S / 100);
+                            }
 
                             apps.Add(blendFert);
 
@@ -776,18 +790,9 @@ namespace SnapPlusV2.Dialogs
                 int selectionNumber = -1;
                 foreach (FertilizerSources sourceSelected in FertilizersSelected)
                 {
-                    selectionNumber++;
-
                     // Slot 0 is only used when a P2O5 source is chosen, slot 1 for K2O and slot 2
                     // for N; this follows the order the sources were added.
-                    if (selectionNumber.Equals(0) && !(indexP2O5 > 0)) 
-                        continue;
-
-                    if (selectionNumber.Equals(1) && !(indexK2O > 0)) 
-                        continue;
-
-                    if (selectionNumber.Equals(2) && !(indexN > 0)) 
-                        continue;
+                    selectionNumber = SelectedSlots[FertilizersSelected.IndexOf(sourceSelected)];
 
                     int fertilizerRateAsInt = Convert.ToInt32(Math.Round(BlendRates[selectionNumber], 0, MidpointRounding.AwayFromZero));
                     String rateCaption = "Rate: " + string.Format("{0,8}", fertilizerRateAsInt) + " " + unit + "/acre of  " + sourceSelected.fertilizerName;
@@ -869,9 +874,9 @@ namespace SnapPlusV2.Dialogs
                             // order under the totals line.
                             for (int i = FertilizersSelected.Count - 1; i >= 0 ; i--)
                             {
-                                if (BlendRates[i] > 0)
+                                if (BlendRates[SelectedSlots[i]] > 0)
                                     NumberOfValidBlendSelections++;
-                                String fertilizerRateAsString = "\t" + (BlendRates[i] * TotalFieldAcres).ToString("N0") + " " + unit + " of " + FertilizersSelected[i].fertilizerName;
+                                String fertilizerRateAsString = "\t" + (BlendRates[SelectedSlots[i]] * TotalFieldAcres).ToString("N0") + " " + unit + " of " + FertilizersSelected[i].fertilizerName;
                                 listBoxResults.Items.Insert(0, fertilizerRateAsString);
                             }
                         }

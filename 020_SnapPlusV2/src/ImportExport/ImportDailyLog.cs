@@ -211,9 +211,10 @@ namespace SnapPlusV2.ImportExport
                         ndl.AcresApplied = app.AppliedAcres;
                         ndl.Rate = app.AppliedRate;
 
-                        // Each season gets a fixed nominal date in the crop year. Any code outside
-                        // 0–3 leaves AppDate unset.
-                        if (ndl.SeasonCode == 0) ndl.AppDate = app.CropYear.ToString() + "-10-15";
+                        // Each season gets a fixed nominal date in the crop year, fall in the fall
+                        // before, as getCropYear reads a date back. Any code outside 0–3 leaves
+                        // AppDate unset.
+                        if (ndl.SeasonCode == 0) ndl.AppDate = (app.CropYear - 1).ToString() + "-10-15";
                         if (ndl.SeasonCode == 1) ndl.AppDate = app.CropYear.ToString() + "-02-01";
                         if (ndl.SeasonCode == 2) ndl.AppDate = app.CropYear.ToString() + "-05-01";
                         if (ndl.SeasonCode == 3) ndl.AppDate = app.CropYear.ToString() + "-07-15";
@@ -363,7 +364,7 @@ namespace SnapPlusV2.ImportExport
                         ndl.AcresApplied = app.AppliedAcres;
                         ndl.Rate = app.AppliedRate;
 
-                        if (ndl.SeasonCode == 0) ndl.AppDate = app.CropYear.ToString() + "-10-15";
+                        if (ndl.SeasonCode == 0) ndl.AppDate = (app.CropYear - 1).ToString() + "-10-15";
                         if (ndl.SeasonCode == 1) ndl.AppDate = app.CropYear.ToString() + "-02-01";
                         if (ndl.SeasonCode == 2) ndl.AppDate = app.CropYear.ToString() + "-05-01";
                         if (ndl.SeasonCode == 3) ndl.AppDate = app.CropYear.ToString() + "-07-15";
@@ -518,7 +519,7 @@ namespace SnapPlusV2.ImportExport
                         ndl.AcresApplied = app.AppliedAcres;
                         ndl.Rate = app.AppliedRate;
 
-                        if (ndl.SeasonCode == 0) ndl.AppDate = app.CropYear.ToString() + "-10-15";
+                        if (ndl.SeasonCode == 0) ndl.AppDate = (app.CropYear - 1).ToString() + "-10-15";
                         if (ndl.SeasonCode == 1) ndl.AppDate = app.CropYear.ToString() + "-02-01";
                         if (ndl.SeasonCode == 2) ndl.AppDate = app.CropYear.ToString() + "-05-01";
                         if (ndl.SeasonCode == 3) ndl.AppDate = app.CropYear.ToString() + "-07-15";

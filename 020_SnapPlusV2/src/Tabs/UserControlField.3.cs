@@ -731,6 +731,10 @@ namespace SnapPlusV2.Tabs
                 // Delete the Field
                 int correlatingRow = FieldsTab.Data.DeleteCurrentField(selectedRows);
                 DataAccess.Data.Save(false);
+                // The delete reloads the stored fields, so the group's field list and the grid take
+                // the reloaded records.
+                GroupsTab.Data.SetCurrentGroup(GroupsTab.Data.MyCollection.Name);
+                FieldsTab.Data.RefreshCurrentFields();
 
                 setGridView_ComboBoxes();
 

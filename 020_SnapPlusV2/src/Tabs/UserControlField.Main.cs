@@ -376,9 +376,6 @@ namespace SnapPlusV2.Tabs
                     BindControls();
                 else
                     loadGridCellComboBoxes();
-                CurrencyManager cm = BindingContext[FieldsTab.Data.GridDataSource] as CurrencyManager;
-                if (cm != null)
-                    cm.Refresh();
                 setGridView_ComboBoxes();
                 dataGridViewFields.Refresh();
                 updateAcres();
@@ -416,13 +413,18 @@ namespace SnapPlusV2.Tabs
         }
 
         /// <summary>
-        /// Selects the row of the current field and scrolls it into view.
+        /// Makes the row of the current field the grid's current row (Delete, Edit and Split act on
+        /// it), selects it and scrolls it into view.
         /// </summary>
         private void selectGridRow(int row)
         {
             if (row < 0 || row >= dataGridViewFields.Rows.Count) return;
+            bool disableDirtyCell = FieldsTab.Data.DisableDirtyCell;
             try
             {
+                // The grid follows its list's position; leaving the old cell is no edit.
+                FieldsTab.Data.DisableDirtyCell = true;
+                ((CurrencyManager)BindingContext[FieldsTab.Data.GridDataSource]).Position = row;
                 dataGridViewFields.ClearSelection();
                 dataGridViewFields.Rows[row].Selected = true;
                 if (!dataGridViewFields.Rows[row].Displayed)
@@ -431,6 +433,10 @@ namespace SnapPlusV2.Tabs
             catch (Exception ex)
             {
                 Log.WriteEntry(ex.Message, className + "selectGridRow()", Log.Warning);
+            }
+            finally
+            {
+                FieldsTab.Data.DisableDirtyCell = disableDirtyCell;
             }
         }
 
