@@ -213,12 +213,13 @@ namespace SnapPlus.Models
                     // Every field that has a result is invalidated, whether or not trading
                     // produced output for it.
                     piModelManager.Invalidate(field);
+                    result.PIResults = DoPIModel(farm, field, ModelUpdateType.Force).Values.ToList();
                 }
             }
 
             // Each result contributes its PIResults list, which can be null for fields that had no
             // PI run.
-            piModelManager.SaveModelResults(this.Results.Select(r => r.PIResults).ToList());
+            saveResultsPI();
 
             //update data about time taken
             if (this.Results.Count > 0)

@@ -563,37 +563,23 @@ namespace SnapPlus.ReportDAL
             return result;
         }
 
+        /// <summary>
+        /// The precision recommendations of each soil sample of the collection's fields for the
+        /// crop year (every yield goal of the crop with doAllYields), as the precision model gives them.
+        /// </summary>
         public static List<PrecisionRecs> getPrecisionRecIValues(int mode, string collection, int cropYear, bool doAllYields)
         {
-            List<PrecisionRecs> result = new List<PrecisionRecs>();
-            foreach (Fields f in collectionFields(mode, collection))
+            List<Fields> fields = collectionFields(mode, collection);
+            List<PrecisionRecs> result = (List<PrecisionRecs>)new RunModels().DoPrecisionRecsModel(GetData.Data.getCurrentFarm(), fields, cropYear, doAllYields).toNonAnonymousList(typeof(PrecisionRecs));
+            foreach (PrecisionRecs r in result)
             {
-                SoilTests t = lastSoilTest(f);
-                CropYears cy = cropYearOf(f, cropYear);
-                if (t == null || cy == null)
-                    continue;
-                foreach (SoilTestSamples m in DataAccess.Data.SoilTestSamplesList.FindAll(m => m.testID.Equals(t.ID)).OrderBy(m => m.Name))
+                // The mapped sample point of the same name gives the location (centre of its shape).
+                mapSoilSamplePoints point = DataAccess.Data.mapSoilSamplePointsList.Find(p => p.SampleName == r.SampleName && fields.Exists(f => f.ID.Equals(p.fieldID) && f.Name == r.Field));
+                NetTopologySuite.Geometries.Point centre = (point == null || String.IsNullOrWhiteSpace(point.GeoFeature)) ? null : new NetTopologySuite.IO.WKTReader().Read(point.GeoFeature).Centroid;
+                if (centre != null)
                 {
-                    // The mapped sample point of the same name gives the location (centre of its shape).
-                    mapSoilSamplePoints point = DataAccess.Data.mapSoilSamplePointsList.Find(p => p.SampleName == m.Name && p.fieldID.Equals(f.ID));
-                    NetTopologySuite.Geometries.Point centre = (point == null || String.IsNullOrWhiteSpace(point.GeoFeature)) ? null : new NetTopologySuite.IO.WKTReader().Read(point.GeoFeature).Centroid;
-                    result.Add(new PrecisionRecs
-                    {
-                        Field = f.Name,
-                        Year = cropYear,
-                        SampleName = m.Name,
-                        TestDate = t.TestDate,
-                        Crop = cy.CropName,
-                        YieldRange = cy.YieldGoal,
-                        YG = cy.Crop1Yield,
-                        pkCropDemand = m.pkCropDemand,
-                        P2O5 = m.RecP2O5,
-                        K2O = m.RecK2O,
-                        NI65 = m.RecNI65,
-                        NI85 = m.RecNI85,
-                        Latitude = centre == null ? 0 : centre.Y,
-                        Longitude = centre == null ? 0 : centre.X
-                    });
+                    r.Latitude = centre.Y;
+                    r.Longitude = centre.X;
                 }
             }
             return result;

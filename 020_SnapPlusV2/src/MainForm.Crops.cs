@@ -27,6 +27,7 @@ namespace SnapPlusV2
             cropYearFieldData = new CropYearFieldData { Dock = DockStyle.Top };
             cropYearFieldData.callbackModelResults = RefreshCropScreens;
             page.Controls.Add(cropYearFieldData);
+            tabControlMain.SelectedIndexChanged += (s, e) => { if (tabControlMain.SelectedTab == page) RefreshCropScreens(); };
 
             ToolStripMenuItem menu = AddMenu("&Crops");
             AddMenuItem(menu, "&Rotation Wizard...", rotationWizard_Click);

@@ -34,14 +34,22 @@ namespace SnapPlusV2
             userControlSubFarm.callbackDeleteSubfarm = SubfarmChanged;
             userControlSubFarm.callbackUpdateSubfarm = SubfarmChanged;
             userControlSubFarm.callbackUpdateSelected = SubfarmFieldsChanged;
-            AddTab("Subfarms", userControlSubFarm);
+            TabPage subfarmPage = AddTab("Subfarms", userControlSubFarm);
 
             userControlGroup = new UserControlGroup();
             userControlGroup.callbackAdd = GroupChanged;
             userControlGroup.callbackDelete = GroupChanged;
             userControlGroup.callbackUpdate = GroupChanged;
             userControlGroup.callbackUpdateSelected = GroupChanged;
-            AddTab("Groups", userControlGroup);
+            TabPage groupPage = AddTab("Groups", userControlGroup);
+            // The subfarm and group screens list the farm's fields: they reload them when shown,
+            // as fields may have been added, renamed or deleted since.
+            tabControlMain.Selected += (s, e) =>
+            {
+                if (!GetData.Data.isFarmDatabaseActive()) return;
+                if (e.TabPage == subfarmPage) userControlSubFarm.Refresh(GetData.Data.fillSubFarmNamesList(Guid.Empty));
+                else if (e.TabPage == groupPage) userControlGroup.Refresh(GetData.Data.fillGroupNamesList(GetData.Data.getCurrentFarmID()));
+            };
 
             userControlSoilTest = new UserControlSoilTest();
             userControlSoilTest.callBackUpdate = imported => OnFieldChanged();
@@ -72,6 +80,9 @@ namespace SnapPlusV2
 
         private void RefreshFieldScreens()
         {
+            // The group screen enables its search only when the fields grid holds fields, so the
+            // grid is filled first.
+            FieldsTab.Data.RefreshCurrentFields();
             userControlSubFarm.Refresh(GetData.Data.fillSubFarmNamesList(Guid.Empty));
             userControlGroup.Refresh(GetData.Data.fillGroupNamesList(GetData.Data.getCurrentFarmID()));
             // The group screen selects its first group; the fields grid starts on all fields.
@@ -131,7 +142,7 @@ namespace SnapPlusV2
         private void FieldsDisplayRotationStatus()
         {
             Fields field = FieldsTab.Data.CurrentField;
-            SetCurrentFieldAndCropYearText(field == null ? "" : field.Name, GetData.Data.getCurrentCropYear());
+            SetCurrentFieldAndCropYearText(field == null || field.ID.Equals(Guid.Empty) ? "" : field.Name, GetData.Data.getCurrentCropYear());
             OnFieldChanged();
         }
 
@@ -165,9 +176,11 @@ namespace SnapPlusV2
                 ImportExport.FieldsImport import = ImportExport.FieldsImport.Data;
                 import.main = this;
                 import.callBackProgress = SetStatusProgress;
-                string result = import.ImportFields(dlg.ImportParams, false);
+                string result = import.ImportFields(dlg.getResults(), false);
                 SetStatusText(string.IsNullOrEmpty(result) ? "Fields imported." : result);
             }
+            // The import also adds the other farm's counties and crops to the farm tab's lists.
+            RefreshFarmScreen();
             RefreshFieldScreens();
         }
 
@@ -179,6 +192,7 @@ namespace SnapPlusV2
             List<string> result = import.ImportFarms(GetData.Data.getDatabaseFileName(), true);
             if (result.Count > 0)
                 MessageBox.Show(this, string.Join("\r\n", result), "Merge farms");
+            RefreshFarmScreen();
             RefreshFieldScreens();
         }
 
@@ -212,8 +226,13 @@ namespace SnapPlusV2
         {
             using (DialogImportSpreadableAcres dlg = new DialogImportSpreadableAcres())
             {
-                dlg.Init(GetData.Data.getCurrentFarm().IsCafo);
-                dlg.ShowDialog(this);
+                bool isCafo = GetData.Data.getCurrentFarm().IsCafo;
+                dlg.Init(isCafo);
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                int same, fieldCount;
+                int changed = UpdateData.Data.ImportFieldSpreadableAcres(isCafo, dlg.getResults(), out same, out fieldCount);
+                SetStatusText("Spreadable acres imported for " + fieldCount + " fields: " + changed + " changed, " + same + " the same.");
             }
             RefreshFieldScreens();
         }

@@ -29,6 +29,7 @@ namespace SnapPlusV2
             SetStatusText("Running the models ...");
             Cursor = Cursors.WaitCursor;
             ModelUtil models = new ModelUtil(this);
+            models.ForceUpdate = ModelUpdateType.Force;
             models.RunAllModels(farm);
             Cursor = Cursors.Default;
             SetStatusText("Models done.");

@@ -36,6 +36,9 @@ namespace SnapPlusV2
             userControlDailyLog.callbackDailyLog = SetStatusText;
             userControlDailyLog.NutrientPlannerApplied += (s, e) => OnFieldChanged();
             AddTab("Daily Log", userControlDailyLog);
+            // Each time the daily log is shown its field and source lists are filled again, so
+            // fields and sources added since the farm was opened can be picked.
+            userControlDailyLog.VisibleChanged += (s, e) => { if (userControlDailyLog.Visible && userControlDailyLog.Init()) userControlDailyLog.SetFieldID(FieldsTab.Data.GetCurrentID()); };
 
             NutrientSourcesTab.Data.ReportProgress += Tab_ReportProgress;
 
@@ -94,6 +97,8 @@ namespace SnapPlusV2
 
         private void fertilizerList_Click(object sender, EventArgs e)
         {
+            // The standard fertilizers join the shared list (only those it does not have yet).
+            DatabaseMaint.SnapFert.Data.getFertDataFromXML();
             using (DialogEditFertilizerList dlg = new DialogEditFertilizerList())
             {
                 dlg.Init();

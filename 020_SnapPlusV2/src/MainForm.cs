@@ -163,6 +163,8 @@ namespace SnapPlusV2
             {
                 Syslog.Log.WriteEntry(ex.Message, strMethodNameLabel, Syslog.Log.Error);
                 SetStatusText("Could not open " + fileName + ": " + ex.Message);
+                // A file that is not a farm database is let go rather than left half open.
+                GetData.Data.CloseData();
             }
             finally
             {

@@ -32,14 +32,14 @@ namespace SnapPlus.Tests
         }
 
         /// <summary>Fills the version-1 tables of one farm with two fields, a soil test and a crop year.</summary>
-        private string MakeVersion1File(string clientID, string farmID, string fieldID, string testID)
+        private string MakeVersion1File(string clientID, string farmID, string fieldID, string testID, string version1Folder = null)
         {
             string file = Path.Combine(dir, "FF2_Hill.sqlite");
             string source = "DATA SOURCE=" + file + ";Version=3;";
 
             var version = new V1.FarmVersion.Reader(source);
             version.ExecuteCreateTable();
-            version.ExecuteInsert(new V1.FarmVersion { theVersion = "1.0", thePath = dir, theDate = new DateTime(2011, 3, 1) });
+            version.ExecuteInsert(new V1.FarmVersion { theVersion = "1.0", thePath = version1Folder ?? dir, theDate = new DateTime(2011, 3, 1) });
 
             var clients = new V1.SnapClients.Reader(source);
             clients.ExecuteCreateTable();
@@ -75,6 +75,8 @@ namespace SnapPlus.Tests
             FF2ToSnapDb.Data.ConvertFF2File(1, file, dir);
 
             Assert.Equal(0, FF2ToSnapDb.Data.Result.Status);
+            // the summary counts the fields read and the fields written alike
+            Assert.Contains(FF2ToSnapDb.Data.ErrorLog, e => System.Text.RegularExpressions.Regex.IsMatch(e, @"^Fields \(FF2,V2\): \((\d+), \1\)$"));
             string converted = Directory.GetFiles(dir, "*.snapDb").Single();
             Assert.Equal("Hill.snapDb", Path.GetFileName(converted));
 
@@ -90,6 +92,36 @@ namespace SnapPlus.Tests
             Assert.Equal(north.ID, year.fieldID);
             Assert.Equal(2010, year.CropYear);
             Assert.Equal("Corn grain", year.CropName);
+        }
+
+        [Fact]
+        public void AVersion1FileWhoseRecordedFolderIsGoneStillConverts()
+        {
+            // the version row names the folder the file was kept in on the old computer
+            string file = MakeVersion1File(Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), @"C:\SnapPlus\Gone");
+
+            FF2ToSnapDb.Data.ConvertFF2File(1, file, dir);
+
+            Assert.Equal(0, FF2ToSnapDb.Data.Result.Status);
+            Assert.True(GetData.Data.InitializeData(Directory.GetFiles(dir, "*.snapDb").Single()) > 0);
+            Assert.Equal(2, DataAccess.Data.FieldsList.Count);
+        }
+
+        [Fact]
+        public void AFarmPlanPreparedBySomeoneNotAmongTheContactsConvertsWithTheNewPreparer()
+        {
+            string clientID = Guid.NewGuid().ToString(), farmID = Guid.NewGuid().ToString();
+            string file = MakeVersion1File(clientID, farmID, Guid.NewGuid().ToString(), Guid.NewGuid().ToString());
+            var plans = new V1.SnapPlans.Reader("DATA SOURCE=" + file + ";Version=3;");
+            plans.ExecuteCreateTable();
+            plans.ExecuteInsert(new V1.SnapPlans { clientID = clientID, farmID = farmID, planYear = 2010, planPreparer = "Pat Planner", planNotes = "" });
+
+            FF2ToSnapDb.Data.ConvertFF2File(1, file, dir);
+
+            Assert.Equal(0, FF2ToSnapDb.Data.Result.Status);
+            Assert.True(GetData.Data.InitializeData(Directory.GetFiles(dir, "*.snapDb").Single()) > 0);
+            DejaDAL.FarmPlans plan = Assert.Single(DataAccess.Data.FarmPlansList);
+            Assert.Equal(plan.preparerID, DataAccess.Data.ContactNamesList.Single(c => c.FullName == "Pat Planner").ID);
         }
 
         [Fact]

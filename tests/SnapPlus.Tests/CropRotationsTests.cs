@@ -21,4 +21,22 @@ namespace SnapPlus.Tests
             }
         }
     }
+
+    /// <summary>
+    /// A rotation named "Cg-Sb-Cs-A-A" fills its corn silage year (the editor reads a typed "Cs"
+    /// as "Csl"), and established alfalfa, whose tillage the crop year panel sets to "None", has
+    /// a tillage abbreviation and management for the erosion model.
+    /// </summary>
+    [Collection("FarmDatabase")]
+    public class RotationLookupTests
+    {
+        [Fact]
+        public void CornSilageAbbreviationAndAlfalfaNoneTillageAreInTheLookup()
+        {
+            GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
+            Assert.Equal("Corn silage", GetLookup.Data.getCropNameFromAbbrev("Csl"));
+            Assert.Contains("None", GetLookup.Data.getTillageNameListForCrop("Alfalfa", 4));
+            Assert.Equal("None", GetLookup.Data.getCropData_TillageAbbr("None"));
+        }
+    }
 }

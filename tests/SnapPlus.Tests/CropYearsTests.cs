@@ -95,5 +95,36 @@ namespace SnapPlus.Tests
             Assert.Equal(0, GetData.Data.getModelResultsNM(farm.ID, field.ID, 2024).RecN);
             Assert.Equal(120, GetData.Data.getModelResultsNM(farm.ID, field.ID, 2025).Prior1LegumeCreditN);
         }
+
+        /// <summary>
+        /// The nutrient planner edits an application's applied rate; on OK the field rate and the
+        /// total applied follow it (the nutrient balance reads Rate, the other models AppliedRate).
+        /// </summary>
+        [Fact]
+        public void NutrientPlannerRateEditKeepsFieldRateAndTotalInStep()
+        {
+            string file = Path.Combine(dir, "Planner.snapDb");
+            DejaDAL.Farms farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "Planner Farm" });
+            var field = new DejaDAL.Fields { Name = "North", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            var source = new DejaDAL.NutrientSources { farmID = farm.ID, nutrientName = "Dairy slurry", nutrientType = "Dairy", CropYear = 2024 };
+            Assert.True(UpdateData.Data.AddToList(source, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.NutrientApps { farmID = farm.ID, fieldID = field.ID, sourceID = source.ID, sourceName = source.nutrientName, CropYear = 2024,
+                Rate = 5000, AppliedRate = 5000, AppliedAcres = 40, PercentOfField = 100, TotalApplied = 200000, Season = "Spring", SeasonCode = 2 }, true));
+            UpdateData.Data.SaveToDatabase();
+
+            using (var dialog = new DialogNutrientPlanner(new NutrientPlannerInputs { FarmID = farm.ID, CropYear = 2024, Field = field, Cropping = GetData.Data.getCropYear(farm.ID, field.ID, 2024) }))
+            {
+                dialog.Show();
+                Func<System.Windows.Forms.Control, IEnumerable<System.Windows.Forms.Control>> all = null;
+                all = c => c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+                all(dialog).OfType<System.Windows.Forms.DataGridView>().First().Rows[0].Cells["AppliedRate"].Value = 4000.0;
+                all(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick();
+            }
+
+            DejaDAL.NutrientApps app = Assert.Single(GetData.Data.getNutrientApps(farm.ID, field.ID, 2024));
+            Assert.Equal(4000, app.Rate);
+            Assert.Equal(160000, app.TotalApplied);
+        }
     }
 }

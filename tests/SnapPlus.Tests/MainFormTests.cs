@@ -45,6 +45,39 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void ANewFarmShowsNoCurrentFieldAndReopenedWithAFieldItsGroupSearchIsEnabled()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "MainFormTests-" + Guid.NewGuid().ToString("N") + ".snapDb");
+            using (MainForm main = NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                var status = (System.Windows.Forms.StatusStrip)main.Controls.Find("statusStripMain", true).Single();
+                Assert.Equal("", status.Items["toolStripStatusLabelField"].Text);
+
+                Assert.True(UpdateData.Data.AddToList(new Fields { Name = "North 40", farmID = GetData.Data.getCurrentFarmID() }, 2024, true));
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                var groups = main.Controls.Find("UserControlGroup", true).Single();
+                Assert.True(groups.Controls.Find("panelSubfarmRight", true).Single().Enabled);
+                main.CloseDatabase();
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void OpeningAFileThatIsNotAFarmDatabaseLeavesNoDatabaseOpen()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "MainFormTests-" + Guid.NewGuid().ToString("N") + ".snapDb");
+            File.WriteAllText(file, "these are field notes, not a database");
+            using (MainForm main = NewMainForm())
+            {
+                Assert.False(main.OpenDatabase(file));
+                Assert.False(GetData.Data.isDatabaseActive());
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
         public void OpeningAMissingFileLeavesTheOpenDatabaseOpen()
         {
             string file = Path.Combine(Path.GetTempPath(), "MainFormTests-" + Guid.NewGuid().ToString("N") + ".snapDb");

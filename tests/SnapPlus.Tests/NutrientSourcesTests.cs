@@ -74,11 +74,20 @@ namespace SnapPlus.Tests
             };
             Assert.True(UpdateData.Data.AddToList(log, true));
 
+            var analysis = new DejaDAL.ManureAnalysis { ID = Guid.NewGuid(), farmID = north.farmID, sourceID = pit.ID, sourceName = "Pit 1", CropYear = 2024, SampleDate = "2024-04-10", SampleNumber = "S1", SeasonCode = 2, N = 9 };
+            Assert.True(UpdateData.Data.AddToList(analysis, true));
+
+            // The manure names dialog renames a copy of the stored name, as here.
+            DejaDAL.NutrientNames stored = GetData.Data.getNutrientName(Guid.Empty, "Pit 1");
+            var copy = new DejaDAL.NutrientNames { ID = stored.ID, farmID = stored.farmID, Name = stored.Name, NutrientType = stored.NutrientType };
             List<DejaDAL.Fields> changed = null;
             using (CloseMessageBoxes())
-                Assert.True(NutrientSourcesTab.Data.UpdateSourceName(GetData.Data.getNutrientName(Guid.Empty, "Pit 1"), "Main pit", ref changed));
+                Assert.True(NutrientSourcesTab.Data.UpdateSourceName(copy, "Main pit", ref changed));
             Assert.Equal("Main pit", GetData.Data.getNutrientSource(Guid.Empty, pit.ID).nutrientName);
             Assert.Equal("Main pit", Assert.Single(GetData.Data.getDailyLogsBySourceID(Guid.Empty, pit.ID)).sourceName);
+            Assert.Equal(stored.ID, GetData.Data.getNutrientName(Guid.Empty, "Main pit").ID);
+            Assert.Null(GetData.Data.getNutrientName(Guid.Empty, "Pit 1"));
+            Assert.Equal("Main pit", Assert.Single(GetData.Data.getManureAnalysisBySourceID(north.farmID, pit.ID)).sourceName);
 
             var export = new TDialogDailyLogExportParams { FarmFile = logFile, StartYear = 2024, EndYear = 2024, Seasons = "All" };
             export.SelectedFields.Add(north);
@@ -107,6 +116,40 @@ namespace SnapPlus.Tests
             Assert.Equal(2000, imported.Rate);
             Assert.Equal("Ann", imported.DriverName);
             Assert.Equal(2, imported.SeasonCode);
+        }
+
+        [Fact]
+        public void ImportedManureAnalysesGoToTheirCropYearsAndTheLogAveragesThem()
+        {
+            DejaDAL.NutrientSources pit = NewFarm(Path.Combine(dir, "Analyses.snapDb"), "Analyses Farm", "Pit 1", out DejaDAL.Fields north);
+            string file = Path.Combine(dir, "Analyses.csv");
+            File.WriteAllText(file, "Lab Name,Lab No,Sample Date,Sample ID,Farm Name,Manure Source,Pct Solid,Total N,NH-4,N Surface,N Incorp,N Inject,P2O5,K2O,S\r\n" +
+                "Lab A,L1,2024-04-10,S1,Analyses Farm,Pit 1,6.5,30,20,9,12,12.5,6,21,2\r\n" +
+                "Lab A,L2,2023-12-20,S2,Analyses Farm,Pit 1,7,28,18,8.5,11,12,6.5,20,2.1\r\n");
+            using (var dlg = new DialogImportManureAnalysis())
+            {
+                Assert.Equal(2, dlg.LoadFile(file));
+                // a sample of late December (winter) belongs to the next crop year
+                Assert.Equal(2, dlg.Import(north.farmID));
+                Assert.Equal(new List<int> { 2024 }, dlg.CropYearsImported);
+                // the same file again adds nothing
+                Assert.Equal(2, dlg.LoadFile(file));
+                Assert.Equal(0, dlg.Import(north.farmID));
+            }
+
+            using (var form = new Form())
+            using (var log = new UserControlManureAnalysisLog())
+            {
+                form.Controls.Add(log);
+                form.Show();
+                log.Init();
+                log.RefreshManureAnalysisLog(2024);
+            }
+            List<DejaDAL.ManureAnalysis> averages = GetData.Data.getManureAnalysis(north.farmID, 2024, true);
+            Assert.Equal(2, averages.Count);
+            Assert.All(averages, a => Assert.Equal(pit.ID, a.sourceID));
+            Assert.Equal(9, averages.Single(a => a.SeasonCode == 2).N);
+            Assert.Equal(8.5, averages.Single(a => a.SeasonCode == 1).N);
         }
 
         [Fact]

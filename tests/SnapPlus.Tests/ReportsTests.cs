@@ -144,6 +144,27 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void WaterQualitySedimentTradeLeavesTheStoredPIndexOfTheField()
+        {
+            double pi = DataAccess.Data.ModelResultsPIList.Single(r => r.cropYear == 2024).Total;
+            Assert.True(pi > 0);
+            build(r => reports.SedimentTrade(r, 2024, "Report Test Farm", 0, false, "All", false));
+            ModelResultsPI stored = DataAccess.Data.ModelResultsPIList.Single(r => r.cropYear == 2024);
+            Assert.Equal(pi, stored.Total, 6);
+            Assert.False(stored.InvalidModel);
+        }
+
+        [Fact]
+        public void PrecisionRecommendationsOfTheSampleAgreeWithTheFieldsNutrientRecommendation()
+        {
+            SnapPlus.ReportDAL.PrecisionRecs row = SnapPlus.ReportDAL.Util.getPrecisionRecIValues(0, "All", 2024, false).Single();
+            ModelResultsNM nm = DataAccess.Data.ModelResultsNMList.Single(r => r.cropYear == 2024);
+            Assert.True(row.K2O > 0);
+            Assert.Equal(nm.RecK2O, row.K2O, 6);
+            Assert.Equal(nm.RecP2O5, row.P2O5, 6);
+        }
+
+        [Fact]
         public void DataDumpAnnualCroppingDataListsTheField()
         {
             reports.updateModels(SnapPlusModelType.All, "All", false);

@@ -150,6 +150,23 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void RunAllModelsFromTheModelsMenuRecomputesTheNutrientBalanceOfTheField()
+        {
+            Fields field = makeFarm(1).Single();
+            GetData.Data.CloseData();
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.OpenDatabase(file));
+                // the crop-year rows hold zeros until a model run computes them
+                var menus = (System.Windows.Forms.MenuStrip)main.Controls.Find("menuStripMain", true).Single();
+                menus.Items.Cast<System.Windows.Forms.ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>())
+                    .Single(i => i.Name == "runAllModelsToolStripMenuItem").PerformClick();
+                Assert.True(GetData.Data.getModelResultsNM(farm.ID, field.ID, 2024, 2024).Single().RecN > 0);
+                main.CloseDatabase();
+            }
+        }
+
+        [Fact]
         public void TheErosionProgramWritesTheResultFileOfAFieldAndEndsWithZero()
         {
             Fields field = makeFarm(1).Single();

@@ -95,7 +95,7 @@ namespace SnapPlusV2.Dialogs
 
          // Set summary provide setting depending on the year
          if (SnapPlus.GetLookup.Data.isA2809_2013(CurrentCropYear))
-            ColumnNIncorp.DataPropertyName = "N_IncorpAvailInject";
+            ColumnNIncorp.DataPropertyName = "N_IncorpAvailLT72";
          else
             ColumnNIncorp.DataPropertyName = "N_IncorpAvail1";
 
@@ -646,8 +646,8 @@ namespace SnapPlusV2.Dialogs
             }
          }
 
-         // Get 1st matching BioSolid source.
-         MyOutput.BioSource = SnapPlus.GetData.Data.getBiosolidSource(MyOutput.NutSource.ID, MyOutput.NutSource.CropYear);
+         // Get 1st matching BioSolid source (none found gives an empty one).
+         MyOutput.BioSource = SnapPlus.GetData.Data.getBiosolidSource(MyOutput.NutSource.ID, MyOutput.NutSource.CropYear) ?? new BiosolidSources() { ID = Guid.Empty };
 
          if (MyOutput.BioSource.ID == Guid.Empty)
          {

@@ -15,8 +15,9 @@ namespace SnapPlusV2.Dialogs
     /// Imports manure analyses into the manure analysis log from a workbook or CSV file laid out
     /// as the log's export: Lab Name, Lab No, Sample Date, Sample ID, Farm Name, Manure Source,
     /// Pct Solid, Total N, NH-4, N Surface, N Incorp, N Inject, P2O5, K2O, S. A row is added to the
-    /// crop year of its sample date (a fall sample belongs to the next crop year) when the farm
-    /// has a source of that name in that year; other rows are listed in ImportResults.
+    /// crop year of its sample date (a fall or December winter sample belongs to the next crop
+    /// year) when the farm has a source of that name in that year and the sample is not in the log
+    /// yet; other rows are listed in ImportResults.
     /// </summary>
     public class DialogImportManureAnalysis : Form
     {
@@ -149,11 +150,16 @@ namespace SnapPlusV2.Dialogs
                 }
                 string sampleDate = date.ToString("yyyy-MM-dd");
                 int season = SnapPlus.Utility.Parsers.Data.getSeasonCode(sampleDate);
-                int cropYear = (season == 0) ? date.Year + 1 : date.Year;
+                int cropYear = SnapPlus.Utility.Parsers.Data.getCropYear(sampleDate);
                 NutrientSources src = SnapPlus.GetData.Data.getNutrientSource(farmID, row.SourceName, cropYear);
                 if (src == null || src.ID.Equals(Guid.Empty))
                 {
                     results.Add("Skipped " + row.SourceName + " " + row.SampleNumber + ": no source of that name in " + cropYear.ToString() + ".");
+                    continue;
+                }
+                if (SnapPlus.GetData.Data.getManureAnalysis(src.farmID, src.nutrientName, row.SampleNumber, sampleDate) != null)
+                {
+                    results.Add("Skipped " + row.SourceName + " " + row.SampleNumber + ": already in the log.");
                     continue;
                 }
                 ManureAnalysis rec = new ManureAnalysis()

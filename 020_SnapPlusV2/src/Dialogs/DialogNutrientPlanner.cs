@@ -51,11 +51,13 @@ namespace SnapPlusV2.Dialogs
             fertilizerApps = new BindingList<FertilizerApps>(GetData.Data.getFertilizerApps(Guid.Empty, fieldID, inputs.CropYear, inputs.CropYear));
 
             labelHeader.Text = "Field: " + inputs.Field.Name + "    Crop year: " + inputs.CropYear + "    Crop: " + (inputs.Cropping == null ? "" : inputs.Cropping.CropName);
+            // A recommendation the models have not made (-9999) shows as NA, as on the crop year panel.
+            Func<double, string> rec = r => r >= 0 ? r.ToString("n0") : (double.IsNegativeInfinity(r) || r < -9999 ? "ERR" : "NA");
             if (inputs.ResultsNM != null)
-                labelRecs.Text = "Recommendations (lb/ac)   N: " + inputs.ResultsNM.RecN.ToString("n0") + "   P2O5: " + inputs.ResultsNM.RecP2O5.ToString("n0") + "   K2O: " + inputs.ResultsNM.RecK2O.ToString("n0");
+                labelRecs.Text = "Recommendations (lb/ac)   N: " + rec(inputs.ResultsNM.RecN) + "   P2O5: " + rec(inputs.ResultsNM.RecP2O5) + "   K2O: " + rec(inputs.ResultsNM.RecK2O);
 
-            SetColumns(dataGridViewManure, manureApps, new[] { "sourceName", "Season", "Rate", "RateUnits", "PercentOfField", "IsActual" });
-            SetColumns(dataGridViewFertilizer, fertilizerApps, new[] { "sourceName", "Season", "Rate", "RateUnits", "PercentOfField", "IsActual" });
+            SetColumns(dataGridViewManure, manureApps, new[] { "sourceName", "Season", "AppliedRate", "RateUnits", "PercentOfField", "IsActual" });
+            SetColumns(dataGridViewFertilizer, fertilizerApps, new[] { "sourceName", "Season", "AppliedRate", "RateUnits", "PercentOfField", "IsActual" });
             appliedArgs.CropYear = inputs.Cropping;
         }
 
@@ -73,7 +75,7 @@ namespace SnapPlusV2.Dialogs
                 foreach (DataGridViewColumn col in grid.Columns)
                 {
                     col.Visible = shown.Contains(col.DataPropertyName);
-                    col.ReadOnly = !col.DataPropertyName.Equals("Rate");
+                    col.ReadOnly = !col.DataPropertyName.Equals("AppliedRate");
                 }
             };
             grid.DataSource = source;
@@ -111,6 +113,9 @@ namespace SnapPlusV2.Dialogs
                         UpdateData.Data.DeleteFromDatabase(app, false);
                     foreach (FertilizerApps app in appliedArgs.FertilizerAppsDeleted)
                         UpdateData.Data.DeleteFromDatabase(app, false);
+                    // The field rate and total applied follow the edited applied rate.
+                    for (int i = 0; i < manureApps.Count; i++) { NutrientApps app = manureApps[i]; GetData.Data.getRate(ref app); }
+                    for (int i = 0; i < fertilizerApps.Count; i++) { FertilizerApps app = fertilizerApps[i]; GetData.Data.getRate(ref app); }
                     DataAccess.Data.Save(false);
                     appliedArgs.invalidMask = INVALID_ALL;
                     NutrientPlannerApplied?.Invoke(this, appliedArgs);

@@ -603,14 +603,6 @@ namespace SnapPlusV2.Tabs
                     Nitrification = InputName.Nitrification,
                     NutrientType = InputName.NutrientType,
                 };
-                // The old name record is removed and saved before the sources are renamed. A copy
-                // with the same ID and the new name is added back only if that delete succeeded,
-                // so the ID stays the same across the rename.
-                bool wasDeleted = SnapPlus.UpdateData.Data.DeleteFromDatabase(InputName, true);
-                SnapPlus.DataAccess.Data.Save(false);
-
-                InputName.Name = name;
-
                 // Change the name of the manure source
                 List<NutrientSources> ngss = SnapPlus.GetData.Data.getNutrientSources(Guid.Empty, InputName.ID);
                 foreach (NutrientSources ngs in ngss)
@@ -626,7 +618,7 @@ namespace SnapPlusV2.Tabs
                         numApps++;
                     }
                     // Change names of all the manure analyses that have the same name.
-                    List<ManureAnalysis> mas = SnapPlus.GetData.Data.getManureAnalysis(ngs.farmID, ngs.nutrientName);
+                    List<ManureAnalysis> mas = SnapPlus.GetData.Data.getManureAnalysis(ngs.farmID, InputName.Name);
                     foreach (ManureAnalysis ma in mas)
                     {
                         ma.sourceName = name;
@@ -647,6 +639,14 @@ namespace SnapPlusV2.Tabs
                         numRotationApps++;
                     }
                 }
+                // The old name record is removed once nothing uses its name any more (a name in use
+                // may not be deleted). A copy with the same ID and the new name is added back only
+                // if that delete succeeded, so the ID stays the same across the rename.
+                bool wasDeleted = SnapPlus.UpdateData.Data.DeleteFromDatabase(InputName, true);
+                SnapPlus.DataAccess.Data.Save(false);
+
+                InputName.Name = name;
+
                 results = results + "\r\n\t" + numSources.ToString() + " nutrient source name changed.";
                 if (numSources != 1) results = results.Replace("source name", "source names");
                 string xx = "\r\n\t" + numApps.ToString() + " nutrient application name changed.";

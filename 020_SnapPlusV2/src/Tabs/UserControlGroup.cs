@@ -115,6 +115,8 @@ namespace SnapPlusV2.Tabs
 
         private void UserControlGroup_Load(object sender, EventArgs e)
         {
+            // Shown before any farm database is open: there are no groups to clean up yet.
+            if (!SnapPlus.GetData.Data.isDatabaseActive()) return;
             //Delete groups saved under the default group name
             List<GroupNames> invalidGroups = DataAccess.Data.GroupNamesList.FindAll(g => g.Name.Equals(Const.GROUP_DEFAULT_NAME) && !g.ID.ToString().Equals("11111111-1111-1111-1111-111111111111"));
             foreach (GroupNames grp in invalidGroups)
@@ -2224,6 +2226,7 @@ namespace SnapPlusV2.Tabs
             DataAccess.Data.Save(false);
 
             renamed = true;
+            labelGroupSelectFields.Text = Const.MSG_GROUP_SELECTED_FIELDS + " - '" + newName + "'";
 
 			//Refresh the Group list
 			try

@@ -1307,7 +1307,7 @@ namespace SnapPlusV2.Tabs
                         avg = new ManureAnalysis();
                         Classes.CopyTo(rec, avg);
                         avg.ID = Guid.NewGuid();
-                        avg.sourceID = ns.nutrientID;
+                        avg.sourceID = ns.ID;
                         avg.sourceName = ns.nutrientName;
                         avg.IsAverage = true;
                         avg.SampleNumber = AVG_SAMPLE_NUMBER;
@@ -2126,6 +2126,9 @@ namespace SnapPlusV2.Tabs
                             double availableN = dlg.calculateAvailableN(GridDataSourceLog[rr].TotalN, GridDataSourceLog[rr].NH4);
                             GridDataSourceLog[rr].NInject = availableN;
                         }
+                        // The group's average takes the new N inject, and both are saved.
+                        CalculateAverages(rr, Guid.Empty, Guid.Empty, 0, 0);
+                        dataGridViewAvg.Refresh();
                     }
                 }
                 else if (temp < 2.0 && !ns.nutrientType.StartsWith("High NH4-N"))

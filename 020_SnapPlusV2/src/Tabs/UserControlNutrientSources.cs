@@ -174,9 +174,11 @@ namespace SnapPlusV2.Tabs
                     src.S = output.ManureRecord2009.S_UnincorpAvail1;
                     src.Units = output.ManureRecord2009.Units;
                 }
-                SnapPlus.UpdateData.Data.AddToList(src, true);
+                // The biosolid analysis goes in first: a biosolid source added without one gets a
+                // default (empty) analysis.
                 if (!output.BioSource.ID.Equals(Guid.Empty) && output.BioSource.sourceID.Equals(src.ID))
                     SnapPlus.UpdateData.Data.AddToList(output.BioSource, true);
+                SnapPlus.UpdateData.Data.AddToList(src, true);
             }
             SnapPlus.DataAccess.Data.Save(false);
             RefreshSources(CurrentCropYear);

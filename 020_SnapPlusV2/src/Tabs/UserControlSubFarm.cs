@@ -796,6 +796,7 @@ namespace SnapPlusV2.Tabs
             SnapPlus.UpdateData.Data.SetFieldSubfarmName(fields, newSubFarmName);
 
             result = true;
+            labelSubfarmSelectFields.Text = "Selected fields for subfarm - '" + newSubFarmName + "'";
 
             try
             {

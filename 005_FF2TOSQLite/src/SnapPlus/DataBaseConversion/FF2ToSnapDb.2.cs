@@ -334,7 +334,7 @@ namespace SnapPlus.DataBaseConversion
                 // Every file in that directory can pull the date earlier through its last write
                 // time. Example: created 2014-03-01, narrative 2012-05-10, one file written
                 // 2011-07-02 gives fileDT 2011-07-02.
-                string[] fileList = Directory.GetFiles(theList[0].thePath);
+                string[] fileList = Directory.Exists(theList[0].thePath) ? Directory.GetFiles(theList[0].thePath) : new string[0];
                 foreach (string fileN in fileList)
                 {
                     DateTime changeDate = File.GetLastWriteTime(fileN);

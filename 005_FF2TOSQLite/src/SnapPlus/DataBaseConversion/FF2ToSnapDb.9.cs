@@ -396,7 +396,6 @@ namespace SnapPlus.DataBaseConversion
                     }
 
                     Result.FieldCount = V2_FieldCount;
-                    V2_FieldCount = 0;
                     #endregion // Process Files
                 }
                 catch (Exception e)

@@ -350,7 +350,7 @@ namespace SnapPlus.DataBaseConversion
             return true;
         }
 
-        private static string defaultGUID;
+        private static string defaultGUID = new Guid().ToString();
 
         private int TotalFarms;
 
