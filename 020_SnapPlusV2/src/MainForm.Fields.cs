@@ -54,6 +54,7 @@ namespace SnapPlusV2
             userControlSoilTest = new UserControlSoilTest();
             userControlSoilTest.callBackUpdate = imported => OnFieldChanged();
             AddTab("Soil Tests", userControlSoilTest);
+            tabControlMain.Deselected += (s, e) => { if (e.TabPage != null && e.TabPage.Controls.Contains(userControlSoilTest)) { userControlSoilTest.UpdateChangedSoilTests(); SoilTestsTab.Data.AverageSoilTests(); } };
 
             FieldsTab.Data.ReportProgress += Tab_ReportProgress;
             SoilTestsTab.Data.ReportProgress += Tab_ReportProgress;

@@ -73,7 +73,7 @@ namespace SnapPlus.Tests
             Assert.True(UpdateData.Data.AddToList(field, 2024, true));
             GetData.Data.getFieldPlans(farm.ID, field.ID).RotationLength = 2;
 
-            var test = new SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023", AvgpH = 6.0, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
+            var test = new SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "2023-10-15", AvgpH = 6.0, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
             Assert.True(UpdateData.Data.AddToList(test, true));
             Assert.True(UpdateData.Data.AddToList(new SoilTestSamples { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, testID = test.ID, Name = "1", pH = 6.0, BpH = 6.6, OM = 3, P = 30, K = 120 }, true));
 

@@ -68,7 +68,7 @@ namespace SnapPlus.Tests
                 Assert.True(UpdateData.Data.AddToList(field, 2024, true));
                 GetData.Data.getFieldPlans(farm.ID, field.ID).RotationLength = 2;
 
-                var test = new SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023", AvgpH = 6.0, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
+                var test = new SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "2023-10-15", AvgpH = 6.0, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
                 Assert.True(UpdateData.Data.AddToList(test, true));
                 Assert.True(UpdateData.Data.AddToList(new SoilTestSamples { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, testID = test.ID, Name = "1", pH = 6.0, BpH = 6.6, OM = 3, P = 30, K = 120 }, true));
 
@@ -162,6 +162,35 @@ namespace SnapPlus.Tests
                 menus.Items.Cast<System.Windows.Forms.ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>())
                     .Single(i => i.Name == "runAllModelsToolStripMenuItem").PerformClick();
                 Assert.True(GetData.Data.getModelResultsNM(farm.ID, field.ID, 2024, 2024).Single().RecN > 0);
+                main.CloseDatabase();
+            }
+        }
+
+        [Fact]
+        public void LeavingTheSoilTestsTabAfterAPEditRerunsTheP2O5RecommendationOfTheCropYear()
+        {
+            Fields field = makeFarm(1).Single();
+            GetData.Data.CloseData();
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.OpenDatabase(file));
+                var menus = (System.Windows.Forms.MenuStrip)main.Controls.Find("menuStripMain", true).Single();
+                menus.Items.Cast<System.Windows.Forms.ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>())
+                    .Single(i => i.Name == "runAllModelsToolStripMenuItem").PerformClick();
+                double before = GetData.Data.getModelResultsNM(farm.ID, field.ID, 2024, 2024).Single().RecP2O5;
+
+                var tabs = (System.Windows.Forms.TabControl)main.Controls.Find("tabControlMain", true).Single();
+                // shown, as the tab control raises its tab events only on a window that is up
+                main.Show();
+                tabs.SelectedTab = tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Single(p => p.Text == "Soil Tests");
+                // the sample's P cell edited to 5 ppm, as the samples grid's CellValidated passes it on
+                SnapPlusV2.Tabs.SoilTestsTab.Data.loadingCompleteSoilTests = true;
+                SnapPlusV2.Tabs.SoilTestsTab.Data.GridDataSourceSamples.Single().P = 5;
+                SnapPlusV2.Tabs.SoilTestsTab.Data.CalculateAverages();
+                SnapPlusV2.Tabs.SoilTestsTab.Data.AddSoilTestChanged(GetData.Data.getSoilTests(farm.ID, field.ID).Single());
+                tabs.SelectedTab = tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Single(p => p.Text == "Crops");
+
+                Assert.True(GetData.Data.getModelResultsNM(farm.ID, field.ID, 2024, 2024).Single().RecP2O5 > before);
                 main.CloseDatabase();
             }
         }

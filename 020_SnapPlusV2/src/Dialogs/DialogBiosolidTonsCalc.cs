@@ -7,11 +7,13 @@ namespace SnapPlusV2.Dialogs
 {
     /// <summary>
     /// Biosolid rate calculator: turns a rate of dry tons per acre into the application rate of
-    /// the solid biosolid source (wet tons per acre) from the analysis' percent solids.
+    /// the solid biosolid source, in the source's units, from the analysis' percent solids.
     /// </summary>
     public class DialogBiosolidTonsCalc : Form
     {
         private readonly BiosolidSources biosolid;
+        private readonly string units;
+        private readonly double dryTonsPerUnit;
         private Label labelSource = new Label();
         private Label labelDryTons = new Label();
         private NumericUpDown numericUpDownDryTons = new NumericUpDown();
@@ -19,24 +21,26 @@ namespace SnapPlusV2.Dialogs
         private Button buttonOK = new Button();
         private Button buttonCancel = new Button();
 
-        /// <summary>The application rate (wet tons per acre) for the dry tons entered.</summary>
+        /// <summary>The application rate (source units per acre) for the dry tons entered.</summary>
         public double applicationUnitsRate { get; private set; }
 
         public DialogBiosolidTonsCalc(Fields field, NutrientSources source, BiosolidSources biosolidSource, NutrientApps app)
         {
             biosolid = biosolidSource;
+            units = source.Units;
+            dryTonsPerUnit = SnapPlus.Utility.SnapMath.ConvertToTonsPerAcre(1.0, biosolid.PctSolids, units);
             InitializeComponent();
             labelSource.Text = "Field: " + field.Name + "    Source: " + source.nutrientName + "    Solids: " + biosolid.PctSolids.ToString("0.##") + "%";
             applicationUnitsRate = app.Rate;
-            numericUpDownDryTons.Value = (decimal)Math.Min((double)numericUpDownDryTons.Maximum, Math.Max(0, app.Rate * biosolid.PctSolids / 100.0));
+            numericUpDownDryTons.Value = (decimal)Math.Min((double)numericUpDownDryTons.Maximum, Math.Max(0, app.Rate * dryTonsPerUnit));
             numericUpDownDryTons.ValueChanged += (s, e) => Calculate();
             Calculate();
         }
 
         private void Calculate()
         {
-            applicationUnitsRate = Math.Round((double)numericUpDownDryTons.Value / (biosolid.PctSolids / 100.0), 2);
-            labelResult.Text = "Application rate: " + applicationUnitsRate.ToString("0.##") + " wet tons/acre";
+            applicationUnitsRate = Math.Round((double)numericUpDownDryTons.Value / dryTonsPerUnit, 2);
+            labelResult.Text = "Application rate: " + applicationUnitsRate.ToString("0.##") + " " + units;
         }
 
         private void InitializeComponent()

@@ -2054,9 +2054,8 @@ namespace SnapPlusV2.Tabs
             SoilTestsChangedEventArgs e = new SoilTestsChangedEventArgs(soilTest);
 
             RunModels runModels = new RunModels(SnapPlusSettings.SoilLossOnlyMode);
-            // ONLYKEY1 limits RunModels to a forced-update mode; how that mode behaves is defined
-            // by RunModels, not here.
-            runModels.ForceUpdate = ModelUpdateType.Invalid;
+            // A forced update: the stored results were made from the old soil test values.
+            runModels.ForceUpdate = ModelUpdateType.Force;
 
             SoilTests theTest = SnapPlus.GetData.Data.getSoilTestByID(farm.ID, field.ID, soilTest.ID);
             List<SoilTestSamples> myList = SnapPlus.GetData.Data.getSoilSamplesList(farm.ID, field.ID, soilTest.ID);
