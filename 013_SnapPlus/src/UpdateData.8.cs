@@ -772,7 +772,7 @@ namespace SnapPlus
             GroupNames dbLookup;
             //check to make sure name is unique. 
             //1. if lookup = null, save with new name.
-            //2. if lookup = state id but not the same object overwrite state id.
+            //2. if lookup = state id but not the same object, return the stored group.
             //3. if lookup = state id and ID same and name same, do nothing.
             dbLookup = GetData.Data.getGroupName(dbObj.farmID, dbObj.ID);
             if (dbLookup == null)
@@ -785,9 +785,8 @@ namespace SnapPlus
             }
             else
             {
-                // When a match exists, the stored name replaces the incoming one, keeping the
-                // stored spelling.
-                dbObj.Name = dbLookup.Name;
+                // When a match exists, the stored group (its ID and spelling) is returned.
+                dbObj = dbLookup;
             }
 
             dbObj.IsDirty = true;

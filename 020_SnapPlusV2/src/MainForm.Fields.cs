@@ -86,7 +86,7 @@ namespace SnapPlusV2
             FieldsTab.Data.RefreshCurrentFields();
             userControlSubFarm.Refresh(GetData.Data.fillSubFarmNamesList(Guid.Empty));
             userControlGroup.Refresh(GetData.Data.fillGroupNamesList(GetData.Data.getCurrentFarmID()));
-            // The group screen selects its first group; the fields grid starts on all fields.
+            // The fields grid (and the group screen when next shown) starts on "Show all fields.".
             GroupsTab.Data.RefreshGroups();
             FieldsTab.Data.RefreshCurrentFields();
             userControlField.Refresher();

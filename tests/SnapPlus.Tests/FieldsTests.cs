@@ -135,5 +135,47 @@ namespace SnapPlus.Tests
                 main.CloseDatabase();
             }
         }
+
+        /// <summary>Entering and leaving a field's acres cell, typing nothing, keeps the 2-decimal acres stored.</summary>
+        [Fact]
+        public void LeavingTheAcresCellOfTheFieldsGridKeepsTheTwoDecimalAcres()
+        {
+            string file = Path.Combine(dir, "Acres.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("Creek Bottom", 12.25);
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                DataGridView grid = main.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+                grid.CurrentCell = grid.Rows[0].Cells["FieldAcres"];
+                grid.CurrentCell = grid.Rows[0].Cells["FieldSlope"];
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                Assert.Equal(12.25, GetData.Data.getFieldByName(Guid.Empty, "Creek Bottom").Acres);
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>
+        /// Make Group (query builder, fields grid) with the name of a stored group remakes that group:
+        /// the links point at it, not at a group that is never stored.
+        /// </summary>
+        [Fact]
+        public void MakeGroupWithAnExistingNameRemakesTheStoredGroup()
+        {
+            NewFarm(Path.Combine(dir, "Groups.snapDb"), "Group Farm");
+            AddField("East", 10);
+            AddField("North", 20);
+            AddField("South", 30);
+            Guid farmID = GetData.Data.getCurrentFarmID();
+            DejaDAL.GroupNames stored = UpdateData.Data.AddGroupName(new DejaDAL.GroupNames { farmID = farmID, Name = "Steep PnB" });
+            UpdateData.Data.AddGroupFieldsXref(stored, new List<string> { "East" });
+
+            DejaDAL.GroupNames group = UpdateData.Data.AddGroupName(new DejaDAL.GroupNames { farmID = farmID, Name = "Steep PnB" });
+            UpdateData.Data.AddGroupFieldsXref(group, new List<string> { "North", "South" });
+            Assert.Equal(new[] { "North", "South" }, GetData.Data.getFieldNamesInGroup(farmID, stored.ID, true).OrderBy(n => n));
+        }
     }
 }

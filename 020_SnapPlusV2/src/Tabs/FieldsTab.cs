@@ -31,7 +31,8 @@ namespace SnapPlusV2.Tabs
 
         private bool Initialized = false;
         public bool SnapMapIsActive = false;
-        public bool ShowInactiveFields = true;
+        // The fields tab starts with its "Show inactive fields" link: inactive fields hidden.
+        public bool ShowInactiveFields = false;
 
         public bool UseSubFarmFields { get; set; }
         public bool BindingFields { get; set; }
@@ -811,7 +812,8 @@ namespace SnapPlusV2.Tabs
             {
                 SnapPlus.DejaDAL.GroupNames group = GroupsTab.Data.MyCollection;
                 group.farmID = farmID;
-                if (group.ID.Equals(Guid.Empty) || group.Name.Equals("Show all fields."))
+                // "Show all fields." of the groups is the default group "..." (GetData.getGroupName).
+                if (group.ID.Equals(Guid.Empty) || group.Name.Equals("Show all fields.") || group.Name.Equals("..."))
                     ShowInactiveFields = showInactiveFields;
                 else
                     ShowInactiveFields = true;
@@ -1027,7 +1029,7 @@ namespace SnapPlusV2.Tabs
                 {
                     SnapPlus.DejaDAL.GroupNames group = GroupsTab.Data.MyCollection;
                     group.farmID = farmID;
-                    if ((group.ID.Equals(Guid.Empty)) || (group.Name.Equals("Show all fields.")))
+                    if ((group.ID.Equals(Guid.Empty)) || (group.Name.Equals("Show all fields.")) || (group.Name.Equals("...")))
                     {
                         List<DejaDAL.Fields> flds = SnapPlus.GetData.Data.getFields(farmID).ToList();
                         if (!ShowInactiveFields)

@@ -118,7 +118,7 @@ namespace SnapPlusV2.Tabs
             this.FieldSoilSymbolAg = ComboColumn("FieldSoilSymbolAg", "Predominant Soil Symbol", "SoilSymbolAg", 80);
             this.FieldSoilSeriesAg = ComboColumn("FieldSoilSeriesAg", "Predominant Soil Series", "SoilSeriesAg", 100);
             this.FieldAcres = TextColumn("FieldAcres", "Acres", "Acres", 60, false);
-            this.FieldAcres.DefaultCellStyle.Format = "N1";
+            this.FieldAcres.DefaultCellStyle.Format = "N2";
             this.FieldSlope = TextColumn("FieldSlope", "Slope (%)", "Slope", 60, false);
             this.FieldSlopeLength = TextColumn("FieldSlopeLength", "Slope Length (ft)", "SlopeLength", 70, false);
             this.FieldSlopeToWater = ComboColumn("FieldSlopeToWater", "Slope to Water", "SlopeToWater", 90);
@@ -651,6 +651,8 @@ namespace SnapPlusV2.Tabs
                     return;
                 }
                 FieldsTab.Data.RenameField(row, oldName, newName);
+                // The name cell's editor takes the new name, so leaving the cell does not commit the old one.
+                dataGridViewFields.RefreshEdit();
                 FieldsTab.Data.UpdateFieldLabel(row);
                 DataAccess.Data.Save(false);
             }

@@ -146,7 +146,6 @@ namespace SnapPlusV2.Tabs
             this.comboBoxSelectGroup.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             this.comboBoxSelectGroup.Name = "comboBoxSelectGroup";
             this.comboBoxSelectGroup.Size = new System.Drawing.Size(206, 24);
-            this.comboBoxSelectGroup.Sorted = true;
             this.comboBoxSelectGroup.TabIndex = 1;
             this.comboBoxSelectGroup.SelectionChangeCommitted += new System.EventHandler(this.comboBoxSelectGroup_SelectedIndexChanged);
             // 

@@ -185,8 +185,6 @@ namespace SnapPlusV2.Tabs
 
 		public bool Refresh(List<string> groupNames)
 		{
-			string cboGroupIndex = Const.GROUP_DEFAULT_NAME;
-
 			Reset();
 
 			// Without a current farm the control stays disabled, because Reset disabled it.
@@ -202,13 +200,8 @@ namespace SnapPlusV2.Tabs
 
             setComboboxItems();
 
-			// The first group is used when nothing is selected. Without any groups, the default
-			// name loads the default group.
-			int index = comboBoxSelectGroup.SelectedIndex < 0 ? 0 : comboBoxSelectGroup.SelectedIndex;
-            if (comboBoxSelectGroup.Items.Count > 0)
-                cboGroupIndex = comboBoxSelectGroup.Items[index].ToString();
-
-            getCurrentGroup(cboGroupIndex);
+			// The fields tab's collection stays selected ("Show all fields." when it shows every field).
+            getCurrentGroup(GroupsTab.Data.MyCollection.Name);
             // The include boxes are cleared with events off, so each search starts from a cleared
             // state.
             DisableComboBoxEvents = true;
@@ -248,14 +241,14 @@ namespace SnapPlusV2.Tabs
             // selected-item and default-group checks.
             if ((comboBoxSelectGroup.SelectedItem == null || string.IsNullOrWhiteSpace(comboBoxSelectGroup.Text)) || isDefaultGroup(ref CurrentGroup))
             {
-                if (comboBoxSelectGroup.Items.Count > 0)
+                if (comboBoxSelectGroup.Items.Count > 1)
                     MessageBox.Show("You must select a group before your 'Search'.");
                 else
                     MessageBox.Show("You must create a group before your 'Search'.");
             }
             else if (comboBoxSelectGroup.SelectedItem == null || isDefaultGroup(ref CurrentGroup))
             {
-                if (comboBoxSelectGroup.Items.Count > 0)
+                if (comboBoxSelectGroup.Items.Count > 1)
                     MessageBox.Show("You must select a group before your 'Search'.");
                 else
                     MessageBox.Show("You must create a group before your 'Search'.");
@@ -1382,6 +1375,7 @@ namespace SnapPlusV2.Tabs
             if (cb.SelectedItem != null)
                 theGroup = cb.SelectedItem.ToString();
 			getCurrentGroup(theGroup);
+			FieldsTab.Data.RefreshCurrentFields();
 		}//comboBoxSelectGroup_SelectedIndexChanged
 
 
@@ -1715,6 +1709,8 @@ namespace SnapPlusV2.Tabs
             FarmID = GetData.Data.getFarmID();
 
             CurrentGroup = GetData.Data.getGroupName(FarmID, name) ?? UpdateData.Data.getDefaultGroupName();
+            // The group (or "Show all fields.") becomes the fields tab's collection.
+            GroupsTab.Data.SetCurrentGroup(name);
 			SelectedList.Clear();
 			UnselectedList.Clear();
 
@@ -1729,7 +1725,6 @@ namespace SnapPlusV2.Tabs
             }
             else
             {
-                GroupsTab.Data.SetCurrentGroup(name);
                 //select only the fields belonging to the group selected.
                 SelectedList = GetData.Data.getFieldNamesInGroup(FarmID, CurrentGroup.ID, true);
             }
@@ -1768,10 +1763,12 @@ namespace SnapPlusV2.Tabs
         private int setComboboxItems()
         {
             // Items are refilled with events off, so clearing the combo does not trigger a group
-            // switch. The combo is also Sorted, so item order follows the sort.
+            // switch. "Show all fields." (the first choice of FieldsTab's MyGroupNames) comes first,
+            // then the sorted groups.
             DisableComboBoxEvents = true;
             GroupList.Sort();
             comboBoxSelectGroup.Items.Clear();
+            comboBoxSelectGroup.Items.Add(Const.GROUP_DEFAULT_NAME);
             foreach (string g in GroupList)
             {
                 comboBoxSelectGroup.Items.Add(g);
@@ -2133,8 +2130,8 @@ namespace SnapPlusV2.Tabs
 
 				GroupList.RemoveAt(index);
 				setComboboxItems();
-				if (comboBoxSelectGroup.Items.Count > 0)
-                    nextGroup = comboBoxSelectGroup.Items[0].ToString();
+				if (comboBoxSelectGroup.Items.Count > 1)
+                    nextGroup = comboBoxSelectGroup.Items[1].ToString();
 				getCurrentGroup(nextGroup);
 				GroupsTab.Data.SetCurrentGroup(CurrentGroup.Name);
 				GroupsTab.Data.RefreshGroups();
