@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
 using SnapPlusV2.Dialogs;
+using SnapPlusV2.FieldChannelGully;
 using SnapPlusV2.ImportExport;
 using SnapPlusV2.Tabs;
 using Xunit;
@@ -132,6 +135,96 @@ namespace SnapPlus.Tests
 
                 screen.updateSelectedField(FieldsTab.Data.GridDataSource.First(f => f.Name == "West"));
                 Assert.Equal("West", grid.CurrentRow.Cells[0].Value);
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>
+        /// Edits made in the soil tests grid after a test is deleted (the delete reloads the tests)
+        /// are the ones saved.
+        /// </summary>
+        [Fact]
+        public void SoilTestEditsMadeAfterADeleteAreSaved()
+        {
+            string file = Path.Combine(dir, "Soil.snapDb");
+            NewFarm(file, "Soil Farm");
+            AddField("East", 12.3);
+            DejaDAL.Fields east = FieldsTab.Data.CurrentField;
+            foreach (string date in new[] { "2022-05-01", "2024-10-01", "2025-04-01" })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.SoilTests { farmID = east.farmID, fieldID = east.ID, TestDate = date }, true));
+            UpdateData.Data.SaveToDatabase();
+            SoilTestsTab.Data.RefreshSoilTests(Guid.Empty);
+
+            bool confirm = Utility.SnapPlusSettings.ConfirmDelete;
+            Utility.SnapPlusSettings.ConfirmDelete = false;
+            try { Assert.True(SoilTestsTab.Data.DeleteSoilTest(0)); }
+            finally { Utility.SnapPlusSettings.ConfirmDelete = confirm; }
+            // as the grid's plow depth and test date cells hand their edits on
+            SoilTestsTab.Data.GridDataSource[0].PlowDepth = 6;
+            SoilTestsTab.Data.GridDataSource[1].TestDate = "2023-09-10";
+            DataAccess.Data.Save(false);
+
+            GetData.Data.CloseData();
+            Assert.True(GetData.Data.InitializeData(file) >= 0);
+            List<DejaDAL.SoilTests> tests = GetData.Data.getSoilTests(east.farmID, east.ID);
+            Assert.Equal(new[] { "2024-10-01", "2023-09-10" }, tests.Select(t => t.TestDate));
+            Assert.Equal(6, tests[0].PlowDepth);
+        }
+
+        /// <summary>
+        /// A non-CAFO spreadable acres file (name, total, cropping, spreadable, prohibited, winter)
+        /// imported through Fields, Import Spreadable Acres sets what it holds and keeps the FSA
+        /// acres it does not hold.
+        /// </summary>
+        [Fact]
+        public void ASpreadableAcresFileImportKeepsTheFSAAcresItDoesNotHold()
+        {
+            string file = Path.Combine(dir, "Spread.snapDb"), xlsx = Path.Combine(dir, "Spread.xlsx");
+            string[][] rows = { new[] { "Field name", "Total", "Cropping", "Spreadable", "Prohibited", "Winter" }, new[] { "North", "40", "38", "30", "8", "30" }, new[] { "East", "12.3", "12", "10", "2", "10" } };
+            IWorkbook book = new XSSFWorkbook();
+            ISheet sheet = book.CreateSheet("Sheet1");
+            for (int r = 0; r < rows.Length; r++)
+            {
+                IRow row = sheet.CreateRow(r);
+                for (int c = 0; c < 6; c++)
+                    if (double.TryParse(rows[r][c], out double value)) row.CreateCell(c).SetCellValue(value);
+                    else row.CreateCell(c).SetCellValue(rows[r][c]);
+            }
+            using (FileStream fs = File.Create(xlsx)) book.Write(fs);
+
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("North", 40);
+                AddField("East", 12.3);
+                // the dialog's Select File, the file dialog's file name and Open, then Import
+                int step = 0;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms.Cast<Form>().Last();
+                    if (step == 1 && top.Text == "Select a spreadable acres import Excel file")
+                    {
+                        step = 2;
+                        top.ActiveControl.Text = xlsx;
+                        top.AcceptButton.PerformClick();
+                    }
+                    else if (top is DialogImportSpreadableAcres && (step == 0 || step == 2 && top.Controls.Find("dataGridViewImport", true).OfType<DataGridView>().Single().Rows.Count == 2))
+                    {
+                        Button button = top.Controls.Find(step++ == 0 ? "buttonSelectFile" : "buttonImport", true).OfType<Button>().Single();
+                        top.BeginInvoke((Action)button.PerformClick);
+                    }
+                };
+                timer.Start();
+                var menus = (MenuStrip)main.Controls.Find("menuStripMain", true).Single();
+                menus.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>())
+                    .Single(i => i.Text == "Import S&preadable Acres...").PerformClick();
+                timer.Dispose();
+
+                Assert.Equal(3, step);
+                foreach (DejaDAL.Fields field in FieldsTab.Data.GridDataSource)
+                    Assert.Equal(field.Acres, GetData.Data.getFieldAcres(field, 11).Acres);
+                Assert.Equal(30, GetData.Data.getFieldAcres(FieldsTab.Data.GridDataSource.First(f => f.Name == "North"), 21).Acres);
                 main.CloseDatabase();
             }
         }

@@ -204,8 +204,9 @@ namespace SnapPlusV2.FieldChannelGully
                     fsa.farmID = FarmID;
                     fsa.fieldID = spreadable.FieldID;
                     fsa.SeasonCode = season;
-                    // NaN marks a season code with no matching property. Code 15 and any code not
-                    // in the switch keep NaN and are not returned.
+                    // NaN marks a season code with no matching property or a value the row does not
+                    // hold (FSA acres of a file row). Code 15 and any code not in the switch keep NaN
+                    // and are not returned.
                     fsa.Acres = double.NaN;
                     fsa.cropYear = spreadable.CropYear;
 
@@ -564,6 +565,8 @@ namespace SnapPlusV2.FieldChannelGully
                                     newItem.FieldID = theField.ID;
                                     newItem.FieldName = name;
                                     newItem.FieldAcres = theField.Acres;
+                                    // The file holds no FSA acres: NaN is not returned, so the field keeps its own.
+                                    newItem.FSAAcres = double.NaN;
                                     if (theField.ID.Equals(Guid.Empty)) newItem.FieldNameAlphaNumeric = name;
                                     else newItem.FieldNameAlphaNumeric = theField.AlphaNumericName;
 
@@ -1119,7 +1122,7 @@ namespace SnapPlusV2.FieldChannelGully
                     if (unUsed.Count == 0) return;
 
                     string fieldName = spreadableAcresItem.FieldName;
-                    SnapPlusV2.Dialogs.DialogComboBox theCBox = new SnapPlusV2.Dialogs.DialogComboBox("Select the spreadable acres field", "Select>", unUsed, false);
+                    using SnapPlusV2.Dialogs.DialogComboBox theCBox = new SnapPlusV2.Dialogs.DialogComboBox("Select the spreadable acres field", "Select>", unUsed, false);
                     if (theCBox.ShowDialog(this) == DialogResult.OK)
                     {
                         string result = theCBox.getResult();
@@ -1162,14 +1165,15 @@ namespace SnapPlusV2.FieldChannelGully
                         else if (index.Equals(CroppingAcres.Index)) maxAllowed = Math.Max(spreadableAcresItem.CroppingAcres, spreadableAcresItem.TotalAcres);
 
                         string message = "Enter acres 0 to " + maxAllowed.ToString();
-                        SnapPlusV2.Dialogs.DialogInputBox theInput = new SnapPlusV2.Dialogs.DialogInputBox("Set " + control.Columns[index].HeaderText,
+                        using SnapPlusV2.Dialogs.DialogInputBox theInput = new SnapPlusV2.Dialogs.DialogInputBox("Set " + control.Columns[index].HeaderText,
                                                      message, theCell.Value.ToString(), 0, maxAllowed);
                         if (theInput.ShowDialog() == DialogResult.OK)
                         {
                             // The entered value is rounded to one decimal place.
                             double newValue = theInput.getDoubleValue(1);
                             string oldCropping = theCell.Value.ToString();
-                            theCell.Value = newValue.ToString();
+                            control.EndEdit(); // the cell's editor (EditOnEnter) still holds the old value
+                            theCell.Value = newValue;
                             if (index == TotalAcres.Index)
                             {
                                 spreadableAcresItem.TotalAcres = newValue;

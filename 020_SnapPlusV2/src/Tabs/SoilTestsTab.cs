@@ -844,10 +844,9 @@ namespace SnapPlusV2.Tabs
                 }
                 DataAccess.Data.Save(false);
 
-                // If no tests remain, this is the Guid.Empty placeholder, and RefreshSoilTests
-                // then reloads from the database.
-                test = getCurrentSoilTest();
-                RefreshSoilTests(test.ID);
+                // The delete reloaded the tests from the database, so the grid is rebuilt from
+                // them and the first test selected.
+                RefreshSoilTests(Guid.Empty);
             }
             return returnval;
         }

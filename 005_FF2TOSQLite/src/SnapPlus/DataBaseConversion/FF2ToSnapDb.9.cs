@@ -202,6 +202,7 @@ namespace SnapPlus.DataBaseConversion
                             continue;
                         }
                     }
+                    File.Delete(destinationFile);
                 }
                 try
                 {
