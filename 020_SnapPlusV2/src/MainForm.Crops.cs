@@ -40,7 +40,7 @@ namespace SnapPlusV2
 
             FarmOpened += (s, e) => CropsTab.Data.Init();
             FieldChanged += (s, e) => RefreshCropScreens();
-            FarmClosed += (s, e) => ClearCropYears();
+            FarmClosed += (s, e) => RefreshCropScreens();
         }
 
         private void ClearCropYears()
@@ -58,7 +58,11 @@ namespace SnapPlusV2
             ClearCropYears();
             Fields field = FieldsTab.Data.CurrentField;
             if (field == null || field.ID.Equals(Guid.Empty))
+            {
+                // No field (a closed farm): the field row goes blank as well.
+                cropYearFieldData.GridDataSource[0] = new CropYearFieldData.CropYearFieldInfo();
                 return;
+            }
 
             int cropHistory, historyNotDisplayed;
             CropsTab.Data.RefreshCropYearDetails(className + "RefreshCropScreens", out cropHistory, out historyNotDisplayed);

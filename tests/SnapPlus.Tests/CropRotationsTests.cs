@@ -1,4 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SnapPlusV2.CropRotations;
 using Xunit;
 
 namespace SnapPlus.Tests
@@ -37,6 +43,74 @@ namespace SnapPlus.Tests
             Assert.Equal("Corn silage", GetLookup.Data.getCropNameFromAbbrev("Csl"));
             Assert.Contains("None", GetLookup.Data.getTillageNameListForCrop("Alfalfa", 4));
             Assert.Equal("None", GetLookup.Data.getCropData_TillageAbbr("None"));
+        }
+    }
+
+    /// <summary>
+    /// Step 3 of the rotation wizard on a farm with two fields: Add edits each field's year in
+    /// rotation with the up-down editor (Mono's text box cell took its place), and Change,
+    /// Application lists the farm's sources of the chosen years, so Add gives a row.
+    /// </summary>
+    [Collection("FarmDatabase")]
+    public class RotationWizardStepTests : IDisposable
+    {
+        private readonly string file = Path.Combine(Path.GetTempPath(), "snapplus-wizard-" + Guid.NewGuid().ToString("N") + ".snapDb");
+        private readonly DejaDAL.Farms farm;
+        private readonly Form host = new Form();
+
+        public RotationWizardStepTests()
+        {
+            GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
+            farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "Wizard Farm" });
+            foreach (string name in new[] { "North 40", "Ridge 15" })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.Fields { Name = name, farmID = farm.ID, County = "Dane", Acres = 20, IsActive = true }, 2024, true));
+            UpdateData.Data.SaveToDatabase();
+        }
+
+        public void Dispose()
+        {
+            host.Dispose();
+            GetData.Data.CloseData();
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void AddEditsTheYearInRotationOfTheSecondField()
+        {
+            var step = new AddCropStep3 { Dock = DockStyle.Fill };
+            host.Controls.Add(step);
+            host.Show();
+            Assert.True(step.Init(new TInputsAddStep3 { FarmID = farm.ID, FieldNames = { "North 40", "Ridge 15" }, CropAbbrev = { "Cg", "Sb" },
+                SoilTestDates = { new List<string>(), new List<string>() } }));
+
+            var grid = (DataGridView)step.Controls.Find("dataGridViewA3", true).Single();
+            grid.CurrentCell = grid.Rows[1].Cells["YearInRotation"];
+            Assert.True(grid.IsCurrentCellInEditMode || grid.BeginEdit(true));
+            ((NumericUpDown)grid.EditingControl).Value = 2;
+            Assert.True(grid.EndEdit());
+
+            Assert.Equal(new[] { 1, 2 }, step.getResults().Select(r => r.YearInRotation));
+        }
+
+        [Fact]
+        public void ChangeApplicationListsTheFarmsSourcesAndAddsARow()
+        {
+            var urea = new DejaDAL.FertilizerNames { farmID = farm.ID, Name = "Urea" };
+            Assert.True(UpdateData.Data.AddToList(urea, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.FertilizerSources { farmID = farm.ID, fertilizerID = urea.ID, fertilizerName = "Urea", CropYear = 2024, IsSolid = true, N = 46, LiquidDensity = 1 }, true));
+            var step = new ChangeAppStep3 { Dock = DockStyle.Fill };
+            host.Controls.Add(step);
+            host.Show();
+            Assert.True(step.Init(new TInputsChangeAppStep3 { FarmID = farm.ID, FieldNames = { "North 40" }, StartYear = 2024, EndYear = 2024 }));
+
+            // a failing Add shows its message box; this closes it so the test fails instead of waiting
+            var timer = new Timer { Interval = 3000, Enabled = true };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+            ((Button)step.Controls.Find("buttonAdd", true).Single()).PerformClick();
+            timer.Dispose();
+
+            var grid = (DataGridView)step.Controls.Find("dataGridView1", true).Single();
+            Assert.Equal("Urea", ((DejaDAL.RotationApps)Assert.Single(grid.Rows.Cast<DataGridViewRow>()).DataBoundItem).sourceName);
         }
     }
 }

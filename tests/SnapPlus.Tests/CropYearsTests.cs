@@ -126,5 +126,35 @@ namespace SnapPlus.Tests
             Assert.Equal(4000, app.Rate);
             Assert.Equal(160000, app.TotalApplied);
         }
+
+        /// <summary>
+        /// The crop panel's lime box opens the lime recommendation on a year that has a lime
+        /// application: the dialog loads (Mono broke on NI items added to the open grid) and the
+        /// application's row shows its crop year and NI range.
+        /// </summary>
+        [Fact]
+        public void LimeRecommendationOpensOnAYearWithALimeApplicationAndShowsItsYearAndNI()
+        {
+            string file = Path.Combine(dir, "Lime.snapDb");
+            DejaDAL.Farms farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "Lime Farm" });
+            var field = new DejaDAL.Fields { Name = "Creek", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 22, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            var test = new DejaDAL.SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023", AvgpH = 5.6, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
+            Assert.True(UpdateData.Data.AddToList(test, true));
+            DejaDAL.CropYears year = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+            year.CropName = "Corn grain"; year.soilTestID = test.ID; year.soilTestDate = test.TestDate;
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.LimeApps { farmID = farm.ID, fieldID = field.ID, sourceName = "Ag lime", CropYear = 2024, NI = 65, Rate = 2, AppliedRate = 2,
+                TotalAt65NI = 2, Season = "Spring", SeasonCode = 2 }, true));
+            UpdateData.Data.SaveToDatabase();
+
+            using (var dialog = new DialogLimeRecommendation())
+            {
+                Assert.True(dialog.Init(2024, field));
+                dialog.Show();
+                var grid = (System.Windows.Forms.DataGridView)dialog.Controls.Find("dataGridViewLimeApps", true).Single();
+                Assert.Equal("2024", grid.Rows[0].Cells["ColumnCropYear"].Value);
+                Assert.Equal("60-69", grid.Rows[0].Cells["ColumnNI"].Value);
+            }
+        }
     }
 }

@@ -64,6 +64,35 @@ namespace SnapPlus.Tests
             File.Delete(file);
         }
 
+        /// <summary>
+        /// Closing the farm while the Crops tab shows a field leaves no current field: the tab's
+        /// field row goes blank and the tab can be shown again.
+        /// </summary>
+        [Fact]
+        public void ClosingTheFarmBlanksTheCropsTabFieldRowAndTheTabShowsAgain()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "MainFormTests-" + Guid.NewGuid().ToString("N") + ".snapDb");
+            using (MainForm main = NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                Assert.True(UpdateData.Data.AddToList(new Fields { Name = "Creek 22", farmID = GetData.Data.getCurrentFarmID(), County = "Dane", Acres = 22, IsActive = true }, 2024, true));
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                var tabs = (System.Windows.Forms.TabControl)main.Controls.Find("tabControlMain", true).Single();
+                var crops = tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Single(p => p.Text == "Crops");
+                tabs.SelectedTab = crops;
+                var row = crops.Controls.OfType<SnapPlusV2.Components.CropYearFieldData>().Single();
+                Assert.Equal("Dane", row.GridDataSource[0].County);
+
+                main.CloseDatabase();
+                Assert.Null(row.GridDataSource[0].County);
+                tabs.SelectedIndex = 0;
+                tabs.SelectedTab = crops;
+                Assert.Equal(Guid.Empty, SnapPlusV2.Tabs.FieldsTab.Data.CurrentField.ID);
+            }
+            File.Delete(file);
+        }
+
         [Fact]
         public void OpeningAFileThatIsNotAFarmDatabaseLeavesNoDatabaseOpen()
         {

@@ -164,6 +164,8 @@ namespace SnapPlusV2.CropRotations
                 RefreshEditSeason(radioButtonEditSeason.Checked);
 
                 Initialized = true;
+                // Mono raises no VisibleChanged for the step after Init, so the lists are built here too.
+                ChangeAppStep3_VisibleChanged(this, EventArgs.Empty);
             }
             catch (Exception e)
             {
@@ -413,8 +415,9 @@ namespace SnapPlusV2.CropRotations
         /// </summary>
         private void buttonAdd_Click(object sender, EventArgs e)
         {
-            // Without any source classes there is nothing valid to put in a new row.
-            if (ColumnSourceClass.Items.Count == 0)
+            // Without any source classes there is nothing valid to put in a new row. (The column's
+            // Items stay empty on Mono when it is bound to SourceClasses.)
+            if (SourceClasses.Count == 0)
             {
                 string msg = "You must define nutrient sources before adding applications.";
                 TopMostMessageBox.Show(Location, msg, "No nutrient sources");

@@ -102,14 +102,10 @@ namespace SnapPlusV2.CropRotations
                         OnRotationWizardApplied(rotationChanges);
                     }
 
-                    // The selected list is emptied and both lists are reloaded, so the next
-                    // operation starts with no fields chosen. Unselected fields stay as they were.
-                    ArrayList selectedFields = dualListControlFields.getSelectedList();
-                    ArrayList unselectedFields = dualListControlFields.getUnselectedList();
+                    // The selected list is emptied and both lists are reloaded from the farm's
+                    // fields (as Refresh Fields does), so the next operation starts with no fields chosen.
                     selectedFields.Clear();
-                    dualListControlFields.loadLists(selectedFields, unselectedFields);
-                    dualListControlFields.setSelectedLabel("Selected " + selectedFields.Count.ToString());
-                    dualListControlFields.setUnselectedLabel("Unselected " + unselectedFields.Count.ToString());
+                    refreshFieldNames();
                     SeqIndex = 0;
                     setSelectedTab(SeqIndex);
 

@@ -62,7 +62,9 @@ namespace SnapPlus.UI.CustomColumn
 
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // Mono's text box cell puts its own text box into the grid's editing slot; keep the up-down control there.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             NumericUpDownEditingControl ctl = DataGridView.EditingControl as NumericUpDownEditingControl;
             ctl.DecimalPlaces = DecimalPlaces;
             ctl.Increment = Increment;

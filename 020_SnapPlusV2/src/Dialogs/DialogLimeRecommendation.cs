@@ -125,9 +125,13 @@ namespace SnapPlusV2.Dialogs
       // Fill Nutrient Content (NI) combo boxes
       // Fill Seasons combo boxes
       List<string> theList = Lists.Data.fillLimeNIList();
+      // Filled here, before the grid is bound: Mono breaks on combo items added while a bound
+      // EditOnEnter grid has its combo editor open. The first NI entry is left out, so the user
+      // cannot pick it.
       ColumnNI.Items.Clear();
       foreach (string str in theList)
-        ColumnNI.Items.Add(str);
+        if (!str.Equals(Utility.Lists.Data.LimeNIContentStr[0]))
+          ColumnNI.Items.Add(str);
       theList.Clear();
 
       theList = Lists.Data.fillSeasonsList();
@@ -491,15 +495,6 @@ namespace SnapPlusV2.Dialogs
 
     private void DialogLimeRecommendation_Load(object sender, EventArgs e)
     {
-      ColumnNI.Items.Clear();
-      List<string> items = Utility.Lists.Data.fillLimeNIList();
-      foreach (string li in items)
-      {
-        // The first NI entry is left out of the combo on load, so the user cannot pick it.
-        if (li.Equals(Utility.Lists.Data.LimeNIContentStr[0]))
-          continue;
-        ColumnNI.Items.Add(li);
-      }
       updateModelData(false);
     } // DialogLimeRecommendation_Load
 
@@ -590,6 +585,9 @@ namespace SnapPlusV2.Dialogs
         SnapPlus.DataAccess.Data.Save(false);
         // Update limerec section
         UpdateLimeNeedsDisplay();
+        // Mono raises no DataBindingComplete for a row added to the bound list, so the new row's
+        // crop year and NI cells are filled here.
+        dataGridViewLimeApps_DataBindingComplete(dataGridViewLimeApps, null);
       }
       form.Dispose();
     } // buttonAdd_Click

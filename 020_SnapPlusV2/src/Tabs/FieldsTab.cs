@@ -1100,9 +1100,9 @@ namespace SnapPlusV2.Tabs
                 // falls back to the first active field when it is not.
                 if(!string.IsNullOrWhiteSpace(remField))
                     SetFieldByName(remField);
-                
-                GetCurrentID();
             }
+            // With no farm open the grid is empty, so the current field goes empty as well.
+            GetCurrentID();
             
             RefreshSoilLists();
             // Loading sets many properties, so the dirty flags are cleared to keep the reload
