@@ -658,7 +658,7 @@ namespace SnapPlus.Models
             if (fields == null)
                 fields = GetData.Data.getFields(farm.ID, true).ToList();
 
-            ProcessModels processModels = new ProcessModels(modelType, farm, fields, this.StartYear, this.EndYear, this.PlanYear, distributedRun, this.ForceUpdate, this.SoilLossOnlyMode);
+            ProcessModels processModels = new ProcessModels(modelType, farm, fields.ToList(), this.StartYear, this.EndYear, this.PlanYear, distributedRun, this.ForceUpdate, this.SoilLossOnlyMode);
 
             try
             {

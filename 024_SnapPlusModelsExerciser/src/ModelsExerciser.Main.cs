@@ -281,7 +281,14 @@ namespace SnapPlus.Models.Exerciser
                 row.Slope = field.Slope;
                 row.T = mr.ErosionResult.SoilT;
                 row.SoilLoss = mr.ErosionResult.AveSoilLoss;
+                row.SedLoss = mr.ErosionResult.SedimentDeliveryTotal;
+                row.C_Factor = mr.ErosionResult.NetCFactor;
                 row.Years = mr.ErosionResult.AnnualResults == null ? 0 : mr.ErosionResult.AnnualResults.Count;
+                row.NutApps = mr.ErosionResult.Input.AnnualInputs.Sum(a => a.ManureApps.Count + a.FertApps.Count);
+                row.Contour = mr.ErosionResult.Input.Contour;
+                row.FilterStrip = mr.ErosionResult.Input.FilterStrip;
+                row.CPU = mr.ErosionResult.ProcessorTime;
+                row.Mem = mr.ErosionResult.PeakMemory / 1048576;
                 row.Time = mr.ErosionRunTime;
                 rows.Add(row);
                 DumpErosion += mr.ErosionResult.DumpToText() + CRLF2;

@@ -29,7 +29,7 @@ namespace SnapPlus.Tests
             field = new Fields
             {
                 ID = Guid.NewGuid(), Name = "North 40", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40,
-                Slope = 3, SlopeLength = 150, SlopeToWater = "2-6%", SlopeLengthToWater = "300-1000 ft", SoilSymbol = "PnB", SoilSeries = "PLANO", SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO"
+                Slope = 3, SlopeLength = 150, SlopeToWater = "2.1 - 6", SlopeLengthToWater = "301 - 1000", SoilSymbol = "PnB", SoilSeries = "PLANO", SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO"
             };
             Assert.True(UpdateData.Data.AddToList(field, Year, true));
             CropYears cropYear = GetData.Data.getCropYear(farm.ID, field.ID, Year);
@@ -163,7 +163,9 @@ namespace SnapPlus.Tests
 
             SnapPlusModelResult<PIInputParams, PIResultParams> run = manager.Results[field.ID][Year];
             Assert.Equal(RunStatusType.Success, run.RunStatus);
+            // the field's slope and distance to water as Add Field stores them (025 Lists labels)
             Assert.True(run.Params.ParticulatePI > 0);
+            Assert.True(run.Params.SolublePI > 0);
             Assert.Equal(run.Params.ParticulatePI + run.Params.SolublePI, run.Params.TotalPI, 6);
         }
 

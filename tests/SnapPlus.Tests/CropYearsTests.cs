@@ -79,7 +79,7 @@ namespace SnapPlus.Tests
             string file = Path.Combine(dir, "Legume.snapDb");
             DejaDAL.Farms farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "Legume Farm" });
             var field = new DejaDAL.Fields { Name = "North", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40, SoilSymbol = "PnB", SoilSeries = "PLANO",
-                SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO", Slope = 4, SlopeLength = 150, SlopeToWater = "2-6%", SlopeLengthToWater = "300-1000 ft", IsActive = true };
+                SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO", Slope = 4, SlopeLength = 150, SlopeToWater = "2.1 - 6", SlopeLengthToWater = "301 - 1000", IsActive = true };
             Assert.True(UpdateData.Data.AddToList(field, 2024, true));
             var test = new DejaDAL.SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023", AvgpH = 6.5, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
             Assert.True(UpdateData.Data.AddToList(test, true));

@@ -69,7 +69,7 @@ namespace SnapPlus.Tests
             Assert.True(UpdateData.Data.AddToList(farm, true));
             UpdateData.Data.UpdateSnapMapFarm(version.Version);
             var field = new Fields { Name = FieldName, farmID = farm.ID, StateAbbr = "WI", County = soil.County, Acres = 27, SoilSymbol = soil.MapSymbol,
-                SoilSeries = soil.SeriesName, SoilSymbolAg = soil.MapSymbol, SoilSeriesAg = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, SlopeToWater = "2-6%", SlopeLengthToWater = "300-1000 ft", IsActive = true };
+                SoilSeries = soil.SeriesName, SoilSymbolAg = soil.MapSymbol, SoilSeriesAg = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, SlopeToWater = "2.1 - 6", SlopeLengthToWater = "301 - 1000", IsActive = true };
             Assert.True(UpdateData.Data.AddToList(field, 2024, true));
             GetData.Data.getFieldPlans(farm.ID, field.ID).RotationLength = 2;
 

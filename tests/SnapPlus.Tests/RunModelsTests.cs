@@ -64,7 +64,7 @@ namespace SnapPlus.Tests
             for (int i = 1; i <= fieldCount; i++)
             {
                 var field = new Fields { Name = "Field " + i, farmID = farm.ID, StateAbbr = "WI", County = soil.County, Acres = 20 + i, SoilSymbol = soil.MapSymbol,
-                    SoilSeries = soil.SeriesName, SoilSymbolAg = soil.MapSymbol, SoilSeriesAg = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, SlopeToWater = "2-6%", SlopeLengthToWater = "300-1000 ft", IsActive = true };
+                    SoilSeries = soil.SeriesName, SoilSymbolAg = soil.MapSymbol, SoilSeriesAg = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, SlopeToWater = "2.1 - 6", SlopeLengthToWater = "301 - 1000", IsActive = true };
                 Assert.True(UpdateData.Data.AddToList(field, 2024, true));
                 GetData.Data.getFieldPlans(farm.ID, field.ID).RotationLength = 2;
 
@@ -162,6 +162,38 @@ namespace SnapPlus.Tests
                 menus.Items.Cast<System.Windows.Forms.ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>())
                     .Single(i => i.Name == "runAllModelsToolStripMenuItem").PerformClick();
                 Assert.True(GetData.Data.getModelResultsNM(farm.ID, field.ID, 2024, 2024).Single().RecN > 0);
+                main.CloseDatabase();
+            }
+        }
+
+        [Fact]
+        public void RunAllModelsSavesTheComplianceOfEveryFieldTheCropsTabShowedBefore()
+        {
+            List<Fields> fields = makeFarm(2);
+            var manure = new NutrientSources { ID = Guid.NewGuid(), farmID = farm.ID, nutrientName = "Dairy liquid", nutrientType = "Dairy, liquid", Units = "lb/1000 gal", CropYear = 2024,
+                IsActive = true, IsSolid = false, N = 25, NIncorp = 25, P2O5 = 3, K2O = 20, DM = 4 };
+            Assert.True(UpdateData.Data.AddToList(manure, true));
+            // an overapplication on each field, so each field's compliance results change in the run
+            fields.ForEach(f => Assert.True(UpdateData.Data.AddToList(new NutrientApps { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = f.ID, sourceID = manure.ID,
+                sourceName = manure.nutrientName, CropYear = 2024, Season = "Spring", SeasonCode = 2, RateUnits = "gals/acre", Rate = 10000, AppliedRate = 10000,
+                AppliedAcres = f.Acres, PercentOfField = 100, IsActive = true }, true)));
+            UpdateData.Data.SaveToDatabase();
+            GetData.Data.CloseData();
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                var tabs = (System.Windows.Forms.TabControl)main.Controls.Find("tabControlMain", true).Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Single(p => p.Text == "Crops");
+                // each field shown on the crops tab in turn, as selecting its row does; the first field's panels are disposed
+                var fieldsScreen = (SnapPlusV2.Tabs.UserControlField)main.Controls.Find("panelFieldsTop", true).Single().Parent;
+                fields.ForEach(fieldsScreen.updateSelectedField);
+                var menus = (System.Windows.Forms.MenuStrip)main.Controls.Find("menuStripMain", true).Single();
+                menus.Items.Cast<System.Windows.Forms.ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>())
+                    .Single(i => i.Name == "runAllModelsToolStripMenuItem").PerformClick();
+
+                Assert.All(fields, f => Assert.Equal(3, GetData.Data.getModelResultsCompliance(farm.ID, f.ID, 2024).ExcessLevelN));
+                Assert.All(fields, f => Assert.DoesNotContain(GetData.Data.getModelResultsCompliance(farm.ID, f.ID, 2024, 2025), r => r.InvalidModel));
                 main.CloseDatabase();
             }
         }

@@ -189,6 +189,10 @@ namespace SnapPlusV2.Components
             {
                 components.Dispose();
             }
+            // The model-result records outlive the panel: a disposed panel's handler would Invoke and throw.
+            if (disposing && m_dbResultsNM != null) m_dbResultsNM.PropertyChanged -= dbResultsNM_PropertyChanged;
+            if (disposing && m_dbResultsLR != null) m_dbResultsLR.PropertyChanged -= dbResultsLR_PropertyChanged;
+            if (disposing) { dbResultsPI = null; dbResultsCompliance = null; }
             base.Dispose(disposing);
         }
     }

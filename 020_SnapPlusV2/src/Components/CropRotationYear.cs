@@ -448,10 +448,9 @@ namespace SnapPlusV2.Components
             get { return m_dbResultsPI; }
             set
             {
-                // Only removal happens here. The PI handler is never subscribed in this setter, so
-                // PI labels change only when something else calls the handler.
                 if (m_dbResultsPI != null) dbResultsPI.PropertyChanged -= dbResultsPI_PropertyChanged;
                 m_dbResultsPI = value;
+                if (m_dbResultsPI != null) m_dbResultsPI.PropertyChanged += dbResultsPI_PropertyChanged;
             }
         }
 
