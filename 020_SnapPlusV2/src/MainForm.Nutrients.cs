@@ -138,6 +138,7 @@ namespace SnapPlusV2
                 dlg.SetCropYear(GetData.Data.getCurrentCropYear());
                 dlg.ShowDialog(this);
             }
+            userControlNutrientSources.RefreshSources(userControlNutrientSources.CurrentCropYear);
         }
     }
 }

@@ -1,12 +1,18 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using SnapPlusV2.Dialogs;
 using Xunit;
 
 namespace SnapPlus.Tests
 {
     /// <summary>
     /// The grazing herd job's lookups, made as the Grazing tab makes them: the animal types of a
-    /// Dairy herd (solid manure in lbs), the daily manure rate and the animal-unit factor of the type picked.
+    /// Dairy herd (solid manure in lbs), the daily manure rate and the animal-unit factor of the type picked;
+    /// and the grazing estimator's rate for a herd of the tab.
     /// </summary>
+    [Collection("FarmDatabase")]
     public class GrazingTests
     {
         [Fact]
@@ -18,6 +24,39 @@ namespace SnapPlus.Tests
             string heifers = types.Single(t => t.Contains("Heifers"));
             Assert.Equal(65.0, GetLookup.Data.getAnimalManureProductionRate(heifers, true, "lbs/day"));
             Assert.Equal(0.6, GetLookup.Data.getAnimalUnitsByType(heifers).EqFactorNR243);   // the AU column: head x factor
+        }
+
+        [Fact]
+        public void TheGrazingEstimatorSpreadsTheHerdsDailyManureOverThePasture()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "snapplus-grazing-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            GetData.Data.CloseData();
+            try
+            {
+                var farm = TestFarm.Create(Path.Combine(dir, "Grazing.snapDb"), new DejaDAL.Farms { Name = "Grazing Farm" });
+                // 40 heifers (65 lb/day) and 25 milk cows (150 lb/day): the tab stores 3.175 tons/day
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.GrazingHerds { ID = Guid.NewGuid(), farmID = farm.ID, CropYear = 2024, HerdName = "Dairy Herd", AnimalGroup = "Dairy", TotalDailyProduction = 3.175 }, true));
+                using (var dlg = new DialogGrazingEstimator(0, 0))
+                {
+                    dlg.Init(2024);   // as the Grazing tab's Grazing Est button opens it
+                    dlg.Show();
+                    dlg.Controls.OfType<Button>().Single(b => b.Text == "Add").PerformClick();
+                    DataGridViewRow row = dlg.Controls.OfType<DataGridView>().Single().Rows[0];
+                    row.Cells[1].Value = "Dairy Herd";
+                    row.Cells[3].Value = 20.0;   // acres
+                    row.Cells[4].Value = 60;     // days
+                    row.Cells[5].Value = 50;     // % of the time
+                }
+                DejaDAL.GrazingRates rate = Assert.Single(GetData.Data.getGrazingRates(farm.ID, 2024));
+                Assert.Equal(6350, rate.TotalLbsPerDay);
+                Assert.Equal(4.76, rate.ApplicationRate);   // 6,350 lb x 60 days x 50 % / 20 ac / 2000
+            }
+            finally
+            {
+                GetData.Data.CloseData();
+                try { Directory.Delete(dir, true); } catch { }
+            }
         }
     }
 }

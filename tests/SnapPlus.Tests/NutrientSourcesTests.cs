@@ -14,8 +14,9 @@ namespace SnapPlus.Tests
     /// The nutrient source and daily log jobs through their Tab and ImportExport classes: a manure
     /// source renamed on the nutrient sources tab carries its daily log with it, the log is
     /// exported to a workbook and imported into another farm, and a planned application is marked
-    /// actual. DataAccess is one instance for the process, so these share the FarmDatabase
-    /// collection.
+    /// actual; the blend calculator of the Nutrients menu blends the fertilizers picked, and Add
+    /// Fertilizer refuses a name the farm has. DataAccess is one instance for the process, so these
+    /// share the FarmDatabase collection.
     /// </summary>
     [Collection("FarmDatabase")]
     public class NutrientSourcesTests : IDisposable
@@ -58,6 +59,62 @@ namespace SnapPlus.Tests
             timer.Tick += (s, e) => { foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) if (form.Modal) form.Close(); };
             timer.Start();
             return timer;
+        }
+
+        /// <summary>A farm fertilizer name and its source of 2024, as Add Fertilizer stores them.</summary>
+        private static void AddFertilizer(Guid farmID, string name, double n, double p2o5, double k2o)
+        {
+            var fn = new DejaDAL.FertilizerNames { ID = Guid.NewGuid(), farmID = farmID, Name = name };
+            Assert.True(UpdateData.Data.AddToList(fn, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.FertilizerSources { ID = Guid.NewGuid(), farmID = farmID, fertilizerID = fn.ID, fertilizerName = name, CropYear = 2024, IsSolid = true, LiquidDensity = 1, N = n, P2O5 = p2o5, K2O = k2o }, true));
+        }
+
+        private static Control Find(Form form, string name) => form.Controls.Find(name, true).Single();
+
+        [Fact]
+        public void TheBlendCalculatorOfTheNutrientsMenuBlendsTheFertilizersPicked()
+        {
+            NewFarm(Path.Combine(dir, "Blend.snapDb"), "Blend Farm", "Pit 1", out DejaDAL.Fields north);
+            AddFertilizer(north.farmID, "Starter 9-23-30", 9, 23, 30);
+            AddFertilizer(north.farmID, "Potash", 0, 0, 60);
+            using (var dlg = new DialogFertilizerBlend())
+            {
+                dlg.Init(0, 2024);   // as Nutrients > Fertilizer Blend Calculator opens it
+                dlg.Show();
+                ((Button)Find(dlg, "button1")).PerformClick();   // Quick blend calculator...
+                var listBox = (ListBox)Find(dlg, "listBoxQuick");
+                var fert1 = (ComboBox)Find(dlg, "comboBoxFert1");
+                fert1.SelectedIndex = fert1.Items.Cast<string>().ToList().FindIndex(i => i.Contains("Starter"));
+                Find(dlg, "textBoxLbs1").Text = "300";
+                ((Button)Find(dlg, "buttonQuickCalc")).PerformClick();
+                Assert.Equal("(9-23-30-0)", Assert.Single(listBox.Items));
+                // 300 lb of 9-23-30 and 100 lb of 0-0-60: 27, 69 and 150 lb in 400 lb
+                var fert2 = (ComboBox)Find(dlg, "comboBoxFert2");
+                fert2.SelectedIndex = fert2.Items.Cast<string>().ToList().FindIndex(i => i.Contains("Potash"));
+                Find(dlg, "textBoxLbs2").Text = "100";
+                ((Button)Find(dlg, "buttonQuickCalc")).PerformClick();
+                Assert.Equal("(7-17-38-0)", Assert.Single(listBox.Items));
+            }
+        }
+
+        [Fact]
+        public void AddFertilizerTakesANewNameButNotOneTheFarmHas()
+        {
+            NewFarm(Path.Combine(dir, "Names.snapDb"), "Names Farm", "Pit 1", out DejaDAL.Fields north);
+            AddFertilizer(north.farmID, "Starter 9-23-30", 9, 23, 30);
+            SharedDataAccess.Data.Close();   // the shared fertilizers are checked too, as the program opens them
+            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
+            foreach (string name in new[] { "Starter 9-23-30", "Starter 10-20-20" })
+                using (var dlg = new DialogAddFertilizerSource(2024, new List<string>(), new List<string>()))
+                {
+                    dlg.Show();
+                    var grid = (DataGridView)Find(dlg, "dataGridViewFertilizer");
+                    grid.Rows[0].Cells["PctN"].Value = 10.0;
+                    Find(dlg, "textBoxFertilizerName").Text = name;
+                    using (CloseMessageBoxes())
+                        ((Button)Find(dlg, "buttonOK")).PerformClick();
+                    Assert.Equal(name == "Starter 10-20-20" ? DialogResult.OK : DialogResult.None, dlg.DialogResult);
+                }
         }
 
         [Fact]

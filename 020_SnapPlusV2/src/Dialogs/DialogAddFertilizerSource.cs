@@ -301,7 +301,7 @@ namespace SnapPlusV2.Dialogs
                 {
                     string message = MyType + " name already exists in your fertilizers.\r\n\r\nEnter another name or 'Cancel'.";
                     MessageBox.Show(this, message);
-                    isOK = true;
+                    isOK = false;
                 }
                 else if ((source.N < 0.1) && (source.P2O5 < 0.1) && (source.K2O < 0.1) && (source.S < 0.1))
                 {

@@ -722,6 +722,7 @@ namespace SnapPlusV2.Dialogs
                 if (jj >= 0 && newSource != null && !newSource.ID.Equals(Guid.Empty))
                 {
                     bool isCopied = SnapPlus.GetShared.Data.getFertilizerSourceCopy(newSource.Name, this.CurrentFertilizer);
+                    this.SetControlValues();
                     this.listBoxFertilizer.SelectedItem = this.listBoxFertilizer.Items[jj];
                 }
 

@@ -207,8 +207,7 @@ namespace SnapPlusV2.Dialogs
             comboBoxN.DropDownWidth = SnapPlus.Utility.Controls.GetDropDownWidth(comboBoxN);
             comboBoxP2O5.DropDownWidth = SnapPlus.Utility.Controls.GetDropDownWidth(comboBoxP2O5);
             comboBoxK2O.DropDownWidth = SnapPlus.Utility.Controls.GetDropDownWidth(comboBoxK2O);
-            // Called once the N, P2O5 and K2O boxes are bound. In this method the Fert data
-            // sources get no placeholder at index 0.
+            // Called once the N, P2O5 and K2O boxes are bound.
             InitializeAverages();
 
             Fert1_DataSource = FertilizerList.ToList().OrderByDescending(Item => Item.P2O5).ThenBy(Item => Item.fertilizerName).ToList();
@@ -221,6 +220,7 @@ namespace SnapPlusV2.Dialogs
                 string form = getFormulation(txt, f);
                 listFert1.Add(form);
             }
+            Fert1_DataSource.Insert(0, fs);
             comboBoxFert1.DataSource = listFert1;
 
             Fert2_DataSource = FertilizerList.ToList().OrderByDescending(Item => Item.K2O).ThenBy(Item => Item.fertilizerName).ToList();
@@ -233,6 +233,7 @@ namespace SnapPlusV2.Dialogs
                 string form = getFormulation(txt, f);
                 listFert2.Add(form);
             }
+            Fert2_DataSource.Insert(0, fs);
             comboBoxFert2.DataSource = listFert2;
 
             Fert3_DataSource = FertilizerList.ToList().OrderByDescending(Item => Item.N).ThenBy(Item => Item.fertilizerName).ToList();
@@ -245,6 +246,7 @@ namespace SnapPlusV2.Dialogs
                 string form = getFormulation(txt, f);
                 listFert3.Add(form);
             }
+            Fert3_DataSource.Insert(0, fs);
             comboBoxFert3.DataSource = listFert3;
 
             int width = SnapPlus.Utility.Controls.GetDropDownWidth(comboBoxFert1);

@@ -97,7 +97,7 @@ namespace SnapPlusV2.Dialogs
                 rate.UseHerd = herd != null;
                 rate.HerdID = herd == null ? Guid.Empty : herd.ID;
                 if (herd != null)
-                    rate.TotalLbsPerDay = herd.TotalDailyProduction;
+                    rate.TotalLbsPerDay = herd.TotalDailyProduction * 2000.0;   // the herd's production is in tons/day
             }
             rate.ApplicationRate = rate.PastureSize > 0
                 ? Math.Round(rate.TotalLbsPerDay * rate.GrazingDays * rate.PercentTimeGrazed / 100.0 / rate.PastureSize / 2000.0, 2)

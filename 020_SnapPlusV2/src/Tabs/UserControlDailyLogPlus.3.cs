@@ -709,6 +709,8 @@ namespace SnapPlusV2.Tabs
           log.NumberOfLoads = 0;
 
         ((MySortableBindingList<NutrientDailyLog>)GridDataSource).Insert(rowIndex, log);
+        // The Added cells are not bound: they are set again for the rows' new positions.
+        loadAddedColumn();
         // The log is re-read from the binding list after insertion, so the instance that is saved
         // is the one the grid holds.
         log = ((MySortableBindingList<NutrientDailyLog>)GridDataSource)[rowIndex];

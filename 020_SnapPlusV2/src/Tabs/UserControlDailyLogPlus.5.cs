@@ -619,6 +619,9 @@ namespace SnapPlusV2.Tabs
                     if (dResult == System.Windows.Forms.DialogResult.OK)
                     {
                         GridDataSource[rr].Notes = dlg.GetNote();
+                        // The clicked cell is being edited (EditOnEnter): its editor takes the
+                        // new note, or ending the edit writes the old text back.
+                        dg.RefreshEdit();
                         dg.Refresh();
                     }
                     dlg.Dispose();

@@ -61,8 +61,9 @@ namespace SnapPlusV2.Tabs
             {
                 // One letter per line, so the header fits the 30-pixel Added column.
                 ColumnAdded.HeaderText = "A\r\nd\r\nd\r\ne\r\nd";
-                ColumnAdded.FalseValue = 0;
-                ColumnAdded.TrueValue = 1;
+                // bool values: a check box cell under Mono shows only bool (or CheckState) ticked.
+                ColumnAdded.FalseValue = false;
+                ColumnAdded.TrueValue = true;
                 string widths = SnapPlus.Utility.Controls.GetGridColumnSettings(dataGridViewDailyLog);
                 for (int i = 0; i < GridColumnWidthsDefault.Length; i++) GridColumnWidthsDefault[i] = widths;
             }

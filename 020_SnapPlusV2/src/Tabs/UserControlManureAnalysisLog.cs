@@ -546,7 +546,10 @@ namespace SnapPlusV2.Tabs
                         UpdateData.Data.DeleteFromDatabase(GridDataSourceAvg[avgRecordIndex], true);
                         GridDataSourceAvg.RemoveAt(avgRecordIndex);
                     }
-
+                    // A delete reloads the analyses from the database, so both grids take the
+                    // reloaded records; edits to the old ones would not be saved.
+                    resetGridAvg(CurrentCropYear);
+                    resetGridLog(GridDataSourceAvg.ToList().FindIndex(f => f.sourceID.Equals(logRecord.sourceID) && f.SeasonCode.Equals(logRecord.SeasonCode)), CurrentCropYear);
                 }
             }
             catch (Exception ex)
@@ -2090,6 +2093,7 @@ namespace SnapPlusV2.Tabs
             if (cc.Equals(ColumnLabName.Index) || cc.Equals(ColumnLabNumber.Index) || cc.Equals(ColumnSampleNumber.Index)) return;
 
             int newAvgRow = -1;
+            Guid editedID = GridDataSourceLog[rr].ID;
             if (dataGridViewAvg.CurrentCell != null) newAvgRow = dataGridViewAvg.CurrentCell.RowIndex;
             enableUpdateEvents(false);
             try
@@ -2104,6 +2108,10 @@ namespace SnapPlusV2.Tabs
             if (newAvgRow >= 0 && newAvgRow < dataGridViewAvg.Rows.Count) {
                 dataGridViewAvg.CurrentCell = dataGridViewAvg.Rows[newAvgRow].Cells[0];
             }
+            // A log grid reloaded under the edit has lost its current cell, which the grid ending
+            // the edit needs (Mono throws without one): the edited record's cell is current again.
+            int editedRow = GridDataSourceLog.ToList().FindIndex(f => f.ID.Equals(editedID));
+            if (thisDataGridView.CurrentCell == null && editedRow >= 0) thisDataGridView.CurrentCell = thisDataGridView.Rows[editedRow].Cells[cc];
 
             // compensate for the case error of the source type High NH4-N manure for example: High NH4-N manure inj, liquid
 
