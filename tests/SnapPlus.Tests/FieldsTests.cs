@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
@@ -214,15 +215,44 @@ namespace SnapPlus.Tests
         }
 
         /// <summary>
+        /// The soil tests tab shows the test date of the current field: none for a field without
+        /// tests or a new farm, not the date shown before.
+        /// </summary>
+        [Fact]
+        public void ANewFarmOrAFieldWithoutTestsShowsNoSoilTestDateOfTheFieldBefore()
+        {
+            string file = Path.Combine(dir, "Dated.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("North", 40);
+                DejaDAL.Fields north = FieldsTab.Data.CurrentField;
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.SoilTests { farmID = north.farmID, fieldID = north.ID, TestDate = "2009-10-15" }, true));
+                UpdateData.Data.SaveToDatabase();
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                Label date = main.Controls.Find("labelSoilTestDate", true).OfType<Label>().Single();
+                Assert.StartsWith("2009-10-15", date.Text);
+                AddField("South", 25);
+                main.Controls.Find("UserControlField", true).OfType<UserControlField>().Single().updateSelectedField(FieldsTab.Data.CurrentField);
+                Assert.Equal("", date.Text);
+
+                Assert.True(main.CreateDatabase(Path.Combine(dir, "Undated.snapDb")));
+                Assert.Equal("", date.Text);
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>
         /// A non-CAFO spreadable acres file (name, total, cropping, spreadable, prohibited, winter)
         /// imported through Fields, Import Spreadable Acres sets what it holds and keeps the FSA
-        /// acres it does not hold.
+        /// acres it does not hold; the row of an unknown name goes to the field picked for it.
         /// </summary>
         [Fact]
         public void ASpreadableAcresFileImportKeepsTheFSAAcresItDoesNotHold()
         {
             string file = Path.Combine(dir, "Spread.snapDb"), xlsx = Path.Combine(dir, "Spread.xlsx");
-            string[][] rows = { new[] { "Field name", "Total", "Cropping", "Spreadable", "Prohibited", "Winter" }, new[] { "North", "40", "38", "30", "8", "30" }, new[] { "East", "12.3", "12", "10", "2", "10" } };
+            string[][] rows = { new[] { "Field name", "Total", "Cropping", "Spreadable", "Prohibited", "Winter" }, new[] { "North", "40", "38", "30", "8", "30" }, new[] { "Est", "12.3", "12.3", "10.3", "2", "10" } };
             IWorkbook book = new XSSFWorkbook();
             ISheet sheet = book.CreateSheet("Sheet1");
             for (int r = 0; r < rows.Length; r++)
@@ -239,7 +269,8 @@ namespace SnapPlus.Tests
                 Assert.True(main.CreateDatabase(file));
                 AddField("North", 40);
                 AddField("East", 12.3);
-                // the dialog's Select File, the file dialog's file name and Open, then Import
+                // the dialog's Select File, the file dialog's file name and Open, a click on the
+                // unknown name and the picker's OK (East), then Import
                 int step = 0;
                 var timer = new Timer { Interval = 200 };
                 timer.Tick += (s, e) =>
@@ -251,10 +282,20 @@ namespace SnapPlus.Tests
                         top.ActiveControl.Text = xlsx;
                         top.AcceptButton.PerformClick();
                     }
-                    else if (top is DialogImportSpreadableAcres && (step == 0 || step == 2 && top.Controls.Find("dataGridViewImport", true).OfType<DataGridView>().Single().Rows.Count == 2))
+                    else if (top is DialogComboBox)
+                        top.AcceptButton.PerformClick();
+                    else if (top is DialogImportSpreadableAcres)
                     {
-                        Button button = top.Controls.Find(step++ == 0 ? "buttonSelectFile" : "buttonImport", true).OfType<Button>().Single();
-                        top.BeginInvoke((Action)button.PerformClick);
+                        DataGridView grid = top.Controls.Find("dataGridViewImport", true).OfType<DataGridView>().Single();
+                        DataGridViewCell name = grid.Rows.Count == 2 ? grid.Rows[1].Cells["FieldName"] : null;
+                        if (step == 0)
+                            top.BeginInvoke((Action)top.Controls.Find("buttonSelectFile", true).OfType<Button>().Single().PerformClick);
+                        else if (step == 2 && name != null)
+                            top.BeginInvoke((Action)(() => typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(name.ColumnIndex, name.RowIndex) })));
+                        else if (step == 3 && name != null && name.Value.Equals("East"))
+                            top.BeginInvoke((Action)top.Controls.Find("buttonImport", true).OfType<Button>().Single().PerformClick);
+                        else return;
+                        step++;
                     }
                 };
                 timer.Start();
@@ -263,10 +304,11 @@ namespace SnapPlus.Tests
                     .Single(i => i.Text == "Import S&preadable Acres...").PerformClick();
                 timer.Dispose();
 
-                Assert.Equal(3, step);
+                Assert.Equal(4, step);
                 foreach (DejaDAL.Fields field in FieldsTab.Data.GridDataSource)
                     Assert.Equal(field.Acres, GetData.Data.getFieldAcres(field, 11).Acres);
                 Assert.Equal(30, GetData.Data.getFieldAcres(FieldsTab.Data.GridDataSource.First(f => f.Name == "North"), 21).Acres);
+                Assert.Equal(10.3, GetData.Data.getFieldAcres(FieldsTab.Data.GridDataSource.First(f => f.Name == "East"), 21).Acres);
                 main.CloseDatabase();
             }
         }

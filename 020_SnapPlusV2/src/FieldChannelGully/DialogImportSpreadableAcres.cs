@@ -1134,6 +1134,7 @@ namespace SnapPlusV2.FieldChannelGully
                             if (theField != null && !theField.ID.Equals(Guid.Empty))
                             {
                                 theCell.Value = result;
+                                spreadableAcresItem.FieldID = theField.ID;
                                 spreadableAcresItem.FieldName = result;
                                 spreadableAcresItem.FieldNameAlphaNumeric = theField.AlphaNumericName;
                             }

@@ -140,7 +140,7 @@ namespace SnapPlusV2.Tabs
             // panelFieldsTop
             //
             this.panelFieldsTop.Dock = DockStyle.Top;
-            this.panelFieldsTop.Height = 64;
+            this.panelFieldsTop.Height = 72;
             this.panelFieldsTop.Name = "panelFieldsTop";
             this.panelFieldsTop.HelpRequested += new HelpEventHandler(this.UserControlField_HelpRequested);
             TopButton(this.buttonFieldAdd, "buttonFieldAdd", "Add Field", 6, this.buttonFieldAdd_Click);
@@ -247,6 +247,10 @@ namespace SnapPlusV2.Tabs
             this.dataGridViewFields.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.dataGridViewFields_EditingControlShowing);
             this.dataGridViewFields.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewFields_RowEnter);
             this.dataGridViewFields.RowHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.dataGridViewFields_RowHeaderMouseClick);
+            // Mono's grid raises no RowHeaderMouseClick and its mouse-down (right button too) selects the
+            // clicked row alone: there the row headers' click runs from MouseDown, which comes first.
+            if (Type.GetType("Mono.Runtime") != null)
+                this.dataGridViewFields.MouseDown += (s, e) => { DataGridView.HitTestInfo hit = this.dataGridViewFields.HitTest(e.X, e.Y); if (hit.Type == DataGridViewHitTestType.RowHeader) this.dataGridViewFields_RowHeaderMouseClick(s, new DataGridViewCellMouseEventArgs(-1, hit.RowIndex, e.X, e.Y, e)); };
             this.dataGridViewFields.Click += new EventHandler(this.dataGridViewFields_Click);
             this.dataGridViewFields.MouseUp += new MouseEventHandler(this.dataGridViewFields_MouseUp);
             this.dataGridViewFields.Scroll += new ScrollEventHandler(this.dataGridViewFields_Scroll);
@@ -474,7 +478,7 @@ namespace SnapPlusV2.Tabs
             bool all = string.IsNullOrEmpty(collection) || collection.Equals("Show all fields.") || (!subfarm && collection.Equals("..."));
             string text = FieldsTab.Data.GetActiveFieldLabel(false, all);
             if (labelHideInactiveFields.Visible)
-                text += "    " + FieldsTab.Data.GetInactiveFieldLabel(false, all);
+                text += "\r\n" + FieldsTab.Data.GetInactiveFieldLabel(false, all);
             labelFieldsAcres.Text = text;
         }
 

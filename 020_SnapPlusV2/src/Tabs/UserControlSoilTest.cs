@@ -330,11 +330,12 @@ namespace SnapPlusV2.Tabs
 
             this.labelSoilTestTexture.Text = SnapPlus.Utility.Classes.Wordify(soilTexture) + "\r\n" + SnapPlus.Utility.Classes.Wordify(soilTextureAg);
 
-            // For an empty field ID, the soil test info is not refreshed, so no soil test lookups
-            // run without a field.
+            // For an empty field ID, the soil test info is not refreshed (only its date cleared), so
+            // no soil test lookups run without a field.
             if (field.ID.Equals(System.Guid.Empty))
             {
                 this.labelSoilTestField.Text = "No fields defined";
+                this.labelSoilTestDate.Text = "";
             }
             else UpdateSoilTestInfo();
         }
@@ -553,11 +554,12 @@ namespace SnapPlusV2.Tabs
         /// <summary>
         /// A test counts as complete only when sample density, raw P, pH and OM averages are all
         /// non-zero. A test missing any of these shows only its date and the incomplete note, and
-        /// the sample count is left unchanged.
+        /// the sample count is left unchanged. Without a test the date is blank.
         /// </summary>
         private void UpdateSoilTestInfoAll()
         {
             this.labelSoilTestDate.Visible = true;
+            this.labelSoilTestDate.Text = "";
             this.labelSoilSampleRec.Visible = false;
             this.labelSoilSampleNonResponsive.Visible = false;
             this.labelSoilSampleCount.Visible = true;
@@ -864,15 +866,15 @@ namespace SnapPlusV2.Tabs
 
         /// <summary>
         /// Selects the newest test of the current field and refreshes the tab. If no field is
-        /// selected, the first field in the list is used. With no fields, it returns early and
-        /// leaves the loading flag false.
+        /// selected, the first field in the list is used. With no fields, it shows the empty field,
+        /// returns early and leaves the loading flag false.
         /// </summary>
         public void RefreshSoilTests()
         {
             SetSoilTestTabEnabled();
             SoilTestsTab.Data.loadingCompleteSoilTests = false;
             Guid oListTestID = System.Guid.Empty;
-            if (FieldsTab.Data.GridDataSource.Count == 0) return;
+            if (FieldsTab.Data.GridDataSource.Count == 0) { UpdateFieldInfo(); return; }
 
             Fields oCurrentField = FieldsTab.Data.CurrentField;
 
