@@ -82,6 +82,17 @@ namespace SnapPlus.Utility
         }
 
         /// <summary>
+        /// Puts cell in the place of the row's cell at index. Mono's Cells[index] = inserts the cell
+        /// instead (the rest of the row moves one column on), so there the old cell is taken out first.
+        /// </summary>
+        public static void ReplaceCell(DataGridViewRow row, int index, DataGridViewCell cell)
+        {
+            if (Type.GetType("Mono.Runtime") != null)
+                row.Cells.RemoveAt(index);
+            row.Cells[index] = cell;
+        }
+
+        /// <summary>
         /// Commits at once when the current column is listed in checkColumns. Otherwise it commits
         /// only when the current cell is a combo box. The return value reports whether a commit was
         /// attempted, not whether it succeeded, because the CommitEdit result is overwritten.

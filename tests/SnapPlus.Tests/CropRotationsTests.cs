@@ -49,7 +49,8 @@ namespace SnapPlus.Tests
     /// <summary>
     /// Step 3 of the rotation wizard on a farm with two fields: Add edits each field's year in
     /// rotation with the up-down editor (Mono's text box cell took its place), and Change,
-    /// Application lists the farm's sources of the chosen years, so Add gives a row.
+    /// Application lists the farm's sources of the chosen years, so Add gives a row whose rebuilt
+    /// Area cell stays in its column.
     /// </summary>
     [Collection("FarmDatabase")]
     public class RotationWizardStepTests : IDisposable
@@ -110,7 +111,15 @@ namespace SnapPlus.Tests
             timer.Dispose();
 
             var grid = (DataGridView)step.Controls.Find("dataGridView1", true).Single();
-            Assert.Equal("Urea", ((DejaDAL.RotationApps)Assert.Single(grid.Rows.Cast<DataGridViewRow>()).DataBoundItem).sourceName);
+            DataGridViewRow row = Assert.Single(grid.Rows.Cast<DataGridViewRow>());
+            Assert.Equal("Urea", ((DejaDAL.RotationApps)row.DataBoundItem).sourceName);
+
+            // Leaving the Area cell rebuilds it: the new cell takes the old one's place (Mono's
+            // Cells[i] = inserted it and moved the rest on, and Next then threw on the column index).
+            grid.CurrentCell = row.Cells["ColumnSelectAcres"];
+            grid.CurrentCell = row.Cells["ColumnRate"];
+            Assert.Equal(grid.ColumnCount, row.Cells.Count);
+            Assert.Equal(Utility.Lists.Data.SelectedAcresOptionsStr[0], row.Cells["ColumnSelectAcres"].Value);
         }
     }
 }

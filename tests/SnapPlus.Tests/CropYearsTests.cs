@@ -128,9 +128,9 @@ namespace SnapPlus.Tests
         }
 
         /// <summary>
-        /// The crop panel's lime box opens the lime recommendation on a year that has a lime
-        /// application: the dialog loads (Mono broke on NI items added to the open grid) and the
-        /// application's row shows its crop year and NI range.
+        /// The crop panel's lime box opens the lime recommendation on a year that has lime
+        /// applications: the dialog loads (Mono broke on NI items added to the open grid), the
+        /// first row shows its crop year and NI range, and the current cell moves between rows.
         /// </summary>
         [Fact]
         public void LimeRecommendationOpensOnAYearWithALimeApplicationAndShowsItsYearAndNI()
@@ -143,8 +143,9 @@ namespace SnapPlus.Tests
             Assert.True(UpdateData.Data.AddToList(test, true));
             DejaDAL.CropYears year = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
             year.CropName = "Corn grain"; year.soilTestID = test.ID; year.soilTestDate = test.TestDate;
-            Assert.True(UpdateData.Data.AddToList(new DejaDAL.LimeApps { farmID = farm.ID, fieldID = field.ID, sourceName = "Ag lime", CropYear = 2024, NI = 65, Rate = 2, AppliedRate = 2,
-                TotalAt65NI = 2, Season = "Spring", SeasonCode = 2 }, true));
+            foreach (int cropYear in new[] { 2024, 2025 })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.LimeApps { farmID = farm.ID, fieldID = field.ID, sourceName = "Ag lime", CropYear = cropYear, NI = 65, Rate = 2, AppliedRate = 2,
+                    TotalAt65NI = 2, Season = "Spring", SeasonCode = 2 }, true));
             UpdateData.Data.SaveToDatabase();
 
             using (var dialog = new DialogLimeRecommendation())
@@ -154,6 +155,12 @@ namespace SnapPlus.Tests
                 var grid = (System.Windows.Forms.DataGridView)dialog.Controls.Find("dataGridViewLimeApps", true).Single();
                 Assert.Equal("2024", grid.Rows[0].Cells["ColumnCropYear"].Value);
                 Assert.Equal("60-69", grid.Rows[0].Cells["ColumnNI"].Value);
+
+                // Moving from one row's rate to the next (Mono raised RowLeave again for the move
+                // its handler made, until the stack overflowed).
+                grid.CurrentCell = grid.Rows[0].Cells["ColumnRate"];
+                grid.CurrentCell = grid.Rows[1].Cells["ColumnRate"];
+                Assert.Equal(1, grid.CurrentCell.RowIndex);
             }
         }
     }

@@ -1058,7 +1058,7 @@ namespace SnapPlusV2.CropRotations
                         cellSourceNames.Items.Add(season);
 
                     // update rcords
-                    dgv.Rows[rr].Cells[cc] = cellSourceNames;
+                    GridControl.ReplaceCell(dgv.Rows[rr], cc, cellSourceNames);
 
                     // Changing the class resets the source name to the first name of the new
                     // class, or to an empty string when the class has no names.
@@ -1103,7 +1103,7 @@ namespace SnapPlusV2.CropRotations
             foreach (string season in seasons)
                 cellSeasons.Items.Add(season);
             // update rcords
-            dgv.Rows[rr].Cells[cc] = cellSeasons;
+            GridControl.ReplaceCell(dgv.Rows[rr], cc, cellSeasons);
             // use the default season type for a manure and fertilizer sources
             string season_selected = "";
             if (seasons.Count > 0) season_selected = seasons[0];
@@ -1130,7 +1130,7 @@ namespace SnapPlusV2.CropRotations
             foreach (string season in lists)
                 cell.Items.Add(season);
             // update rcords
-            dgv.Rows[rr].Cells[cc] = cell;
+            GridControl.ReplaceCell(dgv.Rows[rr], cc, cell);
 
             string thisStr = "";
             if (lists.Count == 1)
@@ -1283,7 +1283,7 @@ namespace SnapPlusV2.CropRotations
                             cb.Value = cb.Items[0];
 
                         // IMPORTANT - CAN NOT UPDATE THE CELL ACROSS THREADS
-                        dgv.Rows[rr].Cells[cc] = cb;
+                        GridControl.ReplaceCell(dgv.Rows[rr], cc, cb);
                     }
                 }
 
@@ -1580,7 +1580,7 @@ namespace SnapPlusV2.CropRotations
 
                 cellComboNames.Value = thisName;
                 // update rcords
-                dgv.Rows[rr].Cells[cc] = cellComboNames;
+                GridControl.ReplaceCell(dgv.Rows[rr], cc, cellComboNames);
 
                 //column seasons
                 cc = ColumnSeason.Index;
@@ -1603,7 +1603,7 @@ namespace SnapPlusV2.CropRotations
                 cellSeasons.Value = season_selected;
 
                 // update rcords
-                dgv.Rows[rr].Cells[cc] = cellSeasons;
+                GridControl.ReplaceCell(dgv.Rows[rr], cc, cellSeasons);
 
                 //column spread methods
                 cc = ColumnSpreadMethod.Index;
@@ -1625,7 +1625,7 @@ namespace SnapPlusV2.CropRotations
                 cell.Value = thisStr;
 
                 // update rcords
-                dgv.Rows[rr].Cells[cc] = cell;
+                GridControl.ReplaceCell(dgv.Rows[rr], cc, cell);
 
                 setManureRateAndFormat(rr, cc);
                 setAcresCode(GridDataSource[rr].SourceClass, rr, ColumnSelectAcres.Index);
@@ -1674,7 +1674,7 @@ namespace SnapPlusV2.CropRotations
 
                 cellComboNames.Value = thisName;
                 // update rcords
-                dgv.Rows[rr].Cells[cc] = cellComboNames;
+                GridControl.ReplaceCell(dgv.Rows[rr], cc, cellComboNames);
 
                 //column seasons
                 cc = ColumnSeason.Index;
@@ -1701,7 +1701,7 @@ namespace SnapPlusV2.CropRotations
                 cellSeasons.Value = season_selected;
 
                 // update rcords
-                dgv.Rows[rr].Cells[cc] = cellSeasons;
+                GridControl.ReplaceCell(dgv.Rows[rr], cc, cellSeasons);
 
                 //column spread methods
                 cc = ColumnSpreadMethod.Index;
@@ -1727,7 +1727,7 @@ namespace SnapPlusV2.CropRotations
                 cell.Value = thisStr;
 
                 // update rcords
-                dgv.Rows[rr].Cells[cc] = cell;
+                GridControl.ReplaceCell(dgv.Rows[rr], cc, cell);
 
                 // Rate formatting and area options depend on the class and season set above, so
                 // these calls must come after the combo cells are rebuilt.

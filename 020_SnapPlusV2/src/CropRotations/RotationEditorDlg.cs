@@ -1019,7 +1019,7 @@ namespace SnapPlusV2.CropRotations
                         cell.Items.Add(v1);
                     cell.DropDownWidth = Utility.Controls.GetDropDownWidth(list, ColumnTillage.DataGridView.Font);
                     cell.Value = theYield;
-                    dataGridViewData.Rows[rr].Cells[ColumnYieldGoal.Index] = cell;
+                    GridControl.ReplaceCell(dataGridViewData.Rows[rr], ColumnYieldGoal.Index, cell);
                     dataGridViewData.Rows[rr].Cells[ColumnYieldGoal.Index].Value = theYield;
                 }
             }
@@ -1048,7 +1048,7 @@ namespace SnapPlusV2.CropRotations
                 GridControl.SetComboBoxCell(ref cell);
                 cell.Items.Add(theYield);
                 cell.Value = theYield;
-                dataGridViewData.Rows[rr].Cells[ColumnYieldGoal.Index] = cell;
+                GridControl.ReplaceCell(dataGridViewData.Rows[rr], ColumnYieldGoal.Index, cell);
                 dataGridViewData.Rows[rr].Cells[ColumnYieldGoal.Index].Value = theYield;
             }
             dataGridViewRefresh(false, false);
@@ -1079,7 +1079,7 @@ namespace SnapPlusV2.CropRotations
                 else
                     theTillage = "None";
                 cell.Value = theTillage;
-                dataGridViewData.Rows[rr].Cells[ColumnTillage.Index] = cell;
+                GridControl.ReplaceCell(dataGridViewData.Rows[rr], ColumnTillage.Index, cell);
                 dataGridViewData.Rows[rr].Cells[ColumnTillage.Index].Value = theTillage;
             }
             else if (list.Count > 1)
@@ -1092,7 +1092,7 @@ namespace SnapPlusV2.CropRotations
                     cell.Items.Add(v2);
                 cell.DropDownWidth = Utility.Controls.GetDropDownWidth(list, ColumnTillage.DataGridView.Font);
                 cell.Value = theTillage;
-                dataGridViewData.Rows[rr].Cells[ColumnTillage.Index] = cell;
+                GridControl.ReplaceCell(dataGridViewData.Rows[rr], ColumnTillage.Index, cell);
                 dataGridViewData.Rows[rr].Cells[ColumnTillage.Index].Value = theTillage;
             }
             dataGridViewRefresh(false, false);
@@ -1241,7 +1241,7 @@ namespace SnapPlusV2.CropRotations
                 cell.Value = theSource;
                 cell.DropDownWidth = Utility.Controls.GetDropDownWidth(cmb);
                 control.Rows[rr].Cells[cc].ReadOnly = false;
-                control.Rows[rr].Cells[cc] = cell;
+                GridControl.ReplaceCell(control.Rows[rr], cc, cell);
                 control.Rows[rr].Cells[cc].Value = theSource;
                 setSourceName(theClass, theSource, 0, rr);
                 control.Rows[rr].Cells[cc].ReadOnly = false;
@@ -1251,7 +1251,7 @@ namespace SnapPlusV2.CropRotations
                 DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell();
                 cell.Value = theSource;
                 control.Rows[rr].Cells[cc].ReadOnly = false;
-                control.Rows[rr].Cells[cc] = cell;
+                GridControl.ReplaceCell(control.Rows[rr], cc, cell);
                 control.Rows[rr].Cells[cc].Value = theSource;
                 setSourceName(theClass, theSource, 0, rr);
                 control.Rows[rr].Cells[cc].ReadOnly = true;
@@ -1361,7 +1361,7 @@ namespace SnapPlusV2.CropRotations
                 nList.Remove(Lists.Data.SeasonStr[(int)SEASON.Grazing]);
                 foreach (String ss in nList)
                     sCell.Items.Add(ss);
-                control.Rows[rr].Cells[ColumnSeason.Index] = sCell;
+                GridControl.ReplaceCell(control.Rows[rr], ColumnSeason.Index, sCell);
                 control.Rows[rr].Cells[ColumnSeason.Index].Value = seasonValue;
 
                 enableCellValueChangedApps(true);
@@ -1420,7 +1420,7 @@ namespace SnapPlusV2.CropRotations
                     List<String> nList = Lists.Data.GetKeyList(Lists.Data.GrazingSeasons);
                     foreach (String str in nList)
                         sCell.Items.Add(str);
-                    control.Rows[rr].Cells[ColumnSeason.Index] = sCell;
+                    GridControl.ReplaceCell(control.Rows[rr], ColumnSeason.Index, sCell);
                     control.Rows[rr].Cells[ColumnSeason.Index].Value = grazingValue;
 
                     if (setToComboBoxCell(module, control, rr, ColumnSpreadMethod.Index, (int)CT.Grazing, seasCode, ref mthdCode))
@@ -1443,7 +1443,7 @@ namespace SnapPlusV2.CropRotations
                     nList.Remove(Lists.Data.SeasonStr[(int)SEASON.Grazing]);
                     foreach (String str in nList)
                         sCell.Items.Add(str);
-                    control.Rows[rr].Cells[ColumnSeason.Index] = sCell;
+                    GridControl.ReplaceCell(control.Rows[rr], ColumnSeason.Index, sCell);
                     control.Rows[rr].Cells[ColumnSeason.Index].Value = seasonValue;
 
                     Boolean isWinter = (seasonCode == (int)SEASON.Winter);
@@ -1542,7 +1542,7 @@ namespace SnapPlusV2.CropRotations
                 appCell.Value = appCell.Items[acresIndex];
             else
                 appCell.Value = appCell.Items[0];
-            control.Rows[rr].Cells[cc] = appCell;
+            GridControl.ReplaceCell(control.Rows[rr], cc, appCell);
             RefreshControl(control,cc,rr);
         }
         #endregion
@@ -2249,7 +2249,7 @@ namespace SnapPlusV2.CropRotations
                             foreach (String listItem in displayItems)
                                 DGCB2.Items.Add(listItem);
                             DGCB2.Value = theValue;
-                            control.Rows[rr].Cells[cc] = DGCB2;
+                            GridControl.ReplaceCell(control.Rows[rr], cc, DGCB2);
                         }
                         control.Rows[rr].Cells[cc].Value = theValue;
                     }
@@ -2316,7 +2316,7 @@ namespace SnapPlusV2.CropRotations
                     List<String> nList = Lists.Data.GetKeyList(Lists.Data.GrazingSeasons);
                     foreach (String str in nList)
                         sCell.Items.Add(str);
-                    control.Rows[rr].Cells[ColumnSeason.Index] = sCell;
+                    GridControl.ReplaceCell(control.Rows[rr], ColumnSeason.Index, sCell);
                     control.Rows[rr].Cells[ColumnSeason.Index].Value = seasonValue;
 
                     if (setToComboBoxCell(module, control, rr, ColumnSpreadMethod.Index, 
@@ -2340,7 +2340,7 @@ namespace SnapPlusV2.CropRotations
                     nList.Remove(Lists.Data.SeasonStr[(int)SEASON.Grazing]);
                     foreach (String str in nList)
                         sCell.Items.Add(str);
-                    control.Rows[rr].Cells[ColumnSeason.Index] = sCell;
+                    GridControl.ReplaceCell(control.Rows[rr], ColumnSeason.Index, sCell);
                     control.Rows[rr].Cells[ColumnSeason.Index].Value = seasonValue;
                     if (setToComboBoxCell(module, control, rr, ColumnSpreadMethod.Index, 
                         (int)CT.Manure, seasonCode, ref spreadMethodCode))
@@ -2381,7 +2381,7 @@ namespace SnapPlusV2.CropRotations
                     nList.Remove(Lists.Data.SeasonStr[(int)SEASON.Grazing]);
                     foreach (String str in nList)
                         sCell.Items.Add(str);
-                    control.Rows[rr].Cells[ColumnSeason.Index] = sCell;
+                    GridControl.ReplaceCell(control.Rows[rr], ColumnSeason.Index, sCell);
                     control.Rows[rr].Cells[ColumnSeason.Index].Value = seasonValue;
                     FertilizerSources fs = GetData.Data.getFertilizerSource(FarmID, GridDataSourceApps[rr].sourceID);
                     setToComboBoxCell(module, control, rr, ColumnSpreadMethod.Index, (int)CT.Fertilizer, seasonCode, ref spreadMethodCode);

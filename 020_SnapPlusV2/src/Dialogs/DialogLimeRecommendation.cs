@@ -910,7 +910,9 @@ namespace SnapPlusV2.Dialogs
     private void dataGridViewLimeApps_RowLeave(object sender, DataGridViewCellEventArgs e)
     {
       DataGridView grid = sender as DataGridView;
-      if (grid.CurrentCell != null && e.RowIndex >= 0)
+      // Mono ends the edit itself before RowLeave and raises RowLeave again for this move, so
+      // only Windows moves the current cell here.
+      if (grid.CurrentCell != null && e.RowIndex >= 0 && Type.GetType("Mono.Runtime") == null)
       {
         // Leaving a row moves the current cell to its first column. This ends any edit in a combo
         // cell before the next row takes focus.

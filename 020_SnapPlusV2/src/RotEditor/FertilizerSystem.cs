@@ -585,7 +585,7 @@ namespace SnapPlusV2.RotEditor
                 cn.DropDownWidth = SnapPlus.Utility.Controls.GetDropDownWidth(cmb);
 
                 dgv.Rows[rr].Cells[sourceName.Index].ReadOnly = false;
-                dgv.Rows[rr].Cells[sourceName.Index] = cn;
+                GridControl.ReplaceCell(dgv.Rows[rr], sourceName.Index, cn);
                 dgv.Rows[rr].Cells[sourceName.Index].Value = theSource;
                 // The method argument is 0 here, so the spread method falls back to the class
                 // default.
@@ -598,7 +598,7 @@ namespace SnapPlusV2.RotEditor
                 cn.Value = theSource;
 
                 dgv.Rows[rr].Cells[sourceName.Index].ReadOnly = false;
-                dgv.Rows[rr].Cells[sourceName.Index] = cn;
+                GridControl.ReplaceCell(dgv.Rows[rr], sourceName.Index, cn);
                 dgv.Rows[rr].Cells[sourceName.Index].Value = theSource;
                 setSourceName(theClass, theSource, 0, rr);
                 dgv.Rows[rr].Cells[sourceName.Index].ReadOnly = true;
@@ -670,7 +670,7 @@ namespace SnapPlusV2.RotEditor
                     cms.Items.Add(s);
 
                 cms.Value = theValue;
-                dgv.Rows[rr].Cells[spreadMethod.Index] = cms;
+                GridControl.ReplaceCell(dgv.Rows[rr], spreadMethod.Index, cms);
                 dgv.Rows[rr].Cells[spreadMethod.Index].Value = theValue;
                 dgv.Rows[rr].Cells[units.Index].Value = Lists.Data.FertilizerRateUnitStr[newSourceAnalysis.IsSolid];
 
@@ -687,7 +687,7 @@ namespace SnapPlusV2.RotEditor
                 foreach (string s in ts)
                     cn.Items.Add(s);
 
-                dgv.Rows[rr].Cells[season.Index] = cn;
+                GridControl.ReplaceCell(dgv.Rows[rr], season.Index, cn);
                 dgv.Rows[rr].Cells[season.Index].Value = theSeasonValue;
             }
             else
@@ -740,7 +740,7 @@ namespace SnapPlusV2.RotEditor
                         cn.Items.Add(s);
 
                     cn.Value = theSeasonValue;
-                    dgv.Rows[rr].Cells[season.Index] = cn;
+                    GridControl.ReplaceCell(dgv.Rows[rr], season.Index, cn);
                     dgv.Rows[rr].Cells[season.Index].Value = theSeasonValue;
 
                     theValue = Lists.Data.SpreadMethodGrazingStr[theMethod];
@@ -751,7 +751,7 @@ namespace SnapPlusV2.RotEditor
                         cs.Items.Add(s);
 
                     cs.Value = theValue;
-                    dgv.Rows[rr].Cells[spreadMethod.Index] = cs;
+                    GridControl.ReplaceCell(dgv.Rows[rr], spreadMethod.Index, cs);
                     dgv.Rows[rr].Cells[spreadMethod.Index].Value = theValue;
 
                     dgv.Rows[rr].Cells[units.Index].Value = Lists.Data.ManureRateUnitStr[newNutSource.IsSolid];
@@ -772,7 +772,7 @@ namespace SnapPlusV2.RotEditor
                     foreach (string s in l)
                         cn.Items.Add(s);
 
-                    dgv.Rows[rr].Cells[season.Index] = cn;
+                    GridControl.ReplaceCell(dgv.Rows[rr], season.Index, cn);
                     dgv.Rows[rr].Cells[season.Index].Value = theSeasonValue;
 
                     // Season code 1 is winter. In winter, spread methods starting with "In" are
@@ -793,7 +793,7 @@ namespace SnapPlusV2.RotEditor
                             cs.Items.Add(s);
                     }
                     cs.Value = theValue;
-                    dgv.Rows[rr].Cells[spreadMethod.Index] = cs;
+                    GridControl.ReplaceCell(dgv.Rows[rr], spreadMethod.Index, cs);
                     dgv.Rows[rr].Cells[spreadMethod.Index].Value = theValue;
 
                     // set the units from the source not source name
@@ -845,7 +845,7 @@ namespace SnapPlusV2.RotEditor
 
             cn.Value = theTime;
             cn.DropDownWidth = SnapPlus.Utility.Controls.GetDropDownWidth(cmb);
-            dgv.Rows[rr].Cells[time.Index] = cn;
+            GridControl.ReplaceCell(dgv.Rows[rr], time.Index, cn);
 
             // IndexOf must be greater than 0, so the first option, and any value not in the list,
             // becomes AppTimesStr[3].
@@ -927,7 +927,7 @@ namespace SnapPlusV2.RotEditor
                 cs.Value = cs.Items[s];
             else
                 cs.Value = cs.Items[0];
-            dgv.Rows[rr].Cells[cc] = cs;
+            GridControl.ReplaceCell(dgv.Rows[rr], cc, cs);
         }
 
         // Close the form and save all Applications
@@ -1139,7 +1139,7 @@ namespace SnapPlusV2.RotEditor
 
             foreach (var s in l) cs.Items.Add(s);
             cs.Value = AppsList[rr].SpreadMethod;
-            dgv.Rows[rr].Cells[spreadMethod.Index] = cs;
+            GridControl.ReplaceCell(dgv.Rows[rr], spreadMethod.Index, cs);
             dgv.Rows[rr].Cells[spreadMethod.Index].Value = theMethod;
             dgv.Refresh();
 
@@ -2026,7 +2026,7 @@ namespace SnapPlusV2.RotEditor
                     foreach (string s in l)
                         cn.Items.Add(s);
 
-                    dgv.Rows[rr].Cells[season.Index] = cn;
+                    GridControl.ReplaceCell(dgv.Rows[rr], season.Index, cn);
                     dgv.Rows[rr].Cells[season.Index].Value = theSeason;
 
                     if (!Lists.Data.SpreadMethodGrazingStr.ContainsKey(theSpreadMethod))
@@ -2041,7 +2041,7 @@ namespace SnapPlusV2.RotEditor
                         cs.Items.Add(s);
 
                     cs.Value = theValue;
-                    dgv.Rows[rr].Cells[spreadMethod.Index] = cs;
+                    GridControl.ReplaceCell(dgv.Rows[rr], spreadMethod.Index, cs);
                     dgv.Rows[rr].Cells[spreadMethod.Index].Value = theValue;
 
                     dgv.Rows[rr].Cells[units.Index].Value = Lists.Data.ManureRateUnitStr[theApp.IsSolid];
@@ -2063,7 +2063,7 @@ namespace SnapPlusV2.RotEditor
                     foreach (string s in l)
                         cn.Items.Add(s);
 
-                    dgv.Rows[rr].Cells[season.Index] = cn;
+                    GridControl.ReplaceCell(dgv.Rows[rr], season.Index, cn);
                     dgv.Rows[rr].Cells[season.Index].Value = theSeason;
 
                     if (!Lists.Data.SpreadMethodManureStr.ContainsKey(theSpreadMethod))
@@ -2078,7 +2078,7 @@ namespace SnapPlusV2.RotEditor
                         cs.Items.Add(s);
 
                     cs.Value = theValue;
-                    dgv.Rows[rr].Cells[spreadMethod.Index] = cs;
+                    GridControl.ReplaceCell(dgv.Rows[rr], spreadMethod.Index, cs);
                     dgv.Rows[rr].Cells[spreadMethod.Index].Value = theValue;
 
                     // set the units from the source not source name
@@ -2118,7 +2118,7 @@ namespace SnapPlusV2.RotEditor
                     foreach (string s in l)
                         cn.Items.Add(s);
 
-                    dgv.Rows[rr].Cells[season.Index] = cn;
+                    GridControl.ReplaceCell(dgv.Rows[rr], season.Index, cn);
                     dgv.Rows[rr].Cells[season.Index].Value = theSeason;
 
                     if (!Lists.Data.SpreadMethodFertilizerStr.ContainsKey(theSpreadMethod))
@@ -2135,7 +2135,7 @@ namespace SnapPlusV2.RotEditor
                         cs.Items.Add(s);
 
                     cs.Value = theValue;
-                    dgv.Rows[rr].Cells[spreadMethod.Index] = cs;
+                    GridControl.ReplaceCell(dgv.Rows[rr], spreadMethod.Index, cs);
                     dgv.Rows[rr].Cells[spreadMethod.Index].Value = theValue;
 
                     dgv.Rows[rr].Cells[units.Index].Value = Lists.Data.FertilizerRateUnitStr[srcApp.IsSolid];
