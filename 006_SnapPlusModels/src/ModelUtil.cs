@@ -201,15 +201,11 @@ namespace SnapPlus.Models
         }
 
         /// <summary>
-        /// The order matters. The stale flags of every field passed in are cleared first, the
-        /// models run, and the flags are then rebuilt from what is still marked invalid. Because of
-        /// the clear, processModels sees InvalidModel of 0 and, unless ForceUpdate is All, it will
-        /// filter out these same fields.
+        /// The models run on the stale flags as they stand (a run that is not forced reruns only
+        /// what they mark), and the flags are then rebuilt from what is still marked invalid.
         /// </summary>
         public void RunAllModels(Farms farm, List<Fields> fields, bool distributedRun)
         {
-            this.ClearInvalidModels(fields);
-
             SnapPlusModelType modelType = SnapPlusModelType.All;
 
             // Every model but compliance when compliance should be left out.

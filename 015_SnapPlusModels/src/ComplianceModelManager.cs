@@ -616,7 +616,8 @@ namespace SnapPlus.Models
             return modelResult;
         }
         /// <summary>
-        /// If an update is forced or the compliance result for the year has been marked invalid return true
+        /// If an update is forced or the compliance result for the year has been marked invalid, or was
+        /// computed on an invalid soil loss or P index (stale after an edit), return true
         /// </summary>
         /// <returns>True if invalid results exist, false otherwise</returns>
         public bool IsInvalidModel(int year)
@@ -624,7 +625,7 @@ namespace SnapPlus.Models
             // The stored row is read even when a forced update is set; any forced update type
             // makes every year invalid.
             DejaDAL.ModelResultsCompliance mrc = GetData.Data.getModelResultsCompliance(Model.Farm.ID, Model.Field.ID, year);
-            return ((ForceUpdate != ModelUpdateType.Invalid) || mrc.InvalidModel);
+            return ((ForceUpdate != ModelUpdateType.Invalid) || mrc.InvalidModel || mrc.InvalidSoilLoss || mrc.InvalidPI);
         }
 
         /// <summary>

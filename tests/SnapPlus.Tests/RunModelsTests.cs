@@ -228,6 +228,37 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void AfterAYieldGoalEditTheReportsModelRunGivesValidComplianceForTheField()
+        {
+            Fields field = makeFarm(1).Single();
+            GetData.Data.CloseData();
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                var menus = (System.Windows.Forms.MenuStrip)main.Controls.Find("menuStripMain", true).Single();
+                menus.Items.Cast<System.Windows.Forms.ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>())
+                    .Single(i => i.Name == "runAllModelsToolStripMenuItem").PerformClick();
+                var tabs = (System.Windows.Forms.TabControl)main.Controls.Find("tabControlMain", true).Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Single(p => p.Text == "Crops");
+
+                // the 2024 panel's next yield goal picked: its compliance runs at once on the stale soil loss and P index
+                var yield = (System.Windows.Forms.ComboBox)main.Controls.Find("comboBoxYield", true).Single(c => ((SnapPlusV2.Components.CropRotationYear)c.Parent.Parent).CropYear == 2024);
+                yield.SelectedIndex++;
+                typeof(System.Windows.Forms.ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(yield, new object[] { EventArgs.Empty });
+                Assert.All(GetData.Data.getModelResultsCompliance(farm.ID, field.ID, 2024, 2025), r => Assert.True(r.InvalidSoilLoss && r.InvalidPI));
+
+                // the reports screen's own model run (NM2), not Run All Models
+                using (var reports = new SnapPlus.Reports.SnapPlusReports())
+                    reports.updateModels(SnapPlusModelType.All, "All", false);
+                FieldPlans plan = GetData.Data.getFieldPlans(farm.ID, field.ID);
+                Assert.True(plan.ConsSoilLoss > 0 && plan.AvgPI >= 0);
+                Assert.All(GetData.Data.getModelResultsCompliance(farm.ID, field.ID, 2024, 2025), r => Assert.True(!r.InvalidSoilLoss && !r.InvalidPI && r.RotationalProblems == ""));
+                main.CloseDatabase();
+            }
+        }
+
+        [Fact]
         public void TheErosionProgramWritesTheResultFileOfAFieldAndEndsWithZero()
         {
             Fields field = makeFarm(1).Single();

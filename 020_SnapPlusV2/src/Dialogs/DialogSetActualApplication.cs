@@ -63,6 +63,9 @@ namespace SnapPlusV2.Dialogs
             checkedListBoxCollection.Items.Clear();
             List<string> names = radioButtonSubfarms.Checked ? Inputs.SubfarmNames : radioButtonGroups.Checked ? Inputs.GroupNames : new List<string>();
             foreach (string name in names) checkedListBoxCollection.Items.Add(name, true);
+            // Mono paints the last item added unticked though it is checked (and processed): the
+            // whole list is repainted, here and in FillSources.
+            checkedListBoxCollection.Invalidate();
             checkedListBoxCollection.Enabled = !radioButtonAllFields.Checked;
         }
 
@@ -76,6 +79,7 @@ namespace SnapPlusV2.Dialogs
             if (checkBoxFertilizer.Checked) names.AddRange(SnapPlus.GetData.Data.getFertilizerSources(farmID, Inputs.CropYear).Select(s => s.fertilizerName));
             if (checkBoxLime.Checked) names.AddRange(SnapPlus.GetData.Data.getLimeSources(farmID, Inputs.CropYear).Select(s => s.limeName));
             foreach (string name in names.Distinct().OrderBy(n => n)) checkedListBoxSources.Items.Add(name, true);
+            checkedListBoxSources.Invalidate();
         }
 
         private void buttonOK_Click(object sender, EventArgs e)
