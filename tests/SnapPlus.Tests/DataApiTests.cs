@@ -151,6 +151,7 @@ namespace SnapPlus.Tests
             var ammoniumNitrate = SharedDataAccess.Data.FertilizerSourcesList.Single(f => f.Name == "Ammonium nitrate (34-0-0)");
             Assert.True(ammoniumNitrate.IsSolid);
             Assert.Equal(34, ammoniumNitrate.N);
+            Assert.Equal(1, ammoniumNitrate.LiquidDensity);   // dry: a pound per pound of rate, as rates and credits take it
             Assert.Equal(0, DatabaseMaint.SnapFert.Data.getFertDataFromXML());   // a second load adds nothing
             SharedDataAccess.Data.Close();
             Assert.True(SharedDataAccess.Data.Init(shared));

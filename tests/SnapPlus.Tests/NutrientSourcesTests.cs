@@ -97,6 +97,48 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>
+        /// The farm blend's total pounds, loads and still-needed follow the rates it lists and
+        /// plans: a 40-acre field needing 180 N, 30 P2O5 and 45 K2O.
+        /// </summary>
+        [Fact]
+        public void TheFarmBlendTotalsAndStillNeededFollowItsRatesAndAcres()
+        {
+            NewFarm(Path.Combine(dir, "FarmBlend.snapDb"), "Blend Farm", "Pit 1", out DejaDAL.Fields north);
+            DejaDAL.ModelResultsNM needs = GetData.Data.getModelResultsNM(north.farmID, north.ID, 2024);
+            needs.NetRecN = -180; needs.NetRecP2O5 = -30; needs.NetRecK2O = -45;
+            AddFertilizer(north.farmID, "Starter 9-23-30", 9, 23, 30);
+            AddFertilizer(north.farmID, "Potash", 0, 0, 60);
+            AddFertilizer(north.farmID, "Urea", 46, 0, 0);
+            using (var dlg = new DialogFertilizerBlend())
+            {
+                dlg.Init(0, 2024);
+                dlg.Show();
+                ((Button)Find(dlg, "buttonNextPage")).PerformClick();
+                ((RadioButton)Find(dlg, "radioButtonFields")).Checked = true;
+                ((Button)Find(dlg, "buttonAddAll")).PerformClick();   // North, the farm's one field
+                ((Button)Find(dlg, "buttonNextPage")).PerformClick();
+                string Blend(string combo, string source)
+                {
+                    var box = (ComboBox)Find(dlg, combo);
+                    box.SelectedIndex = box.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains(source));
+                    ((RadioButton)Find(dlg, "radioButtonAverageNeeds")).PerformClick();   // recalculates as a pick does
+                    return string.Join("\n", ((ListBox)Find(dlg, "listBoxResults")).Items.Cast<object>());
+                }
+                // the starter alone is sized to the N need: 2000 lb/acre, 80,000 lb on 40 acres
+                string starter = Blend("comboBoxP2O5", "Starter");
+                Assert.Contains("Rate:     2000 lbs/acre of  Starter 9-23-30", starter);
+                Assert.Contains("Number of loads: 8.0  Total lbs: 80,000", starter);
+                Assert.Contains("-430 lbs/acre of P2O5\n\t-555 lbs/acre of K2O\n\t   0 lbs/acre of N", starter);
+                // with potash and urea: 100 + 0 + 600 lb/acre, 28,000 lb, N over by 285 - 180
+                Blend("comboBoxK2O", "Potash");
+                string three = Blend("comboBoxN", "Urea");
+                Assert.Contains("Rate:      700 lbs/acre", three);
+                Assert.Contains("Total lbs: 28,000", three);
+                Assert.Contains("7 lbs/acre of P2O5\n\t  15 lbs/acre of K2O\n -over-  105 lbs/acre of N", three);
+            }
+        }
+
         [Fact]
         public void AddFertilizerTakesANewNameButNotOneTheFarmHas()
         {
@@ -210,14 +252,16 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
-        public void APlannedFallManureApplicationMarkedActualGetsADailyLogEntryOfItsCropYear()
+        public void PlannedFallManureAndFertilizerApplicationsMarkedActualGetDailyLogEntriesOfTheirCropYear()
         {
             DejaDAL.NutrientSources pit = NewFarm(Path.Combine(dir, "Plans.snapDb"), "Plans Farm", "Pit 1", out DejaDAL.Fields north);
             DejaDAL.NutrientApps planned = GetData.Data.createApplication(north, pit, 3000, 0, 0, out DejaDAL.BiosolidSources bio);
             planned.IsActual = false;
             Assert.True(UpdateData.Data.AddToList(planned, true));
-            var input = new TSetActualApplicationResults { CollectionType = SetCollection.AllFields, CropYear = 2024, Seasons = SetSeasons.Fall, SourceType = SetSource.Manure };
-            input.SourceNames.Add("Pit 1");
+            AddFertilizer(north.farmID, "Starter 9-23-30", 9, 23, 30);
+            Assert.True(UpdateData.Data.AddToList(GetData.Data.createApplication(north, GetData.Data.getFertilizerSources(north.farmID, 2024).Single(), 2000, 0, 0), true));
+            var input = new TSetActualApplicationResults { CollectionType = SetCollection.AllFields, CropYear = 2024, Seasons = SetSeasons.Fall, SourceType = SetSource.Manure | SetSource.Fertilizer };
+            input.SourceNames.AddRange(new[] { "Pit 1", "Starter 9-23-30" });
 
             int updated;
             using (CloseMessageBoxes())
@@ -230,6 +274,8 @@ namespace SnapPlus.Tests
             Assert.Equal(pit.ID, log.sourceID);
             Assert.Equal(2024, Utility.Parsers.Data.getCropYear(log.AppDate));   // a fall date reads back as its crop year
             Assert.NotNull(GetData.Data.getDailyLogXrefByAppID(north.farmID, planned.ID));
+            // 2000 lb/acre on 40 acres with no dry spreader known: 80,000 lb in 10,000 lb loads
+            Assert.Equal(8, Assert.Single(GetData.Data.getDailyLogs(north.farmID, 2024, 1)).NumberOfLoads);
         }
     }
 }

@@ -33,15 +33,15 @@ namespace SnapPlus
         /// </summary>
         public List<string> standardFertilizers = new List<string>()
         {
-            "Ammonium nitrate (34-0-0),true,0,34,0,0,0,0,0,0,0,0",
-            "Ammonium sulfate (21-0-0-24S),true,0,21,0,0,24,0,0,0,0,0",
+            "Ammonium nitrate (34-0-0),true,1,34,0,0,0,0,0,0,0,0",
+            "Ammonium sulfate (21-0-0-24S),true,1,21,0,0,24,0,0,0,0,0",
             "Anhydrous ammonia (82-0-0),false,5.15,82,0,0,0,0,0,0,0,0",
-            "Diammonium phosphate (18-46-0),true,0,18,46,0,0,0,0,0,0,0",
-            "Monoammonium phosphate (11-52-0),true,0,11,52,0,0,0,0,0,0,0",
-            "Potash (0-0-60),true,0,0,0,60,0,0,0,0,0,0",
-            "Triple superphosphate (0-46-0),true,0,0,46,0,0,0,0,0,0,0",
+            "Diammonium phosphate (18-46-0),true,1,18,46,0,0,0,0,0,0,0",
+            "Monoammonium phosphate (11-52-0),true,1,11,52,0,0,0,0,0,0,0",
+            "Potash (0-0-60),true,1,0,0,60,0,0,0,0,0,0",
+            "Triple superphosphate (0-46-0),true,1,0,46,0,0,0,0,0,0,0",
             "UAN (28-0-0),false,10.67,28,0,0,0,0,0,0,0,0",
-            "Urea (46-0-0),true,0,46,0,0,0,0,0,0,0,0"
+            "Urea (46-0-0),true,1,46,0,0,0,0,0,0,0,0"
         };
 
         /// <summary>

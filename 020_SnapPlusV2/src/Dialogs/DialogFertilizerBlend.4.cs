@@ -838,16 +838,16 @@ namespace SnapPlusV2.Dialogs
 
                 // Now reduce the remaining needs based on the blend
                 listBoxResults.Items.Add("Still needed:");
-                // FieldNeeds was lowered by UpdateTotalApplied during sizing, so these lines show
-                // what is still needed after the blend. Only N is shown as "-over-" when it comes
-                // out negative.
-                int iRemainingNeeds = Convert.ToInt32(FieldNeeds.P2O5);
+                // The needs less what the rates listed above apply, so these lines show what is
+                // still needed after the blend. Only N is shown as "-over-" when it comes out
+                // negative.
+                int iRemainingNeeds = Convert.ToInt32(NeededMinerals.P2O5 - totalBlendMinerals.P2O5);
                 listBoxResults.Items.Add("\t" + string.Format("{0,4}", iRemainingNeeds) + " lbs/acre of " + mineralNames[0]);
 
-                iRemainingNeeds = Convert.ToInt32(FieldNeeds.K2O);
+                iRemainingNeeds = Convert.ToInt32(NeededMinerals.K2O - totalBlendMinerals.K2O);
                 listBoxResults.Items.Add("\t" + string.Format("{0,4}", iRemainingNeeds) + " lbs/acre of " + mineralNames[1]);
 
-                iRemainingNeeds = Convert.ToInt32(FieldNeeds.N);
+                iRemainingNeeds = Convert.ToInt32(NeededMinerals.N - totalBlendMinerals.N);
                 if (iRemainingNeeds < 0)
                     listBoxResults.Items.Add(" -over- " + string.Format("{0,4}", -iRemainingNeeds) + " lbs/acre of " + mineralNames[2]);
                 else
@@ -861,7 +861,7 @@ namespace SnapPlusV2.Dialogs
                     if (this.SpreaderCapacity > 0)
                     {
                         // Compute the number of loads
-                        Double TotalApplied = TotalRatioApplied * TotalFieldAcres;
+                        Double TotalApplied = TotalFertilizerAcres * TotalFieldAcres;
                         // Loads = total pounds over the whole area / spreader capacity. For
                         // example, 250 lb/acre over 40 acres = 10,000 lbs; with a capacity of
                         // 4,000 that is 2.5 loads.

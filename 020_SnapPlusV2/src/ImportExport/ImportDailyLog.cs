@@ -163,8 +163,9 @@ namespace SnapPlusV2.ImportExport
             // The fallback sizes apply only when no existing daily log and no spreader source of
             // the matching kind exists. Each list is sorted descending, so element 0 is the
             // largest size found. Existing daily log volumes take priority over spreader source
-            // storage sizes.
-            double drySpreaderSize = 5.0, liqSpreaderSize = 5000.0;
+            // storage sizes. Dry fertilizer is applied in lb, so its fallback is the dry
+            // fertilizer spreader's default capacity of 10,000 lb.
+            double drySpreaderSize = 10000.0, liqSpreaderSize = 5000.0;
             if (rsSpreaders.Count > 0) drySpreaderSize = rsSpreaders[0].SpreaderVolume;
             else if (allRSSpreaders.Count > 0) drySpreaderSize = allRSSpreaders[0].StorageSize;
             if (liqSpreaders.Count > 0) liqSpreaderSize = liqSpreaders[0].SpreaderVolume;
@@ -243,8 +244,8 @@ namespace SnapPlusV2.ImportExport
                             ndl.sourceType = "Liquid";
                         }
                         // Loads are the total applied divided by the spreader size. For example, a
-                        // total of 20 with a 5.0 dry spreader gives 4.0 loads. The divisor is
-                        // never zero when the 5.0 and 5000.0 fallbacks are used, but a stored
+                        // total of 20,000 lb with a 10,000 lb dry spreader gives 2.0 loads. The
+                        // divisor is never zero with the 10000.0 and 5000.0 fallbacks, but a stored
                         // SpreaderVolume or StorageSize of 0 would make this double division yield
                         // infinity instead of throwing.
                         ndl.NumberOfLoads = app.TotalApplied / ndl.SpreaderVolume;

@@ -655,6 +655,9 @@ namespace SnapPlusV2.Tabs
 
                 // After this change the cursor jumps two columns ahead; for county, soil symbol
                 // and slope-length-to-water it jumps one. This relies on the column layout order.
+                // Mono commits the edit again when the current cell moves, which raises this
+                // handler anew; it is held off until the end of this one.
+                FieldsTab.Data.DisableDirtyCell = true;
                 if (cc == FieldSlopeToWater.Index)
                     control.CurrentCell = control.Rows[rr].Cells[cc + 2];
                 else if (cc == FieldAcres.Index)
