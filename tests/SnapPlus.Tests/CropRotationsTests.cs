@@ -50,7 +50,10 @@ namespace SnapPlus.Tests
     /// Step 3 of the rotation wizard on a farm with two fields: Add edits each field's year in
     /// rotation with the up-down editor (Mono's text box cell took its place), and Change,
     /// Application lists the farm's sources of the chosen years, so Add gives a row whose rebuilt
-    /// Area cell stays in its column.
+    /// Area cell stays in its column and keeps the area picked in it (Mono validated the cell
+    /// before the pick reached it, and the rebuild put back the stored area). Edit Rotations shows
+    /// each application's stored area (a stored "Winter manure prohibited" came back as
+    /// "Spreadable") and stores a new manure application as the Spreadable it shows (not as 0).
     /// </summary>
     [Collection("FarmDatabase")]
     public class RotationWizardStepTests : IDisposable
@@ -120,6 +123,42 @@ namespace SnapPlus.Tests
             grid.CurrentCell = row.Cells["ColumnRate"];
             Assert.Equal(grid.ColumnCount, row.Cells.Count);
             Assert.Equal(Utility.Lists.Data.SelectedAcresOptionsStr[0], row.Cells["ColumnSelectAcres"].Value);
+
+            grid.CurrentCell = row.Cells["ColumnSelectAcres"];
+            Assert.True(grid.IsCurrentCellInEditMode || grid.BeginEdit(true));
+            ((ComboBox)grid.EditingControl).SelectedItem = "Manure prohibited";
+            grid.CurrentCell = row.Cells["ColumnRate"];
+            Assert.Equal("Manure prohibited", row.Cells["ColumnSelectAcres"].Value);
+            Assert.Equal(1, Assert.Single(step.GetResults().Applications).AcresCode);
+        }
+
+        [Fact]
+        public void EditRotationsShowsTheStoredAreasAndStoresANewManureApplicationAsSpreadable()
+        {
+            var name = new DejaDAL.NutrientNames { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Barn liquid", NutrientType = "Dairy, liquid" };
+            Assert.True(UpdateData.Data.AddToList(name, true));
+            DejaDAL.NutrientSources source = GetData.Data.copyToNutrientSource(name, 2024);
+            source.ID = Guid.NewGuid();
+            Assert.True(UpdateData.Data.AddToList(source, true));
+            var rotation = new DejaDAL.Rotations { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Cg" };
+            var year = new DejaDAL.RotationData { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = rotation.ID, RotYear = 1, Crop = "Corn grain" };
+            var app = new DejaDAL.RotationApps { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = rotation.ID, rotYearID = year.ID, sourceID = source.ID,
+                sourceName = "Barn liquid", SourceClass = Utility.Lists.Data.NutrientClassStr[0], Season = "Fall", SeasonCode = 0, AcresCode = 2 };
+            Assert.True(UpdateData.Data.AddToList(rotation, true) && UpdateData.Data.AddToList(year, true) && UpdateData.Data.AddToList(app, true));
+            SnapPlusV2.Tabs.FarmsTab.Data.SelectedCropNames = new List<string> { "Corn grain" };
+            SharedDataAccess.Data.Close();   // the editor lists the shared fertilizers, as the program opens them
+            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
+
+            using (var dlg = new RotationEditorDlg(farm.ID, "Cg"))
+            {
+                dlg.Show();
+                var apps = (DataGridView)dlg.Controls.Find("dataGridViewApps", true).Single();
+                Assert.Equal("Winter manure prohibited", apps.Rows[0].Cells["ColumnSelectAcres"].Value);
+
+                ((Button)dlg.Controls.Find("buttonAddApp", true).Single()).PerformClick();
+                Assert.Equal(10, GetData.Data.getRotationAppsList(farm.ID, year.ID).Single(a => a.ID != app.ID).AcresCode);
+                Assert.Equal("Spreadable", apps.Rows[1].Cells["ColumnSelectAcres"].Value);
+            }
         }
     }
 }

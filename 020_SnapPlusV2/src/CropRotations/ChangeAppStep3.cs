@@ -753,6 +753,10 @@ namespace SnapPlusV2.CropRotations
             }
 
             setManureRateAndFormat(rr, cc);
+            // Mono raises CellValidated before the picked area reaches the cell, so the code is
+            // taken from the edited value before the cell is rebuilt from it.
+            if (cc.Equals(ColumnSelectAcres.Index))
+                GridDataSource[rr].AcresCode = Lists.Data.getSelectedAcresCode(dgv.Rows[rr].Cells[cc].EditedFormattedValue.ToString());
             if (cc.Equals(ColumnSelectAcres.Index) || cc.Equals(ColumnSourceClass.Index))
                 setAcresCode(GridDataSource[rr].SourceClass, rr, ColumnSelectAcres.Index);
 

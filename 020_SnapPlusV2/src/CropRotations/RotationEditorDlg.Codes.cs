@@ -20,9 +20,6 @@ namespace SnapPlusV2.CropRotations
         /// <summary>Applied acres codes of an application (Lists.SelectedAcresOptions, Const.SELECTED_ACRES_*).</summary>
         private enum ACRES { None = -1, All = 0, Limit = 1, Restricted = 2, Protected = 10, Fertilizer = 20 }
 
-        /// <summary>Position shown in the applied acres cell; past the end of the cell's list the first option is shown.</summary>
-        private enum SELECTED_APPAREA { All = 0, Limit = 1, None = 2 }
-
         /// <summary>Biosolid rate units (Lists.BioSolidAppRateUnits).</summary>
         private enum TRU { Tons = 0, Gallons = 2 }
     }

@@ -1513,32 +1513,16 @@ namespace SnapPlusV2.CropRotations
             else
             {
                 int aCode = app.AcresCode;
-                switch (aCode)
-                {
-                    case (int)ACRES.Fertilizer:   // fertilizer group
-                        if (ccode.Equals((int)CT.Fertilizer))
-                            acresIndex = (int)SELECTED_APPAREA.Limit;
-                        else
-                            acresIndex = (int)SELECTED_APPAREA.All;
-                        break;
-                    case (int)ACRES.Limit:
-                    case (int)ACRES.Protected:
-                    case (int)ACRES.Restricted:
-                        acresIndex = (int)SELECTED_APPAREA.All;
-                        break;
-                    default:
-                        acresIndex = (int)SELECTED_APPAREA.None;
-                        break;
-                }
+                acresIndex = list.IndexOf(Lists.Data.SelectedAcresOptionsStr.ContainsKey(aCode) ? Lists.Data.SelectedAcresOptionsStr[aCode] : "");
             }
             DataGridViewComboBoxCell appCell = new DataGridViewComboBoxCell();
 
             foreach (String str in list)
                 appCell.Items.Add(str);
             appCell.DropDownWidth = Utility.Controls.GetDropDownWidth(list, this.Font);
-            // If the index is past the list length, the first option is used. The fertilizer and
-            // non-fertilizer lists can differ in length.
-            if (acresIndex < list.Count)
+            // A stored code the list does not offer shows the first option. The fertilizer and
+            // non-fertilizer lists differ.
+            if (acresIndex >= 0)
                 appCell.Value = appCell.Items[acresIndex];
             else
                 appCell.Value = appCell.Items[0];
@@ -3516,13 +3500,13 @@ namespace SnapPlusV2.CropRotations
                         GridControl.getCellValueString(control.Rows[rr].Cells[ColumnSpreadMethod.Index], "", out spreadValue);
                         UpdateSpreadMethodCell(rr, value, spreadValue);
 
-                        // A winter manure row is set to all acres with the area cell locked. Other
-                        // seasons unlock the area cell.
+                        // A winter manure row is set to spreadable acres with the area cell locked.
+                        // Other seasons unlock the area cell.
                         if (GridDataSourceApps[rr].SourceClass.Contains("Manure"))
                         {
                             if (GridDataSourceApps[rr].SeasonCode.Equals(1))   // winter app
                             {
-                                GridDataSourceApps[rr].AcresCode = (int)ACRES.All;
+                                GridDataSourceApps[rr].AcresCode = (int)ValidAcresCodes.Spreadable;
                                 DataGridViewComboBoxCell cell = control.Rows[rr].Cells[ColumnSelectAcres.Index] as DataGridViewComboBoxCell;
                                 control.Rows[rr].Cells[ColumnSelectAcres.Index].Value = cell.Items[0].ToString();
                                 control.Rows[rr].Cells[ColumnSelectAcres.Index].ReadOnly = true;
@@ -3828,7 +3812,9 @@ namespace SnapPlusV2.CropRotations
                     }
                     int acre = (int)ACRES.None;
                     int srcCode = Lists.Data.getSourceClassCode(newRa.SourceClass);
-                    if (srcCode.Equals((int)CT.Manure) || srcCode.Equals((int)CT.Fertilizer))
+                    if (srcCode.Equals((int)CT.Manure))
+                        acre = (int)ValidAcresCodes.Spreadable;
+                    else if (srcCode.Equals((int)CT.Fertilizer))
                         acre = (int)ACRES.All;
                     else
                         acre = (int)ACRES.None;
