@@ -85,6 +85,8 @@ namespace SnapPlus.Tests
                 SoilTestDates = { new List<string>(), new List<string>() } }));
 
             var grid = (DataGridView)step.Controls.Find("dataGridViewA3", true).Single();
+            // the soil test date cell is replaced in its place (Mono's Cells[i] = moved Contour on)
+            Assert.IsType<DataGridViewComboBoxCell>(grid.Rows[1].Cells["Contoured"]);
             grid.CurrentCell = grid.Rows[1].Cells["YearInRotation"];
             Assert.True(grid.IsCurrentCellInEditMode || grid.BeginEdit(true));
             ((NumericUpDown)grid.EditingControl).Value = 2;

@@ -163,6 +163,41 @@ namespace SnapPlus.Tests
         }
 
         /// <summary>
+        /// A field added with the Add Field button keeps one cell per column of the fields grid in
+        /// its place (Mono inserts a cell set through Cells[i] =), so its Acres cell takes typed
+        /// acres; after the edit its soil symbol cell lists the county's symbols.
+        /// </summary>
+        [Fact]
+        public void AFieldAddedWithTheAddFieldButtonTakesTypedAcresAndListsTheCountySoils()
+        {
+            string file = Path.Combine(dir, "Added.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                main.Show();
+                var tabs = main.Controls.Find("tabControlMain", true).OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Fields");
+                main.Controls.Find("checkedListBoxCounties", true).OfType<CheckedListBox>().Single().SetItemChecked(0, true);
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) => { if (Application.OpenForms.Cast<Form>().Last() is DialogFieldEdit d) { d.Controls.OfType<TextBox>().First().Text = "North"; d.AcceptButton.PerformClick(); } };
+                timer.Start();
+                main.Controls.Find("buttonFieldAdd", true).OfType<Button>().Single().PerformClick();
+                timer.Dispose();
+                DataGridView grid = main.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+                Assert.Equal(grid.ColumnCount, grid.Rows[0].Cells.Count);
+                grid.CurrentCell = grid.Rows[0].Cells["FieldAcres"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "12.5";
+                grid.CurrentCell = grid.Rows[0].Cells["FieldSlope"];
+                Assert.Equal(new[] { "DnC2", "PnA", "PnB" }, ((DataGridViewComboBoxCell)grid.Rows[0].Cells["FieldSoilSymbol"]).Items.Cast<string>());
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                Assert.Equal(12.5, GetData.Data.getFieldByName(Guid.Empty, "North").Acres);
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>
         /// Make Group (query builder, fields grid) with the name of a stored group remakes that group:
         /// the links point at it, not at a group that is never stored.
         /// </summary>
@@ -215,11 +250,11 @@ namespace SnapPlus.Tests
         }
 
         /// <summary>
-        /// The soil tests tab shows the test date of the current field: none for a field without
-        /// tests or a new farm, not the date shown before.
+        /// The soil tests tab shows the test date and sample count of the current field: none for a
+        /// field without tests or a new farm, not those shown before.
         /// </summary>
         [Fact]
-        public void ANewFarmOrAFieldWithoutTestsShowsNoSoilTestDateOfTheFieldBefore()
+        public void ANewFarmOrAFieldWithoutTestsShowsNoSoilTestDateOrSampleCountOfTheFieldBefore()
         {
             string file = Path.Combine(dir, "Dated.snapDb");
             using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
@@ -227,15 +262,20 @@ namespace SnapPlus.Tests
                 Assert.True(main.CreateDatabase(file));
                 AddField("North", 40);
                 DejaDAL.Fields north = FieldsTab.Data.CurrentField;
-                Assert.True(UpdateData.Data.AddToList(new DejaDAL.SoilTests { farmID = north.farmID, fieldID = north.ID, TestDate = "2009-10-15" }, true));
+                var test = new DejaDAL.SoilTests { ID = Guid.NewGuid(), farmID = north.farmID, fieldID = north.ID, TestDate = "2009-10-15" };
+                Assert.True(UpdateData.Data.AddToList(test, true));
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.SoilTestSamples { ID = Guid.NewGuid(), farmID = north.farmID, fieldID = north.ID, testID = test.ID, Name = "1", pH = 6.5, OM = 3, P = 30, K = 120 }, true));
                 UpdateData.Data.SaveToDatabase();
                 main.CloseDatabase();
                 Assert.True(main.OpenDatabase(file));
                 Label date = main.Controls.Find("labelSoilTestDate", true).OfType<Label>().Single();
+                Label count = main.Controls.Find("labelSoilSampleCount", true).OfType<Label>().Single();
                 Assert.StartsWith("2009-10-15", date.Text);
+                Assert.Equal("Sample Count: 1", count.Text);
                 AddField("South", 25);
                 main.Controls.Find("UserControlField", true).OfType<UserControlField>().Single().updateSelectedField(FieldsTab.Data.CurrentField);
                 Assert.Equal("", date.Text);
+                Assert.Equal("", count.Text);
 
                 Assert.True(main.CreateDatabase(Path.Combine(dir, "Undated.snapDb")));
                 Assert.Equal("", date.Text);

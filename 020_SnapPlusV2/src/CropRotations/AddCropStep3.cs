@@ -588,13 +588,13 @@ namespace SnapPlusV2.CropRotations
                         cboLastTestDate.MaxDropDownItems = 10;
                         foreach (string cb in dates) cboLastTestDate.Items.Add(cb);
 
-                        row.Cells[SoilTestDate.Index] = cboLastTestDate;
+                        GridControl.ReplaceCell(row, SoilTestDate.Index, cboLastTestDate);
                         GridDataSource[rowIndex].SoilTestDate = lastTestDate;
                     }
                     else
                     {
                         DataGridViewTextBoxCell txtLastTestDate = new DataGridViewTextBoxCell();
-                        row.Cells[SoilTestDate.Index] = txtLastTestDate;
+                        GridControl.ReplaceCell(row, SoilTestDate.Index, txtLastTestDate);
                         row.Cells[SoilTestDate.Index].ReadOnly = true;
                         GridDataSource[rowIndex].SoilTestDate = lastTestDate;
                     }
@@ -604,14 +604,14 @@ namespace SnapPlusV2.CropRotations
                     List<string> dates = SoilTestDates[rowIndex];
                     lastTestDate = (dates.Count > 0) ? dates[0] : "";
                     DataGridViewTextBoxCell txtLastTestDate = new DataGridViewTextBoxCell();
-                    row.Cells[SoilTestDate.Index] = txtLastTestDate;
+                    GridControl.ReplaceCell(row, SoilTestDate.Index, txtLastTestDate);
                     row.Cells[SoilTestDate.Index].ReadOnly = true;
                     GridDataSource[rowIndex].SoilTestDate = lastTestDate;
                 }
                 else
                 {
                     DataGridViewTextBoxCell txtLastTestDate = new DataGridViewTextBoxCell();
-                    row.Cells[SoilTestDate.Index] = txtLastTestDate;
+                    GridControl.ReplaceCell(row, SoilTestDate.Index, txtLastTestDate);
                     row.Cells[SoilTestDate.Index].ReadOnly = true;
                     GridDataSource[rowIndex].SoilTestDate = lastTestDate;
                 }

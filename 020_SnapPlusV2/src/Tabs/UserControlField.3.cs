@@ -327,7 +327,7 @@ namespace SnapPlusV2.Tabs
                 // This relies on fixed column positions: the replacement combo goes two columns
                 // right of the soil symbol, and the series is three columns right. Reordering the
                 // columns breaks both offsets.
-                v.Rows[currentRow].Cells[currentCell + 2] = cb;
+                GridControl.ReplaceCell(v.Rows[currentRow], currentCell + 2, cb);
                 v.Rows[currentRow].Cells[currentCell + 2].Value = soilSymbol;
                 v.Rows[currentRow].Cells[currentCell + 2].ReadOnly = false;
 

@@ -83,22 +83,22 @@ namespace SnapPlusV2.Tabs
 			// Soil symbol cells are rebuilt as combo boxes holding only the new county's symbols,
 			// and the bound values are blanked so no symbol from the old county survives.
 			col = control.Columns["FieldSoilSymbol"].Index;
-			control.Rows[rr].Cells[col] = cell;
+			localGridControl.ReplaceCell(control.Rows[rr], col, cell);
 			FieldsTab.Data.GridDataSource[rr].SoilSymbol = "";
 			cell = new DataGridViewComboBoxCell();
 			localGridControl.SetComboBoxCell(ref cell);
 			foreach (string soil in soils)
 				cell.Items.Add(soil);
 			col = control.Columns["FieldSoilSymbolAg"].Index;
-			control.Rows[rr].Cells[col] = cell;
+			localGridControl.ReplaceCell(control.Rows[rr], col, cell);
 			FieldsTab.Data.GridDataSource[rr].SoilSymbolAg = "";
 			DataGridViewTextBoxCell tCell = new DataGridViewTextBoxCell();
 			col = control.Columns["FieldSoilSeries"].Index;
-			control.Rows[rr].Cells[col] = tCell;
+			localGridControl.ReplaceCell(control.Rows[rr], col, tCell);
 			FieldsTab.Data.GridDataSource[rr].SoilSeries = "";
 			tCell = new DataGridViewTextBoxCell();
 			col = control.Columns["FieldSoilSeriesAg"].Index;
-			control.Rows[rr].Cells[col] = tCell;
+			localGridControl.ReplaceCell(control.Rows[rr], col, tCell);
 			FieldsTab.Data.GridDataSource[rr].SoilSeriesAg = "";
 			// Clearing the N restriction before UpdateFieldRestrictions keeps a restriction tied
 			// to the old soil symbol from being carried forward.
@@ -221,7 +221,7 @@ namespace SnapPlusV2.Tabs
 				else
 					series = "";
 				DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell();
-				control.Rows[rr].Cells[idx] = cell;
+				localGridControl.ReplaceCell(control.Rows[rr], idx, cell);
 				control.Rows[rr].Cells[idx].Value = series;
 				control.Rows[rr].Cells[idx].ReadOnly = true;
 				// see if we want to initially populate a default for AgSoil
@@ -230,7 +230,7 @@ namespace SnapPlusV2.Tabs
 					try {
 						DataGridViewTextBoxCell agCell = new DataGridViewTextBoxCell();
 						agCell.Value = cell.Value;
-						control.Rows[rr].Cells[FieldSoilSeriesAg.Index] = agCell;
+						localGridControl.ReplaceCell(control.Rows[rr], FieldSoilSeriesAg.Index, agCell);
 						control.Rows[rr].Cells[FieldSoilSeriesAg.Index].Value = series;
 						control.Rows[rr].Cells[FieldSoilSeriesAg.Index].ReadOnly = true;
 						FieldsTab.Data.GridDataSource[rr].SoilSeriesAg = series;
@@ -258,7 +258,7 @@ namespace SnapPlusV2.Tabs
 				int idx2 = rs.IndexOf(series);
 				if (idx2 < 0)
 					series = "";
-				control.Rows[rr].Cells[idx] = cell;
+				localGridControl.ReplaceCell(control.Rows[rr], idx, cell);
 				control.Rows[rr].Cells[idx].Value = series;
 				control.Rows[rr].Cells[idx].ReadOnly = false;
 				// see if we want to initially populate a default for AgSoil
@@ -271,7 +271,7 @@ namespace SnapPlusV2.Tabs
 						agCell.Items.Add(s);
 					agCell.AutoComplete = false;
 					agCell.MaxDropDownItems = 5;
-					control.Rows[rr].Cells[FieldSoilSeriesAg.Index] = agCell;
+					localGridControl.ReplaceCell(control.Rows[rr], FieldSoilSeriesAg.Index, agCell);
 					control.Rows[rr].Cells[FieldSoilSeriesAg.Index].Value = series;
 					control.Rows[rr].Cells[FieldSoilSeriesAg.Index].ReadOnly = false;
 				}

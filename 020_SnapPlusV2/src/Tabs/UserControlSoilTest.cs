@@ -554,7 +554,7 @@ namespace SnapPlusV2.Tabs
         /// <summary>
         /// A test counts as complete only when sample density, raw P, pH and OM averages are all
         /// non-zero. A test missing any of these shows only its date and the incomplete note, and
-        /// the sample count is left unchanged. Without a test the date is blank.
+        /// no sample count. Without a test the date and the count are blank.
         /// </summary>
         private void UpdateSoilTestInfoAll()
         {
@@ -563,6 +563,7 @@ namespace SnapPlusV2.Tabs
             this.labelSoilSampleRec.Visible = false;
             this.labelSoilSampleNonResponsive.Visible = false;
             this.labelSoilSampleCount.Visible = true;
+            this.labelSoilSampleCount.Text = "";
 
             // Soil test info
             if (FieldsTab.Data.CurrentField == null) return;

@@ -189,12 +189,12 @@ namespace SnapPlusV2.Tabs
             DataGridView dgv = this.dataGridViewFields;
             if (!(dgv.Rows.Count > 0))
                 return;
-            if (dgv.FirstDisplayedCell == null)
+            if (dgv.FirstDisplayedScrollingRowIndex < 0)
                 return;
             int displayedCount = dgv.DisplayedRowCount(true);
             if (displayedCount == 0)
                 return;
-            int topRow = dgv.FirstDisplayedCell.RowIndex;
+            int topRow = dgv.FirstDisplayedScrollingRowIndex;
             int bottomRow = topRow + displayedCount - 1;
             for (int r = topRow; r <= bottomRow; r++)
                 loadSoilMUCells(r, -1);
@@ -260,7 +260,7 @@ namespace SnapPlusV2.Tabs
                 cCell = comboCell.Clone() as DataGridViewComboBoxCell;
                 Utility.GridControl.SetComboBoxCell(ref cCell);
                 cCell.Value = MU;
-                dgv.Rows[row].Cells[c] = cCell;
+                Utility.GridControl.ReplaceCell(dgv.Rows[row], c, cCell);
                 dgv.Rows[row].Cells[c].Value = MU;
 
                 c = i + 1;
@@ -302,14 +302,14 @@ namespace SnapPlusV2.Tabs
 
                     cCellNames.Value = MU;
                     if (bNulbCell)
-                        dgv.Rows[row].Cells[c] = cCellNames;
+                        Utility.GridControl.ReplaceCell(dgv.Rows[row], c, cCellNames);
                 }
                 else if (cCellNames == null || (cCellNames.Items.Count > 0))
                 {
                     MU = MUNs[0];
                     DataGridViewTextBoxCell cTmpCell = new DataGridViewTextBoxCell();
                     cTmpCell.Value = MU;
-                    dgv.Rows[row].Cells[c] = cTmpCell;
+                    Utility.GridControl.ReplaceCell(dgv.Rows[row], c, cTmpCell);
                 }
                 dgv.Rows[row].Cells[c].Value = MU;
             }
