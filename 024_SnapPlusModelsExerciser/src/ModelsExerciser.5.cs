@@ -406,7 +406,7 @@ namespace SnapPlus.Models.Exerciser
 
             // run! Run! RUN!
             ModelUtil aModelList = new ModelUtil();
-            aModelList.ForceUpdate = (this.checkBoxRunAllForceUpdate.Checked) ? ModelUpdateType.Force: ModelUpdateType.Invalid;
+            aModelList.ForceUpdate = (this.checkBoxRunAllForceUpdate.Checked || this.isBatchRun) ? ModelUpdateType.Force: ModelUpdateType.Invalid;
             Paths.SnapPlusLookupDBFile = LookupDatabasePath;
 
             ModelUpdateTimer.Restart();

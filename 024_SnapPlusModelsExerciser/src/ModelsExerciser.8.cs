@@ -116,7 +116,7 @@ namespace SnapPlus.Models.Exerciser
             cell.Value = mapsymbol;
             // The cell is replaced rather than edited, so each row gets its own item list for its
             // county. The bound record is updated directly because the handler is detached.
-            row.Cells[BatchMapSymbol.Index] = cell;
+            GridControl.ReplaceCell(row, BatchMapSymbol.Index, cell);
             GridBatchSoilSource[row.Index].MapSymbol = mapsymbol;
             LoadBatchSoilSeriesCell(row, county, mapsymbol, soilseries);
             EnableGridEvents(true);
@@ -162,7 +162,7 @@ namespace SnapPlus.Models.Exerciser
                 soilseries = series[0];
                 DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell();
                 cell.Value = soilseries;
-                row.Cells[BatchSoilSeries.Index] = cell;
+                GridControl.ReplaceCell(row, BatchSoilSeries.Index, cell);
             }
             else
             {
@@ -181,7 +181,7 @@ namespace SnapPlus.Models.Exerciser
                     cell.Items.Add(s);
 
                 cell.Value = soilseries;
-                row.Cells[BatchSoilSeries.Index] = cell;
+                GridControl.ReplaceCell(row, BatchSoilSeries.Index, cell);
             }
             GridBatchSoilSource[row.Index].SoilSeries = soilseries;
             // This passes true, so every series reload rewrites the slope cells when OM is still

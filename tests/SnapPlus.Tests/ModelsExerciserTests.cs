@@ -1,15 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
+using SnapPlus.Models.Exerciser;
 using SnapPlus.Models.Exerciser.BatchProcesssing;
 using Xunit;
 
 namespace SnapPlus.Tests
 {
     /// <summary>
-    /// Rules of the ModelsExerciser batch runs (024): comparing two batch result files and reading
-    /// a crop definition row of a batch input workbook.
+    /// Rules of the ModelsExerciser batch runs (024): comparing two batch result files, reading a
+    /// crop definition row of a batch input workbook and the batch soils grid.
     /// </summary>
     public class ModelsExerciserTests : IDisposable
     {
@@ -56,6 +62,69 @@ namespace SnapPlus.Tests
             Assert.Equal(160.0, crop.yieldMidRange);
             Assert.Equal(0, crop.LegumeCredit);
             Assert.Equal(0.0, crop.Nneeds);
+        }
+
+        /// <summary>
+        /// In batch mode (the BatchFolder setting holding the batch inputs) the soils grid keeps one
+        /// cell per column when a row's map symbol and soil series cells are replaced (Mono inserts a
+        /// cell set through Cells[i] =): for the soils workbook's row and after a map symbol pick,
+        /// whose series, slope length and OM land in their columns and in the row's record.
+        /// </summary>
+        [Fact]
+        public void BatchSoilsGrid_KeepsOneCellPerColumnOnLoadAndAfterAMapSymbolPick()
+        {
+            string inputs = Path.Combine(dir, "Inputs");
+            Directory.CreateDirectory(inputs);
+            foreach (string name in new[] { "Batch Template.snapDb", "moses.Snap.gdb.orig", "moses.Snap.gdb", "SnapPlusLookupData.sqlite", "CropDefinitions.xlsx", "RotationDefinitions.xlsx" })
+                File.WriteAllText(Path.Combine(inputs, name), "");
+            WriteSheet(Path.Combine(inputs, "SoilDefinitions.xlsx"), new[] { "County", "Map Symbol", "Soil Series", "Slope Length", "Slope Min", "Slope", "Slope Max", "Initial P", "OM" },
+                new[] { "Dane", "DnC2", "DODGE", "100", "6", "9", "12", "30", "2.8" });
+            WriteSheet(Path.Combine(inputs, "RUSLE2_GDB_Soils.xlsx"), new[] { "path", "name", "data" }, new[] { @"soils\SSURGO\Dane County, Wisconsin\PnB PLANO", "PnB PLANO",
+                "PnB PLANO</Filename><Name>ORGANIC_MATTER</Name><Data>3.20</Data><Name>NASIS_OM_REP_HOR_1</Name><Data>3.20</Data><Name>NASIS_COMPONENT_KEY</Name><Data>12345672</Data></Obj>" });
+            var settings = (ApplicationSettingsBase)typeof(ModelsExerciser).Assembly.GetType("SnapPlus.Models.Exerciser.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["BatchFolder"] = dir;
+            // "Do you intend to do a batch run": OK
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) => { if (Application.OpenForms.Cast<Form>().LastOrDefault() is Form top && !(top is ModelsExerciser)) top.DialogResult = DialogResult.OK; };
+            timer.Start();
+            try
+            {
+                using (ModelsExerciser form = new ModelsExerciser())
+                {
+                    timer.Stop();
+                    form.Show();
+                    DataGridView grid = form.Controls.Find("dataGridViewBatch", true).OfType<DataGridView>().Single();
+                    DataGridViewRow row = grid.Rows[0];
+                    Assert.Equal(grid.ColumnCount, row.Cells.Count);
+                    Assert.Equal("DODGE", row.Cells["BatchSoilSeries"].Value);
+
+                    row.Cells["BatchMapSymbol"].Value = "PnB";
+                    Assert.Equal(grid.ColumnCount, row.Cells.Count);
+                    Assert.IsType<DataGridViewTextBoxCell>(row.Cells["BatchSlopeLength"]);
+                    var soil = (ModelsExerciser.TBatchSoilSource)row.DataBoundItem;
+                    Assert.Equal(new object[] { "PnB", "PLANO", 150.0, 3.2 }, new object[] { soil.MapSymbol, soil.SoilSeries, soil.SlopeLength, soil.OM });
+                    Assert.Equal("PLANO", row.Cells["BatchSoilSeries"].Value);
+                }
+            }
+            finally
+            {
+                timer.Dispose();
+                settings["BatchFolder"] = "";
+            }
+        }
+
+        private static void WriteSheet(string file, params string[][] rows)
+        {
+            IWorkbook book = new XSSFWorkbook();
+            ISheet sheet = book.CreateSheet("Sheet1");
+            for (int r = 0; r < rows.Length; r++)
+            {
+                IRow row = sheet.CreateRow(r);
+                for (int c = 0; c < rows[r].Length; c++)
+                    if (r > 0 && double.TryParse(rows[r][c], out double value)) row.CreateCell(c).SetCellValue(value);
+                    else row.CreateCell(c).SetCellValue(rows[r][c]);
+            }
+            using (FileStream fs = File.Create(file)) book.Write(fs);
         }
     }
 }
