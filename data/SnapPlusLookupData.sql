@@ -105,6 +105,9 @@ INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('eb931ff
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e12','A,B,C,D','SCU',1.0);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('9b0e4d6a-2f71-5c83-b1e4-6a0d3c5f7e13','A,B,C,D','NT',1.3);
 INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('a0000000-0000-0000-0000-000000000003','A,B,C,D','FCH',1.0);
+INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('4200fbf3-a1ed-4bbb-89bd-40dd8c26e7a4','A,B,C,D','None',1.3);
+INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('35603e98-a7c0-48e2-8e41-00eb4479fdec','E','None',1.3);
+INSERT INTO NutBal_StratFactor (ID,Subsoil,TillageCode,sFactor) VALUES ('265ae539-887b-47af-9acf-b9b47d301970','O','None',1.3);
 INSERT INTO PConfig_ParticulateP (ID,BulkSoilPUnits,SlopeOM,SlopeAdjP,Intercept,OSlopeAdjP,OIntercept,BufferEffectiveness,CorrectionParticulate,ClayRatioUnits,ClayRatio,SiltRatioUnits,SiltRatio,LargeRatioUnits,LargeRatio) VALUES ('7cb469ff-5f33-52e7-a2cc-a702f726178b','ppm',0.1,1.5,300.0,1.5,300.0,0.5,0.002,'fraction',0.2,'fraction',0.7,'fraction',0.1);
 INSERT INTO PConfig_SoilSolubleP (ID,RunoffName,SubsoilFertilityGroup,Runoff) VALUES ('bbd725c0-0ce4-50a2-b222-a02c0c5cebf3','SoilSolubleP','A',0.0028);
 INSERT INTO PConfig_SoilSolubleP (ID,RunoffName,SubsoilFertilityGroup,Runoff) VALUES ('eb1f7b2a-9c2d-5ee2-a4e3-5a57d9e1a6be','WinterRunoff','A',0.5);

@@ -241,12 +241,14 @@ namespace SnapPlus.Models
 
                 // Unless everything is forced, only active fields whose plan has some stale bit
                 // are rerun. The FieldPlans table is refreshed first so the filter reads current
-                // flags.
+                // flags. P trade follows its own result rows (ErosionSeqMask), which the plan's
+                // mask does not keep, so its fields with an invalid P trade row are rerun too.
                 if (ForceUpdate != ModelUpdateType.Force)
                 {
                     DataAccess.Data.Refresh(typeof(FieldPlans));
                     List<FieldPlans> invalidModelFieldPlans = GetData.Data.getFieldPlans().FindAll(f => f.InvalidModel > 0);
-                    inputFields = inputFields.Where(c => invalidModelFieldPlans.Select(s => s.fieldID).Contains(c.ID)).ToList();
+                    inputFields = inputFields.Where(c => invalidModelFieldPlans.Select(s => s.fieldID).Contains(c.ID) ||
+                        (modelType == SnapPlusModelType.PTrade && GetData.Data.getModelResultsR2PTrade(c.farmID, c.ID).Exists(r => r.InvalidModel))).ToList();
                 }
 
                 ProcessModels processModels = new ProcessModels(modelType, farm, inputFields, this.StartYear, this.EndYear, this.PlanYear, distributedRun, this.ForceUpdate, this.SoilLossOnlyMode);

@@ -590,8 +590,8 @@ namespace SnapPlus.Models.Exerciser
                 var slope = float.Parse(fieldSplits[6], CultureInfo.InvariantCulture.NumberFormat) / 10;
                 var density = float.Parse(fieldSplits[7], CultureInfo.InvariantCulture.NumberFormat) / 10;
 
-                fieldSplits[6] = slope.ToString("N1");
-                fieldSplits[7] = density.ToString("N1");
+                fieldSplits[6] = slope.ToString("F1");
+                fieldSplits[7] = density.ToString("F1");
 
                 var f = string.Join(",", fieldSplits);
                 string csvLine;

@@ -434,12 +434,12 @@ namespace SnapPlus.Models.Exerciser
             this.rbManureLiquid.Checked = true;
             foreach (System.Windows.Forms.RadioButton rb in new System.Windows.Forms.RadioButton[] { this.rbNoManure, this.rbManureLiquid, this.rbManureSolid, this.rbManureBoth, this.rbManureGrazing })
                 rb.Click += new System.EventHandler(this.rbApplicationScenarioClick);
-            this.SetupGroupBox(this.groupBoxSpreadLiquid, "Slurry spread method", 200, 150, this.rbUnincorpLiquid, "Not Incorporated", this.rbIncorpLiquid, "Incorporated", this.rbInjectLiquid, "Injected");
+            this.SetupGroupBox(this.groupBoxSpreadLiquid, "Slurry spread method", 200, 150, this.rbUnincorpLiquid, "Unincorporated", this.rbIncorpLiquid, "Incorporated", this.rbInjectLiquid, "Injected");
             this.rbUnincorpLiquid.Checked = true;
-            this.SetupGroupBox(this.groupBoxSpreadSolid, "Semi-solid spread method", 200, 270, this.rbUnincorpSolid, "Not Incorporated", this.rbIncorpSolid, "Incorporated", this.rbSpreadGrazing, "Grazing");
+            this.SetupGroupBox(this.groupBoxSpreadSolid, "Semi-solid spread method", 200, 270, this.rbUnincorpSolid, "Unincorporated", this.rbIncorpSolid, "Incorporated", this.rbSpreadGrazing, "Grazing");
             this.rbSpreadGrazing.Visible = false;
             this.rbUnincorpSolid.Checked = true;
-            this.SetupGroupBox(this.groupBoxSpreadFert, "Fertilizer spread method", 200, 390, this.rbFertSurface, "Not Incorporated", this.rbFertIncorp, "Incorporated");
+            this.SetupGroupBox(this.groupBoxSpreadFert, "Fertilizer spread method", 200, 390, this.rbFertSurface, "Unincorporated", this.rbFertIncorp, "Incorporated");
             this.rbFertSurface.Checked = true;
             this.groupBoxRatesLiquid.Text = "Slurry rates (gal/ac) (rates)";
             this.groupBoxRatesLiquid.SetBounds(400, 8, 180, 220);

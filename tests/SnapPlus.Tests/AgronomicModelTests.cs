@@ -218,5 +218,23 @@ namespace SnapPlus.Tests
             Assert.Equal(Math.Round(sample.RecNI65, 1), row.NI65);
             Assert.Equal(sample.RecN, row.NPK.N);
         }
+
+        [Fact]
+        public void PIndexOfAnAlfalfaYearIsComputed()
+        {
+            AddSoilTest(6.5, 6.8);
+            StoreErosionResults();
+            CropYears cropYear = GetData.Data.getCropYear(farm.ID, field.ID, Year);
+            cropYear.CropName = "Alfalfa";
+            cropYear.YieldGoal = "3.6-4.5";
+            cropYear.Tillage = "None";
+            PIModelManager manager = new PIModelManager { ForceUpdate = ModelUpdateType.Force };
+
+            Assert.True(manager.UpdateAll(farm, new List<Fields> { field }));
+
+            SnapPlusModelResult<PIInputParams, PIResultParams> run = manager.Results[field.ID][Year];
+            Assert.Equal(RunStatusType.Success, run.RunStatus);
+            Assert.True(run.Params.TotalPI > 0);
+        }
     }
 }
