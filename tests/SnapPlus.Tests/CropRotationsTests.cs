@@ -162,5 +162,27 @@ namespace SnapPlus.Tests
                 Assert.Equal("Spreadable", apps.Rows[1].Cells["ColumnSelectAcres"].Value);
             }
         }
+
+        /// <summary>
+        /// Export Rotation: a rotation picked with the keyboard (Mono raises no
+        /// SelectionChangeCommitted for it) fills "Shared As" with its own name.
+        /// </summary>
+        [Fact]
+        public void ExportRotationSharesAKeyboardPickUnderItsOwnName()
+        {
+            foreach (string name in new[] { "Cg-Sb", "Ww-Sb" })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.Rotations { ID = Guid.NewGuid(), farmID = farm.ID, Name = name }, true));
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
+
+            using (var dlg = new SnapPlusV2.Dialogs.DialogExportRotation())
+            {
+                dlg.Show();
+                var rotations = (ComboBox)dlg.Controls.Find("comboBoxRotationNames", true).Single();
+                rotations.SelectedIndex = 0;
+                rotations.SelectedIndex = 1;
+                Assert.Equal(rotations.Items[1], dlg.Controls.Find("textBoxNewName", true).Single().Text);
+            }
+        }
     }
 }

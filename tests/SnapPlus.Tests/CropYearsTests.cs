@@ -163,5 +163,114 @@ namespace SnapPlus.Tests
                 Assert.Equal(1, grid.CurrentCell.RowIndex);
             }
         }
+
+        /// <summary>
+        /// The legume credit dialog after a good alfalfa stand (density 0, regrowth over 8 inches):
+        /// alfalfa's credit follows its stand in the legume rows (not one credit as soybean's), so the
+        /// stand choices stay open, and Cancel leaves the stand and the crop panel's 190 lb credit.
+        /// </summary>
+        [Fact]
+        public void LegumeCreditDialogKeepsAPriorAlfalfaStandOnCancel()
+        {
+            DejaDAL.Farms farm = TestFarm.Create(Path.Combine(dir, "Stand.snapDb"), new DejaDAL.Farms { Name = "Stand Farm" });
+            var field = new DejaDAL.Fields { Name = "North", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40, SoilSymbol = "PnB", SoilSeries = "PLANO",
+                SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO", Slope = 4, SlopeLength = 150, SlopeToWater = "2.1 - 6", SlopeLengthToWater = "301 - 1000", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            var test = new DejaDAL.SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023", AvgpH = 6.5, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
+            Assert.True(UpdateData.Data.AddToList(test, true));
+            DejaDAL.CropYears alfalfa = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+            alfalfa.CropName = "Alfalfa"; alfalfa.Tillage = "No till"; alfalfa.YieldGoal = "4.6-5.5"; alfalfa.soilTestID = test.ID; alfalfa.soilTestDate = test.TestDate;
+            alfalfa.LegumeCreditDensity = 0; alfalfa.LegumeCreditRegrowth = 0;
+            var corn = new DejaDAL.CropYears { farmID = farm.ID, fieldID = field.ID, CropYear = 2025, CropName = "Corn grain", Tillage = "Fall chisel, disked", YieldGoal = "151-170", soilTestID = test.ID, soilTestDate = test.TestDate };
+            Assert.True(UpdateData.Data.AddToList(corn, true));
+            UpdateData.Data.SaveToDatabase();
+            using (var run = new Models.ProcessModels(Models.SnapPlusModelType.All, farm, new List<DejaDAL.Fields> { field }, 0, 0, 2024, false, Models.ModelUpdateType.Force, false))
+                run.RunModel_DoWork(run, new DoWorkEventArgs(run.WorkerParams));
+            Assert.Equal(190, GetData.Data.getModelResultsNM(farm.ID, field.ID, 2025).Prior1LegumeCreditN);
+
+            using (var dialog = new DialogLegumeCredit(corn, GetData.Data.getModelResultsNM(farm.ID, field.ID, 2025)))
+            {
+                dialog.Show();
+                var good = (System.Windows.Forms.RadioButton)dialog.Controls.Find("rbStandDensityGood", true).Single();
+                Assert.True(good.Checked && good.Parent.Enabled);
+                ((System.Windows.Forms.Button)dialog.Controls.Find("buttonCancel", true).Single()).PerformClick();
+                dialog.Close();
+            }
+            Assert.Equal(0, alfalfa.LegumeCreditDensity);
+            Assert.Equal(0, alfalfa.LegumeCreditRegrowth);
+            Assert.Equal(190, GetData.Data.getModelResultsNM(farm.ID, field.ID, 2025).Prior1LegumeCreditN);
+        }
+
+        /// <summary>
+        /// The lime dialog's status follows the model: it shows the stored NOT MET (2 t/a needed,
+        /// 1 applied), and after the rate is raised to 2 t/a the stored MET (Mono's binding kept the
+        /// status it first read).
+        /// </summary>
+        [Fact]
+        public void LimeRecStatusFollowsTheStoredResult()
+        {
+            DejaDAL.Farms farm = TestFarm.Create(Path.Combine(dir, "Status.snapDb"), new DejaDAL.Farms { Name = "Status Farm" });
+            var field = new DejaDAL.Fields { Name = "Creek", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 22, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            var test = new DejaDAL.SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023", AvgpH = 5.8, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
+            Assert.True(UpdateData.Data.AddToList(test, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.SoilTestSamples { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, testID = test.ID, Name = "1", pH = 5.8, BpH = 6.2, OM = 3, P = 30, K = 120 }, true));
+            DejaDAL.CropYears year = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+            year.CropName = "Alfalfa"; year.soilTestID = test.ID; year.soilTestDate = test.TestDate;
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.LimeApps { farmID = farm.ID, fieldID = field.ID, sourceName = "Ag lime", CropYear = 2024, NI = 65, Rate = 1, AppliedRate = 1,
+                TotalAt65NI = 1, Season = "Spring", SeasonCode = 2 }, true));
+            UpdateData.Data.SaveToDatabase();
+
+            using (var dialog = new DialogLimeRecommendation())
+            {
+                Assert.True(dialog.Init(2024, field));
+                dialog.Show();
+                var status = dialog.Controls.Find("labelLimeRecStatus", true).Single();
+                Assert.Equal("NOT MET", GetData.Data.getModelResultsLR(farm.ID, field.ID, 2024).Status);
+                Assert.Equal("NOT MET", status.Text);
+                var grid = (System.Windows.Forms.DataGridView)dialog.Controls.Find("dataGridViewLimeApps", true).Single();
+                grid.Rows[0].Cells["ColumnRate"].Value = 2.0;
+                Assert.Equal("MET", GetData.Data.getModelResultsLR(farm.ID, field.ID, 2024).Status);
+                Assert.Equal("MET", status.Text);
+            }
+        }
+
+        /// <summary>
+        /// The crops tab refreshed after the rotation wizard stored another crop in the year whose
+        /// panel had the focus: the panel taken away (Mono raises its Leave on Controls.Clear) does
+        /// not store its old crop, yield goal and tillage over the wizard's.
+        /// </summary>
+        [Fact]
+        public void RefreshedCropsTabKeepsWhatTheWizardStoredInTheFocusedYear()
+        {
+            string file = Path.Combine(dir, "Wizard.snapDb");
+            DejaDAL.Farms farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "Wizard Farm" });
+            var field = new DejaDAL.Fields { Name = "South Bench", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 20, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            DejaDAL.CropYears year = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+            year.CropName = "Soybean"; year.YieldGoal = "31-40"; year.Tillage = "No till";
+            foreach (string crop in new[] { "Soybean", "Winter wheat" })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.SelectedCrops { farmID = farm.ID, cropName = crop }, true));
+            UpdateData.Data.SaveToDatabase();
+            GetData.Data.CloseData();
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                var tabs = (System.Windows.Forms.TabControl)main.Controls.Find("tabControlMain", true).Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Single(p => p.Text == "Crops");
+                main.ActiveControl = main.Controls.Find("comboBoxCrop", true).Single();
+
+                year = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+                year.CropName = "Winter wheat"; year.YieldGoal = "41-55"; year.Tillage = "Spring cultivate";
+                DataAccess.Data.Save(false);
+                typeof(SnapPlusV2.MainForm).GetMethod("RefreshCropScreens", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, null);
+
+                Assert.Equal("Winter wheat", year.CropName);
+                Assert.Equal("41-55", year.YieldGoal);
+                Assert.Equal("Spring cultivate", year.Tillage);
+                main.CloseDatabase();
+            }
+        }
     }
 }

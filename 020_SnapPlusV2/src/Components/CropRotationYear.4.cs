@@ -546,6 +546,9 @@ namespace SnapPlusV2.Components
         /// </summary>
         private void CropRotationYear_Leave(object sender, EventArgs e)
         {
+            // A panel being taken off the crops tab (Mono leaves it on Controls.Clear) saves nothing:
+            // its texts may be older than what a dialog (the rotation wizard) stored meanwhile.
+            if (Parent == null) return;
             dbCropYear.CropName = comboBoxCrop.Text;
             dbCropYear.YieldGoal = comboBoxYield.Text;
             dbCropYear.Tillage = comboBoxTillage.Text;

@@ -71,7 +71,7 @@ namespace SnapPlusV2.Dialogs
             this.comboBoxRotationNames.Size = new System.Drawing.Size(300, 24);
             this.comboBoxRotationNames.TabIndex = 1;
             this.comboBoxRotationNames.TabStop = false;
-            this.comboBoxRotationNames.SelectionChangeCommitted += new System.EventHandler(this.comboBoxRotationNames_SelectionChangeCommitted);
+            this.comboBoxRotationNames.SelectedIndexChanged += new System.EventHandler(this.comboBoxRotationNames_SelectionChangeCommitted);
             // 
             // textBoxheader
             // 

@@ -178,8 +178,9 @@ namespace SnapPlusV2.Dialogs
             //  Validate
             DataGridView control = dataGridViewImport;
             valid = validateRotation(rotationName,true);
-            if (valid)
-                valid = validateSources(control);
+            if (!valid)
+                return;
+            valid = validateSources(control);
 
             if (valid)
             {

@@ -139,10 +139,10 @@ namespace SnapPlusV2.Dialogs
 
             if (!(setControls = isLegumeCoverCrop))
             {
-                if (!(setControls = SnapPlus.GetLookup.Data.IsLeguminousFieldCrop(inputs.LastCrop, inputs.CropYear)))
+                if (!(setControls = !SnapPlus.GetLookup.Data.IsLeguminousFieldCrop(inputs.LastCrop, inputs.CropYear)))
                 {
-                    // When the prior crop is neither a legume cover crop nor a leguminous field
-                    // crop, density and regrowth are forced to 1 and the groups are disabled.
+                    // A leguminous field crop (one credit whatever the stand, as soybean) has no
+                    // stand to choose: density and regrowth are forced to 1 and the groups are disabled.
                     // Setting outputs too keeps isDirty from reporting a change on the first
                     // calculation.
                     inputs.LegumeCreditDensity = 1;

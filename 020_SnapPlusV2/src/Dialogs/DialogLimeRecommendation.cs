@@ -1121,6 +1121,8 @@ namespace SnapPlusV2.Dialogs
 
     void UpdateLimeNeedsDisplay()
     {
+      // Mono's binding does not follow the record's Status changes, so the label is set after each run.
+      labelLimeRecStatus.Text = dbResultsLR.Status;
       // Lets Update display
       // Don't show lime rec unless status is 1, 2, 3 or 4
       if (!dbResultsLR.Status.Equals("NA") && !(dbResultsLR.Status.Equals("0")))
