@@ -277,5 +277,26 @@ namespace SnapPlus.Tests
             // 2000 lb/acre on 40 acres with no dry spreader known: 80,000 lb in 10,000 lb loads
             Assert.Equal(8, Assert.Single(GetData.Data.getDailyLogs(north.farmID, 2024, 1)).NumberOfLoads);
         }
+
+        /// <summary>One click on Liquid, as the mouse gives it, switches the Shared Fertilizer List to the liquid fertilizers.</summary>
+        [Fact]
+        public void OneClickOnLiquidListsTheLiquidSharedFertilizers()
+        {
+            NewFarm(Path.Combine(dir, "Liquid.snapDb"), "Liquid Farm", "Pit 1", out _);
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
+            using (var dlg = new DialogEditFertilizerList())
+            {
+                dlg.Init();   // as Nutrients > Shared Fertilizer List opens it
+                dlg.Show();
+                var liquid = (RadioButton)Find(dlg, "radioButtonSelLiquid");
+                foreach (int msg in new[] { 0x201, 0x202 })   // left button down and up at (5, 5)
+                    typeof(RadioButton).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(liquid, new object[] { Message.Create(liquid.Handle, msg, (IntPtr)(0x202 - msg), (IntPtr)0x50005) });
+                Assert.True(liquid.Checked);
+                Assert.False(((RadioButton)Find(dlg, "radioButtonSelDry")).Checked);
+                Assert.Contains("------- Common liquid fertilizers -------", ((ListBox)Find(dlg, "listBoxFertilizer")).Items.Cast<string>());
+            }
+        }
     }
 }

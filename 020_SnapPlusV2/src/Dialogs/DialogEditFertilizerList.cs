@@ -285,8 +285,9 @@ namespace SnapPlusV2.Dialogs
             }
 
             // AutoCheck is off on both list-type buttons, so nothing flips unless this code sets
-            // it. The switch happens only when SaveChanged returns true, and it returns false only
-            // when a save was tried and failed.
+            // it (Mono flips the clicked one before this handler: undone here). The switch happens
+            // only when SaveChanged returns true, and it returns false only when a save was tried and failed.
+            if (Type.GetType("Mono.Runtime") != null) selected.Checked = !selected.Checked;
             if (!selected.Checked)
             {
                 if (this.SaveChanged())
@@ -310,6 +311,7 @@ namespace SnapPlusV2.Dialogs
 
             // Same rule as the liquid button: the list flips to dry only when SaveChanged
             // succeeds.
+            if (Type.GetType("Mono.Runtime") != null) selected.Checked = !selected.Checked;
             if (!selected.Checked)
             {
                 if (this.SaveChanged())

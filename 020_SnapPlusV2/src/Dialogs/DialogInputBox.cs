@@ -244,8 +244,18 @@ namespace SnapPlusV2.Dialogs
             }
         }
 
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            // Mono makes this box the owner of the message boxes it shows: disposed as it closes, they
+            // do not lay the box out from the finalizer thread.
+            foreach (Form owned in this.OwnedForms) owned.Dispose();
+            base.OnHandleDestroyed(e);
+        }
+
         private void Setup()
         {
+            // Mono's finalizer would dispose an undisposed box off the UI thread, where it has nothing to free.
+            GC.SuppressFinalize(this);
             if (!String.IsNullOrWhiteSpace (TheTitle)) this.Text = TheTitle;
             if (!String.IsNullOrWhiteSpace(TheHeader)) labelHeader.Text = TheHeader;
 
