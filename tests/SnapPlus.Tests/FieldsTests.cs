@@ -352,5 +352,157 @@ namespace SnapPlus.Tests
                 main.CloseDatabase();
             }
         }
+
+        /// <summary>A field of the given soil and typed slope, as the Add Field dialog hands it to the fields tab.</summary>
+        private static void AddField(string name, string symbol, string series, double slope, double length)
+        {
+            var output = new TDialogFieldEditOutput { AddField = true };
+            output.EditField = new DejaDAL.Fields { Name = name, County = "Dane", SoilSymbol = symbol, SoilSeries = series, Acres = 10, Slope = slope, SlopeLength = length, IsActive = true };
+            output.EditPlan.StartYear = 2024;
+            Assert.True(FieldsTab.Data.AddField(FieldsTab.Data.GridDataSource.Count, output, false) >= 0);
+        }
+
+        /// <summary>Acres set with the Field Acres button are what the grid shows and what a later save of the row keeps.</summary>
+        [Fact]
+        public void AcresSetWithTheFieldAcresButtonStayAfterTheRowIsSavedAgain()
+        {
+            string file = Path.Combine(dir, "FieldAcres.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("Hill Top", 27);
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                var tabs = main.Controls.Find("tabControlMain", true).OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Fields");
+                DataGridView grid = main.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+                grid.CurrentCell = grid.Rows[0].Cells["FieldAcres"];
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) => { if (Application.OpenForms.Cast<Form>().Last() is ManageFieldAcres d) { timer.Stop(); d.Controls.OfType<DataGridView>().Single().Rows[0].Cells[1].Value = 27.25; d.AcceptButton.PerformClick(); } };
+                timer.Start();
+                main.Controls.Find("buttonFieldEdit", true).OfType<Button>().Single().PerformClick();
+                timer.Dispose();
+                Assert.Equal(27.25, grid.Rows[0].Cells["FieldAcres"].Value);
+                grid.CurrentCell = grid.Rows[0].Cells["FieldAcres"];
+                grid.CurrentCell = grid.Rows[0].Cells["FieldSlope"];
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                Assert.Equal(27.25, GetData.Data.getFieldByName(Guid.Empty, "Hill Top").Acres);
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>The grid's name cell takes no typing (a typed name was stored unchecked); its "..." button renames.</summary>
+        [Fact]
+        public void TheNameCellOfTheFieldsGridTakesNoTyping()
+        {
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(Path.Combine(dir, "Names.snapDb")));
+                AddField("Big North", 34);
+                AddField("Hill Top", 27);
+                main.Show();
+                DataGridView grid = main.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+                grid.CurrentCell = grid.Rows[1].Cells["FieldName"];
+                Assert.False(grid.BeginEdit(true));
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>Adding a group and deleting it leave the fields grid, its totals and the group combo on one group.</summary>
+        [Fact]
+        public void AddingAndDeletingAGroupKeepTheFieldsGridOnTheGroupOfTheCombo()
+        {
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(Path.Combine(dir, "GroupTab.snapDb")));
+                AddField("East", 10);
+                AddField("North", 20);
+                AddField("South", 30);
+                DejaDAL.GroupNames pair = UpdateData.Data.AddGroupName(new DejaDAL.GroupNames { farmID = GetData.Data.getCurrentFarmID(), Name = "Pair" });
+                UpdateData.Data.AddGroupFieldsXref(pair, new List<string> { "East", "North" });
+                GroupsTab.Data.SetCurrentGroup("Pair");
+                FieldsTab.Data.RefreshCurrentFields();
+                main.Show();
+                var tabs = main.Controls.Find("tabControlMain", true).OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Groups");
+                ComboBox combo = main.Controls.Find("comboBoxSelectGroup", true).OfType<ComboBox>().Single();
+                Label label = main.Controls.Find("labelFieldsAcres", true).OfType<Label>().Single();
+                Assert.Equal("Pair", combo.Text);
+
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) => { if (Application.OpenForms.Cast<Form>().Last() is DialogInputBox d) { timer.Stop(); d.Controls.Find("textBoxValue", true).Single().Text = "Temp"; d.Controls.Find("buttonAccept", true).OfType<Button>().Single().PerformClick(); } };
+                timer.Start();
+                main.Controls.Find("buttonGroupAdd", true).OfType<Button>().Single().PerformClick();
+                timer.Dispose();
+                Assert.Equal("Temp", combo.Text);
+                Assert.Empty(FieldsTab.Data.GridDataSource);
+                Assert.Equal("No active fields", label.Text);
+
+                bool confirm = Utility.SnapPlusSettings.ConfirmDelete;
+                Utility.SnapPlusSettings.ConfirmDelete = false;
+                try { main.Controls.Find("buttonGroupDelete", true).OfType<Button>().Single().PerformClick(); }
+                finally { Utility.SnapPlusSettings.ConfirmDelete = confirm; }
+                Assert.Equal("Pair", combo.Text);
+                Assert.Equal(new[] { "East", "North" }, FieldsTab.Data.GridDataSource.Select(f => f.Name).OrderBy(n => n));
+                Assert.EndsWith("count: 2", label.Text);
+                GroupsTab.Data.RefreshGroups();
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>Acres and slope typed in the grid are stored rounded (2 and 1 decimals), as Mono commits the typed text after CellValidating.</summary>
+        [Fact]
+        public void TypedAcresAndSlopeAreStoredRounded()
+        {
+            string file = Path.Combine(dir, "Rounded.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("Mill Flat", 12);
+                main.Show();
+                DataGridView grid = main.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+                foreach (var typed in new[] { Tuple.Create("FieldAcres", "12.345"), Tuple.Create("FieldSlope", "7.25") })
+                {
+                    grid.CurrentCell = grid.Rows[0].Cells[typed.Item1];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = typed.Item2;
+                    grid.CurrentCell = grid.Rows[0].Cells["FieldNotes"];
+                }
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                DejaDAL.Fields field = GetData.Data.getFieldByName(Guid.Empty, "Mill Flat");
+                Assert.Equal(12.35, field.Acres);
+                Assert.Equal(7.3, field.Slope);
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>Opening a farm of two soils and making another field current leave each field's typed slope, restrictions and model flags as stored.</summary>
+        [Fact]
+        public void ShowingTheFieldsGridChangesNoStoredSlopeOrModelFlags()
+        {
+            string file = Path.Combine(dir, "TwoSoils.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("Mill Flat", "PnA", "PLANO", 1.5, 250);
+                AddField("Mill Pond", "DnC2", "DODGE", 8, 120);
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                var stored = GetData.Data.getFields(Guid.Empty).Select(f => Tuple.Create(f.Name, f.Slope, f.SlopeLength, f.RestrictionFeatures, GetData.Data.getFieldPlans(f.farmID, f.ID).InvalidModel)).ToList();
+                main.Show();
+                var tabs = main.Controls.Find("tabControlMain", true).OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Fields");
+                UserControlField screen = main.Controls.Find("UserControlField", true).OfType<UserControlField>().Single();
+                screen.updateSelectedField(FieldsTab.Data.GridDataSource.First(f => f.Name == "Mill Flat"));
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                Assert.Equal(stored, GetData.Data.getFields(Guid.Empty).Select(f => Tuple.Create(f.Name, f.Slope, f.SlopeLength, f.RestrictionFeatures, GetData.Data.getFieldPlans(f.farmID, f.ID).InvalidModel)).ToList());
+                Assert.Equal(1.5, stored.First(f => f.Item1 == "Mill Flat").Item2);
+                main.CloseDatabase();
+            }
+        }
     }
 }

@@ -662,8 +662,14 @@ namespace SnapPlusV2.Tabs
                     control.CurrentCell = control.Rows[rr].Cells[cc + 2];
                 else if (cc == FieldAcres.Index)
                 {
+                    // Mono commits the typed value after CellValidating rounded it, so it is rounded here again.
+                    field.Acres = Math.Round(field.Acres, 2, MidpointRounding.AwayFromZero);
                     UpdateData.Data.UpdateFieldAcres(field);
                 }
+                else if (cc == FieldSlope.Index)
+                    field.Slope = Math.Round(field.Slope, 1, MidpointRounding.AwayFromZero);
+                else if (cc == FieldSlopeLength.Index)
+                    field.SlopeLength = Math.Round(field.SlopeLength, 0, MidpointRounding.AwayFromZero);
                 else if ((cc == FieldCounty.Index) || (cc == FieldSoilSymbol.Index) || (cc == FieldSoilSymbolAg.Index) ||
                          (cc == FieldSlopeLengthToWater.Index))
                 {

@@ -775,6 +775,8 @@ namespace SnapPlusV2.Tabs
 
         private void buttonFieldEdit_Click(object sender, EventArgs e)
         {
+            // A pending cell edit is committed first, so it cannot write its old acres over the dialog's.
+            dataGridViewFields.EndEdit();
             // Get collection
             Guid collectionID = getCollectionID();
             // The dialog edits acres across the current collection. Only non-null changed fields

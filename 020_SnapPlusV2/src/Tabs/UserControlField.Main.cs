@@ -107,7 +107,7 @@ namespace SnapPlusV2.Tabs
             this.btnAboutGDDOverride = new Button();
             this.buttonEllipse = new Button();
             this.dataGridViewFields = new DataGridView();
-            this.FieldName = TextColumn("FieldName", "Name", "Name", 120, false);
+            this.FieldName = TextColumn("FieldName", "Name", "Name", 120, true);
             this.FieldNameAlphaNumeric = TextColumn("FieldNameAlphaNumeric", "Name", "AlphaNumericName", 60, true);
             this.FieldNameAlphaNumeric.Visible = false;
             this.FieldIsActive = CheckColumn("FieldIsActive", "Active", "IsActive", 45);

@@ -2087,7 +2087,8 @@ namespace SnapPlusV2.Tabs
 					// item and gets selected.
 					getCurrentGroup(newName);
 
-					GroupsTab.Data.RefreshGroups();
+					// The fields tab shows the group the combo shows.
+					FieldsTab.Data.RefreshCurrentFields();
 					callbackAdd?.Invoke(newItem);
 
 				}
@@ -2133,8 +2134,9 @@ namespace SnapPlusV2.Tabs
 				if (comboBoxSelectGroup.Items.Count > 1)
                     nextGroup = comboBoxSelectGroup.Items[1].ToString();
 				getCurrentGroup(nextGroup);
-				GroupsTab.Data.SetCurrentGroup(CurrentGroup.Name);
 				GroupsTab.Data.RefreshGroups();
+				GroupsTab.Data.SetCurrentGroup(CurrentGroup.Name);
+				FieldsTab.Data.RefreshCurrentFields();
 				loadDualListGroups(CurrentGroup);
 				DisableComboBoxEvents = false;
 				deleted = true;

@@ -202,6 +202,15 @@ namespace SnapPlusV2.Tabs
 
         private void loadSoilMUCells(int row, int col)
         {
+            // The row's soil cells are shown anew, not edited: the soil change handlers hold off.
+            bool disableDirtyCell = FieldsTab.Data.DisableDirtyCell;
+            FieldsTab.Data.DisableDirtyCell = true;
+            try { loadSoilMUCellsOfRow(row, col); }
+            finally { FieldsTab.Data.DisableDirtyCell = disableDirtyCell; }
+        }
+
+        private void loadSoilMUCellsOfRow(int row, int col)
+        {
             DataGridView dgv = this.dataGridViewFields;
             if ((row < 0) || !(row < dgv.Rows.Count))
                 return;
