@@ -110,6 +110,8 @@ namespace SnapPlusV2
                 dlg.RotationWizardApplied += RotationWizard_Applied;
                 dlg.ShowDialog(this);
             }
+            // The farm's crop list takes the crops the wizard stored, so the crop panels list them.
+            RefreshFarmScreen();
             RefreshCropScreens();
         }
 

@@ -272,5 +272,44 @@ namespace SnapPlus.Tests
                 main.CloseDatabase();
             }
         }
+
+        /// <summary>
+        /// The rotation wizard stores a crop the farm's crop list does not hold (winter wheat): the
+        /// farm's list takes it, so the crop panels refreshed after the wizard show and keep it.
+        /// </summary>
+        [Fact]
+        public void CropTheWizardStoresOutsideTheFarmsCropListIsShownAndKept()
+        {
+            string file = Path.Combine(dir, "Wheat.snapDb");
+            DejaDAL.Farms farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "Wheat Farm" });
+            var field = new DejaDAL.Fields { Name = "North", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            GetData.Data.getCropYear(farm.ID, field.ID, 2024).CropName = "Soybean";
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.SelectedCrops { farmID = farm.ID, cropName = "Soybean" }, true));
+            UpdateData.Data.SaveToDatabase();
+            GetData.Data.CloseData();
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                timer.Tick += (s, e) =>
+                {
+                    var wizard = System.Windows.Forms.Application.OpenForms.OfType<SnapPlusV2.CropRotations.RotationWizardDlg>().SingleOrDefault();
+                    if (wizard == null) return;
+                    timer.Stop();
+                    GetData.Data.getCropYear(farm.ID, field.ID, 2024).CropName = "Winter wheat";   // as the wizard's Add stores it
+                    DataAccess.Data.Save(false);
+                    wizard.Close();
+                };
+                timer.Start();
+                typeof(SnapPlusV2.MainForm).GetMethod("rotationWizard_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, new object[] { main, EventArgs.Empty });
+
+                Assert.Equal("Winter wheat", main.Controls.Find("comboBoxCrop", true).Single().Text);
+                Assert.Equal("Winter wheat", GetData.Data.getCropYear(farm.ID, field.ID, 2024).CropName);
+                Assert.Contains("Winter wheat", GetData.Data.fillCropsList(farm.ID));
+                main.CloseDatabase();
+            }
+        }
     }
 }

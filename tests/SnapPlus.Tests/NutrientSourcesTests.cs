@@ -298,5 +298,34 @@ namespace SnapPlus.Tests
                 Assert.Contains("------- Common liquid fertilizers -------", ((ListBox)Find(dlg, "listBoxFertilizer")).Items.Cast<string>());
             }
         }
+
+        /// <summary>A shared liquid fertilizer picked in the Shared Fertilizer List shows its stored density (5), not the liquid default 11.</summary>
+        [Fact]
+        public void PickedSharedLiquidFertilizerShowsItsStoredDensity()
+        {
+            NewFarm(Path.Combine(dir, "Density.snapDb"), "Density Farm", "Pit 1", out _);
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
+            var fertilizer = new SharedDAL.FertilizerSources { ID = Guid.NewGuid(), Name = "Liquid 9-18-9", IsSolid = false, LiquidDensity = 5, N = 9, P2O5 = 18, K2O = 9 };
+            Assert.True(GetShared.Data.AddToList(fertilizer));   // listed only; the shared file is not written
+            try
+            {
+                using (var dlg = new DialogEditFertilizerList())
+                {
+                    dlg.Init();
+                    dlg.Show();
+                    var liquid = (RadioButton)Find(dlg, "radioButtonSelLiquid");
+                    foreach (int msg in new[] { 0x201, 0x202 })   // a click on Liquid
+                        typeof(RadioButton).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(liquid, new object[] { Message.Create(liquid.Handle, msg, (IntPtr)(0x202 - msg), (IntPtr)0x50005) });
+                    ((ListBox)Find(dlg, "listBoxFertilizer")).SelectedItem = "Liquid 9-18-9";
+                    Assert.Equal(5m, ((NumericUpDown)Find(dlg, "numericUpDownDensity")).Value);
+                }
+            }
+            finally
+            {
+                SharedDataAccess.Data.FertilizerSourcesList.Remove(fertilizer);
+            }
+        }
     }
 }

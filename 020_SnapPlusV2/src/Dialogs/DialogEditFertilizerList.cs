@@ -526,7 +526,7 @@ namespace SnapPlusV2.Dialogs
             }
             else
             {
-                this.ResetMinMaxDensity(11);
+                this.ResetMinMaxDensity((decimal)this.CurrentFertilizer.LiquidDensity);
             }
         }
 
