@@ -75,6 +75,7 @@ namespace SnapPlusV2
                 userControlGroup.Refresh(new List<string>());
                 FieldsTab.Data.RefreshCurrentFields();
                 userControlField.Refresher();
+                userControlSoilTest.RefreshSoilTests();
             };
             FieldChanged += (s, e) => userControlSoilTest.RefreshSoilTests();
         }

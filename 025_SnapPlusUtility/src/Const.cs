@@ -427,7 +427,7 @@ namespace SnapPlus.Utility
 		public const int FIELD_GRID_DISPLAY_ROWS = 32; // 300 in production level
 
 		//Import soil tests
-		public const string SOILTEST_IMPORT_HEADER = "LabID,LabSmplID,SmplDate,FarmName,FSAFarm,FieldName,Size,PlowDepth,SoilSmplID,PH,OM,P,K,Ca,Mg,CEC,B,Mn,Zn,S,Cu,Fe,BpH";
+		public const string SOILTEST_IMPORT_HEADER = "LabID,LabSmplID,SmplDate,FarmName,FSAFarm,FieldName,Size,PlowDepth,SoilSmplID,PH,OM,P,K,BpH,Ca,Mg,B,Mn,Zn,S,CEC,Cu,Fe";
 		// Soil test import date formulas
 		public const int SOILTEST_CROPYEAR = 1;
 		public const int SOILTEST_CALENDARYEAR = 2;

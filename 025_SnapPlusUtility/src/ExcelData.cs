@@ -868,9 +868,9 @@ namespace SnapPlus.Utility
                             var cell = row.GetCell(i, MissingCellPolicy.RETURN_NULL_AND_BLANK); // <-- regardless of cell type convert it to a string
                             if (cell != null)
                             {
-                                // StringCellValue is read on the first cell whatever its type, so
-                                // the row key in column 0 is expected to be text.
-                                if (i == 0) code = cell.StringCellValue; ;
+                                // Any cell with text keeps the row, so a row with a blank first
+                                // cell (a sample without a lab ID) is still read.
+                                code += cell.ToString();
                                 string colName = dt.Columns[i].ToString();
                                 
                                 // Any column whose header holds "date" in lower, title or upper

@@ -352,5 +352,74 @@ namespace SnapPlus.Tests
                 main.CloseDatabase();
             }
         }
+
+        /// <summary>
+        /// File, Merge Farms brings a field without a soil test (its crop years hold an empty test
+        /// ID) in with all its crop years.
+        /// </summary>
+        [Fact]
+        public void AMergedFieldWithoutASoilTestKeepsItsCropYears()
+        {
+            string source = Path.Combine(dir, "OakHollow.snapDb");
+            NewFarm(source, "OakHollow");
+            AddField("Bottom 12", 18.4);
+            DejaDAL.Fields bottom = FieldsTab.Data.CurrentField;
+            List<DejaDAL.CropYears> years = GetData.Data.getCropYears(bottom.farmID, bottom.ID);
+            foreach (DejaDAL.CropYears year in years) year.CropName = year.CropYear % 2 == 0 ? "Corn grain" : "Soybean";
+            DataAccess.Data.Save(false);
+            List<string> expected = years.Select(y => y.CropYear + " " + y.CropName).OrderBy(y => y).ToList();
+            Assert.True(expected.Count > 1);
+            GetData.Data.CloseData();
+
+            NewFarm(Path.Combine(dir, "Merged.snapDb"), "Merged");
+            // as ImportFarms sets the merge up
+            var mergeParams = new TDialogFieldImportExportParams { FarmFile = source, StartYear = 2000, EndYear = DateTime.Now.Year + 80, FarmPrefix = "OH3", FarmPostfix = "(IMP)", PrefixCode = 0 };
+            mergeParams.SelectedFields = DatabaseMaint.MergeFarms.Data.getFieldData(source);
+            Timer closer = CloseMessageBoxes();
+            try { FieldsImport.Data.ImportFields(mergeParams, true); }
+            finally { closer.Dispose(); }
+
+            FieldsTab.Data.RefreshCurrentFields();
+            DejaDAL.Fields merged = Assert.Single(FieldsTab.Data.GridDataSource);
+            Assert.Equal(expected, GetData.Data.getCropYears(merged.farmID, merged.ID).Select(y => y.CropYear + " " + y.CropName).OrderBy(y => y));
+        }
+
+        /// <summary>
+        /// Soil tests exported with Fields, Export Soil Tests (one entered by hand, without a lab ID)
+        /// are read back by Import Soil Test with each value in its own column.
+        /// </summary>
+        [Fact]
+        public void ExportedSoilTestsAreReadBackByImportSoilTestInTheirColumns()
+        {
+            string xlsx = Path.Combine(dir, "Ridge.xlsx");
+            NewFarm(Path.Combine(dir, "Ridge.snapDb"), "Ridge Farm");
+            AddField("Ridge 30", 30);
+            DejaDAL.Fields ridge = FieldsTab.Data.CurrentField;
+            var test = new DejaDAL.SoilTests { farmID = ridge.farmID, fieldID = ridge.ID, TestDate = "2025-09-15" };
+            Assert.True(UpdateData.Data.AddToList(test, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.SoilTestSamples { farmID = ridge.farmID, fieldID = ridge.ID, testID = test.ID, Name = "A", pH = 6, OM = 2.9, P = 25, K = 110, BpH = 6.7, Ca = 900, CEC = 11.5, Fe = 39 }, true));
+            UpdateData.Data.SaveToDatabase();
+            Timer closer = CloseMessageBoxes();
+            var soilParams = new TDialogSoilTestExportParams { FarmFile = xlsx, StartYear = 2025, EndYear = 2025, UseCalendarYears = true, SelectedFieldIDs = new List<Guid> { ridge.ID } };
+            try { Assert.Equal(1, ExportSoilTests.Data.Export(soilParams)); }
+            finally { closer.Dispose(); }
+
+            // the dialog's file picker takes the exported file; the loaded rows are read, then the dialog closes
+            List<SoilSampleImport> rows = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form top = Application.OpenForms.Cast<Form>().Last();
+                if (top.Text == "Select Soil Test Import File") { top.ActiveControl.Text = xlsx; top.AcceptButton.PerformClick(); }
+                else if (top is DialogImportSoilTest dialog && dialog.GridDataSource.Count > 0) { rows = dialog.GridDataSource.ToList(); dialog.Close(); }
+                else if (!(top is DialogImportSoilTest)) top.Close();
+            };
+            timer.Start();
+            using (var dialog = new DialogImportSoilTest()) dialog.ShowDialog();
+            timer.Dispose();
+
+            SoilSampleImport row = Assert.Single(rows);
+            Assert.Equal(new object[] { "", "A", 6.0, 110.0, 6.7, 900.0, 11.5, 39.0 }, new object[] { row.LabName, row.SampleName, row.pH, row.K, row.BpH, row.Ca, row.CEC, row.Fe });
+        }
     }
 }

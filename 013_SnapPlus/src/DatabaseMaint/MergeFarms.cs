@@ -2148,11 +2148,11 @@ namespace DatabaseMaint
                             {
                                 Guid oldTestID = getTableGUID(table.Rows[i], "soilTestID");
                                 // A crop year is dropped when its soil test was not carried over
-                                // by getSoilTestData.
+                                // by getSoilTestData; one without a soil test keeps its empty ID.
                                 index = oldTestIDs.IndexOf(oldTestID);
-                                if (index >= 0)
+                                if (index >= 0 || oldTestID.Equals(Guid.Empty))
                                 {
-                                    Guid newTestID = newTestIDs[index];
+                                    Guid newTestID = index >= 0 ? newTestIDs[index] : Guid.Empty;
 
                                     CropYears obj = new CropYears();
                                     obj.farmID = farmID;

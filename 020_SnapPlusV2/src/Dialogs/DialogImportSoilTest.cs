@@ -586,10 +586,10 @@ namespace SnapPlusV2.Dialogs
                     CurrentSoilSample.FsaFarm + delimiter + fieldName + delimiter + CurrentSoilSample.SizeAcres.ToString(dblFmt) + delimiter +
                     CurrentSoilSample.PlowDepth.ToString(dblFmt) + delimiter + sampleName + delimiter + CurrentSoilSample.pH.ToString(dblFmt) + delimiter +
                     CurrentSoilSample.OM.ToString(dblFmt) + delimiter + CurrentSoilSample.P.ToString(dblFmt) + delimiter + CurrentSoilSample.K.ToString(dblFmt) + delimiter +
-                    CurrentSoilSample.Ca.ToString(dblFmt) + delimiter + CurrentSoilSample.Mg.ToString(dblFmt) + delimiter + CurrentSoilSample.CEC.ToString(dblFmt) + delimiter +
+                    CurrentSoilSample.BpH.ToString(dblFmt) + delimiter + CurrentSoilSample.Ca.ToString(dblFmt) + delimiter + CurrentSoilSample.Mg.ToString(dblFmt) + delimiter +
                     CurrentSoilSample.B.ToString(dblFmt) + delimiter + CurrentSoilSample.Mn.ToString(dblFmt) + delimiter + CurrentSoilSample.Zn.ToString(dblFmt) + delimiter +
-                    CurrentSoilSample.S.ToString(dblFmt) + delimiter + CurrentSoilSample.Cu.ToString(dblFmt) + delimiter + CurrentSoilSample.Fe.ToString(dblFmt) + delimiter +
-                    CurrentSoilSample.BpH.ToString(dblFmt);
+                    CurrentSoilSample.S.ToString(dblFmt) + delimiter + CurrentSoilSample.CEC.ToString(dblFmt) + delimiter + CurrentSoilSample.Cu.ToString(dblFmt) + delimiter +
+                    CurrentSoilSample.Fe.ToString(dblFmt);
                 collection.Add(line);
             }
 
@@ -607,7 +607,7 @@ namespace SnapPlusV2.Dialogs
                     Files.DeleteSnapFile(saveFileDialog1.FileName, false);
                     // The header is added only to the CSV. The Excel path passes the header
                     // separately.
-                    collection.Insert(0, "LabID,LabSmplID,SmplDate,FarmName,FSAFarm,FieldName,Size,PlowDepth,SoilSmplID,PH,OM,P,K,Ca,Mg,CEC,B,Mn,Zn,S,Cu,Fe,BpH");
+                    collection.Insert(0, "LabID,LabSmplID,SmplDate,FarmName,FSAFarm,FieldName,Size,PlowDepth,SoilSmplID,PH,OM,P,K,BpH,Ca,Mg,B,Mn,Zn,S,CEC,Cu,Fe");
                     if (!Files.SaveToFile(saveFileDialog1.FileName, collection))
                     {
                         TopMostMessageBox.Show(Location, "Failed to save: " + saveFileDialog1.FileName);
@@ -639,9 +639,8 @@ namespace SnapPlusV2.Dialogs
                         if (File.Exists(finalName))
                             File.Delete(finalName);
 
-                        // Column order matches the import layout except for BpH. The export writes
-                        // BpH last, while the importer reads it at index 13.
-                        List<string> header = ("LabID,LabSmplID,SmplDate,FarmName,FSAFarm,FieldName,Size,PlowDepth,SoilSmplID,PH,OM,P,K,Ca,Mg,CEC,B,Mn,Zn,S,Cu,Fe,BpH").Split(',').ToList();
+                        // Column order matches the import layout (SoilSampleColumns).
+                        List<string> header = ("LabID,LabSmplID,SmplDate,FarmName,FSAFarm,FieldName,Size,PlowDepth,SoilSmplID,PH,OM,P,K,BpH,Ca,Mg,B,Mn,Zn,S,CEC,Cu,Fe").Split(',').ToList();
                         char[] delimiters = { '\t' };
 
                         if (!SaveExcel.SaveListToExcelRange(header, collection, finalName, "Sheet1", delimiters))
@@ -667,7 +666,7 @@ namespace SnapPlusV2.Dialogs
                             saveFileDialog1.FileName.Replace(ext, saveFileDialog1.DefaultExt);
                         Files.DeleteSnapFile(saveFileDialog1.FileName, false);
 
-                        List<string> header = ("LabID,LabSmplID,SmplDate,FarmName,FSAFarm,FieldName,Size,PlowDepth,SoilSmplID,PH,OM,P,K,Ca,Mg,CEC,B,Mn,Zn,S,Cu,Fe,BpH").Split(',').ToList();
+                        List<string> header = ("LabID,LabSmplID,SmplDate,FarmName,FSAFarm,FieldName,Size,PlowDepth,SoilSmplID,PH,OM,P,K,BpH,Ca,Mg,B,Mn,Zn,S,CEC,Cu,Fe").Split(',').ToList();
                         char[] delimiters = { '\t' };
 
                         if (!SaveExcel.SaveListToExcelRange(header, collection, saveFileDialog1.FileName, "Sheet1", delimiters))
@@ -885,7 +884,7 @@ namespace SnapPlusV2.Dialogs
         }
 
         /// <summary>
-        /// Splits one CSV line on commas while keeping commas that sit inside double quotes. Quoted
+        /// Splits one CSV line on commas or tabs, keeping commas that sit inside double quotes. Quoted
         /// commas are swapped for BEL (char 7) before the split and restored afterwards. For
         /// example, a,"b,c",d gives a, "b,c" and d, with the quotes still present.
         /// </summary>
@@ -905,7 +904,7 @@ namespace SnapPlusV2.Dialogs
             }
             line = String.Join("\"", parts);
 
-            result = line.Split(',');
+            result = line.Split(',', '\t');
 
             // Put comma back.
             for (int nn = 0; nn < result.Length; nn++)
@@ -954,7 +953,7 @@ namespace SnapPlusV2.Dialogs
                     // One line from the csv file.
                     // Convert to string array and add to custom class.
                     
-                    string line = file.ReadLine().Trim();
+                    string line = file.ReadLine().Trim(' '); // Leading tabs are empty cells (no lab ID).
                     string test = line.ToUpper();
                     // A header is recognised by column names being present anywhere in the line.
                     // It is not recognised by their position.
@@ -967,7 +966,7 @@ namespace SnapPlusV2.Dialogs
                     if (headerRow == 0 & isQueryFirstRow)
                     {
                         // Spread sheet query result
-                        // "LabID","LabSmplID","SmplDate","FarmName","FSAFarm","FieldName","Size","PlowDepth","SoilSmplID","PH","OM","P","K","Ca","Mg","CEC","B","Mn","Zn","S","Cu","Fe","BpH"
+                        // "LabID","LabSmplID","SmplDate","FarmName","FSAFarm","FieldName","Size","PlowDepth","SoilSmplID","PH","OM","P","K","BpH","Ca","Mg","B","Mn","Zn","S","CEC","Cu","Fe"
                         line = line.Replace("//LabID", "LabID"); // Row as a comment.
                         fields = line.Split(delimiter);
                         if (fields.Length == 23)
@@ -2746,7 +2745,7 @@ namespace SnapPlusV2.Dialogs
             else
             {
                 sample.validCell[(int)SoilSampleColumns.FieldName] = FieldNames.IndexOf(sample.FieldName) >= 0;
-                sample.validCell[(int)SoilSampleColumns.FieldAcres] = Math.Abs(fld.Acres - sample.SizeAcres) > 0.5;
+                sample.validCell[(int)SoilSampleColumns.FieldAcres] = Math.Abs(fld.Acres - sample.SizeAcres) <= 0.5;
             }
 
             // Sample names are compared per field only. Any second row with the same field and

@@ -213,16 +213,16 @@ namespace SnapPlusV2.ImportExport
                     Item.OM.ToString() + Delim +
                    Item.P.ToString() + Delim +
                    Item.K.ToString() + Delim +
+                   Item.BpH.ToString() + Delim +
                    Item.Ca.ToString() + Delim +
                    Item.Mg.ToString() + Delim +
-                   Item.CEC.ToString() + Delim +
                    Item.B.ToString() + Delim +
                    Item.Mn.ToString() + Delim +
                    Item.Zn.ToString() + Delim +
                    Item.S.ToString() + Delim +
+                   Item.CEC.ToString() + Delim +
                    Item.Cu.ToString() + Delim +
-                   Item.Fe.ToString() + Delim +
-                   Item.BpH.ToString() + Delim;
+                   Item.Fe.ToString() + Delim;
                 // Each entry in theResults is one spreadsheet row, to be split on tabs by
                 // SaveListToExcelRange.
                 theResults.Add(Line);
@@ -235,7 +235,7 @@ namespace SnapPlusV2.ImportExport
             // Must match Delim so each row splits into the same columns as the header.
             char[] theDelimiters = new char[1] { '\t'};
             // The header text is split on commas, so a header name cannot contain a comma.
-            List<string> theHeader = "LabID,LabSmplID,SmplDate,FarmName,FSAFarm,FieldName,Size,PlowDepth,SoilSmplID,PH,OM,P,K,Ca,Mg,CEC,B,Mn,Zn,S,Cu,Fe,BpH".Split(',').ToList();
+            List<string> theHeader = "LabID,LabSmplID,SmplDate,FarmName,FSAFarm,FieldName,Size,PlowDepth,SoilSmplID,PH,OM,P,K,BpH,Ca,Mg,B,Mn,Zn,S,CEC,Cu,Fe".Split(',').ToList();
             if (!SaveExcel.SaveListToExcelRange (theHeader, theResults,Filename, "Sheet1",theDelimiters))
             {
                 TopMostMessageBox.Show(ExportParams.Location, "Failed to save: " + Filename);

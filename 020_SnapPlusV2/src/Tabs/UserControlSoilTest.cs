@@ -330,19 +330,19 @@ namespace SnapPlusV2.Tabs
 
             this.labelSoilTestTexture.Text = SnapPlus.Utility.Classes.Wordify(soilTexture) + "\r\n" + SnapPlus.Utility.Classes.Wordify(soilTextureAg);
 
-            // For an empty field ID, the soil test info is not refreshed (only its date cleared), so
-            // no soil test lookups run without a field.
+            // For an empty field ID, the soil test info is not refreshed (only its date, count,
+            // acres and slope cleared), so no soil test lookups run without a field.
             if (field.ID.Equals(System.Guid.Empty))
             {
                 this.labelSoilTestField.Text = "No fields defined";
-                this.labelSoilTestDate.Text = "";
+                this.labelSoilTestDate.Text = this.labelSoilSampleCount.Text = this.labelSoilTestAcres.Text = this.labelSoilTestSlope.Text = "";
             }
             else UpdateSoilTestInfo();
         }
 
         /// <summary>
         /// The add and delete buttons for tests and samples are enabled only when a database is
-        /// open and a field is active.
+        /// open and a field is active; import needs only the open database.
         /// </summary>
         public void SetSoilTestTabEnabled()
         {
@@ -351,6 +351,7 @@ namespace SnapPlusV2.Tabs
             buttonSoilTestSampleAdd.Enabled = enable;
             buttonSoilTestDelete.Enabled = enable;
             buttonSoilTestSampleDelete.Enabled = enable;
+            buttonSoilTestImport.Enabled = SnapPlus.GetData.Data.isDatabaseActive();
         }
         /// <summary>
         /// Returns true only when the import dialog closes with OK. With no counties selected on
