@@ -206,6 +206,7 @@ namespace SnapPlus.Models.Exerciser
                     saveRunResults.PTP = mr.Params.PTP;
                     saveRunResults.PI = ((PIResultParams)mr.Params).TotalPI;
                     saveRunResults.SedimentRate = ((PIResultParams)mr.Params).Input.SedimentDeliveryTotal;
+                    saveRunResults.SoilLoss = ((PIResultParams)mr.Params).Input.SoilLoss;
 
                     TotalPTP += saveRunResults.PTP;
 

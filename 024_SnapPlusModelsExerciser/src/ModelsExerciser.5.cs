@@ -578,12 +578,12 @@ namespace SnapPlus.Models.Exerciser
             {
                 string updatedField = s.Field;
                 var fieldSplits = updatedField.Split(splitChar, StringSplitOptions.None);
-                // Names with fewer than 8 segments are padded with 99999 values, so that segments
-                // 6 and 7 exist and parse. Padded slope and density come out as 9999.9.
+                // Names with fewer than 8 segments are padded to 8 with 99999 values, so that
+                // segments 6 and 7 exist and parse. Padded slope and density come out as 9999.9.
                 if (fieldSplits.Length < 8)
                 {
-                    string aAbbr = s.Field + "_99999_99999_99999_99999_";
-                    fieldSplits = aAbbr.Split(splitChar, StringSplitOptions.None);
+                    string aAbbr = s.Field + "_99999_99999_99999_99999";
+                    fieldSplits = aAbbr.Split(splitChar, StringSplitOptions.None).Take(8).ToArray();
                 }
 
                 // Slope and density are stored in tenths. For example, "45" becomes 4.5.

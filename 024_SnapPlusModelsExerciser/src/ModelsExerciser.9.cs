@@ -699,7 +699,7 @@ namespace SnapPlus.Models.Exerciser
 
             if (rbManureBoth.Checked || rbManureLiquid.Checked)
             {
-                // This spread-method line reuses the manure-source items still held in the list.
+                items = TmdlUtilities.GetSelectedItems(groupBoxSpreadLiquid);
                 BatchStatus.Text += TmdlUtilities.GetTitleAndValues(CRLF2, "Dairy slurry\r\n    Spread method", items);
 
                 items = TmdlUtilities.GetSelectedItems(checkedListBoxRatesLiq);
@@ -737,6 +737,7 @@ namespace SnapPlus.Models.Exerciser
                     sepa = "Dairy semi-solid\r\n    Spread method";
                 else
                     sepa = "Dairy grazing\r\n    Spread method";
+                items = TmdlUtilities.GetSelectedItems(groupBoxSpreadSolid);
                 BatchStatus.Text += TmdlUtilities.GetTitleAndValues(CRLF2, sepa, items);
 
                 items = TmdlUtilities.GetSelectedItems(checkedListBoxRatesSolid);
@@ -1046,7 +1047,7 @@ namespace SnapPlus.Models.Exerciser
                 rbSpreadGrazing.Top = rbUnincorpSolid.Top;
                 if (checkedListBoxSeasons.Items.Count > 2)
                 {
-                    foreach (int indexChecked in checkedListBoxSeasons.CheckedIndices)
+                    foreach (int indexChecked in new System.Collections.ArrayList(checkedListBoxSeasons.CheckedIndices))
                     {
                         checkedListBoxSeasons.SetItemChecked(indexChecked, false);
                     } //foreach
@@ -1061,7 +1062,7 @@ namespace SnapPlus.Models.Exerciser
             {
                 if (checkedListBoxSeasons.Items.Count <= 2)
                 {
-                    foreach (int indexChecked in checkedListBoxSeasons.CheckedIndices)
+                    foreach (int indexChecked in new System.Collections.ArrayList(checkedListBoxSeasons.CheckedIndices))
                     {
                         checkedListBoxSeasons.SetItemChecked(indexChecked, false);
                     } //foreach
@@ -1079,13 +1080,13 @@ namespace SnapPlus.Models.Exerciser
             // per form is allowed there.
             if (rbManureBoth.Checked)
             {
-                foreach (int indexChecked in checkedListBoxRatesLiq.CheckedIndices)
+                foreach (int indexChecked in new System.Collections.ArrayList(checkedListBoxRatesLiq.CheckedIndices))
                 {
                     checkedListBoxRatesLiq.SetItemChecked(indexChecked, false);
                 } //foreach
                 checkedListBoxRatesLiq.SetItemChecked(0, true);
 
-                foreach (int indexChecked in checkedListBoxRatesSolid.CheckedIndices)
+                foreach (int indexChecked in new System.Collections.ArrayList(checkedListBoxRatesSolid.CheckedIndices))
                 {
                     checkedListBoxRatesSolid.SetItemChecked(indexChecked, false);
                 } //foreach

@@ -4,9 +4,11 @@ using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
+using SnapPlus.DejaDAL;
 using SnapPlus.Models.Exerciser;
 using SnapPlus.Models.Exerciser.BatchProcesssing;
 using Xunit;
@@ -15,7 +17,8 @@ namespace SnapPlus.Tests
 {
     /// <summary>
     /// Rules of the ModelsExerciser batch runs (024): comparing two batch result files, reading a
-    /// crop definition row of a batch input workbook and the batch soils grid.
+    /// crop definition row of a batch input workbook, the batch soils grid, See selections and the
+    /// P trade tab.
     /// </summary>
     public class ModelsExerciserTests : IDisposable
     {
@@ -28,6 +31,7 @@ namespace SnapPlus.Tests
 
         public void Dispose()
         {
+            GetData.Data.CloseData();
             try { Directory.Delete(dir, true); } catch { }
         }
 
@@ -125,6 +129,105 @@ namespace SnapPlus.Tests
                     else row.CreateCell(c).SetCellValue(rows[r][c]);
             }
             using (FileStream fs = File.Create(file)) book.Write(fs);
+        }
+
+        /// <summary>
+        /// A batch result CSV (RunAll_Batch) of a field named as the batch names it (rotation
+        /// abbreviation, initial P, slope and OM x10): the name padded to the 8 name columns, so the
+        /// erosion stands under "Erosion".
+        /// </summary>
+        [Fact]
+        public void BatchResultCsv_PutsEachValueUnderItsHeader()
+        {
+            using (ModelsExerciser form = NewForm())
+            {
+                Fields field = MakeFarm("CS_50_90_28");
+                typeof(ModelsExerciser).GetField("BatchOutputs", Private).SetValue(form, dir + Path.DirectorySeparatorChar);
+                typeof(ModelsExerciser).GetField("mSaveCSV", Private).SetValue(form, "run_test");
+                typeof(ModelsExerciser).GetMethod("RunAll_Batch", Private).Invoke(form, null);
+
+                string[] lines = File.ReadAllLines(Path.Combine(dir, "run_test.csv"));
+                string[] header = lines[0].Split(','), row = lines[1].Split(',');
+                Assert.Equal(header.Length, row.Length);
+                Assert.Equal(GetData.Data.getFieldPlans(field.farmID, field.ID).ConsSoilLoss, double.Parse(row[Array.IndexOf(header, "Erosion")]), 4);
+            }
+        }
+
+        /// <summary>The P trade tab's Update All shows each year's soil loss of the P trade erosion run.</summary>
+        [Fact]
+        public void PTradeTab_ShowsTheSoilLossOfEachYear()
+        {
+            using (ModelsExerciser form = NewForm())
+            {
+                Fields field = MakeFarm("North 40");
+                ((NumericUpDown)typeof(ModelsExerciser).GetField("numericUpDownStartYear", Private).GetValue(form)).Value = Year;
+                typeof(ModelsExerciser).GetMethod("btnPTradeUpdate_Click", Private).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                DataGridViewRow row = ((DataGridView)typeof(ModelsExerciser).GetField("dgvPTradeModel", Private).GetValue(form)).Rows[0];
+                Assert.Equal(Year, row.Cells["Year"].Value);
+                Assert.True((double)row.Cells["SoilLoss"].Value > 0);
+                Assert.Equal(GetData.Data.getModelResultsR2PTrade(field.farmID, field.ID, Year).SoilLoss, row.Cells["SoilLoss"].Value);
+            }
+        }
+
+        /// <summary>
+        /// Batch, See selections with both manures: each spread method line names that manure's
+        /// spread method. Picking Both keeps only the first rate of each list (under Mono too).
+        /// </summary>
+        [Fact]
+        public void SeeSelections_NamesTheSpreadMethodOfEachManure()
+        {
+            using (ModelsExerciser form = NewForm())
+            {
+                Func<string, object> control = name => typeof(ModelsExerciser).GetField(name, Private).GetValue(form);
+                var rates = (CheckedListBox)control("checkedListBoxRatesLiq");
+                rates.SetItemChecked(3, true);
+                ((RadioButton)control("rbManureBoth")).Checked = true;
+                typeof(ModelsExerciser).GetMethod("rbApplicationScenarioClick", Private).Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.Equal(new[] { 0 }, rates.CheckedIndices.Cast<int>());
+                ((RadioButton)control("rbInjectLiquid")).Checked = true;
+                ((RadioButton)control("rbIncorpSolid")).Checked = true;
+                typeof(ModelsExerciser).GetMethod("BatchMenuSeeSelection_Click", Private).Invoke(form, new object[] { control("runToolStripMenuItem"), EventArgs.Empty });
+
+                string text = ((TextBox)control("BatchStatus")).Text;
+                Assert.Contains("Dairy slurry\r\n    Spread method    Injected", text);
+                Assert.Contains("Dairy semi-solid\r\n    Spread method    Incorporated", text);
+            }
+        }
+
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        private const int Year = 2024;
+
+        /// <summary>The exerciser outside batch mode (a batch folder without inputs).</summary>
+        private ModelsExerciser NewForm()
+        {
+            var settings = (ApplicationSettingsBase)typeof(ModelsExerciser).Assembly.GetType("SnapPlus.Models.Exerciser.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["BatchFolder"] = dir;
+            ModelsExerciser form = new ModelsExerciser();
+            settings["BatchFolder"] = "";
+            return form;
+        }
+
+        /// <summary>A farm with one field on Dane DnC2 (9 %), corn grain in 2024 after a soil test.</summary>
+        private Fields MakeFarm(string fieldName)
+        {
+            Utility.Paths.Reset();
+            GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
+            Farms farm = TestFarm.Create(Path.Combine(dir, "Exerciser.snapDb"), new Farms { ID = Guid.NewGuid(), Name = "Exerciser Farm" });
+            var field = new Fields { ID = Guid.NewGuid(), Name = fieldName, farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 20, SoilSymbol = "DnC2", SoilSeries = "DODGE",
+                SoilSymbolAg = "DnC2", SoilSeriesAg = "DODGE", Slope = 9, SlopeLength = 100, SlopeToWater = "2.1 - 6", SlopeLengthToWater = "301 - 1000", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, Year, true));
+            var test = new SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "2023-10-15", AvgpH = 6.5, AvgOM = 3, AvgP = 40, AvgK = 120, PlowDepth = 7 };
+            Assert.True(UpdateData.Data.AddToList(test, true));
+            Assert.True(UpdateData.Data.AddToList(new SoilTestSamples { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, testID = test.ID, Name = "1", pH = 6.5, OM = 3, P = 40, K = 120 }, true));
+            CropYears crop = GetData.Data.getCropYear(farm.ID, field.ID, Year);
+            crop.CropName = "Corn grain";
+            crop.Tillage = "Fall chisel, disked";
+            crop.YieldGoal = "151-170";
+            crop.soilTestID = test.ID;
+            crop.soilTestDate = test.TestDate;
+            UpdateData.Data.SaveToDatabase();
+            return field;
         }
     }
 }

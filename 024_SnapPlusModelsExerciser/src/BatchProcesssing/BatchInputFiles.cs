@@ -418,9 +418,7 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
         }
         private void ClearClecklistBox(CheckedListBox clb)
         {
-            // Unchecking an item changes CheckedIndices while this loop walks it, so a box with
-            // several checked items may not clear cleanly through this enumeration.
-            foreach (int i in clb.CheckedIndices)
+            foreach (int i in new System.Collections.ArrayList(clb.CheckedIndices))
             {
                 clb.SetItemChecked(i, false);
             }
