@@ -69,12 +69,12 @@ namespace SnapPlus.Models.Exerciser
                 result = "No rotations have been selected.";
             }
 
-            // Each rotation needs a block of template fields: 9 fields for a normal run and 2 for
-            // TMDL. For example, 90 fields hold 10 normal rotations or 45 TMDL rotations.
+            // Each rotation needs a block of template fields: 9 fields for a normal run and 1 for
+            // TMDL. For example, 90 fields hold 10 normal rotations or 90 TMDL rotations.
             int maxRotationCount = DataAccess.Data.FieldsList.Count / 9;
             if (isTmdlRun)
             {
-                maxRotationCount = DataAccess.Data.FieldsList.Count / 2;
+                maxRotationCount = DataAccess.Data.FieldsList.Count / 1;
             }
 
             if (mCropRotationDef.Count > maxRotationCount)
@@ -349,7 +349,8 @@ namespace SnapPlus.Models.Exerciser
                             {
                                 // With no row for this year, an inactive crop year from the
                                 // template is reused before a new one is created. Only newly
-                                // created rows go into cys and get the "New crop year" note.
+                                // created rows go into cys, get the "New crop year" note and are
+                                // added to the crop years.
                                 cy = DataAccess.Data.CropYearsList.Find(c => !c.IsActive); // gdb srce has 528
                                 if (cy == null)
                                 {
@@ -376,6 +377,7 @@ namespace SnapPlus.Models.Exerciser
                             {
                                 cy.Notes = "New crop year, " + cy.Notes + " : " + fd.Name;
                                 cys.Add(cy);
+                                SnapPlus.UpdateData.Data.AddToList(cy, false);
                             }
 
                             if (stest != null)

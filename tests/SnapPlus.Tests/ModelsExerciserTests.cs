@@ -195,6 +195,52 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>
+        /// TMDL batch setup on a template whose fields hold only their first crop year: each field
+        /// gets its rotation's later years (CS: corn 2020, soybean 2021, corn 2022), saved.
+        /// </summary>
+        [Fact]
+        public void TmdlBatchSetup_AddsTheRotationsLaterCropYears()
+        {
+            using (ModelsExerciser form = NewTmdlRun(out string file))
+            {
+                typeof(ModelsExerciser).GetMethod("buildMainDB", Private).Invoke(form, new object[] { file });
+                GetData.Data.CloseData();
+                GetData.Data.InitializeData(file);
+                Fields field = DataAccess.Data.FieldsList.Find(f => f.Notes == "CS");
+                Assert.Equal(new[] { "Corn grain", "Soybean", "Corn grain" }, new[] { 2020, 2021, 2022 }.Select(y => GetData.Data.getCropYear(field.farmID, field.ID, y).CropName));
+            }
+        }
+
+        /// <summary>App. source Both names the spread method picked for each manure (and the fertilizer's).</summary>
+        [Fact]
+        public void TmdlBothManures_NamesTheSpreadMethodOfEachManure()
+        {
+            using (ModelsExerciser form = NewForm())
+            {
+                Func<string, object> control = name => typeof(ModelsExerciser).GetField(name, Private).GetValue(form);
+                ((RadioButton)control("rbManureBoth")).Checked = true;
+                ((RadioButton)control("rbInjectLiquid")).Checked = true;
+                ((RadioButton)control("rbIncorpSolid")).Checked = true;
+                string abbr = ((BatchUtilities)control("TmdlUtilities")).GetAppIncorpAbbr(true, (GroupBox)control("groupBoxManureSources"),
+                    (GroupBox)control("groupBoxSpreadLiquid"), (GroupBox)control("groupBoxSpreadSolid"), (GroupBox)control("groupBoxSpreadFert"));
+                Assert.Equal("Inj-Inc-Un", abbr);
+            }
+        }
+
+        /// <summary>A TMDL run takes one template field per rotation, so a 2-field template holds 2 rotations.</summary>
+        [Fact]
+        public void TmdlRotationCheck_TakesOneTemplateFieldPerRotation()
+        {
+            using (ModelsExerciser form = NewTmdlRun(out string file))
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) => { if (Application.OpenForms.Cast<Form>().LastOrDefault() is Form top && !(top is ModelsExerciser)) top.Close(); };
+                timer.Start();
+                Assert.True((bool)typeof(ModelsExerciser).GetMethod("VerifyBatchRotations", Private).Invoke(form, null));
+            }
+        }
+
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         private const int Year = 2024;
 
@@ -205,6 +251,35 @@ namespace SnapPlus.Tests
             settings["BatchFolder"] = dir;
             ModelsExerciser form = new ModelsExerciser();
             settings["BatchFolder"] = "";
+            return form;
+        }
+
+        /// <summary>
+        /// A TMDL run of the CS and CC_SB rotations on a template of two fields, each with its first
+        /// crop year (2020) and a soil test.
+        /// </summary>
+        private ModelsExerciser NewTmdlRun(out string file)
+        {
+            ModelsExerciser form = NewForm();
+            file = Path.Combine(dir, "Tmdl Template.snapDb");
+            Utility.Paths.Reset();
+            GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
+            Farms farm = TestFarm.Create(file, new Farms { ID = Guid.NewGuid(), Name = "Tmdl Template" });
+            for (int i = 1; i <= 2; i++)
+            {
+                var field = new Fields { ID = Guid.NewGuid(), Name = i.ToString("0000"), farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 1, SoilSymbol = "DnC2", SoilSeries = "DODGE", IsActive = true, DisplayIndex = i };
+                Assert.True(UpdateData.Data.AddToList(field, 2020, true));
+                Assert.True(UpdateData.Data.AddToList(new SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "2020-05-15", AvgpH = 7, AvgOM = 3, AvgP = 50, AvgK = 110 }, true));
+            }
+            UpdateData.Data.SaveToDatabase();
+            var corn = new ModelsExerciser.TBatchCropSource("CG", "Corn grain", "Fall chisel, disked", "151-170", 0, 0, 0, 0, false);
+            var soy = new ModelsExerciser.TBatchCropSource("SB", "Soybean", "Fall chisel, disked", "41-50", 0, 0, 0, 0, false);
+            var rotations = new List<ModelsExerciser.TBatchRotationSource> { new ModelsExerciser.TBatchRotationSource("Corn-Soybean", "CS", "", new List<ModelsExerciser.TBatchCropSource> { corn, soy }),
+                new ModelsExerciser.TBatchRotationSource("Corn-Corn-Soybean", "CC_SB", "", new List<ModelsExerciser.TBatchCropSource> { corn, corn, soy }) };
+            typeof(ModelsExerciser).GetField("BatchRotationSource", Private).SetValue(form, rotations);
+            typeof(ModelsExerciser).GetField("mCropRotationDef", Private).SetValue(form, rotations.ToList());
+            typeof(ModelsExerciser).GetField("isTmdlRun", Private).SetValue(form, true);
+            typeof(ModelsExerciser).GetField("BatchRuntimeFarm", Private).SetValue(form, file);
             return form;
         }
 

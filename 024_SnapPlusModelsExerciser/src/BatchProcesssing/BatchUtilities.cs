@@ -303,8 +303,8 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
 
             List<string> scenario = GetSelectedItems(scenarios);
             // scenario[0] assumes one scenario is checked; with none the empty list throws here.
-            bool isWetTmdl = scenario[0].ToLower().Contains("slurry") || scenario[0].ToLower().Contains("liquid");
-            bool isSolidTmdl = scenario[0].ToLower().Contains("solid") || scenario[0].ToLower().Contains("graz");
+            bool isWetTmdl = scenario[0].ToLower().Contains("slurry") || scenario[0].ToLower().Contains("liquid") || scenario[0].ToLower().Contains("both");
+            bool isSolidTmdl = scenario[0].ToLower().Contains("solid") || scenario[0].ToLower().Contains("graz") || scenario[0].ToLower().Contains("both");
             
             List<string> liquidName = GetSelectedItems(liquid);
             List<string> solidName = GetSelectedItems(solid);
@@ -328,8 +328,8 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
 
             for(int n=0; n<names.Count; n++)
             {
-                // Liquid slot shows "na" unless the scenario is slurry or liquid; solid slot
-                // unless it is solid or grazing. Fertilizer is always named.
+                // Liquid slot shows "na" unless the scenario is slurry, liquid or both; solid slot
+                // unless it is solid, grazing or both. Fertilizer is always named.
                 if (n==0 && !isWetTmdl)
                 {
                     abbr += "na-";
