@@ -69,12 +69,12 @@ namespace SnapPlus.Models.Exerciser
                 result = "No rotations have been selected.";
             }
 
-            // Each rotation needs a block of template fields: 9 fields for a normal run and 1 for
-            // TMDL. For example, 90 fields hold 10 normal rotations or 90 TMDL rotations.
+            // Each rotation needs a block of template fields: 9 fields for a normal run and 2 for
+            // TMDL. For example, 90 fields hold 10 normal rotations or 45 TMDL rotations.
             int maxRotationCount = DataAccess.Data.FieldsList.Count / 9;
             if (isTmdlRun)
             {
-                maxRotationCount = DataAccess.Data.FieldsList.Count / 1;
+                maxRotationCount = DataAccess.Data.FieldsList.Count / 2;
             }
 
             if (mCropRotationDef.Count > maxRotationCount)

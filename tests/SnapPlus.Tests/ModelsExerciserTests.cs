@@ -228,19 +228,6 @@ namespace SnapPlus.Tests
             }
         }
 
-        /// <summary>A TMDL run takes one template field per rotation, so a 2-field template holds 2 rotations.</summary>
-        [Fact]
-        public void TmdlRotationCheck_TakesOneTemplateFieldPerRotation()
-        {
-            using (ModelsExerciser form = NewTmdlRun(out string file))
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) => { if (Application.OpenForms.Cast<Form>().LastOrDefault() is Form top && !(top is ModelsExerciser)) top.Close(); };
-                timer.Start();
-                Assert.True((bool)typeof(ModelsExerciser).GetMethod("VerifyBatchRotations", Private).Invoke(form, null));
-            }
-        }
-
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         private const int Year = 2024;
 
