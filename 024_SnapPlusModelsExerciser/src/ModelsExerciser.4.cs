@@ -922,6 +922,7 @@ namespace SnapPlus.Models.Exerciser
                         if (isNew)
                         {
                             newSoilTests.Add(soilTest);
+                            UpdateData.Data.AddToList(soilTest, false);
                         }
 
                         //setup sample data
@@ -947,6 +948,7 @@ namespace SnapPlus.Models.Exerciser
                         if (isNew)
                         {
                             newSoilSamples.Add(sample);
+                            UpdateData.Data.AddToList(sample, false);
                         }
 
                         FieldPlans plans = GetData.Data.getFieldPlans(farmGUID, field.ID);
@@ -959,6 +961,8 @@ namespace SnapPlus.Models.Exerciser
                             plans = new FieldPlans();
                             plans.fieldID = soilTest.fieldID;
                             plans.farmID = soilTest.farmID;
+                            plans.StartYear = 2020;
+                            UpdateData.Data.AddToList(plans, false);
                         }
 
                         //update rotation length

@@ -310,6 +310,7 @@ namespace SnapPlus.Models.Exerciser
                     if (useGdb)
                     {
                         fps.Add(fp);
+                        SnapPlus.UpdateData.Data.AddToList(fp, false);
                     }
 
                     var fyears = DataAccess.Data.CropYearsList.FindAll( c => c.fieldID.Equals(fd.ID) ).OrderBy( o => o.CropYear ).ToList();

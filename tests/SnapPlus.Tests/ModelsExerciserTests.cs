@@ -228,6 +228,21 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>The TMDL batch setup stores a plan for a template field that has none.</summary>
+        [Fact]
+        public void TmdlBatchSetup_AddsThePlanOfAFieldWithoutOne()
+        {
+            using (ModelsExerciser form = NewTmdlRun(out string file))
+            {
+                DataAccess.Data.FieldPlansList.ToList().ForEach(p => UpdateData.Data.DeleteFromDatabase(p, true));
+                typeof(ModelsExerciser).GetMethod("buildMainDB", Private).Invoke(form, new object[] { file });
+                GetData.Data.CloseData();
+                GetData.Data.InitializeData(file);
+                Fields field = DataAccess.Data.FieldsList.Find(f => f.Notes == "CC_SB");
+                Assert.Equal(3, DataAccess.Data.FieldPlansList.Find(p => p.fieldID == field.ID).RotationLength);
+            }
+        }
+
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         private const int Year = 2024;
 
