@@ -923,6 +923,7 @@ namespace SnapPlus.Models.Exerciser
                         {
                             newSoilTests.Add(soilTest);
                             UpdateData.Data.AddToList(soilTest, false);
+                            DataAccess.Data.CropYearsList.FindAll(c => c.fieldID.Equals(field.ID)).ForEach(c => { c.soilTestID = soilTest.ID; c.soilTestDate = soilTest.TestDate; });
                         }
 
                         //setup sample data

@@ -243,6 +243,22 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>TMDL batch setup on a template without soil tests links the field's crop years to the soil test it makes.</summary>
+        [Fact]
+        public void TmdlBatchSetup_LinksTheCropYearsToTheSoilTestItMakes()
+        {
+            using (ModelsExerciser form = NewTmdlRun(out string file))
+            {
+                DataAccess.Data.SoilTestsList.ToList().ForEach(t => UpdateData.Data.DeleteFromDatabase(t, true));
+                typeof(ModelsExerciser).GetMethod("buildMainDB", Private).Invoke(form, new object[] { file });
+                DataAccess.Data.FieldsList.ForEach(f => f.IsActive = false);
+                var val = new ModelsExerciser.ParamBundle("Dane", "DnC2", "DODGE", 100, new float[] { 6, 9, 12 }, new float[] { 50 }, 2.8f);
+                typeof(ModelsExerciser).GetMethod("UpdateFieldCharacteristics", Private).Invoke(form, new object[] { GetData.Data.getCurrentFarmID(), val, new List<FieldPlans>(), new List<SoilTests>(), new List<SoilTestSamples>() });
+                Fields field = DataAccess.Data.FieldsList.Find(f => f.Notes == "CS");
+                Assert.Equal(DataAccess.Data.SoilTestsList.Find(t => t.fieldID == field.ID).ID, GetData.Data.getCropYear(field.farmID, field.ID, 2021).soilTestID);
+            }
+        }
+
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         private const int Year = 2024;
 
