@@ -27,8 +27,8 @@ namespace SnapPlus.Tests
         public ModelsExerciserTests()
         {
             Directory.CreateDirectory(dir);
-            // The lookup version is process-wide; a model run of another class that threw between its
-            // switch to 2009 and the restore leaves it there. The exerciser starts on the default, 2013.
+            // The lookup version is process-wide; a model run of another class that throws between its
+            // switch to 2009 and the restore can leave it there. The exerciser starts on the default, 2013.
             GetLookup.Data.A2809_VersionYear = 2013;
         }
 
