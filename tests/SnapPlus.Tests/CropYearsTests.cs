@@ -76,17 +76,7 @@ namespace SnapPlus.Tests
         [Fact]
         public void CornAfterAlfalfaGetsTheDefaultStandLegumeCredit()
         {
-            string file = Path.Combine(dir, "Legume.snapDb");
-            DejaDAL.Farms farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "Legume Farm" });
-            var field = new DejaDAL.Fields { Name = "North", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40, SoilSymbol = "PnB", SoilSeries = "PLANO",
-                SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO", Slope = 4, SlopeLength = 150, SlopeToWater = "2.1 - 6", SlopeLengthToWater = "301 - 1000", IsActive = true };
-            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
-            var test = new DejaDAL.SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023", AvgpH = 6.5, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
-            Assert.True(UpdateData.Data.AddToList(test, true));
-            DejaDAL.CropYears alfalfa = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
-            alfalfa.CropName = "Alfalfa"; alfalfa.Tillage = "No till"; alfalfa.YieldGoal = "4.6-5.5"; alfalfa.soilTestID = test.ID; alfalfa.soilTestDate = test.TestDate;
-            Assert.True(UpdateData.Data.AddToList(new DejaDAL.CropYears { farmID = farm.ID, fieldID = field.ID, CropYear = 2025, CropName = "Corn grain",
-                Tillage = "Fall chisel, disked", YieldGoal = "151-170", soilTestID = test.ID, soilTestDate = test.TestDate }, true));
+            DejaDAL.Farms farm = AlfalfaThenCorn("Legume", out DejaDAL.Fields field, out _, out _);
             UpdateData.Data.SaveToDatabase();
 
             using (var dialog = new Models.ProcessModels(Models.SnapPlusModelType.All, farm, new List<DejaDAL.Fields> { field }, 0, 0, 2024, false, Models.ModelUpdateType.Force, false))
@@ -94,6 +84,22 @@ namespace SnapPlus.Tests
 
             Assert.Equal(0, GetData.Data.getModelResultsNM(farm.ID, field.ID, 2024).RecN);
             Assert.Equal(120, GetData.Data.getModelResultsNM(farm.ID, field.ID, 2025).Prior1LegumeCreditN);
+        }
+
+        /// <summary>A Dane field (PnB) with alfalfa in 2024 and corn grain in 2025 on one soil test, not yet saved.</summary>
+        private DejaDAL.Farms AlfalfaThenCorn(string name, out DejaDAL.Fields field, out DejaDAL.CropYears alfalfa, out DejaDAL.CropYears corn)
+        {
+            DejaDAL.Farms farm = TestFarm.Create(Path.Combine(dir, name + ".snapDb"), new DejaDAL.Farms { Name = name + " Farm" });
+            field = new DejaDAL.Fields { Name = "North", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40, SoilSymbol = "PnB", SoilSeries = "PLANO",
+                SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO", Slope = 4, SlopeLength = 150, SlopeToWater = "2.1 - 6", SlopeLengthToWater = "301 - 1000", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            var test = new DejaDAL.SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023", AvgpH = 6.5, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
+            Assert.True(UpdateData.Data.AddToList(test, true));
+            alfalfa = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+            alfalfa.CropName = "Alfalfa"; alfalfa.Tillage = "No till"; alfalfa.YieldGoal = "4.6-5.5"; alfalfa.soilTestID = test.ID; alfalfa.soilTestDate = test.TestDate;
+            corn = new DejaDAL.CropYears { farmID = farm.ID, fieldID = field.ID, CropYear = 2025, CropName = "Corn grain", Tillage = "Fall chisel, disked", YieldGoal = "151-170", soilTestID = test.ID, soilTestDate = test.TestDate };
+            Assert.True(UpdateData.Data.AddToList(corn, true));
+            return farm;
         }
 
         /// <summary>
@@ -172,17 +178,8 @@ namespace SnapPlus.Tests
         [Fact]
         public void LegumeCreditDialogKeepsAPriorAlfalfaStandOnCancel()
         {
-            DejaDAL.Farms farm = TestFarm.Create(Path.Combine(dir, "Stand.snapDb"), new DejaDAL.Farms { Name = "Stand Farm" });
-            var field = new DejaDAL.Fields { Name = "North", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40, SoilSymbol = "PnB", SoilSeries = "PLANO",
-                SoilSymbolAg = "PnB", SoilSeriesAg = "PLANO", Slope = 4, SlopeLength = 150, SlopeToWater = "2.1 - 6", SlopeLengthToWater = "301 - 1000", IsActive = true };
-            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
-            var test = new DejaDAL.SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2023", AvgpH = 6.5, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
-            Assert.True(UpdateData.Data.AddToList(test, true));
-            DejaDAL.CropYears alfalfa = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
-            alfalfa.CropName = "Alfalfa"; alfalfa.Tillage = "No till"; alfalfa.YieldGoal = "4.6-5.5"; alfalfa.soilTestID = test.ID; alfalfa.soilTestDate = test.TestDate;
+            DejaDAL.Farms farm = AlfalfaThenCorn("Stand", out DejaDAL.Fields field, out DejaDAL.CropYears alfalfa, out DejaDAL.CropYears corn);
             alfalfa.LegumeCreditDensity = 0; alfalfa.LegumeCreditRegrowth = 0;
-            var corn = new DejaDAL.CropYears { farmID = farm.ID, fieldID = field.ID, CropYear = 2025, CropName = "Corn grain", Tillage = "Fall chisel, disked", YieldGoal = "151-170", soilTestID = test.ID, soilTestDate = test.TestDate };
-            Assert.True(UpdateData.Data.AddToList(corn, true));
             UpdateData.Data.SaveToDatabase();
             using (var run = new Models.ProcessModels(Models.SnapPlusModelType.All, farm, new List<DejaDAL.Fields> { field }, 0, 0, 2024, false, Models.ModelUpdateType.Force, false))
                 run.RunModel_DoWork(run, new DoWorkEventArgs(run.WorkerParams));
