@@ -327,5 +327,72 @@ namespace SnapPlus.Tests
                 SharedDataAccess.Data.FertilizerSourcesList.Remove(fertilizer);
             }
         }
+
+        /// <summary>Add Manure with a name typed in other case that has a source in the year adds no second source.</summary>
+        [Fact]
+        public void AddManureRefusesANameWithASourceThatYear()
+        {
+            NewFarm(Path.Combine(dir, "AddManure.snapDb"), "Add Farm", "North Lagoon", out DejaDAL.Fields north);
+            using (var form = new Form())
+            using (var tab = new UserControlNutrientSources())
+            {
+                form.Controls.Add(tab);
+                form.Show();
+                tab.RefreshSources(2024);
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    if (f is DialogManureSourceNames) { Find(f, "comboBoxName").Text = "north lagoon"; ((Button)Find(f, "buttonSave")).PerformClick(); } else f.Close(); };
+                timer.Start();
+                using (timer)
+                    ((Button)tab.Controls.Find("buttonAddManure", true).Single()).PerformClick();
+            }
+            Assert.Single(GetData.Data.getNutrientSources(north.farmID, 2024));
+        }
+
+        /// <summary>A density changed alone in the Shared Fertilizer List marks the fertilizer changed: Save is enabled.</summary>
+        [Fact]
+        public void ADensityChangedAloneEnablesSaveInTheSharedFertilizerList()
+        {
+            NewFarm(Path.Combine(dir, "Density2.snapDb"), "Density Farm", "Pit 1", out _);
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
+            var fertilizer = new SharedDAL.FertilizerSources { ID = Guid.NewGuid(), Name = "Liquid 9-18-9", IsSolid = false, LiquidDensity = 11, N = 9, P2O5 = 18, K2O = 9 };
+            Assert.True(GetShared.Data.AddToList(fertilizer));   // listed only; the shared file is not written
+            try
+            {
+                using (var dlg = new DialogEditFertilizerList())
+                {
+                    dlg.Init();
+                    dlg.Show();
+                    var liquid = (RadioButton)Find(dlg, "radioButtonSelLiquid");
+                    foreach (int msg in new[] { 0x201, 0x202 })   // a click on Liquid
+                        typeof(RadioButton).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(liquid, new object[] { Message.Create(liquid.Handle, msg, (IntPtr)(0x202 - msg), (IntPtr)0x50005) });
+                    ((ListBox)Find(dlg, "listBoxFertilizer")).SelectedItem = "Liquid 9-18-9";
+                    Assert.False(Find(dlg, "buttonSave").Enabled);
+                    ((NumericUpDown)Find(dlg, "numericUpDownDensity")).Value = 12;
+                    Assert.True(Find(dlg, "buttonSave").Enabled);
+                }
+            }
+            finally
+            {
+                SharedDataAccess.Data.FertilizerSourcesList.Remove(fertilizer);
+            }
+        }
+
+        /// <summary>Mark actual counts the applications marked, not the daily log entries it also writes.</summary>
+        [Fact]
+        public void MarkActualCountsTheApplicationsMarked()
+        {
+            DejaDAL.NutrientSources pit = NewFarm(Path.Combine(dir, "Count.snapDb"), "Count Farm", "Pit 1", out DejaDAL.Fields north);
+            DejaDAL.NutrientApps planned = GetData.Data.createApplication(north, pit, 3000, 0, 0, out _);
+            planned.IsActual = false;
+            Assert.True(UpdateData.Data.AddToList(planned, true));
+            var input = new TSetActualApplicationResults { CollectionType = SetCollection.AllFields, CropYear = 2024, Seasons = SetSeasons.Fall, SourceType = SetSource.Manure };
+            input.SourceNames.Add("Pit 1");
+            using (CloseMessageBoxes())
+                Assert.Equal(1, new ImportDailyLog(new System.Drawing.Point(0, 0)).SetIsActualApplication(input));
+            Assert.Single(GetData.Data.getDailyLogs(north.farmID, 2024, 0));
+        }
     }
 }

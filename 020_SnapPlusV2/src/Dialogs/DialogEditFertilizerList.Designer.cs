@@ -332,6 +332,7 @@ namespace SnapPlusV2.Dialogs
             this.numericUpDownDensity.Size = new System.Drawing.Size(72, 22);
             this.numericUpDownDensity.TabIndex = 3;
             this.numericUpDownDensity.Value = new decimal(new int[] { 1, 0, 0, 0 });
+            this.numericUpDownDensity.ValueChanged += new System.EventHandler(this.numericUpDown_ValueChanged);
             this.numericUpDownDensity.Paint += new System.Windows.Forms.PaintEventHandler(this.numericUpDown_Paint);
             this.numericUpDownDensity.KeyUp += new System.Windows.Forms.KeyEventHandler(this.numericUpDownN_KeyUp);
 

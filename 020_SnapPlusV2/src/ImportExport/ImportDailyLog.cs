@@ -19,6 +19,7 @@ namespace SnapPlusV2.ImportExport
         private string className = "ImportDailyLog::";
 
         private Point Location = new Point(500, 500);
+        private int marked = 0;
 
         public ImportDailyLog(Point location)
         {
@@ -31,7 +32,7 @@ namespace SnapPlusV2.ImportExport
         /// daily log fields with nutrient application info.
         /// </summary>
         /// <param name="input">User choices on what to fill.</param>
-        /// <returns>All records updated.</returns>
+        /// <returns>The applications marked actual.</returns>
         public int SetIsActualApplication(TSetActualApplicationResults input)
         {
             string FU = className + "SetIsActualApplication";
@@ -95,9 +96,9 @@ namespace SnapPlusV2.ImportExport
                 TopMostMessageBox.Show(Location, e.Message, FU);
             }
 
-            // The count returned is the sum of flag changes and new daily log entries across all
-            // selected kinds. It is not a number of distinct applications.
-            return allUpdatedRecords;
+            // The message counts flag changes and new daily log entries; the count returned is
+            // the flag changes alone, the applications marked actual.
+            return marked;
         }
 
         /// <summary>
@@ -176,7 +177,7 @@ namespace SnapPlusV2.ImportExport
                 // Only applications that change from not-actual to actual are counted here.
                 // Applications that were already actual are still processed and can still produce
                 // a new log entry.
-                if(app.IsActual == false) updates++;
+                if(app.IsActual == false) { updates++; marked++; }
                 app.IsActual = true;
 
                 NutrientDailyLogXref xr = SnapPlus.GetData.Data.getDailyLogXrefByAppID(app.farmID, app.ID);
@@ -335,7 +336,7 @@ namespace SnapPlusV2.ImportExport
 
             foreach (LimeApps app in farmApps)
             { //app is a lime application
-                if (app.IsActual == false) updates++;
+                if (app.IsActual == false) { updates++; marked++; }
                 app.IsActual = true;
 
                 NutrientDailyLogXref xr = SnapPlus.GetData.Data.getDailyLogXrefByAppID(app.farmID, app.ID);
@@ -482,7 +483,7 @@ namespace SnapPlusV2.ImportExport
 
             foreach (NutrientApps app in farmApps)
             { //app is a nutrient
-                if (app.IsActual == false) updates++;
+                if (app.IsActual == false) { updates++; marked++; }
                 app.IsActual = true;
 
                 NutrientDailyLogXref xr = SnapPlus.GetData.Data.getDailyLogXrefByAppID(app.farmID, app.ID);

@@ -118,6 +118,11 @@ namespace SnapPlusV2.Tabs
                 if (!dlg.Init(nameList, nameTypeList, typeList, "", "")) return;
                 if (dlg.ShowDialog(this) != DialogResult.OK || string.IsNullOrWhiteSpace(dlg.SourceNameOut)) return;
                 NutrientNames theName = names.Find(n => n.Name.Equals(dlg.SourceNameOut, StringComparison.OrdinalIgnoreCase));
+                if (theName != null && ManureSources.Exists(s => s.nutrientID.Equals(theName.ID)))
+                {
+                    MessageBox.Show(this, "Nutrient name already exists, enter another");
+                    return;
+                }
                 if (theName == null)
                 {
                     theName = new NutrientNames() { ID = Guid.NewGuid(), farmID = FarmID, Name = dlg.SourceNameOut, NutrientType = dlg.SourceType };
