@@ -308,5 +308,29 @@ namespace SnapPlus.Tests
                 main.CloseDatabase();
             }
         }
+
+        /// <summary>Deleting one of two lime applications sets "Tons applied @65 NI" to the one left and its NI cell to its range.</summary>
+        [Fact]
+        public void DeletingALimeApplicationUpdatesTheAppliedTonsAndShowsTheNIRange()
+        {
+            DejaDAL.Farms farm = TestFarm.Create(Path.Combine(dir, "LimeDelete.snapDb"), new DejaDAL.Farms { Name = "Lime Delete Farm" });
+            var field = new DejaDAL.Fields { Name = "Creek", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 22, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            foreach (double rate in new[] { 2.62, 0.5 })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.LimeApps { farmID = farm.ID, fieldID = field.ID, sourceName = "Ag lime", CropYear = 2024, NI = 65, Rate = rate, AppliedRate = rate,
+                    TotalAt65NI = rate, Season = "Spring", SeasonCode = 2 }, true));
+            UpdateData.Data.SaveToDatabase();
+
+            using (var dialog = new DialogLimeRecommendation())
+            {
+                Assert.True(dialog.Init(2024, field));
+                dialog.Show();
+                var grid = (System.Windows.Forms.DataGridView)dialog.Controls.Find("dataGridViewLimeApps", true).Single();
+                grid.CurrentCell = grid.Rows[grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => (double)r.Cells["ColumnRate"].Value == 2.62).Index].Cells["ColumnRate"];
+                ((System.Windows.Forms.Button)dialog.Controls.Find("buttonDelete", true).Single()).PerformClick();
+                Assert.Equal("Tons applied @65 NI: 0.5", dialog.Controls.Find("labelApplied", true).Single().Text);
+                Assert.Equal("60-69", grid.Rows[0].Cells["ColumnNI"].Value);
+            }
+        }
     }
 }

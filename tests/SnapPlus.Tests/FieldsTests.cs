@@ -573,5 +573,31 @@ namespace SnapPlus.Tests
             SoilSampleImport row = Assert.Single(rows);
             Assert.Equal(new object[] { "", "A", 6.0, 110.0, 6.7, 900.0, 11.5, 39.0 }, new object[] { row.LabName, row.SampleName, row.pH, row.K, row.BpH, row.Ca, row.CEC, row.Fe });
         }
+
+        /// <summary>Add (soil test) while a test's date cell is in edit gives the new test today's date and leaves the edited test's date.</summary>
+        [Fact]
+        public void ASoilTestAddedWhileADateCellIsInEditIsDatedToday()
+        {
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                string file = Path.Combine(dir, "Today.snapDb");
+                Assert.True(main.CreateDatabase(file));
+                AddField("North", 40);
+                DejaDAL.Fields north = FieldsTab.Data.CurrentField;
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.SoilTests { farmID = north.farmID, fieldID = north.ID, TestDate = "2024-10-05" }, true));
+                UpdateData.Data.SaveToDatabase();
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                var tabs = main.Controls.Find("tabControlMain", true).OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Soil Tests");
+                DataGridView grid = main.Controls.Find("dataGridViewSoilTests", true).OfType<DataGridView>().Single();
+                grid.CurrentCell = grid.Rows[0].Cells["SoilTestSampleDate"];
+                grid.BeginEdit(true);
+                main.Controls.Find("buttonSoilTestAdd", true).OfType<Button>().Single().PerformClick();
+                Assert.Equal(new[] { DateTime.Now.ToString("yyyy-MM-dd"), "2024-10-05" }, GetData.Data.getSoilTests(north.farmID, north.ID).Select(t => t.TestDate));
+                main.CloseDatabase();
+            }
+        }
     }
 }

@@ -1248,6 +1248,9 @@ namespace SnapPlusV2.Dialogs
       //Update the model
       updateModelData(true);
       DisableValidating = false;
+      // Mono raises no DataBindingComplete on the rebind, so the NI ranges and the applied total
+      // are filled here, as on Add.
+      dataGridViewLimeApps_DataBindingComplete(dataGridViewLimeApps, null);
       return answer;
     } // DeleteLimeApplication
 

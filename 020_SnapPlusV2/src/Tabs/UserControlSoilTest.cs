@@ -1393,6 +1393,8 @@ namespace SnapPlusV2.Tabs
 
         private void buttonSoilTestAdd_Click(object sender, EventArgs e)
         {
+            // A pending cell edit is committed first, to its own test, not to the new test at row 0.
+            dataGridViewSoilTests.EndEdit();
             SoilTestsTab.Data.AddSoilTest();
             DataGridView dataGridView = dataGridViewSoilTests;
             int rr = SoilTestsTab.Data.GridDataSourceIndex;
