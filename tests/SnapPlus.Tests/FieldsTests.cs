@@ -573,5 +573,62 @@ namespace SnapPlus.Tests
             SoilSampleImport row = Assert.Single(rows);
             Assert.Equal(new object[] { "", "A", 6.0, 110.0, 6.7, 900.0, 11.5, 39.0 }, new object[] { row.LabName, row.SampleName, row.pH, row.K, row.BpH, row.Ca, row.CEC, row.Fe });
         }
+
+        /// <summary>After a "..." rename the fields grid holds the stored fields, so its edits are not made on stale copies.</summary>
+        [Fact]
+        public void AfterARenameTheFieldsGridShowsTheStoredFields()
+        {
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(Path.Combine(dir, "Rename.snapDb")));
+                AddField("Big North", 34);
+                AddField("Dell Patch", 10);
+                main.Show();
+                var tabs = main.Controls.Find("tabControlMain", true).OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Fields");
+                DataGridView grid = main.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+                grid.CurrentCell = grid.Rows[FieldsTab.Data.GridDataSource.ToList().FindIndex(f => f.Name == "Dell Patch")].Cells["FieldName"];
+                grid.Refresh();
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) => { if (Application.OpenForms.Cast<Form>().Last() is DialogInputBox d) { timer.Stop(); d.Controls.Find("textBoxValue", true).Single().Text = "Dell Field"; d.Controls.Find("buttonAccept", true).OfType<Button>().Single().PerformClick(); } };
+                timer.Start();
+                main.Controls.Find("UserControlField", true).Single().Controls.Find("buttonEllipse", true).OfType<Button>().Single().PerformClick();
+                timer.Dispose();
+                foreach (string name in new[] { "Big North", "Dell Field" })
+                    Assert.Same(GetData.Data.getFieldByName(Guid.Empty, name), FieldsTab.Data.GridDataSource.Single(f => f.Name == name));
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>Fields moved into or out of the group shown with "&gt;" and "&lt;" are what the fields grid and its count show.</summary>
+        [Fact]
+        public void MovingFieldsIntoAndOutOfTheShownGroupReloadsTheFieldsGrid()
+        {
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(Path.Combine(dir, "GroupMove.snapDb")));
+                AddField("Mill Flat", 10);
+                AddField("Pond Edge", 55.5);
+                DejaDAL.GroupNames pair = UpdateData.Data.AddGroupName(new DejaDAL.GroupNames { farmID = GetData.Data.getCurrentFarmID(), Name = "Pair" });
+                UpdateData.Data.AddGroupFieldsXref(pair, new List<string> { "Mill Flat" });
+                GroupsTab.Data.SetCurrentGroup("Pair");
+                FieldsTab.Data.RefreshCurrentFields();
+                main.Show();
+                var tabs = main.Controls.Find("tabControlMain", true).OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Groups");
+                Label label = main.Controls.Find("labelFieldsAcres", true).OfType<Label>().Single();
+                Control dual = main.Controls.Find("dualListControlGroupFields", true).Single();
+                ((ListBox)dual.Controls.Find("listBoxUnselected", true).Single()).SelectedItem = "Pond Edge";
+                dual.Controls.Find("ButtonAddSelected", true).OfType<Button>().Single().PerformClick();
+                Assert.Equal(new[] { "Mill Flat", "Pond Edge" }, FieldsTab.Data.GridDataSource.Select(f => f.Name).OrderBy(n => n));
+                Assert.EndsWith("count: 2", label.Text);
+                ((ListBox)dual.Controls.Find("listBoxSelected", true).Single()).SelectedItem = "Pond Edge";
+                dual.Controls.Find("buttonRemoveSelected", true).OfType<Button>().Single().PerformClick();
+                Assert.Equal(new[] { "Mill Flat" }, FieldsTab.Data.GridDataSource.Select(f => f.Name));
+                Assert.EndsWith("count: 1", label.Text);
+                GroupsTab.Data.RefreshGroups();
+                main.CloseDatabase();
+            }
+        }
     }
 }

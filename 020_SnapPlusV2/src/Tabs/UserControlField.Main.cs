@@ -659,6 +659,10 @@ namespace SnapPlusV2.Tabs
                 dataGridViewFields.RefreshEdit();
                 FieldsTab.Data.UpdateFieldLabel(row);
                 DataAccess.Data.Save(false);
+                // The rename reloads the stored fields, so the group's field list and the grid take
+                // the reloaded records.
+                GroupsTab.Data.SetCurrentGroup(GroupsTab.Data.MyCollection.Name);
+                FieldsTab.Data.RefreshCurrentFields();
             }
             Refresher();
             callBackDisplayRotationStatus?.Invoke();

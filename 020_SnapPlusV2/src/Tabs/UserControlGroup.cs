@@ -1585,8 +1585,10 @@ namespace SnapPlusV2.Tabs
 
             UpdateDualListsLabels();
 
-            //Refresh Field tab
+            //Refresh Field tab: the group's fields are read again, so the grid shows the moved fields
             FieldsTab.Data.RefreshGroups();
+            GroupsTab.Data.SetCurrentGroup(CurrentGroup.Name);
+            FieldsTab.Data.RefreshCurrentFields();
 
             //Update the field list in other controls
             callbackAdd?.Invoke(CurrentGroup);
