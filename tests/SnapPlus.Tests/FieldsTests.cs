@@ -573,5 +573,63 @@ namespace SnapPlus.Tests
             SoilSampleImport row = Assert.Single(rows);
             Assert.Equal(new object[] { "", "A", 6.0, 110.0, 6.7, 900.0, 11.5, 39.0 }, new object[] { row.LabName, row.SampleName, row.pH, row.K, row.BpH, row.Ca, row.CEC, row.Fe });
         }
+
+        /// <summary>A slope and length given in Add Field that differ from the soil's are stored as not the soil's defaults.</summary>
+        [Fact]
+        public void AddFieldStoresASlopeOtherThanTheSoilsAsNotDefault()
+        {
+            NewFarm(Path.Combine(dir, "Slopes.snapDb"), "Slope Farm");
+            AddField("Mill Flat", "PnA", "PLANO", 1.5, 250);
+            DejaDAL.Fields field = GetData.Data.getFieldByName(Guid.Empty, "Mill Flat");
+            Assert.False(field.IsDefaultSlope || field.IsDefaultSlopeLength);
+        }
+
+        /// <summary>Clicking into a Critical Soil Series cell and out, typing nothing, keeps a slope flagged as the soil's default (as older farms stored it).</summary>
+        [Fact]
+        public void LeavingTheSoilSeriesCellUnchangedKeepsTheSlope()
+        {
+            string file = Path.Combine(dir, "Series.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("Mill Flat", "PnA", "PLANO", 1.5, 250);
+                AddField("Ridge Strip", "PnB", "PLANO", 6, 90);
+                DejaDAL.Fields field = GetData.Data.getFieldByName(Guid.Empty, "Mill Flat");
+                field.IsDefaultSlope = field.IsDefaultSlopeLength = true;
+                DataAccess.Data.Save(false);
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                DataGridView grid = main.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+                foreach (var cell in new[] { Tuple.Create(1, "FieldNotes"), Tuple.Create(0, "FieldSoilSeries"), Tuple.Create(0, "FieldNotes") })
+                    grid.CurrentCell = grid.Rows[cell.Item1].Cells[cell.Item2];
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                field = GetData.Data.getFieldByName(Guid.Empty, "Mill Flat");
+                Assert.Equal(Tuple.Create(1.5, 250.0), Tuple.Create(field.Slope, field.SlopeLength));
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>Clicking into the Acres and Slope cells and out, typing nothing, marks no model stale.</summary>
+        [Fact]
+        public void LeavingTheAcresAndSlopeCellsUnchangedMarksNoModelStale()
+        {
+            string file = Path.Combine(dir, "Stale.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("Mill Flat", "PnA", "PLANO", 1.5, 250);
+                DejaDAL.FieldPlans plan = GetData.Data.getFieldPlans(Guid.Empty, FieldsTab.Data.CurrentField.ID);
+                plan.InvalidModel = 0;
+                DataAccess.Data.Save(false);
+                main.Show();
+                DataGridView grid = main.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+                foreach (string column in new[] { "FieldAcres", "FieldNotes", "FieldSlope", "FieldNotes" })
+                    grid.CurrentCell = grid.Rows[0].Cells[column];
+                Assert.Equal(0, plan.InvalidModel);
+                main.CloseDatabase();
+            }
+        }
     }
 }

@@ -2060,7 +2060,7 @@ namespace SnapPlusV2.Tabs
             field.StateAbbr = "WI";
 
             // add this next line to set the Slope and Slope length when the field is added to the GridDataSource
-            LookupDAL.SoilsData_R2Soils soil = GetLookup.Data.getR2Soil(field.StateAbbr, field.SoilSymbol, field.SoilSeries);
+            LookupDAL.SoilsData_R2Soils soil = GetLookup.Data.getR2Soil(field.StateAbbr, field.County, field.SoilSymbol, field.SoilSeries);
             if(soil!=null)
             {
                 // Slope outside 0.1–60 and length outside 1–425 fall back to the soil table

@@ -431,6 +431,7 @@ namespace SnapPlusV2.Tabs
         private void dataGridViewFields_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
             DataGridView control = sender as DataGridView;
+            cellLeftUnchanged = null; // an edit is under way
             if (control.CurrentCell == null) return;
             int cc = control.CurrentCell.ColumnIndex;
             bool commit1 = ((cc == FieldIsActive.Index) || (cc == FieldIsApproved.Index) ||
@@ -579,6 +580,8 @@ namespace SnapPlusV2.Tabs
             if (FieldsTab.Data.GridDataSource == null || FieldsTab.Data.GridDataSource.Count.Equals(0)) return;
             if (!GridControl.isValidGridRowColunmCell(control, e.RowIndex, e.ColumnIndex, FieldsTab.Data.GridDataSource.Count, out DataGridViewCell cell))
                 return;
+            // A cell left as it was (CellValidating) runs no soil change and marks no model stale.
+            if (cell == cellLeftUnchanged) return;
 
             int cc = e.ColumnIndex;
             int rr = e.RowIndex;

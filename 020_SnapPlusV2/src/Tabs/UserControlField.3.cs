@@ -101,6 +101,9 @@ namespace SnapPlusV2.Tabs
             DataAccess.Data.Save(false);
         }
 
+        /// <summary>The cell last validated with its text as it was, which CellValueChanged skips.</summary>
+        private DataGridViewCell cellLeftUnchanged;
+
         /// <summary>
         /// Checks the typed text before it is committed. On success it writes the rounded value
         /// straight into the data source and queues a sparse Fields object that holds only ID and
@@ -123,7 +126,7 @@ namespace SnapPlusV2.Tabs
             // Clear any errors
             dataGridView.Rows[rowIndex].ErrorText = string.Empty;
 
-            // rowName, oldValue and colHeader are read but not used by any branch here.
+            // rowName and colHeader are read but not used by any branch here.
             string rowName = "";
             if (dataGridView.Rows[e.RowIndex].Cells[FieldName.Index].Value != null)
                 rowName = dataGridView.Rows[e.RowIndex].Cells[FieldName.Index].Value.ToString();
@@ -132,6 +135,10 @@ namespace SnapPlusV2.Tabs
             string oldValue = "";
             if (dataGridView.Rows[rowIndex].Cells[columnIndex].Value != null)
                 oldValue = dataGridView.Rows[rowIndex].Cells[columnIndex].Value.ToString();
+            // Mono commits the text of a cell left as it was: such a cell changes nothing and marks
+            // no model stale, here or in CellValueChanged.
+            cellLeftUnchanged = newValue.Equals(oldValue) ? dataGridView.Rows[rowIndex].Cells[columnIndex] : null;
+            if (cellLeftUnchanged != null) return;
 
             // Get the Column Header
             string colHeader = dataGridView.Columns[columnIndex].HeaderText;
