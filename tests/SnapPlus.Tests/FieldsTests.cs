@@ -626,6 +626,43 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>A slope and length given in Add Field that differ from the soil's are stored as not the soil's defaults.</summary>
+        [Fact]
+        public void AddFieldStoresASlopeOtherThanTheSoilsAsNotDefault()
+        {
+            NewFarm(Path.Combine(dir, "Slopes.snapDb"), "Slope Farm");
+            AddField("Mill Flat", "PnA", "PLANO", 1.5, 250);
+            DejaDAL.Fields field = GetData.Data.getFieldByName(Guid.Empty, "Mill Flat");
+            Assert.False(field.IsDefaultSlope || field.IsDefaultSlopeLength);
+        }
+
+        /// <summary>Clicking into a Critical Soil Series cell and out, typing nothing, keeps a slope flagged as the soil's default (as older farms stored it).</summary>
+        [Fact]
+        public void LeavingTheSoilSeriesCellUnchangedKeepsTheSlope()
+        {
+            string file = Path.Combine(dir, "Series.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("Mill Flat", "PnA", "PLANO", 1.5, 250);
+                AddField("Ridge Strip", "PnB", "PLANO", 6, 90);
+                DejaDAL.Fields field = GetData.Data.getFieldByName(Guid.Empty, "Mill Flat");
+                field.IsDefaultSlope = field.IsDefaultSlopeLength = true;
+                DataAccess.Data.Save(false);
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                DataGridView grid = main.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+                foreach (var cell in new[] { Tuple.Create(1, "FieldNotes"), Tuple.Create(0, "FieldSoilSeries"), Tuple.Create(0, "FieldNotes") })
+                    grid.CurrentCell = grid.Rows[cell.Item1].Cells[cell.Item2];
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                field = GetData.Data.getFieldByName(Guid.Empty, "Mill Flat");
+                Assert.Equal(Tuple.Create(1.5, 250.0), Tuple.Create(field.Slope, field.SlopeLength));
+                main.CloseDatabase();
+            }
+        }
+
         /// <summary>Fields moved into or out of the group shown with "&gt;" and "&lt;" are what the fields grid and its count show.</summary>
         [Fact]
         public void MovingFieldsIntoAndOutOfTheShownGroupReloadsTheFieldsGrid()
@@ -653,6 +690,27 @@ namespace SnapPlus.Tests
                 Assert.Equal(new[] { "Mill Flat" }, FieldsTab.Data.GridDataSource.Select(f => f.Name));
                 Assert.EndsWith("count: 1", label.Text);
                 GroupsTab.Data.RefreshGroups();
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>Clicking into the Acres and Slope cells and out, typing nothing, marks no model stale.</summary>
+        [Fact]
+        public void LeavingTheAcresAndSlopeCellsUnchangedMarksNoModelStale()
+        {
+            string file = Path.Combine(dir, "Stale.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("Mill Flat", "PnA", "PLANO", 1.5, 250);
+                DejaDAL.FieldPlans plan = GetData.Data.getFieldPlans(Guid.Empty, FieldsTab.Data.CurrentField.ID);
+                plan.InvalidModel = 0;
+                DataAccess.Data.Save(false);
+                main.Show();
+                DataGridView grid = main.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+                foreach (string column in new[] { "FieldAcres", "FieldNotes", "FieldSlope", "FieldNotes" })
+                    grid.CurrentCell = grid.Rows[0].Cells[column];
+                Assert.Equal(0, plan.InvalidModel);
                 main.CloseDatabase();
             }
         }
