@@ -58,5 +58,34 @@ namespace SnapPlus.Tests
                 try { Directory.Delete(dir, true); } catch { }
             }
         }
+
+        [Fact]
+        public void AnimalUnitsShownAgainKeepEachHeadCountOnItsAnimalRow()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "snapplus-au-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            GetData.Data.CloseData();
+            try
+            {
+                GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
+                var farm = TestFarm.Create(Path.Combine(dir, "AU.snapDb"), new DejaDAL.Farms { Name = "AU Farm" });
+                SnapPlusV2.Tabs.FarmsTab.Data.Init();
+                SnapPlusV2.Tabs.FarmsTab.Data.RefreshFarms();
+                using (var au = new SnapPlusV2.Tabs.UserControlAnimalUnitsGrid())
+                {
+                    au.Init();
+                    au.refreshAnimalUnits(2024);   // the tab's first visit makes the 20 animal rows
+                    GetData.Data.getAnimalUnitsByYear(farm.ID, 2024).Single(a => a.AnimalCode == 1).StateNumber = 100;   // milking and dry cows
+                    au.refreshAnimalUnits(2024);   // the tab shown again
+                    DataGridView grid = au.Controls.Find("dataGridViewAU", true).OfType<DataGridView>().Single();
+                    Assert.Equal("100", grid.Rows[2].Cells[2].Value);   // row 2: Milking and Dry Cows, c. Current Number
+                }
+            }
+            finally
+            {
+                GetData.Data.CloseData();
+                try { Directory.Delete(dir, true); } catch { }
+            }
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace SnapPlusV2.Tabs
@@ -223,7 +224,7 @@ namespace SnapPlusV2.Tabs
             else if (CurrentCropYear < 1981)
                 return result;
 
-            GridDataSource = SnapPlus.GetData.Data.getAnimalUnitsByYear(FarmID, CurrentCropYear);
+            GridDataSource = SnapPlus.GetData.Data.getAnimalUnitsByYear(FarmID, CurrentCropYear).OrderBy(item => item.AnimalCode).ToList();
             int listIndex = SnapPlus.GetData.Data.IndexOfAnimalUnit(FarmID, 0);
             if (listIndex < 0) listIndex = 0;
 
