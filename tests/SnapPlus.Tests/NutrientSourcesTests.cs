@@ -394,5 +394,23 @@ namespace SnapPlus.Tests
                 Assert.Equal(1, new ImportDailyLog(new System.Drawing.Point(0, 0)).SetIsActualApplication(input));
             Assert.Single(GetData.Data.getDailyLogs(north.farmID, 2024, 0));
         }
+
+        [Fact]
+        public void ACsvDailyLogWithASpreaderRateHeadingIsReadAsRates()
+        {
+            NewFarm(Path.Combine(dir, "CsvLog.snapDb"), "Csv Farm", "Pit 1", out DejaDAL.Fields north);
+            string file = Path.Combine(dir, "Log.csv");
+            File.WriteAllText(file, "Application Date,Driver,Field ID (Name),Acres Applied,Manure Source,Spreader Volume,Spreader Rate,Soil Conditions,Weather,Application,Notes\r\n" +
+                "2024-04-15,Bob,North,20,Pit 1,4000,6000,dry,sunny,Surface,imp\r\n");
+            using (var dlg = new DialogImportDailyLogPlus())
+            {
+                dlg.SetDefaultType(0);
+                Assert.Equal(1, dlg.LoadFile(file));
+                Assert.Equal(1, dlg.Import(north.farmID));
+            }
+            DejaDAL.NutrientDailyLog imported = Assert.Single(GetData.Data.getDailyLogs(north.farmID, 2024, 0));
+            Assert.Equal(6000, imported.Rate);
+            Assert.Equal(30, imported.NumberOfLoads);   // 20 ac x 6,000 / 4,000 per load
+        }
     }
 }

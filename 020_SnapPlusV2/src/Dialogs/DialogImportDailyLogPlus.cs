@@ -106,7 +106,8 @@ namespace SnapPlusV2.Dialogs
             {
                 DataTable table = Path.GetExtension(fileName).Equals(".csv", StringComparison.OrdinalIgnoreCase)
                     ? ExcelData.ParseCSVFile(fileName) : ExcelData.FindAndLoadXLS(fileName, NumColumns);
-                FileHasRates = table.Columns.Count > 6 && table.Columns[6].ColumnName.IndexOf("rate", StringComparison.OrdinalIgnoreCase) >= 0;
+                // A CSV table keeps its heading as the first row (columns col000...), a workbook as its column names.
+                FileHasRates = table.Columns.Count > 6 && (table.Columns[6].ColumnName + (table.Rows.Count > 0 ? table.Rows[0][6].ToString() : "")).IndexOf("rate", StringComparison.OrdinalIgnoreCase) >= 0;
                 foreach (DataRow row in table.Rows)
                 {
                     if (row.ItemArray.Length < NumColumns) continue;
