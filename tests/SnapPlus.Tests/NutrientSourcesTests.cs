@@ -412,5 +412,30 @@ namespace SnapPlus.Tests
             Assert.Equal(6000, imported.Rate);
             Assert.Equal(30, imported.NumberOfLoads);   // 20 ac x 6,000 / 4,000 per load
         }
+
+        [Fact]
+        public void DeletePlannedFertilizerApplicationsKeepsTheActualOnes()
+        {
+            NewFarm(Path.Combine(dir, "DeletePlans.snapDb"), "Delete Farm", "Pit 1", out DejaDAL.Fields north);
+            AddFertilizer(north.farmID, "Potash", 0, 0, 60);
+            DejaDAL.FertilizerSources potash = GetData.Data.getFertilizerSources(north.farmID, 2024, true).Single(f => f.fertilizerName == "Potash");
+            foreach (bool actual in new[] { false, true })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.FertilizerApps { ID = Guid.NewGuid(), farmID = north.farmID, fieldID = north.ID, sourceID = potash.ID, sourceName = "Potash", CropYear = 2024, Season = "Spring", SeasonCode = 2, IsSolid = true, Rate = 100, IsActual = actual }, true));
+            var timer = new Timer { Interval = 100 };   // answers OK to the confirmation and the result message
+            timer.Tick += (s, e) => { foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) if (form.Modal) { Button ok = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "OK"); if (ok != null) ok.PerformClick(); else form.Close(); } };
+            using (var dlg = new DialogFertilizerBlend())
+            using (timer)
+            {
+                dlg.Init(0, 2024);   // as Nutrients > Fertilizer Blend Calculator opens it
+                dlg.Show();
+                ((Button)Find(dlg, "buttonDeleteApplications")).PerformClick();
+                ((ComboBox)Find(dlg, "comboBoxDeleteCropYear")).SelectedItem = "2024";
+                var seasons = (CheckedListBox)Find(dlg, "checkedListBoxDeleteSeasons");
+                seasons.SetItemChecked(seasons.Items.IndexOf("Spring"), true);
+                timer.Start();
+                ((Button)Find(dlg, "buttonDelete")).PerformClick();
+            }
+            Assert.True(Assert.Single(GetData.Data.getFertilizerApps(north.farmID, 2024)).IsActual);   // "Actual applications are not deleted."
+        }
     }
 }

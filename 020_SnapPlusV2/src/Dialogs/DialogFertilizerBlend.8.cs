@@ -292,8 +292,8 @@ namespace SnapPlusV2.Dialogs
                     // Only checked entries that match a known season name are used for deleting.
                     if (Lists.Data.SeasonStr.ContainsValue(season))
                     {
-                        // Seasons are matched without regard to letter case.
-                        sameApps = apps.FindAll(delegate (FertilizerApps Item) { return Item.Season.Equals(season, StringComparison.OrdinalIgnoreCase); });
+                        // Seasons are matched without regard to letter case; actual applications are kept.
+                        sameApps = apps.FindAll(delegate (FertilizerApps Item) { return Item.Season.Equals(season, StringComparison.OrdinalIgnoreCase) && !Item.IsActual; });
                         foreach (FertilizerApps f in sameApps)
                         {
                             Guid ID;
@@ -341,7 +341,7 @@ namespace SnapPlusV2.Dialogs
                     string season = ob.ToString();
                     if (Lists.Data.SeasonStr.ContainsValue(season))
                     {
-                        sameApps = apps.FindAll(delegate (NutrientApps Item) { return Item.Season.Equals(season, StringComparison.OrdinalIgnoreCase); });
+                        sameApps = apps.FindAll(delegate (NutrientApps Item) { return Item.Season.Equals(season, StringComparison.OrdinalIgnoreCase) && !Item.IsActual; });
                         foreach (NutrientApps f in sameApps)
                         {
                             Guid ID;
@@ -383,7 +383,7 @@ namespace SnapPlusV2.Dialogs
                     string season = ob.ToString();
                     if (Lists.Data.SeasonStr.ContainsValue(season))
                     {
-                        sameApps = apps.FindAll(delegate (LimeApps Item) { return Item.Season.Equals(season, StringComparison.OrdinalIgnoreCase); });
+                        sameApps = apps.FindAll(delegate (LimeApps Item) { return Item.Season.Equals(season, StringComparison.OrdinalIgnoreCase) && !Item.IsActual; });
                         foreach (LimeApps f in sameApps)
                         {
                             Guid ID;
