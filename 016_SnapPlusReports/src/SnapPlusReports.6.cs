@@ -389,8 +389,17 @@ namespace SnapPlus.Reports
                     renameExcelSheets(filePath);
                 }
                 // The workbook is opened with the shell's default handler only after the sheets
-                // are renamed and saved, so the user sees the final names.
-                System.Diagnostics.Process.Start(filePath);
+                // are renamed and saved, so the user sees the final names. With no program for the
+                // file the workbook stays saved and the user is told, as for PDF reports.
+                try
+                {
+                    System.Diagnostics.Process.Start(filePath);
+                }
+                catch (System.ComponentModel.Win32Exception ex)
+                {
+                    MessageBox.Show("Sorry, having problems opening '" + filePath + "'" + CRLF + CRLF + "Please make sure you have Microsoft Excel installed", "SnapPlus Create Excel Report", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Logging.Syslog.Log.WriteEntry("Cannot open report " + filePath + ". :" + CRLF + ex.Message, Logging.Syslog.Log.Error);
+                }
 
                 // For these reports the viewer is switched to a confirmation page instead of being
                 // left on the unformatted layout. revertBackToFormattedReport has no branch for

@@ -194,5 +194,20 @@ namespace SnapPlus.Tests
             tree.SelectedNode = tree.Nodes[0].Nodes["DrillDown Reports"].Nodes[0];
             Assert.Contains(FieldName, pdf(control<ReportViewer>("reportViewer1").LocalReport));
         }
+
+        [Fact]
+        public void ExcelExportWithNoProgramToOpenTheWorkbookKeepsItAndTellsTheUser()
+        {
+            reports.Show();
+            TreeView tree = control<TreeView>("myTreeViewExperimental");
+            tree.ExpandAll();
+            tree.SelectedNode = tree.Nodes[0].Nodes["Charts"].Nodes[0];
+            var closer = new Timer { Interval = 100 };
+            closer.Tick += (s, e) => { foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) if (form.Modal) form.Close(); };
+            closer.Start();
+            typeof(SnapPlusReports).GetMethod("generateExcelReport", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(reports, new object[] { "Chart" });
+            closer.Dispose();
+            Assert.Single(Directory.GetFiles(dir, "Chart*.xls*"));
+        }
     }
 }
