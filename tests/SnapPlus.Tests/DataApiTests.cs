@@ -158,5 +158,29 @@ namespace SnapPlus.Tests
             Assert.Equal(added, SharedDataAccess.Data.FertilizerSourcesList.Count);
             SharedDataAccess.Data.Close();
         }
+
+        /// <summary>
+        /// Copy Sources with two manures overwrites both in the later year, and the fields whose
+        /// applications use either of them are the fields whose models are brought up to date.
+        /// </summary>
+        [Fact]
+        public void CopyingTwoManuresListsTheFieldsOfBothForTheModelUpdate()
+        {
+            DejaDAL.Farms farm = NewFarm(Path.Combine(dir, "Copy.snapDb"), "Copy Farm", "North", "South");
+            var copied = new List<DejaDAL.NutrientSources>();
+            foreach (DejaDAL.Fields field in DataAccess.Data.FieldsList.ToList())
+            {
+                Guid nameID = Guid.NewGuid();
+                var source = new DejaDAL.NutrientSources { farmID = farm.ID, nutrientID = nameID, nutrientName = "Pit " + field.Name, nutrientType = "Dairy", CropYear = 2024, N = 20 };
+                var later = new DejaDAL.NutrientSources { farmID = farm.ID, nutrientID = nameID, nutrientName = source.nutrientName, nutrientType = "Dairy", CropYear = 2025, N = 5 };
+                Assert.True(UpdateData.Data.AddToList(source, true) && UpdateData.Data.AddToList(later, true));
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.NutrientApps { farmID = farm.ID, fieldID = field.ID, sourceID = later.ID, sourceName = later.nutrientName, CropYear = 2025, Season = "Spring", SeasonCode = 2 }, true));
+                copied.Add(source);
+            }
+            object[] args = { farm.ID, copied, new List<DejaDAL.FertilizerSources>(), new List<DejaDAL.GrazingHerds>(), 2024, 2025, 2025, true, null };
+            typeof(SnapPlusV2.Tabs.NutrientSourcesTab).GetMethod("copyNutrientSources", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(SnapPlusV2.Tabs.NutrientSourcesTab.Data, args);
+
+            Assert.Equal(new[] { "North", "South" }, ((List<DejaDAL.Fields>)args[8]).Select(f => f.Name).OrderBy(n => n));
+        }
     }
 }

@@ -180,7 +180,9 @@ namespace SnapPlusV2.Tabs
             changedFields = new List<Fields>();
             foreach (NutrientSources ms in copyManure)
             {
-                counter += SnapPlus.UpdateData.Data.copyNutrientSources(farmID, ms, startYear, endYear, overwrite, out changedFields);
+                List<Fields> chm;
+                counter += SnapPlus.UpdateData.Data.copyNutrientSources(farmID, ms, startYear, endYear, overwrite, out chm);
+                changedFields.AddRange(chm);
             }
             foreach (FertilizerSources fs in copyFert)
             {
