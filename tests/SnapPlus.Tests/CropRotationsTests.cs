@@ -184,5 +184,40 @@ namespace SnapPlus.Tests
                 Assert.Equal(rotations.Items[1], dlg.Controls.Find("textBoxNewName", true).Single().Text);
             }
         }
+
+        /// <summary>
+        /// The wizard's Add with two passes of a two-year rotation fills the field's empty years
+        /// after the second pass from the rotation, as it does after a single pass (the years
+        /// after the first pass were looked at, found planted, and the later ones left empty).
+        /// </summary>
+        [Fact]
+        public void AddFillsTheEmptyYearsAfterTheLastPass()
+        {
+            DejaDAL.Fields north = GetData.Data.getFieldByName(farm.ID, "North 40");
+            for (int y = 2025; y <= 2029; y++)
+                if (GetData.Data.getCropYear(farm.ID, north.ID, y).ID == Guid.Empty)
+                    Assert.True(UpdateData.Data.AddToList(new DejaDAL.CropYears { farmID = farm.ID, fieldID = north.ID, CropYear = y }, true));
+            var rotation = new DejaDAL.Rotations { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Cg-Sb" };
+            Assert.True(UpdateData.Data.AddToList(rotation, true));
+            foreach (var crop in new[] { "Corn grain", "Soybean" })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.RotationData { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = rotation.ID, RotYear = crop == "Soybean" ? 2 : 1, Crop = crop }, true));
+            UpdateData.Data.SaveToDatabase();
+            using (var wizard = new RotationWizardDlg())
+            {
+                wizard.Show();
+                Control Find(string name) => wizard.Controls.Find(name, true).Single();
+                ((Button)Find("buttonNext")).PerformClick();
+                ((ComboBox)Find("comboBoxRotations")).SelectedItem = "Cg-Sb";
+                ((SnapPlus.UI.ControlLibrary.DualListControl)Find("dualListControlFields")).loadLists(new System.Collections.ArrayList { "North 40" }, new System.Collections.ArrayList { "Ridge 15" });
+                ((Button)Find("buttonNext")).PerformClick();
+                TOutputsAddStep3 row = Find("tabPageRotationAddStep3").Controls.OfType<AddCropStep3>().Single().GridDataSource.Single();
+                row.StartYear = 2024;
+                row.NumberOfRotations = 2;
+                for (int i = 0; i < 3; i++)
+                    ((Button)Find(i < 2 ? "buttonNext" : "buttonApplyQuit")).PerformClick();
+            }
+            Assert.Equal(new[] { "Corn grain", "Soybean", "Corn grain", "Soybean", "Corn grain", "Soybean" },
+                Enumerable.Range(2024, 6).Select(y => GetData.Data.getCropYear(farm.ID, north.ID, y).CropName));
+        }
     }
 }

@@ -525,10 +525,10 @@ namespace SnapPlusV2.CropRotations
                     DataAccess.Data.Save(typeof(CropYears), false);
 
                     bool manureAddedPost;
-                    // Years after the rotation end are filled in only after every pass is written,
-                    // and crop years are saved before and after this step.
+                    // Years after the rotation end (the last pass's last year) are filled in only
+                    // after every pass is written, and crop years are saved before and after this step.
                     causeOfShortError = AddPostYearsForRotation(theField, theFieldPlan, result.StartYear,
-                    endingYear, result.YearInRotation, currRotLine, out manureAddedPost);
+                    endingYear + (result.NumberOfRotations - 1) * currRotLine.Count, result.YearInRotation, currRotLine, out manureAddedPost);
 
                     DataAccess.Data.Save(typeof(CropYears), false);
 
