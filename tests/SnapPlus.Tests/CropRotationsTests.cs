@@ -193,6 +193,26 @@ namespace SnapPlus.Tests
         [Fact]
         public void AddFillsTheEmptyYearsAfterTheLastPass()
         {
+            DejaDAL.Fields north = AddCornSoybeanToNorth(2);
+            Assert.Equal(new[] { "Corn grain", "Soybean", "Corn grain", "Soybean", "Corn grain", "Soybean" },
+                Enumerable.Range(2024, 6).Select(y => GetData.Data.getCropYear(farm.ID, north.ID, y).CropName));
+        }
+
+        /// <summary>
+        /// A corn year the wizard fills after the rotation gets the MRTN price ratio of the corn
+        /// years of the rotation (0.1), not the 0.05 the empty year had.
+        /// </summary>
+        [Fact]
+        public void AddGivesAFilledCornYearTheCornPriceRatio()
+        {
+            DejaDAL.Fields north = AddCornSoybeanToNorth(1);
+            Assert.Equal("Corn grain", GetData.Data.getCropYear(farm.ID, north.ID, 2028).CropName);
+            Assert.Equal(GetData.Data.getCropYear(farm.ID, north.ID, 2024).PriceRatio, GetData.Data.getCropYear(farm.ID, north.ID, 2028).PriceRatio);
+        }
+
+        /// <summary>Rotation Wizard, Add: rotation Cg-Sb on "North 40" (empty years to 2029) from 2024, passes times.</summary>
+        private DejaDAL.Fields AddCornSoybeanToNorth(int passes)
+        {
             DejaDAL.Fields north = GetData.Data.getFieldByName(farm.ID, "North 40");
             for (int y = 2025; y <= 2029; y++)
                 if (GetData.Data.getCropYear(farm.ID, north.ID, y).ID == Guid.Empty)
@@ -212,12 +232,11 @@ namespace SnapPlus.Tests
                 ((Button)Find("buttonNext")).PerformClick();
                 TOutputsAddStep3 row = Find("tabPageRotationAddStep3").Controls.OfType<AddCropStep3>().Single().GridDataSource.Single();
                 row.StartYear = 2024;
-                row.NumberOfRotations = 2;
+                row.NumberOfRotations = passes;
                 for (int i = 0; i < 3; i++)
                     ((Button)Find(i < 2 ? "buttonNext" : "buttonApplyQuit")).PerformClick();
             }
-            Assert.Equal(new[] { "Corn grain", "Soybean", "Corn grain", "Soybean", "Corn grain", "Soybean" },
-                Enumerable.Range(2024, 6).Select(y => GetData.Data.getCropYear(farm.ID, north.ID, y).CropName));
+            return north;
         }
     }
 }

@@ -978,6 +978,7 @@ namespace SnapPlusV2.CropRotations
             cy.YieldGoal = rd.YieldGoal;
             cy.Tillage = rd.Tillage;
             cy.IsActive = true;
+            SnapPlus.UpdateData.Data.getPriceRatio(cy);
 
             //is it a prior-planned crop, try to find soil tests
             if (cy.soilTestID.Equals(Guid.Empty) || cy.soilTestDate.Contains("1980"))
