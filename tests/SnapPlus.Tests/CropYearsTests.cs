@@ -332,5 +332,23 @@ namespace SnapPlus.Tests
                 Assert.Equal("60-69", grid.Rows[0].Cells["ColumnNI"].Value);
             }
         }
+
+        /// <summary>
+        /// The nutrient recommendation details of a crop year with no adjustments: the form shrinks
+        /// by the hidden adjustment panel, and its Accept and Cancel buttons move up with it and
+        /// stay inside the form (Mono left them below its bottom edge, out of reach).
+        /// </summary>
+        [Fact]
+        public void RecommendationDetailsWithoutAdjustmentsKeepTheirButtonsInTheForm()
+        {
+            var inputs = new TNutRecDetailInputs { Crop1 = "Corn grain", CropYear = new DejaDAL.CropYears { CropYear = 2024 },
+                Field = new DejaDAL.Fields { Name = "North" }, ResultsNM = new DejaDAL.ModelResultsNM { RecN = 180 } };
+            using (var dialog = new DialogNutRecDetails(Guid.Empty, inputs, new TNutRecDetailOutputs()))
+            {
+                dialog.Show();
+                var ok = dialog.Controls.Find("buttonOK", true).Single();
+                Assert.True(dialog.ClientRectangle.Contains(dialog.RectangleToClient(ok.RectangleToScreen(ok.ClientRectangle))));
+            }
+        }
     }
 }

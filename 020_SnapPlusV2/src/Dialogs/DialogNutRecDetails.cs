@@ -151,6 +151,10 @@ namespace SnapPlusV2.Dialogs {
 		}
 
 		private void SetFormHeight() {
+			// The height is set here, so the form does not size itself (Mono laid out an AutoSize
+			// form's docked panels as if the hidden adjustment panel were there, leaving the
+			// buttons below the shrunk form).
+			AutoSize = false;
 			if (panelBottom.Visible) {
 				this.Height = formHeight;
 			} else {
