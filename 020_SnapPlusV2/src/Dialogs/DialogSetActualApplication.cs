@@ -25,9 +25,11 @@ namespace SnapPlusV2.Dialogs
         {
             Inputs = inputs;
             Results = new TSetActualApplicationResults() { CropYear = inputs.CropYear };
-            radioButtonAllFields = new RadioButton() { Text = "All fields", Checked = true, Location = new System.Drawing.Point(12, 10), AutoSize = true };
-            radioButtonSubfarms = new RadioButton() { Text = "Subfarms", Location = new System.Drawing.Point(100, 10), AutoSize = true, Enabled = inputs.SubfarmNames.Count > 0 };
-            radioButtonGroups = new RadioButton() { Text = "Groups", Location = new System.Drawing.Point(190, 10), AutoSize = true, Enabled = inputs.GroupNames.Count > 0 };
+            // The radio buttons get a width: Mono does not size them (AutoSize kept 104 wide, each hid
+            // the next one's circle and Groups hid the Manure check box).
+            radioButtonAllFields = new RadioButton() { Text = "All fields", Checked = true, Location = new System.Drawing.Point(12, 10), Width = 85 };
+            radioButtonSubfarms = new RadioButton() { Text = "Subfarms", Location = new System.Drawing.Point(100, 10), Width = 85, Enabled = inputs.SubfarmNames.Count > 0 };
+            radioButtonGroups = new RadioButton() { Text = "Groups", Location = new System.Drawing.Point(190, 10), Width = 85, Enabled = inputs.GroupNames.Count > 0 };
             checkedListBoxCollection = new CheckedListBox() { Location = new System.Drawing.Point(12, 36), Size = new System.Drawing.Size(250, 120), CheckOnClick = true };
             checkBoxManure = new CheckBox() { Text = "Manure", Checked = true, Location = new System.Drawing.Point(280, 10), AutoSize = true };
             checkBoxFertilizer = new CheckBox() { Text = "Fertilizer", Location = new System.Drawing.Point(360, 10), AutoSize = true };
