@@ -210,6 +210,62 @@ namespace SnapPlus.Tests
             Assert.Equal(GetData.Data.getCropYear(farm.ID, north.ID, 2024).PriceRatio, GetData.Data.getCropYear(farm.ID, north.ID, 2028).PriceRatio);
         }
 
+        /// <summary>
+        /// Edit Rotations: a Spreadable manure application switched to Fertilizer shows "Entire
+        /// field" and stores it (it kept code 10, Spreadable, which the wizard then wrote to the
+        /// field's fertilizer application).
+        /// </summary>
+        [Fact]
+        public void EditRotationsStoresTheEntireFieldAManureApplicationSwitchedToFertilizerShows()
+        {
+            var name = new DejaDAL.NutrientNames { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Barn liquid", NutrientType = "Dairy, liquid" };
+            Assert.True(UpdateData.Data.AddToList(name, true));
+            DejaDAL.NutrientSources source = GetData.Data.copyToNutrientSource(name, 2024);
+            source.ID = Guid.NewGuid();
+            Assert.True(UpdateData.Data.AddToList(source, true));
+            var rotation = new DejaDAL.Rotations { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Cg" };
+            var year = new DejaDAL.RotationData { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = rotation.ID, RotYear = 1, Crop = "Corn grain" };
+            var app = new DejaDAL.RotationApps { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = rotation.ID, rotYearID = year.ID, sourceID = source.ID,
+                sourceName = "Barn liquid", SourceClass = Utility.Lists.Data.NutrientClassStr[0], Season = "Fall", SeasonCode = 0, AcresCode = 10 };
+            Assert.True(UpdateData.Data.AddToList(rotation, true) && UpdateData.Data.AddToList(year, true) && UpdateData.Data.AddToList(app, true));
+            SnapPlusV2.Tabs.FarmsTab.Data.SelectedCropNames = new List<string> { "Corn grain" };
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
+
+            using (var dlg = new RotationEditorDlg(farm.ID, "Cg"))
+            {
+                dlg.Show();
+                var apps = (DataGridView)dlg.Controls.Find("dataGridViewApps", true).Single();
+                apps.Rows[0].Cells["ColumnClass"].Value = Utility.Lists.Data.NutrientClassStr[1];
+                Assert.Equal("Entire field", apps.Rows[0].Cells["ColumnSelectAcres"].Value);
+                Assert.Equal(0, Assert.Single(GetData.Data.getRotationAppsList(farm.ID, year.ID)).AcresCode);
+            }
+        }
+
+        /// <summary>Nutrient Systems: the same switch keeps the shown "Entire field" (it kept code 10).</summary>
+        [Fact]
+        public void NutrientSystemsStoresTheEntireFieldAManureApplicationSwitchedToFertilizerShows()
+        {
+            var system = new DejaDAL.Rotations { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Sys", IsSystem = true };
+            var app = new DejaDAL.RotationApps { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = system.ID, sourceName = "Barn liquid",
+                SourceClass = Utility.Lists.Data.NutrientClassStr[0], Season = "Fall", SeasonCode = 0, AcresCode = 10 };
+            Assert.True(UpdateData.Data.AddToList(system, true) && UpdateData.Data.AddToList(app, true));
+            var urea = new DejaDAL.FertilizerNames { farmID = farm.ID, Name = "Urea" };
+            Assert.True(UpdateData.Data.AddToList(urea, true) && UpdateData.Data.AddToList(new DejaDAL.FertilizerSources { farmID = farm.ID,
+                fertilizerID = urea.ID, fertilizerName = "Urea", CropYear = 2024, IsSolid = true, N = 46, LiquidDensity = 1 }, true));
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
+
+            using (var dlg = new SnapPlusV2.RotEditor.FertilizerSystem(farm.ID, "Sys"))
+            {
+                dlg.Show();
+                var apps = (DataGridView)dlg.Controls.Find("dataGridViewNutrientSystems", true).Single();
+                apps.Rows[0].Cells["nutrientClass"].Value = Utility.Lists.Data.NutrientClassStr[1];
+                Assert.Equal("Entire field", apps.Rows[0].Cells["spreadableAcres"].Value);
+                Assert.Equal(0, ((DejaDAL.RotationApps)apps.Rows[0].DataBoundItem).AcresCode);
+            }
+        }
+
         /// <summary>Rotation Wizard, Add: rotation Cg-Sb on "North 40" (empty years to 2029) from 2024, passes times.</summary>
         private DejaDAL.Fields AddCornSoybeanToNorth(int passes)
         {

@@ -1520,12 +1520,13 @@ namespace SnapPlusV2.CropRotations
             foreach (String str in list)
                 appCell.Items.Add(str);
             appCell.DropDownWidth = Utility.Controls.GetDropDownWidth(list, this.Font);
-            // A stored code the list does not offer shows the first option. The fertilizer and
-            // non-fertilizer lists differ.
+            // A stored code the list does not offer shows the first option, and the code is set
+            // to the option shown. The fertilizer and non-fertilizer lists differ.
             if (acresIndex >= 0)
                 appCell.Value = appCell.Items[acresIndex];
             else
                 appCell.Value = appCell.Items[0];
+            app.AcresCode = Lists.Data.getSelectedAcresCode(appCell.Value.ToString());
             GridControl.ReplaceCell(control.Rows[rr], cc, appCell);
             RefreshControl(control,cc,rr);
         }

@@ -894,7 +894,7 @@ namespace SnapPlusV2.RotEditor
             {
                 // Maps the stored acres code to an option index. For example, code 2 gives index 2
                 // for class 1 and index 1 for other classes; codes 1, 11 and 12 give index 1; any
-                // other code gives index 0.
+                // other code gives index 0 and is set to that option's code.
                 switch (theApp.AcresCode)
                 {
                     case 2:
@@ -910,6 +910,7 @@ namespace SnapPlusV2.RotEditor
                         break;
                     default:
                         s = 0;
+                        theApp.AcresCode = Lists.Data.getSelectedAcresCode(spreadOptions[0]);
                         break;
                 }
             }
