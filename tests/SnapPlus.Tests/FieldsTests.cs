@@ -714,5 +714,37 @@ namespace SnapPlus.Tests
                 main.CloseDatabase();
             }
         }
+
+        /// <summary>Field Acres edits the group the fields tab shows, not a subfarm picked earlier on the Subfarms tab.</summary>
+        [Fact]
+        public void FieldAcresListsTheFieldsOfTheGroupShown()
+        {
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(Path.Combine(dir, "AcresGroup.snapDb")));
+                AddField("Big North", 35);
+                AddField("Mill Flat", 20);
+                Guid farmID = GetData.Data.getCurrentFarmID();
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.SubFarmNames { farmID = farmID, Name = "East Farm" }, true));
+                GetData.Data.getFieldByName(Guid.Empty, "Big North").subFarmName = "East Farm";
+                DataAccess.Data.Save(false);
+                SubFarmsTab.Data.MyCollection = GetData.Data.getSubFarmName(farmID, "East Farm");
+                UpdateData.Data.AddGroupFieldsXref(UpdateData.Data.AddGroupName(new DejaDAL.GroupNames { farmID = farmID, Name = "Pair" }), new List<string> { "Mill Flat" });
+                GroupsTab.Data.SetCurrentGroup("Pair");
+                FieldsTab.Data.RefreshCurrentFields();
+                main.Show();
+                var tabs = main.Controls.Find("tabControlMain", true).OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Fields");
+                List<string> listed = null;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) => { if (Application.OpenForms.Cast<Form>().Last() is ManageFieldAcres d) { timer.Stop(); listed = d.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value.ToString()).ToList(); d.CancelButton.PerformClick(); } };
+                timer.Start();
+                main.Controls.Find("buttonFieldEdit", true).OfType<Button>().Single().PerformClick();
+                timer.Dispose();
+                Assert.Equal(new[] { "Mill Flat" }, listed);
+                GroupsTab.Data.RefreshGroups();
+                main.CloseDatabase();
+            }
+        }
     }
 }

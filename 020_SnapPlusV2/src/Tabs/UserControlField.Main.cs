@@ -626,10 +626,11 @@ namespace SnapPlusV2.Tabs
         {
             if (callBackCollectionNames == null) return Guid.Empty;
             Guid farmID = GetData.Data.getCurrentFarmID();
-            SubFarmNames subfarm = GetData.Data.getSubFarmName(farmID, callBackCollectionNames(true));
+            // The subfarm or the group, whichever the fields tab shows (as updateAcres reads it).
+            SubFarmNames subfarm = FieldsTab.Data.UseSubFarmFields ? GetData.Data.getSubFarmName(farmID, callBackCollectionNames(true)) : null;
             if (subfarm != null && !subfarm.ID.Equals(Guid.Empty) && !subfarm.ID.Equals(Const.SUBFARMID_ALL_FIELDS))
                 return subfarm.ID;
-            GroupNames group = GetData.Data.getGroupName(farmID, callBackCollectionNames(false));
+            GroupNames group = FieldsTab.Data.UseSubFarmFields ? null : GetData.Data.getGroupName(farmID, callBackCollectionNames(false));
             if (group != null && !group.ID.Equals(Guid.Empty))
                 return group.ID;
             return Guid.Empty;
