@@ -160,6 +160,11 @@ namespace SnapPlus.Tests
                 ((Button)dlg.Controls.Find("buttonAddApp", true).Single()).PerformClick();
                 Assert.Equal(10, GetData.Data.getRotationAppsList(farm.ID, year.ID).Single(a => a.ID != app.ID).AcresCode);
                 Assert.Equal("Spreadable", apps.Rows[1].Cells["ColumnSelectAcres"].Value);
+
+                // Switched to Fertilizer it shows and stores "Entire field" (it kept code 10).
+                apps.Rows[1].Cells["ColumnClass"].Value = Utility.Lists.Data.NutrientClassStr[1];
+                Assert.Equal("Entire field", apps.Rows[1].Cells["ColumnSelectAcres"].Value);
+                Assert.Equal(0, GetData.Data.getRotationAppsList(farm.ID, year.ID).Single(a => a.ID != app.ID).AcresCode);
             }
         }
 
@@ -210,39 +215,7 @@ namespace SnapPlus.Tests
             Assert.Equal(GetData.Data.getCropYear(farm.ID, north.ID, 2024).PriceRatio, GetData.Data.getCropYear(farm.ID, north.ID, 2028).PriceRatio);
         }
 
-        /// <summary>
-        /// Edit Rotations: a Spreadable manure application switched to Fertilizer shows "Entire
-        /// field" and stores it (it kept code 10, Spreadable, which the wizard then wrote to the
-        /// field's fertilizer application).
-        /// </summary>
-        [Fact]
-        public void EditRotationsStoresTheEntireFieldAManureApplicationSwitchedToFertilizerShows()
-        {
-            var name = new DejaDAL.NutrientNames { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Barn liquid", NutrientType = "Dairy, liquid" };
-            Assert.True(UpdateData.Data.AddToList(name, true));
-            DejaDAL.NutrientSources source = GetData.Data.copyToNutrientSource(name, 2024);
-            source.ID = Guid.NewGuid();
-            Assert.True(UpdateData.Data.AddToList(source, true));
-            var rotation = new DejaDAL.Rotations { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Cg" };
-            var year = new DejaDAL.RotationData { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = rotation.ID, RotYear = 1, Crop = "Corn grain" };
-            var app = new DejaDAL.RotationApps { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = rotation.ID, rotYearID = year.ID, sourceID = source.ID,
-                sourceName = "Barn liquid", SourceClass = Utility.Lists.Data.NutrientClassStr[0], Season = "Fall", SeasonCode = 0, AcresCode = 10 };
-            Assert.True(UpdateData.Data.AddToList(rotation, true) && UpdateData.Data.AddToList(year, true) && UpdateData.Data.AddToList(app, true));
-            SnapPlusV2.Tabs.FarmsTab.Data.SelectedCropNames = new List<string> { "Corn grain" };
-            SharedDataAccess.Data.Close();
-            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
-
-            using (var dlg = new RotationEditorDlg(farm.ID, "Cg"))
-            {
-                dlg.Show();
-                var apps = (DataGridView)dlg.Controls.Find("dataGridViewApps", true).Single();
-                apps.Rows[0].Cells["ColumnClass"].Value = Utility.Lists.Data.NutrientClassStr[1];
-                Assert.Equal("Entire field", apps.Rows[0].Cells["ColumnSelectAcres"].Value);
-                Assert.Equal(0, Assert.Single(GetData.Data.getRotationAppsList(farm.ID, year.ID)).AcresCode);
-            }
-        }
-
-        /// <summary>Nutrient Systems: the same switch keeps the shown "Entire field" (it kept code 10).</summary>
+        /// <summary>Nutrient Systems: a Spreadable manure application switched to Fertilizer stores the "Entire field" it shows (it kept code 10).</summary>
         [Fact]
         public void NutrientSystemsStoresTheEntireFieldAManureApplicationSwitchedToFertilizerShows()
         {

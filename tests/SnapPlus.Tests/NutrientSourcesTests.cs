@@ -299,7 +299,7 @@ namespace SnapPlus.Tests
             }
         }
 
-        /// <summary>A shared liquid fertilizer picked in the Shared Fertilizer List shows its stored density (5), not the liquid default 11.</summary>
+        /// <summary>A shared liquid fertilizer picked in the Shared Fertilizer List shows its stored density (5), not the liquid default 11; a density changed alone enables Save.</summary>
         [Fact]
         public void PickedSharedLiquidFertilizerShowsItsStoredDensity()
         {
@@ -320,6 +320,9 @@ namespace SnapPlus.Tests
                             .Invoke(liquid, new object[] { Message.Create(liquid.Handle, msg, (IntPtr)(0x202 - msg), (IntPtr)0x50005) });
                     ((ListBox)Find(dlg, "listBoxFertilizer")).SelectedItem = "Liquid 9-18-9";
                     Assert.Equal(5m, ((NumericUpDown)Find(dlg, "numericUpDownDensity")).Value);
+                    Assert.False(Find(dlg, "buttonSave").Enabled);
+                    ((NumericUpDown)Find(dlg, "numericUpDownDensity")).Value = 12;   // a density changed alone is saved
+                    Assert.True(Find(dlg, "buttonSave").Enabled);
                 }
             }
             finally
@@ -347,37 +350,6 @@ namespace SnapPlus.Tests
                     ((Button)tab.Controls.Find("buttonAddManure", true).Single()).PerformClick();
             }
             Assert.Single(GetData.Data.getNutrientSources(north.farmID, 2024));
-        }
-
-        /// <summary>A density changed alone in the Shared Fertilizer List marks the fertilizer changed: Save is enabled.</summary>
-        [Fact]
-        public void ADensityChangedAloneEnablesSaveInTheSharedFertilizerList()
-        {
-            NewFarm(Path.Combine(dir, "Density2.snapDb"), "Density Farm", "Pit 1", out _);
-            SharedDataAccess.Data.Close();
-            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
-            var fertilizer = new SharedDAL.FertilizerSources { ID = Guid.NewGuid(), Name = "Liquid 9-18-9", IsSolid = false, LiquidDensity = 11, N = 9, P2O5 = 18, K2O = 9 };
-            Assert.True(GetShared.Data.AddToList(fertilizer));   // listed only; the shared file is not written
-            try
-            {
-                using (var dlg = new DialogEditFertilizerList())
-                {
-                    dlg.Init();
-                    dlg.Show();
-                    var liquid = (RadioButton)Find(dlg, "radioButtonSelLiquid");
-                    foreach (int msg in new[] { 0x201, 0x202 })   // a click on Liquid
-                        typeof(RadioButton).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                            .Invoke(liquid, new object[] { Message.Create(liquid.Handle, msg, (IntPtr)(0x202 - msg), (IntPtr)0x50005) });
-                    ((ListBox)Find(dlg, "listBoxFertilizer")).SelectedItem = "Liquid 9-18-9";
-                    Assert.False(Find(dlg, "buttonSave").Enabled);
-                    ((NumericUpDown)Find(dlg, "numericUpDownDensity")).Value = 12;
-                    Assert.True(Find(dlg, "buttonSave").Enabled);
-                }
-            }
-            finally
-            {
-                SharedDataAccess.Data.FertilizerSourcesList.Remove(fertilizer);
-            }
         }
 
         /// <summary>Mark actual counts the applications marked, not the daily log entries it also writes.</summary>
