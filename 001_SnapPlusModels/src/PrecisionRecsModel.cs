@@ -66,6 +66,8 @@ namespace SnapPlus.Models
             this.yieldGoalLow2 = nbInputParams.yieldGoalLow2;
             this.yieldPotential1 = nbInputParams.yieldPotential1;
             this.yieldPotential2 = nbInputParams.yieldPotential2;
+            this.CarryoverP2O5 = nbInputParams.CarryoverP2O5;
+            this.CarryoverK2O = nbInputParams.CarryoverK2O;
         }
 
         /// <summary>
