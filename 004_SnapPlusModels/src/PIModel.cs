@@ -594,7 +594,8 @@ namespace SnapPlus.Models {
 
         /// <summary>
         /// The runoff-to-rainfall ratio W/I for one season. It stays -1 when seasonal rainfall is
-        /// zero or missing, and downstream factors are computed from that -1 as it stands.
+        /// zero or missing; manure factors treat a negative ratio as zero, and fertilizer factors
+        /// use it as it stands.
         /// </summary>
         private double calcRunoffRainfallRatio(string season, PIInputParams myParams)
         {
@@ -777,10 +778,10 @@ namespace SnapPlus.Models {
             }
 
             // Manure factor = ratio^1.225. Example: ratio 0.1 gives 0.1 * 0.1^0.225, about 0.0596.
-            runoffToRainfallFactor[0] = runoff_RainfallRatios[0] * Math.Pow(runoff_RainfallRatios[0], 0.225);
-            runoffToRainfallFactor[1] = runoff_RainfallRatios[1] * Math.Pow(runoff_RainfallRatios[1], 0.225);
-            runoffToRainfallFactor[2] = runoff_RainfallRatios[2] * Math.Pow(runoff_RainfallRatios[2], 0.225);
-            runoffToRainfallFactor[3] = runoff_RainfallRatios[3] * Math.Pow(runoff_RainfallRatios[3], 0.225);
+            runoffToRainfallFactor[0] = runoff_RainfallRatios[0] * Math.Pow(Math.Max(runoff_RainfallRatios[0], 0.0), 0.225);
+            runoffToRainfallFactor[1] = runoff_RainfallRatios[1] * Math.Pow(Math.Max(runoff_RainfallRatios[1], 0.0), 0.225);
+            runoffToRainfallFactor[2] = runoff_RainfallRatios[2] * Math.Pow(Math.Max(runoff_RainfallRatios[2], 0.0), 0.225);
+            runoffToRainfallFactor[3] = runoff_RainfallRatios[3] * Math.Pow(Math.Max(runoff_RainfallRatios[3], 0.0), 0.225);
             runoffToRainfallFactor[4] = runoffToRainfallFactor[0];
             runoffToRainfallFactor[5] = runoffToRainfallFactor[1];
 
@@ -1083,25 +1084,25 @@ namespace SnapPlus.Models {
 
                         if (topP > 0)
                         {
-                            // tmpSSP is a running total across all applications, and the total so
-                            // far is what is added to each season field, so earlier applications
-                            // are counted again in later seasons' fields.
-                            tmpSSP += topP * runoffToRainfallFactor[seasonMaxIdx];
+                            // tmpSSP is a running total across all applications, and each
+                            // application's own share is added to its season field.
+                            double appSSP = topP * runoffToRainfallFactor[seasonMaxIdx];
+                            tmpSSP += appSSP;
                             if (seasonMaxIdx == 0)
                             {
-                                inputs.SolublePFertFall += tmpSSP;
+                                inputs.SolublePFertFall += appSSP;
                             }
                             else if (seasonMaxIdx == 1)
                             {
-                                inputs.SolublePFertWinter += tmpSSP;
+                                inputs.SolublePFertWinter += appSSP;
                             }
                             else if (seasonMaxIdx == 2)
                             {
-                                inputs.SolublePFertSpring += tmpSSP;
+                                inputs.SolublePFertSpring += appSSP;
                             }
                             else if (seasonMaxIdx == 3)
                             {
-                                inputs.SolublePFertSummer += tmpSSP;
+                                inputs.SolublePFertSummer += appSSP;
                             }
                         }
 
@@ -1164,7 +1165,7 @@ namespace SnapPlus.Models {
                     if (seasonStr == "winter")
                     {
                         sumSeasonFrozenSSP[1] += eScratch;
-                        sumSeasonFrozenSSP[0] = 20.0;
+                        sumSeasonFrozenSSP[0] = Math.Max(0.0, sumSeasonFrozenSSP[0] - eScratch);
                     }
                 }
                 else if (seasonBCD == 1 && sumSeasonManureSSP[1] > 21.0)
