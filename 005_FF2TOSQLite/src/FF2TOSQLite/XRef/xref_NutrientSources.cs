@@ -267,6 +267,7 @@ namespace FF2TOSQLite.XRef
                             analysis.AnalysisLab = "";
                             analysis.CropYear = dbObj.CropYear;
                             analysis.IsSolid = v1.storageSolid;
+                            dbObjsAnalysis.Add(analysis);
 
                         }
                     }
