@@ -437,6 +437,12 @@ namespace SnapPlus.Models
             {
                 Log.WriteEntry(ex.Message, "ProcessModels: (RunStatus loop)", Log.Error);
             }
+            if (e.Error != null)
+            {
+                Log.WriteEntry(e.Error.Message, "ProcessModels: ProcessModels_RunWorkerCompleted()", Log.Error);
+                DumpLog += e.Error.Message + "\r\n";
+                errors = true;
+            }
 
             // With errors, the dialog stays open with Close and Log so the user can read the
             // problems, and Count = -1 hides the count label.
