@@ -123,7 +123,6 @@ namespace SnapPlus.Models
             string soilK = string.Empty;
 
             double result;
-            inMeters = true;
 
             // One ErosionModel serves all five lookups here instead of one per value.
             using (ErosionModel r2Temp = new ErosionModel(Paths.R2DataDir, Paths.R2DataBase))
