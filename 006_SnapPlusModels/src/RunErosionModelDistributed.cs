@@ -49,6 +49,11 @@ namespace SnapPlus.Models
         private string m_LastField;
 
         /// <summary>
+        /// Guards the results list and the running model count
+        /// </summary>
+        private readonly object syncLock = new object();
+
+        /// <summary>
         /// The erosion model inputs
         /// </summary>
         public List<R2InputParams> Inputs;
@@ -394,7 +399,7 @@ namespace SnapPlus.Models
                     proc.StartInfo = launchInfo;
                     if (proc.Start())
                     {
-                        this.RunErosionModelCount++;
+                        lock (this.syncLock) { this.RunErosionModelCount++; }
                     }
                     else
                     {
@@ -441,6 +446,8 @@ namespace SnapPlus.Models
             catch (Exception e2)
             {
                 string e = e2.Message;
+                Log.WriteEntry("Problem serializing " + inFile + ":" + e, Log.Error);
+                return this.RunErosionModelCount;
             }
 
             launchInfo.Arguments = "--inFile=" + Quote + Path.GetFullPath(inFile) + Quote + " --outFile=" + Quote + Path.GetFullPath(outFile) + Quote +
@@ -455,7 +462,7 @@ namespace SnapPlus.Models
             proc.StartInfo = launchInfo;
             if (proc.Start())
             {
-                this.RunErosionModelCount++;
+                lock (this.syncLock) { this.RunErosionModelCount++; }
             }
             else
             {
@@ -475,21 +482,21 @@ namespace SnapPlus.Models
             Process proc = (Process)sender;
 
             // get the arguments split into an array
-            string[] argsArray = Regex.Split(proc.StartInfo.Arguments, "--");
+            string[] argsArray = Regex.Split(proc.StartInfo.Arguments, @"(?<=^|[\s""])--(?=\w)");
             string[] argsCopy = new string[argsArray.Count() - 1];
             int i = 0;
             foreach (string arg in argsArray)
             {
                 if ((arg != string.Empty) && (arg != "\""))
                 {
-                    argsCopy[i] = "--" + arg.TrimEnd(new char[] { '"' });
+                    argsCopy[i] = "--" + arg.TrimEnd(new char[] { '"', ' ' });
                     i++;
                 }
             }
 
             Arguments cla = new Arguments(argsCopy);
 
-            string inFile = cla["ErosionModelRuns"] ?? string.Empty;  // use the null coalescing operator to get ErosionModelRuns if we are in distributed mode
+            string inFile = cla["ErosionModelRuns"] ?? cla["inFile"] ?? string.Empty;  // use the null coalescing operator to get ErosionModelRuns if we are in distributed mode, otherwise inFile
             string runMode = string.Empty;
 
             if (cla["ErosionModelRuns"] != null)
@@ -530,7 +537,7 @@ namespace SnapPlus.Models
                             results.ProcessorTime = proc.TotalProcessorTime.TotalSeconds;
 
                             // save the results to the results variable
-                            Results.Add(results);
+                            lock (this.syncLock) { Results.Add(results); }
                         }
                     }
                     catch (Exception e1)
@@ -544,12 +551,12 @@ namespace SnapPlus.Models
                             input.Input = (R2InputParams)b.Deserialize(reader);
                             _ = e1.Message;
                             reader.Close();
-                            Results.Add(input);
+                            lock (this.syncLock) { Results.Add(input); }
                         }
                     }
 
                     // Decrement the run count and send an event
-                    this.RunErosionModelCount = this.RunErosionModelCount - 1;
+                    lock (this.syncLock) { this.RunErosionModelCount = this.RunErosionModelCount - 1; }
 
                     this.OnModelCountChanged();
                     break;
@@ -575,7 +582,7 @@ namespace SnapPlus.Models
                                 reader.Close();
 
                                 // save the results to the results variable
-                                this.Results.Add(results);
+                                lock (this.syncLock) { this.Results.Add(results); }
                             }
                         }
                         catch (Exception ex)
@@ -616,12 +623,12 @@ namespace SnapPlus.Models
 
                             // Now invalidate results
                             this.invalidateR2Result(modelRunResults);
-                            this.Results.Add(modelRunResults);
+                            lock (this.syncLock) { this.Results.Add(modelRunResults); }
                         }
                     }
 
                     // Decrement the run count and send an event
-                    this.RunErosionModelCount = this.RunErosionModelCount - 1;
+                    lock (this.syncLock) { this.RunErosionModelCount = this.RunErosionModelCount - 1; }
 
                     this.OnModelCountChanged();
                     break;
