@@ -66,11 +66,11 @@ namespace SnapPlus.Models
 
                     // This placeholder is replaced just below, by the existing result for the
                     // field or a new one that is added to Results.
-                    ModelsResult modelResults = new ModelsResult(farm.ID, theResult.Input.FieldID);
+                    ModelsResult modelResults = new ModelsResult(farm.ID, result.Input.FieldID);
                     try
                     {
                         try {
-                            modelResults = Results.Find(item => item != null && item.FieldID == theResult.Input.FieldID);
+                            modelResults = Results.Find(item => item != null && item.FieldID == result.Input.FieldID);
                         }
                         catch(Exception ex)
                         {
@@ -78,7 +78,7 @@ namespace SnapPlus.Models
                         }
                         if (modelResults == null)
                         {
-                            modelResults = new ModelsResult(farm.ID, theResult.Input.FieldID);
+                            modelResults = new ModelsResult(farm.ID, result.Input.FieldID);
                             Results.Add(modelResults);
                         }
                     }
@@ -490,12 +490,14 @@ namespace SnapPlus.Models
 
             foreach (R2ResultParams result in erosionResult)
             {
+                if (result == null)
+                    continue;
                 R2ResultParams theResult = result;
                 // Only status -100 triggers a second run for the field. Other failures are
                 // recorded as they are.
                 if (result.RunStatus == -100)
                 {
-                    theResult = DoErosionModel(farm, GetData.Data.getFieldByID(farm.ID, result.Input.FieldID), ErosionModelRunType.Normal);
+                    theResult = DoErosionModel(farm, GetData.Data.getFieldByID(farm.ID, result.Input.FieldID), ErosionModelRunType.Normal) ?? result;
                 }
 
                 // This placeholder is replaced just below, by the existing result for the field or
