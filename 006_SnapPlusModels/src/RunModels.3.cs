@@ -59,7 +59,7 @@ namespace SnapPlus.Models
 					erosionResult = DoErosionModel(farm, Data.getFieldByID(farm.ID, res.Input.FieldID), ErosionModelRunType.Normal);
 				}
 
-				ModelsResult result1 = new ModelsResult(farm.ID, erosionResult.Input.FieldID);
+				ModelsResult result1 = null;
 				try
 				{
 					try
