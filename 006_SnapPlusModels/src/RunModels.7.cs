@@ -87,9 +87,10 @@ namespace SnapPlus.Models
         {
             Dictionary<int, SnapPlusModelResult<PrecisionRecsInputParams, PrecisionRecsResultParams>> res = new Dictionary<int, SnapPlusModelResult<PrecisionRecsInputParams, PrecisionRecsResultParams>>();
 
-            // Unlike the other overload, PlanYear is not copied onto this manager.
+            // As in the other overload, PlanYear is copied onto this manager.
             precisionRecsModelManager = new PrecisionRecsModelManager();
             precisionRecsModelManager.ForceUpdate = forceUpdate;
+            precisionRecsModelManager.PlanYear = PlanYear;
             // Outside the try, so an init failure here reaches the caller instead of being logged.
             precisionRecsModelManager.ModelInit(farm, field);
 
