@@ -508,7 +508,7 @@ namespace SnapPlus.Models
 
                 // This instance is discarded by the lookup below; Results keeps at most one
                 // ModelsResult per field, which later model runs also find by FieldID and add to.
-                r = new ModelsResult(this.Farm.ID, R2Result.Input.FieldID);
+                r = new ModelsResult(this.Farm.ID, result.Input.FieldID);
 
                 try
                 {
@@ -517,12 +517,12 @@ namespace SnapPlus.Models
                         // Find on List returns null when nothing matches, so the catch only covers
                         // a failure inside the predicate.
                         r = this.Results.Find(item => item != null
-                            && item.FieldID == R2Result.Input.FieldID);
+                            && item.FieldID == result.Input.FieldID);
                     }
                     catch (Exception) { r = null; }
                     if (r == null)
                     {
-                        r = new ModelsResult(this.Farm.ID, R2Result.Input.FieldID);
+                        r = new ModelsResult(this.Farm.ID, result.Input.FieldID);
                         this.Results.Add(r);
                     }
                 }
@@ -779,9 +779,8 @@ namespace SnapPlus.Models
             {
 
                 r.NutBalResults = r.NutBalResults.FindAll(n => n != null);
-                // The minimum is taken over nutresults, which may still hold null values; only
-                // r.NutBalResults has had nulls removed.
-                r.RunStatus = (RunStatusType)Math.Min((int)r.RunStatus, nutresults.Min(item => (int)item.Value.RunStatus));
+                // The minimum is taken over r.NutBalResults, which has had nulls removed.
+                r.RunStatus = (RunStatusType)Math.Min((int)r.RunStatus, r.NutBalResults.Select(item => (int)item.RunStatus).DefaultIfEmpty((int)r.RunStatus).Min());
 
 
                 foreach (SnapPlusModelResult<NutBalInputParams, NutBalResultParams> item in r.NutBalResults)
