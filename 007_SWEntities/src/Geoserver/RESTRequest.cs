@@ -50,9 +50,10 @@ namespace SW.Entities.Geoserver
             sendStream.Write(dataStream, 0, dataStream.Length);
             sendStream.Close();
 
-            // An error status from the server throws WebException here. The response is never
-            // disposed.
+            // An error status from the server throws WebException here. The response is closed
+            // once received.
             WebResponse webResponse = httpWebRequest.GetResponse();
+            webResponse.Close();
 
         }
 
