@@ -226,7 +226,15 @@ namespace DejaDAL.Abstract
       {
         cmd.Connection.Open();
       }
-      return cmd.ExecuteNonQuery();
+      try
+      {
+        return cmd.ExecuteNonQuery();
+      }
+      finally
+      {
+        cmd.Dispose();
+        cn.Close();
+      }
     } // eof ExecuteInsert
 
     // Executes All Inserts. 
@@ -246,6 +254,8 @@ namespace DejaDAL.Abstract
         cmd.Transaction = cn.BeginTransaction();
       }
       
+      if (cmd.Transaction == null)
+        cmd.Transaction = cn.BeginTransaction();
       var rowsInserted = 0;
       try
       {
@@ -262,6 +272,10 @@ namespace DejaDAL.Abstract
       {
         cmd.Transaction.Rollback();
         rowsInserted = 0;
+      }
+      finally
+      {
+        cn.Close();
       }
 
       return rowsInserted;
@@ -287,7 +301,15 @@ namespace DejaDAL.Abstract
         cmd.Connection.Open();
       }
 
-      return cmd.ExecuteNonQuery();
+      try
+      {
+        return cmd.ExecuteNonQuery();
+      }
+      finally
+      {
+        cmd.Dispose();
+        cn.Close();
+      }
     } // eof ExecuteUpdate
 
     // Executes All Updates. 
@@ -303,14 +325,21 @@ namespace DejaDAL.Abstract
       var reval = this.getSqlUpdateAllByID(dbObj);
       reval.Insert(0, PRAGMA_foreign_keys_ON );
       var rowsInserted = 0;
-      foreach (var commandText in reval)
+      try
       {
-        cmd.CommandText = commandText;
-        if (cmd.Connection.State != ConnectionState.Open)
+        foreach (var commandText in reval)
         {
-          cmd.Connection.Open();
+          cmd.CommandText = commandText;
+          if (cmd.Connection.State != ConnectionState.Open)
+          {
+            cmd.Connection.Open();
+          }
+          rowsInserted += cmd.ExecuteNonQuery();
         }
-        rowsInserted += cmd.ExecuteNonQuery();
+      }
+      finally
+      {
+        cn.Close();
       }
 
       return rowsInserted;
@@ -334,7 +363,15 @@ namespace DejaDAL.Abstract
       {
         cmd.Connection.Open();
       }
-      return cmd.ExecuteNonQuery();
+      try
+      {
+        return cmd.ExecuteNonQuery();
+      }
+      finally
+      {
+        cmd.Dispose();
+        cn.Close();
+      }
     } // eof ExecuteDeleteByID
 
     // Executes Deleting All.
@@ -352,7 +389,15 @@ namespace DejaDAL.Abstract
       {
         cmd.Connection.Open();
       }
-      return cmd.ExecuteNonQuery();
+      try
+      {
+        return cmd.ExecuteNonQuery();
+      }
+      finally
+      {
+        cmd.Dispose();
+        cn.Close();
+      }
     } // eof ExecuteDeleteAll
 
     // Executes All Deletes based on the Primary Key (PK) of T. 
@@ -393,6 +438,10 @@ namespace DejaDAL.Abstract
       {
         cmd.Transaction.Rollback();
         rowsAffected = 0;
+      }
+      finally
+      {
+        cn.Close();
       }
 
       return rowsAffected;
