@@ -8,7 +8,7 @@ namespace DejaDAL.Abstract
     : DejaDAL.Abstract.ObjectReaderBase<T>
     {
 
-    private static string m_connectionString = "Data Source=testDatabase.sqlite;";
+    private string m_connectionString = "Data Source=testDatabase.sqlite;";
 
         public ObjectReaderWithConnection()
         {
