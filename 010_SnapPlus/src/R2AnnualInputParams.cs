@@ -84,9 +84,13 @@ namespace SnapPlus
             thatOne.ManureApps = new List<ManureAppParamsRec>();
             foreach (ManureAppParamsRec mar in ManureApps)              // duplicate each sub-record also
                 thatOne.ManureApps.Add((ManureAppParamsRec)mar.Clone());
-            // YieldGoal must be non-null here or Clone throws. FertApps and CoverDate are not
-            // duplicated, so the copy shares those with the source.
+            // YieldGoal must be non-null here or Clone throws. FertApps and CoverDate get their own
+            // list and array, so changing those on the copy leaves the source untouched.
             thatOne.YieldGoal = (YieldGoalData)YieldGoal.Clone();
+            if (FertApps != null)
+                thatOne.FertApps = new List<FertAppParamsRec>(FertApps);
+            if (CoverDate != null)
+                thatOne.CoverDate = (string[])CoverDate.Clone();
             return thatOne;
         }
 
