@@ -68,15 +68,18 @@ namespace SnapPlus.ReportDAL
             List<APAsCommon> theAPAsCommon = getAPAsCommon(ANAs);
 
             double spreaderAcresNotApplied;
-            // Index 0 and 1 below assume the first query returns at least one row and the list has
-            // at least two rows. With no spring apps for the year the list is empty and indexing
-            // throws.
+            // Each source's row from the first half is compared with the same source's row from the
+            // inner-join half. With no spring apps for the year nothing is added.
             List<APAsCommon> getSpreaderAcres = getAPAsCommonWithSpreader(APAs, MTs);
-            
-            // Element 0 comes from the grouped left join, and element 1 is the first row of the
-            // inner-join half only when the first half returned exactly one group.
-            double spreadAcres = getSpreaderAcres[0].Acres;
-            double spreadAcresOn = getSpreaderAcres[1].Acres;
+            int firstHalfCount = APAs.Select(o => o.sourceID).Distinct().Count();
+
+            for (int i = 0; i < firstHalfCount; i++)
+            {
+            // Element i comes from the grouped left join; the matching inner-join row, if any,
+            // follows the first half.
+            double spreadAcres = getSpreaderAcres[i].Acres;
+            APAsCommon onRow = getSpreaderAcres.Skip(firstHalfCount).FirstOrDefault(o => o.NutrientSource == getSpreaderAcres[i].NutrientSource);
+            double spreadAcresOn = onRow != null ? onRow.Acres : 0;
 
             // Only the surplus is added. For example, 40 acres from the first row against 25 from
             // the second adds one row of 15 acres.
@@ -85,9 +88,10 @@ namespace SnapPlus.ReportDAL
                 spreaderAcresNotApplied = spreadAcres - spreadAcresOn;
 
                 APAsCommon a = new APAsCommon();
-                a.NutrientSource = getSpreaderAcres[0].NutrientSource;
+                a.NutrientSource = getSpreaderAcres[i].NutrientSource;
                 a.Acres = spreaderAcresNotApplied;
                 theAPAsCommon.Add(a); // add spreader APAs to the complete applied APAs
+            }
             }
 
 
@@ -380,14 +384,13 @@ namespace SnapPlus.ReportDAL
 
         #region transect survey
         /// <summary>
-        /// Crop years are joined on the year value alone, not on field. A field therefore picks up
-        /// every crop-year row with the same year, and each field plan adds another copy.
+        /// Crop years are joined on field and year value. Each field plan adds another copy.
         /// </summary>
         public static List<TransectSurvey> getTransectSurvey()
         {
             var fs = from s in GetData.Data.TransectSurveyResults
                      join fld in GetData.Data.Fields on s.FieldID equals fld.ID
-                     join cp in GetData.Data.CropYears on s.CropYear equals cp.CropYear
+                     join cp in GetData.Data.CropYears on new { F = s.FieldID, Y = s.CropYear } equals new { F = cp.fieldID, Y = cp.CropYear }
                      join trans in GetData.Data.FieldPlans on s.FieldID equals trans.FieldID
                      select new TransectSurvey()
                      {
@@ -698,7 +701,7 @@ namespace SnapPlus.ReportDAL
                             break;
                         }
                         else if (GetData.Data.ModelResultsCompliances.Where(comp =>
-                          comp.cropYear == currentProject.CropYears[i] && !String.IsNullOrEmpty(comp.GuidanceMessage)).Any())
+                          comp.fieldID == f.ID && comp.cropYear == currentProject.CropYears[i] && !String.IsNullOrEmpty(comp.GuidanceMessage)).Any())
                         {
                             modelResults.Add(new ComplianceAdvisoryMessages
                             {
@@ -758,7 +761,7 @@ namespace SnapPlus.ReportDAL
                 });
             }
             else if (GetData.Data.ModelResultsCompliances.Where(comp =>
-            comp.cropYear == currentProject.CropYears[0] && !String.IsNullOrEmpty(comp.GuidanceMessage)).Any())
+            comp.fieldID == currentProject.Fields[0].ID && comp.cropYear == currentProject.CropYears[0] && !String.IsNullOrEmpty(comp.GuidanceMessage)).Any())
             {
                 modelResults.Add(new ComplianceAdvisoryMessages
                 {
