@@ -167,8 +167,8 @@ namespace SnapPlus.BasicDAL
         #region Internal Mapping
 
 		/// <summary>
-		/// Builds one record per row. A missing numeric column gives 0, but a DBNull numeric value
-		/// gives "", which makes Convert.ToInt32 throw. IsDirty is cleared last.
+		/// Builds one record per row. A missing numeric column gives 0, and a DBNull numeric value
+		/// gives "", which is also read as 0. IsDirty is cleared last.
 		/// </summary>
 		private class Mapper : global::BasicDAL.Abstract.MapperBase<AnimalUnits>
 		{
@@ -221,7 +221,7 @@ namespace SnapPlus.BasicDAL
 
 				// Convert.ToInt32 also throws on decimal text such as "1.5", so the CropYear
 				// column must hold whole numbers.
-				obj.CropYear = Convert.ToInt32(s);
+				obj.CropYear = s.Length == 0 ? 0 : Convert.ToInt32(s);
 
 				#endregion
 		
@@ -232,7 +232,7 @@ namespace SnapPlus.BasicDAL
 				}
 				catch { s = (0).ToString(); }
 
-				obj.AnimalCode = Convert.ToInt32(s);
+				obj.AnimalCode = s.Length == 0 ? 0 : Convert.ToInt32(s);
 
 				#endregion
 		
@@ -255,7 +255,7 @@ namespace SnapPlus.BasicDAL
 				}
 				catch { s = (0).ToString(); }
 
-				obj.StateNumber = Convert.ToInt32(s);
+				obj.StateNumber = s.Length == 0 ? 0 : Convert.ToInt32(s);
 
 				#endregion
 		
@@ -266,7 +266,7 @@ namespace SnapPlus.BasicDAL
 				}
 				catch { s = (0).ToString(); }
 
-				obj.StateUnits = Convert.ToInt32(s);
+				obj.StateUnits = s.Length == 0 ? 0 : Convert.ToInt32(s);
 
 				#endregion
 		
@@ -277,7 +277,7 @@ namespace SnapPlus.BasicDAL
 				}
 				catch { s = (0).ToString(); }
 
-				obj.FederalNumber = Convert.ToInt32(s);
+				obj.FederalNumber = s.Length == 0 ? 0 : Convert.ToInt32(s);
 
 				#endregion
 		
@@ -288,7 +288,7 @@ namespace SnapPlus.BasicDAL
 				}
 				catch { s = (0).ToString(); }
 
-				obj.FederalUnits = Convert.ToInt32(s);
+				obj.FederalUnits = s.Length == 0 ? 0 : Convert.ToInt32(s);
 				#endregion
 
 					obj.IsDirty = false;
