@@ -546,11 +546,12 @@ namespace SnapPlus.BasicDAL
 
         public bool AddToList(CropYears obj, bool save)
         {
-           // Collects every list entry that shares this record's ID or its field ID. A record with
-           // a new ID for an existing field therefore still lands in the else branch rather than
-           // being appended.
-           List<CropYears> listObjs = BasicDataAccess.Data.CropYearsList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+           // Collects every list entry that shares this record's ID or its field and crop year. A
+           // record with a new ID for an existing field and year is appended and replaces those
+           // entries below; the field's other crop years are not matched.
+           List<CropYears> listObjs = BasicDataAccess.Data.CropYearsList.FindAll(f => f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.CropYear.Equals(obj.CropYear)));
            int count = listObjs.Count;
+           int index = -1;
            // Nothing matched on either key, so the record is appended as is. Returning true below
            // tells the caller a new entry was added.
            if(count == 0)
@@ -561,7 +562,7 @@ namespace SnapPlus.BasicDAL
            {
                // Only an entry matching both ID and field ID is updated in place. An entry
                // matching just one key falls through to an append.
-               int index = listObjs.FindIndex(f => (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID)));
+               index = listObjs.FindIndex(f => (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID)));
                // A null entry or one with an empty ID is not treated as a usable target, so the
                // record is appended instead of copied over it.
                if(index < 0 || listObjs[index] == null || listObjs[index].ID.Equals(System.Guid.Empty))
@@ -577,14 +578,18 @@ namespace SnapPlus.BasicDAL
                   temp = obj.CopyTo(temp.ID, temp);
                }
            }
-           // Whenever any entry matched, the entries from the second match onward are removed and
-           // the type is saved at once, even when save is false.
+           // Whenever any entry matched, every match other than the entry updated in place is
+           // removed, so one entry per field and crop year remains, and the type is saved at once,
+           // even when save is false.
            if (count > 0)
            {
-               // Starts at 1, so the first entry of listObjs is always kept.
-               for (int i = 1; i < count; i++)
+               // The entry updated in place is kept; when the record was appended, all matches go.
+               for (int i = 0; i < count; i++)
                {
-                   BasicDataAccess.Data.Delete(listObjs[i]);
+                   if (i != index)
+                   {
+                       BasicDataAccess.Data.Delete(listObjs[i]);
+                   }
                }
                BasicDataAccess.Data.Save(typeof(CropYears));
            }
