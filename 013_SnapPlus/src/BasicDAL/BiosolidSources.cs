@@ -378,15 +378,15 @@ namespace SnapPlus.BasicDAL
                     if (val.Length < 36) { gd = new Guid(); val = gd.ToString(); }
                     if (Guid.TryParse(val, out gd)) { obj.sourceID = gd; }
 
-                    // The integer columns have no empty-string guard, so a DBNull value makes
-                    // Convert.ToInt32("") throw a FormatException, which is rethrown to the
-                    // caller.
+                    // The integer columns treat an empty string from a DBNull value as zero.
                     try { val = record["CropYear"].ToString(); }
                     catch { val = "0"; }
+                    if (val == "") val = "0";
                     obj.CropYear = Convert.ToInt32(val);
 
                     try { val = record["SolidUnits"].ToString(); }
                     catch { val = "0"; }
+                    if (val == "") val = "0";
                     obj.SolidUnits = Convert.ToInt32(val);
 
                     try { val = record["Density"].ToString(); }
