@@ -306,14 +306,13 @@ namespace SnapPlus.BasicDAL
 
         }
         /// <summary>
-        /// Unlike the other types, this matches on ID or on fieldID. So every application already
-        /// stored for the same field counts as a match.
+        /// Matches on ID only, so other applications stored for the same field are not matches.
         /// </summary>
         public bool AddToList(FertilizerApps obj, bool save)
         {
             //findall on original list incase it contains one of the same ID.  We can't just use .contains because the VM's will produce unique instances of the same object.
 
-            List<FertilizerApps> objsInList = BasicDataAccess.Data.FertilizerAppsList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+            List<FertilizerApps> objsInList = BasicDataAccess.Data.FertilizerAppsList.FindAll(f => f.ID.Equals(obj.ID));
             int count = objsInList.Count;
 
             if (count == 0)
@@ -335,9 +334,8 @@ namespace SnapPlus.BasicDAL
                 else { BasicDataAccess.Data.FertilizerAppsList.Add(obj); }
             }
 
-            // Deletes every match after the first in objsInList, whichever one was updated. For
-            // example, two applications on obj's field with different IDs and none with obj's ID:
-            // obj is added and the second stored application is deleted.
+            // Deletes every match after the first in objsInList, that is, extra entries that share
+            // obj's ID.
             if (count > 0)
             {
                 for (int i = 1; i < count; i++)
@@ -349,7 +347,7 @@ namespace SnapPlus.BasicDAL
 
             if (save == true) { BasicDataAccess.Data.Save(typeof(FertilizerApps)); }
 
-            // True only when nothing matched by ID or field. Adding obj through the else branch
+            // True only when nothing matched by ID. Adding obj through the else branch
             // still returns false.
             return count == 0;
         }
