@@ -337,8 +337,9 @@ namespace SnapPlus.BasicDAL
 					obj.fertilizerName = ss;
 					try { ss = record["CropYear"].ToString(); }
 					catch { ss = "0"; }
-					// No empty-string check here, so a DBNull CropYear makes Convert.ToInt32
-					// throw. The same holds for SelectedUnits and for the boolean columns.
+					if (ss == "") ss = "0";
+					// The boolean columns have no empty-string check, so a DBNull there makes
+					// Convert.ToBoolean throw.
 					obj.CropYear = Convert.ToInt32(ss);
 					try { ss = record["IsActive"].ToString(); }
 					catch { ss = "true"; }
@@ -398,6 +399,7 @@ namespace SnapPlus.BasicDAL
 					obj.Cost = Convert.ToDouble(ss);
 					try { ss = record["SelectedUnits"].ToString(); }
 					catch { ss = "0"; }
+					if (ss == "") ss = "0";
 					obj.SelectedUnits = Convert.ToInt32(ss);
 					try { ss = record["SelectedCost"].ToString(); }
 					catch { ss = "0"; }
