@@ -787,14 +787,16 @@ namespace SnapPlus.BasicDAL
                     obj_org = obj.CopyTo(obj_org.ID, obj_org);
                 }
             }
-            // When any match was found, every match after the first in the lookup result is
-            // deleted, and the table is saved right away whatever the save flag says.
+            // When any match was found, every match except the kept one is deleted, and the
+            // table is saved right away whatever the save flag says.
             if (nCount > 0)
             {
-                // Starts at 1 because check[0] is kept. This keeps the first match in list order,
-                // which need not be the entry that was just updated at nIndex.
-                for (int n = 1; n < nCount; n++)
+                // Keeps the entry matching both ID and fieldID, or check[0] when there is none.
+                int nKeep = check.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
+                if (nKeep < 0) nKeep = 0;
+                for (int n = 0; n < nCount; n++)
                 {
+                    if (n == nKeep) continue;
                     BasicDataAccess.Data.Delete(check[n]);
                 }
                 BasicDataAccess.Data.Save(typeof(FieldPlans));
@@ -994,7 +996,8 @@ namespace SnapPlus.BasicDAL
                         sValue = "true";
                     }
                     // Convert.ToBoolean accepts only "True" or "False" text, in any case. A blank
-                    // value read from the column throws here and is not defaulted.
+                    // value read from the column is defaulted.
+                    if (sValue == "") sValue = "true";
                     item.IsActive = Convert.ToBoolean(sValue);
                     try
                     {
@@ -1004,8 +1007,8 @@ namespace SnapPlus.BasicDAL
                     {
                         sValue = "0";
                     }
-                    // There is no empty-string guard for integers, so a blank StartYear value
-                    // throws, unlike the double columns below.
+                    // A blank StartYear value takes the default, like the double columns below.
+                    if (sValue == "") sValue = "0";
                     item.StartYear = Convert.ToInt32(sValue);
                     try
                     {
@@ -1015,6 +1018,7 @@ namespace SnapPlus.BasicDAL
                     {
                         sValue = "6";
                     }
+                    if (sValue == "") sValue = "6";
                     item.RotationLength = Convert.ToInt32(sValue);
                     try
                     {
@@ -1024,6 +1028,7 @@ namespace SnapPlus.BasicDAL
                     {
                         sValue = "0";
                     }
+                    if (sValue == "") sValue = "0";
                     item.PBalStartYear = Convert.ToInt32(sValue);
                     try
                     {
@@ -1033,6 +1038,7 @@ namespace SnapPlus.BasicDAL
                     {
                         sValue = "4";
                     }
+                    if (sValue == "") sValue = "4";
                     item.PBalRotationLength = Convert.ToInt32(sValue);
                     try
                     {
@@ -1042,6 +1048,7 @@ namespace SnapPlus.BasicDAL
                     {
                         sValue = "0";
                     }
+                    if (sValue == "") sValue = "0";
                     item.FilterStrip = Convert.ToInt32(sValue);
                     try
                     {
@@ -1051,6 +1058,7 @@ namespace SnapPlus.BasicDAL
                     {
                         sValue = "0";
                     }
+                    if (sValue == "") sValue = "0";
                     item.Contour = Convert.ToInt32(sValue);
                     try
                     {
@@ -1060,6 +1068,7 @@ namespace SnapPlus.BasicDAL
                     {
                         sValue = "0";
                     }
+                    if (sValue == "") sValue = "0";
                     item.Tiled = Convert.ToInt32(sValue);
                     try
                     {
@@ -1069,6 +1078,7 @@ namespace SnapPlus.BasicDAL
                     {
                         sValue = "false";
                     }
+                    if (sValue == "") sValue = "false";
                     item.HasPotatoes = Convert.ToBoolean(sValue);
                     try
                     {
@@ -1394,8 +1404,8 @@ namespace SnapPlus.BasicDAL
                     {
                         sValue = "1";
                     }
-                    // The fallback of 1 applies only when the column is missing. A blank value
-                    // throws.
+                    // The fallback of 1 applies when the column is missing or the value is blank.
+                    if (sValue == "") sValue = "1";
                     item.InvalidModel = Convert.ToInt32(sValue);
 
                     try
