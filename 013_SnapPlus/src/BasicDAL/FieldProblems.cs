@@ -9,7 +9,7 @@ namespace SnapPlus.BasicDAL
 {
     /// <summary>
     /// A problem recorded on one field, with start and fixed years, a problem code and plain and
-    /// RTF notes. Matching in AddToList is by ID or by field.
+    /// RTF notes. Matching in AddToList is by ID, as a field can have several problems.
     /// </summary>
     public class FieldProblems : SnapPlusBase<FieldProblems>
     {
@@ -147,16 +147,15 @@ namespace SnapPlus.BasicDAL
         }
 
         /// <summary>
-        /// Finds entries that share obj's ID or its fieldID. Only an entry matching both is updated
-        /// in place. If none matches both, obj is appended as a new entry even though other entries
-        /// matched, and false is still returned. Afterwards, matches 1 through count-1 are deleted
-        /// and the type is saved. For example, with one same-field entry and a different ID, obj is
-        /// added and nothing is deleted, because count is 1.
+        /// Finds entries that share obj's ID; other problems of the same field are not matches. Only
+        /// an entry matching both ID and fieldID is updated in place. If none matches both, obj is
+        /// appended as a new entry even though other entries matched, and false is still returned.
+        /// Afterwards, matches 1 through count-1 are deleted and the type is saved.
         /// </summary>
         public bool AddToList(FieldProblems obj, bool save)
         {
             var objList = BasicDataAccess.Data.FieldProblemsList.FindAll(f =>
-                f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+                f.ID.Equals(obj.ID));
             var count = objList.Count;
             if (count == 0)
                 BasicDataAccess.Data.FieldProblemsList.Add(obj);
@@ -170,10 +169,12 @@ namespace SnapPlus.BasicDAL
                 {
                     var item = objList[index];
                     item = obj.CopyTo(item.ID, item);
+                    objList[index] = objList[0];
+                    objList[0] = item;
                 }
             }
-            // Deletion is by position in the match list, not by which entry was updated. The
-            // updated entry is kept only when it sits at index 0.
+            // Deletion is by position in the match list. The updated entry is moved to index 0
+            // beforehand, so it is kept.
             if (count > 0)
             {
                 // Take first item and remove dups!
@@ -279,15 +280,16 @@ namespace SnapPlus.BasicDAL
                         result.mapRestrictionID = tempGuid;
                     try
                     {
-                        // A missing column gives "0". A DBNull value gives "", which makes
-                        // Convert.ToInt32 throw a FormatException. The outer catch rethrows that
-                        // exception to the reader.
+                        // A missing column gives "0". A DBNull value gives "", which is read
+                        // as 0.
                         tempValue = record["StartYear"].ToString();
                     }
                     catch
                     {
                         tempValue = "0";
                     }
+                    if (tempValue.Length == 0)
+                        tempValue = "0";
                     result.StartYear = Convert.ToInt32(tempValue);
                     try
                     {
@@ -297,6 +299,8 @@ namespace SnapPlus.BasicDAL
                     {
                         tempValue = "0";
                     }
+                    if (tempValue.Length == 0)
+                        tempValue = "0";
                     result.FixedYear = Convert.ToInt32(tempValue);
                     try
                     {
@@ -306,6 +310,8 @@ namespace SnapPlus.BasicDAL
                     {
                         tempValue = "0";
                     }
+                    if (tempValue.Length == 0)
+                        tempValue = "0";
                     result.ProblemCode = Convert.ToInt32(tempValue);
                     try
                     {
