@@ -244,6 +244,9 @@ namespace SnapPlus.BasicDAL
                     // into the existing instance, so other holders of that reference see the
                     // change.
                     pOld = obj.CopyTo(pOld.ID, pOld);
+                    // Move the updated entry to the front so the cleanup below keeps it.
+                    pList[i] = pList[0];
+                    pList[0] = pOld;
                 }
                 else
                 {
