@@ -9,7 +9,7 @@ namespace SnapPlus.BasicDAL
 {
     /// <summary>
     /// Spreadable acreage for a field, by crop year and season code, with a lock flag. Matching in
-    /// AddToList is by ID or by field.
+    /// AddToList is by ID or by field, crop year and season code.
     /// </summary>
     public class FieldSpreadableAcres : SnapPlusBase<FieldSpreadableAcres>
     {
@@ -116,22 +116,24 @@ namespace SnapPlus.BasicDAL
         }
 
         /// <summary>
-        /// Same rules as FieldProblems.AddToList. An entry is updated only when both its ID and its
-        /// fieldID match obj; otherwise obj is appended. Matches after the first are deleted by
-        /// position.
+        /// An entry is updated only when both its ID and its fieldID match obj; otherwise obj is
+        /// appended. Every match other than the entry updated in place is then deleted, so one entry
+        /// per field, crop year and season remains.
         /// </summary>
         public bool AddToList(FieldSpreadableAcres obj, bool save)
         {
             var objList = BasicDataAccess.Data.FieldSpreadableAcresList.FindAll(f =>
-                f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+                f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear &&
+                                        f.SeasonCode == obj.SeasonCode));
             var count = objList.Count;
+            var index = -1;
             if (count == 0)
                 BasicDataAccess.Data.FieldSpreadableAcresList.Add(obj);
             else
             {
-                // Entries for the same field but other years or seasons also count as matches.
+                // Entries for the same field, year and season also count as matches.
                 // Only one with the same ID is updated.
-                var index = objList.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
+                index = objList.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
                 if (index < 0 || objList[index] == null || objList[index].ID.Equals(Guid.Empty))
                     BasicDataAccess.Data.FieldSpreadableAcresList.Add(obj);
                 else
@@ -142,8 +144,9 @@ namespace SnapPlus.BasicDAL
             }
             if (count > 0)
             {
-                // Take first item and remove dups!
-                for (var i = 1; i < count; i++) BasicDataAccess.Data.Delete(objList[i]);
+                // Keep the updated item and remove dups!
+                for (var i = 0; i < count; i++)
+                    if (i != index) BasicDataAccess.Data.Delete(objList[i]);
                 BasicDataAccess.Data.Save(typeof(FieldSpreadableAcres));
             }
             if (save) BasicDataAccess.Data.Save(typeof(FieldSpreadableAcres));
