@@ -185,8 +185,11 @@ namespace SnapPlus.BasicDAL
           {
             sValue = "0";
           }
-          // An empty string from a null column makes Convert.ToInt32 throw, so a null GDDOverride
-          // aborts the whole map.
+          // An empty string from a null column is read as zero, like a missing column.
+          if (sValue.Length == 0)
+          {
+            sValue = "0";
+          }
           item.GDDOverride = Convert.ToInt32(sValue);
           try
           {
