@@ -657,8 +657,8 @@ namespace SnapPlus.BasicDAL
 
                     try { strOut = record["DisplayIndex"].ToString(); }
                     catch { strOut = "0"; }
-                    // Convert.ToInt32 throws on an empty string, so a null DisplayIndex or
-                    // ArtificalDrainage column fails the whole row.
+                    // An empty value (a DBNull) in DisplayIndex or ArtificalDrainage maps to 0.
+                    if (strOut == "") { strOut = "0"; }
                     obj.DisplayIndex = Convert.ToInt32(strOut);
 
                     try { strOut = record["AlphaNumericName"].ToString(); }
@@ -705,6 +705,7 @@ namespace SnapPlus.BasicDAL
 
                     try { strOut = record["ArtificalDrainage"].ToString(); }
                     catch { strOut = "0"; }
+                    if (strOut == "") { strOut = "0"; }
                     obj.ArtificalDrainage = Convert.ToInt32(strOut);
 
                     try { strOut = record["FsaTract"].ToString(); }
