@@ -410,6 +410,10 @@ namespace SnapPlus.BasicDAL
                     {
 	                    s = bool.FalseString;
                     }
+                    if (s == "")
+                    {
+                        s = bool.FalseString;
+                    }
                     // Convert.ToBoolean accepts only "True" or "False" text, ignoring case. Any
                     // other value throws.
                     aGrazingRates.UseHerd = System.Convert.ToBoolean(s);
@@ -449,6 +453,10 @@ namespace SnapPlus.BasicDAL
                     {
 	                    s = "0";
                     }
+                    if (s == "")
+                    {
+                        s = "0";
+                    }
                     aGrazingRates.CropYear = System.Convert.ToInt32(s);
 
                     try
@@ -487,6 +495,10 @@ namespace SnapPlus.BasicDAL
                     {
 	                    s = (0).ToString();
                     }
+                    if (s == "")
+                    {
+                        s = "0";
+                    }
                     aGrazingRates.GrazingDays = System.Convert.ToInt32(s);
 
                     try
@@ -496,6 +508,10 @@ namespace SnapPlus.BasicDAL
                     catch
                     {
 	                    s = (0).ToString();
+                    }
+                    if (s == "")
+                    {
+                        s = "0";
                     }
                     aGrazingRates.PercentTimeGrazed = System.Convert.ToInt32(s);
 
