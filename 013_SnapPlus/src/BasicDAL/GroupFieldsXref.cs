@@ -8,8 +8,8 @@ using BasicDAL.Abstract;
 namespace SnapPlus.BasicDAL
 {
     /// <summary>
-    /// Links a field to a group. Items in the list count as matching when either the ID or the
-    /// fieldID matches.
+    /// Links a field to a group. Items in the list count as matching when the ID matches; a field
+    /// can be linked to several groups.
     /// </summary>
     public class GroupFieldsXref : SnapPlusBase<GroupFieldsXref>
     {
@@ -48,8 +48,9 @@ namespace SnapPlus.BasicDAL
         {
 
             // now search the list - this is the list that is used in the scenario which is what we want to save
-            List<GroupFieldsXref> found = BasicDataAccess.Data.GroupFieldsXrefList.FindAll(delegate (GroupFieldsXref f) { return (f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)); });
+            List<GroupFieldsXref> found = BasicDataAccess.Data.GroupFieldsXrefList.FindAll(delegate (GroupFieldsXref f) { return f.ID.Equals(obj.ID); });
             int cnt = found.Count;
+            int keep = 0;
 
             // if there were no matches then we can just add it
             if (cnt == 0) BasicDataAccess.Data.GroupFieldsXrefList.Add(obj);
@@ -58,13 +59,12 @@ namespace SnapPlus.BasicDAL
                 // there was a match, so I will copy this non-database object values into the one in the database which should have the same ID
                 int pos = found.FindIndex(delegate (GroupFieldsXref f) { return (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID)); });
 
-                // When obj is added in this branch, found still holds the older links. The loop
-                // below deletes found[1] onward and keeps found[0], so the list can still hold obj
-                // and one older link.
+                // When obj is added in this branch, found[0] is kept and the rest are deleted.
                 if (pos < 0 ||found[pos] == null || found[pos].ID.Equals(Guid.Empty))
                     BasicDataAccess.Data.GroupFieldsXrefList.Add(obj);
                 else
                 {
+                    keep = pos;
                     GroupFieldsXref t = found[pos];
                     t = obj.CopyTo(t.ID, t);
                 }
@@ -74,9 +74,9 @@ namespace SnapPlus.BasicDAL
             // now we need to delete any duplicates
             if (cnt > 0)
             {
-                // Also deletes a match whose values were just copied if it sits after index 0.
-                for (int i = 1; i < cnt; i++)
-                    BasicDataAccess.Data.Delete(found[i]);
+                // Keeps only the match whose values were just copied, or else found[0].
+                for (int i = 0; i < cnt; i++)
+                    if (i != keep) BasicDataAccess.Data.Delete(found[i]);
 
                 // Saves whenever any match was found, whatever save is.
                 BasicDataAccess.Data.Save(typeof(GroupFieldsXref));
