@@ -85,15 +85,17 @@ namespace SnapPlus.BasicDAL
         #endregion
         #region Data Operations
         /// <summary>
-        /// Items in the list match by ID or fieldID. Only an item matching both takes obj's values;
-        /// otherwise obj is added. Returns true only when nothing matched.
+        /// Items in the list match by ID, so other applications on the same field are not matches.
+        /// Only an item matching both ID and fieldID takes obj's values; otherwise obj is added.
+        /// Returns true only when nothing matched.
         /// </summary>
         public bool AddToList(LimeApps obj, bool save)
         {
 
             // now search the list - this is the list that is used in the scenario which is what we want to save
-            List<LimeApps> found = BasicDataAccess.Data.LimeAppsList.FindAll(delegate (LimeApps f) { return (f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)); });
+            List<LimeApps> found = BasicDataAccess.Data.LimeAppsList.FindAll(delegate (LimeApps f) { return f.ID.Equals(obj.ID); });
             int cnt = found.Count;
+            int keep = 0;
 
             // if there were no matches then we can just add it
             if (cnt == 0) BasicDataAccess.Data.LimeAppsList.Add(obj);
@@ -102,14 +104,14 @@ namespace SnapPlus.BasicDAL
                 // there was a match, so I will copy this non-database object values into the one in the database which should have the same ID
                 int pos = found.FindIndex(delegate (LimeApps f) { return (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID)); });
 
-                // When obj is added here, found[0] is kept and the rest are deleted, so the field
-                // ends up with obj and one older application.
+                // When obj is added here, found[0] is kept and the rest are deleted.
                 if (pos < 0 ||found[pos] == null || found[pos].ID.Equals(Guid.Empty))
                     BasicDataAccess.Data.LimeAppsList.Add(obj);
                 else
                 {
                     LimeApps t = found[pos];
                     t = obj.CopyTo(t.ID, t);
+                    keep = pos;
                 }
             }
 
@@ -117,8 +119,8 @@ namespace SnapPlus.BasicDAL
             // now we need to delete any duplicates
             if (cnt > 0)
             {
-                for (int i = 1; i < cnt; i++)
-                    BasicDataAccess.Data.Delete(found[i]);
+                for (int i = 0; i < cnt; i++)
+                    if (i != keep) BasicDataAccess.Data.Delete(found[i]);
 
                 // Saves on any match regardless of save, and a second time when save is true.
                 BasicDataAccess.Data.Save(typeof(LimeApps));
