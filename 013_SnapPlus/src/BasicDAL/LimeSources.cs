@@ -239,8 +239,9 @@ namespace SnapPlus.BasicDAL
 
                     try { val = record["CropYear"].ToString(); }
                     catch { val = "0"; }
-                    // Convert.ToInt32 throws on an empty string, for example from a DBNull
-                    // CropYear. Only NI below is guarded against empty.
+                    // An empty string, for example from a DBNull CropYear, is read as 0, as
+                    // NI below is guarded against empty.
+                    if (val == "") { val = "0"; }
                     obj.CropYear = Convert.ToInt32(val);
 
                     try { val = record["NI"].ToString(); }
