@@ -589,15 +589,16 @@ namespace SnapPlus.BasicDAL
         }
 
         /// <summary>
-        /// Merges obj into the shared result list, matching existing entries by ID or by field.
+        /// Merges obj into the shared result list, matching existing entries by ID or by field and year.
         /// </summary>
         public bool AddToList(ModelResultsCompliance obj, bool save)
         {
-            // A list entry matches when either the ID or the fieldID is the same. Entries for the
-            // same field with other IDs are caught here, which is how one result per field is
-            // kept.
-            List<ModelResultsCompliance> cList = BasicDataAccess.Data.ModelResultsComplianceList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+            // A list entry matches when the ID, or the fieldID and crop year, are the same. Entries
+            // for the same field and year with other IDs are caught here, which is how one result
+            // per field and year is kept.
+            List<ModelResultsCompliance> cList = BasicDataAccess.Data.ModelResultsComplianceList.FindAll(f => f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear));
             int cListCount = cList.Count;
+            int keepIndex = 0;
             if (cListCount == 0)
             {
                 BasicDataAccess.Data.ModelResultsComplianceList.Add(obj);
@@ -620,16 +621,17 @@ namespace SnapPlus.BasicDAL
                     // The reassignment only touches the local variable; the list keeps the same
                     // reference.
                     item = obj.CopyTo(item.ID, item);
+                    keepIndex = findex;
                 }
             }
-            // Every matched entry after the first one is deleted, and the deletions are saved
-            // straight away, even when save is false. With one match nothing is deleted, but a
-            // save still runs.
+            // Every matched entry except the one updated in place (or the first one, when obj was
+            // added) is deleted, and the deletions are saved straight away, even when save is
+            // false. With one match nothing is deleted, but a save still runs.
             if (cListCount > 0)
             {
-                for (int f = 1; f < cListCount; f++)
+                for (int f = 0; f < cListCount; f++)
                 {
-                    BasicDataAccess.Data.Delete(cList[f]);
+                    if (f != keepIndex) { BasicDataAccess.Data.Delete(cList[f]); }
                 }
                 BasicDataAccess.Data.Save(typeof(ModelResultsCompliance));
             }
