@@ -176,17 +176,18 @@ namespace SnapPlus.BasicDAL
             }
 
             /// <summary>
-            /// Matches on the same ID or the same field, so each field keeps one result. Returns
-            /// true only when no match existed at all.
+            /// Matches on the same ID or the same field and crop year, so each field keeps one
+            /// result per crop year. Returns true only when no match existed at all.
             /// </summary>
             public bool AddToList(ModelResultsLR obj, bool save)
             {
                 List<ModelResultsLR> list = BasicDataAccess.Data.ModelResultsLRList.FindAll(f =>
                     f.ID.Equals(obj.ID) ||
-                    f.fieldID.Equals(obj.fieldID));
+                    (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear));
 
-                //remove duplicates that have the same ID or same field ID
+                //remove duplicates that have the same ID or same field ID and crop year
                 int listcount = list.Count;
+                int keepIndex = -1;
 
                 if (listcount == 0)
                 {
@@ -201,7 +202,7 @@ namespace SnapPlus.BasicDAL
                         f.fieldID.Equals(obj.fieldID));
 
                     // An appended obj is not in the match list, so it survives the deletions
-                    // below. Index 0 of the matches can likewise stay in the list alongside it.
+                    // below. Every match, index 0 included, is then deleted.
                     if (foundID < 0 || list[foundID] == null || list[foundID].ID.Equals(Guid.Empty))
                     {
                         BasicDataAccess.Data.ModelResultsLRList.Add(obj);
@@ -210,16 +211,18 @@ namespace SnapPlus.BasicDAL
                     {
                         ModelResultsLR objsource = list[foundID];
                         objsource = obj.CopyTo(objsource.ID, objsource);
+                        keepIndex = foundID;
                     }
                 }
 
                 if (listcount > 0)
                 {
-                    // Starts at 1, so the first match stays whether or not it was the one updated.
+                    // Only the match updated in place stays.
                     // The rest are deleted, for example the second and third of three matches on
-                    // one field.
-                    for (int x = 1; x < listcount; x++)
+                    // one field and crop year.
+                    for (int x = 0; x < listcount; x++)
                     {
+                        if (x == keepIndex) { continue; }
                         BasicDataAccess.Data.Delete(list[x]);
                     }
                     // Saves whenever any match existed; with save also true the type is written
@@ -323,8 +326,8 @@ namespace SnapPlus.BasicDAL
 
                     try { val = record["cropYear"].ToString(); }
                     catch { val = "0"; }
-                    // An empty cropYear value makes Convert.ToInt32 throw. The outer catch
-                    // rethrows, so the whole row fails to load.
+                    if (val == "") { val = "0"; }
+                    // An empty cropYear value is read as 0, like the other numeric columns.
                     obj.cropYear = Convert.ToInt32(val);
 
                     try { val = record["RecNI65"].ToString(); }
@@ -352,8 +355,9 @@ namespace SnapPlus.BasicDAL
 
                     try { val = record["InvalidModel"].ToString(); }
                     catch { val = "true"; }
-                    // A present but empty InvalidModel value makes Convert.ToBoolean throw. Only a
-                    // missing column falls back to "true".
+                    if (val == "") { val = "true"; }
+                    // A present but empty InvalidModel value, like a missing column, falls back
+                    // to "true".
                     obj.InvalidModel = Convert.ToBoolean(val);
 
                     try { val = record["ModelUpdateDate"].ToString(); }
