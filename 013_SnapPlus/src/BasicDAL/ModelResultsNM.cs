@@ -588,10 +588,11 @@ namespace SnapPlus.BasicDAL
         
         /// <summary>
         /// Merges obj into the shared ModelResultsNM list. A list entry matches when it has the
-        /// same ID or the same fieldID. With no match, obj is appended and true is returned.
-        /// Otherwise obj's values are copied onto the entry that matches on both ID and fieldID, or
-        /// obj is appended when no such entry exists. Every match after the first is then deleted
-        /// and the list saved. The return value is true only when no match was found.
+        /// same ID or the same fieldID and cropYear. With no match, obj is appended and true is
+        /// returned. Otherwise obj's values are copied onto the entry that matches on both ID and
+        /// fieldID, or obj is appended when no such entry exists. Every match other than the kept
+        /// entry is then deleted and the list saved. The return value is true only when no match
+        /// was found.
         /// </summary>
         public bool AddToList(ModelResultsNM obj, bool save)
     	{
@@ -601,12 +602,13 @@ namespace SnapPlus.BasicDAL
             List <ModelResultsNM> dups=BasicDataAccess.Data.ModelResultsNMList.FindAll(
     		delegate(ModelResultsNM f)
     		{ 
-    			// The OR means one field keeps a single result in the list even when IDs differ.
-    			// Two rows for the same field with different IDs both count as duplicates.
-    			return f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID);
+    			// The OR means one field keeps a single result per crop year even when IDs differ.
+    			// Two rows for the same field and year with different IDs both count as duplicates.
+    			return f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear);
     		});
 
     		int nbrDups = dups.Count;
+    		ModelResultsNM kept = obj;
     		
     		if(nbrDups == 0)
     		{
@@ -635,17 +637,18 @@ namespace SnapPlus.BasicDAL
                 	// Passing the primary's own ID keeps its identity. All other values come from
                 	// obj, and the copy marks the primary dirty.
                 	temp = obj.CopyTo(temp.ID, temp);
+                	kept = temp;
                 }	
     		}
 
-    		// Only matches after the first in the duplicate list are deleted. The entry at index
-    		// zero stays in the list, and the save then persists the deletions.
+    		// Every match other than the kept entry (the updated primary, or obj when appended) is
+    		// deleted, and the save then persists the deletions.
     		if(nbrDups > 0)
     		{
     			// Delete the dups. Must retain one that is properly in BDA.
-    			for(int i = 1;i < nbrDups;i++)
+    			for(int i = 0;i < nbrDups;i++)
     			{
-	    			BasicDataAccess.Data.Delete(dups[i]);
+	    			if (!ReferenceEquals(dups[i], kept)) { BasicDataAccess.Data.Delete(dups[i]); }
     			}
     			BasicDataAccess.Data.Save(typeof(ModelResultsNM));
     		}
@@ -655,7 +658,7 @@ namespace SnapPlus.BasicDAL
     		{
 				BasicDataAccess.Data.Save(typeof(ModelResultsNM));
     		}
-			// True means obj was a new entry with no existing match by ID or field.
+			// True means obj was a new entry with no existing match by ID or field and year.
 			return nbrDups == 0;
     	}
 
