@@ -434,8 +434,12 @@ namespace SnapPlus.BasicDAL
                     {
                         tmpStr = "0";
                     }
-                    // An empty string from a NULL cell makes Convert.ToInt32 throw. Only a missing
-                    // column falls back to 0.
+                    // An empty string from a NULL cell falls back to 0, the same as a missing
+                    // column.
+                    if (tmpStr == "")
+                    {
+                        tmpStr = "0";
+                    }
                     newObj.cropYear = Convert.ToInt32(tmpStr);
 
                     // process the AdjSurfaceBrayP1
@@ -703,8 +707,11 @@ namespace SnapPlus.BasicDAL
                     catch
                     {
                         // A missing column treats the model as invalid, which matches the field
-                        // default. A NULL cell arrives as "", and Convert.ToBoolean throws on
-                        // that.
+                        // default. A NULL cell arrives as "" and is treated the same way.
+                        tmpStr = "true";
+                    }
+                    if (tmpStr == "")
+                    {
                         tmpStr = "true";
                     }
 
@@ -762,16 +769,17 @@ namespace SnapPlus.BasicDAL
         }
 
         /// <summary>
-        /// Merges obj into the shared list. Deletes any extra entries that match by ID or field,
-        /// and saves when asked or when duplicates were handled.
+        /// Merges obj into the shared list. Deletes any extra entries that match by ID or by field
+        /// and crop year, and saves when asked or when duplicates were handled.
         /// </summary>
         public bool AddToList(ModelResultsPI obj, bool save)
         {
-            // Finds every entry that matches obj by ID or by fieldID, so an entry with a different
-            // ID but the same field counts as a duplicate. Entries with the same ID and a
-            // different field count as well.
-            List<ModelResultsPI> myList = BasicDataAccess.Data.ModelResultsPIList.FindAll(f => (f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID))));
+            // Finds every entry that matches obj by ID or by fieldID and cropYear, so an entry with
+            // a different ID but the same field and year counts as a duplicate. Entries with the
+            // same ID and a different field count as well.
+            List<ModelResultsPI> myList = BasicDataAccess.Data.ModelResultsPIList.FindAll(f => (f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear)));
             int count = myList.Count;
+            int keepIndex = -1;
             if (count == 0)
             {
                 BasicDataAccess.Data.ModelResultsPIList.Add(obj);
@@ -779,8 +787,8 @@ namespace SnapPlus.BasicDAL
             else
             {
                 // Reuses an existing entry only when both ID and fieldID match. A match on field
-                // alone appends obj, and the old entry for that field is then handled by the
-                // deletion loop below.
+                // and year alone appends obj, and the old entry for that field and year is then
+                // handled by the deletion loop below.
                 int indexToModify = myList.FindIndex(f => (f.ID.Equals(obj.ID) && (f.fieldID.Equals(obj.fieldID))));
                 // A matched entry with an empty ID is not reused, and obj is appended instead.
                 // That keeps CopyTo from receiving Guid.Empty and keeping obj's ID in place of the
@@ -793,6 +801,7 @@ namespace SnapPlus.BasicDAL
                 else
                 {
                     ModelResultsPI tobj = myList[indexToModify];
+                    keepIndex = indexToModify;
                     // CopyTo writes obj's values into the stored entry and then restores the
                     // stored entry's ID. Assigning to tobj changes only the local variable, so the
                     // object inside the list is the one that changes.
@@ -803,12 +812,14 @@ namespace SnapPlus.BasicDAL
             // Runs whenever any match was found, so this path saves even when save is false.
             if (count > 0)
             {
-                // Starts at 1 so the first match survives and every later match is deleted. If the
-                // reused entry sits at a higher index, it falls inside this range too.
-                for (int i = 1; i < count; i++)
+                // Every match is deleted except the reused entry, if one was reused.
+                for (int i = 0; i < count; i++)
                 {
-                    // delete all the records but the first
-                    BasicDataAccess.Data.Delete(myList[i]);
+                    // delete all the records but the reused one
+                    if (i != keepIndex)
+                    {
+                        BasicDataAccess.Data.Delete(myList[i]);
+                    }
                 }
                 // save to purge any deleted duplicates
                 BasicDataAccess.Data.Save(typeof(ModelResultsPI));
@@ -821,7 +832,8 @@ namespace SnapPlus.BasicDAL
             }
 
             // True only when nothing matched and obj was added as a new entry. It is false when an
-            // existing entry was updated, and also when obj was appended after a field-only match.
+            // existing entry was updated, and also when obj was appended after a field and year
+            // match.
             return count == 0;
         }
 
