@@ -526,11 +526,12 @@ namespace SnapPlus.BasicDAL
 
         public bool AddToList(ModelResultsR2 obj, bool save)
         {
-            // Matches any entry that shares this ID or this fieldID, so the list can hold at most
-            // one result per field. Records that match on either key are gathered together here
-            // and then folded down to one.
-            List<ModelResultsR2> objList = BasicDataAccess.Data.ModelResultsR2List.FindAll(x => x.ID.Equals(obj.ID) || x.fieldID.Equals(obj.fieldID));
+            // Matches any entry that shares this ID or this fieldID and cropYear, so the list can
+            // hold at most one result per field and crop year. Records that match on either key
+            // are gathered together here and then folded down to one.
+            List<ModelResultsR2> objList = BasicDataAccess.Data.ModelResultsR2List.FindAll(x => x.ID.Equals(obj.ID) || (x.fieldID.Equals(obj.fieldID) && x.cropYear == obj.cropYear));
             int objListLength = objList.Count;
+            int keepIndex = -1;
             if (objListLength == 0)
                 BasicDataAccess.Data.ModelResultsR2List.Add(obj);
             else
@@ -546,6 +547,7 @@ namespace SnapPlus.BasicDAL
                 else
                 {
                     ModelResultsR2 holdobj = objList[objIndex];
+                    keepIndex = objIndex;
                     // Passing holdobj.ID keeps the ID of the existing entry. CopyTo puts the
                     // source ID in first and then overwrites it with this argument. Copying over
                     // holdobj keeps the existing reference in the list current for any holders of
@@ -558,13 +560,13 @@ namespace SnapPlus.BasicDAL
             // deleted here.
             if (objListLength > 0)
             {
-                // The loop starts at 1, so objList[0] is kept and every later match is deleted.
-                // When the exact match is not at index 0, it is deleted too, even though obj was
-                // just copied into it. For example, with matches [A, B] and B as the exact match,
-                // B gets obj's data and is then deleted, while A stays.
-                for (int i = 1; i < objListLength; i++)
+                // Every match is deleted except the entry that obj was just copied into. When obj
+                // was appended instead, all of the earlier matches are deleted, so one result per
+                // field and crop year remains.
+                for (int i = 0; i < objListLength; i++)
                 {
-                    BasicDataAccess.Data.Delete(objList[i]);
+                    if (i != keepIndex)
+                        BasicDataAccess.Data.Delete(objList[i]);
                 }
                 // Whenever there were matches, the save here happens even if save is false.
                 BasicDataAccess.Data.Save(typeof(ModelResultsR2));
@@ -574,8 +576,8 @@ namespace SnapPlus.BasicDAL
             if (save)
                 BasicDataAccess.Data.Save(typeof(ModelResultsR2));
 
-            // Returns true only when no entry shared the ID or the fieldID, that is, when a
-            // brand-new field entry was added. An update, or an add caused by an imperfect match,
+            // Returns true only when no entry shared the ID or the fieldID and cropYear, that is,
+            // when a brand-new entry was added. An update, or an add caused by an imperfect match,
             // returns false.
             return objListLength == 0;
         }
