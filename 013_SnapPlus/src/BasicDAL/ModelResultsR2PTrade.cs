@@ -250,14 +250,14 @@ namespace SnapPlus.BasicDAL
             if (this.SoilSymbol == null) { this.SoilSymbol = ""; }
         }
         /// <summary>
-        /// Merges obj into the shared list and keeps records for a field unique.
+        /// Merges obj into the shared list and keeps records for a field and year unique.
         /// </summary>
         public bool AddToList(ModelResultsR2PTrade obj, bool save)
         {
             List<ModelResultsR2PTrade> subset = new List<ModelResultsR2PTrade>();
-            // Matches entries on ID or on fieldID, so every record for the same field is
-            // collected.
-            subset = BasicDataAccess.Data.ModelResultsR2PTradeList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+            // Matches entries on ID or on fieldID and crop year, so every record for the same
+            // field and year is collected.
+            subset = BasicDataAccess.Data.ModelResultsR2PTradeList.FindAll(f => f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear));
             int count = subset.Count;
             if (count == 0) 
             {
@@ -278,11 +278,13 @@ namespace SnapPlus.BasicDAL
                 else { BasicDataAccess.Data.ModelResultsR2PTradeList.Add(obj); }
 
             }
-            // When anything matched, each matched entry after the first is deleted and the type is
-            // saved. This save happens even when save is false.
+            // When anything matched, each matched entry other than the one kept (the updated entry,
+            // or else the first) is deleted and the type is saved. This save happens even when save
+            // is false.
             if (count > 0)
             {
-                for (int i = 1; i < count; i++) { BasicDataAccess.Data.Delete(subset[i]); }
+                int keep = Math.Max(0, subset.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID)));
+                for (int i = 0; i < count; i++) { if (i != keep) { BasicDataAccess.Data.Delete(subset[i]); } }
                 BasicDataAccess.Data.Save(typeof(ModelResultsR2PTrade));
             }
 
@@ -402,6 +404,7 @@ namespace SnapPlus.BasicDAL
                     if (Guid.TryParse(tmpValue, out parseValue)) { obj.cropYearID = parseValue; }
                     try { tmpValue = record["cropYear"].ToString(); }
                     catch { tmpValue = "0"; }
+                    if (tmpValue == "") { tmpValue = "0"; }
                     obj.cropYear = Convert.ToInt32(tmpValue);
                     try { tmpValue = record["FrostFreeCN"].ToString(); }
                     catch { tmpValue = "-9999"; }
@@ -479,6 +482,7 @@ namespace SnapPlus.BasicDAL
                     obj.SpringSurfaceResidueCover = Convert.ToDouble(tmpValue);
                     try { tmpValue = record["InvalidModel"].ToString(); }
                     catch { tmpValue = "true"; }
+                    if (tmpValue == "") { tmpValue = "true"; }
                     // Convert.ToBoolean accepts only "True" or "False", in any case. Any other
                     // text throws.
                     obj.InvalidModel = Convert.ToBoolean(tmpValue);
