@@ -35,8 +35,8 @@ namespace SnapPlus.BasicDAL
         private double m_AppliedRate;
         private double m_AppliedAcres;
         /// <summary>
-        /// Starts at 100. The mapper only keeps this default when the column is absent; an empty
-        /// column value loads as 0 instead.
+        /// Starts at 100. The mapper keeps this default when the column is absent or its value is
+        /// empty.
         /// </summary>
         private double m_PercentOfField = 100;
         private string m_appTime = "";
@@ -326,14 +326,14 @@ namespace SnapPlus.BasicDAL
             }
         }
         /// <summary>
-        /// A record counts as a match when it shares this ID or this fieldID, so different
-        /// applications on the same field are all matched together. Returns true only when nothing
-        /// matched and obj was appended.
+        /// A record counts as a match when it shares this ID, so different applications on the
+        /// same field are not matched together. Returns true only when nothing matched and obj was
+        /// appended.
         /// </summary>
         public bool AddToList(NutrientApps obj, bool save)
         {
             var objList = BasicDataAccess.Data.NutrientAppsList
-                .FindAll(f => (f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)));
+                .FindAll(f => f.ID.Equals(obj.ID));
             int cnt = objList.Count;
 
             if (cnt == 0)
@@ -357,13 +357,14 @@ namespace SnapPlus.BasicDAL
                     curObj = obj.CopyTo(curObj.ID, curObj);
                 }
             }
-            // Each matched record after the first is deleted, even when obj was appended rather
-            // than merged. Matches that share only a fieldID are removed too, so saving one
-            // application deletes the others on that field.
+            // Each matched record other than the kept one is deleted, even when obj was appended
+            // rather than merged. Only records sharing this ID are matched, so other applications
+            // on the field stay.
             if (cnt > 0)
             {
-                //delete other duplicate records while keeping the 1st one
-                for (int i = 1; i < cnt; i++) { BasicDataAccess.Data.Delete(objList[i]); }
+                //delete other duplicate records while keeping the updated one, else the 1st one
+                int keep = Math.Max(0, objList.FindIndex(f => (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID))));
+                for (int i = 0; i < cnt; i++) { if (i != keep) { BasicDataAccess.Data.Delete(objList[i]); } }
                 BasicDataAccess.Data.Save(typeof(NutrientApps));
             }
             // When save is true and there were matches, this saves a second time after the save
@@ -540,7 +541,7 @@ namespace SnapPlus.BasicDAL
                     obj.AppliedAcres = Convert.ToDouble(tmpStr);
 
                     try { tmpStr = record["PercentOfField"].ToString(); } catch { tmpStr = "100"; }
-                    if (tmpStr == "") { tmpStr = "0"; }
+                    if (tmpStr == "") { tmpStr = "100"; }
                     obj.PercentOfField = Convert.ToDouble(tmpStr);
 
                     try { tmpStr = record["appTime"].ToString(); } catch { tmpStr = ""; }
