@@ -301,14 +301,14 @@ namespace SnapPlus.BasicDAL
 		}
 
 		/// <summary>
-		/// Merges obj into the shared list and returns true only when no entry shared its ID or
-		/// fieldID, so it was appended as new. Entries are matched when either the ID or the
-		/// fieldID is equal, so several logs on one field all count as matches.
+		/// Merges obj into the shared list and returns true only when no entry shared its ID, so
+		/// it was appended as new. Entries are matched by ID, so other logs on the same field are
+		/// not matches.
 		/// </summary>
 		public bool AddToList(NutrientDailyLog obj, bool save) {
 			List<NutrientDailyLog> list = BasicDataAccess.Data.NutrientDailyLogList.FindAll(delegate(NutrientDailyLog f)
 			{
-				return f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID);
+				return f.ID.Equals(obj.ID);
 			});
 			int count = list.Count;
 			if (count == 0) {
@@ -326,9 +326,11 @@ namespace SnapPlus.BasicDAL
 					NutrientDailyLog um = list[w];
 					// The target keeps its own ID, and CopyTo marks it dirty through the setters.
 					um = obj.CopyTo(um.ID, um);
+					list[w] = list[0];
+					list[0] = um;
 				}
 			}
-			// Every match after the first is deleted, whichever entry was updated above. For
+			// Every match after the first is deleted; an entry updated above was moved first. For
 			// example, with three matches, list[1] and list[2] are deleted and list[0] is kept.
 			// The type is then saved even when save is false.
 			if (count > 0) {
