@@ -317,8 +317,9 @@ namespace SnapPlus.BasicDAL
 				}
 				catch { s = (0).ToString(); }
 
-				// A DBNull CropYear gives "" and Convert.ToInt32 then throws, unlike TotalApplied,
-				// which guards against "".
+				// A DBNull CropYear gives "", which falls back to 0 as TotalApplied does.
+				if (s == "") { s = "0"; }
+
 				obj.CropYear = Convert.ToInt32(s);
 
 				#endregion
@@ -392,7 +393,9 @@ namespace SnapPlus.BasicDAL
 				catch { s = (false).ToString(); }
 
 				// Convert.ToBoolean accepts only "True" or "False" text, which is what a bool
-				// column gives through ToString; DBNull gives "" and throws.
+				// column gives through ToString; DBNull gives "", which falls back to false.
+				if (s == "") { s = (false).ToString(); }
+
 				obj.IsActual = Convert.ToBoolean(s);
 
 				#endregion
