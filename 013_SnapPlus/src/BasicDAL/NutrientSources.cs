@@ -461,16 +461,18 @@ namespace SnapPlus.BasicDAL
 
           try { sTmp = record["CropYear"].ToString(); }
           catch { sTmp = "0"; }
-          // Only a missing column is defaulted; an empty value from DBNull makes Convert.ToInt32
-          // or Convert.ToBoolean throw, and the error is rethrown.
+          // A missing column and an empty value from DBNull both fall back to the default.
+          if (sTmp == "") sTmp = "0";
           tNutrientSources.CropYear = Convert.ToInt32(sTmp);
 
           try { sTmp = record["IsActive"].ToString(); }
           catch { sTmp = "true"; }
+          if (sTmp == "") sTmp = "true";
           tNutrientSources.IsActive = Convert.ToBoolean(sTmp);
 
           try { sTmp = record["IsSolid"].ToString(); }
           catch { sTmp = "false"; }
+          if (sTmp == "") sTmp = "false";
           // IsSolid defaults to false when the column is missing, while IsActive defaults to true.
           tNutrientSources.IsSolid = Convert.ToBoolean(sTmp);
 
