@@ -357,7 +357,7 @@ namespace SnapPlus.BasicDAL
         {
             /// <summary>
             /// Builds a record from one row. A missing column falls back to the default in its
-            /// catch. Blank numeric text becomes "0" for the double fields only.
+            /// catch. Blank numeric text becomes "0" for every numeric field except CropYear.
             /// </summary>
             protected override PitSources Map(IDataRecord record)
             {
@@ -402,7 +402,7 @@ namespace SnapPlus.BasicDAL
 
                     try { val = record["CropYear"].ToString(); }
                     catch { val = "0"; }
-                    // The int columns get no empty-string guard, so a null cell gives "" and
+                    // The CropYear column gets no empty-string guard, so a null cell gives "" and
                     // Convert.ToInt32 throws.
                     res.CropYear = Convert.ToInt32(val);
 
@@ -480,26 +480,32 @@ namespace SnapPlus.BasicDAL
                     
                     try { val = record["LiqTotalVol"].ToString(); }
                     catch { val = "0"; }
+                    if (val == "") { val = "0"; }
                     res.LiqTotalVol = Convert.ToInt32(val);
 
                     try { val = record["LiqSolidsStorage"].ToString(); }
                     catch { val = "0"; }
+                    if (val == "") { val = "0"; }
                     res.LiqSolidsStorage = Convert.ToInt32(val);
 
                     try { val = record["LiqPrecip"].ToString(); }
                     catch { val = "0"; }
+                    if (val == "") { val = "0"; }
                     res.LiqPrecip = Convert.ToInt32(val);
 
                     try { val = record["LiqRunoff"].ToString(); }
                     catch { val = "0"; }
+                    if (val == "") { val = "0"; }
                     res.LiqRunoff = Convert.ToInt32(val);
 
                     try { val = record["LiqFreeboard"].ToString(); }
                     catch { val = "0"; }
+                    if (val == "") { val = "0"; }
                     res.LiqFreeboard = Convert.ToInt32(val);
 
                     try { val = record["LiqMOL"].ToString(); }
                     catch { val = "0"; }
+                    if (val == "") { val = "0"; }
                     res.LiqMOL = Convert.ToInt32(val);
 
                     // Cleared last, because each setter above marked the record dirty again.
