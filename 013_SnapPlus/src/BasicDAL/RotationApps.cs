@@ -294,8 +294,8 @@ namespace SnapPlus.BasicDAL
 
                     try { val = record["SeasonCode"].ToString(); }
                     catch { val = "0"; }
-                    // A null cell gives "" and Convert.ToInt32 throws. Only Rate has an
-                    // empty-string guard.
+                    // A null cell gives "", which falls back to 0.
+                    if (val == "") { val = "0"; }
                     res.SeasonCode = Convert.ToInt32(val);
 
                     try { val = record["Season"].ToString(); }
@@ -305,6 +305,7 @@ namespace SnapPlus.BasicDAL
 
                     try { val = record["AcresCode"].ToString(); }
                     catch { val = "-1"; }
+                    if (val == "") { val = "-1"; }
                     res.AcresCode = Convert.ToInt32(val);
 
                     try { val = record["appTime"].ToString(); }
@@ -313,6 +314,7 @@ namespace SnapPlus.BasicDAL
 
                     try { val = record["SpreadMethod"].ToString(); }
                     catch { val = "0"; }
+                    if (val == "") { val = "0"; }
                     res.SpreadMethod = Convert.ToInt32(val);
 
                     try { val = record["Rate"].ToString(); }
