@@ -376,27 +376,27 @@ namespace SnapPlus.BasicDAL.SQL
                 sql = sql + ",sourceID='" + dbObj.sourceID.ToString() + "'";
                 sql = sql + ",CropYear=" + dbObj.CropYear.ToString();
                 sql = sql + ",SolidUnits=" + dbObj.SolidUnits.ToString();
-                // Reals are written with double.ToString here, so their text follows the current
-                // culture, unlike the insert.
-                sql = sql + ",Density=" + dbObj.Density.ToString();
-                sql = sql + ",PctSolids=" + dbObj.PctSolids.ToString();
-                sql = sql + ",TKN=" + dbObj.TKN.ToString();
-                sql = sql + ",NH4=" + dbObj.NH4.ToString();
-                sql = sql + ",OrgN=" + dbObj.OrgN.ToString();
-                sql = sql + ",TP=" + dbObj.TP.ToString();
-                sql = sql + ",TRK=" + dbObj.TRK.ToString();
+                // Reals are written with ToSQLiteRealString here, so their text does not depend
+                // on culture, as in the insert.
+                sql = sql + ",Density=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Density);
+                sql = sql + ",PctSolids=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.PctSolids);
+                sql = sql + ",TKN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TKN);
+                sql = sql + ",NH4=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.NH4);
+                sql = sql + ",OrgN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.OrgN);
+                sql = sql + ",TP=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TP);
+                sql = sql + ",TRK=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TRK);
                 sql = sql + ",NI='" + dbObj.NI.Replace("'", "''") + "'";
-                sql = sql + ",FirstYearNSurface=" + dbObj.FirstYearNSurface.ToString();
-                sql = sql + ",FirstYearNIncorp=" + dbObj.FirstYearNIncorp.ToString();
-                sql = sql + ",FirstYearNInject=" + dbObj.FirstYearNInject.ToString();
-                sql = sql + ",SecondYearN=" + dbObj.SecondYearN.ToString();
-                sql = sql + ",ThirdYearN=" + dbObj.ThirdYearN.ToString();
-                sql = sql + ",FirstYearP2O5=" + dbObj.FirstYearP2O5.ToString();
-                sql = sql + ",SecondYearP2O5=" + dbObj.SecondYearP2O5.ToString();
-                sql = sql + ",ThirdYearP2O5=" + dbObj.ThirdYearP2O5.ToString();
-                sql = sql + ",FirstYearK2O=" + dbObj.FirstYearK2O.ToString();
-                sql = sql + ",SecondYearK2O=" + dbObj.SecondYearK2O.ToString();
-                sql = sql + ",ThirdYearK2O=" + dbObj.ThirdYearK2O.ToString();
+                sql = sql + ",FirstYearNSurface=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearNSurface);
+                sql = sql + ",FirstYearNIncorp=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearNIncorp);
+                sql = sql + ",FirstYearNInject=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearNInject);
+                sql = sql + ",SecondYearN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SecondYearN);
+                sql = sql + ",ThirdYearN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ThirdYearN);
+                sql = sql + ",FirstYearP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearP2O5);
+                sql = sql + ",SecondYearP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SecondYearP2O5);
+                sql = sql + ",ThirdYearP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ThirdYearP2O5);
+                sql = sql + ",FirstYearK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearK2O);
+                sql = sql + ",SecondYearK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SecondYearK2O);
+                sql = sql + ",ThirdYearK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ThirdYearK2O);
                 sql = sql + WhereSql;
             }//end try
             catch { throw; }
@@ -433,25 +433,25 @@ namespace SnapPlus.BasicDAL.SQL
                 sql = sql + ",sourceID='" + dbObj.sourceID.ToString() + "'";
                 sql = sql + ",CropYear=" + dbObj.CropYear.ToString();
                 sql = sql + ",SolidUnits=" + dbObj.SolidUnits.ToString();
-                sql = sql + ",Density=" + dbObj.Density.ToString();
-                sql = sql + ",PctSolids=" + dbObj.PctSolids.ToString();
-                sql = sql + ",TKN=" + dbObj.TKN.ToString();
-                sql = sql + ",NH4=" + dbObj.NH4.ToString();
-                sql = sql + ",OrgN=" + dbObj.OrgN.ToString();
-                sql = sql + ",TP=" + dbObj.TP.ToString();
-                sql = sql + ",TRK=" + dbObj.TRK.ToString();
+                sql = sql + ",Density=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Density);
+                sql = sql + ",PctSolids=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.PctSolids);
+                sql = sql + ",TKN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TKN);
+                sql = sql + ",NH4=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.NH4);
+                sql = sql + ",OrgN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.OrgN);
+                sql = sql + ",TP=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TP);
+                sql = sql + ",TRK=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TRK);
                 sql = sql + ",NI='" + dbObj.NI.Replace("'", "''") + "'";
-                sql = sql + ",FirstYearNSurface=" + dbObj.FirstYearNSurface.ToString();
-                sql = sql + ",FirstYearNIncorp=" + dbObj.FirstYearNIncorp.ToString();
-                sql = sql + ",FirstYearNInject=" + dbObj.FirstYearNInject.ToString();
-                sql = sql + ",SecondYearN=" + dbObj.SecondYearN.ToString();
-                sql = sql + ",ThirdYearN=" + dbObj.ThirdYearN.ToString();
-                sql = sql + ",FirstYearP2O5=" + dbObj.FirstYearP2O5.ToString();
-                sql = sql + ",SecondYearP2O5=" + dbObj.SecondYearP2O5.ToString();
-                sql = sql + ",ThirdYearP2O5=" + dbObj.ThirdYearP2O5.ToString();
-                sql = sql + ",FirstYearK2O=" + dbObj.FirstYearK2O.ToString();
-                sql = sql + ",SecondYearK2O=" + dbObj.SecondYearK2O.ToString();
-                sql = sql + ",ThirdYearK2O=" + dbObj.ThirdYearK2O.ToString();
+                sql = sql + ",FirstYearNSurface=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearNSurface);
+                sql = sql + ",FirstYearNIncorp=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearNIncorp);
+                sql = sql + ",FirstYearNInject=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearNInject);
+                sql = sql + ",SecondYearN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SecondYearN);
+                sql = sql + ",ThirdYearN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ThirdYearN);
+                sql = sql + ",FirstYearP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearP2O5);
+                sql = sql + ",SecondYearP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SecondYearP2O5);
+                sql = sql + ",ThirdYearP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ThirdYearP2O5);
+                sql = sql + ",FirstYearK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearK2O);
+                sql = sql + ",SecondYearK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SecondYearK2O);
+                sql = sql + ",ThirdYearK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ThirdYearK2O);
                 // Matching is by ID only. A missing ID changes no rows and gives no error.
                 sql = sql + " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }//end try
