@@ -242,7 +242,7 @@ namespace SnapPlus.BasicDAL.SQL
 				retVal = retVal + ",Manure='" + dbObj.Manure.Replace("'", "''") + "'";
 				retVal = retVal + ",Slurry='" + dbObj.Slurry.Replace("'", "''") + "'";
 				retVal = retVal + ",Bedding='" + dbObj.Bedding.Replace("'", "''") + "'";
-				retVal = retVal + ",CFactor=" + dbObj.CFactor.ToString();
+				retVal = retVal + ",CFactor=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.CFactor );
 				retVal = retVal + WhereSql;
 			} 
 			catch 
@@ -279,7 +279,7 @@ namespace SnapPlus.BasicDAL.SQL
 				retVal = retVal + ",Manure='" + dbObj.Manure.Replace("'", "''") + "'";
 				retVal = retVal + ",Slurry='" + dbObj.Slurry.Replace("'", "''") + "'";
 				retVal = retVal + ",Bedding='" + dbObj.Bedding.Replace("'", "''") + "'";
-				retVal = retVal + ",CFactor=" + dbObj.CFactor.ToString();
+				retVal = retVal + ",CFactor=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.CFactor );
 				retVal = retVal + " WHERE (ID='" + dbObj.ID.ToString() + "');";
 
 			} 
