@@ -367,14 +367,14 @@ namespace SnapPlus.BasicDAL.SQL
                 sql = sql + ",IsSolid=" + (System.Convert.ToInt32(dbObj.IsSolid)).ToString();
                 sql = sql + ",Incorp=" + dbObj.Incorp.ToString();
                 sql = sql + ",AcresCode=" + dbObj.AcresCode.ToString();
-                // Here the reals use double.ToString directly and not ToSQLiteRealString as the
-                // insert does, so the number text follows the current culture.
-                sql = sql + ",Rate=" + dbObj.Rate.ToString();
+                // Here the reals go through ToSQLiteRealString as the insert does, so the number
+                // text does not follow the current culture.
+                sql = sql + ",Rate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Rate);
                 sql = sql + ",RateUnits='" + dbObj.RateUnits.Replace("'", "''") + "'";
-                sql = sql + ",TotalApplied=" + dbObj.TotalApplied.ToString();
-                sql = sql + ",AppliedRate=" + dbObj.AppliedRate.ToString();
-                sql = sql + ",AppliedAcres=" + dbObj.AppliedAcres.ToString();
-                sql = sql + ",PercentOfField=" + dbObj.PercentOfField.ToString();
+                sql = sql + ",TotalApplied=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TotalApplied);
+                sql = sql + ",AppliedRate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.AppliedRate);
+                sql = sql + ",AppliedAcres=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.AppliedAcres);
+                sql = sql + ",PercentOfField=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.PercentOfField);
                 sql = sql + ",appTime='" + dbObj.appTime.Replace("'", "''") + "'";
                 sql = sql + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
                 sql = sql + ",IsActual=" + (System.Convert.ToInt32(dbObj.IsActual)).ToString();
@@ -422,12 +422,12 @@ namespace SnapPlus.BasicDAL.SQL
                 sql = sql + ",IsSolid=" + (System.Convert.ToInt32(dbObj.IsSolid)).ToString();
                 sql = sql + ",Incorp=" + dbObj.Incorp.ToString();
                 sql = sql + ",AcresCode=" + dbObj.AcresCode.ToString();
-                sql = sql + ",Rate=" + dbObj.Rate.ToString();
+                sql = sql + ",Rate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Rate);
                 sql = sql + ",RateUnits='" + dbObj.RateUnits.Replace("'", "''") + "'";
-                sql = sql + ",TotalApplied=" + dbObj.TotalApplied.ToString();
-                sql = sql + ",AppliedRate=" + dbObj.AppliedRate.ToString();
-                sql = sql + ",AppliedAcres=" + dbObj.AppliedAcres.ToString();
-                sql = sql + ",PercentOfField=" + dbObj.PercentOfField.ToString();
+                sql = sql + ",TotalApplied=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TotalApplied);
+                sql = sql + ",AppliedRate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.AppliedRate);
+                sql = sql + ",AppliedAcres=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.AppliedAcres);
+                sql = sql + ",PercentOfField=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.PercentOfField);
                 sql = sql + ",appTime='" + dbObj.appTime.Replace("'", "''") + "'";
                 sql = sql + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
                 sql = sql + ",IsActual=" + (System.Convert.ToInt32(dbObj.IsActual)).ToString();
