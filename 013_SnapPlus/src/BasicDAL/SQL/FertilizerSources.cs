@@ -326,32 +326,32 @@ namespace SnapPlus.BasicDAL.SQL
             
             rv += ",SlowRelease=" + System.Convert.ToInt32(dbObj.SlowRelease).ToString();
             
-            // Real columns in the update builders are formatted with the plain ToString.
-            rv += ",LiquidDensity=" + dbObj.LiquidDensity.ToString();
+            // Real columns in the update builders are formatted through ToSQLiteRealString.
+            rv += ",LiquidDensity=" + dbObj.LiquidDensity.ToSQLiteRealString();
             
-            rv += ",N=" + dbObj.N.ToString();
+            rv += ",N=" + dbObj.N.ToSQLiteRealString();
             
-            rv += ",P2O5=" + dbObj.P2O5.ToString();
+            rv += ",P2O5=" + dbObj.P2O5.ToSQLiteRealString();
             
-            rv += ",K2O=" + dbObj.K2O.ToString();
+            rv += ",K2O=" + dbObj.K2O.ToSQLiteRealString();
             
-            rv += ",S=" + dbObj.S.ToString();
+            rv += ",S=" + dbObj.S.ToSQLiteRealString();
             
-            rv += ",Mg=" + dbObj.Mg.ToString();
+            rv += ",Mg=" + dbObj.Mg.ToSQLiteRealString();
             
-            rv += ",Ca=" + dbObj.Ca.ToString();
+            rv += ",Ca=" + dbObj.Ca.ToSQLiteRealString();
             
-            rv += ",B=" + dbObj.B.ToString();
+            rv += ",B=" + dbObj.B.ToSQLiteRealString();
             
-            rv += ",Mn=" + dbObj.Mn.ToString();
+            rv += ",Mn=" + dbObj.Mn.ToSQLiteRealString();
             
-            rv += ",Zn=" + dbObj.Zn.ToString();
+            rv += ",Zn=" + dbObj.Zn.ToSQLiteRealString();
             
-            rv += ",Cost=" + dbObj.Cost.ToString();
+            rv += ",Cost=" + dbObj.Cost.ToSQLiteRealString();
             
             rv += ",SelectedUnits=" + dbObj.SelectedUnits.ToString();
             
-            rv += ",SelectedCost=" + dbObj.SelectedCost.ToString();
+            rv += ",SelectedCost=" + dbObj.SelectedCost.ToSQLiteRealString();
             
                 rv += WhereSql;
             }
@@ -391,31 +391,31 @@ namespace SnapPlus.BasicDAL.SQL
             
             rv += ",SlowRelease=" + System.Convert.ToInt32(dbObj.SlowRelease).ToString();
             
-            rv += ",LiquidDensity=" + dbObj.LiquidDensity.ToString();
+            rv += ",LiquidDensity=" + dbObj.LiquidDensity.ToSQLiteRealString();
             
-            rv += ",N=" + dbObj.N.ToString();
+            rv += ",N=" + dbObj.N.ToSQLiteRealString();
             
-            rv += ",P2O5=" + dbObj.P2O5.ToString();
+            rv += ",P2O5=" + dbObj.P2O5.ToSQLiteRealString();
             
-            rv += ",K2O=" + dbObj.K2O.ToString();
+            rv += ",K2O=" + dbObj.K2O.ToSQLiteRealString();
             
-            rv += ",S=" + dbObj.S.ToString();
+            rv += ",S=" + dbObj.S.ToSQLiteRealString();
             
-            rv += ",Mg=" + dbObj.Mg.ToString();
+            rv += ",Mg=" + dbObj.Mg.ToSQLiteRealString();
             
-            rv += ",Ca=" + dbObj.Ca.ToString();
+            rv += ",Ca=" + dbObj.Ca.ToSQLiteRealString();
             
-            rv += ",B=" + dbObj.B.ToString();
+            rv += ",B=" + dbObj.B.ToSQLiteRealString();
             
-            rv += ",Mn=" + dbObj.Mn.ToString();
+            rv += ",Mn=" + dbObj.Mn.ToSQLiteRealString();
             
-            rv += ",Zn=" + dbObj.Zn.ToString();
+            rv += ",Zn=" + dbObj.Zn.ToSQLiteRealString();
             
-            rv += ",Cost=" + dbObj.Cost.ToString();
+            rv += ",Cost=" + dbObj.Cost.ToSQLiteRealString();
             
             rv += ",SelectedUnits=" + dbObj.SelectedUnits.ToString();
             
-            rv += ",SelectedCost=" + dbObj.SelectedCost.ToString();
+            rv += ",SelectedCost=" + dbObj.SelectedCost.ToSQLiteRealString();
             
                 rv += " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
