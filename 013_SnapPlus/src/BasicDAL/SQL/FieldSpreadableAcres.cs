@@ -134,8 +134,7 @@ namespace SnapPlus.BasicDAL.SQL
                 sql += "," + Convert.ToInt32(dbObj.IsLocked).ToString();
                 sql += "," + dbObj.cropYear.ToString();
                 sql += "," + dbObj.SeasonCode.ToString();
-                // Acres goes through ToSQLiteRealString here, but the update builders use
-                // ToString, which depends on the current culture.
+                // Acres goes through ToSQLiteRealString here, as in the update builders.
                 sql += "," + SQLiteRealString.ToSQLiteRealString(dbObj.Acres);
                 sql += ");";
             }
@@ -221,9 +220,8 @@ namespace SnapPlus.BasicDAL.SQL
                 sql += ",IsLocked=" + Convert.ToInt32(dbObj.IsLocked).ToString();
                 sql += ",cropYear=" + dbObj.cropYear.ToString();
                 sql += ",SeasonCode=" + dbObj.SeasonCode.ToString();
-                // Culture-dependent formatting, so under a comma-decimal culture this value would
-                // break the statement.
-                sql += ",Acres=" + dbObj.Acres.ToString();
+                // Culture-independent formatting, so the value stays valid under any culture.
+                sql += ",Acres=" + SQLiteRealString.ToSQLiteRealString(dbObj.Acres);
                 sql += WhereSql;
             }
             catch {
@@ -256,7 +254,7 @@ namespace SnapPlus.BasicDAL.SQL
 				sql += ",IsLocked=" + Convert.ToInt32(dbObj.IsLocked).ToString();
 				sql += ",cropYear=" + dbObj.cropYear.ToString();
 				sql += ",SeasonCode=" + dbObj.SeasonCode.ToString();
-				sql += ",Acres=" + dbObj.Acres.ToString();
+				sql += ",Acres=" + SQLiteRealString.ToSQLiteRealString(dbObj.Acres);
 				// Changes nothing, and raises no error, if no row has this ID.
 				sql += " WHERE (ID='" + dbObj.ID.ToString() + "');";
 			}
