@@ -193,8 +193,8 @@ namespace SnapPlus.BasicDAL.SQL
                 sql += ",'" + dbObj.FsaField.Replace("'", "''") + "'";
                 sql += ",'" + dbObj.County.Replace("'", "''") + "'";
                 sql += ",'" + dbObj.StateAbbr.Replace("'", "''") + "'";
-                // Real values go through ToSQLiteRealString here, while both update builders use
-                // plain ToString. Keep this in mind when changing how either path formats numbers.
+                // Real values go through ToSQLiteRealString here and in both update builders.
+                // Keep this in mind when changing how either path formats numbers.
                 sql += "," + SQLiteRealString.ToSQLiteRealString(dbObj.Acres);
                 sql += "," + SQLiteRealString.ToSQLiteRealString(dbObj.Slope);
                 sql += "," + SQLiteRealString.ToSQLiteRealString(dbObj.SlopeLength);
@@ -346,11 +346,10 @@ namespace SnapPlus.BasicDAL.SQL
                 sql += ",FsaField='" + dbObj.FsaField.Replace("'", "''") + "'";
                 sql += ",County='" + dbObj.County.Replace("'", "''") + "'";
                 sql += ",StateAbbr='" + dbObj.StateAbbr.Replace("'", "''") + "'";
-                // Uses the current culture's number format. Under a culture whose decimal
-                // separator is a comma, 2.5 becomes "2,5", which SQL reads as an extra value.
-                sql += ",Acres=" + dbObj.Acres.ToString();
-                sql += ",Slope=" + dbObj.Slope.ToString();
-                sql += ",SlopeLength=" + dbObj.SlopeLength.ToString();
+                // Real values go through ToSQLiteRealString, as in the insert builders.
+                sql += ",Acres=" + SQLiteRealString.ToSQLiteRealString(dbObj.Acres);
+                sql += ",Slope=" + SQLiteRealString.ToSQLiteRealString(dbObj.Slope);
+                sql += ",SlopeLength=" + SQLiteRealString.ToSQLiteRealString(dbObj.SlopeLength);
                 sql += ",SlopeToWater='" + dbObj.SlopeToWater.Replace("'", "''") + "'";
                 sql += ",SlopeLengthToWater='" + dbObj.SlopeLengthToWater.Replace("'", "''") + "'";
                 sql += ",SoilSymbol='" + dbObj.SoilSymbol.Replace("'", "''") + "'";
@@ -360,9 +359,9 @@ namespace SnapPlus.BasicDAL.SQL
                 sql += ",RestrictionFeatures='" + dbObj.RestrictionFeatures.Replace("'", "''") + "'";
                 sql += ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
                 sql += ",NotesRtf='" + dbObj.NotesRtf.Replace("'", "''") + "'";
-                sql += ",DistToHomeBase=" + dbObj.DistToHomeBase.ToString();
-                sql += ",SlopeToWaterPercent=" + dbObj.SlopeToWaterPercent.ToString();
-                sql += ",DistToWaterFeet=" + dbObj.DistToWaterFeet.ToString();
+                sql += ",DistToHomeBase=" + SQLiteRealString.ToSQLiteRealString(dbObj.DistToHomeBase);
+                sql += ",SlopeToWaterPercent=" + SQLiteRealString.ToSQLiteRealString(dbObj.SlopeToWaterPercent);
+                sql += ",DistToWaterFeet=" + SQLiteRealString.ToSQLiteRealString(dbObj.DistToWaterFeet);
                 sql += ",SoilHydroCode='" + dbObj.SoilHydroCode.Replace("'", "''") + "'";
                 sql += WhereSql;
             }
@@ -409,9 +408,9 @@ namespace SnapPlus.BasicDAL.SQL
 				sql += ",FsaField='" + dbObj.FsaField.Replace("'", "''") + "'";
 				sql += ",County='" + dbObj.County.Replace("'", "''") + "'";
 				sql += ",StateAbbr='" + dbObj.StateAbbr.Replace("'", "''") + "'";
-				sql += ",Acres=" + dbObj.Acres.ToString();
-				sql += ",Slope=" + dbObj.Slope.ToString();
-				sql += ",SlopeLength=" + dbObj.SlopeLength.ToString();
+				sql += ",Acres=" + SQLiteRealString.ToSQLiteRealString(dbObj.Acres);
+				sql += ",Slope=" + SQLiteRealString.ToSQLiteRealString(dbObj.Slope);
+				sql += ",SlopeLength=" + SQLiteRealString.ToSQLiteRealString(dbObj.SlopeLength);
 				sql += ",SlopeToWater='" + dbObj.SlopeToWater.Replace("'", "''") + "'";
 				sql += ",SlopeLengthToWater='" + dbObj.SlopeLengthToWater.Replace("'", "''") + "'";
 				sql += ",SoilSymbol='" + dbObj.SoilSymbol.Replace("'", "''") + "'";
@@ -421,9 +420,9 @@ namespace SnapPlus.BasicDAL.SQL
 				sql += ",RestrictionFeatures='" + dbObj.RestrictionFeatures.Replace("'", "''") + "'";
 				sql += ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
 				sql += ",NotesRtf='" + dbObj.NotesRtf.Replace("'", "''") + "'";
-				sql += ",DistToHomeBase=" + dbObj.DistToHomeBase.ToString();
-				sql += ",SlopeToWaterPercent=" + dbObj.SlopeToWaterPercent.ToString();
-				sql += ",DistToWaterFeet=" + dbObj.DistToWaterFeet.ToString();
+				sql += ",DistToHomeBase=" + SQLiteRealString.ToSQLiteRealString(dbObj.DistToHomeBase);
+				sql += ",SlopeToWaterPercent=" + SQLiteRealString.ToSQLiteRealString(dbObj.SlopeToWaterPercent);
+				sql += ",DistToWaterFeet=" + SQLiteRealString.ToSQLiteRealString(dbObj.DistToWaterFeet);
 				sql += ",SoilHydroCode='" + dbObj.SoilHydroCode.Replace("'", "''") + "'";
 				// Matches only on ID, so if no row has that ID nothing is changed and no error is
 				// raised.
