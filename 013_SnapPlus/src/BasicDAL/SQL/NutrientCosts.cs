@@ -206,11 +206,11 @@
 				outstr = "UPDATE NutrientCosts SET ";
 				outstr += " farmID='" + dbObj.farmID.ToString() + "'";
 				outstr += ",CropYear=" + dbObj.CropYear.ToString();
-				outstr += ",N=" + dbObj.N.ToString();
-				outstr += ",P2O5=" + dbObj.P2O5.ToString();
-				outstr += ",K2O=" + dbObj.K2O.ToString();
-				outstr += ",S=" + dbObj.S.ToString();
-				outstr += ",CornGrain=" + dbObj.CornGrain.ToString();
+				outstr += ",N=" + SQLiteRealString.ToSQLiteRealString(dbObj.N);
+				outstr += ",P2O5=" + SQLiteRealString.ToSQLiteRealString(dbObj.P2O5);
+				outstr += ",K2O=" + SQLiteRealString.ToSQLiteRealString(dbObj.K2O);
+				outstr += ",S=" + SQLiteRealString.ToSQLiteRealString(dbObj.S);
+				outstr += ",CornGrain=" + SQLiteRealString.ToSQLiteRealString(dbObj.CornGrain);
 				outstr += WhereSql;
 			}
 			catch
@@ -241,11 +241,11 @@
 				outstr = "UPDATE NutrientCosts SET ";
 				outstr += " farmID='" + dbObj.farmID.ToString() + "'";
 				outstr += ",CropYear=" + dbObj.CropYear.ToString();
-				outstr += ",N=" + dbObj.N.ToString();
-				outstr += ",P2O5=" + dbObj.P2O5.ToString();
-				outstr += ",K2O=" + dbObj.K2O.ToString();
-				outstr += ",S=" + dbObj.S.ToString();
-				outstr += ",CornGrain=" + dbObj.CornGrain.ToString();
+				outstr += ",N=" + SQLiteRealString.ToSQLiteRealString(dbObj.N);
+				outstr += ",P2O5=" + SQLiteRealString.ToSQLiteRealString(dbObj.P2O5);
+				outstr += ",K2O=" + SQLiteRealString.ToSQLiteRealString(dbObj.K2O);
+				outstr += ",S=" + SQLiteRealString.ToSQLiteRealString(dbObj.S);
+				outstr += ",CornGrain=" + SQLiteRealString.ToSQLiteRealString(dbObj.CornGrain);
 				outstr += " WHERE (ID='" + dbObj.ID.ToString() + "');";
 			}
 			catch
