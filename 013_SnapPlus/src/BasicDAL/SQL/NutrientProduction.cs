@@ -249,10 +249,10 @@
 				outstr += ",PresentInWinter=" + Convert.ToInt32(dbObj.PresentInWinter).ToString();
 				outstr += ",AnimalNumber=" + dbObj.AnimalNumber.ToString();
 				outstr += ",NumberOfDays=" + dbObj.NumberOfDays.ToString();
-				outstr += ",PctCollectedAsSolid=" + dbObj.PctCollectedAsSolid.ToString();
-				outstr += ",PctCollectedAsLiquid=" + dbObj.PctCollectedAsLiquid.ToString();
-				outstr += ",AnnualTons=" + dbObj.AnnualTons.ToString();
-				outstr += ",AnnualGallons=" + dbObj.AnnualGallons.ToString();
+				outstr += ",PctCollectedAsSolid=" + SQLiteRealString.ToSQLiteRealString(dbObj.PctCollectedAsSolid);
+				outstr += ",PctCollectedAsLiquid=" + SQLiteRealString.ToSQLiteRealString(dbObj.PctCollectedAsLiquid);
+				outstr += ",AnnualTons=" + SQLiteRealString.ToSQLiteRealString(dbObj.AnnualTons);
+				outstr += ",AnnualGallons=" + SQLiteRealString.ToSQLiteRealString(dbObj.AnnualGallons);
 				outstr += WhereSql;
 			}
 			catch
@@ -290,10 +290,10 @@
 				outstr += ",PresentInWinter=" + Convert.ToInt32(dbObj.PresentInWinter).ToString();
 				outstr += ",AnimalNumber=" + dbObj.AnimalNumber.ToString();
 				outstr += ",NumberOfDays=" + dbObj.NumberOfDays.ToString();
-				outstr += ",PctCollectedAsSolid=" + dbObj.PctCollectedAsSolid.ToString();
-				outstr += ",PctCollectedAsLiquid=" + dbObj.PctCollectedAsLiquid.ToString();
-				outstr += ",AnnualTons=" + dbObj.AnnualTons.ToString();
-				outstr += ",AnnualGallons=" + dbObj.AnnualGallons.ToString();
+				outstr += ",PctCollectedAsSolid=" + SQLiteRealString.ToSQLiteRealString(dbObj.PctCollectedAsSolid);
+				outstr += ",PctCollectedAsLiquid=" + SQLiteRealString.ToSQLiteRealString(dbObj.PctCollectedAsLiquid);
+				outstr += ",AnnualTons=" + SQLiteRealString.ToSQLiteRealString(dbObj.AnnualTons);
+				outstr += ",AnnualGallons=" + SQLiteRealString.ToSQLiteRealString(dbObj.AnnualGallons);
 				outstr += " WHERE (ID='" + dbObj.ID.ToString() + "');";
 			}
 			catch
