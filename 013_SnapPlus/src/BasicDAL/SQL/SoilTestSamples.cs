@@ -439,58 +439,58 @@ namespace SnapPlus.BasicDAL.SQL
 
                 txtSQL += ",SourceData='" + dbObj.SourceData.Replace("'", "''") + "'";
 
-                // Numeric values here go through plain ToString, while the insert uses
-                // ToSQLiteRealString. A change to how reals are written must be made in both
+                // Numeric values here go through ToSQLiteRealString, the same as the insert.
+                // A change to how reals are written must be made in both
                 // places.
-                txtSQL += ",pH=" + dbObj.pH.ToString();
+                txtSQL += ",pH=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.pH);
 
-                txtSQL += ",OM=" + dbObj.OM.ToString();
+                txtSQL += ",OM=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.OM);
 
-                txtSQL += ",P=" + dbObj.P.ToString();
+                txtSQL += ",P=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.P);
 
-                txtSQL += ",K=" + dbObj.K.ToString();
+                txtSQL += ",K=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.K);
 
-                txtSQL += ",Ca=" + dbObj.Ca.ToString();
+                txtSQL += ",Ca=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Ca);
 
-                txtSQL += ",Mg=" + dbObj.Mg.ToString();
+                txtSQL += ",Mg=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mg);
 
-                txtSQL += ",CEC=" + dbObj.CEC.ToString();
+                txtSQL += ",CEC=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.CEC);
 
-                txtSQL += ",B=" + dbObj.B.ToString();
+                txtSQL += ",B=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.B);
 
-                txtSQL += ",Mn=" + dbObj.Mn.ToString();
+                txtSQL += ",Mn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mn);
 
-                txtSQL += ",Zn=" + dbObj.Zn.ToString();
+                txtSQL += ",Zn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Zn);
 
-                txtSQL += ",S=" + dbObj.S.ToString();
+                txtSQL += ",S=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.S);
 
-                txtSQL += ",Cu=" + dbObj.Cu.ToString();
+                txtSQL += ",Cu=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Cu);
 
-                txtSQL += ",Fe=" + dbObj.Fe.ToString();
+                txtSQL += ",Fe=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Fe);
 
-                txtSQL += ",BpH=" + dbObj.BpH.ToString();
+                txtSQL += ",BpH=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.BpH);
 
-                txtSQL += ",LimeRec=" + dbObj.LimeRec.ToString();
+                txtSQL += ",LimeRec=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.LimeRec);
 
-                txtSQL += ",pkCropDemand=" + dbObj.pkCropDemand.ToString();
+                txtSQL += ",pkCropDemand=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.pkCropDemand);
 
                 txtSQL += ",SoilSymbol='" + dbObj.SoilSymbol.Replace("'", "''") + "'";
 
-                txtSQL += ",RecN=" + dbObj.RecN.ToString();
+                txtSQL += ",RecN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecN);
 
-                txtSQL += ",RecP2O5=" + dbObj.RecP2O5.ToString();
+                txtSQL += ",RecP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecP2O5);
 
-                txtSQL += ",RecK2O=" + dbObj.RecK2O.ToString();
+                txtSQL += ",RecK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecK2O);
 
-                txtSQL += ",RecCrop2N=" + dbObj.RecCrop2N.ToString();
+                txtSQL += ",RecCrop2N=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecCrop2N);
 
-                txtSQL += ",RecCrop2P2O5=" + dbObj.RecCrop2P2O5.ToString();
+                txtSQL += ",RecCrop2P2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecCrop2P2O5);
 
-                txtSQL += ",RecCrop2K2O=" + dbObj.RecCrop2K2O.ToString();
+                txtSQL += ",RecCrop2K2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecCrop2K2O);
 
-                txtSQL += ",RecNI65=" + dbObj.RecNI65.ToString();
+                txtSQL += ",RecNI65=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecNI65);
 
-                txtSQL += ",RecNI85=" + dbObj.RecNI85.ToString();
+                txtSQL += ",RecNI85=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecNI85);
 
                 txtSQL += ",GeoFeature='" + dbObj.GeoFeature.Replace("'", "''") + "'";
 
@@ -540,55 +540,55 @@ namespace SnapPlus.BasicDAL.SQL
 
                 txtSQL += ",SourceData='" + dbObj.SourceData.Replace("'", "''") + "'";
 
-                txtSQL += ",pH=" + dbObj.pH.ToString();
+                txtSQL += ",pH=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.pH);
 
-                txtSQL += ",OM=" + dbObj.OM.ToString();
+                txtSQL += ",OM=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.OM);
 
-                txtSQL += ",P=" + dbObj.P.ToString();
+                txtSQL += ",P=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.P);
 
-                txtSQL += ",K=" + dbObj.K.ToString();
+                txtSQL += ",K=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.K);
 
-                txtSQL += ",Ca=" + dbObj.Ca.ToString();
+                txtSQL += ",Ca=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Ca);
 
-                txtSQL += ",Mg=" + dbObj.Mg.ToString();
+                txtSQL += ",Mg=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mg);
 
-                txtSQL += ",CEC=" + dbObj.CEC.ToString();
+                txtSQL += ",CEC=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.CEC);
 
-                txtSQL += ",B=" + dbObj.B.ToString();
+                txtSQL += ",B=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.B);
 
-                txtSQL += ",Mn=" + dbObj.Mn.ToString();
+                txtSQL += ",Mn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mn);
 
-                txtSQL += ",Zn=" + dbObj.Zn.ToString();
+                txtSQL += ",Zn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Zn);
 
-                txtSQL += ",S=" + dbObj.S.ToString();
+                txtSQL += ",S=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.S);
 
-                txtSQL += ",Cu=" + dbObj.Cu.ToString();
+                txtSQL += ",Cu=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Cu);
 
-                txtSQL += ",Fe=" + dbObj.Fe.ToString();
+                txtSQL += ",Fe=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Fe);
 
-                txtSQL += ",BpH=" + dbObj.BpH.ToString();
+                txtSQL += ",BpH=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.BpH);
 
-                txtSQL += ",LimeRec=" + dbObj.LimeRec.ToString();
+                txtSQL += ",LimeRec=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.LimeRec);
 
-                txtSQL += ",pkCropDemand=" + dbObj.pkCropDemand.ToString();
+                txtSQL += ",pkCropDemand=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.pkCropDemand);
 
                 txtSQL += ",SoilSymbol='" + dbObj.SoilSymbol.Replace("'", "''") + "'";
 
-                txtSQL += ",RecN=" + dbObj.RecN.ToString();
+                txtSQL += ",RecN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecN);
 
-                txtSQL += ",RecP2O5=" + dbObj.RecP2O5.ToString();
+                txtSQL += ",RecP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecP2O5);
 
-                txtSQL += ",RecK2O=" + dbObj.RecK2O.ToString();
+                txtSQL += ",RecK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecK2O);
 
-                txtSQL += ",RecCrop2N=" + dbObj.RecCrop2N.ToString();
+                txtSQL += ",RecCrop2N=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecCrop2N);
 
-                txtSQL += ",RecCrop2P2O5=" + dbObj.RecCrop2P2O5.ToString();
+                txtSQL += ",RecCrop2P2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecCrop2P2O5);
 
-                txtSQL += ",RecCrop2K2O=" + dbObj.RecCrop2K2O.ToString();
+                txtSQL += ",RecCrop2K2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecCrop2K2O);
 
-                txtSQL += ",RecNI65=" + dbObj.RecNI65.ToString();
+                txtSQL += ",RecNI65=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecNI65);
 
-                txtSQL += ",RecNI85=" + dbObj.RecNI85.ToString();
+                txtSQL += ",RecNI85=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RecNI85);
 
                 txtSQL += ",GeoFeature='" + dbObj.GeoFeature.Replace("'", "''") + "'";
 
