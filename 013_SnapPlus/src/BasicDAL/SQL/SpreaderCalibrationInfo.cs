@@ -196,8 +196,8 @@ namespace SnapPlus.BasicDAL.SQL
                 strReturn = strReturn + " farmID='" + dbObj.farmID.ToString() + "'";
                 strReturn = strReturn + ",sourceID='" + dbObj.sourceID.ToString() + "'";
                 strReturn = strReturn + ",SizeUnits='" + dbObj.SizeUnits.Replace("'", "''") + "'";
-                strReturn = strReturn + ",SizeValue=" + dbObj.SizeValue.ToString();
-                strReturn = strReturn + ",CalibrationRate=" + dbObj.CalibrationRate.ToString();
+                strReturn = strReturn + ",SizeValue=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SizeValue);
+                strReturn = strReturn + ",CalibrationRate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.CalibrationRate);
                 strReturn = strReturn + ",CalibrationDate='" + dbObj.CalibrationDate.Replace("'", "''") + "'";
                 strReturn = strReturn + ",Method='" + dbObj.Method.Replace("'", "''") + "'";
                 strReturn = strReturn + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
@@ -224,8 +224,8 @@ namespace SnapPlus.BasicDAL.SQL
                 strReturn = strReturn + " farmID='" + dbObj.farmID.ToString() + "'";
                 strReturn = strReturn + ",sourceID='" + dbObj.sourceID.ToString() + "'";
                 strReturn = strReturn + ",SizeUnits='" + dbObj.SizeUnits.Replace("'", "''") + "'";
-                strReturn = strReturn + ",SizeValue=" + dbObj.SizeValue.ToString();
-                strReturn = strReturn + ",CalibrationRate=" + dbObj.CalibrationRate.ToString();
+                strReturn = strReturn + ",SizeValue=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SizeValue);
+                strReturn = strReturn + ",CalibrationRate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.CalibrationRate);
                 strReturn = strReturn + ",CalibrationDate='" + dbObj.CalibrationDate.Replace("'", "''") + "'";
                 strReturn = strReturn + ",Method='" + dbObj.Method.Replace("'", "''") + "'";
                 strReturn = strReturn + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
