@@ -286,23 +286,22 @@ namespace SnapPlus.BasicDAL.SQL
                 strSql += ",pitName='" + dbObj.pitName.Replace("'", "''") + "'";
                 strSql += ",IsActive=" + Convert.ToInt32(dbObj.IsActive).ToString();
                 strSql += ",CropYear=" + dbObj.CropYear.ToString();
-                // Unlike the insert statements, real values here use the default ToString, which
-                // follows the current culture; a decimal comma would change how the statement
-                // parses.
-                strSql += ",N=" + dbObj.N.ToString();
-                strSql += ",NIncorp=" + dbObj.NIncorp.ToString();
-                strSql += ",NInject=" + dbObj.NInject.ToString();
-                strSql += ",P205=" + dbObj.P205.ToString();
-                strSql += ",K2O=" + dbObj.K2O.ToString();
-                strSql += ",S=" + dbObj.S.ToString();
-                strSql += ",DM=" + dbObj.DM.ToString();
+                // As in the insert statements, real values go through ToSQLiteRealString, so
+                // their text form does not follow the current culture's number format.
+                strSql += ",N=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.N);
+                strSql += ",NIncorp=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.NIncorp);
+                strSql += ",NInject=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.NInject);
+                strSql += ",P205=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.P205);
+                strSql += ",K2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.K2O);
+                strSql += ",S=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.S);
+                strSql += ",DM=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.DM);
                 strSql += ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();
                 strSql += ",SourceID='" + dbObj.SourceID.ToString() + "'";
                 strSql += ",StorageType='" + dbObj.StorageType.Replace("'", "''") + "'";
                 strSql += ",StorageUnits='" + dbObj.StorageUnits.Replace("'", "''") + "'";
-                strSql += ",StorageSize=" + dbObj.StorageSize.ToString();
-                strSql += ",LoadsPerYear=" + dbObj.LoadsPerYear.ToString();
-                strSql += ",TotalPerYear=" + dbObj.TotalPerYear.ToString();
+                strSql += ",StorageSize=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.StorageSize);
+                strSql += ",LoadsPerYear=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.LoadsPerYear);
+                strSql += ",TotalPerYear=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TotalPerYear);
                 strSql += ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
                 strSql += ",LiqTotalVol=" + dbObj.LiqTotalVol.ToString();
                 strSql += ",LiqSolidsStorage=" + dbObj.LiqSolidsStorage.ToString();
@@ -338,20 +337,20 @@ namespace SnapPlus.BasicDAL.SQL
                 strSql += ",pitName='" + dbObj.pitName.Replace("'", "''") + "'";
                 strSql += ",IsActive=" + Convert.ToInt32(dbObj.IsActive).ToString();
                 strSql += ",CropYear=" + dbObj.CropYear.ToString();
-                strSql += ",N=" + dbObj.N.ToString();
-                strSql += ",NIncorp=" + dbObj.NIncorp.ToString();
-                strSql += ",NInject=" + dbObj.NInject.ToString();
-                strSql += ",P205=" + dbObj.P205.ToString();
-                strSql += ",K2O=" + dbObj.K2O.ToString();
-                strSql += ",S=" + dbObj.S.ToString();
-                strSql += ",DM=" + dbObj.DM.ToString();
+                strSql += ",N=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.N);
+                strSql += ",NIncorp=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.NIncorp);
+                strSql += ",NInject=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.NInject);
+                strSql += ",P205=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.P205);
+                strSql += ",K2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.K2O);
+                strSql += ",S=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.S);
+                strSql += ",DM=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.DM);
                 strSql += ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();
                 strSql += ",SourceID='" + dbObj.SourceID.ToString() + "'";
                 strSql += ",StorageType='" + dbObj.StorageType.Replace("'", "''") + "'";
                 strSql += ",StorageUnits='" + dbObj.StorageUnits.Replace("'", "''") + "'";
-                strSql += ",StorageSize=" + dbObj.StorageSize.ToString();
-                strSql += ",LoadsPerYear=" + dbObj.LoadsPerYear.ToString();
-                strSql += ",TotalPerYear=" + dbObj.TotalPerYear.ToString();
+                strSql += ",StorageSize=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.StorageSize);
+                strSql += ",LoadsPerYear=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.LoadsPerYear);
+                strSql += ",TotalPerYear=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TotalPerYear);
                 strSql += ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
                 strSql += ",LiqTotalVol=" + dbObj.LiqTotalVol.ToString();
                 strSql += ",LiqSolidsStorage=" + dbObj.LiqSolidsStorage.ToString();
