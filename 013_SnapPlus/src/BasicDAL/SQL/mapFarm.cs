@@ -210,8 +210,7 @@ namespace SnapPlus.BasicDAL.SQL
                 tSql = tSql + ",'" + dbObj.FarmName.Replace("'", "''") + "'";//FarmName			
                 tSql = tSql + ",'" + dbObj.OwnerName.Replace("'", "''") + "'";//OwnerName			
                 tSql = tSql + ",'" + dbObj.GeocodeAddr.Replace("'", "''") + "'";//GeocodeAddr			
-                // Reals in the inserts go through ToSQLiteRealString, while the updates below use
-                // plain ToString, which follows the current culture.
+                // Reals go through ToSQLiteRealString, here and in the updates below.
                 tSql = tSql + "," + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FarmActiveAcres);//FarmActiveAcres		
                 tSql = tSql + "," + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FarmTotalAcres);//FarmTotalAcres		
                 tSql = tSql + ",'" + dbObj.GeoFeature.Replace("'", "''") + "'";//GeoFeature			
@@ -323,12 +322,11 @@ namespace SnapPlus.BasicDAL.SQL
                 tSql = tSql + ",FarmName='" + dbObj.FarmName.Replace("'", "''") + "'";//FarmName			
                 tSql = tSql + ",OwnerName='" + dbObj.OwnerName.Replace("'", "''") + "'";//OwnerName			
                 tSql = tSql + ",GeocodeAddr='" + dbObj.GeocodeAddr.Replace("'", "''") + "'";//GeocodeAddr			
-                // Plain ToString formats the double with the current culture, not the invariant
-                // formatting the inserts use.
-                tSql = tSql + ",FarmActiveAcres=" + dbObj.FarmActiveAcres.ToString();//FarmActiveAcres		
-                tSql = tSql + ",FarmTotalAcres=" + dbObj.FarmTotalAcres.ToString();//FarmTotalAcres		
+                // Reals use the same invariant formatting the inserts use.
+                tSql = tSql + ",FarmActiveAcres=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FarmActiveAcres);//FarmActiveAcres		
+                tSql = tSql + ",FarmTotalAcres=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FarmTotalAcres);//FarmTotalAcres		
                 tSql = tSql + ",GeoFeature='" + dbObj.GeoFeature.Replace("'", "''") + "'";//GeoFeature			
-                tSql = tSql + ",SnapMapActiveAcres=" + dbObj.SnapMapActiveAcres.ToString();//SnapMapActiveAcres	
+                tSql = tSql + ",SnapMapActiveAcres=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SnapMapActiveAcres);//SnapMapActiveAcres	
                 tSql = tSql + ",SpreadableOptions=" + dbObj.SpreadableOptions.ToString();//SpreadableOptions	
                 tSql = tSql + ",FeaturesOptions=" + dbObj.FeaturesOptions.ToString();//FeaturesOptions		
                 tSql = tSql + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";//Notes				
@@ -373,10 +371,10 @@ namespace SnapPlus.BasicDAL.SQL
                 tSql = tSql + ",FarmName='" + dbObj.FarmName.Replace("'", "''") + "'";//FarmName			
                 tSql = tSql + ",OwnerName='" + dbObj.OwnerName.Replace("'", "''") + "'";//OwnerName			
                 tSql = tSql + ",GeocodeAddr='" + dbObj.GeocodeAddr.Replace("'", "''") + "'";//GeocodeAddr			
-                tSql = tSql + ",FarmActiveAcres=" + dbObj.FarmActiveAcres.ToString();//FarmActiveAcres		
-                tSql = tSql + ",FarmTotalAcres=" + dbObj.FarmTotalAcres.ToString();//FarmTotalAcres		
+                tSql = tSql + ",FarmActiveAcres=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FarmActiveAcres);//FarmActiveAcres		
+                tSql = tSql + ",FarmTotalAcres=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FarmTotalAcres);//FarmTotalAcres		
                 tSql = tSql + ",GeoFeature='" + dbObj.GeoFeature.Replace("'", "''") + "'";//GeoFeature			
-                tSql = tSql + ",SnapMapActiveAcres=" + dbObj.SnapMapActiveAcres.ToString();//SnapMapActiveAcres	
+                tSql = tSql + ",SnapMapActiveAcres=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SnapMapActiveAcres);//SnapMapActiveAcres	
                 tSql = tSql + ",SpreadableOptions=" + dbObj.SpreadableOptions.ToString();//SpreadableOptions	
                 tSql = tSql + ",FeaturesOptions=" + dbObj.FeaturesOptions.ToString();//FeaturesOptions		
                 tSql = tSql + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";//Notes				
