@@ -233,8 +233,8 @@ namespace SnapPlus.BasicDAL.SQL
                 tSql = tSql + ",'" + dbObj.Huc12Name.Replace("'", "''") + "'";//Huc12Name			
                 tSql = tSql + ",'" + dbObj.Impaired303dWaters.Replace("'", "''") + "'";//Impaired303dWaters 	
                 tSql = tSql + ",'" + dbObj.OEResourceWaters.Replace("'", "''") + "'";//OEResourceWaters 
-                // Reals are written with ToSQLiteRealString in both insert overloads, while the
-                // updates use culture-dependent ToString.
+                // Reals are written with ToSQLiteRealString in both insert overloads and in the
+                // updates.
                 tSql = tSql + "," + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Acres);//Acres				
                 tSql = tSql + "," + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SlopeToWaterPercent);//SlopeToWaterPercent	
                 tSql = tSql + "," + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.DistToWaterFeet);//DistToWaterFeet		
@@ -368,11 +368,10 @@ namespace SnapPlus.BasicDAL.SQL
                 tSql = tSql + ",Huc12Name='" + dbObj.Huc12Name.Replace("'", "''") + "'";//Huc12Name			
                 tSql = tSql + ",Impaired303dWaters='" + dbObj.Impaired303dWaters.Replace("'", "''") + "'";//Impaired303dWaters 
                 tSql = tSql + ",OEResourceWaters='" + dbObj.OEResourceWaters.Replace("'", "''") + "'";//OEResourceWaters 
-                // Plain ToString uses the current culture, unlike the invariant helper used for
-                // the same columns in the inserts.
-                tSql = tSql + ",Acres=" + dbObj.Acres.ToString();//Acres				
-                tSql = tSql + ",SlopeToWaterPercent=" + dbObj.SlopeToWaterPercent.ToString();//SlopeToWaterPercent	
-                tSql = tSql + ",DistToWaterFeet=" + dbObj.DistToWaterFeet.ToString();//DistToWaterFeet		
+                // The invariant helper is used here, as for the same columns in the inserts.
+                tSql = tSql + ",Acres=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Acres);//Acres				
+                tSql = tSql + ",SlopeToWaterPercent=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SlopeToWaterPercent);//SlopeToWaterPercent	
+                tSql = tSql + ",DistToWaterFeet=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.DistToWaterFeet);//DistToWaterFeet		
                 tSql = tSql + ",BelowFieldSlopeToWater='" + dbObj.BelowFieldSlopeToWater.Replace("'", "''") + "'";//BelowFieldSlopeToWater		
                 tSql = tSql + ",DistanceToPerennialWater='" + dbObj.DistanceToPerennialWater.Replace("'", "''") + "'";//DistanceToPerennialWater			
                 tSql = tSql + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";//Notes				
@@ -430,9 +429,9 @@ namespace SnapPlus.BasicDAL.SQL
                 tSql = tSql + ",Huc12Name='" + dbObj.Huc12Name.Replace("'", "''") + "'";//Huc12Name			
                 tSql = tSql + ",Impaired303dWaters='" + dbObj.Impaired303dWaters.Replace("'", "''") + "'";//Impaired303dWaters 
                 tSql = tSql + ",OEResourceWaters='" + dbObj.OEResourceWaters.Replace("'", "''") + "'";//OEResourceWaters 
-                tSql = tSql + ",Acres=" + dbObj.Acres.ToString();//Acres				
-                tSql = tSql + ",SlopeToWaterPercent=" + dbObj.SlopeToWaterPercent.ToString();//SlopeToWaterPercent	
-                tSql = tSql + ",DistToWaterFeet=" + dbObj.DistToWaterFeet.ToString();//DistToWaterFeet		
+                tSql = tSql + ",Acres=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Acres);//Acres				
+                tSql = tSql + ",SlopeToWaterPercent=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SlopeToWaterPercent);//SlopeToWaterPercent	
+                tSql = tSql + ",DistToWaterFeet=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.DistToWaterFeet);//DistToWaterFeet		
                 tSql = tSql + ",BelowFieldSlopeToWater='" + dbObj.BelowFieldSlopeToWater.Replace("'", "''") + "'";//BelowFieldSlopeToWater		
                 tSql = tSql + ",DistanceToPerennialWater='" + dbObj.DistanceToPerennialWater.Replace("'", "''") + "'";//DistanceToPerennialWater			
                 tSql = tSql + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";//Notes				
