@@ -277,7 +277,7 @@ namespace SnapPlus.BasicDAL.SQL
 				retVal = retVal + ",FeatureCode=" + dbObj.FeatureCode.ToString();
 				retVal = retVal + ",FeatureType='" + dbObj.FeatureType.Replace("'", "''") + "'";
 				retVal = retVal + ",FeatureCategory=" + dbObj.FeatureCategory.ToString();
-				retVal = retVal + ",FeatureValue=" + dbObj.FeatureValue.ToString();
+				retVal = retVal + ",FeatureValue=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FeatureValue );
 				retVal = retVal + ",seasonCode=" + dbObj.seasonCode.ToString();
 				retVal = retVal + ",SnapConstant=" + dbObj.SnapConstant.ToString();
 				retVal = retVal + ",Name='" + dbObj.Name.Replace("'", "''") + "'";
@@ -324,7 +324,7 @@ namespace SnapPlus.BasicDAL.SQL
 				retVal = retVal + ",FeatureCode=" + dbObj.FeatureCode.ToString();
 				retVal = retVal + ",FeatureType='" + dbObj.FeatureType.Replace("'", "''") + "'";
 				retVal = retVal + ",FeatureCategory=" + dbObj.FeatureCategory.ToString();
-				retVal = retVal + ",FeatureValue=" + dbObj.FeatureValue.ToString();
+				retVal = retVal + ",FeatureValue=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FeatureValue );
 				retVal = retVal + ",seasonCode=" + dbObj.seasonCode.ToString();
 				retVal = retVal + ",SnapConstant=" + dbObj.SnapConstant.ToString();
 				retVal = retVal + ",Name='" + dbObj.Name.Replace("'", "''") + "'";
