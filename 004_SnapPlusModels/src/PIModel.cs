@@ -1177,7 +1177,7 @@ namespace SnapPlus.Models {
                     if (seasonStr == "winter")
                     {
                         sumSeasonFrozenSSP[2] += eScratch;
-                        sumSeasonFrozenSSP[1] = 21.0;
+                        sumSeasonFrozenSSP[1] = Math.Max(0.0, sumSeasonFrozenSSP[1] - eScratch);
                     }
                 }
                 else if (seasonBCD == 2 && sumSeasonManureSSP[2] > 27.0)
@@ -1189,7 +1189,7 @@ namespace SnapPlus.Models {
                     if (seasonStr == "winter")
                     {
                         sumSeasonFrozenSSP[3] += eScratch;
-                        sumSeasonFrozenSSP[2] = 27.0;
+                        sumSeasonFrozenSSP[2] = Math.Max(0.0, sumSeasonFrozenSSP[2] - eScratch);
                     }
                 }
                 else if (seasonBCD == 3 && sumSeasonManureSSP[3] > 37.0)
@@ -1201,7 +1201,7 @@ namespace SnapPlus.Models {
 
                     if (seasonStr == "winter")
                     {
-                        sumSeasonFrozenSSP[3] = 37.0;
+                        sumSeasonFrozenSSP[3] = Math.Max(0.0, sumSeasonFrozenSSP[3] - eScratch);
                     }
                 }
             } // end for///
