@@ -87,6 +87,24 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void AOneYearRotationKeepsTheCoverDatesOfItsOwnYear()
+        {
+            using (var manager = new ErosionModelManager(dir, Path.Combine(dir, "moses.gdb")))
+            {
+                Fields field = makeField(out Farms farm);
+                GetData.Data.getFieldPlans(farm.ID, field.ID).RotationLength = 1;
+                Assert.True(manager.ModelInit(farm, field));
+
+                Assert.True(manager.Update(field));
+                List<R2AnnualInputParams> years = manager.Model.Input.Params.AnnualInputs;
+                // the single year and the copy the model runs after it, each with the dates of its own rotation year
+                Assert.Equal(2, years.Count);
+                Assert.EndsWith("/1", years[0].CoverDate[0]);
+                Assert.EndsWith("/2", years[1].CoverDate[0]);
+            }
+        }
+
+        [Fact]
         public void WithoutAnEngineConnectionTheRunFailsAndTheStoredResultsAreMarkedInvalid()
         {
             using (var manager = new ErosionModelManager())
