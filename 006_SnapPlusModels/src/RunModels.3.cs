@@ -48,6 +48,8 @@ namespace SnapPlus.Models
 
 			foreach (var res in DoErosionModel(farm, fields, ErosionModelRunType.Normal))
 			{
+				if (res == null)
+					continue;
 
 				// Run this field again on its own
 				R2ResultParams erosionResult = res;
