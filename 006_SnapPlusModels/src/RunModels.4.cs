@@ -61,6 +61,8 @@ namespace SnapPlus.Models
 
             foreach (var theResult in DoErosionModel(farm, validFields, ErosionModelRunType.Trade))
             {
+                if (theResult == null)
+                    continue;
                 var r2Result = theResult;
 
                 // A status of -100 means the batch SQL command was cut off, so the erosion model
@@ -69,7 +71,7 @@ namespace SnapPlus.Models
                 if (theResult.RunStatus == -100) // sql command cut off
                     r2Result = DoErosionModel(farm, Data.getFieldByID(farm.ID, theResult.Input.FieldID), ErosionModelRunType.Trade);
 
-                ModelsResult modelsResult = new ModelsResult(farm.ID, r2Result.Input.FieldID);
+                ModelsResult modelsResult = null;
 
                 try
                 {
