@@ -150,6 +150,19 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void AWorkerThatEndsWithAnErrorLeavesTheProcessDialogOpenWithTheErrorInItsLog()
+        {
+            Fields field = makeFarm(1).Single();
+            using (ProcessModels dialog = new ProcessModels(SnapPlusModelType.All, farm, new List<Fields> { field }, 0, 0, 2024, false, ModelUpdateType.Force, false))
+            {
+                // the worker body threw (here loading the fields), as BackgroundWorker hands it on
+                dialog.ProcessModels_RunWorkerCompleted(dialog.Worker, new RunWorkerCompletedEventArgs(null, new InvalidOperationException("The fields could not be loaded"), false));
+                Assert.NotEqual(System.Windows.Forms.CloseReason.TaskManagerClosing, dialog.closeReason);
+                Assert.Contains("The fields could not be loaded", dialog.DumpLog);
+            }
+        }
+
+        [Fact]
         public void RunAllModelsFromTheModelsMenuRecomputesTheNutrientBalanceOfTheField()
         {
             Fields field = makeFarm(1).Single();
