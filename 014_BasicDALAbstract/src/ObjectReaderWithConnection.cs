@@ -11,7 +11,7 @@ namespace BasicDAL.Abstract
             GC.SuppressFinalize(this);
         }
 
-        private static String m_connectionString = "Data Source=C:\\SnapPlus2\\MySnapPlusData\\New Folder.sqlite;";
+        private String m_connectionString = "Data Source=C:\\SnapPlus2\\MySnapPlusData\\New Folder.sqlite;";
 
 
         public String ConnectionString
