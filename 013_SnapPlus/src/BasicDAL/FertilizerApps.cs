@@ -314,6 +314,7 @@ namespace SnapPlus.BasicDAL
 
             List<FertilizerApps> objsInList = BasicDataAccess.Data.FertilizerAppsList.FindAll(f => f.ID.Equals(obj.ID));
             int count = objsInList.Count;
+            int keep = 0;
 
             if (count == 0)
             {
@@ -330,17 +331,18 @@ namespace SnapPlus.BasicDAL
                 {
                     FertilizerApps o = objsInList[i];
                     o = obj.CopyTo(o.ID, o);  //pass in same ID. If ID doesn't match, it is possible to duplicate
+                    keep = i;
                 }
                 else { BasicDataAccess.Data.FertilizerAppsList.Add(obj); }
             }
 
-            // Deletes every match after the first in objsInList, that is, extra entries that share
-            // obj's ID.
+            // Deletes every match in objsInList but the updated one (else the first), that is, extra
+            // entries that share obj's ID.
             if (count > 0)
             {
-                for (int i = 1; i < count; i++)
+                for (int i = 0; i < count; i++)
                 {
-                    BasicDataAccess.Data.Delete(objsInList[i]);
+                    if (i != keep) BasicDataAccess.Data.Delete(objsInList[i]);
                 }
                 BasicDataAccess.Data.Save(typeof(FertilizerApps));
             }
