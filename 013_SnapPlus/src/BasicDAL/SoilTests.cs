@@ -375,14 +375,15 @@ namespace SnapPlus.BasicDAL
       }
 
       /// <summary>
-      /// Keeps one test per field in the shared list. Any entry whose ID or fieldID matches counts
-      /// as a hit. It returns true only when there was no hit and obj was added as a new entry.
+      /// Merges obj into the shared list. Any entry whose ID matches counts as a hit; the field's
+      /// other tests do not. It returns true only when there was no hit and obj was added as a new
+      /// entry.
       /// </summary>
       public bool AddToList(SoilTests obj, bool save)
       {
          try
          {
-            List<SoilTests> T = BasicDataAccess.Data.SoilTestsList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+            List<SoilTests> T = BasicDataAccess.Data.SoilTestsList.FindAll(f => f.ID.Equals(obj.ID));
             int _count = T.Count;
             if (_count == 0) { BasicDataAccess.Data.SoilTestsList.Add(obj); }
             else
@@ -400,13 +401,15 @@ namespace SnapPlus.BasicDAL
                   // CopyTo writes into the existing instance in the list, so the reassignment of U
                   // is not needed for the update to show. Passing U.ID keeps the list entry's ID.
                   U = obj.CopyTo(U.ID, U);
+                  T[i] = T[0];
+                  T[0] = U;
                }
             }
             if (_count > 0)
             {
-               // Starts at 1, so the first hit is kept and every later hit is deleted. That
-               // happens even when obj itself was appended above. With three hits (_count = 3),
-               // T[1] and T[2] are deleted.
+               // Starts at 1, so the first hit is kept and every later hit is deleted; an entry
+               // updated above was moved first. That happens even when obj itself was appended
+               // above. With three hits (_count = 3), T[1] and T[2] are deleted.
                for (int i = 1; i < _count; i++) { BasicDataAccess.Data.Delete(T[i]); }
                // Saves whenever hits existed, so the deletes are persisted even when save is
                // false. With save true, a second Save follows.
