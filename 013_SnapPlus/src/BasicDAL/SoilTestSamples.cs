@@ -132,13 +132,12 @@ namespace SnapPlus.BasicDAL {
 
 
 		/// <summary>
-		/// Merges obj into the shared list and returns true only when nothing with its ID or its
-		/// fieldID was there before. At most one sample per field is kept: a match on either key
-		/// counts.
+		/// Merges obj into the shared list and returns true only when nothing with its ID was there
+		/// before. A match is by ID only, so the field's other samples are kept.
 		/// </summary>
 		public bool AddToList(SoilTestSamples obj, bool save)
 		{
-			List<SoilTestSamples> tempList = BasicDataAccess.Data.SoilTestSamplesList.FindAll(f=> f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+			List<SoilTestSamples> tempList = BasicDataAccess.Data.SoilTestSamplesList.FindAll(f=> f.ID.Equals(obj.ID));
 			int tempCount = tempList.Count;
 			if (tempCount == 0)
 			{
@@ -160,10 +159,13 @@ namespace SnapPlus.BasicDAL {
                     // Copies obj's values onto the existing list entry but keeps that entry's ID,
                     // so references already held to it see the new values.
                     temp = obj.CopyTo(temp.ID, temp);
+                    tempList[tempWhere] = tempList[0];
+                    tempList[0] = temp;
                 }
 			}
 			// Any match beyond the first is deleted and saved at once, whatever the save argument
-			// is. When obj was appended beside them, the first match stays alongside it.
+			// is; an entry updated above was moved first. When obj was appended beside them, the
+			// first match stays alongside it.
 			if (tempCount > 0) // dedupe (shouldn't ever happen)
 			{
 				for (int i = 1; i < tempCount; i++)
