@@ -344,9 +344,8 @@ namespace SnapPlus.BasicDAL
         // ===========================================
         public bool AddToList(mapFieldSoils obj, bool save)
         {
-            // Matching on fieldID alone means any soil of the same field counts as a match, so a
-            // field's other soils fall into objList.
-            List<mapFieldSoils> objList = BasicDataAccess.Data.mapFieldSoilsList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+            // Matching is by ID only, so a field's other soils do not fall into objList.
+            List<mapFieldSoils> objList = BasicDataAccess.Data.mapFieldSoilsList.FindAll(f => f.ID.Equals(obj.ID));
             int cnt = objList.Count;
 
             if (cnt == 0) //new object
@@ -366,11 +365,13 @@ namespace SnapPlus.BasicDAL
                     var targetObj = objList[index];
                     // The existing instance keeps its ID and takes obj's values.
                     var newObj = obj.CopyTo(targetObj.ID, targetObj);
+                    objList[index] = objList[0];
+                    objList[0] = targetObj;
                 }
             }
 
-            // Every match after the first, in list order, is passed to Delete. This includes other
-            // soils sharing the field. A save follows even when save is false.
+            // Every match after the first, in list order, is passed to Delete; an entry updated
+            // above was moved first. A save follows even when save is false.
             if (cnt > 0)
             {
                 for (int i = 1; i < cnt; i++)
