@@ -233,14 +233,15 @@ namespace SnapPlus.BasicDAL
 		}
 
         /// <summary>
-        /// Matches entries by ID or by fieldID. If none match, obj is added and the method returns
-        /// true. If some match, only an entry with both the same ID and the same fieldID is updated
-        /// in place. Otherwise obj is added anyway, and the method still returns false.
+        /// Matches entries by ID, so the field's other restrictions are not matches. If none match,
+        /// obj is added and the method returns true. If some match, only an entry with both the
+        /// same ID and the same fieldID is updated in place. Otherwise obj is added anyway, and the
+        /// method still returns false.
         /// </summary>
         public bool AddToList(mapRestrictions obj, Boolean save)
         {
             Int32 i = 0;
-            List<mapRestrictions> mapRestrictionsObjList = BasicDataAccess.Data.mapRestrictionsList.FindAll(f => (f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)));
+            List<mapRestrictions> mapRestrictionsObjList = BasicDataAccess.Data.mapRestrictionsList.FindAll(f => f.ID.Equals(obj.ID));
 
             Int32 idxcnt = mapRestrictionsObjList.Count;
             if (idxcnt == 0)
@@ -261,16 +262,16 @@ namespace SnapPlus.BasicDAL
                     //save the foundObjID for new foundObj and then copy all over it.
                     foundObj = obj.CopyTo(foundObj.ID, foundObj);
                     //leave the ID alone.
+                    mapRestrictionsObjList[foundIndex] = mapRestrictionsObjList[0];
+                    mapRestrictionsObjList[0] = foundObj;
                 }
             }
 
             //delete any extra items found.
             if (idxcnt > 0)
             {
-                // This deletes every match after the first in the sublist, whether or not it was
-                // the entry just updated. When foundIndex is above 0, the updated record is
-                // deleted, as can be obj itself if it was already in the shared list, even though
-                // obj was just added.
+                // This deletes every match after the first in the sublist. The entry just updated
+                // was moved first, so it is kept.
                 for (i = 1; i < idxcnt; i++)
                 {
                     BasicDataAccess.Data.Delete(mapRestrictionsObjList[i]);
