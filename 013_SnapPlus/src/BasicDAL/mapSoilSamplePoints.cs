@@ -68,9 +68,8 @@ namespace SnapPlus.BasicDAL
         }
         public bool AddToList(mapSoilSamplePoints obj, bool save)
         {
-            // Matches on either the same ID or the same field, so any sample point already in the
-            // list for that field is a candidate duplicate.
-            List<mapSoilSamplePoints> o = BasicDataAccess.Data.mapSoilSamplePointsList.FindAll(f => (f.ID == obj.ID || f.fieldID == obj.fieldID));
+            // Matches on the same ID only, so the field's other sample points are not candidates.
+            List<mapSoilSamplePoints> o = BasicDataAccess.Data.mapSoilSamplePointsList.FindAll(f => (f.ID == obj.ID));
             int c = o.Count;
             if (c == 0)
             {
@@ -79,16 +78,16 @@ namespace SnapPlus.BasicDAL
             else
             {
                 // Overwrites a candidate only when both the ID and the field match; a match on
-                // field alone still adds the new object beside it.
+                // ID alone still adds the new object beside it.
                 int i = o.FindIndex(f => (f.ID == obj.ID && f.fieldID == obj.fieldID));
                 // CopyTo passes the existing ID, so the record kept in the list keeps its own ID
                 // and takes on the incoming values.
-                if (i < 0 || o[i] == null || o[i].ID == Guid.Empty) BasicDataAccess.Data.mapSoilSamplePointsList.Add(obj); else { mapSoilSamplePoints db = o[i]; db = obj.CopyTo(db.ID, db); }
+                if (i < 0 || o[i] == null || o[i].ID == Guid.Empty) BasicDataAccess.Data.mapSoilSamplePointsList.Add(obj); else { mapSoilSamplePoints db = o[i]; db = obj.CopyTo(db.ID, db); o[i] = o[0]; o[0] = db; }
             }
             if (c > 0)
             {
-                // Starts at 1, so the first candidate survives and every later one is deleted,
-                // even when the new object was added instead of copied.
+                // Starts at 1, so the first candidate (an updated one was moved first) survives and
+                // every later one is deleted, even when the new object was added instead of copied.
                 for (int i = 1; i < c; i++) BasicDataAccess.Data.Delete(o[i]);
                 // Saves whenever candidates existed, so the deletes are written even when save is
                 // false.
