@@ -575,11 +575,14 @@ namespace SnapPlus.BasicDAL
                     // Copies obj's values into the existing instance while keeping that instance's
                     // ID. References other code holds to the entry see the new values.
                     var newObj = obj.CopyTo(targetObj.ID, targetObj);
+                    objList[index] = objList[0];
+                    objList[0] = targetObj;
                 }
             }
 
             // Every match after the first, in list order, is passed to Delete, and the type is
-            // saved. This happens whenever any match existed, even when save is false.
+            // saved; an entry updated above was moved first. This happens whenever any match
+            // existed, even when save is false.
             if (cnt > 0)
             {
                 for (int i = 1; i < cnt; i++)
