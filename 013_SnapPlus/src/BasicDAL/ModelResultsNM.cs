@@ -853,10 +853,11 @@ namespace SnapPlus.BasicDAL
                 if (Guid.TryParse(data, out GuidOut))
                     obj.cropYearID = GuidOut;
             
-                // Unreadable cropYear falls back to zero, and the text is converted with
-                // Convert.ToInt32.
+                // An unreadable or empty cropYear falls back to zero, and the text is converted
+                // with Convert.ToInt32.
                 try { data = record["cropYear"].ToString(); }
                 catch { data = "0"; }
+                if (data == "") { data = "0"; }
                 obj.cropYear = Convert.ToInt32(data);
             
                 try { data = record["RecN"].ToString(); }
@@ -1055,11 +1056,12 @@ namespace SnapPlus.BasicDAL
                 catch { data = "0"; }
                 obj.SoilInterpK = Convert.ToInt32(data);
             
-                // An unreadable flag defaults to true, which matches the constructor's default
-                // that a result is invalid until known otherwise. The text must parse as a
+                // An unreadable or empty flag defaults to true, which matches the constructor's
+                // default that a result is invalid until known otherwise. The text must parse as a
                 // Boolean, such as "True" or "False".
                 try { data = record["InvalidModel"].ToString(); }
                 catch { data = "true"; }
+                if (data == "") { data = "true"; }
                 obj.InvalidModel = Convert.ToBoolean(data);
             
                 // The date is stored as text as read. An empty cell stays empty until Validate
