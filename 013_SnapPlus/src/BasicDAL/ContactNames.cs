@@ -171,8 +171,9 @@ namespace SnapPlus.BasicDAL
                     }
 
                     try { temp = record["TypeMask"].ToString(); } catch { temp = "0"; }
-                    // Convert.ToInt32 throws on non-numeric text such as an empty string from a DB
-                    // null. That exception reaches the caller through the rethrow below.
+                    // An empty string from a DB null reads as 0. Other non-numeric text makes
+                    // Convert.ToInt32 throw, and the rethrow below passes that to the caller.
+                    if (temp == "") { temp = "0"; }
                     obj.TypeMask = Convert.ToInt32(temp);
 
                     try { temp = record["FirstName"].ToString(); } catch { temp = ""; }
