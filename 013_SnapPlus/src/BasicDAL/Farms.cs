@@ -471,17 +471,19 @@ namespace SnapPlus.BasicDAL
 
                     try { s = record["CommandLineMode"].ToString(); }
                     catch { s = "0"; }
-                    // The fallback only covers a column that cannot be read. An empty value from a
-                    // null cell reaches Convert.ToInt32 and throws, and the rethrow below stops
-                    // the whole row.
+                    // The fallback covers a column that cannot be read and an empty value from a
+                    // null cell alike.
+                    if (s == "") { s = "0"; }
                     newObj.CommandLineMode = Convert.ToInt32(s);
 
                     try { s = record["ExtendedCredits"].ToString(); }
                     catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     newObj.ExtendedCredits = Convert.ToInt32(s);
 
                     try { s = record["IsCafo"].ToString(); }
                     catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     // Convert.ToBoolean accepts only "True" or "False" in any case. A value such
                     // as "1" throws.
                     newObj.IsCafo = Convert.ToBoolean(s);
@@ -496,18 +498,22 @@ namespace SnapPlus.BasicDAL
 
                     try { s = record["SWQMASpreadingStrategyMask"].ToString(); }
                     catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     newObj.SWQMASpreadingStrategyMask = Convert.ToInt32(s);
 
                     try { s = record["RateCalibrationMask"].ToString(); }
                     catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     newObj.RateCalibrationMask = Convert.ToInt32(s);
 
                     try { s = record["PManagementStrategy"].ToString(); }
                     catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     newObj.PManagementStrategy = Convert.ToInt32(s);
 
                     try { s = record["SoilLossOnly"].ToString(); }
                     catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     newObj.SoilLossOnly = Convert.ToBoolean(s);
 
                     try { s = record["ConcFlowNotes"].ToString(); }
@@ -524,6 +530,7 @@ namespace SnapPlus.BasicDAL
 
                     try { s = record["IsSubfarm"].ToString(); }
                     catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     newObj.IsSubfarm = Convert.ToBoolean(s);
 
                     try { s = record["CollectionName"].ToString(); }
