@@ -177,9 +177,11 @@ namespace SnapPlus.BasicDAL
 					obj.Name = ss;
 					try { ss = record["Nitrification"].ToString(); }
 					catch { ss = "false"; }
+					if (ss == "") ss = "false";
 					obj.Nitrification = Convert.ToBoolean(ss);
 					try { ss = record["SlowRelease"].ToString(); }
 					catch { ss = "false"; }
+					if (ss == "") ss = "false";
 					obj.SlowRelease = Convert.ToBoolean(ss);
 
 					// The setters above all set the dirty flag, so it is cleared last to mark the
