@@ -181,11 +181,14 @@ namespace SnapPlus.BasicDAL
                         result.sourceID = tempGuid;
                     try
                     {
-                        // A missing column gives "0". A DBNull value gives "", which makes
-                        // Convert.ToInt32 throw, and the outer catch rethrows it.
+                        // A missing column gives "0", and so does a DBNull value, which gives "".
                         tempValue = record["Override"].ToString();
                     }
                     catch
+                    {
+                        tempValue = "0";
+                    }
+                    if (tempValue == "")
                     {
                         tempValue = "0";
                     }
