@@ -252,8 +252,9 @@ namespace SnapPlus.BasicDAL
 
                     try { strOut = record["NumberOfAnimals"].ToString(); }
                     catch { strOut = (0).ToString(); }
-                    // A null NumberOfAnimals gives an empty string, and Convert.ToInt32 throws on
-                    // it; only the double columns guard against empty.
+                    // A null NumberOfAnimals gives an empty string, read as 0 like the double
+                    // columns.
+                    if (strOut == "") { strOut = "0"; }
                     obj.NumberOfAnimals = Convert.ToInt32(strOut);
 
                     try { strOut = record["DailyProduction"].ToString(); }
