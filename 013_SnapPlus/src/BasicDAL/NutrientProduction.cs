@@ -426,10 +426,12 @@ namespace SnapPlus.BasicDAL
 
           try { sTmp = record["AnimalNumber"].ToString(); }
           catch { sTmp = "0"; }
+          if (sTmp == "") sTmp = "0";
           tNutrientProduction.AnimalNumber = Convert.ToInt32(sTmp);
 
           try { sTmp = record["NumberOfDays"].ToString(); }
           catch { sTmp = "365"; }
+          if (sTmp == "") sTmp = "365";
           tNutrientProduction.NumberOfDays = Convert.ToInt32(sTmp);
 
           try { sTmp = record["PctCollectedAsSolid"].ToString(); }
