@@ -443,6 +443,7 @@ namespace SnapPlus.BasicDAL
 
                     try { val = record["IsSolid"].ToString(); }
                     catch { val = "false"; }
+                    if (val == "") { val = "false"; }
                     res.IsSolid = Convert.ToBoolean(val);
 
                     try { val = record["SourceID"].ToString(); }
