@@ -230,7 +230,8 @@ namespace SnapPlus.BasicDAL
 
                     try { val = record["Irrigated"].ToString(); }
                     catch { val = "false"; }
-                    // Only "True" or "False" in any case converts; a null cell's "" throws.
+                    // Only "True" or "False" in any case converts; a null cell's "" reads as false.
+                    if (val == "") { val = "false"; }
                     res.Irrigated = Convert.ToBoolean(val);
 
                     // Cleared last, since every setter above set it.
