@@ -96,8 +96,10 @@ namespace SnapPlus.BasicDAL
                     {
                         val = "false";
                     }
-                    // Convert.ToBoolean only accepts "True" or "False" in any case; another value,
-                    // including "" from a null column, throws, and the outer catch passes that on.
+                    // Convert.ToBoolean only accepts "True" or "False" in any case; "" from a null
+                    // column reads as false, and another value throws, which the outer catch
+                    // passes on.
+                    if (val == "") val = "false";
                     out_obj.IsSystem = Convert.ToBoolean(val);
                     // The setters above all set IsDirty, so it is cleared last, leaving a freshly
                     // read row marked unchanged.
