@@ -600,6 +600,10 @@ namespace SnapPlus.BasicDAL
                     try
                     {
                         sValue = record["SpreadableOptions"].ToString();
+                        if (sValue == "")
+                        {
+                            sValue = "0";
+                        }
                     }
                     catch
                     {
@@ -612,6 +616,10 @@ namespace SnapPlus.BasicDAL
                     try
                     {
                         sValue = record["FeaturesOptions"].ToString();
+                        if (sValue == "")
+                        {
+                            sValue = "0";
+                        }
                     }
                     catch
                     {
