@@ -21,8 +21,8 @@ namespace SnapPlus.SQL
             {
                 result = -9999;
             }
-            // Uses the current culture, so a comma decimal separator can appear in the text.
-            return result.ToString();//in general, do not use -9999 or other magic numbers. In this case, SQLite will replace Infinity and NaNs with blanks- a bad thing (tm).
+            // The invariant culture keeps the decimal point under a comma-decimal culture.
+            return result.ToString(System.Globalization.CultureInfo.InvariantCulture);//in general, do not use -9999 or other magic numbers. In this case, SQLite will replace Infinity and NaNs with blanks- a bad thing (tm).
         }
 
     }
