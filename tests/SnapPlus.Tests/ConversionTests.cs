@@ -125,6 +125,29 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void UnderACommaDecimalCultureAConvertedFieldPlanGetsThePIndexOfItsRotation()
+        {
+            string clientID = Guid.NewGuid().ToString(), farmID = Guid.NewGuid().ToString(), fieldID = Guid.NewGuid().ToString();
+            string file = MakeVersion1File(clientID, farmID, fieldID, Guid.NewGuid().ToString());
+            string source = "DATA SOURCE=" + file + ";Version=3;";
+            var plans = new V1.SnapFieldPlans.Reader(source);
+            plans.ExecuteCreateTable();
+            plans.ExecuteInsert(new V1.SnapFieldPlans { clientID = clientID, farmID = farmID, fieldID = fieldID, planYear = 2010 });
+            var seasons = new V1.SnapSeasons.Reader(source);
+            seasons.ExecuteDeleteAll();
+            seasons.ExecuteInsert(new V1.SnapSeasons { clientID = clientID, farmID = farmID, fieldID = fieldID, seasonYear = 2010, seasonCrop = "Corn grain", seasonYieldGoal = "151-170", planRotationLength = 1, seasonPITotal = 2.5 });
+
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { FF2ToSnapDb.Data.ConvertFF2File(1, file, dir); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+
+            Assert.Equal(0, FF2ToSnapDb.Data.Result.Status);
+            var converted = new BasicDAL.FieldPlans.Reader("DATA SOURCE=" + Directory.GetFiles(dir, "*.snapDb").Single() + ";Version=3;");
+            Assert.Equal(2.5, Assert.Single(converted.Execute()).AvgPI);
+        }
+
+        [Fact]
         public void AMissingInputFileIsReportedAsNotAVersion1FileAndNothingIsWritten()
         {
             string missing = Path.Combine(dir, "FF2_Gone.sqlite");
