@@ -314,9 +314,9 @@ namespace SnapPlus.BasicDAL
           {
             sValue = "true";
           }
-          // Convert.ToBoolean accepts only "True" or "False" in any letter case, so a stored 1 or
-          // 0 throws.
-          item.IsActive = Convert.ToBoolean(sValue);
+          // Convert.ToBoolean accepts only "True" or "False" in any letter case, so an empty value,
+          // 1 and 0 are handled before it is called.
+          item.IsActive = sValue.Length == 0 || sValue == "1" || (sValue != "0" && Convert.ToBoolean(sValue));
           try
           {
             sValue = record["CropYear"].ToString();
@@ -325,7 +325,7 @@ namespace SnapPlus.BasicDAL
           {
             sValue = "0";
           }
-          item.CropYear = Convert.ToInt32(sValue);
+          item.CropYear = sValue.Length == 0 ? 0 : Convert.ToInt32(sValue);
           try
           {
             sValue = record["StorageUnits"].ToString();
@@ -344,7 +344,7 @@ namespace SnapPlus.BasicDAL
           {
             sValue = "0";
           }
-          item.StorageSize = Convert.ToDouble(sValue);
+          item.StorageSize = sValue.Length == 0 ? 0 : Convert.ToDouble(sValue);
           try
           {
             sValue = record["CalibrationRate"].ToString();
