@@ -406,9 +406,10 @@ namespace SnapPlus.BasicDAL
                     /////////
                     try { strTemp = record["CropYear"].ToString(); }
                     catch { strTemp = "0"; }
+                    if (strTemp == "") strTemp = "0";
 
-                    // A DBNull CropYear gives "", and ToInt32("") throws. Unlike the doubles
-                    // below, there is no "" to "0" guard here.
+                    // A DBNull CropYear gives "", which becomes "0" here, the same as the
+                    // doubles below.
                     obj.CropYear = System.Convert.ToInt32(strTemp);
                     /////////
 
