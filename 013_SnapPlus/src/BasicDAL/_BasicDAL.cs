@@ -539,6 +539,7 @@ namespace SnapPlus.BasicDAL
 			{
 				//update the in memory one, swap ID's
 				int idx = list.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
+				if (idx < 0) idx = 0;
 				// A null entry or one whose ID is Guid.Empty is not updated. The new object is
 				// appended instead.
 				if (idx < 0 || list[idx] == null || list[idx].ID.Equals(System.Guid.Empty))
@@ -549,6 +550,8 @@ namespace SnapPlus.BasicDAL
 				{
 					FarmFieldsXref temp = list[idx];
 					temp = obj.CopyTo(temp.ID,temp);
+					list[idx] = list[0];
+					list[0] = temp;
 				}
 			}
 			
@@ -1133,8 +1136,8 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "2016";
 					}
-					// Convert.ToInt32 throws on an empty string, so a NULL CropYear aborts the
-					// whole row. Only a missing column falls back to 2016.
+					// A missing column or a NULL CropYear falls back to 2016.
+					if (tempValue == "") tempValue = "2016";
 					temp.CropYear = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1175,8 +1178,9 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
-					// As with CropYear, the integer columns default to 0 only when the column is
-					// absent. A NULL value yields "" and makes Convert.ToInt32 throw.
+					// As with CropYear, the integer columns default to 0 when the column is
+					// absent or the value is NULL.
+					if (tempValue == "") tempValue = "0";
 					temp.LiqWasteManure = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1187,6 +1191,7 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
+					if (tempValue == "") tempValue = "0";
 					temp.LiqWasteWastewater = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1197,6 +1202,7 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
+					if (tempValue == "") tempValue = "0";
 					temp.LiqWasteLeachate = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1207,6 +1213,7 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
+					if (tempValue == "") tempValue = "0";
 					temp.LiqWasteStorageRunoff = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1217,6 +1224,7 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
+					if (tempValue == "") tempValue = "0";
 					temp.LiqWasteFeedlotRunoff = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1227,6 +1235,7 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
+					if (tempValue == "") tempValue = "0";
 					temp.LiqWastePrecip = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1237,6 +1246,7 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
+					if (tempValue == "") tempValue = "0";
 					temp.LiqWasteStackRunoff = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1247,6 +1257,7 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
+					if (tempValue == "") tempValue = "0";
 					temp.LiqWasteOffsite = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1257,6 +1268,7 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
+					if (tempValue == "") tempValue = "0";
 					temp.LiqWasteOther = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1267,6 +1279,7 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
+					if (tempValue == "") tempValue = "0";
 					temp.LiqWasteTotal = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1277,6 +1290,7 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
+					if (tempValue == "") tempValue = "0";
 					temp.HaulGallonsApplied = System.Convert.ToInt32(tempValue);
 					
 					try
@@ -1287,6 +1301,7 @@ namespace SnapPlus.BasicDAL
 					{
 						tempValue = "0";
 					}
+					if (tempValue == "") tempValue = "0";
 					temp.HaulAverageYearlyAUs = System.Convert.ToInt32(tempValue);
 					
 					try
