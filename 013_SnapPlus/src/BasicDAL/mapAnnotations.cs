@@ -336,8 +336,7 @@ namespace SnapPlus.BasicDAL
     {
       /// <summary>
       /// A missing ID column gets a new Guid, and an unreadable text column becomes "". The
-      /// rotation and fontsize columns fall back to -1, but Convert.ToInt32 throws on an empty
-      /// string.
+      /// rotation and fontsize columns fall back to -1 when they are unreadable or empty.
       /// </summary>
       protected override mapAnnotations Map(IDataRecord record)
       {
@@ -407,7 +406,7 @@ namespace SnapPlus.BasicDAL
           {
             dt = "-1";
           }
-          retVal.rotation = Convert.ToInt32(dt);
+          retVal.rotation = Convert.ToInt32(dt.Length == 0 ? "-1" : dt);
           try
           {
             dt = record["fontsize"].ToString();
@@ -416,7 +415,7 @@ namespace SnapPlus.BasicDAL
           {
             dt = "-1";
           }
-          retVal.fontsize = Convert.ToInt32(dt);
+          retVal.fontsize = Convert.ToInt32(dt.Length == 0 ? "-1" : dt);
           try
           {
             dt = record["FeatureClass"].ToString();
