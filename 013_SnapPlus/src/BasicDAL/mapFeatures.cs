@@ -461,7 +461,7 @@ namespace SnapPlus.BasicDAL
                         // A missing column means the feature is not auto-buffered.
                         sValue = "false";
                     }
-                    obj.AutoBuffer = (System.Convert.ToBoolean(sValue));
+                    obj.AutoBuffer = (sValue.Length > 0 && System.Convert.ToBoolean(sValue));
 
                     try
                     {
@@ -474,8 +474,8 @@ namespace SnapPlus.BasicDAL
                         sValue = "-1";
                     }
                     // A non-numeric stored value throws and is rethrown, so the row fails to load.
-                    // An empty value throws as well, since no empty-string guard exists here.
-                    obj.BufferFeet = (System.Convert.ToInt32(sValue));
+                    // An empty value falls back to -1, the same as a missing column.
+                    obj.BufferFeet = (sValue.Length == 0 ? -1 : System.Convert.ToInt32(sValue));
 
                     try
                     {
