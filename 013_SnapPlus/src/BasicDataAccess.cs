@@ -337,8 +337,8 @@ namespace SnapPlus
         }
 
         /// <summary>
-        /// Returns an empty string when the type has no list; an insert failure is logged and the
-        /// delete statements are still appended.
+        /// Returns an empty string when the type has no list; an insert failure is logged and
+        /// rethrown.
         /// </summary>
         private string getSaveSql(System.Type dataType)
         {
@@ -366,6 +366,7 @@ namespace SnapPlus
             catch (Exception ex)
             {
                 Log.WriteEntry(ex.Message, "Problem in SQLookup getSaveSql() with " + dataType + " ", Log.Error);
+                throw;
             }
 
             //
@@ -578,9 +579,12 @@ namespace SnapPlus
                         this.OnSaveEvent(new BasicDataAccessEventArgs(len++, count));
                     }
 
-                    // Save(t) runs for every type, including those with no changes, where its own
-                    // dirty count makes it return early.
-                    Save(t);
+                    // Save(t) runs only for types with no changes, where its own dirty count makes
+                    // it return early; changed types are written by the combined transaction.
+                    if (numItems == 0)
+                    {
+                        Save(t);
+                    }
                 }
 
                 SQLTransaction sqlTran = new SQLTransaction();
@@ -602,8 +606,14 @@ namespace SnapPlus
             catch (Exception ex)
             {
                 int strLen = 300;
+                len = -1;
                 // Long messages are cut to 300 characters to keep the log entry short.
                 Log.WriteEntry("Error Save() SnapPlus database " + this.dbFile + ":" + (ex.Message.Length > strLen ? ex.Message.Remove(strLen) : ex.Message), Log.Error);
+            }
+
+            if (len < 0)
+            {
+                return len;
             }
 
             //
@@ -611,7 +621,7 @@ namespace SnapPlus
             //
             try
             {
-                // This runs even if the transaction failed or threw, so after Save() every dirty
+                // This runs only after a successful transaction, so after Save() every dirty
                 // flag and pending delete is cleared.
                 foreach (System.Type t in BasicDAL.Data.Types)
                 {
