@@ -566,7 +566,29 @@ namespace SnapPlus
                 GetData.Data.RefreshDatabaseIsMalformed();
             }
 
-            return 0;
+            return -1;
+        }
+
+        /// <summary>
+        /// Run and clear the queued deletes for the type
+        /// </summary>
+        /// <param name="dataType"></param>
+        /// <returns></returns>
+        private bool saveDeletes(Type dataType)
+        {
+            if (!DeleteID.ContainsKey(dataType) || DeleteID[dataType].Count == 0)
+                return true;
+            try
+            {
+                Execute(dbDataSource, null, string.Concat(DeleteID[dataType].Values));
+                DeleteID[dataType].Clear();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Syslog.Log.WriteEntry(ex.Message, "Problem in DataAccess saveDeletes() with " + dataType + " ", Syslog.Log.Error);
+                return false;
+            }
         }
 
         /// <summary>
@@ -814,9 +836,9 @@ namespace SnapPlus
                 return -1;
 
 
-            // With nothing to save, the method returns before queued deletes are run or cleared.
+            // With nothing to save, only the queued deletes are run and cleared.
             if (recs.Count == 0)
-                return 0;
+                return saveDeletes(dataType) ? 0 : -1;
 
             try
             {
@@ -828,8 +850,8 @@ namespace SnapPlus
                     // save data
                     List<TableColumnInfo> tableInfo = loadTableColumns(dbDataSource, dataType.Name);
                     string sql = createBaseQueries(tableInfo, dataType.Name);
-                    // saveData returns 0 after logging any failure, so the error branch below is
-                    // taken only for a negative count.
+                    // saveData returns -1 after logging any failure, so the error branch below is
+                    // taken for a negative count.
                     count = saveData(dataType, dbDataSource, sql, recs);
                     if (count < 0)
                     {
@@ -851,7 +873,7 @@ namespace SnapPlus
                 }
 
                 // clear the deletes
-                if (DeleteID.ContainsKey(dataType))
+                if (count >= 0 && DeleteID.ContainsKey(dataType))
                 {
                     DeleteID[dataType].Clear();
                 }
@@ -906,7 +928,10 @@ namespace SnapPlus
                         continue;
 
                     if (recs.Count == 0)
+                    {
+                        saveDeletes(dataType);
                         continue;
+                    }
 
                     // save by type
                         // save data using dapper
@@ -916,12 +941,13 @@ namespace SnapPlus
                         // count is overwritten for each type. The method returns the value from
                         // the last type that had records.
                         count = saveData(dataType, dbDataSource, sql, recs);
-                        // Flags are cleared right after saveData, even when it logged a failure
-                        // and returned 0.
-                        ResetIsDirty(dataType);
+                        // Flags are cleared right after saveData, unless it logged a failure
+                        // and returned -1.
+                        if (count >= 0)
+                            ResetIsDirty(dataType);
 
                         // clear deletes
-                        if (DeleteID.ContainsKey(dataType))
+                        if (count >= 0 && DeleteID.ContainsKey(dataType))
                         {
                             DeleteID[dataType].Clear();
                         }
@@ -984,8 +1010,8 @@ namespace SnapPlus
                     // save data
                     List<TableColumnInfo> tableInfo = loadTableColumns(dbDataSource, dataType.Name);
                     string sql = createBaseQueries(tableInfo, dataType.Name);
-                    // The records given by the caller are saved as they are. Afterwards the whole
-                    // list of that type is marked clean and its queued deletes are dropped.
+                    // The records given by the caller are saved as they are. After a successful save
+                    // the whole list of that type is marked clean and its queued deletes are dropped.
                     count = saveData(dataType, dbDataSource, sql, recs);
                     if (count < 0)
                     {
@@ -1005,7 +1031,7 @@ namespace SnapPlus
                     Syslog.Log.WriteEntry("Saved " + db + " : " + typename + "(" + count.ToString() + ") in " + ((double)((Syslog.Log.Timer.ElapsedMilliseconds) - mStartTime) / 1000).ToString() + " s", 2);
                 }
                 // clear the deletes
-                if (DeleteID.ContainsKey(dataType))
+                if (count >= 0 && DeleteID.ContainsKey(dataType))
                 {
                     DeleteID[dataType].Clear();
                 }
@@ -1059,19 +1085,20 @@ namespace SnapPlus
                 dataType = dbobj.GetType().GetGenericArguments().Single();
                 if ( dataType == typeof(DejaDAL.Farms ) )
                 {
-                    DejaDAL.Farms farm = dbobj as DejaDAL.Farms;
+                    DejaDAL.Farms farm = ((IEnumerable)dbobj).OfType<DejaDAL.Farms>().FirstOrDefault();
                     // A farm is never deleted while it is the only farm. It is also kept when its
                     // ID equals the farmID of the first field.
                     if ( FarmsList.Count == 1 )
                     {
-                        Syslog.Log.WriteEntry("Attempting to delete the farm record.", "DataAccess.Data.Delete(" + farm.Name + ")", Syslog.Log.Warning);
+                        Syslog.Log.WriteEntry("Attempting to delete the farm record.", "DataAccess.Data.Delete(" + farm?.Name + ")", Syslog.Log.Warning);
                         return false; // only one farm
                     }
                     if ( FieldsList.Count > 0 )
                     {
                         int fieldCount = FieldsList.Count;
                         Guid farmGuid = FieldsList[ 0].farmID;
-                        if ( farm.ID.Equals(farmGuid))
+                        farm = ((IEnumerable)dbobj).OfType<DejaDAL.Farms>().FirstOrDefault(f => f.ID.Equals(farmGuid));
+                        if ( farm != null)
                         {
                             Syslog.Log.WriteEntry("Attempting to delete the farm record form list of " + fieldCount.ToString(), "DataAccess.Data.Delete(" + farm.Name + ")", Syslog.Log.Warning);
                             return false; // should not delete your farm
