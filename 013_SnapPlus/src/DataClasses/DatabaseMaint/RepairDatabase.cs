@@ -445,8 +445,11 @@ namespace SnapPlus.DataClasses.DatabaseMaint
                 Repair2014(theMajor, ref modules, ref sw, ref modIndex);
                 sw[modIndex].Stop();
                 modIndex++;
-                SetVersionRepaired(lastSaved, 4);
-                SetVersionRepaired(CurrentUser, 4);
+                if (SnapMath.isMaskKeySet(RepairVersionMask, 4))
+                {
+                    SetVersionRepaired(lastSaved, 4);
+                    SetVersionRepaired(CurrentUser, 4);
+                }
             }
             SetVersionRepaired(CurrentUser, snapVersion);
 
@@ -574,9 +577,8 @@ namespace SnapPlus.DataClasses.DatabaseMaint
 
             SetVersionRepaired(CurrentUser, snapVersion);
 
-            // FindAll never returns null, so this is always true and the cleanup block below never
-            // runs.
-            repaired = DataAccess.Data.dbUsersList.FindAll(f => SnapMath.isMaskKeySet(f.RepairVersionMask, 8)) != null;
+            // Any user row already carrying key 8 marks the cleanup as done.
+            repaired = DataAccess.Data.dbUsersList.FindAll(f => SnapMath.isMaskKeySet(f.RepairVersionMask, 8)).Count > 0;
             if (lastSaved.Major <= 15 && !repaired)
             {
                 string modMsg = "Version 15 cleanup";
@@ -742,6 +744,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
             try
             {
                 modules.Add("Repair 14.0 Stuff");
+                bool firstStepsDone = true;
                 sw[modIndex].Start();
                 try
                 {
@@ -761,6 +764,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
                 catch (Exception e)
                 {
                     WriteToSysLog(e.Message, "Repair Database (V14)", Log.Error);
+                    firstStepsDone = false;
                 }
                 try
                 {
@@ -771,7 +775,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
                     // second block fails, modIndex is not advanced and key 4 stays unset.
                     sw[modIndex].Stop();
                     modIndex++;
-                    SetVersionRepaired(4);
+                    if (firstStepsDone) { SetVersionRepaired(4); }
                 }
                 catch (Exception e)
                 {
