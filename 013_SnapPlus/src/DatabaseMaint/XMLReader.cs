@@ -283,7 +283,7 @@ namespace DatabaseMaint {
                         }
                     }
                 } catch (Exception e) {
-                    theVal = false;
+                    theVal = defaultVal;
                     errMsg.Add(myName + e.Message + ":" + theNodeName);
                 }
             } catch (Exception e) {
