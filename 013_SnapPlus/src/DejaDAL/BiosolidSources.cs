@@ -972,13 +972,14 @@ namespace SnapPlus.DejaDAL
                     if (s.Length < 36) { s = Guid.Empty.ToString(); }
                     if (Guid.TryParse(s, out g)) { results.sourceID = g; }
 
-                    // Unlike the double columns, integer columns have no empty-string fallback. A
-                    // NULL here reaches Convert.ToInt32 as "", which throws FormatException, and
-                    // the catch below passes it on.
+                    // As with the double columns, a NULL integer column arrives as "" and is
+                    // read as 0.
                     try { s = record["CropYear"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     results.CropYear = Convert.ToInt32(s);
 
                     try { s = record["SolidUnits"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     results.SolidUnits = Convert.ToInt32(s);
 
                     try { s = record["Density"].ToString(); } catch { s = "0"; }
