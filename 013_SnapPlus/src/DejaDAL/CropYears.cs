@@ -1036,10 +1036,10 @@ namespace SnapPlus.DejaDAL
         public bool AddToList(CropYears obj, bool save)
         {
             // Gathers every record in the shared list that shares this record's ID or its field
-            // ID. A record from the same field with a different ID is caught as well, so a field
-            // keeps at most one crop-year record after the merge.
-            List<CropYears> objs = DataAccess.Data.CropYearsList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+            // and crop year. The field's other crop years are left alone.
+            List<CropYears> objs = DataAccess.Data.CropYearsList.FindAll(f => f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.CropYear.Equals(obj.CropYear)));
             int cnt = objs.Count;
+            int indx = -1;
             if (cnt == 0)
             {
                 DataAccess.Data.CropYearsList.Add(obj);
@@ -1048,7 +1048,7 @@ namespace SnapPlus.DejaDAL
             {
                 // Only an entry that matches on both ID and field ID is updated in place. A match
                 // on just one of the two falls through to a plain Add.
-                int indx = objs.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
+                indx = objs.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
                 if (indx >= 0)
                 {
                     if (objs[indx] != null && !objs[indx].ID.Equals(System.Guid.Empty))
@@ -1075,12 +1075,14 @@ namespace SnapPlus.DejaDAL
 
             if (cnt > 0)
             {
-                // Starts at 1, so the first match in list order is kept and every later match is
-                // deleted. If the entry updated in place sits at a later index, it is one of those
-                // deleted.
-                for (int i = 1; i < cnt; i++)
+                // Every match other than the entry updated in place is deleted, so one record per
+                // field and crop year remains; an appended record replaces the matches.
+                for (int i = 0; i < cnt; i++)
                 {
-                    DataAccess.Data.Delete(objs[i]);
+                    if (i != indx)
+                    {
+                        DataAccess.Data.Delete(objs[i]);
+                    }
                 }
                 // Saves whenever duplicates were found, even when save is false. With save true, a
                 // second save follows.
