@@ -462,12 +462,11 @@ namespace SnapPlus.DejaDAL
         #region AddToList
         public bool AddToList(mapSoilSamplePoints obj, bool save)
         {
-            // Collect every entry that shares either the ID or the fieldID with obj. Because this
-            // is an OR test, several points on the same field can all fall into m, even when only
-            // one of them is the same record.
+            // Collect every entry that shares both the ID and the fieldID with obj, so other
+            // points on the same field are not treated as the same record.
             List<mapSoilSamplePoints> m = DataAccess.Data.mapSoilSamplePointsList.FindAll(delegate (mapSoilSamplePoints f)
                  {
-                     return f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID);
+                     return f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID);
                  });
             // m should have at most 1 match.  But, sometimes multiple "matches" happen.
             // The reason is that the data has part keys, and one of the keys are empty
