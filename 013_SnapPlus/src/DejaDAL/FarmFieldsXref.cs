@@ -180,15 +180,18 @@ namespace SnapPlus.DejaDAL
                 }
             }
 
-            // Every candidate after the first is deleted and a save follows, even when save is
-            // false; objs[0] is always kept, whether or not it was the one updated.
+            // A save comes first, even when save is false, as each Delete reloads the list from the
+            // database; then every candidate except one is deleted: the fully matching entry is
+            // kept, or objs[0] when none matches fully.
             if (count > 0)
             {
-                for (int i = 1; i < count; i++)
-                {
-                    DataAccess.Data.Delete(objs[i]);
-                }
                 DataAccess.Data.Save(typeof(FarmFieldsXref), false);
+                int keep = Math.Max(0, objs.FindIndex(f => (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID))));
+                for (int i = 0; i < count; i++)
+                {
+                    if (i != keep)
+                        DataAccess.Data.Delete(objs[i]);
+                }
             }
 
             if (save)
