@@ -654,9 +654,9 @@ public class FarmPlans : SnapPlusBase<FarmPlans> {
         result.preparerName = column;   //String is OK as a class type 
 
         // A missing column falls back to the field's initial year. An empty string from DBNull is
-        // not guarded here, so Convert.ToInt32 throws on a null CropYear or on any null in the int
-        // columns below.
+        // given the same default here, and the int columns below default a null to zero.
         try { column = record["CropYear"].ToString(); } catch { column = "2016"; }
+          if (column == "") column = "2016";
         // Same conversion rule as the int columns below.
         result.CropYear = Convert.ToInt32(column);
 
@@ -670,39 +670,51 @@ public class FarmPlans : SnapPlusBase<FarmPlans> {
         result.NotesRtf = column;   //String is OK as a class type 
 
         try { column = record["LiqWasteManure"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.LiqWasteManure = Convert.ToInt32(column);
 
         try { column = record["LiqWasteWastewater"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.LiqWasteWastewater = Convert.ToInt32(column);
 
         try { column = record["LiqWasteLeachate"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.LiqWasteLeachate = Convert.ToInt32(column);
 
         try { column = record["LiqWasteStorageRunoff"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.LiqWasteStorageRunoff = Convert.ToInt32(column);
 
         try { column = record["LiqWasteFeedlotRunoff"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.LiqWasteFeedlotRunoff = Convert.ToInt32(column);
 
         try { column = record["LiqWastePrecip"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.LiqWastePrecip = Convert.ToInt32(column);
 
         try { column = record["LiqWasteStackRunoff"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.LiqWasteStackRunoff = Convert.ToInt32(column);
 
         try { column = record["LiqWasteOffsite"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.LiqWasteOffsite = Convert.ToInt32(column);
 
         try { column = record["LiqWasteOther"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.LiqWasteOther = Convert.ToInt32(column);
 
         try { column = record["LiqWasteTotal"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.LiqWasteTotal = Convert.ToInt32(column);
 
         try { column = record["HaulGallonsApplied"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.HaulGallonsApplied = Convert.ToInt32(column);
 
         try { column = record["HaulAverageYearlyAUs"].ToString(); } catch { column = "0"; }
+          if (column == "") column = "0";
         result.HaulAverageYearlyAUs = Convert.ToInt32(column);
 
         try { column = record["HaulGalPerAUs"].ToString(); } catch { column = "0"; }
