@@ -720,6 +720,13 @@ obj.NotesRtf = this.NotesRtf;
 		private class Mapper: MapperBase<Farms> {
 
 
+            private static Boolean ParseBoolean(String s) {
+                Int32 n;
+                if (Int32.TryParse(s, out n)) return n != 0;
+                if (s.Trim().Length == 0) return false;
+                return Convert.ToBoolean(s);
+            }
+
             protected override Farms Map(System.Data.IDataRecord record) {
                 try {
                     var instance = new Farms();
@@ -749,53 +756,58 @@ instance.NarrativeDate = s;
                     try { s = record["FsaCode"].ToString(); } catch {s = ""; }
 instance.FsaCode = s;
 
-                    // A null integer column gives "", and Convert.ToInt32 throws FormatException
-                    // on it. The exception reaches the outer rethrow, so the whole row fails to
-                    // map.
+                    // A null integer column gives "", which is read as 0.
                     try { s = record["CommandLineMode"].ToString(); } catch {s = "0"; }
+if (s.Length == 0) s = "0";
 
 
 
 instance.CommandLineMode = Convert.ToInt32(s);
 
                     try { s = record["ExtendedCredits"].ToString(); } catch {s = "0"; }
+if (s.Length == 0) s = "0";
 
 
 
 instance.ExtendedCredits = Convert.ToInt32(s);
 
-                    // Convert.ToBoolean only accepts "True" or "False", in any letter case.
-                    // Numeric text such as "1", or "" from a null column, throws.
+                    // Accepts "True" or "False" in any letter case, numeric text where non-zero
+                    // is true, and "" from a null column as false.
                     try { s = record["IsCafo"].ToString(); } catch {s = "false"; }
 
 
-instance.IsCafo = Convert.ToBoolean(s);
+instance.IsCafo = ParseBoolean(s);
 
                     try { s = record["SWQMASpreadingStrategy"].ToString(); } catch {s = "0"; }
+if (s.Length == 0) s = "0";
 
 
 
 instance.SWQMASpreadingStrategy = Convert.ToInt32(s);
 
                     try { s = record["SWQMASpreadingStrategyP"].ToString(); } catch {s = "0"; }
+if (s.Length == 0) s = "0";
 
 
 
 instance.SWQMASpreadingStrategyP = Convert.ToInt32(s);
 
                     try { s = record["SWQMASpreadingStrategyMask"].ToString(); } catch {s = "0"; }
+if (s.Length == 0) s = "0";
 
 
 
 instance.SWQMASpreadingStrategyMask = Convert.ToInt32(s);
 
                     try { s = record["RateCalibrationMask"].ToString(); } catch {s = "0"; }
+if (s.Length == 0) s = "0";
 
 
 
 instance.RateCalibrationMask = Convert.ToInt32(s);
 
                     try { s = record["PManagementStrategy"].ToString(); } catch {s = "0"; }
+if (s.Length == 0) s = "0";
 
 
 
@@ -804,7 +816,7 @@ instance.PManagementStrategy = Convert.ToInt32(s);
                     try { s = record["SoilLossOnly"].ToString(); } catch {s = "false"; }
 
 
-instance.SoilLossOnly = Convert.ToBoolean(s);
+instance.SoilLossOnly = ParseBoolean(s);
 
                     try { s = record["ConcFlowNotes"].ToString(); } catch {s = ""; }
 instance.ConcFlowNotes = s;
@@ -818,7 +830,7 @@ instance.ConcFlowNotesRtf = s;
                     try { s = record["IsSubfarm"].ToString(); } catch {s = "false"; }
 
 
-instance.IsSubfarm = Convert.ToBoolean(s);
+instance.IsSubfarm = ParseBoolean(s);
 
                     try { s = record["CollectionName"].ToString(); } catch {s = ""; }
 instance.CollectionName = s;
