@@ -742,11 +742,9 @@ namespace SnapPlus.DejaDAL
             // Find all objects matching obj that already existed in the file.
             var objList = DataAccess.Data.FertilizerAppsList
                 .FindAll(new Predicate<FertilizerApps>(
-                    f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)));
+                    f => f.ID.Equals(obj.ID)));
 
-            // n counts every listed record that shares either the ID or the field ID with obj. A
-            // different record on the same field also counts, so n can be above zero even when
-            // obj's ID is not in the list.
+            // n counts every listed record that shares the ID with obj.
             int n = objList.Count;
             if (n == 0)
             {
@@ -778,9 +776,11 @@ namespace SnapPlus.DejaDAL
             // remove any additional objects of the same ID from the list.
             if (n > 0)
             {
-                // The first object in the list is ignored, because it is either new or is the 
-                // object that was updated, and will be represented in the FertilizerAppsList.
-                for (int i = 1; i < n; i++) { DataAccess.Data.Delete(objList[i]); }
+                // The object that was updated is kept, or the first object when none matched, and
+                // will be represented in the FertilizerAppsList.
+                int k = Math.Max(0, objList.FindIndex(new Predicate<FertilizerApps>(
+                    f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID))));
+                for (int i = 0; i < n; i++) { if (i != k) { DataAccess.Data.Delete(objList[i]); } }
                 // Save, No USL.
                 DataAccess.Data.Save(typeof(FertilizerApps), false);
             }
@@ -935,17 +935,18 @@ namespace SnapPlus.DejaDAL
                     FertilizerApps_out.sourceName = tmpstr;
                     //element is an int attribute
                     try { tmpstr = record["CropYear"].ToString(); } catch { tmpstr = "0"; }
-                    // A database null reads as "", and Convert.ToInt32("") throws a
-                    // FormatException. The catch below rethrows it, so one such row stops the
-                    // whole read.
+                    // A database null reads as "", which is read as 0.
+                    if (tmpstr == "") { tmpstr = "0"; }
                     FertilizerApps_out.CropYear = Convert.ToInt32(tmpstr);
                     try { tmpstr = record["SeasonCode"].ToString(); } catch { tmpstr = "0"; }
+                    if (tmpstr == "") { tmpstr = "0"; }
                     FertilizerApps_out.SeasonCode = Convert.ToInt32(tmpstr);
                     //description is a string attribute
                     try { tmpstr = record["Season"].ToString(); } catch { tmpstr = "Fall"; }
                     FertilizerApps_out.Season = tmpstr;
                     //element is an int attribute
                     try { tmpstr = record["TimingCode"].ToString(); } catch { tmpstr = "0"; }
+                    if (tmpstr == "") { tmpstr = "0"; }
                     FertilizerApps_out.TimingCode = Convert.ToInt32(tmpstr);
                     //element is a bool attribute
                     try { tmpstr = record["IsSolid"].ToString(); } catch { tmpstr = "true"; }
@@ -954,9 +955,11 @@ namespace SnapPlus.DejaDAL
                     FertilizerApps_out.IsSolid = Convert.ToBoolean(tmpstr);
                     //element is an int attribute
                     try { tmpstr = record["Incorp"].ToString(); } catch { tmpstr = "0"; }
+                    if (tmpstr == "") { tmpstr = "0"; }
                     FertilizerApps_out.Incorp = Convert.ToInt32(tmpstr);
                     //element is an int attribute
                     try { tmpstr = record["AcresCode"].ToString(); } catch { tmpstr = "-1"; }
+                    if (tmpstr == "") { tmpstr = "-1"; }
                     FertilizerApps_out.AcresCode = Convert.ToInt32(tmpstr);
                     //element is a double attribute
                     try { tmpstr = record["Rate"].ToString(); } catch { tmpstr = "0"; }
