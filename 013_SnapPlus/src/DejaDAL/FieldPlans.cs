@@ -1378,16 +1378,18 @@ namespace SnapPlus.DejaDAL
 
             }
 
-            // Every match after the first in tmpList is deleted, and the removal is saved at once
-            // whether or not save was asked for.
+            // Every match in tmpList other than the kept plan is deleted, and the removal is saved
+            // at once whether or not save was asked for.
             if (tmpCount > 0)
             {
-                // The loop starts at 1 on the assumption that the kept or updated plan is
-                // tmpList[0]. When the update target found at tmpIndex is not the first match, it
-                // is still deleted here, and tmpList[0] stays.
-                for (int i = 1; i < tmpCount; i++)
+                // The kept plan is the match on both ID and fieldID, or tmpList[0] when there is
+                // no such match.
+                int keepIndex = tmpList.FindIndex(delegate(SnapPlus.DejaDAL.FieldPlans f) { return f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID); });
+                if (keepIndex < 0) keepIndex = 0;
+                for (int i = 0; i < tmpCount; i++)
                 {
-                    DataAccess.Data.Delete(tmpList[i]);                    
+                    if (i != keepIndex)
+                        DataAccess.Data.Delete(tmpList[i]);                    
                 }
 
                 // This save runs even when save is false, so the merge and the deletions are
