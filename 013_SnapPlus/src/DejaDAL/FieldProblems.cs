@@ -323,13 +323,14 @@ namespace SnapPlus.DejaDAL
 		} //End of Validate
 
 		/// <summary>
-		/// A record counts as a match when it shares either the ID or the fieldID with obj. It
-		/// returns true only when there were no matches at all.
+		/// A record counts as a match when it shares the ID with obj, as a field can have several
+		/// problems. It returns true only when there were no matches at all.
 		/// </summary>
 		public bool AddToList(FieldProblems obj, bool save)
 		{
-			List<FieldProblems> matches = DataAccess.Data.FieldProblemsList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+			List<FieldProblems> matches = DataAccess.Data.FieldProblemsList.FindAll(f => f.ID.Equals(obj.ID));
 			int matchCount = matches.Count;
+			int keep = 0;
 			if (matchCount == 0)
 			{
 				DataAccess.Data.FieldProblemsList.Add(obj);
@@ -347,17 +348,22 @@ namespace SnapPlus.DejaDAL
 				else
 				{
 					FieldProblems m = matches[ii];
+					keep = ii;
 					m = obj.CopyTo(m.ID, m);
 				}
 			}
-			// This delete loop always skips matches[0], even when that entry matched only by
-			// fieldID. Every entry after it is deleted, including one that was just updated. The
-			// list is then saved regardless of the save flag.
+			// This delete loop skips the entry just updated in place, or matches[0] when none was
+			// updated. Every other match is deleted. The list is then saved regardless of the save
+			// flag.
 			if (matchCount > 0)
 			{
 				//if more than one match remove others
-				for (int i = 1; i < matchCount; i++)
+				for (int i = 0; i < matchCount; i++)
 				{
+					if (i == keep)
+					{
+						continue;
+					}
 					DataAccess.Data.Delete(matches[i]);
 				}
 				DataAccess.Data.Save(typeof(FieldProblems), false);
