@@ -907,6 +907,7 @@ namespace SnapPlus.DejaDAL
             // The matches here are records sharing this ID, this fieldID, or both. The shared list
             // should end up with one record per field.
             int count = objs.Count;
+            int keep = -1;
 
             // No record shares either key, so this is a new record and the object itself goes into
             // the list.
@@ -922,8 +923,8 @@ namespace SnapPlus.DejaDAL
                 int i = objs.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
                 if (i < 0 || objs[i] == null || objs[i].ID.Equals(Guid.Empty))
                 {
-                    // No record matches on both keys, so the object is added alongside the records
-                    // that matched on one key.
+                    // No record matches on both keys, so the object is added and the records that
+                    // matched on one key are deleted below.
                     DataAccess.Data.FieldRestrictionsList.Add(obj);
                 }
                 else
@@ -932,6 +933,7 @@ namespace SnapPlus.DejaDAL
                     // References already held to that instance see the new values.
                     FieldRestrictions objToSave = objs[i];
                     objToSave = obj.CopyTo(objToSave.ID, objToSave);
+                    keep = i;
                 }
             }
 
@@ -939,11 +941,10 @@ namespace SnapPlus.DejaDAL
             if (count > 0)
             {
                 // If the Field.ID is the same but the FieldRestrictions.ID are different, ignore it and delete the row.
-                for (int i = 1; i < count; i++)
+                for (int i = 0; i < count; i++)
                 {
-                    // Every match after the first is deleted. For example, with three matches,
-                    // objs[1] and objs[2] are removed and objs[0] stays.
-                    DataAccess.Data.Delete(objs[i]);
+                    // Every match is deleted except the record updated in place, if any.
+                    if (i != keep) DataAccess.Data.Delete(objs[i]);
                 }
                 // Saves right away whenever duplicates may have been deleted, even when the caller
                 // passed save = false.
