@@ -300,15 +300,18 @@ private DejaVu.UndoRedo<Double> m_Acres = new DejaVu.UndoRedo<Double>("Acres", 0
 
         /// <summary>
         /// Merges obj into the shared list and returns true only when no entry matched by ID or by
-        /// fieldID. Example: the list holds A (ID1, field F) and B (ID2, field F), and obj is (ID1,
-        /// field F). Then dups is [A, B] and count is 2. A has both IDs matching, so obj is copied
-        /// into A, B is deleted, the type is saved, and the method returns false.
+        /// field, crop year and season code. Example: the list holds A (ID1, field F, 2024, fall)
+        /// and B (ID2, field F, 2024, fall), and obj is (ID1, field F, 2024, fall). Then dups is
+        /// [A, B] and count is 2. A has both IDs matching, so obj is copied into A, B is deleted,
+        /// the type is saved, and the method returns false. The field's other years and seasons
+        /// are not matched.
         /// </summary>
         public Boolean AddToList(FieldSpreadableAcres obj, bool save)
         {
             // check to see if object already exists - if so, replace it
-            System.Collections.Generic.List<FieldSpreadableAcres> dups = DataAccess.Data.FieldSpreadableAcresList.FindAll(delegate(FieldSpreadableAcres f) { return (f.ID.Equals(obj.ID)||(f.fieldID.Equals(obj.fieldID))); });
+            System.Collections.Generic.List<FieldSpreadableAcres> dups = DataAccess.Data.FieldSpreadableAcresList.FindAll(delegate(FieldSpreadableAcres f) { return (f.ID.Equals(obj.ID)||(f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear && f.SeasonCode == obj.SeasonCode)); });
             int count = dups.Count;
+            int kept = -1;
             if (count == 0)
                 DataAccess.Data.FieldSpreadableAcresList.Add(obj);
             else
@@ -320,14 +323,17 @@ private DejaVu.UndoRedo<Double> m_Acres = new DejaVu.UndoRedo<Double>("Acres", 0
                 if (i < 0 || dups[i]==null || dups[i].ID.Equals(Guid.Empty))
                     DataAccess.Data.FieldSpreadableAcresList.Add(obj);
                 else
+                {
                     obj.CopyTo(dups[i].ID, dups[i]);
+                    kept = i;
+                }
             }
-            // Deletion is by position in dups: every match after the first is removed, whichever
-            // one received the copy. A save follows any merge even when save is false.
+            // Every match other than the one that received the copy is removed; an appended obj
+            // replaces them all. A save follows any merge even when save is false.
             if (count > 0)
             {
-                for (int i = 1; i < count; i++)
-                    DataAccess.Data.Delete(dups[i]);
+                for (int i = 0; i < count; i++)
+                    if (i != kept) DataAccess.Data.Delete(dups[i]);
                 DataAccess.Data.Save(typeof(FieldSpreadableAcres), false);
             }
             // When a merge also happened, this makes a second save.
@@ -419,18 +425,20 @@ private DejaVu.UndoRedo<Double> m_Acres = new DejaVu.UndoRedo<Double>("Acres", 0
 				    catch { guid = Guid.Empty; val = guid.ToString(); }
                     if (val.Length < 36) { guid = Guid.Empty; val = guid.ToString(); }
 				 if (Guid.TryParse(val, out guid)) { target.fieldID = guid; }
-				    // A null IsLocked column gives empty text, which Convert.ToBoolean rejects
-				    // with a FormatException. Only a missing column falls back to false.
+				    // A null or missing IsLocked column falls back to false.
 				    try { val = record["IsLocked"].ToString(); }
 				    catch { val = "false"; }
+                 if (val == "") { val = "false"; }
 				 target.IsLocked = Convert.ToBoolean(val);
-				    // As with IsLocked, empty text from a null column throws here and in
-				    // SeasonCode. Only Acres maps empty text to 0.
+				    // As with IsLocked, empty text from a null column falls back here, in
+				    // SeasonCode and in Acres, to 0.
 				    try { val = record["cropYear"].ToString(); }
 				    catch { val = "0"; }
+                 if (val == "") { val = "0"; }
 				 target.cropYear = Convert.ToInt32(val);
 				    try { val = record["SeasonCode"].ToString(); }
 				    catch { val = "0"; }
+                 if (val == "") { val = "0"; }
 				 target.SeasonCode = Convert.ToInt32(val);
 				    try { val = record["Acres"].ToString(); }
 				    catch { val = "0"; }
