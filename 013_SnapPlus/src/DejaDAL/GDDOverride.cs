@@ -296,10 +296,10 @@ private DejaVu.UndoRedo<String> m_Notes = new DejaVu.UndoRedo<String>("Notes", "
 				    catch { guid = Guid.Empty; val = guid.ToString(); }
                     if (val.Length < 36) { guid = Guid.Empty; val = guid.ToString(); }
 				 if (Guid.TryParse(val, out guid)) { target.sourceID = guid; }
-				    // A missing column gives 0, but a null column gives empty text, which
-				    // Convert.ToInt32 rejects with a FormatException.
+				    // A missing column or a null column gives 0.
 				    try { val = record["Override"].ToString(); }
 				    catch { val = "0"; }
+				    if (String.IsNullOrEmpty(val)) { val = "0"; }
 				 target.Override = Convert.ToInt32(val);
 				    try { val = record["Notes"].ToString(); }
 				    catch { val = ""; }
