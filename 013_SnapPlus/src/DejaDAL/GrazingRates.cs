@@ -447,9 +447,9 @@ namespace SnapPlus.DejaDAL
                     if (Guid.TryParse(temp, out result)) o.HerdID = result;
                     try { temp = record["CropYear"].ToString(); }
                     catch { temp = "0"; }
-                    // Integer columns have no empty-string guard, unlike the double columns. A
-                    // DBNull value in CropYear, GrazingDays or PercentTimeGrazed reaches
-                    // Convert.ToInt32("") and throws.
+                    // A DBNull value in CropYear, GrazingDays or PercentTimeGrazed gives an empty
+                    // string, so it is mapped to "0" before the conversion.
+                    if (temp == "") temp = "0";
                     o.CropYear = Convert.ToInt32(temp);
                     try { temp = record["TotalLbsPerDay"].ToString(); }
                     catch { temp = 0.0.ToString(); }
@@ -463,9 +463,11 @@ namespace SnapPlus.DejaDAL
                     o.PastureSize = Convert.ToDouble(temp);
                     try { temp = record["GrazingDays"].ToString(); }
                     catch { temp = 0.ToString(); }
+                    if (temp == "") temp = "0";
                     o.GrazingDays = Convert.ToInt32(temp);
                     try { temp = record["PercentTimeGrazed"].ToString(); }
                     catch { temp = 0.ToString(); }
+                    if (temp == "") temp = "0";
                     o.PercentTimeGrazed = Convert.ToInt32(temp);
                     try { temp = record["ApplicationRate"].ToString(); }
                     catch { temp = 0.0.ToString(); }
