@@ -160,13 +160,12 @@ namespace SnapPlus.DejaDAL
         }
 
         /// <summary>
-        /// Matches on ID or fieldID, so a field that is already linked under another ID counts as a
-        /// match. Returns true only when nothing matched by either key, even though obj may still
-        /// be appended in the else branch.
+        /// Matches on ID, as a field can be linked to several groups. Returns true only when nothing
+        /// matched, even though obj may still be appended in the else branch.
         /// </summary>
         public Boolean AddToList( GroupFieldsXref obj, Boolean save)
         {
-                var items = DataAccess.Data.GroupFieldsXrefList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+                var items = DataAccess.Data.GroupFieldsXrefList.FindAll(f => f.ID.Equals(obj.ID));
     var count = items.Count;
     if (count == 0)
     {
@@ -189,11 +188,16 @@ namespace SnapPlus.DejaDAL
     }
     if (count > 0)
     {
-        // Every match after the first in the found list is deleted, whichever one was updated
-        // above or whether obj was appended.
-        for (var i = 1; i < count; i++)
+        // Every match except the one updated above (or the first, when obj was appended) is
+        // deleted.
+        var keep = items.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID) && !f.ID.Equals(Guid.Empty));
+        if (keep < 0) { keep = 0; }
+        for (var i = 0; i < count; i++)
         {
-            DataAccess.Data.Delete(items[i]);
+            if (i != keep)
+            {
+                DataAccess.Data.Delete(items[i]);
+            }
         }
         // Runs whenever anything matched, regardless of save. If save is true as well, Save runs
         // twice.
