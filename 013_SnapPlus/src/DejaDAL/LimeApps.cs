@@ -143,7 +143,8 @@ namespace SnapPlus.DejaDAL
         }
 
         /// <summary>
-        /// Guid.Empty is the default; AddToList also matches records by this value.
+        /// Guid.Empty is the default; AddToList updates a record of the same ID in place only when
+        /// this value matches too.
         /// </summary>
         public Guid fieldID
         {
@@ -561,14 +562,14 @@ namespace SnapPlus.DejaDAL
         }
 
         /// <summary>
-        /// Matches existing records that share either the ID or the fieldID, so other records for
-        /// the same field count as matches. Returns true only when nothing matched.
+        /// Matches existing records that share the ID. Returns true only when nothing matched.
         /// </summary>
         public bool AddToList(LimeApps obj, bool save)
         {
             List<LimeApps> list = DataAccess.Data.LimeAppsList.FindAll(
-			                          delegate(LimeApps f) { return (f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)); });
+			                          delegate(LimeApps f) { return (f.ID.Equals(obj.ID)); });
             int match = list.Count;
+            int depth = -1;
             if (match == 0)
             {
                 DataAccess.Data.LimeAppsList.Add(obj);
@@ -576,7 +577,7 @@ namespace SnapPlus.DejaDAL
             else
             {
                 // Only a record with both the same ID and the same fieldID is updated in place.
-                int depth = list.FindIndex(
+                depth = list.FindIndex(
                              delegate(LimeApps f) { return (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID)); });
                 // When no record matches on both keys, obj is appended even though records sharing
                 // only one key exist.
@@ -593,15 +594,15 @@ namespace SnapPlus.DejaDAL
             }
             if (match > 0)
             {
-                // Every match after the first in list order is deleted. With matches A, B and C, B
-                // and C are deleted and A remains.
-                for (int i = 1; i < match; i++)
+                // Every match other than the one updated in place is deleted; when none was updated
+                // in place, the first match in list order remains.
+                for (int i = 0; i < match; i++)
                 {
-                    DataAccess.Data.Delete(list[i]);
+                    if (i != Math.Max(depth, 0))
+                    {
+                        DataAccess.Data.Delete(list[i]);
+                    }
                 }
-                // Saves whenever anything matched, regardless of the save flag; save=false only
-                // defers saving for brand new records.
-                DataAccess.Data.Save(typeof(LimeApps), false);
             }
 
             // Let's the caller save
