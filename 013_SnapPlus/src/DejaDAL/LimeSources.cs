@@ -408,13 +408,15 @@ namespace SnapPlus.DejaDAL
 
                     //IsActive
                     try { thisitem = record["IsActive"].ToString(); } catch { thisitem = "true"; }
-                    // Convert.ToBoolean accepts only "True" or "False" in any case, so a "1", "0"
-                    // or empty value throws and stops the whole load.
+                    if (thisitem == "") { thisitem = "true"; }
+                    // Convert.ToBoolean accepts only "True" or "False" in any case, so a "1" or "0"
+                    // value throws and stops the whole load.
                     inst.IsActive = Convert.ToBoolean(thisitem);
 
                     //CropYear
                     try { thisitem = record["CropYear"].ToString(); } catch { thisitem = "0"; }
-                    // An empty or non-numeric value throws here; only a missing column falls back
+                    if (thisitem == "") { thisitem = "0"; }
+                    // A non-numeric value throws here; a missing column or empty value falls back
                     // to 0.
                     inst.CropYear = Convert.ToInt32(thisitem);
 
