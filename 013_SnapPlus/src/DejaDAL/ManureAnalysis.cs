@@ -1100,7 +1100,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.CropYear = (int)Convert.ToInt32(field);
+                    obj.CropYear = (int)Convert.ToInt32(field == "" ? "0" : field);
                     try
                     {
                         field = record["IsActive"].ToString();
@@ -1183,7 +1183,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.SeasonCode = (int)Convert.ToInt32(field);
+                    obj.SeasonCode = (int)Convert.ToInt32(field == "" ? "0" : field);
                     try
                     {
                         field = record["DM"].ToString();
@@ -1318,7 +1318,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.CollectionMethod = (int)Convert.ToInt32(field);
+                    obj.CollectionMethod = (int)Convert.ToInt32(field == "" ? "0" : field);
                     try
                     {
                         field = record["SOP"].ToString();
