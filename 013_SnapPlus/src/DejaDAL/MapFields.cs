@@ -983,6 +983,7 @@ namespace SnapPlus.DejaDAL
 	    // existingList holds every record in the shared list that matches by ID or by fieldID. A
 	    // record that shares only the fieldID still counts as existing.
 	    int count = existingList.Count;
+	    int keep = -1;
 	    
 	    // No match at all means the record is new, so it is appended and the method will return
 	    // true.
@@ -1005,6 +1006,7 @@ namespace SnapPlus.DejaDAL
 		else
 		{
 	    		mapFields e = existingList[exindex];
+	    		keep = exindex;
 	    		// Copying into e keeps e's own ID, because CopyTo overrides the ID with objID when
 	    		// objID is not empty. The list entry is changed through the reference, so
 	    		// reassigning the local e has no effect on the list.
@@ -1012,13 +1014,13 @@ namespace SnapPlus.DejaDAL
 		}
 	    }
 
-	    // Every match after the first is deleted and the change is saved at once. For example,
-	    // with three matches, entries 1 and 2 are deleted and entry 0 stays. This save runs
+	    // Every match other than the entry updated in place is deleted and the change is saved at
+	    // once. When obj was appended, all matches are deleted. This save runs
 	    // whatever the save argument says.
 	    if (count > 0)
 	    {
-	  	for (int i = 1; i < count; i++)
-	  	    DataAccess.Data.Delete(existingList[i]);
+	  	for (int i = 0; i < count; i++)
+	  	    if (i != keep) DataAccess.Data.Delete(existingList[i]);
 	  	DataAccess.Data.Save(typeof(mapFields), false);
 	    }
 			
@@ -1192,7 +1194,9 @@ namespace SnapPlus.DejaDAL
 		    }
 
 		    // Convert.ToBoolean accepts "True" or "False" in any case. An empty string, as from a
-		    // null column, throws FormatException, and that ends Map for the whole row.
+		    // null column, falls back to the column's default.
+		    if (valeur == "")
+			valeur = "true";
 		    item.IsActive = Convert.ToBoolean(valeur);
 		    try
 		    {
@@ -1203,6 +1207,8 @@ namespace SnapPlus.DejaDAL
 		    		valeur = "false";
 		    }
 
+		    if (valeur == "")
+			valeur = "false";
 		    item.IsLocked = Convert.ToBoolean(valeur);
 		    try
 		    {
@@ -1213,6 +1219,8 @@ namespace SnapPlus.DejaDAL
 		    		valeur = "true";
 		    }
 
+		    if (valeur == "")
+			valeur = "true";
 		    item.HasChanged = Convert.ToBoolean(valeur);
 
 		    try
