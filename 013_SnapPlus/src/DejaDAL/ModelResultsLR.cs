@@ -369,11 +369,12 @@ namespace SnapPlus.DejaDAL
 
         public bool AddToList(ModelResultsLR obj, bool save)
         {
-            // Matches on ID or on fieldID, so this list holds every stored record that shares
-            // either key with obj, including earlier records for the same field under another ID.
+            // Matches on ID or on fieldID and cropYear, so this list holds every stored record that
+            // shares the ID or the field and year with obj; the field's other years are no matches.
             List<ModelResultsLR> list = DataAccess.Data.ModelResultsLRList.FindAll(delegate (ModelResultsLR f)
-            { return (f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)); });
+            { return (f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear)); });
             int iLen = list.Count;
+            int keep = 0;
             if (iLen == 0)
             {
                 DataAccess.Data.ModelResultsLRList.Add(obj);
@@ -396,22 +397,22 @@ namespace SnapPlus.DejaDAL
                     // Copies obj's values into the existing instance and keeps that instance's ID,
                     // so references to the stored object remain valid.
                     tmp1 = obj.CopyTo(tmp1.ID, tmp1);
+                    keep = index;
                 }
             }
             if (iLen > 0)
             {
-                // Starts at 1, so list[0] is always kept and every later match is deleted. For
-                // example, with three matches, entries 1 and 2 are removed. The kept entry is the
-                // first match, which is not necessarily the one updated above.
-                for (int i = 1; i < iLen; i++) DataAccess.Data.Delete(list[i]);
+                // Keeps the entry updated above, or list[0] when obj was appended, and deletes every
+                // other match.
+                for (int i = 0; i < iLen; i++) if (i != keep) DataAccess.Data.Delete(list[i]);
                 // Saves whenever matches were found, even when save is false. When save is also
                 // true, a second save follows.
                 DataAccess.Data.Save(typeof(ModelResultsLR), false);
             }
             if (save) DataAccess.Data.Save(typeof(ModelResultsLR), false);
 
-            // Returns true only when no stored record shared ID or fieldID with obj, that is, when
-            // obj was added as a brand new entry.
+            // Returns true only when no stored record shared the ID or the field and year with obj,
+            // that is, when obj was added as a brand new entry.
             return (iLen == 0);
         }
         #endregion
@@ -507,7 +508,8 @@ namespace SnapPlus.DejaDAL
                     if (Guid.TryParse(strTmp, out tmpGuid)) result.cropYearID = tmpGuid;
 
                     try { strTmp = record["cropYear"].ToString(); } catch { strTmp = "0"; }
-                    // Convert.ToInt32 throws on an empty or non-numeric value. The exception is
+                    if (strTmp == "") strTmp = "0";
+                    // Convert.ToInt32 throws on a non-numeric value. The exception is
                     // rethrown, so one bad row stops MapAll from mapping the rest.
                     result.cropYear = Convert.ToInt32(strTmp);
 
@@ -530,8 +532,9 @@ namespace SnapPlus.DejaDAL
                     result.Notes = strTmp;
 
                     try { strTmp = record["InvalidModel"].ToString(); } catch { strTmp = "true"; }
+                    if (strTmp == "") strTmp = "true";
                     // Convert.ToBoolean accepts only "True" or "False" in any case; stored text
-                    // such as "1" or "" throws.
+                    // such as "1" throws.
                     result.InvalidModel = Convert.ToBoolean(strTmp);
 
                     try { strTmp = record["ModelUpdateDate"].ToString(); } catch { strTmp = "1980-01-01"; }
