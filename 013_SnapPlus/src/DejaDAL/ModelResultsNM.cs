@@ -961,10 +961,10 @@ UndoVisible = type;
 		{
 			List<ModelResultsNM> data;
 
-			// The OR condition gathers every candidate for the field. For example, two stored rows
-			// for field F with IDs A and B, plus an incoming obj with ID A and field F, give count
-			// = 2.
-			data = DataAccess.Data.ModelResultsNMList.FindAll(f => (f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)));
+			// The OR condition gathers every candidate for the field and crop year. For example, two
+			// stored rows for field F in one year with IDs A and B, plus an incoming obj with ID A
+			// and field F in that year, give count = 2; the field's other years are no candidates.
+			data = DataAccess.Data.ModelResultsNMList.FindAll(f => (f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear)));
 
 			Int32 count = data.Count;
 
@@ -995,11 +995,12 @@ UndoVisible = type;
             //remove dups
             if (count > 0)
             {
-                // Only the first candidate survives. With count = 3, the candidates at positions 1
-                // and 2 are deleted, then the type is saved once.
-                for (Int32 i = 1; i < count; i++)
+                // Only the candidate matching both ID and fieldID survives, or the first one when
+                // none does. The others are deleted, then the type is saved once.
+                Int32 keep = Math.Max(0, data.FindIndex(f => (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID))));
+                for (Int32 i = 0; i < count; i++)
                 {
-                    DataAccess.Data.Delete(data[i]);
+                    if (i != keep) DataAccess.Data.Delete(data[i]);
                 }
                 DataAccess.Data.Save(typeof(ModelResultsNM), false);
             }
@@ -1236,12 +1237,16 @@ UndoVisible = type;
 						result.cropYearID = newGuid;
 					}
 
-                    // There is no empty-string substitution for this column. Convert.ToInt32
-                    // throws a FormatException on non-numeric text, including "", and the
-                    // exception propagates out of Map.
+                    // Empty text, as from a DBNull, becomes 0. Convert.ToInt32 throws a
+                    // FormatException on other non-numeric text, and the exception propagates
+                    // out of Map.
                     try {
 						fieldValue = record["cropYear"].ToString();
 					} catch {
+						fieldValue = "0";
+					}
+					if (fieldValue == "") 
+					{
 						fieldValue = "0";
 					}
 					result.cropYear = Convert.ToInt32(fieldValue);
@@ -1649,6 +1654,10 @@ UndoVisible = type;
 					} catch {
 						fieldValue = "0";
 					}
+					if (fieldValue == "") 
+					{
+						fieldValue = "0";
+					}
 					result.CropDemandPK = Convert.ToInt32(fieldValue);
 
                     try {
@@ -1656,11 +1665,19 @@ UndoVisible = type;
 					} catch {
 						fieldValue = "0";
 					}
+					if (fieldValue == "") 
+					{
+						fieldValue = "0";
+					}
 					result.SoilInterpP = Convert.ToInt32(fieldValue);
 
                     try {
 						fieldValue = record["SoilInterpK"].ToString();
 					} catch {
+						fieldValue = "0";
+					}
+					if (fieldValue == "") 
+					{
 						fieldValue = "0";
 					}
 					result.SoilInterpK = Convert.ToInt32(fieldValue);
