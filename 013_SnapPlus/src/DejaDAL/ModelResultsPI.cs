@@ -707,11 +707,12 @@ namespace SnapPlus.DejaDAL
 
         public bool AddToList(ModelResultsPI obj, bool save)
         {
-            // Matches on ID or on fieldID, so rs holds every stored result for this field plus any
-            // row sharing this ID. More than one match means duplicates exist, and every row from
-            // index 1 on is deleted further down.
-            var rs = DataAccess.Data.ModelResultsPIList.FindAll(match: (ModelResultsPI f) => { return f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID); });
+            // Matches on ID or on fieldID and cropYear, so rs holds every stored result for this
+            // field and year plus any row sharing this ID. Every match except the row updated in
+            // place is deleted further down.
+            var rs = DataAccess.Data.ModelResultsPIList.FindAll(match: (ModelResultsPI f) => { return f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear); });
             var i = rs.Count;
+            var t = -1;
             if (i == 0)
             {
                 //Source table does not have any rows for the required model, so add one.
@@ -720,13 +721,14 @@ namespace SnapPlus.DejaDAL
             else
             {
                 //Source table DOES have one row (there should only be one row) for the required model, so update the row.
-                var t = rs.FindIndex(match: (ModelResultsPI f) => { return f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID); });
+                t = rs.FindIndex(match: (ModelResultsPI f) => { return f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID); });
                 // An update needs a row matching both ID and fieldID. If none exists, or the match
                 // is null or has an empty ID, obj is added as a new row while the existing matches
                 // stay in rs. Those matches are still subject to the duplicate deletion below.
                 if (t < 0 || rs[t] == null || rs[t].ID.Equals(Guid.Empty))
                 {
                     DataAccess.Data.ModelResultsPIList.Add(obj);
+                    t = -1;
                 }
                 else
                 {
@@ -738,15 +740,15 @@ namespace SnapPlus.DejaDAL
                 }
             }
             // Any match at all triggers a save, even when save is false, so duplicate deletions
-            // and in-place updates are always persisted. rs[0] is kept and rs[1..] are deleted.
-            // With i = 3, rows at index 1 and 2 are deleted.
+            // and in-place updates are always persisted. The updated row rs[t] is kept and every
+            // other match is deleted.
             if (i > 0)
             {
-                // Deletion goes by position in rs, not by which row was updated. If the updated
-                // row found at index t is greater than 0, it is one of the rows deleted here.
-                for (int ii = 1; ii < i; ii++)
+                // When obj was added as a new row, t is -1 and all earlier matches are deleted.
+                for (int ii = 0; ii < i; ii++)
                 {
-                    DataAccess.Data.Delete(rs[ii]);
+                    if (ii != t)
+                        DataAccess.Data.Delete(rs[ii]);
                 }
                 DataAccess.Data.Save(typeof(ModelResultsPI), false);
             }
@@ -755,8 +757,8 @@ namespace SnapPlus.DejaDAL
             {
                 DataAccess.Data.Save(typeof(ModelResultsPI), false);
             }
-            // Returns true only when no row for this ID or field existed and obj was appended. An
-            // add made through the fallback branch above still returns false.
+            // Returns true only when no row for this ID or field and year existed and obj was
+            // appended. An add made through the fallback branch above still returns false.
             return i == 0;
         }
 
@@ -902,9 +904,8 @@ namespace SnapPlus.DejaDAL
                     //cropYear
                     try { value = record["cropYear"].ToString(); }
                     catch { value="0"; }
-                    // This conversion is not guarded for empty text. A DBNull column gives "" and
-                    // Convert.ToInt32 throws, and the rethrow in Map then stops MapAll for the
-                    // whole reader.
+                    // A DBNull column gives "", which is read as 0.
+                    if (value == "") value = "0";
                     obj.cropYear = Convert.ToInt32(value);
 
                     //AdjSurfaceBrayP1
@@ -1012,8 +1013,9 @@ namespace SnapPlus.DejaDAL
                     //InvalidModel
                     try { value = record["InvalidModel"].ToString(); }
                     catch { value = "true"; }
-                    // A present but null column gives "", which Convert.ToBoolean rejects with an
-                    // exception. A missing column falls back to true, matching the field default.
+                    // A present but null column gives "", which is read as true. A missing column
+                    // also falls back to true, matching the field default.
+                    if (value == "") value = "true";
                     obj.InvalidModel = Convert.ToBoolean(value);
 
                     //ModelUpdateDate
