@@ -759,18 +759,19 @@ namespace SnapPlus.DejaDAL
 		}
 
         /// <summary>
-        /// Merges obj into the shared list, keyed by its own ID or by its fieldID. Returns true
-        /// only when nothing matched and obj was appended.
+        /// Merges obj into the shared list, keyed by its own ID or by its fieldID and cropYear.
+        /// Returns true only when nothing matched and obj was appended.
         /// </summary>
         public bool AddToList(ModelResultsR2 obj, bool save)
         {
-            // Any record that shares either the ID or the field counts as a match. This means a
-            // field with a new result ID still matches its older record.
+            // Any record that shares either the ID or the field and crop year counts as a match.
+            // This means a field year with a new result ID still matches its older record.
             List<ModelResultsR2> recs = DataAccess.Data.ModelResultsR2List.FindAll(
                 delegate(ModelResultsR2 f)
-                { return f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID); });
+                { return f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear); });
             
             int count   = recs.Count;
+            int kept    = -1;
             if (count == 0)
             {
                 DataAccess.Data.ModelResultsR2List.Add(obj);
@@ -778,7 +779,7 @@ namespace SnapPlus.DejaDAL
             else
 	        {
 		        // Within the matches, looks for one that shares both ID and fieldID. Only such a
-		        // record is updated in place; otherwise obj is appended beside the older matches.
+		        // record is updated in place; otherwise obj is appended and older matches are removed below.
 		        int     index   = recs.FindIndex(
                         delegate (ModelResultsR2 f)
                         { 
@@ -793,20 +794,20 @@ namespace SnapPlus.DejaDAL
 			        // ID, so existing references to it see the new values.
 			        ModelResultsR2      rec =   recs[index];
 			        rec             =   obj.CopyTo(rec.ID, rec);
+			        kept            =   index;
 		        }
 		        else
 		        {
 			        DataAccess.Data.ModelResultsR2List.Add(obj);
 		        }
 	        }                
-            // Deletes every match after the first and saves. For example, with three matches
-            // recs[1] and recs[2] are deleted and recs[0] stays, so one older record is kept for
-            // the field.
+            // Deletes every match except the record updated in place and saves, so only one
+            // record is kept for the field and crop year.
             if (count > 0)
             {
-                for (int i = 1; i < count; i++) 
+                for (int i = 0; i < count; i++) 
                 { 
-                    DataAccess.Data.Delete(recs[i]); 
+                    if (i != kept) DataAccess.Data.Delete(recs[i]); 
                 }
                 DataAccess.Data.Save(typeof(ModelResultsR2), false);
             }
@@ -950,8 +951,9 @@ namespace SnapPlus.DejaDAL
 				if (Guid.TryParse (val, out gVal)) { obj.cropYearID = gVal; }
 				try { val = record ["cropYear"].ToString(); }  
 				catch  { val = "0"; }
-				// An empty cropYear value (for example a null column) makes Convert.ToInt32 throw.
-				// Only a missing column falls back to "0".
+				// An empty cropYear value (for example a null column) loads as 0, as a missing
+				// column does.
+				if (val == "")  { val = "0"; }
 				obj.cropYear = Convert.ToInt32 (val);
 				try { val = record ["FrostFreeCN"].ToString(); }  
 				catch  { val = "-9999"; }
