@@ -726,16 +726,17 @@ namespace SnapPlus.DejaDAL
         }
 
         /// <summary>
-        /// Keeps at most one entry per field in the shared list. Entries are matched when they
-        /// share either the ID or the fieldID with obj. Returns true only when no entry matched and
-        /// obj was simply appended.
+        /// Keeps at most one entry per field and crop year in the shared list. Entries are matched
+        /// when they share either the ID or the fieldID and cropYear with obj. Returns true only
+        /// when no entry matched and obj was simply appended.
         /// </summary>
         public bool AddToList(ModelResultsR2PTrade obj, bool save)
         {
-            // Collects every entry that clashes on ID or on fieldID. Example: an entry with a
-            // different ID for the same field is caught here.
-            List<ModelResultsR2PTrade> list = DataAccess.Data.ModelResultsR2PTradeList.FindAll(delegate(ModelResultsR2PTrade f) { return (f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)); });
+            // Collects every entry that clashes on ID or on fieldID and cropYear. Example: an entry
+            // with a different ID for the same field and year is caught here.
+            List<ModelResultsR2PTrade> list = DataAccess.Data.ModelResultsR2PTradeList.FindAll(delegate(ModelResultsR2PTrade f) { return (f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear)); });
             int count = list.Count;
+            int keep = -1;
 
             if (count == 0)
             {                	
@@ -760,14 +761,15 @@ namespace SnapPlus.DejaDAL
                     // listeners, rather than being replaced.
                     ModelResultsR2PTrade thisObj = list[i];
                     thisObj = obj.CopyTo(thisObj.ID, thisObj);
+                    keep = i;
                 }
             }
 
-            // When any clash was found, every collected entry after the first is deleted and the
-            // type is saved at once, whatever the save argument says.
+            // When any clash was found, every collected entry other than the one updated in place
+            // is deleted and the type is saved at once, whatever the save argument says.
             if (count > 0)
             {
-                for (int i = 1; i < count; i++) { DataAccess.Data.Delete(list[i]); }
+                for (int i = 0; i < count; i++) { if (i != keep) { DataAccess.Data.Delete(list[i]); } }
                 DataAccess.Data.Save(typeof(ModelResultsR2PTrade),false);
             }
 
