@@ -770,18 +770,17 @@ namespace SnapPlus.DejaDAL
 		
 
 		/// <summary>
-		/// Merges obj into the shared list. Entries match on the same ID or the same fieldID, so
-		/// one field keeps a single entry. Returns true only when nothing matched and obj was
+		/// Merges obj into the shared list. Entries match on the same ID, so one ID keeps a
+		/// single entry. Returns true only when nothing matched and obj was
 		/// appended as a new entry.
 		/// </summary>
 		public bool AddToList(NutrientApps obj, bool save)
 		{
 			List<NutrientApps> lits;
 			int iCount;
-			// The OR test collects both exact matches and other records on the same field; iCount
-			// is taken from this wider set and drives both the return value and the deletions
-			// below.
-			lits = DataAccess.Data.NutrientAppsList.FindAll(delegate(NutrientApps f) { return f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID); });
+			// The test collects every entry with obj's ID; iCount is taken from this set and
+			// drives both the return value and the deletions below.
+			lits = DataAccess.Data.NutrientAppsList.FindAll(delegate(NutrientApps f) { return f.ID.Equals(obj.ID); });
 			iCount = lits.Count;
 
 			if (iCount == 0)
@@ -790,10 +789,8 @@ namespace SnapPlus.DejaDAL
 			}
 			else
 			{
-				// Only an entry with the same ID and the same fieldID is updated in place. A
-				// record that matches on one key alone is not overwritten, and obj is appended
-				// instead.
-				int iFind = lits.FindIndex(delegate(NutrientApps f) { return f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID); });
+				// The first entry with the same ID is updated in place.
+				int iFind = lits.FindIndex(delegate(NutrientApps f) { return f.ID.Equals(obj.ID); });
 				// An empty ID in the matched slot is treated as no match, so obj is appended
 				// rather than copied into it.
 				if (iFind < 0 || lits[iFind] == null || lits[iFind].ID.Equals(Guid.Empty))
@@ -977,20 +974,24 @@ namespace SnapPlus.DejaDAL
 					item.sourceName = cTemp;
 					try { cTemp = record["CropYear"].ToString(); }
 					catch { cTemp = "0"; }
-					// Convert.ToInt32 throws on an empty or non-numeric string such as a NULL
-					// column; the outer catch rethrows it and the whole row fails.
+					// An empty value, such as a NULL column, reads as the default; a non-numeric
+					// string still throws and the outer catch rethrows it.
+					if (cTemp == "") cTemp = "0";
 					item.CropYear = Convert.ToInt32(cTemp);
 					try { cTemp = record["SeasonCode"].ToString(); }
 					catch { cTemp = "0"; }
+					if (cTemp == "") cTemp = "0";
 					item.SeasonCode = Convert.ToInt32(cTemp);
 					try { cTemp = record["Season"].ToString(); }
 					catch { cTemp = ""; }
 					item.Season = cTemp;
 					try { cTemp = record["AcresCode"].ToString(); }
 					catch { cTemp = "-1"; }
+					if (cTemp == "") cTemp = "-1";
 					item.AcresCode = Convert.ToInt32(cTemp);
 					try { cTemp = record["TimingCode"].ToString(); }
 					catch { cTemp = "0"; }
+					if (cTemp == "") cTemp = "0";
 					item.TimingCode = Convert.ToInt32(cTemp);
 					try { cTemp = record["IsSolid"].ToString(); }
 					catch { cTemp = "True"; }
@@ -1005,6 +1006,7 @@ namespace SnapPlus.DejaDAL
 					item.Nitrification = Convert.ToBoolean(cTemp);
 					try { cTemp = record["Incorp"].ToString(); }
 					catch { cTemp = "0"; }
+					if (cTemp == "") cTemp = "0";
 					item.Incorp = Convert.ToInt32(cTemp);
 					try { cTemp = record["Rate"].ToString(); }
 					catch { cTemp = "0"; }
