@@ -1123,11 +1123,11 @@ namespace SnapPlus.DejaDAL
         /// <returns></returns>
         public bool AddToList(NutrientDailyLog obj, bool save)
         {
-            // An entry matches when it shares either the ID or the fieldID, so one call can gather
-            // a same-ID entry together with other entries for the same field. Everything matched
-            // is merged or deleted below.
-            List<NutrientDailyLog> list = DataAccess.Data.NutrientDailyLogList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID) );
+            // An entry matches when it shares the ID. Everything matched is merged or deleted
+            // below.
+            List<NutrientDailyLog> list = DataAccess.Data.NutrientDailyLogList.FindAll(f => f.ID.Equals(obj.ID) );
             int cnt = list.Count;
+            int keep = 0;
             if (cnt == 0)
             {
                 DataAccess.Data.NutrientDailyLogList.Add(obj);
@@ -1150,19 +1150,22 @@ namespace SnapPlus.DejaDAL
                     // keeps its ID even when obj's ID differs.
                     var existObj = list[idx];
                     existObj = obj.CopyTo(existObj.ID, existObj);
+                    keep = idx;
                 }
             }
             
-            // Every match from index 1 onward is deleted and the deletions are saved at once. Only
-            // the first match survives this step. When cnt > 0 this save runs whatever the value
-            // of save is.
+            // Every match except one is deleted and the deletions are saved at once. Only the
+            // entry updated in place, or else the first match, survives this step. When cnt > 0
+            // this save runs whatever the value of save is.
             if (cnt > 0)
             {
-                // The index starts at 1 by position in the match list, not by whether an entry was
-                // the one updated above. An in-place update found at a later index is among the
-                // entries deleted.
-                for (int i = 1; i < cnt; i++)
+                // The entry updated above is skipped wherever it sits in the match list.
+                for (int i = 0; i < cnt; i++)
                 {
+                    if (i == keep)
+                    {
+                        continue;
+                    }
                     DataAccess.Data.Delete(list[i]);
                 }
                 DataAccess.Data.Save(typeof(NutrientDailyLog), false );
