@@ -505,11 +505,11 @@ namespace SnapPlus.DejaDAL
                     _con.Notes = st;
 
                     // Convert.ToBoolean only accepts "True" or "False" in any case, so a DBNull
-                    // ("") or a stored 0/1 throws here and stops the whole read.
-                    try { st = record["IsActual"].ToString(); } catch { st = "false"; }
+                    // ("") falls back to the default and a stored 0/1 is turned into text first.
+                    try { st = record["IsActual"].ToString(); } catch { st = "false"; } if (st == "" || st == "0") st = "false"; else if (st == "1") st = "true";
                     _con.IsActual = System.Convert.ToBoolean(st);
 
-                    try { st = record["IsActive"].ToString(); } catch { st = "true"; }
+                    try { st = record["IsActive"].ToString(); } catch { st = "true"; } if (st == "" || st == "1") st = "true"; else if (st == "0") st = "false";
                     _con.IsActive = System.Convert.ToBoolean(st);
 
                     // The setters above marked the object dirty; reset it, since the object now
