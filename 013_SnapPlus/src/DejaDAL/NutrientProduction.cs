@@ -605,10 +605,10 @@ namespace SnapPlus.DejaDAL
                     catch { val = ""; }
                     obj.animalType = val;
 
-                    // Integer columns have no empty-string guard, so a DBNull value makes
-                    // Convert.ToInt32 throw and the whole read fail.
+                    // Integer columns read as empty, such as DBNull, fall back to their defaults.
                     try { val = record["CropYear"].ToString(); }
                     catch { val = "0"; }
+                    if (val == "") val = "0";
                     obj.CropYear = Convert.ToInt32(val);
 
                     try { val = record["PresentInWinter"].ToString(); }
@@ -619,10 +619,12 @@ namespace SnapPlus.DejaDAL
 
                     try { val = record["AnimalNumber"].ToString(); }
                     catch { val = "0"; }
+                    if (val == "") val = "0";
                     obj.AnimalNumber = Convert.ToInt32(val);
 
                     try { val = record["NumberOfDays"].ToString(); }
                     catch { val = "365"; }
+                    if (val == "") val = "365";
                     obj.NumberOfDays = Convert.ToInt32(val);
 
                     try { val = record["PctCollectedAsSolid"].ToString(); }
