@@ -425,9 +425,10 @@ namespace SnapPlus.DejaDAL
                     item.nutrientName = val;
                     try { val = record["nutrientType"].ToString(); } catch { val = "";  }
                     item.nutrientType = val;
-                    // If the column is present but DBNull, ToString gives "" and Convert.ToInt32
-                    // throws a FormatException. Only the double columns below map "" to "0".
+                    // If the column is present but DBNull, ToString gives "", which is mapped to
+                    // "0" like the double columns below.
                     try { val = record["CropYear"].ToString(); } catch { val = "0";  }
+                    if (val == "") { val = "0"; }
                     item.CropYear = System.Convert.ToInt32(val);
                     // Convert.ToBoolean accepts "True" or "False" in any case; "" from a DBNull or
                     // a text like "1" throws.
