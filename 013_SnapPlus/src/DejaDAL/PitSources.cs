@@ -50,9 +50,11 @@ namespace	SnapPlus.DejaDAL
 					// If the column is missing, the record counts as active, which matches the
 					// field default.
 					try	{ s = record["IsActive"].ToString(); } catch { s = "true"; }
+					if( s == "" ) s = "true";
 					t.IsActive = Convert.ToBoolean(s);
 
 					try	{ s = record["CropYear"].ToString(); } catch { s = "0"; }
+					if( s == "" ) s = "0";
 					t.CropYear = Convert.ToInt32(s);
 
 					try { s = record["N"].ToString(); } catch { s = "0"; }
@@ -114,21 +116,27 @@ namespace	SnapPlus.DejaDAL
 
 					// A missing Liq column counts as zero.
 					try	{ s = record["LiqTotalVol"].ToString(); } catch { s = "0"; }
+					if( s == "" ) s = "0";
 					t.LiqTotalVol = Convert.ToInt32(s);
 
 					try	{ s = record["LiqSolidsStorage"].ToString(); } catch { s = "0"; }
+					if( s == "" ) s = "0";
 					t.LiqSolidsStorage = Convert.ToInt32(s);
 
 					try	{ s = record["LiqPrecip"].ToString(); } catch { s = "0"; }
+					if( s == "" ) s = "0";
 					t.LiqPrecip = Convert.ToInt32(s);
 
 					try	{ s = record["LiqRunoff"].ToString(); } catch { s = "0"; }
+					if( s == "" ) s = "0";
 					t.LiqRunoff = Convert.ToInt32(s);
 
 					try	{ s = record["LiqFreeboard"].ToString(); } catch { s = "0"; }
+					if( s == "" ) s = "0";
 					t.LiqFreeboard = Convert.ToInt32(s);
 
 					try	{ s = record["LiqMOL"].ToString(); } catch { s = "0"; }
+					if( s == "" ) s = "0";
 					t.LiqMOL = Convert.ToInt32(s);
 
 					// Set the IsDirty flag to false since we are only loading the object
