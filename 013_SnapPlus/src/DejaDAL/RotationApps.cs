@@ -674,16 +674,18 @@ namespace SnapPlus.DejaDAL {
                     try { entity.SourceClass = record["SourceClass"].ToString(); } catch { entity.SourceClass = ""; }
                     String valSeasonCode = "0";
                     try { valSeasonCode = record["SeasonCode"].ToString(); } catch { valSeasonCode = "0"; }
-                    // A DBNull SeasonCode turns into "" and makes Convert.ToInt32 throw. Only Rate
-                    // maps "" back to "0".
+                    if (valSeasonCode == "") { valSeasonCode = "0"; }
+                    // A DBNull SeasonCode turns into "", which is mapped back to "0" as for Rate.
                     entity.SeasonCode = Convert.ToInt32(valSeasonCode);
                     try { entity.Season = record["Season"].ToString(); } catch { entity.Season = "Fall"; }
                     String valAcresCode = "-1";
                     try { valAcresCode = record["AcresCode"].ToString(); } catch { valAcresCode = "-1"; }
+                    if (valAcresCode == "") { valAcresCode = "-1"; }
                     entity.AcresCode = Convert.ToInt32(valAcresCode);
                     try { entity.appTime = record["appTime"].ToString(); } catch { entity.appTime = ""; }
                     String valSpreadMethod = "0";
                     try { valSpreadMethod = record["SpreadMethod"].ToString(); } catch { valSpreadMethod = "0"; }
+                    if (valSpreadMethod == "") { valSpreadMethod = "0"; }
                     entity.SpreadMethod = Convert.ToInt32(valSpreadMethod);
                     String valRate = "0";
                     try { valRate = record["Rate"].ToString(); } catch { valRate = "0"; }
