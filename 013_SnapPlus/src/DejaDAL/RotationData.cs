@@ -411,8 +411,8 @@ namespace SnapPlus.DejaDAL {
                     if (Guid.TryParse(strGuid, out outGuid)) { entity.rotationID = outGuid; }
                     String valRotYear = "0";
                     try { valRotYear = record["RotYear"].ToString(); } catch { valRotYear = "0"; }
-                    // No "" guard here, so a DBNull RotYear makes Convert.ToInt32 throw and fails
-                    // the whole load.
+                    // A DBNull RotYear reads as "" and is treated as zero.
+                    if (valRotYear == "") { valRotYear = "0"; }
                     entity.RotYear = Convert.ToInt32(valRotYear);
                     try { entity.Crop = record["Crop"].ToString(); } catch { entity.Crop = ""; }
                     try { entity.YieldGoal = record["YieldGoal"].ToString(); } catch { entity.YieldGoal = ""; }
@@ -420,7 +420,10 @@ namespace SnapPlus.DejaDAL {
                     String valIrrigated = "false";
                     try { valIrrigated = record["Irrigated"].ToString(); } catch { valIrrigated = "false"; }
                     // Convert.ToBoolean accepts only "True"/"False" text, case-insensitive. A
-                    // DBNull value ("") or a numeric text such as "1" throws.
+                    // DBNull value ("") reads as false, and numeric text is true when nonzero.
+                    if (valIrrigated == "") { valIrrigated = "false"; }
+                    Int32 intIrrigated;
+                    if (Int32.TryParse(valIrrigated, out intIrrigated)) { valIrrigated = (intIrrigated != 0).ToString(); }
                     entity.Irrigated = Convert.ToBoolean(valIrrigated);
 
                     // Cleared after all setters ran, so a freshly loaded year is not dirty.
