@@ -272,27 +272,27 @@ namespace SnapPlus.DejaDAL.SQL
                 sqlUpdate += ",sourceID='" + dbObj.sourceID.ToString() + "'";
                 sqlUpdate += ",CropYear=" + dbObj.CropYear.ToString();
                 sqlUpdate += ",SolidUnits=" + dbObj.SolidUnits.ToString();
-                // Real values here are written with ToString rather than ToSQLiteRealString, so
-                // their text comes from the current culture's number format.
-                sqlUpdate += ",Density=" + dbObj.Density.ToString();
-                sqlUpdate += ",PctSolids=" + dbObj.PctSolids.ToString();
-                sqlUpdate += ",TKN=" + dbObj.TKN.ToString();
-                sqlUpdate += ",NH4=" + dbObj.NH4.ToString();
-                sqlUpdate += ",OrgN=" + dbObj.OrgN.ToString();
-                sqlUpdate += ",TP=" + dbObj.TP.ToString();
-                sqlUpdate += ",TRK=" + dbObj.TRK.ToString();
+                // Real values here are written with ToSQLiteRealString, as in the inserts, so
+                // their text does not come from the current culture's number format.
+                sqlUpdate += ",Density=" + dbObj.Density.ToSQLiteRealString();
+                sqlUpdate += ",PctSolids=" + dbObj.PctSolids.ToSQLiteRealString();
+                sqlUpdate += ",TKN=" + dbObj.TKN.ToSQLiteRealString();
+                sqlUpdate += ",NH4=" + dbObj.NH4.ToSQLiteRealString();
+                sqlUpdate += ",OrgN=" + dbObj.OrgN.ToSQLiteRealString();
+                sqlUpdate += ",TP=" + dbObj.TP.ToSQLiteRealString();
+                sqlUpdate += ",TRK=" + dbObj.TRK.ToSQLiteRealString();
                 sqlUpdate += ",NI='" + dbObj.NI.Replace("'", "''") + "'";
-                sqlUpdate += ",FirstYearNSurface=" + dbObj.FirstYearNSurface.ToString();
-                sqlUpdate += ",FirstYearNIncorp=" + dbObj.FirstYearNIncorp.ToString();
-                sqlUpdate += ",FirstYearNInject=" + dbObj.FirstYearNInject.ToString();
-                sqlUpdate += ",SecondYearN=" + dbObj.SecondYearN.ToString();
-                sqlUpdate += ",ThirdYearN=" + dbObj.ThirdYearN.ToString();
-                sqlUpdate += ",FirstYearP2O5=" + dbObj.FirstYearP2O5.ToString();
-                sqlUpdate += ",SecondYearP2O5=" + dbObj.SecondYearP2O5.ToString();
-                sqlUpdate += ",ThirdYearP2O5=" + dbObj.ThirdYearP2O5.ToString();
-                sqlUpdate += ",FirstYearK2O=" + dbObj.FirstYearK2O.ToString();
-                sqlUpdate += ",SecondYearK2O=" + dbObj.SecondYearK2O.ToString();
-                sqlUpdate += ",ThirdYearK2O=" + dbObj.ThirdYearK2O.ToString();
+                sqlUpdate += ",FirstYearNSurface=" + dbObj.FirstYearNSurface.ToSQLiteRealString();
+                sqlUpdate += ",FirstYearNIncorp=" + dbObj.FirstYearNIncorp.ToSQLiteRealString();
+                sqlUpdate += ",FirstYearNInject=" + dbObj.FirstYearNInject.ToSQLiteRealString();
+                sqlUpdate += ",SecondYearN=" + dbObj.SecondYearN.ToSQLiteRealString();
+                sqlUpdate += ",ThirdYearN=" + dbObj.ThirdYearN.ToSQLiteRealString();
+                sqlUpdate += ",FirstYearP2O5=" + dbObj.FirstYearP2O5.ToSQLiteRealString();
+                sqlUpdate += ",SecondYearP2O5=" + dbObj.SecondYearP2O5.ToSQLiteRealString();
+                sqlUpdate += ",ThirdYearP2O5=" + dbObj.ThirdYearP2O5.ToSQLiteRealString();
+                sqlUpdate += ",FirstYearK2O=" + dbObj.FirstYearK2O.ToSQLiteRealString();
+                sqlUpdate += ",SecondYearK2O=" + dbObj.SecondYearK2O.ToSQLiteRealString();
+                sqlUpdate += ",ThirdYearK2O=" + dbObj.ThirdYearK2O.ToSQLiteRealString();
                 sqlUpdate += WhereSql;
             }
             catch
@@ -323,25 +323,25 @@ namespace SnapPlus.DejaDAL.SQL
                 sqlUpdate += ",sourceID='" + dbObj.sourceID.ToString() + "'";
                 sqlUpdate += ",CropYear=" + dbObj.CropYear.ToString();
                 sqlUpdate += ",SolidUnits=" + dbObj.SolidUnits.ToString();
-                sqlUpdate += ",Density=" + dbObj.Density.ToString();
-                sqlUpdate += ",PctSolids=" + dbObj.PctSolids.ToString();
-                sqlUpdate += ",TKN=" + dbObj.TKN.ToString();
-                sqlUpdate += ",NH4=" + dbObj.NH4.ToString();
-                sqlUpdate += ",OrgN=" + dbObj.OrgN.ToString();
-                sqlUpdate += ",TP=" + dbObj.TP.ToString();
-                sqlUpdate += ",TRK=" + dbObj.TRK.ToString();
+                sqlUpdate += ",Density=" + dbObj.Density.ToSQLiteRealString();
+                sqlUpdate += ",PctSolids=" + dbObj.PctSolids.ToSQLiteRealString();
+                sqlUpdate += ",TKN=" + dbObj.TKN.ToSQLiteRealString();
+                sqlUpdate += ",NH4=" + dbObj.NH4.ToSQLiteRealString();
+                sqlUpdate += ",OrgN=" + dbObj.OrgN.ToSQLiteRealString();
+                sqlUpdate += ",TP=" + dbObj.TP.ToSQLiteRealString();
+                sqlUpdate += ",TRK=" + dbObj.TRK.ToSQLiteRealString();
                 sqlUpdate += ",NI='" + dbObj.NI.Replace("'", "''") + "'";
-                sqlUpdate += ",FirstYearNSurface=" + dbObj.FirstYearNSurface.ToString();
-                sqlUpdate += ",FirstYearNIncorp=" + dbObj.FirstYearNIncorp.ToString();
-                sqlUpdate += ",FirstYearNInject=" + dbObj.FirstYearNInject.ToString();
-                sqlUpdate += ",SecondYearN=" + dbObj.SecondYearN.ToString();
-                sqlUpdate += ",ThirdYearN=" + dbObj.ThirdYearN.ToString();
-                sqlUpdate += ",FirstYearP2O5=" + dbObj.FirstYearP2O5.ToString();
-                sqlUpdate += ",SecondYearP2O5=" + dbObj.SecondYearP2O5.ToString();
-                sqlUpdate += ",ThirdYearP2O5=" + dbObj.ThirdYearP2O5.ToString();
-                sqlUpdate += ",FirstYearK2O=" + dbObj.FirstYearK2O.ToString();
-                sqlUpdate += ",SecondYearK2O=" + dbObj.SecondYearK2O.ToString();
-                sqlUpdate += ",ThirdYearK2O=" + dbObj.ThirdYearK2O.ToString();
+                sqlUpdate += ",FirstYearNSurface=" + dbObj.FirstYearNSurface.ToSQLiteRealString();
+                sqlUpdate += ",FirstYearNIncorp=" + dbObj.FirstYearNIncorp.ToSQLiteRealString();
+                sqlUpdate += ",FirstYearNInject=" + dbObj.FirstYearNInject.ToSQLiteRealString();
+                sqlUpdate += ",SecondYearN=" + dbObj.SecondYearN.ToSQLiteRealString();
+                sqlUpdate += ",ThirdYearN=" + dbObj.ThirdYearN.ToSQLiteRealString();
+                sqlUpdate += ",FirstYearP2O5=" + dbObj.FirstYearP2O5.ToSQLiteRealString();
+                sqlUpdate += ",SecondYearP2O5=" + dbObj.SecondYearP2O5.ToSQLiteRealString();
+                sqlUpdate += ",ThirdYearP2O5=" + dbObj.ThirdYearP2O5.ToSQLiteRealString();
+                sqlUpdate += ",FirstYearK2O=" + dbObj.FirstYearK2O.ToSQLiteRealString();
+                sqlUpdate += ",SecondYearK2O=" + dbObj.SecondYearK2O.ToSQLiteRealString();
+                sqlUpdate += ",ThirdYearK2O=" + dbObj.ThirdYearK2O.ToSQLiteRealString();
                 sqlUpdate += " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
             catch
