@@ -285,14 +285,14 @@ namespace SnapPlus.DejaDAL.SQL
                 sqlUpdate += ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();
                 sqlUpdate += ",Incorp=" + dbObj.Incorp.ToString();
                 sqlUpdate += ",AcresCode=" + dbObj.AcresCode.ToString();
-                // Real values here are written with ToString rather than ToSQLiteRealString, so
-                // their text comes from the current culture's number format.
-                sqlUpdate += ",Rate=" + dbObj.Rate.ToString();
+                // Real values here are written with ToSQLiteRealString, the same as in the insert
+                // builders.
+                sqlUpdate += ",Rate=" + dbObj.Rate.ToSQLiteRealString();
                 sqlUpdate += ",RateUnits='" + dbObj.RateUnits.Replace("'", "''") + "'";
-                sqlUpdate += ",TotalApplied=" + dbObj.TotalApplied.ToString();
-                sqlUpdate += ",AppliedRate=" + dbObj.AppliedRate.ToString();
-                sqlUpdate += ",AppliedAcres=" + dbObj.AppliedAcres.ToString();
-                sqlUpdate += ",PercentOfField=" + dbObj.PercentOfField.ToString();
+                sqlUpdate += ",TotalApplied=" + dbObj.TotalApplied.ToSQLiteRealString();
+                sqlUpdate += ",AppliedRate=" + dbObj.AppliedRate.ToSQLiteRealString();
+                sqlUpdate += ",AppliedAcres=" + dbObj.AppliedAcres.ToSQLiteRealString();
+                sqlUpdate += ",PercentOfField=" + dbObj.PercentOfField.ToSQLiteRealString();
                 sqlUpdate += ",appTime='" + dbObj.appTime.Replace("'", "''") + "'";
                 sqlUpdate += ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
                 sqlUpdate += ",IsActual=" + Convert.ToInt32(dbObj.IsActual).ToString();
@@ -334,12 +334,12 @@ namespace SnapPlus.DejaDAL.SQL
                 sqlUpdate += ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();
                 sqlUpdate += ",Incorp=" + dbObj.Incorp.ToString();
                 sqlUpdate += ",AcresCode=" + dbObj.AcresCode.ToString();
-                sqlUpdate += ",Rate=" + dbObj.Rate.ToString();
+                sqlUpdate += ",Rate=" + dbObj.Rate.ToSQLiteRealString();
                 sqlUpdate += ",RateUnits='" + dbObj.RateUnits.Replace("'", "''") + "'";
-                sqlUpdate += ",TotalApplied=" + dbObj.TotalApplied.ToString();
-                sqlUpdate += ",AppliedRate=" + dbObj.AppliedRate.ToString();
-                sqlUpdate += ",AppliedAcres=" + dbObj.AppliedAcres.ToString();
-                sqlUpdate += ",PercentOfField=" + dbObj.PercentOfField.ToString();
+                sqlUpdate += ",TotalApplied=" + dbObj.TotalApplied.ToSQLiteRealString();
+                sqlUpdate += ",AppliedRate=" + dbObj.AppliedRate.ToSQLiteRealString();
+                sqlUpdate += ",AppliedAcres=" + dbObj.AppliedAcres.ToSQLiteRealString();
+                sqlUpdate += ",PercentOfField=" + dbObj.PercentOfField.ToSQLiteRealString();
                 sqlUpdate += ",appTime='" + dbObj.appTime.Replace("'", "''") + "'";
                 sqlUpdate += ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
                 sqlUpdate += ",IsActual=" + Convert.ToInt32(dbObj.IsActual).ToString();
