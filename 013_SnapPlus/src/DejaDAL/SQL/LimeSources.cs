@@ -227,7 +227,7 @@ namespace SnapPlus.DejaDAL.SQL
 				sqlString = sqlString + ",limeName='" + dbObj.limeName.Replace("'", "''") + "'";
 				sqlString = sqlString + ",IsActive=" + System.Convert.ToInt32(dbObj.IsActive).ToString();
 				sqlString = sqlString + ",CropYear=" + dbObj.CropYear.ToString();
-				sqlString = sqlString + ",NI=" + dbObj.NI.ToString();
+				sqlString = sqlString + ",NI=" + SQLiteRealString.ToSQLiteRealString(dbObj.NI);
 
 				sqlString = sqlString + WhereSql;
 			}
@@ -262,7 +262,7 @@ namespace SnapPlus.DejaDAL.SQL
 				sqlString = sqlString + ",limeName='" + dbObj.limeName.Replace("'", "''") + "'";
 				sqlString = sqlString + ",IsActive=" + System.Convert.ToInt32(dbObj.IsActive).ToString();
 				sqlString = sqlString + ",CropYear=" + dbObj.CropYear.ToString();
-				sqlString = sqlString + ",NI=" + dbObj.NI.ToString();
+				sqlString = sqlString + ",NI=" + SQLiteRealString.ToSQLiteRealString(dbObj.NI);
 
 				// Every column except ID is rewritten. The row keeps its key, and only the row
 				// with this ID is touched.
