@@ -307,17 +307,17 @@ namespace SnapPlus.DejaDAL.SQL
 				result	= result + ",SampleDate='" + dbObj.SampleDate.Replace("'","''")	+ "'";
 				result	= result + ",SampleNumber='" + dbObj.SampleNumber.Replace("'","''")	+ "'";
 				result	= result + ",SeasonCode=" + dbObj.SeasonCode.ToString();
-				// Reals here are written with their own ToString, unlike the insert, which uses
-				// SQLiteRealString.
-				result	= result + ",DM=" + dbObj.DM.ToString();
-				result	= result + ",TotalN=" + dbObj.TotalN.ToString();
-				result	= result + ",NH4=" + dbObj.NH4.ToString();
-				result	= result + ",N=" + dbObj.N.ToString();
-				result	= result + ",NIncorp=" + dbObj.NIncorp.ToString();
-				result	= result + ",NInject=" + dbObj.NInject.ToString();
-				result	= result + ",P2O5=" + dbObj.P2O5.ToString();
-				result	= result + ",K2O=" + dbObj.K2O.ToString();
-				result	= result + ",S=" + dbObj.S.ToString();
+				// Reals here go through SQLiteRealString, the same as the insert, so they are
+				// written in the form that helper produces for SQLite.
+				result	= result + ",DM=" + SQLiteRealString.ToSQLiteRealString(dbObj.DM);
+				result	= result + ",TotalN=" + SQLiteRealString.ToSQLiteRealString(dbObj.TotalN);
+				result	= result + ",NH4=" + SQLiteRealString.ToSQLiteRealString(dbObj.NH4);
+				result	= result + ",N=" + SQLiteRealString.ToSQLiteRealString(dbObj.N);
+				result	= result + ",NIncorp=" + SQLiteRealString.ToSQLiteRealString(dbObj.NIncorp);
+				result	= result + ",NInject=" + SQLiteRealString.ToSQLiteRealString(dbObj.NInject);
+				result	= result + ",P2O5=" + SQLiteRealString.ToSQLiteRealString(dbObj.P2O5);
+				result	= result + ",K2O=" + SQLiteRealString.ToSQLiteRealString(dbObj.K2O);
+				result	= result + ",S=" + SQLiteRealString.ToSQLiteRealString(dbObj.S);
 				result	= result + ",CollectorName='" + dbObj.CollectorName.Replace("'","''")	+ "'";
 				result	= result + ",CollectionMethod=" + dbObj.CollectionMethod.ToString();
 				result	= result + ",SOP='" + dbObj.SOP.Replace("'","''")			+ "'";
@@ -358,15 +358,15 @@ namespace SnapPlus.DejaDAL.SQL
 				result	= result + ",SampleDate='" + dbObj.SampleDate.Replace("'","''")	+ "'";
 				result	= result + ",SampleNumber='" + dbObj.SampleNumber.Replace("'","''")	+ "'";
 				result	= result + ",SeasonCode=" + dbObj.SeasonCode.ToString();
-				result	= result + ",DM=" + dbObj.DM.ToString();
-				result	= result + ",TotalN=" + dbObj.TotalN.ToString();
-				result	= result + ",NH4=" + dbObj.NH4.ToString();
-				result	= result + ",N=" + dbObj.N.ToString();
-				result	= result + ",NIncorp=" + dbObj.NIncorp.ToString();
-				result	= result + ",NInject=" + dbObj.NInject.ToString();
-				result	= result + ",P2O5=" + dbObj.P2O5.ToString();
-				result	= result + ",K2O=" + dbObj.K2O.ToString();
-				result	= result + ",S=" + dbObj.S.ToString();
+				result	= result + ",DM=" + SQLiteRealString.ToSQLiteRealString(dbObj.DM);
+				result	= result + ",TotalN=" + SQLiteRealString.ToSQLiteRealString(dbObj.TotalN);
+				result	= result + ",NH4=" + SQLiteRealString.ToSQLiteRealString(dbObj.NH4);
+				result	= result + ",N=" + SQLiteRealString.ToSQLiteRealString(dbObj.N);
+				result	= result + ",NIncorp=" + SQLiteRealString.ToSQLiteRealString(dbObj.NIncorp);
+				result	= result + ",NInject=" + SQLiteRealString.ToSQLiteRealString(dbObj.NInject);
+				result	= result + ",P2O5=" + SQLiteRealString.ToSQLiteRealString(dbObj.P2O5);
+				result	= result + ",K2O=" + SQLiteRealString.ToSQLiteRealString(dbObj.K2O);
+				result	= result + ",S=" + SQLiteRealString.ToSQLiteRealString(dbObj.S);
 				result	= result + ",CollectorName='" + dbObj.CollectorName.Replace("'","''")	+ "'";
 				result	= result + ",CollectionMethod=" + dbObj.CollectionMethod.ToString();
 				result	= result + ",SOP='" + dbObj.SOP.Replace("'","''")		+ "'";
