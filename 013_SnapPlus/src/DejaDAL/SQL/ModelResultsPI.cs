@@ -276,26 +276,26 @@ namespace SnapPlus.DejaDAL.SQL
         sql += ",fieldID='" + dbObj.fieldID.ToString() + "'";
         sql += ",cropYearID='" + dbObj.cropYearID.ToString() + "'";
         sql += ",cropYear=" + dbObj.cropYear.ToString();
-        // Unlike the INSERT builders, the update builders write the Real columns with plain
-        // ToString rather than ToSQLiteRealString, so the two paths must be kept in step if the
+        // Like the INSERT builders, the update builders write the Real columns with
+        // ToSQLiteRealString, so the two paths must be kept in step if the
         // number format changes.
-        sql += ",AdjSurfaceBrayP1=" + dbObj.AdjSurfaceBrayP1.ToString();
-        sql += ",AdjPlowBrayP1=" + dbObj.AdjPlowBrayP1.ToString();
-        sql += ",FallAdjSurfaceBrayP1=" + dbObj.FallAdjSurfaceBrayP1.ToString();
-        sql += ",BulkSoilTotalP=" + dbObj.BulkSoilTotalP.ToString();
-        sql += ",SoilParticulate=" + dbObj.SoilParticulate.ToString();
-        sql += ",SoilSoluble=" + dbObj.SoilSoluble.ToString();
-        sql += ",ManureFrozen=" + dbObj.ManureFrozen.ToString();
-        sql += ",ManureNonFrozen=" + dbObj.ManureNonFrozen.ToString();
-        sql += ",Soluble=" + dbObj.Soluble.ToString();
-        sql += ",Total=" + dbObj.Total.ToString();
-        sql += ",RunoffSummer=" + dbObj.RunoffSummer.ToString();
-        sql += ",RunoffWinter=" + dbObj.RunoffWinter.ToString();
-        sql += ",SolubleAnnual=" + dbObj.SolubleAnnual.ToString();
-        sql += ",SolubleSummer=" + dbObj.SolubleSummer.ToString();
-        sql += ",SolubleWinter=" + dbObj.SolubleWinter.ToString();
-        sql += ",SolublePCarryoverFall=" + dbObj.SolublePCarryoverFall.ToString();
-        sql += ",SolublePCarryoverWinter=" + dbObj.SolublePCarryoverWinter.ToString();
+        sql += ",AdjSurfaceBrayP1=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.AdjSurfaceBrayP1);
+        sql += ",AdjPlowBrayP1=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.AdjPlowBrayP1);
+        sql += ",FallAdjSurfaceBrayP1=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FallAdjSurfaceBrayP1);
+        sql += ",BulkSoilTotalP=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.BulkSoilTotalP);
+        sql += ",SoilParticulate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SoilParticulate);
+        sql += ",SoilSoluble=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SoilSoluble);
+        sql += ",ManureFrozen=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ManureFrozen);
+        sql += ",ManureNonFrozen=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ManureNonFrozen);
+        sql += ",Soluble=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Soluble);
+        sql += ",Total=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Total);
+        sql += ",RunoffSummer=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RunoffSummer);
+        sql += ",RunoffWinter=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RunoffWinter);
+        sql += ",SolubleAnnual=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SolubleAnnual);
+        sql += ",SolubleSummer=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SolubleSummer);
+        sql += ",SolubleWinter=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SolubleWinter);
+        sql += ",SolublePCarryoverFall=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SolublePCarryoverFall);
+        sql += ",SolublePCarryoverWinter=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SolublePCarryoverWinter);
         sql += ",InvalidModel=" + Convert.ToInt32((dbObj.InvalidModel)).ToString();
         sql += ",ModelUpdateDate='" + dbObj.ModelUpdateDate.Replace("'", "''") + "'";
         sql += WhereSql;
@@ -327,23 +327,23 @@ namespace SnapPlus.DejaDAL.SQL
         sql += ",fieldID='" + dbObj.fieldID.ToString() + "'";
         sql += ",cropYearID='" + dbObj.cropYearID.ToString() + "'";
         sql += ",cropYear=" + dbObj.cropYear.ToString();
-        sql += ",AdjSurfaceBrayP1=" + dbObj.AdjSurfaceBrayP1.ToString();
-        sql += ",AdjPlowBrayP1=" + dbObj.AdjPlowBrayP1.ToString();
-        sql += ",FallAdjSurfaceBrayP1=" + dbObj.FallAdjSurfaceBrayP1.ToString();
-        sql += ",BulkSoilTotalP=" + dbObj.BulkSoilTotalP.ToString();
-        sql += ",SoilParticulate=" + dbObj.SoilParticulate.ToString();
-        sql += ",SoilSoluble=" + dbObj.SoilSoluble.ToString();
-        sql += ",ManureFrozen=" + dbObj.ManureFrozen.ToString();
-        sql += ",ManureNonFrozen=" + dbObj.ManureNonFrozen.ToString();
-        sql += ",Soluble=" + dbObj.Soluble.ToString();
-        sql += ",Total=" + dbObj.Total.ToString();
-        sql += ",RunoffSummer=" + dbObj.RunoffSummer.ToString();
-        sql += ",RunoffWinter=" + dbObj.RunoffWinter.ToString();
-        sql += ",SolubleAnnual=" + dbObj.SolubleAnnual.ToString();
-        sql += ",SolubleSummer=" + dbObj.SolubleSummer.ToString();
-        sql += ",SolubleWinter=" + dbObj.SolubleWinter.ToString();
-        sql += ",SolublePCarryoverFall=" + dbObj.SolublePCarryoverFall.ToString();
-        sql += ",SolublePCarryoverWinter=" + dbObj.SolublePCarryoverWinter.ToString();
+        sql += ",AdjSurfaceBrayP1=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.AdjSurfaceBrayP1);
+        sql += ",AdjPlowBrayP1=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.AdjPlowBrayP1);
+        sql += ",FallAdjSurfaceBrayP1=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FallAdjSurfaceBrayP1);
+        sql += ",BulkSoilTotalP=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.BulkSoilTotalP);
+        sql += ",SoilParticulate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SoilParticulate);
+        sql += ",SoilSoluble=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SoilSoluble);
+        sql += ",ManureFrozen=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ManureFrozen);
+        sql += ",ManureNonFrozen=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ManureNonFrozen);
+        sql += ",Soluble=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Soluble);
+        sql += ",Total=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Total);
+        sql += ",RunoffSummer=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RunoffSummer);
+        sql += ",RunoffWinter=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.RunoffWinter);
+        sql += ",SolubleAnnual=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SolubleAnnual);
+        sql += ",SolubleSummer=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SolubleSummer);
+        sql += ",SolubleWinter=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SolubleWinter);
+        sql += ",SolublePCarryoverFall=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SolublePCarryoverFall);
+        sql += ",SolublePCarryoverWinter=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SolublePCarryoverWinter);
         sql += ",InvalidModel=" + Convert.ToInt32((dbObj.InvalidModel)).ToString();
         sql += ",ModelUpdateDate='" + dbObj.ModelUpdateDate.Replace("'", "''") + "'";
         // The row is matched on ID alone; every other column, including the keys, is overwritten
