@@ -320,27 +320,26 @@ namespace SnapPlus.DejaDAL.SQL
 				sSql += ",fieldID='"+dbObj.fieldID.ToString()+"'";
 				sSql += ",cropYearID='"+dbObj.cropYearID.ToString()+"'";
 				sSql += ",cropYear="+dbObj.cropYear.ToString()+"";
-				// Reals here use plain ToString, unlike the insert path, which goes through
-				// ToSQLiteRealString. The text written for the same value can differ between
-				// insert and update.
-				sSql += ",FrostFreeCN="+dbObj.FrostFreeCN.ToString()+"";
-				sSql += ",FallCN="+dbObj.FallCN.ToString()+"";
-				sSql += ",SpringCN="+dbObj.SpringCN.ToString()+"";
-				sSql += ",SummerCN="+dbObj.SummerCN.ToString()+"";
-				sSql += ",SoilLoss="+dbObj.SoilLoss.ToString()+"";
-				sSql += ",SedDeliveryTotal="+dbObj.SedDeliveryTotal.ToString()+"";
-				sSql += ",SedDeliveryClay="+dbObj.SedDeliveryClay.ToString()+"";
-				sSql += ",SedDeliverySilt="+dbObj.SedDeliverySilt.ToString()+"";
-				sSql += ",SedDeliverySand="+dbObj.SedDeliverySand.ToString()+"";
-				sSql += ",SedDeliverySmallAgg="+dbObj.SedDeliverySmallAgg.ToString()+"";
-				sSql += ",SedDeliveryLargeAgg="+dbObj.SedDeliveryLargeAgg.ToString()+"";
-				sSql += ",FallSurfaceCover="+dbObj.FallSurfaceCover.ToString()+"";
-				sSql += ",SpringSurfaceCover="+dbObj.SpringSurfaceCover.ToString()+"";
-				sSql += ",SummerSurfaceCover="+dbObj.SummerSurfaceCover.ToString()+"";
-				sSql += ",FallCanopyCover="+dbObj.FallCanopyCover.ToString()+"";
-				sSql += ",SpringCanopyCover="+dbObj.SpringCanopyCover.ToString()+"";
-				sSql += ",SummerCanopyCover="+dbObj.SummerCanopyCover.ToString()+"";
-				sSql += ",SpringSurfaceResidueCover="+dbObj.SpringSurfaceResidueCover.ToString()+"";
+				// Reals here go through ToSQLiteRealString, as on the insert path, so the text
+				// written for the same value matches between insert and update.
+				sSql += ",FrostFreeCN="+SQLiteRealString.ToSQLiteRealString(dbObj.FrostFreeCN)+"";
+				sSql += ",FallCN="+SQLiteRealString.ToSQLiteRealString(dbObj.FallCN)+"";
+				sSql += ",SpringCN="+SQLiteRealString.ToSQLiteRealString(dbObj.SpringCN)+"";
+				sSql += ",SummerCN="+SQLiteRealString.ToSQLiteRealString(dbObj.SummerCN)+"";
+				sSql += ",SoilLoss="+SQLiteRealString.ToSQLiteRealString(dbObj.SoilLoss)+"";
+				sSql += ",SedDeliveryTotal="+SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliveryTotal)+"";
+				sSql += ",SedDeliveryClay="+SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliveryClay)+"";
+				sSql += ",SedDeliverySilt="+SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliverySilt)+"";
+				sSql += ",SedDeliverySand="+SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliverySand)+"";
+				sSql += ",SedDeliverySmallAgg="+SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliverySmallAgg)+"";
+				sSql += ",SedDeliveryLargeAgg="+SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliveryLargeAgg)+"";
+				sSql += ",FallSurfaceCover="+SQLiteRealString.ToSQLiteRealString(dbObj.FallSurfaceCover)+"";
+				sSql += ",SpringSurfaceCover="+SQLiteRealString.ToSQLiteRealString(dbObj.SpringSurfaceCover)+"";
+				sSql += ",SummerSurfaceCover="+SQLiteRealString.ToSQLiteRealString(dbObj.SummerSurfaceCover)+"";
+				sSql += ",FallCanopyCover="+SQLiteRealString.ToSQLiteRealString(dbObj.FallCanopyCover)+"";
+				sSql += ",SpringCanopyCover="+SQLiteRealString.ToSQLiteRealString(dbObj.SpringCanopyCover)+"";
+				sSql += ",SummerCanopyCover="+SQLiteRealString.ToSQLiteRealString(dbObj.SummerCanopyCover)+"";
+				sSql += ",SpringSurfaceResidueCover="+SQLiteRealString.ToSQLiteRealString(dbObj.SpringSurfaceResidueCover)+"";
 				sSql += ",InvalidModel="+Convert.ToInt32(dbObj.InvalidModel).ToString()+"";
 				sSql += ",ModelUpdateDate='"+dbObj.ModelUpdateDate.Replace("'","''")+"'";
 				sSql += ",SoilSymbol='"+dbObj.SoilSymbol.Replace("'","''")+"'";
@@ -372,26 +371,26 @@ namespace SnapPlus.DejaDAL.SQL
 				sSql += ",fieldID='" + dbObj.fieldID.ToString() + "'";
 				sSql += ",cropYearID='" + dbObj.cropYearID.ToString() + "'";
 				sSql += ",cropYear=" + dbObj.cropYear.ToString() + "";
-				// Same as getSqlUpdateWhere: reals are formatted with ToString here, not with
-				// ToSQLiteRealString as in the inserts.
-				sSql += ",FrostFreeCN=" + dbObj.FrostFreeCN.ToString() + "";
-				sSql += ",FallCN=" + dbObj.FallCN.ToString() + "";
-				sSql += ",SpringCN=" + dbObj.SpringCN.ToString() + "";
-				sSql += ",SummerCN=" + dbObj.SummerCN.ToString() + "";
-				sSql += ",SoilLoss=" + dbObj.SoilLoss.ToString() + "";
-				sSql += ",SedDeliveryTotal=" + dbObj.SedDeliveryTotal.ToString() + "";
-				sSql += ",SedDeliveryClay=" + dbObj.SedDeliveryClay.ToString() + "";
-				sSql += ",SedDeliverySilt=" + dbObj.SedDeliverySilt.ToString() + "";
-				sSql += ",SedDeliverySand=" + dbObj.SedDeliverySand.ToString() + "";
-				sSql += ",SedDeliverySmallAgg=" + dbObj.SedDeliverySmallAgg.ToString() + "";
-				sSql += ",SedDeliveryLargeAgg=" + dbObj.SedDeliveryLargeAgg.ToString() + "";
-				sSql += ",FallSurfaceCover=" + dbObj.FallSurfaceCover.ToString() + "";
-				sSql += ",SpringSurfaceCover=" + dbObj.SpringSurfaceCover.ToString() + "";
-				sSql += ",SummerSurfaceCover=" + dbObj.SummerSurfaceCover.ToString() + "";
-				sSql += ",FallCanopyCover=" + dbObj.FallCanopyCover.ToString() + "";
-				sSql += ",SpringCanopyCover=" + dbObj.SpringCanopyCover.ToString() + "";
-				sSql += ",SummerCanopyCover=" + dbObj.SummerCanopyCover.ToString() + "";
-				sSql += ",SpringSurfaceResidueCover=" + dbObj.SpringSurfaceResidueCover.ToString() + "";
+				// Same as getSqlUpdateWhere: reals are formatted with ToSQLiteRealString here,
+				// as in the inserts.
+				sSql += ",FrostFreeCN=" + SQLiteRealString.ToSQLiteRealString(dbObj.FrostFreeCN) + "";
+				sSql += ",FallCN=" + SQLiteRealString.ToSQLiteRealString(dbObj.FallCN) + "";
+				sSql += ",SpringCN=" + SQLiteRealString.ToSQLiteRealString(dbObj.SpringCN) + "";
+				sSql += ",SummerCN=" + SQLiteRealString.ToSQLiteRealString(dbObj.SummerCN) + "";
+				sSql += ",SoilLoss=" + SQLiteRealString.ToSQLiteRealString(dbObj.SoilLoss) + "";
+				sSql += ",SedDeliveryTotal=" + SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliveryTotal) + "";
+				sSql += ",SedDeliveryClay=" + SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliveryClay) + "";
+				sSql += ",SedDeliverySilt=" + SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliverySilt) + "";
+				sSql += ",SedDeliverySand=" + SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliverySand) + "";
+				sSql += ",SedDeliverySmallAgg=" + SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliverySmallAgg) + "";
+				sSql += ",SedDeliveryLargeAgg=" + SQLiteRealString.ToSQLiteRealString(dbObj.SedDeliveryLargeAgg) + "";
+				sSql += ",FallSurfaceCover=" + SQLiteRealString.ToSQLiteRealString(dbObj.FallSurfaceCover) + "";
+				sSql += ",SpringSurfaceCover=" + SQLiteRealString.ToSQLiteRealString(dbObj.SpringSurfaceCover) + "";
+				sSql += ",SummerSurfaceCover=" + SQLiteRealString.ToSQLiteRealString(dbObj.SummerSurfaceCover) + "";
+				sSql += ",FallCanopyCover=" + SQLiteRealString.ToSQLiteRealString(dbObj.FallCanopyCover) + "";
+				sSql += ",SpringCanopyCover=" + SQLiteRealString.ToSQLiteRealString(dbObj.SpringCanopyCover) + "";
+				sSql += ",SummerCanopyCover=" + SQLiteRealString.ToSQLiteRealString(dbObj.SummerCanopyCover) + "";
+				sSql += ",SpringSurfaceResidueCover=" + SQLiteRealString.ToSQLiteRealString(dbObj.SpringSurfaceResidueCover) + "";
 				sSql += ",InvalidModel=" + Convert.ToInt32(dbObj.InvalidModel).ToString() + "";
 				sSql += ",ModelUpdateDate='" + dbObj.ModelUpdateDate.Replace("'", "''") + "'";
 				sSql += ",SoilSymbol='" + dbObj.SoilSymbol.Replace("'", "''") + "'";
