@@ -377,17 +377,17 @@ namespace SnapPlus.DejaDAL.SQL
                 //Incorp: Integer Default '0'
                     SQL = SQL + ",Incorp=" + dbObj.Incorp.ToString();
                 //Rate: Real Default '0'
-                    SQL = SQL + ",Rate=" + dbObj.Rate.ToString();
+                    SQL = SQL + ",Rate=" + dbObj.Rate.ToSQLiteRealString();
                 //RateUnits: Text
                     SQL = SQL + ",RateUnits='" + dbObj.RateUnits.Replace("'", "''") + "'";
                 //TotalApplied: Real Default '0'
-                    SQL = SQL + ",TotalApplied=" + dbObj.TotalApplied.ToString();
+                    SQL = SQL + ",TotalApplied=" + dbObj.TotalApplied.ToSQLiteRealString();
                 //AppliedRate: Real Default '0'
-                    SQL = SQL + ",AppliedRate=" + dbObj.AppliedRate.ToString();
+                    SQL = SQL + ",AppliedRate=" + dbObj.AppliedRate.ToSQLiteRealString();
                 //AppliedAcres: Real Default '0'
-                    SQL = SQL + ",AppliedAcres=" + dbObj.AppliedAcres.ToString();
+                    SQL = SQL + ",AppliedAcres=" + dbObj.AppliedAcres.ToSQLiteRealString();
                 //PercentOfField: Real Default '100'
-                    SQL = SQL + ",PercentOfField=" + dbObj.PercentOfField.ToString();
+                    SQL = SQL + ",PercentOfField=" + dbObj.PercentOfField.ToSQLiteRealString();
 				//appTime: Text Not Null Default ''
                     SQL = SQL + ",appTime='" + dbObj.appTime.Replace("'", "''") + "'";
                 //Notes: Text
@@ -455,17 +455,17 @@ namespace SnapPlus.DejaDAL.SQL
                 //Incorp: Integer Default '0'
                     SQL = SQL + ",Incorp=" + dbObj.Incorp.ToString();
                 //Rate: Real Default '0'
-                    SQL = SQL + ",Rate=" + dbObj.Rate.ToString();
+                    SQL = SQL + ",Rate=" + dbObj.Rate.ToSQLiteRealString();
                 //RateUnits: Text
                     SQL = SQL + ",RateUnits='" + dbObj.RateUnits.Replace("'", "''") + "'";
                 //TotalApplied: Real Default '0'
-                    SQL = SQL + ",TotalApplied=" + dbObj.TotalApplied.ToString();
+                    SQL = SQL + ",TotalApplied=" + dbObj.TotalApplied.ToSQLiteRealString();
                 //AppliedRate: Real Default '0'
-                    SQL = SQL + ",AppliedRate=" + dbObj.AppliedRate.ToString();
+                    SQL = SQL + ",AppliedRate=" + dbObj.AppliedRate.ToSQLiteRealString();
                 //AppliedAcres: Real Default '0'
-                    SQL = SQL + ",AppliedAcres=" + dbObj.AppliedAcres.ToString();
+                    SQL = SQL + ",AppliedAcres=" + dbObj.AppliedAcres.ToSQLiteRealString();
                 //PercentOfField: Real Default '100'
-                    SQL = SQL + ",PercentOfField=" + dbObj.PercentOfField.ToString();
+                    SQL = SQL + ",PercentOfField=" + dbObj.PercentOfField.ToSQLiteRealString();
 				//appTime: Text Not Null Default ''
                     SQL = SQL + ",appTime='" + dbObj.appTime.Replace("'", "''") + "'";
                 //Notes: Text
