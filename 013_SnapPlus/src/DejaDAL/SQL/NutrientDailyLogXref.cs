@@ -232,7 +232,7 @@ namespace SnapPlus.DejaDAL.SQL
                 s = s + ",Season='" + dbObj.Season.Replace("'","''") + "'";
                 s = s + ",ImportDate='" + dbObj.ImportDate.Replace("'","''") + "'";
                 s = s + ",UserName='" + dbObj.UserName.Replace("'","''") + "'";
-                s = s + ",TotalApplied=" + dbObj.TotalApplied.ToString() ;
+                s = s + ",TotalApplied=" + dbObj.TotalApplied.ToSQLiteRealString() ;
                 s = s + ",Notes='" + dbObj.Notes.Replace("'","''") + "'";
                 s = s + ",IsActual=" + Convert.ToInt32(dbObj.IsActual).ToString() ;
                 s = s + ",IsActive=" + Convert.ToInt32(dbObj.IsActive).ToString() ;
@@ -266,7 +266,7 @@ namespace SnapPlus.DejaDAL.SQL
                 s = s + ",Season='" + dbObj.Season.Replace("'","''") + "'";
                 s = s + ",ImportDate='" + dbObj.ImportDate.Replace("'","''") + "'";
                 s = s + ",UserName='" + dbObj.UserName.Replace("'","''") + "'";
-                s = s + ",TotalApplied=" + dbObj.TotalApplied.ToString() ;
+                s = s + ",TotalApplied=" + dbObj.TotalApplied.ToSQLiteRealString() ;
                 s = s + ",Notes='" + dbObj.Notes.Replace("'","''") + "'";
                 s = s + ",IsActual=" + Convert.ToInt32(dbObj.IsActual).ToString() ;
                 s = s + ",IsActive=" + Convert.ToInt32(dbObj.IsActive).ToString() ;
