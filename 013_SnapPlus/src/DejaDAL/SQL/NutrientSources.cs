@@ -161,8 +161,7 @@ namespace SnapPlus.DejaDAL.SQL
 		vSql = vSql + "," + dbObj.CropYear.ToString();		//(Int32)
 		vSql = vSql + "," + Convert.ToInt32(dbObj.IsActive).ToString();		//(Boolean)
 		vSql = vSql + "," + Convert.ToInt32(dbObj.IsSolid).ToString();		//(Boolean)
-		// Reals go through SQLiteRealString, so insert and update can write the same double as
-		// different text.
+		// Reals go through SQLiteRealString, the same formatting the update builders use.
 		vSql = vSql + ","+ SQLiteRealString.ToSQLiteRealString(dbObj.N);		//(Double)
 		vSql = vSql + ","+ SQLiteRealString.ToSQLiteRealString(dbObj.NIncorp);		//(Double)
 		vSql = vSql + ","+ SQLiteRealString.ToSQLiteRealString(dbObj.NInject);		//(Double)
@@ -268,16 +267,16 @@ namespace SnapPlus.DejaDAL.SQL
 		vSql = vSql + ",CropYear=" + dbObj.CropYear.ToString();		//(Int32)
 		vSql = vSql + ",IsActive=" + Convert.ToInt32(dbObj.IsActive).ToString();		//(Boolean)
 		vSql = vSql + ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();		//(Boolean)
-		// Plain double.ToString uses the current culture. Under a comma-decimal culture 12.5
-		// renders as "12,5", which SQL reads as two values and the statement breaks.
-		vSql = vSql + ",N=" + dbObj.N.ToString();		//(Double)
-		vSql = vSql + ",NIncorp=" + dbObj.NIncorp.ToString();		//(Double)
-		vSql = vSql + ",NInject=" + dbObj.NInject.ToString();		//(Double)
-		vSql = vSql + ",P2O5=" + dbObj.P2O5.ToString();		//(Double)
-		vSql = vSql + ",K2O=" + dbObj.K2O.ToString();		//(Double)
-		vSql = vSql + ",S=" + dbObj.S.ToString();		//(Double)
-		vSql = vSql + ",DM=" + dbObj.DM.ToString();		//(Double)
-		vSql = vSql + ",TotalAmount=" + dbObj.TotalAmount.ToString();		//(Double)
+		// Reals go through SQLiteRealString, as on the insert path, so the current culture's
+		// decimal separator does not reach the SQL text.
+		vSql = vSql + ",N=" + SQLiteRealString.ToSQLiteRealString(dbObj.N);		//(Double)
+		vSql = vSql + ",NIncorp=" + SQLiteRealString.ToSQLiteRealString(dbObj.NIncorp);		//(Double)
+		vSql = vSql + ",NInject=" + SQLiteRealString.ToSQLiteRealString(dbObj.NInject);		//(Double)
+		vSql = vSql + ",P2O5=" + SQLiteRealString.ToSQLiteRealString(dbObj.P2O5);		//(Double)
+		vSql = vSql + ",K2O=" + SQLiteRealString.ToSQLiteRealString(dbObj.K2O);		//(Double)
+		vSql = vSql + ",S=" + SQLiteRealString.ToSQLiteRealString(dbObj.S);		//(Double)
+		vSql = vSql + ",DM=" + SQLiteRealString.ToSQLiteRealString(dbObj.DM);		//(Double)
+		vSql = vSql + ",TotalAmount=" + SQLiteRealString.ToSQLiteRealString(dbObj.TotalAmount);		//(Double)
 		vSql = vSql + ",Units='" + dbObj.Units.Replace("'","''") + "'";		//(String)
 		vSql = vSql + ",AnalysisDate='" + dbObj.AnalysisDate.Replace("'","''") + "'";		//(String)
 		// Whatever condition the caller passes is pasted in as text, so quoting inside it is the
@@ -314,16 +313,15 @@ namespace SnapPlus.DejaDAL.SQL
 		vSql = vSql + ",CropYear=" + dbObj.CropYear.ToString();		//(Int32)
 		vSql = vSql + ",IsActive=" + Convert.ToInt32(dbObj.IsActive).ToString();		//(Boolean)
 		vSql = vSql + ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();		//(Boolean)
-		// Same current-culture formatting as the update-where builder, unlike the insert path,
-		// which uses SQLiteRealString.
-		vSql = vSql + ",N=" + dbObj.N.ToString();		//(Double)
-		vSql = vSql + ",NIncorp=" + dbObj.NIncorp.ToString();		//(Double)
-		vSql = vSql + ",NInject=" + dbObj.NInject.ToString();		//(Double)
-		vSql = vSql + ",P2O5=" + dbObj.P2O5.ToString();		//(Double)
-		vSql = vSql + ",K2O=" + dbObj.K2O.ToString();		//(Double)
-		vSql = vSql + ",S=" + dbObj.S.ToString();		//(Double)
-		vSql = vSql + ",DM=" + dbObj.DM.ToString();		//(Double)
-		vSql = vSql + ",TotalAmount=" + dbObj.TotalAmount.ToString();		//(Double)
+		// Same SQLiteRealString formatting as the update-where builder and the insert path.
+		vSql = vSql + ",N=" + SQLiteRealString.ToSQLiteRealString(dbObj.N);		//(Double)
+		vSql = vSql + ",NIncorp=" + SQLiteRealString.ToSQLiteRealString(dbObj.NIncorp);		//(Double)
+		vSql = vSql + ",NInject=" + SQLiteRealString.ToSQLiteRealString(dbObj.NInject);		//(Double)
+		vSql = vSql + ",P2O5=" + SQLiteRealString.ToSQLiteRealString(dbObj.P2O5);		//(Double)
+		vSql = vSql + ",K2O=" + SQLiteRealString.ToSQLiteRealString(dbObj.K2O);		//(Double)
+		vSql = vSql + ",S=" + SQLiteRealString.ToSQLiteRealString(dbObj.S);		//(Double)
+		vSql = vSql + ",DM=" + SQLiteRealString.ToSQLiteRealString(dbObj.DM);		//(Double)
+		vSql = vSql + ",TotalAmount=" + SQLiteRealString.ToSQLiteRealString(dbObj.TotalAmount);		//(Double)
 		vSql = vSql + ",Units='" + dbObj.Units.Replace("'","''") + "'";		//(String)
 		vSql = vSql + ",AnalysisDate='" + dbObj.AnalysisDate.Replace("'","''") + "'";		//(String)
 		vSql = vSql + " WHERE (ID='" + dbObj.ID.ToString() + "');";
