@@ -490,6 +490,10 @@ namespace SnapPlus.BasicDAL
                     try
                     {
                         sValue = record["HasChanged"].ToString();
+                        if (sValue == "")
+                        {
+                            sValue = "true";
+                        }
                     }
                     catch
                     {
@@ -502,6 +506,10 @@ namespace SnapPlus.BasicDAL
                     try
                     {
                         sValue = record["IsCafo"].ToString();
+                        if (sValue == "")
+                        {
+                            sValue = "false";
+                        }
                     }
                     catch
                     {
