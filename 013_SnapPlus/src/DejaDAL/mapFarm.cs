@@ -621,14 +621,15 @@ namespace SnapPlus.DejaDAL
 					try
 						{ _value = record["SpreadableOptions"].ToString(); }
 					catch { _value = "0"; }
-					// Unlike the acre columns, these have no empty-to-"0" guard. A null in
-					// SpreadableOptions or FeaturesOptions makes Convert.ToInt32 throw and fails
-					// the whole row.
+					// As with the acre columns, a null in SpreadableOptions or FeaturesOptions reads
+					// as "0".
+					if (_value == "")	{ _value = "0";	}
 					entity.SpreadableOptions = System.Convert.ToInt32(_value);
 
 					try
 						{ _value = record["FeaturesOptions"].ToString(); }
 					catch { _value = "0"; }
+					if (_value == "")	{ _value = "0";	}
 					// Changes made during mapping go into the undo history of each entity. The
 					// list is built as an UndoRedoList, so the adds are also recorded there.
 					entity.FeaturesOptions = System.Convert.ToInt32(_value);
