@@ -69,6 +69,40 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void AFieldEditWhoseSaveFailsStaysUnsavedAndIsWrittenByTheNextSave()
+        {
+            string file = CreateFarmWithField(out DejaDAL.Farms farm);
+            GetData.Data.InitializeData(file);
+            // the database refuses the write once, as a file locked by another program does
+            DataAccess.Data.Execute(DataAccess.Data.DataSource, null, "CREATE TRIGGER refuse BEFORE UPDATE ON Fields BEGIN SELECT RAISE(ABORT, 'refused'); END;");
+            DataAccess.Data.FieldsList[0].Name = "South 40";
+
+            Assert.True(UpdateData.Data.SaveToDatabase(typeof(DejaDAL.Fields)) < 0);
+            Assert.True(DataAccess.Data.FieldsList[0].IsDirty);
+            DataAccess.Data.Execute(DataAccess.Data.DataSource, null, "DROP TRIGGER refuse;");
+            Assert.True(UpdateData.Data.SaveToDatabase(typeof(DejaDAL.Fields)) > 0);
+            GetData.Data.CloseData();
+
+            GetData.Data.InitializeData(file);
+            Assert.Equal("South 40", Assert.Single(DataAccess.Data.FieldsList).Name);
+        }
+
+        [Fact]
+        public void AFarmWhoseNumberAndYesNoColumnsHoldNullStillOpens()
+        {
+            string file = CreateFarmWithField(out DejaDAL.Farms farm);
+            GetData.Data.InitializeData(file);
+            DataAccess.Data.Execute(DataAccess.Data.DataSource, null, "UPDATE Farms SET ExtendedCredits = NULL, IsCafo = NULL;");
+            GetData.Data.CloseData();
+
+            Assert.True(GetData.Data.InitializeData(file) > 0);
+            DejaDAL.Farms back = Assert.Single(DataAccess.Data.FarmsList);
+            Assert.Equal(farm.ID, back.ID);
+            Assert.Equal(0, back.ExtendedCredits);
+            Assert.False(back.IsCafo);
+        }
+
+        [Fact]
         public void OpeningAFileThatIsNotAFarmDatabaseFailsAndLeavesNoFarm()
         {
             string file = Path.Combine(dir, "notes.snapDb");
