@@ -473,7 +473,7 @@ namespace SnapPlus.Models
                         else if (Double.TryParse(theNode.InnerText, out val))
                         {
                             // TryParse accepts decimals but ToInt32 on the string does not, so
-                            // "1.5" throws here and lands in the catch below, which forces false.
+                            // "1.5" throws here and lands in the catch below, which keeps the default.
                             if (Convert.ToInt32(theNode.InnerText) != 0)
                             {
                                 retVal = true;
@@ -483,9 +483,8 @@ namespace SnapPlus.Models
                 }
                 catch (Exception e1)
                 {
-                    // Unlike the other getters, a parse failure here returns false rather than the
-                    // default value.
-                    retVal = false;
+                    // As in the other getters, a parse failure returns the default value.
+                    retVal = defaultVal;
                     errMsg.Add(routine + e1.Message + ":" + theNodeName);
                 }
             }
