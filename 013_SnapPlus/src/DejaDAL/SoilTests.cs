@@ -1015,10 +1015,8 @@ namespace SnapPlus.DejaDAL
 		// List
 		public bool AddToList(SoilTests obj, bool save)
 		{
-			// A match is any entry sharing either the ID or the fieldID, so the list holds one
-			// soil test per field. For example, a new record for an existing field with a fresh ID
-			// is matched through fieldID alone.
-			var lst = DataAccess.Data.SoilTestsList.FindAll(f => (f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)));
+			// A match is an entry sharing the ID, so the field's other soil tests are not matches.
+			var lst = DataAccess.Data.SoilTestsList.FindAll(f => (f.ID.Equals(obj.ID)));
 			var cnt = lst.Count;
 
 			if (cnt == 0)
