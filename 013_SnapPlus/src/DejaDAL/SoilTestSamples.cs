@@ -819,14 +819,13 @@ namespace SnapPlus.DejaDAL {
         }
 
 		/// <summary>
-		/// Merges obj into the shared sample list. A sample matches when it has the same ID OR the
-		/// same fieldID. Returns true only when nothing matched and obj was appended as a new
-		/// entry.
+		/// Merges obj into the shared sample list. A sample matches when it has the same ID.
+		/// Returns true only when nothing matched and obj was appended as a new entry.
 		/// </summary>
 		public bool AddToList(SoilTestSamples obj, bool save) {
-            // Example: the list holds A(ID1, F1) and B(ID2, F1), and obj is (ID1, F1). Both A and
-            // B match, so found is 2.
-            var list = DataAccess.Data.SoilTestSamplesList.FindAll(f => (f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)));
+            // Example: the list holds A(ID1, F1) and B(ID2, F1), and obj is (ID1, F1). Only A
+            // matches, so found is 1.
+            var list = DataAccess.Data.SoilTestSamplesList.FindAll(f => (f.ID.Equals(obj.ID)));
             int found = list.Count;
             if (found == 0) {
                 DataAccess.Data.SoilTestSamplesList.Add(obj);
@@ -849,7 +848,7 @@ namespace SnapPlus.DejaDAL {
             //  Check for duplicates
             if (found > 0) {
                 // Starts at 1, so the first match is kept and every later match is deleted. In the
-                // example above, B is deleted after A was updated.
+                // example above, A is updated and B is left alone.
                 for (var i = 1; i < found; i++) {
                     DataAccess.Data.Delete(list[i]);
                 }
