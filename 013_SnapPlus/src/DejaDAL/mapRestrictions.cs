@@ -877,10 +877,9 @@ namespace SnapPlus.DejaDAL
         /// </summary>
         public bool AddToList(mapRestrictions obj, bool save)
         {
-            // An entry matches when either key agrees, so one lookup catches both the same record
-            // and any other record already held for the same field. For a field keeps one
-            // restriction this is what lets later steps drop surplus entries.
-            List<mapRestrictions> lstObjs = DataAccess.Data.mapRestrictionsList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+            // An entry matches when the ID agrees, so other restrictions of the same field are
+            // not matches.
+            List<mapRestrictions> lstObjs = DataAccess.Data.mapRestrictionsList.FindAll(f => f.ID.Equals(obj.ID));
             int count = lstObjs.Count;
             if (count == 0)
             {
