@@ -583,9 +583,9 @@ namespace SnapPlus.DejaDAL
 		public bool AddToList(mapFieldSoils obj, bool save)
 		{
 			var sourceList = DataAccess.Data.mapFieldSoilsList;
-			// An OR match, so a different soil on the same field also counts as a candidate.
-			// Example: two soils on one field plus a new third soil on that field gives count 2.
-			var list = sourceList.FindAll(f => (f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID)));
+			// A match by ID, so a different soil on the same field is not a candidate.
+			// Example: two soils on one field plus a new third soil on that field gives count 0.
+			var list = sourceList.FindAll(f => (f.ID.Equals(obj.ID)));
 			var count = list.Count;
 			if (count == 0)
 			{
@@ -594,7 +594,7 @@ namespace SnapPlus.DejaDAL
 			else
 			{
 				// An in-place update needs an entry that matches on both ID and fieldID. A match
-				// on fieldID alone falls through to appending obj.
+				// on ID alone falls through to appending obj.
 				var index = list.FindIndex(f => (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID)));
 				// An entry whose ID is Guid.Empty is never updated in place. obj is appended
 				// alongside it instead.
