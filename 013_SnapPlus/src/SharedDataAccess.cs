@@ -280,6 +280,7 @@ namespace SnapPlus
 			}
 			catch (Exception ex)
 			{
+				insert = -1;
 				Syslog.Log.WriteEntry("Error saving SharedDAL list " + dataType + ":" + ex.Message, Syslog.Log.Error);
 			}
 			return insert;
@@ -332,10 +333,12 @@ namespace SnapPlus
 			}
 			catch (Exception ex)
 			{
+				insert = -1;
 				Syslog.Log.WriteEntry("Error saving shared database " + dbFile + ":" + ex.Message, Syslog.Log.Error);
 			}
-			// Pending deletions are cleared for every type, even if building or executing the SQL
-			// threw above.
+			// Pending deletions are cleared for every type once the SQL has run; after a failure
+			// they stay queued for the next save.
+			if (insert < 0) return insert;
 			try
 			{
 				foreach (var dataType in allTypes)
