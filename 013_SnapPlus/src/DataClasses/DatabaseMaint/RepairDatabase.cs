@@ -506,8 +506,11 @@ namespace SnapPlus.DataClasses.DatabaseMaint
                 DataAccess.Data.Save(false);
                 sw[modIndex].Stop();
                 modIndex++;
-                SetVersionRepaired(lastSaved, 16);
-                SetVersionRepaired(CurrentUser, 16);
+                if (SnapMath.isMaskKeySet(RepairVersionMask, 16))
+                {
+                    SetVersionRepaired(lastSaved, 16);
+                    SetVersionRepaired(CurrentUser, 16);
+                }
             }
             repaired = NeedVersionRepaired(32) > 0;
             if (lastSaved.Major <= 16 && !repaired)
@@ -521,8 +524,11 @@ namespace SnapPlus.DataClasses.DatabaseMaint
                 DataAccess.Data.Save(false);
                 sw[modIndex].Stop();
                 modIndex++;
-                SetVersionRepaired(lastSaved, 32);
-                SetVersionRepaired(CurrentUser, 32);
+                if (SnapMath.isMaskKeySet(RepairVersionMask, 32))
+                {
+                    SetVersionRepaired(lastSaved, 32);
+                    SetVersionRepaired(CurrentUser, 32);
+                }
             }
             DataAccess.Data.Save(false);
             repaired = NeedVersionRepaired(64) > 0;
@@ -536,8 +542,11 @@ namespace SnapPlus.DataClasses.DatabaseMaint
                 Repair2018(theMajor, ref modules, ref sw, ref modIndex);
                 sw[modIndex].Stop();
                 modIndex++;
-                SetVersionRepaired(lastSaved, 64);
-                SetVersionRepaired(CurrentUser, 64);
+                if (SnapMath.isMaskKeySet(RepairVersionMask, 64))
+                {
+                    SetVersionRepaired(lastSaved, 64);
+                    SetVersionRepaired(CurrentUser, 64);
+                }
             }
             DataAccess.Data.Save(false);
 
@@ -556,7 +565,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
                 Repair2019(theMajor, ref modules, ref sw, ref modIndex);
                 sw[modIndex].Stop();
                 modIndex++;
-                SetVersionRepaired(CurrentUser, 128);
+                if (SnapMath.isMaskKeySet(RepairVersionMask, 128)) { SetVersionRepaired(CurrentUser, 128); }
             }
             DataAccess.Data.Save(false);
             repaired = NeedVersionRepaired(256) > 1;
@@ -572,7 +581,7 @@ namespace SnapPlus.DataClasses.DatabaseMaint
                 Repair2020(theMajor, ref modules, ref sw, ref modIndex);
                 sw[modIndex].Stop();
                 modIndex++;
-                SetVersionRepaired(CurrentUser, 256);
+                if (SnapMath.isMaskKeySet(RepairVersionMask, 256)) { SetVersionRepaired(CurrentUser, 256); }
             }
 
             SetVersionRepaired(CurrentUser, snapVersion);
