@@ -496,6 +496,7 @@ namespace SnapPlus.BasicDAL
 
                     try { s = record["Incorp"].ToString(); }
                     catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     newObj.Incorp = Convert.ToInt32(s);
 
                     try { s = record["AcresCode"].ToString(); }
