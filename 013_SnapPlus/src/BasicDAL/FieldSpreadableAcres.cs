@@ -236,13 +236,15 @@ namespace SnapPlus.BasicDAL
                     try
                     {
                         // Convert.ToBoolean accepts only "True" or "False" in any case. Text such
-                        // as "1", or "" from DBNull, throws a FormatException.
+                        // as "1" throws a FormatException; "" from DBNull is read as false.
                         tempValue = record["IsLocked"].ToString();
                     }
                     catch
                     {
                         tempValue = "false";
                     }
+                    if (tempValue == "")
+                        tempValue = "false";
                     result.IsLocked = Convert.ToBoolean(tempValue);
                     try
                     {
@@ -252,6 +254,8 @@ namespace SnapPlus.BasicDAL
                     {
                         tempValue = "0";
                     }
+                    if (tempValue == "")
+                        tempValue = "0";
                     result.cropYear = Convert.ToInt32(tempValue);
                     try
                     {
@@ -261,6 +265,8 @@ namespace SnapPlus.BasicDAL
                     {
                         tempValue = "0";
                     }
+                    if (tempValue == "")
+                        tempValue = "0";
                     result.SeasonCode = Convert.ToInt32(tempValue);
                     try
                     {
@@ -270,8 +276,8 @@ namespace SnapPlus.BasicDAL
                     {
                         tempValue = "0";
                     }
-                    // An empty Acres value maps to 0 instead of throwing. The integer columns
-                    // above get no such fallback.
+                    // An empty Acres value maps to 0 instead of throwing, as in the integer
+                    // columns above.
                     if (tempValue == "")
                         tempValue = "0";
                     result.Acres = Convert.ToDouble(tempValue);
