@@ -222,6 +222,7 @@ namespace SnapPlus.BasicDAL
             });
 
             int iCount = pList.Count;
+            int iFirst = 0;
             if (iCount == 0)
             {
                 // just add it
@@ -233,7 +234,7 @@ namespace SnapPlus.BasicDAL
                 int i = pList.FindIndex(delegate(FieldRestrictions f)
                 {
                     // Updates in place only when both ID and fieldID match. A match on just one of
-                    // them adds obj alongside the existing entries instead.
+                    // them adds obj in place of the existing entries instead.
                     return f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID);
                 });
 
@@ -247,6 +248,7 @@ namespace SnapPlus.BasicDAL
                     // Move the updated entry to the front so the cleanup below keeps it.
                     pList[i] = pList[0];
                     pList[0] = pOld;
+                    iFirst = 1;
                 }
                 else
                 {
@@ -258,9 +260,10 @@ namespace SnapPlus.BasicDAL
             // remove any extras
             if (iCount > 0)
             {
-                // Starts at 1, so the first match is kept and every later match is deleted.
-                // Example: three matches means pList[1] and pList[2] are deleted.
-                for (int i = 1; i < iCount; i++)
+                // Starts at 1 when the first match was updated in place, so it is kept and every
+                // later match is deleted; when obj was added, every match is deleted. Example:
+                // three matches and an update means pList[1] and pList[2] are deleted.
+                for (int i = iFirst; i < iCount; i++)
                 {
                     BasicDataAccess.Data.Delete(pList[i]);
                 }
@@ -275,7 +278,7 @@ namespace SnapPlus.BasicDAL
             }
 
             // True only when obj matched nothing and was added as a new entry. An update, or an
-            // add beside partial matches, returns false.
+            // add in place of partial matches, returns false.
             return (iCount == 0);
         }
         public FieldRestrictions CopyTo(Guid objID, FieldRestrictions obj)
