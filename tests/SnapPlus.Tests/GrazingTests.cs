@@ -59,6 +59,48 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>
+        /// A grazing rate stored without grazing days and percent of time grazed (columns with no
+        /// default) is read with 0 for both when the farm is opened, and the farm's rates load.
+        /// </summary>
+        [Fact]
+        public void AGrazingRateStoredWithoutItsDaysLoadsWithNoDays()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "snapplus-grazing-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            GetData.Data.CloseData();
+            try
+            {
+                string file = Path.Combine(dir, "Grazing.snapDb");
+                var farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "Grazing Farm" });
+                GetData.Data.CloseData();
+                using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + file + ";Version=3;"))
+                {
+                    db.Open();
+                    using (var cmd = db.CreateCommand())
+                    {
+                        cmd.CommandText = "INSERT INTO GrazingRates (ID,farmID,Name,UseHerd,HerdName,HerdID,CropYear,TotalLbsPerDay,PastureSize,ApplicationRate)"
+                            + " VALUES (@id,@farm,'Dairy Herd',0,'Dairy Herd',@herd,2024,6350,20,4.76)";
+                        cmd.Parameters.AddWithValue("@id", Guid.NewGuid().ToString());
+                        cmd.Parameters.AddWithValue("@farm", farm.ID.ToString());
+                        cmd.Parameters.AddWithValue("@herd", Guid.Empty.ToString());
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+
+                Assert.True(GetData.Data.InitializeData(file) >= 0);
+                DejaDAL.GrazingRates rate = Assert.Single(GetData.Data.getGrazingRates(farm.ID, 2024));
+                Assert.Equal(0, rate.GrazingDays);
+                Assert.Equal(0, rate.PercentTimeGrazed);
+                Assert.Equal(4.76, rate.ApplicationRate);
+            }
+            finally
+            {
+                GetData.Data.CloseData();
+                try { Directory.Delete(dir, true); } catch { }
+            }
+        }
+
         [Fact]
         public void AnimalUnitsShownAgainKeepEachHeadCountOnItsAnimalRow()
         {
