@@ -1682,12 +1682,16 @@ UndoVisible = type;
 					}
 					result.SoilInterpK = Convert.ToInt32(fieldValue);
 
-                    // An unreadable column counts as invalid, matching the field default.
+                    // An unreadable or null column counts as invalid, matching the field default.
                     // Convert.ToBoolean accepts only "True" or "False" in any case, so any other
                     // text throws.
                     try {
 						fieldValue = record["InvalidModel"].ToString();
 					} catch {
+						fieldValue = "true";
+					}
+					if (fieldValue == "")
+					{
 						fieldValue = "true";
 					}
 					result.InvalidModel = Convert.ToBoolean(fieldValue);
