@@ -2561,17 +2561,18 @@ namespace SnapPlus.DejaDAL
 		}
 		
 		/// <summary>
-		/// Merges a record into the shared list, matching existing entries by ID or by fieldID. It
-		/// returns true only when nothing matched and the record was simply added. Whenever any
-		/// entry matched, the table is saved even if save is false.
+		/// Merges a record into the shared list, matching existing entries by ID or by fieldID and
+		/// cropYear. It returns true only when nothing matched and the record was simply added.
+		/// Whenever any entry matched, the table is saved even if save is false.
 		/// </summary>
 		public bool AddToList(ModelResultsCompliance obj, bool save)
 		{
 			bool result = true;
-			// Either key is enough to count as a match, so another record of the same field counts
-			// even when its ID differs.
-			List<ModelResultsCompliance> list = DataAccess.Data.ModelResultsComplianceList.FindAll(f => f.ID.Equals(obj.ID) || f.fieldID.Equals(obj.fieldID));
+			// Either key is enough to count as a match, so another record of the same field and
+			// year counts even when its ID differs; the field's other years do not.
+			List<ModelResultsCompliance> list = DataAccess.Data.ModelResultsComplianceList.FindAll(f => f.ID.Equals(obj.ID) || (f.fieldID.Equals(obj.fieldID) && f.cropYear == obj.cropYear));
 			int count = list.Count;
+			int keep = 0;
 			if (count == 0)
 			{
 				DataAccess.Data.ModelResultsComplianceList.Add(obj);
@@ -2587,21 +2588,20 @@ namespace SnapPlus.DejaDAL
 					// Copying into the found instance keeps its ID and its place in the list, so
 					// other references to it see the new values.
 					current = obj.CopyTo(current.ID, current);
+					keep = position;
 				}
 				else
 				{
 					DataAccess.Data.ModelResultsComplianceList.Add(obj);
 				}
 			}
-			// After a merge, only the first matching entry is kept. For example, 3 matches delete
-			// list[1] and list[2], and one save persists the deletes.
+			// After a merge, only the entry updated above, or the first match when obj was added,
+			// is kept, and one save persists the deletes.
 			if (count > 0)
 			{
-				// The loop starts at 1, so the first match survives whichever entry was updated
-				// above.
-				for (int x = 1; x < count; x++)
+				for (int x = 0; x < count; x++)
 				{
-					DataAccess.Data.Delete(list[x]);
+					if (x != keep) DataAccess.Data.Delete(list[x]);
 				}
 				DataAccess.Data.Save(typeof(ModelResultsCompliance), false);
 			}
@@ -3522,6 +3522,8 @@ namespace SnapPlus.DejaDAL
 						// matching the field initializer.
 						str = "true";
 					}
+					// A null column reads as empty text and takes the same default.
+					if (str == "") str = "true";
 					result.InvalidModel = Convert.ToBoolean(str);
 					try
 					{
