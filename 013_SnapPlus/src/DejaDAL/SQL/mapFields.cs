@@ -249,9 +249,9 @@ namespace SnapPlus.DejaDAL.SQL
 				ret = ret + ",Huc12Name='" + dbObj.Huc12Name.Replace("'", "''") + "'";
 				ret = ret + ",Impaired303dWaters='" + dbObj.Impaired303dWaters.Replace("'", "''") + "'";
 				ret = ret + ",OEResourceWaters='" + dbObj.OEResourceWaters.Replace("'", "''") + "'";
-				ret = ret + ",Acres=" + dbObj.Acres.ToString();
-				ret = ret + ",SlopeToWaterPercent=" + dbObj.SlopeToWaterPercent.ToString();
-				ret = ret + ",DistToWaterFeet=" + dbObj.DistToWaterFeet.ToString();
+				ret = ret + ",Acres=" + dbObj.Acres.ToSQLiteRealString();
+				ret = ret + ",SlopeToWaterPercent=" + dbObj.SlopeToWaterPercent.ToSQLiteRealString();
+				ret = ret + ",DistToWaterFeet=" + dbObj.DistToWaterFeet.ToSQLiteRealString();
 				ret = ret + ",BelowFieldSlopeToWater='" + dbObj.BelowFieldSlopeToWater.Replace("'", "''") + "'";
 				ret = ret + ",DistanceToPerennialWater='" + dbObj.DistanceToPerennialWater.Replace("'", "''") + "'";
 				ret = ret + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
@@ -298,9 +298,9 @@ namespace SnapPlus.DejaDAL.SQL
 				ret = ret + ",Huc12Name='" + dbObj.Huc12Name.Replace("'", "''") + "'";
 				ret = ret + ",Impaired303dWaters='" + dbObj.Impaired303dWaters.Replace("'", "''") + "'";
 				ret = ret + ",OEResourceWaters='" + dbObj.OEResourceWaters.Replace("'", "''") + "'";
-				ret = ret + ",Acres=" + dbObj.Acres.ToString();
-				ret = ret + ",SlopeToWaterPercent=" + dbObj.SlopeToWaterPercent.ToString();
-				ret = ret + ",DistToWaterFeet=" + dbObj.DistToWaterFeet.ToString();
+				ret = ret + ",Acres=" + dbObj.Acres.ToSQLiteRealString();
+				ret = ret + ",SlopeToWaterPercent=" + dbObj.SlopeToWaterPercent.ToSQLiteRealString();
+				ret = ret + ",DistToWaterFeet=" + dbObj.DistToWaterFeet.ToSQLiteRealString();
 				ret = ret + ",BelowFieldSlopeToWater='" + dbObj.BelowFieldSlopeToWater.Replace("'", "''") + "'";
 				ret = ret + ",DistanceToPerennialWater='" + dbObj.DistanceToPerennialWater.Replace("'", "''") + "'";
 				ret = ret + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
