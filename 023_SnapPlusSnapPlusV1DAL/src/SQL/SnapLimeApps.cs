@@ -220,8 +220,8 @@ namespace SnapPlus.SnapPlusV1DAL.SQL
                 sql = sql + ",limeAppID='" + dbObj.limeAppID.Replace("'", "''") + "'";
                 sql = sql + ",limeAppName='" + dbObj.limeAppName.Replace("'", "''") + "'";
                 sql = sql + ",limeAppSeason='" + dbObj.limeAppSeason.Replace("'", "''") + "'";
-                sql = sql + ",limeAppNI=" + dbObj.limeAppNI.ToString();
-                sql = sql + ",limeAppRate=" + dbObj.limeAppRate.ToString();
+                sql = sql + ",limeAppNI=" + SQLiteRealString.ToSQLiteRealString(dbObj.limeAppNI);
+                sql = sql + ",limeAppRate=" + SQLiteRealString.ToSQLiteRealString(dbObj.limeAppRate);
 
                 sql = sql + WhereSql;
             }
