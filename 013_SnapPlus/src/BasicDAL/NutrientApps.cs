@@ -519,6 +519,7 @@ namespace SnapPlus.BasicDAL
                     obj.Nitrification = Convert.ToBoolean(tmpStr);
 
                     try { tmpStr = record["Incorp"].ToString(); } catch { tmpStr = "0"; }
+                    if (tmpStr == "") { tmpStr = "0"; }
                     obj.Incorp = Convert.ToInt32(tmpStr);
 
                     try { tmpStr = record["Rate"].ToString(); } catch { tmpStr = "0"; }
