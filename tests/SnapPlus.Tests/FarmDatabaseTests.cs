@@ -68,6 +68,29 @@ namespace SnapPlus.Tests
             Assert.Equal(farm.ID, Assert.Single(DataAccess.Data.FarmsList).ID);
         }
 
+        /// <summary>Incorp is the one integer column of NutrientApps the schema lets be NULL.</summary>
+        [Fact]
+        public void AnApplicationWhoseIncorporationIsNullIsReadBackAfterReopening()
+        {
+            string file = CreateFarmWithField(out DejaDAL.Farms farm);
+            GetData.Data.InitializeData(file);
+            var source = new DejaDAL.NutrientSources { farmID = farm.ID, nutrientID = Guid.NewGuid(), nutrientName = "Pit 1", nutrientType = "Dairy", CropYear = 2025 };
+            Assert.True(UpdateData.Data.AddToList(source, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.NutrientApps { farmID = farm.ID, fieldID = DataAccess.Data.FieldsList[0].ID, sourceID = source.ID, sourceName = source.nutrientName,
+                CropYear = 2025, Season = "Spring", SeasonCode = 2 }, true));
+            GetData.Data.CloseData();
+            using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + file))
+            {
+                db.Open();
+                using (var cmd = new System.Data.SQLite.SQLiteCommand("UPDATE NutrientApps SET Incorp=NULL", db)) { Assert.Equal(1, cmd.ExecuteNonQuery()); }
+            }
+
+            GetData.Data.InitializeData(file);
+            DejaDAL.NutrientApps back = Assert.Single(DataAccess.Data.NutrientAppsList);
+            Assert.Equal(0, back.Incorp);
+            Assert.Equal("Spring", back.Season);
+        }
+
         [Fact]
         public void AFieldEditWhoseSaveFailsStaysUnsavedAndIsWrittenByTheNextSave()
         {
