@@ -435,6 +435,7 @@ namespace SnapPlus.DejaDAL
                     try { val = record["IsActive"].ToString(); } catch { val = "true";  }
                     item.IsActive = System.Convert.ToBoolean(val);
                     try { val = record["IsSolid"].ToString(); } catch { val = "false";  }
+                    if (val == "") { val = "false"; }
                     item.IsSolid = System.Convert.ToBoolean(val);
                     try { val = record["N"].ToString(); } catch { val = "0";  }
                     // Maps DBNull to zero. Parsing uses the current culture, so a decimal
