@@ -86,6 +86,7 @@ namespace	SnapPlus.DejaDAL
 					t.DM = Convert.ToDouble(s);
 
 					try { s = record["IsSolid"].ToString(); } catch { s = "false"; }
+					if( s == "" ) s = "false";
 					t.IsSolid = Convert.ToBoolean(s);
 
 					try	{ s = record["SourceID"].ToString(); } catch { s = ""; }
