@@ -221,7 +221,8 @@ namespace SnapPlus.SharedDAL
                     try { t = record["Irrigated"].ToString(); }
                     catch { t = "false"; }
                     // Convert.ToBoolean accepts only "True" or "False" in any case; text such as
-                    // "1", "0" or an empty string throws.
+                    // "1" or "0" throws, and an empty string from a null cell reads as false.
+                    if (t == "") { t = "false"; }
                     item.Irrigated = Convert.ToBoolean(t);
 
 
