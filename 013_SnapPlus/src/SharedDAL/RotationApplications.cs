@@ -329,6 +329,7 @@ namespace SnapPlus.SharedDAL
 
                     try { t = record["SpreadMethod"].ToString(); }
                     catch { t = 0.ToString(); }
+                    if (t == "") { t = 0.ToString(); }
                     item.SpreadMethod = Convert.ToInt32(t);
 
                     try { t = record["Rate"].ToString(); }
