@@ -149,8 +149,8 @@ namespace SnapPlus.DejaDAL.SQL
 				strSql += "," + Convert.ToInt32(dbObj.HasChanged).ToString();
 				strSql += ",'" + dbObj.County.Replace("'", "''") + "'";
 				strSql += ",'" + dbObj.SoilSymbol.Replace("'", "''") + "'";
-				// The REAL columns PercentOfField, K and T go through SQLiteRealString here, while
-				// the UPDATE builders below use plain ToString.
+				// The REAL columns PercentOfField, K and T go through SQLiteRealString here, as in
+				// the UPDATE builders below.
 				strSql += "," + SQLiteRealString.ToSQLiteRealString(dbObj.PercentOfField);
 				strSql += ",'" + dbObj.SoilGroup.Replace("'", "''") + "'";
 				strSql += ",'" + dbObj.YieldPotential.Replace("'", "''") + "'";
@@ -256,11 +256,11 @@ namespace SnapPlus.DejaDAL.SQL
 				strSql += ",HasChanged=" + Convert.ToInt32(dbObj.HasChanged).ToString();
 				strSql += ",County='" + dbObj.County.Replace("'", "''") + "'";
 				strSql += ",SoilSymbol='" + dbObj.SoilSymbol.Replace("'", "''") + "'";
-				strSql += ",PercentOfField=" + dbObj.PercentOfField.ToString();
+				strSql += ",PercentOfField=" + SQLiteRealString.ToSQLiteRealString(dbObj.PercentOfField);
 				strSql += ",SoilGroup='" + dbObj.SoilGroup.Replace("'", "''") + "'";
 				strSql += ",YieldPotential='" + dbObj.YieldPotential.Replace("'", "''") + "'";
-				strSql += ",K=" + dbObj.K.ToString();
-				strSql += ",T=" + dbObj.T.ToString();
+				strSql += ",K=" + SQLiteRealString.ToSQLiteRealString(dbObj.K);
+				strSql += ",T=" + SQLiteRealString.ToSQLiteRealString(dbObj.T);
 				strSql += ",NRestrictions='" + dbObj.NRestrictions.Replace("'", "''") + "'";
 				strSql += ",NRestrictionCAFO='" + dbObj.NRestrictionCAFO.Replace("'", "''") + "'";
 				strSql += ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
@@ -295,11 +295,11 @@ namespace SnapPlus.DejaDAL.SQL
 				strSql += ",HasChanged=" + Convert.ToInt32(dbObj.HasChanged).ToString();
 				strSql += ",County='" + dbObj.County.Replace("'", "''") + "'";
 				strSql += ",SoilSymbol='" + dbObj.SoilSymbol.Replace("'", "''") + "'";
-				strSql += ",PercentOfField=" + dbObj.PercentOfField.ToString();
+				strSql += ",PercentOfField=" + SQLiteRealString.ToSQLiteRealString(dbObj.PercentOfField);
 				strSql += ",SoilGroup='" + dbObj.SoilGroup.Replace("'", "''") + "'";
 				strSql += ",YieldPotential='" + dbObj.YieldPotential.Replace("'", "''") + "'";
-				strSql += ",K=" + dbObj.K.ToString();
-				strSql += ",T=" + dbObj.T.ToString();
+				strSql += ",K=" + SQLiteRealString.ToSQLiteRealString(dbObj.K);
+				strSql += ",T=" + SQLiteRealString.ToSQLiteRealString(dbObj.T);
 				strSql += ",NRestrictions='" + dbObj.NRestrictions.Replace("'", "''") + "'";
 				strSql += ",NRestrictionCAFO='" + dbObj.NRestrictionCAFO.Replace("'", "''") + "'";
 				strSql += ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
