@@ -149,8 +149,7 @@ namespace SnapPlus.DejaDAL.SQL
 				strSql += "," + Convert.ToInt32(dbObj.IsLocked).ToString();
 				strSql += "," + dbObj.cropYear.ToString();
 				strSql += "," + dbObj.SeasonCode.ToString();
-				// Acres goes through SQLiteRealString here, while the UPDATE builders below use
-				// plain ToString.
+				// Acres goes through SQLiteRealString here, as in the UPDATE builders below.
 				strSql += "," + SQLiteRealString.ToSQLiteRealString(dbObj.Acres);
 				strSql += ");";
 			}
@@ -240,7 +239,7 @@ namespace SnapPlus.DejaDAL.SQL
 				strSql += ",IsLocked=" + Convert.ToInt32(dbObj.IsLocked).ToString();
 				strSql += ",cropYear=" + dbObj.cropYear.ToString();
 				strSql += ",SeasonCode=" + dbObj.SeasonCode.ToString();
-				strSql += ",Acres=" + dbObj.Acres.ToString();
+				strSql += ",Acres=" + SQLiteRealString.ToSQLiteRealString(dbObj.Acres);
 				strSql += WhereSql;
 			}
 			catch
@@ -270,7 +269,7 @@ namespace SnapPlus.DejaDAL.SQL
 				strSql += ",IsLocked=" + Convert.ToInt32(dbObj.IsLocked).ToString();
 				strSql += ",cropYear=" + dbObj.cropYear.ToString();
 				strSql += ",SeasonCode=" + dbObj.SeasonCode.ToString();
-				strSql += ",Acres=" + dbObj.Acres.ToString();
+				strSql += ",Acres=" + SQLiteRealString.ToSQLiteRealString(dbObj.Acres);
 				strSql += " WHERE (ID='" + dbObj.ID.ToString() + "');";
 			}
 			catch
