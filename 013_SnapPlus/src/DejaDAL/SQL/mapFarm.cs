@@ -198,10 +198,10 @@ namespace SnapPlus.DejaDAL.SQL
 				ret = ret + ",FarmName='" + dbObj.FarmName.Replace("'", "''") + "'";
 				ret = ret + ",OwnerName='" + dbObj.OwnerName.Replace("'", "''") + "'";
 				ret = ret + ",GeocodeAddr='" + dbObj.GeocodeAddr.Replace("'", "''") + "'";
-				ret = ret + ",FarmActiveAcres=" + dbObj.FarmActiveAcres.ToString();
-				ret = ret + ",FarmTotalAcres=" + dbObj.FarmTotalAcres.ToString();
+				ret = ret + ",FarmActiveAcres=" + dbObj.FarmActiveAcres.ToSQLiteRealString();
+				ret = ret + ",FarmTotalAcres=" + dbObj.FarmTotalAcres.ToSQLiteRealString();
 				ret = ret + ",GeoFeature='" + dbObj.GeoFeature.Replace("'", "''") + "'";
-				ret = ret + ",SnapMapActiveAcres=" + dbObj.SnapMapActiveAcres.ToString();
+				ret = ret + ",SnapMapActiveAcres=" + dbObj.SnapMapActiveAcres.ToSQLiteRealString();
 				ret = ret + ",SpreadableOptions=" + dbObj.SpreadableOptions.ToString();
 				ret = ret + ",FeaturesOptions=" + dbObj.FeaturesOptions.ToString();
 				ret = ret + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
@@ -235,10 +235,10 @@ namespace SnapPlus.DejaDAL.SQL
 				ret = ret + ",FarmName='" + dbObj.FarmName.Replace("'", "''") + "'";
 				ret = ret + ",OwnerName='" + dbObj.OwnerName.Replace("'", "''") + "'";
 				ret = ret + ",GeocodeAddr='" + dbObj.GeocodeAddr.Replace("'", "''") + "'";
-				ret = ret + ",FarmActiveAcres=" + dbObj.FarmActiveAcres.ToString();
-				ret = ret + ",FarmTotalAcres=" + dbObj.FarmTotalAcres.ToString();
+				ret = ret + ",FarmActiveAcres=" + dbObj.FarmActiveAcres.ToSQLiteRealString();
+				ret = ret + ",FarmTotalAcres=" + dbObj.FarmTotalAcres.ToSQLiteRealString();
 				ret = ret + ",GeoFeature='" + dbObj.GeoFeature.Replace("'", "''") + "'";
-				ret = ret + ",SnapMapActiveAcres=" + dbObj.SnapMapActiveAcres.ToString();
+				ret = ret + ",SnapMapActiveAcres=" + dbObj.SnapMapActiveAcres.ToSQLiteRealString();
 				ret = ret + ",SpreadableOptions=" + dbObj.SpreadableOptions.ToString();
 				ret = ret + ",FeaturesOptions=" + dbObj.FeaturesOptions.ToString();
 				ret = ret + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
