@@ -659,6 +659,7 @@ namespace SnapPlus.DejaDAL {
                         }
                         // Convert.ToBoolean accepts only "True" or "False" in any case, so a
                         // stored 0 or 1 throws FormatException here.
+                        if (valStr == "") {valStr = "false";}
                         result.ClosedProperly = Convert.ToBoolean(valStr);
 
                         try
@@ -702,8 +703,9 @@ namespace SnapPlus.DejaDAL {
                         {
                         	valStr = "0";
                         }
-                        // Unlike ElapsedHours there is no empty-string guard, so a NULL in any of
-                        // the integer columns throws FormatException.
+                        // As with ElapsedHours, an empty string from a NULL in any of the integer
+                        // columns is read as 0.
+                        if (valStr == "") {valStr = "0";}
                         result.Major = Convert.ToInt32(valStr);
 
                         try
@@ -714,6 +716,7 @@ namespace SnapPlus.DejaDAL {
                         {
                         	valStr = "0";
                         }
+                        if (valStr == "") {valStr = "0";}
                         result.Minor = Convert.ToInt32(valStr);
 
                         try
@@ -724,6 +727,7 @@ namespace SnapPlus.DejaDAL {
                         {
                         	valStr = "0";
                         }
+                        if (valStr == "") {valStr = "0";}
                         result.Build = Convert.ToInt32(valStr);
 
                         try
@@ -734,6 +738,7 @@ namespace SnapPlus.DejaDAL {
                         {
                         	valStr = "0";
                         }
+                        if (valStr == "") {valStr = "0";}
                         result.ReleaseNumber = Convert.ToInt32(valStr);
 
                         try
@@ -744,6 +749,7 @@ namespace SnapPlus.DejaDAL {
                         {
                         	valStr = "0";
                         }
+                        if (valStr == "") {valStr = "0";}
                         result.RepairVersionMask = Convert.ToInt32(valStr);
 
 			            // Every setter above marked the object dirty; it is cleared last so a
