@@ -587,18 +587,22 @@ namespace SnapPlus.DejaDAL
 				    try { s = record["IsActive"].ToString(); }
 				    catch { s = "true"; }
 				    // Convert.ToBoolean accepts only "True" or "False" in any letter case. Any
-				    // other column text throws here, and the catch below rethrows it.
+				    // other non-empty column text throws here, and the catch below rethrows it.
+				    if (s == "") s = "true";
 				    item.IsActive = Convert.ToBoolean(s);
 				    try { s = record["HasChanged"].ToString(); }
 				    catch { s = "true"; }
+				    if (s == "") s = "true";
 				    item.HasChanged = Convert.ToBoolean(s);
 				    try { s = record["rotation"].ToString(); }
 				    catch { s = "-1"; }
 				    // If the column text is not an integer, Convert.ToInt32 throws. A row with a
-				    // null value reads as an empty string and also throws.
+				    // null value reads as an empty string and falls back to -1.
+				    if (s == "") s = "-1";
 				    item.rotation = Convert.ToInt32(s);
 				    try { s = record["fontsize"].ToString(); }
 				    catch { s = "-1"; }
+				    if (s == "") s = "-1";
 				    item.fontsize = Convert.ToInt32(s);
 				    try { s = record["FeatureClass"].ToString(); }
 				    catch { s = ""; }
