@@ -598,23 +598,23 @@ namespace SnapPlus.DejaDAL
 					try { strTest = record["IsActive"].ToString(); }
 					catch { strTest = "true"; }
 					// Convert.ToBoolean accepts only "True" or "False" in any case; a database
-					// NULL gives "" and throws, as does a stored 0 or 1, and the exception leaves
-					// Map through the rethrow below.
-					obj.IsActive = Convert.ToBoolean(strTest);
+					// NULL gives "" and takes the field default, while a stored 0 or 1 throws and
+					// the exception leaves Map through the rethrow below.
+					obj.IsActive = strTest.Length == 0 ? true : Convert.ToBoolean(strTest);
 
 					try { strTest = record["HasChanged"].ToString(); }
 					catch { strTest = "true"; }
-					obj.HasChanged = Convert.ToBoolean(strTest);
+					obj.HasChanged = strTest.Length == 0 ? true : Convert.ToBoolean(strTest);
 
 					try { strTest = record["AutoBuffer"].ToString(); }
 					catch { strTest = "false"; }
-					obj.AutoBuffer = Convert.ToBoolean(strTest);
+					obj.AutoBuffer = strTest.Length == 0 ? false : Convert.ToBoolean(strTest);
 
 					try { strTest = record["BufferFeet"].ToString(); }
 					catch { strTest = "-1"; }
-					// A NULL or non-numeric value throws here; a missing column falls back to -1,
+					// A non-numeric value throws here; a NULL or a missing column falls back to -1,
 					// matching the field default.
-					obj.BufferFeet = Convert.ToInt32(strTest);
+					obj.BufferFeet = strTest.Length == 0 ? -1 : Convert.ToInt32(strTest);
 
 					try { strTest = record["FeatureClass"].ToString(); }
 					catch { strTest = ""; }
@@ -622,7 +622,7 @@ namespace SnapPlus.DejaDAL
 
 					try { strTest = record["FeatureCode"].ToString(); }
 					catch { strTest = "0"; }
-					obj.FeatureCode = Convert.ToInt32(strTest);
+					obj.FeatureCode = strTest.Length == 0 ? 0 : Convert.ToInt32(strTest);
 
 					try { strTest = record["FeatureType"].ToString(); }
 					catch { strTest = ""; }
@@ -630,7 +630,7 @@ namespace SnapPlus.DejaDAL
 
 					try { strTest = record["FeatureCategory"].ToString(); }
 					catch { strTest = "0"; }
-					obj.FeatureCategory = Convert.ToInt32(strTest);
+					obj.FeatureCategory = strTest.Length == 0 ? 0 : Convert.ToInt32(strTest);
 
 					try { strTest = record["Name"].ToString(); }
 					catch { strTest = ""; }
