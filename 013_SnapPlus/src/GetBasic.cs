@@ -87,7 +87,8 @@ namespace SnapPlus
 
         public Guid getFarmID(Guid farmID) 
         {
-            return getFarmByID(farmID).ID;
+            Farms frm = getFarmByID(farmID);
+            return (frm == null) ? Guid.Empty : frm.ID;
         }
 
         public Farms getFarmByID(Guid farmID) 
@@ -314,7 +315,7 @@ namespace SnapPlus
                 (f => f.CropYear.Equals(cropYear) && !GetLookup.Data.isBiosolidGroup(f.nutrientType) && !f.nutrientType.EndsWith("grazing", StringComparison.OrdinalIgnoreCase));
 
             return BasicDataAccess.Data.NutrientAppsList.FindAll
-                (n => n.fieldID.Equals(fieldID) && n.CropYear.Equals(cropYear) && n.Rate > 0 && theSources.Find(s => s.ID.Equals(n.sourceID)) == null);
+                (n => n.fieldID.Equals(fieldID) && n.CropYear.Equals(cropYear) && n.Rate > 0 && theSources.Find(s => s.ID.Equals(n.sourceID)) != null);
         }
         #endregion
 
