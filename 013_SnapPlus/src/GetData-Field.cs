@@ -39,6 +39,7 @@ namespace SnapPlus
                 gdd = fieldGDD.Override;
             }
 
+            bool matched = false;
             foreach (GDDOverride GDD in DataAccess.Data.GDDOverrideList)
             {
                 // The farm entry is skipped by reference, so it is never counted twice as a group
@@ -58,6 +59,7 @@ namespace SnapPlus
                         if (gF != null)
                         {
                             gdd = GDD.Override;
+                            matched = true;
                         }
                         else
                         {
@@ -72,13 +74,14 @@ namespace SnapPlus
                                 if (sF.Name.Equals(field.Name)) // name override works also
                                 {
                                     gdd = GDD.Override;
+                                    matched = true;
                                 }
                             }
                         }
 
                         // The break only triggers on a nonzero value. An override of 0 does not
                         // stop the search, and later entries can still replace it.
-                        if (gdd != 0)
+                        if (matched && gdd != 0)
                         {
                             break;
                         }
