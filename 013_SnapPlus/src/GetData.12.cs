@@ -454,12 +454,12 @@ namespace SnapPlus
             NutrientCosts selectedItem;
             try
             {
-                // This lookup matches on CropYear alone, so the source row is the first one for
-                // that year in the list, whatever its farmID.
+                // This lookup matches on farmID and CropYear, so the source row is this farm's row
+                // for that year.
                 selectedItem = DataAccess.Data.NutrientCostsList.Find(
             delegate(NutrientCosts Item)
             {
-                return (Item.CropYear == cropYear);
+                return (Item.farmID.Equals(farmID) && Item.CropYear == cropYear);
             });
 
                 // When the source year has no row, nothing is copied and nothing is saved.
@@ -500,9 +500,6 @@ namespace SnapPlus
                         newItem.N = selectedItem.N;
                         newItem.P2O5 = selectedItem.P2O5;
                         newItem.S = selectedItem.S;
-                        // The existing row is the object already held in the list, so this Add
-                        // puts the same instance in a second time.
-                        DataAccess.Data.NutrientCostsList.Add(newItem);
                     }
                 }
             }
