@@ -69,8 +69,8 @@ namespace SnapPlus
             farmID = this.getFarmID(farmID);
             List<NutrientApps> nutAps = DataAccess.Data.NutrientAppsList.FindAll(delegate(NutrientApps Item)
             {
-                // Matches on crop year alone.
-                return !(Item.CropYear != cropYear);
+                // Matches on farm and crop year.
+                return Item.farmID.Equals(farmID) && !(Item.CropYear != cropYear);
             });
             return this.CalcApplicationRate(nutAps);
         }
