@@ -348,13 +348,13 @@ namespace SnapPlus
 
         public SpreaderSources getSpreaderSource(Guid farmID, int cropYear, String theName)
         {
-            SpreaderSources ss = null;
+            SpreaderSources ss = new SpreaderSources { ID = Guid.Empty };
             Utility.Parsers.Data.TrimIt(ref theName);
             farmID = getFarmID(farmID);
-            // obj is never null here, so a missing name leads to a lookup with Guid.Empty. That
-            // lookup returns an empty-ID source whenever no year record has spreaderID Guid.Empty.
+            // obj is never null here; a missing name has ID Guid.Empty and yields an empty-ID
+            // source without a lookup.
             SpreaderNames obj = getSpreaderName(farmID, theName);
-            if (obj != null)
+            if (obj != null && !obj.ID.Equals(Guid.Empty))
             {
                 ss = getSpreaderSource(farmID, cropYear, obj.ID);
             }
