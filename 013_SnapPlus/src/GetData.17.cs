@@ -31,13 +31,12 @@ namespace SnapPlus
       {
         List<NutrientDailyLog> list;
 
-        // An empty fieldID means no field filter. The farm ID is not used in either query, so logs
-        // from every farm in the list count.
+        // An empty fieldID means no field filter, so the logs of the farm are used.
         if(fieldID.Equals(Guid.Empty))
         {
           // Only crop years 1981 to 2099 count. The list is sorted by year so its first and last
           // items hold the minimum and maximum.
-          list = DataAccess.Data.NutrientDailyLogList.FindAll(Item => Item.CropYear >= 1981 && Item.CropYear <= 2099).OrderBy(Item => Item.CropYear).ToList();
+          list = DataAccess.Data.NutrientDailyLogList.FindAll(Item => Item.farmID.Equals(farmID) && Item.CropYear >= 1981 && Item.CropYear <= 2099).OrderBy(Item => Item.CropYear).ToList();
         }
         else
         {
@@ -784,11 +783,11 @@ namespace SnapPlus
       farmID = getFarmID(farmID);
 
       List<string> list = new List<string>();
-      // System rotations are skipped. The farm ID is not used as a filter, so names from every
-      // farm are listed, and duplicate names are kept.
+      // System rotations are skipped. Only rotations of the farm are listed, and duplicate names
+      // are kept.
       foreach(Rotations r in DataAccess.Data.RotationsList)
       {
-        if(!r.IsSystem)
+        if(!r.IsSystem && r.farmID.Equals(farmID))
         {
           list.Add(r.Name);
         }
