@@ -313,7 +313,7 @@ namespace SnapPlus
                                             theApplicationIDs.Add(app.ID);
                                             // A crop year is added once even when several
                                             // applications fall in it.
-                                            if (allCropYears.Find(c => c.ID.Equals(cy.ID)) == null)
+                                            if (cy != null && allCropYears.Find(c => c.ID.Equals(cy.ID)) == null)
                                                 allCropYears.Add(cy);
                                         }
                                     }
