@@ -205,18 +205,18 @@ namespace SnapPlus
         {
             farmID = getFarmID(farmID);
 
-            // The candidates are only the later years of the field, sorted ascending, so the first
-            // one is at index 0. The result is 0 when any later year exists and -1 otherwise.
+            // The candidates are all years of the field, sorted ascending; the result is the index
+            // of the first later year, or -1 when no later year exists.
             int results = -1;
             List<CropYears> theYears = DataAccess.Data.CropYearsList.FindAll(delegate (CropYears f)
             {
-                return f.fieldID.Equals(fieldID) && f.CropYear > cropYear;
+                return f.fieldID.Equals(fieldID);
             }).OrderBy(o => o.CropYear).ToList();
             if (theYears.Count > 0)
             {
                 results = theYears.FindIndex(delegate (CropYears f)
                 {
-                    return f.ID.Equals(theYears[0].ID);
+                    return f.CropYear > cropYear;
                 });
             }
             return results;
