@@ -493,10 +493,10 @@ namespace SnapPlus {
 
             farmID = getFarmID(farmID);
 
-            // Matches the year anywhere in soilTestDate. Unlike the farm-wide overload, a null
-            // soilTestDate is not screened out here.
+            // Matches the year anywhere in soilTestDate. Records with a null soilTestDate are
+            // skipped.
             List<CropYears> theList = DataAccess.Data.CropYearsList
-                                                   .FindAll(s => s.soilTestDate.Contains(year.ToString()))
+                                                   .FindAll(s => s.soilTestDate != null && s.soilTestDate.Contains(year.ToString()))
                                                    .GroupBy(x => x.soilTestDate)
                                                    .Select(g => g.First())
                                                    .OrderByDescending(s => s.soilTestDate)
