@@ -115,7 +115,7 @@ namespace SnapPlus
                                                                yg1, dbCropYear.IsIrrigated, sYieldPot1,
                                                                subsoilGroup, dbSoilTest.AvgOM,
                                                                dbCropYear.PriceRatio, dbCropYear.MRTNRange);
-                crop2NRec = GetLookup.Data.getCropData_Nrec(a2809Crop2, dbCropYear.CropYear, priorCrop,
+                crop2NRec = GetLookup.Data.getCropData_Nrec(a2809Crop2, dbCropYear.CropYear, isDoubleCrop ? a2809Crop1 : priorCrop,
                                                                yg2, dbCropYear.IsIrrigated, sYieldPot2,
                                                                subsoilGroup, dbSoilTest.AvgOM,
                                                                dbCropYear.PriceRatio, dbCropYear.MRTNRange);
