@@ -137,7 +137,8 @@ namespace SnapPlus
             };
             // MemoryCache.Add leaves an existing entry in place, so an entry added between the
             // Contains check and here is kept.
-            cache.Add("getFarmByID" + farmID.ToString().ToLower(), retValue, cacheItemPolicy);
+            if (retValue != null)
+                cache.Add("getFarmByID" + farmID.ToString().ToLower(), retValue, cacheItemPolicy);
 
             return retValue;
 
@@ -333,13 +334,12 @@ namespace SnapPlus
                     }
                     fieldCount++;
 
-                    // The divisor uses farmed acres, while the weights use aField.Acres. For
-                    // example, 10 acres at 3 t/ac plus 30 acres at 1 t/ac gives 60/40 = 1.5,
-                    // provided the farmed acres also sum to 40.
+                    // The divisor and the weights both use farmed acres. For example, 10 acres at
+                    // 3 t/ac plus 30 acres at 1 t/ac gives 60/40 = 1.5.
                     double cropAcres = GetData.Data.getFarmedAcres(aField);
                     totalAcres += cropAcres;
-                    totSoilLoss += fieldPlan.ConsSoilLoss * aField.Acres;
-                    totPInd += fieldPlan.AvgPI * aField.Acres;
+                    totSoilLoss += fieldPlan.ConsSoilLoss * cropAcres;
+                    totPInd += fieldPlan.AvgPI * cropAcres;
                 }
             }
 
@@ -374,8 +374,8 @@ namespace SnapPlus
             string delimiter = Convert.ToString(theDelimiter) + " ";
 
             Farms atWork = GetData.Data.getCurrentFarm();
-            // getCurrentFarm can return null, which would throw here.
-            int rateCalMask = atWork.RateCalibrationMask;
+            // getCurrentFarm can return null, which is treated as no documentation selected.
+            int rateCalMask = atWork == null ? 0 : atWork.RateCalibrationMask;
             if (rateCalMask.Equals(0))
             {
                 retValue = "No spreader calibration rate documentation has been selected.";
@@ -626,7 +626,7 @@ namespace SnapPlus
                     retValue = getFields(farmID, true);
                 else if (subfarmName.Equals("...") || string.IsNullOrWhiteSpace(subfarmName))
                     retValue = DataAccess.Data.FieldsList.FindAll(f => f.IsActive && (string.IsNullOrWhiteSpace(f.subFarmName) || f.subFarmName.Equals("...")));
-                else retValue = DataAccess.Data.FieldsList.FindAll(f => f.IsActive && f.subFarmName.Equals(subfarmName, StringComparison.OrdinalIgnoreCase));
+                else retValue = DataAccess.Data.FieldsList.FindAll(f => f.IsActive && string.Equals(f.subFarmName, subfarmName, StringComparison.OrdinalIgnoreCase));
             }
             catch (Exception exc)
             {
