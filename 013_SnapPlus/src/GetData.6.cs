@@ -421,6 +421,18 @@ namespace SnapPlus
                         newApp.AcresApplied = newApp.AcresApplied/rate;
                         newApp.NumberOfLoads = newApp.NumberOfLoads/rate;
                         nLogAps.Add(newApp);
+                        foreach (NutrientDailyLogXref oldXref in dailyLogXrefs.FindAll(x => x.dailyLogID.Equals(thisApp.ID)))
+                        {
+                            var newXref = new NutrientDailyLogXref();
+                            Classes.CopyTo(oldXref, newXref);
+                            newXref.ID = Guid.NewGuid();
+                            newXref.dailyLogID = newApp.ID;
+                            // The copy links to this field's copy of the application, and its total
+                            // is divided as the entry's acres are.
+                            newXref.nutrientAppID = nAppIdxRefs.FindLast(r => r.oldID.Equals(oldXref.nutrientAppID))?.newID ?? Guid.Empty;
+                            newXref.TotalApplied = newXref.TotalApplied/rate;
+                            nLogAppsXrefs.Add(newXref);
+                        }
                     }
                 }
             }
@@ -445,6 +457,8 @@ namespace SnapPlus
             DataAccess.Data.NutrientAppsList.AddRange(nNutAps);
             DataAccess.Data.FertilizerAppsList.AddRange(nFertAps);
             DataAccess.Data.LimeAppsList.AddRange(nLmeAps);
+            DataAccess.Data.NutrientDailyLogList.AddRange(nLogAps);
+            DataAccess.Data.NutrientDailyLogXrefList.AddRange(nLogAppsXrefs);
 
             // Refresh spreadable acres on all new fields
             foreach (Fields f in nFields)
