@@ -87,15 +87,14 @@ namespace SnapPlus
 					var allYear = items.Find(z => z.SeasonCode.Equals(13));
 					var summer = items.Find(z => z.SeasonCode.Equals(16));
 					var winter = items.Find(z => z.SeasonCode.Equals(19));
-					// Assumes CAFO fields always have records for codes 13, 16 and 19; a missing
-					// one throws.
-					noAcres = ((allYear.Acres <= 0) && (summer.Acres <= 0) && (winter.Acres <= 0));
+					// A missing record for code 13, 16 or 19 counts as no acres for that code.
+					noAcres = (((allYear == null) || (allYear.Acres <= 0)) && ((summer == null) || (summer.Acres <= 0)) && ((winter == null) || (winter.Acres <= 0)));
 				}
 				else
 				{
 					var farmed = items.Find(z => z.SeasonCode.Equals(21));
 					var nonWinter = items.Find(z => z.SeasonCode.Equals(18));
-					noAcres = ((farmed.Acres <= 0) && (nonWinter.Acres <= 0));
+					noAcres = (((farmed == null) || (farmed.Acres <= 0)) && ((nonWinter == null) || (nonWinter.Acres <= 0)));
 				}
 				if (noAcres)
 				{
