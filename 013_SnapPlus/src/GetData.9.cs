@@ -400,8 +400,8 @@ namespace SnapPlus
                 // From crop year 2018 on, the percent is measured against cropping acres instead
                 // of spreadable acres, and this replaces the log-based percent above. For example
                 // 30 applied acres on 40 cropping acres gives 75 percent. With zero cropping acres
-                // the division yields infinity or NaN.
-                if (inputs.CropYear >= 2018)
+                // the earlier percent is kept.
+                if (inputs.CropYear >= 2018 && results.CroppingAcres > 0)
                 {
                     percent = results.AppliedAcres / results.CroppingAcres;
                 }
