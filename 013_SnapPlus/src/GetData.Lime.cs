@@ -124,16 +124,15 @@ namespace SnapPlus
             if (cropYear < 1981)
                 cropYear = int.MaxValue;
 
-            // Returns the last matching entry in list order, not the highest crop year. The
-            // crop-year test is "not equal", so any other year qualifies, earlier or later, and
-            // only sources with NI above zero count. When cropYear was moved to int.MaxValue
-            // above, no real year equals it, so every year is eligible. Returns null when nothing
-            // matches, unlike the sibling lookups that return an empty placeholder.
-            LimeSources ls = DataAccess.Data.LimeSourcesList.FindLast(f =>
+            // Returns the entry with the highest crop year, taking the last in list order when
+            // years tie. Only earlier years qualify, and only sources with NI above zero count.
+            // When cropYear was moved to int.MaxValue above, every real year is eligible. Returns
+            // null when nothing matches, unlike the sibling lookups that return an empty placeholder.
+            LimeSources ls = DataAccess.Data.LimeSourcesList.FindAll(f =>
                 f.farmID.Equals(farmID) &&
                 f.limeName.Equals(
-                    sourceName, StringComparison.OrdinalIgnoreCase) && !f.CropYear.Equals(cropYear) && f.NI > 0
-                );
+                    sourceName, StringComparison.OrdinalIgnoreCase) && f.CropYear < cropYear && f.NI > 0
+                ).OrderBy(f => f.CropYear).LastOrDefault();
 
             return ls;
         }
