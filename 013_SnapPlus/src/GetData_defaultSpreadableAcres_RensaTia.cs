@@ -456,9 +456,9 @@ namespace SnapPlus
 
                 //winter
                 if (isCafo)
-                    thisAcres = svalues.Find(delegate (FieldSpreadableAcres x) { return x.SeasonCode.Equals(19); }).Acres;
+                    thisAcres = svalues.Find(delegate (FieldSpreadableAcres x) { return x.SeasonCode.Equals(19); })?.Acres ?? double.NaN;
                 else
-                    thisAcres = svalues.Find(delegate (FieldSpreadableAcres x) { return x.SeasonCode.Equals(18); }).Acres;
+                    thisAcres = svalues.Find(delegate (FieldSpreadableAcres x) { return x.SeasonCode.Equals(18); })?.Acres ?? double.NaN;
                 if (Math.Abs(AcresApplied - thisAcres) < 0.2)
                 {
                     return 2;
@@ -473,9 +473,9 @@ namespace SnapPlus
 
                 //spring
                 if (isCafo)
-                    thisAcres = svalues.Find(delegate (FieldSpreadableAcres x) { return x.SeasonCode.Equals(17); }).Acres;
+                    thisAcres = svalues.Find(delegate (FieldSpreadableAcres x) { return x.SeasonCode.Equals(17); })?.Acres ?? double.NaN;
                 else
-                    thisAcres = svalues.Find(delegate (FieldSpreadableAcres x) { return x.SeasonCode.Equals(20); }).Acres;
+                    thisAcres = svalues.Find(delegate (FieldSpreadableAcres x) { return x.SeasonCode.Equals(20); })?.Acres ?? double.NaN;
                 if (Math.Abs(AcresApplied - thisAcres) < 0.2)
                 {
                     if (isCafo) return 12;
@@ -484,7 +484,7 @@ namespace SnapPlus
 
                 if (isCafo)
                 {
-                    thisAcres = svalues.Find(delegate (FieldSpreadableAcres x) { return x.SeasonCode.Equals(14); }).Acres;
+                    thisAcres = svalues.Find(delegate (FieldSpreadableAcres x) { return x.SeasonCode.Equals(14); })?.Acres ?? double.NaN;
                     if (Math.Abs(AcresApplied - thisAcres) < 0.2)
                     {
                         return 11;
