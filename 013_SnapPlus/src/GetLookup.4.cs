@@ -556,9 +556,11 @@ namespace SnapPlus {
                     double midpoint = -1;
                     double low, high;
                     getYieldRange(theYieldGoal, out low, out high, out midpoint);
-                    // A part that is not a "low-high" range has no midpoint and is left out of the
-                    // result, so a plain number that is not an exact table entry gives nothing for
-                    // that crop.
+                    // A plain number is matched as its own midpoint. A part that is neither a
+                    // number nor a "low-high" range has no midpoint and is left out of the result.
+                    if (midpoint < 0 && double.TryParse(theYieldGoal, out low)) {
+                        midpoint = low;
+                    }
                     if (midpoint >= 0) {
                         // Example: "4.1-4.6" has midpoint 4.35 and takes the first range for the
                         // crop that holds 4.35.
