@@ -660,13 +660,13 @@ namespace SnapPlus
             int foundAbove = -1;
             int ndx = -1;
 
-            // foundBelow is the first row whose TargetPH is at or under TpH, and foundAbove is the
-            // first at or over it. Both are found in list order, so the "below" and "above" names
-            // hold only when the rows are ordered as the table stores them.
+            // foundBelow is the row with the highest TargetPH at or under TpH, and foundAbove is the
+            // first at or over it. foundAbove is found in list order, so the "above" name
+            // holds only when the rows are ordered as the table stores them.
             foreach (LimeRec_TargetPH crf in coefsList)
             {
                 ndx++;
-                if (foundBelow < 0)
+                if (foundBelow < 0 || crf.TargetPH > coefsList[foundBelow].TargetPH)
                 {
                     if (TpH >= crf.TargetPH)
                     {
