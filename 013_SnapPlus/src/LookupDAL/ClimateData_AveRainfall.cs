@@ -190,6 +190,7 @@ namespace SnapPlus.LookupDAL
 
           try { temp = record["StateFIPS"].ToString(); }
           catch { temp = (0).ToString(); }
+          if (temp.Length == 0) { temp = (0).ToString(); }
           result.StateFIPS = Convert.ToInt32(temp);
 
           try { temp = record["StateName"].ToString(); }
@@ -206,18 +207,22 @@ namespace SnapPlus.LookupDAL
 
           try { temp = record["Fall"].ToString(); }
           catch { temp = (0.0).ToString(); }
+          if (temp.Length == 0) { temp = (0.0).ToString(); }
           result.Fall = Convert.ToDouble(temp);
 
           try { temp = record["Winter"].ToString(); }
           catch { temp = (0.0).ToString(); }
+          if (temp.Length == 0) { temp = (0.0).ToString(); }
           result.Winter = Convert.ToDouble(temp);
 
           try { temp = record["Spring"].ToString(); }
           catch { temp = (0.0).ToString(); }
+          if (temp.Length == 0) { temp = (0.0).ToString(); }
           result.Spring = Convert.ToDouble(temp);
 
           try { temp = record["Summer"].ToString(); }
           catch { temp = (0.0).ToString(); }
+          if (temp.Length == 0) { temp = (0.0).ToString(); }
           result.Summer = Convert.ToDouble(temp);
 
           // Set last, because the row matches what is stored.
