@@ -70,11 +70,12 @@ namespace SnapPlus.LookupDAL
 			        catch { temp = ""; }
 			        returnObj.Name = temp;
        
-			        // Unlike the removal columns, a null Code becomes an empty string, which
-			        // Convert.ToInt32 rejects.
+			        // As with the removal columns, a null Code becomes an empty string, which
+			        // is read as 0.
 			        try
 			        { temp = record["Code"].ToString(); }
 			        catch { temp = "0"; }
+                    if (temp == "") { temp = "0"; }
                     returnObj.Code = Convert.ToInt32(temp);
 
 			        try
@@ -106,6 +107,7 @@ namespace SnapPlus.LookupDAL
                     try
                     { temp = record["PKDemand"].ToString(); }
                     catch { temp = "0"; }
+                    if (temp == "") { temp = "0"; }
                     returnObj.PKDemand = Convert.ToInt32(temp);
 
                     // Must come after all the assignments, since each setter marks the object
