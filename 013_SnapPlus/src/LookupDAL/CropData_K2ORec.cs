@@ -110,11 +110,11 @@ namespace SnapPlus.LookupDAL
 			        catch { temp = ""; }
 			        returnObj.SubsoilGroup = temp;
 
-                    // Value gets no empty-string guard, so a null value throws from
-                    // Convert.ToInt32 while Low and High would become zero.
+                    // An empty string from a null column becomes "0", as for Low and High.
                     try
                     { temp = record["Value"].ToString(); }
                     catch { temp = "0"; }
+                    if (temp == "") { temp = "0"; }
                     returnObj.Value = Convert.ToInt32(temp);
 
                     // Must come after all the assignments, since each setter marks the object
