@@ -194,6 +194,7 @@ namespace SnapPlus.LookupDAL
                     //Int32 Column "Value"
 					try { buffer = record["Value"].ToString(); }
 					catch { buffer = 0.ToString(); }
+					if (buffer == "") { buffer = "0"; }
 					instance.Value = Convert.ToInt32(buffer);
 
                     // Must come after all the property sets, because each of them sets IsDirty
