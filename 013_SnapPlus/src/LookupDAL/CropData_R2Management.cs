@@ -206,6 +206,7 @@ namespace SnapPlus.LookupDAL
                     //Int32 Column "Zone"
 					try { buffer = record["Zone"].ToString(); }
 					catch { buffer = 0.ToString(); }
+					if (buffer == "") { buffer = "0"; }
 					instance.Zone = Convert.ToInt32(buffer);
                     //String Column "Tillage"
 					try { buffer = record["Tillage"].ToString(); }
