@@ -102,9 +102,9 @@ namespace SnapPlus.LookupDAL
  // A missing column falls back to the text form of DateTime.MinValue, which round-trips under the
  // same culture.
  try { sTemp = (record["VersionDate"]).ToString(); } catch { sTemp = x.VersionDate.ToString(); }
-                 // A null column gives an empty string, and Convert.ToDateTime throws
-                 // FormatException on that; parsing also depends on the current culture.
-                 x.VersionDate = Convert.ToDateTime(sTemp);
+                 // A null column gives an empty string, which leaves the default value;
+                 // parsing depends on the current culture.
+                 if (!string.IsNullOrEmpty(sTemp)) { x.VersionDate = Convert.ToDateTime(sTemp); }
  
  
                  // Clears the dirty flag only after both fields are set.
