@@ -84,6 +84,7 @@ namespace SnapPlus.LookupDAL
                     try
                     { str = record["IsSolid"].ToString(); }
                     catch { str = Convert.ToString(false); }
+                    if (str.Equals("")) str = Convert.ToString(false);
                     instance.IsSolid = Convert.ToBoolean(str);
 
                     try
