@@ -349,8 +349,9 @@ namespace SnapPlus.LookupDAL {
 						tmpResult = false.ToString();
 					}
 					// Convert.ToBoolean accepts only "True"/"False" (any case). A numeric column
-					// value such as "1" throws, and an empty string from a DB null throws too,
-					// because the empty check used on the numeric columns is not applied here.
+					// value such as "1" throws. An empty string from a DB null is read as false,
+					// like the empty check used on the numeric columns.
+					if (tmpResult == "") tmpResult = false.ToString();
 					obj.IsSolid = System.Convert.ToBoolean(tmpResult);
 
 					try {
