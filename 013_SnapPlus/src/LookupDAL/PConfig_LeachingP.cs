@@ -122,21 +122,21 @@ private double m_PctClay;
                     {
                         strVal = (0d).ToString();
                     }
-                    item.InfiltrationPct = Convert.ToDouble(strVal);
+                    item.InfiltrationPct = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["Affinity"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.Affinity = Convert.ToDouble(strVal);
+                    item.Affinity = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["PctClay"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.PctClay = Convert.ToDouble(strVal);
+                    item.PctClay = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     #endregion
 
