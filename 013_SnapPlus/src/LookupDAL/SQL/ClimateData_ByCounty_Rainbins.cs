@@ -156,8 +156,8 @@ namespace SnapPlus.LookupDAL.SQL
                 strSql = strSql + " VALUES (";
                 strSql = strSql + " '" + dbObj.ID.ToString() + "'";
                 strSql = strSql + ",'" + dbObj.CountyID.ToString() + "'";
-                // Real values go through ToSQLiteRealString on insert, while the update builders
-                // use plain ToString. A change to how reals are written has to be made in both
+                // Real values go through ToSQLiteRealString on insert and in the update builders.
+                // A change to how reals are written has to be made in both
                 // places.
                 strSql = strSql + "," + dbObj.MinValue.ToSQLiteRealString();
                 strSql = strSql + "," + dbObj.MaxValue.ToSQLiteRealString();
@@ -254,13 +254,13 @@ namespace SnapPlus.LookupDAL.SQL
                 // ID is not in the SET list, so an update never changes a row's key.
                 strSql = "UPDATE ClimateData_ByCounty_Rainbins SET ";
                 strSql = strSql + " CountyID='" + dbObj.CountyID.ToString() + "'";
-                strSql = strSql + ",MinValue=" + dbObj.MinValue.ToString();
-                strSql = strSql + ",MaxValue=" + dbObj.MaxValue.ToString();
-                strSql = strSql + ",AvgValue=" + dbObj.AvgValue.ToString();
-                strSql = strSql + ",Fall=" + dbObj.Fall.ToString();
-                strSql = strSql + ",Spring=" + dbObj.Spring.ToString();
-                strSql = strSql + ",Summer=" + dbObj.Summer.ToString();
-                strSql = strSql + ",Winter=" + dbObj.Winter.ToString();
+                strSql = strSql + ",MinValue=" + dbObj.MinValue.ToSQLiteRealString();
+                strSql = strSql + ",MaxValue=" + dbObj.MaxValue.ToSQLiteRealString();
+                strSql = strSql + ",AvgValue=" + dbObj.AvgValue.ToSQLiteRealString();
+                strSql = strSql + ",Fall=" + dbObj.Fall.ToSQLiteRealString();
+                strSql = strSql + ",Spring=" + dbObj.Spring.ToSQLiteRealString();
+                strSql = strSql + ",Summer=" + dbObj.Summer.ToSQLiteRealString();
+                strSql = strSql + ",Winter=" + dbObj.Winter.ToSQLiteRealString();
                 strSql = strSql + WhereSql;
             }
             catch
@@ -296,13 +296,13 @@ namespace SnapPlus.LookupDAL.SQL
             {
                 strSql = "UPDATE ClimateData_ByCounty_Rainbins SET ";
                 strSql = strSql + " CountyID='" + dbObj.CountyID.ToString() + "'";
-                strSql = strSql + ",MinValue=" + dbObj.MinValue.ToString();
-                strSql = strSql + ",MaxValue=" + dbObj.MaxValue.ToString();
-                strSql = strSql + ",AvgValue=" + dbObj.AvgValue.ToString();
-                strSql = strSql + ",Fall=" + dbObj.Fall.ToString();
-                strSql = strSql + ",Spring=" + dbObj.Spring.ToString();
-                strSql = strSql + ",Summer=" + dbObj.Summer.ToString();
-                strSql = strSql + ",Winter=" + dbObj.Winter.ToString();
+                strSql = strSql + ",MinValue=" + dbObj.MinValue.ToSQLiteRealString();
+                strSql = strSql + ",MaxValue=" + dbObj.MaxValue.ToSQLiteRealString();
+                strSql = strSql + ",AvgValue=" + dbObj.AvgValue.ToSQLiteRealString();
+                strSql = strSql + ",Fall=" + dbObj.Fall.ToSQLiteRealString();
+                strSql = strSql + ",Spring=" + dbObj.Spring.ToSQLiteRealString();
+                strSql = strSql + ",Summer=" + dbObj.Summer.ToSQLiteRealString();
+                strSql = strSql + ",Winter=" + dbObj.Winter.ToSQLiteRealString();
                 strSql = strSql + " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
             catch
