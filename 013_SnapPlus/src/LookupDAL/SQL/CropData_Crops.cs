@@ -152,8 +152,7 @@ namespace SnapPlus.LookupDAL.SQL
                 strSql = strSql + "," + dbObj.Code.ToString();
                 strSql = strSql + ",'" + dbObj.YieldRange.Replace("'", "''") + "'";
                 strSql = strSql + ",'" + dbObj.ReportingMoistureContent.Replace("'", "''") + "'";
-                // Insert writes reals with ToSQLiteRealString, while update uses ToString, so the
-                // two paths can write reals differently.
+                // Insert writes reals with ToSQLiteRealString, as the update paths do.
                 strSql = strSql + "," + dbObj.P2O5Removal.ToSQLiteRealString();
                 strSql = strSql + "," + dbObj.K2ORemoval.ToSQLiteRealString();
                 strSql = strSql + "," + dbObj.PKDemand.ToString();
@@ -245,10 +244,9 @@ namespace SnapPlus.LookupDAL.SQL
                 strSql = strSql + ",Code=" + dbObj.Code.ToString();
                 strSql = strSql + ",YieldRange='" + dbObj.YieldRange.Replace("'", "''") + "'";
                 strSql = strSql + ",ReportingMoistureContent='" + dbObj.ReportingMoistureContent.Replace("'", "''") + "'";
-                // Reals are written with ToString here, not with ToSQLiteRealString as the inserts
-                // do.
-                strSql = strSql + ",P2O5Removal=" + dbObj.P2O5Removal.ToString();
-                strSql = strSql + ",K2ORemoval=" + dbObj.K2ORemoval.ToString();
+                // Reals are written with ToSQLiteRealString here, as the inserts do.
+                strSql = strSql + ",P2O5Removal=" + dbObj.P2O5Removal.ToSQLiteRealString();
+                strSql = strSql + ",K2ORemoval=" + dbObj.K2ORemoval.ToSQLiteRealString();
                 strSql = strSql + ",PKDemand=" + dbObj.PKDemand.ToString();
                 strSql = strSql + WhereSql;
             }
@@ -288,8 +286,8 @@ namespace SnapPlus.LookupDAL.SQL
                 strSql = strSql + ",Code=" + dbObj.Code.ToString();
                 strSql = strSql + ",YieldRange='" + dbObj.YieldRange.Replace("'", "''") + "'";
                 strSql = strSql + ",ReportingMoistureContent='" + dbObj.ReportingMoistureContent.Replace("'", "''") + "'";
-                strSql = strSql + ",P2O5Removal=" + dbObj.P2O5Removal.ToString();
-                strSql = strSql + ",K2ORemoval=" + dbObj.K2ORemoval.ToString();
+                strSql = strSql + ",P2O5Removal=" + dbObj.P2O5Removal.ToSQLiteRealString();
+                strSql = strSql + ",K2ORemoval=" + dbObj.K2ORemoval.ToSQLiteRealString();
                 strSql = strSql + ",PKDemand=" + dbObj.PKDemand.ToString();
                 strSql = strSql + " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
