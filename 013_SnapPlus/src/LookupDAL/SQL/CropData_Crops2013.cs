@@ -249,13 +249,13 @@ namespace SnapPlus.LookupDAL.SQL
                 strSql = strSql + ",Code=" + dbObj.Code.ToString();
                 strSql = strSql + ",YieldRange='" + dbObj.YieldRange.Replace("'", "''") + "'";
                 strSql = strSql + ",ReportingMoistureContent='" + dbObj.ReportingMoistureContent.Replace("'", "''") + "'";
-                strSql = strSql + ",P2O5Removal=" + dbObj.P2O5Removal.ToString();
-                strSql = strSql + ",K2ORemoval=" + dbObj.K2ORemoval.ToString();
+                strSql = strSql + ",P2O5Removal=" + dbObj.P2O5Removal.ToSQLiteRealString();
+                strSql = strSql + ",K2ORemoval=" + dbObj.K2ORemoval.ToSQLiteRealString();
                 strSql = strSql + ",PKDemand=" + dbObj.PKDemand.ToString();
-                // Update writes reals with ToString, unlike the insert, so a change to how reals
+                // Update writes reals with ToSQLiteRealString, like the insert, so a change to how reals
                 // are written has to be made in both paths.
-                strSql = strSql + ",TargetpHM=" + dbObj.TargetpHM.ToString();
-                strSql = strSql + ",TargetpHO=" + dbObj.TargetpHO.ToString();
+                strSql = strSql + ",TargetpHM=" + dbObj.TargetpHM.ToSQLiteRealString();
+                strSql = strSql + ",TargetpHO=" + dbObj.TargetpHO.ToSQLiteRealString();
                 strSql = strSql + WhereSql;
             }
             catch
@@ -294,11 +294,11 @@ namespace SnapPlus.LookupDAL.SQL
                 strSql = strSql + ",Code=" + dbObj.Code.ToString();
                 strSql = strSql + ",YieldRange='" + dbObj.YieldRange.Replace("'", "''") + "'";
                 strSql = strSql + ",ReportingMoistureContent='" + dbObj.ReportingMoistureContent.Replace("'", "''") + "'";
-                strSql = strSql + ",P2O5Removal=" + dbObj.P2O5Removal.ToString();
-                strSql = strSql + ",K2ORemoval=" + dbObj.K2ORemoval.ToString();
+                strSql = strSql + ",P2O5Removal=" + dbObj.P2O5Removal.ToSQLiteRealString();
+                strSql = strSql + ",K2ORemoval=" + dbObj.K2ORemoval.ToSQLiteRealString();
                 strSql = strSql + ",PKDemand=" + dbObj.PKDemand.ToString();
-                strSql = strSql + ",TargetpHM=" + dbObj.TargetpHM.ToString();
-                strSql = strSql + ",TargetpHO=" + dbObj.TargetpHO.ToString();
+                strSql = strSql + ",TargetpHM=" + dbObj.TargetpHM.ToSQLiteRealString();
+                strSql = strSql + ",TargetpHO=" + dbObj.TargetpHO.ToSQLiteRealString();
                 strSql = strSql + " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
             catch
