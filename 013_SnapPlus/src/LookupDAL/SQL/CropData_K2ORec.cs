@@ -195,8 +195,8 @@ public class CropData_K2ORec
       sql = "UPDATE CropData_K2ORec SET ";
       sql += " cropName='" + dbObj.cropName.Replace("'", "''") + "'";
       sql += ",YieldGoal='" + dbObj.YieldGoal.Replace("'", "''") + "'";
-      sql += ",Low=" + dbObj.Low.ToString() + "";
-      sql += ",High=" + dbObj.High.ToString() + "";
+      sql += ",Low=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Low) + "";
+      sql += ",High=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.High) + "";
       sql += ",Units='" + dbObj.Units.Replace("'", "''") + "'";
       sql += ",SoilTestLevel='" + dbObj.SoilTestLevel.Replace("'", "''") + "'";
       sql += ",SubsoilGroup='" + dbObj.SubsoilGroup.Replace("'", "''") + "'";
@@ -224,8 +224,8 @@ public class CropData_K2ORec
       sql = "UPDATE CropData_K2ORec SET ";
       sql += " cropName='" + dbObj.cropName.Replace("'", "''") + "'";
       sql += ",YieldGoal='" + dbObj.YieldGoal.Replace("'", "''") + "'";
-      sql += ",Low=" + dbObj.Low.ToString() + "";
-      sql += ",High=" + dbObj.High.ToString() + "";
+      sql += ",Low=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Low) + "";
+      sql += ",High=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.High) + "";
       sql += ",Units='" + dbObj.Units.Replace("'", "''") + "'";
       sql += ",SoilTestLevel='" + dbObj.SoilTestLevel.Replace("'", "''") + "'";
       sql += ",SubsoilGroup='" + dbObj.SubsoilGroup.Replace("'", "''") + "'";
