@@ -178,8 +178,8 @@ public class CropData_K2ORec2013
       sql = "UPDATE CropData_K2ORec2013 SET ";
       sql += " cropName='" + dbObj.cropName.Replace("'", "''") + "'";
       sql += ",YieldGoal='" + dbObj.YieldGoal.Replace("'", "''") + "'";
-      sql += ",Low=" + dbObj.Low.ToString() + "";
-      sql += ",High=" + dbObj.High.ToString() + "";
+      sql += ",Low=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Low) + "";
+      sql += ",High=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.High) + "";
       sql += ",Units='" + dbObj.Units.Replace("'", "''") + "'";
       sql += ",SoilTestLevel='" + dbObj.SoilTestLevel.Replace("'", "''") + "'";
       sql += ",Value=" + dbObj.Value.ToString() + "";
@@ -205,8 +205,8 @@ public class CropData_K2ORec2013
       sql = "UPDATE CropData_K2ORec2013 SET ";
       sql += " cropName='" + dbObj.cropName.Replace("'", "''") + "'";
       sql += ",YieldGoal='" + dbObj.YieldGoal.Replace("'", "''") + "'";
-      sql += ",Low=" + dbObj.Low.ToString() + "";
-      sql += ",High=" + dbObj.High.ToString() + "";
+      sql += ",Low=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Low) + "";
+      sql += ",High=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.High) + "";
       sql += ",Units='" + dbObj.Units.Replace("'", "''") + "'";
       sql += ",SoilTestLevel='" + dbObj.SoilTestLevel.Replace("'", "''") + "'";
       sql += ",Value=" + dbObj.Value.ToString() + "";
