@@ -200,10 +200,10 @@ namespace SnapPlus.LookupDAL.SQL
 				Sql = "UPDATE CropData_P2O5Rec2013 SET ";
 				Sql = Sql + " cropName='" + dbObj.cropName.Replace("'","''").ToString() + "'";
 				Sql = Sql + ",YieldGoal='" + dbObj.YieldGoal.Replace("'","''").ToString() + "'";
-				// Low and High are written with ToString here, while the inserts use
-				// ToSQLiteRealString.
-				Sql = Sql + ",Low=" + dbObj.Low.ToString();
-				Sql = Sql + ",High=" + dbObj.High.ToString();
+				// Low and High are written with ToSQLiteRealString here, as the inserts
+				// also do.
+				Sql = Sql + ",Low=" + SQLiteRealString.ToSQLiteRealString(dbObj.Low);
+				Sql = Sql + ",High=" + SQLiteRealString.ToSQLiteRealString(dbObj.High);
 				Sql = Sql + ",Units='" + dbObj.Units.Replace("'","''").ToString() + "'";
 				Sql = Sql + ",SoilTestLevel='" + dbObj.SoilTestLevel.Replace("'","''").ToString() + "'";
 				Sql = Sql + ",Value=" + dbObj.Value.ToString();
@@ -231,8 +231,8 @@ namespace SnapPlus.LookupDAL.SQL
 				Sql = "UPDATE CropData_P2O5Rec2013 SET ";
 				Sql = Sql + " cropName='" + dbObj.cropName.Replace("'","''").ToString() + "'";
 				Sql = Sql + ",YieldGoal='" + dbObj.YieldGoal.Replace("'","''").ToString() + "'";
-				Sql = Sql + ",Low=" + dbObj.Low.ToString();
-				Sql = Sql + ",High=" + dbObj.High.ToString();
+				Sql = Sql + ",Low=" + SQLiteRealString.ToSQLiteRealString(dbObj.Low);
+				Sql = Sql + ",High=" + SQLiteRealString.ToSQLiteRealString(dbObj.High);
 				Sql = Sql + ",Units='" + dbObj.Units.Replace("'","''").ToString() + "'";
 				Sql = Sql + ",SoilTestLevel='" + dbObj.SoilTestLevel.Replace("'","''").ToString() + "'";
 				Sql = Sql + ",Value=" + dbObj.Value.ToString();
