@@ -143,9 +143,8 @@ namespace SnapPlus.LookupDAL.SQL
                 // Quote characters are doubled for RecUnits only; a null RecUnits throws here.
                 sql_text += " '" + dbObj.ID.ToString() + "'";
                 sql_text += ",'" + dbObj.RecUnits.Replace("'", "''") + "'";
-                // Real values go through ToSQLiteRealString in inserts, while the update builders
-                // below use plain ToString, so the two paths can write the same number
-                // differently.
+                // Real values go through ToSQLiteRealString in inserts and in the update builders
+                // below, so the two paths write the same number the same way.
                 sql_text += "," + SQLiteRealString.ToSQLiteRealString(dbObj.ZoneMin);
                 sql_text += "," + SQLiteRealString.ToSQLiteRealString(dbObj.ZoneMax);
                 sql_text += "," + SQLiteRealString.ToSQLiteRealString(dbObj.t1);
@@ -232,20 +231,20 @@ namespace SnapPlus.LookupDAL.SQL
             {
                 sql_text = "UPDATE LimeRec_Config SET ";
                 sql_text += " RecUnits='" + dbObj.RecUnits.Replace("'", "''") + "'";
-                // ToString follows the current culture, so a decimal separator other than "."
-                // would change the SQL.
-                sql_text += ",ZoneMin=" + dbObj.ZoneMin.ToString() + "";
-                sql_text += ",ZoneMax=" + dbObj.ZoneMax.ToString() + "";
-                sql_text += ",t1=" + dbObj.t1.ToString() + "";
-                sql_text += ",t2=" + dbObj.t2.ToString() + "";
-                sql_text += ",t3=" + dbObj.t3.ToString() + "";
-                sql_text += ",t4=" + dbObj.t4.ToString() + "";
-                sql_text += ",t5=" + dbObj.t5.ToString() + "";
-                sql_text += ",t6=" + dbObj.t6.ToString() + "";
-                sql_text += ",t7=" + dbObj.t7.ToString() + "";
-                sql_text += ",t8=" + dbObj.t8.ToString() + "";
-                sql_text += ",t9=" + dbObj.t9.ToString() + "";
-                sql_text += ",t10=" + dbObj.t10.ToString() + "";
+                // ToSQLiteRealString is used as in inserts, so the decimal separator does not
+                // follow the current culture.
+                sql_text += ",ZoneMin=" + SQLiteRealString.ToSQLiteRealString(dbObj.ZoneMin) + "";
+                sql_text += ",ZoneMax=" + SQLiteRealString.ToSQLiteRealString(dbObj.ZoneMax) + "";
+                sql_text += ",t1=" + SQLiteRealString.ToSQLiteRealString(dbObj.t1) + "";
+                sql_text += ",t2=" + SQLiteRealString.ToSQLiteRealString(dbObj.t2) + "";
+                sql_text += ",t3=" + SQLiteRealString.ToSQLiteRealString(dbObj.t3) + "";
+                sql_text += ",t4=" + SQLiteRealString.ToSQLiteRealString(dbObj.t4) + "";
+                sql_text += ",t5=" + SQLiteRealString.ToSQLiteRealString(dbObj.t5) + "";
+                sql_text += ",t6=" + SQLiteRealString.ToSQLiteRealString(dbObj.t6) + "";
+                sql_text += ",t7=" + SQLiteRealString.ToSQLiteRealString(dbObj.t7) + "";
+                sql_text += ",t8=" + SQLiteRealString.ToSQLiteRealString(dbObj.t8) + "";
+                sql_text += ",t9=" + SQLiteRealString.ToSQLiteRealString(dbObj.t9) + "";
+                sql_text += ",t10=" + SQLiteRealString.ToSQLiteRealString(dbObj.t10) + "";
                 sql_text += WhereSql;
 
             }
@@ -274,18 +273,18 @@ namespace SnapPlus.LookupDAL.SQL
             {
                 sql_text = "UPDATE LimeRec_Config SET ";
                 sql_text += " RecUnits='" + dbObj.RecUnits.Replace("'", "''") + "'";
-                sql_text += ",ZoneMin=" + dbObj.ZoneMin.ToString() + "";
-                sql_text += ",ZoneMax=" + dbObj.ZoneMax.ToString() + "";
-                sql_text += ",t1=" + dbObj.t1.ToString() + "";
-                sql_text += ",t2=" + dbObj.t2.ToString() + "";
-                sql_text += ",t3=" + dbObj.t3.ToString() + "";
-                sql_text += ",t4=" + dbObj.t4.ToString() + "";
-                sql_text += ",t5=" + dbObj.t5.ToString() + "";
-                sql_text += ",t6=" + dbObj.t6.ToString() + "";
-                sql_text += ",t7=" + dbObj.t7.ToString() + "";
-                sql_text += ",t8=" + dbObj.t8.ToString() + "";
-                sql_text += ",t9=" + dbObj.t9.ToString() + "";
-                sql_text += ",t10=" + dbObj.t10.ToString() + "";
+                sql_text += ",ZoneMin=" + SQLiteRealString.ToSQLiteRealString(dbObj.ZoneMin) + "";
+                sql_text += ",ZoneMax=" + SQLiteRealString.ToSQLiteRealString(dbObj.ZoneMax) + "";
+                sql_text += ",t1=" + SQLiteRealString.ToSQLiteRealString(dbObj.t1) + "";
+                sql_text += ",t2=" + SQLiteRealString.ToSQLiteRealString(dbObj.t2) + "";
+                sql_text += ",t3=" + SQLiteRealString.ToSQLiteRealString(dbObj.t3) + "";
+                sql_text += ",t4=" + SQLiteRealString.ToSQLiteRealString(dbObj.t4) + "";
+                sql_text += ",t5=" + SQLiteRealString.ToSQLiteRealString(dbObj.t5) + "";
+                sql_text += ",t6=" + SQLiteRealString.ToSQLiteRealString(dbObj.t6) + "";
+                sql_text += ",t7=" + SQLiteRealString.ToSQLiteRealString(dbObj.t7) + "";
+                sql_text += ",t8=" + SQLiteRealString.ToSQLiteRealString(dbObj.t8) + "";
+                sql_text += ",t9=" + SQLiteRealString.ToSQLiteRealString(dbObj.t9) + "";
+                sql_text += ",t10=" + SQLiteRealString.ToSQLiteRealString(dbObj.t10) + "";
                 sql_text += " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
             catch
