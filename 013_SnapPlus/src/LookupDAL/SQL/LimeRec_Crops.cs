@@ -227,8 +227,8 @@ namespace SnapPlus.LookupDAL.SQL
                 strSql = "UPDATE LimeRec_Crops SET ";
 
                 strSql += " cropName='" + dbObj.cropName.Replace("'","''") + "'";
-                strSql += ",Mineral=" + dbObj.Mineral.ToString();
-                strSql += ",Organic=" + dbObj.Organic.ToString();
+                strSql += ",Mineral=" + SQLiteRealString.ToSQLiteRealString(dbObj.Mineral);
+                strSql += ",Organic=" + SQLiteRealString.ToSQLiteRealString(dbObj.Organic);
 
                 strSql += WhereSql;
             }
@@ -260,8 +260,8 @@ namespace SnapPlus.LookupDAL.SQL
                 strSql = "UPDATE LimeRec_Crops SET ";
 
                 strSql += " cropName='" + dbObj.cropName.Replace("'","''") + "'";
-                strSql += ",Mineral=" + dbObj.Mineral.ToString();
-                strSql += ",Organic=" + dbObj.Organic.ToString();
+                strSql += ",Mineral=" + SQLiteRealString.ToSQLiteRealString(dbObj.Mineral);
+                strSql += ",Organic=" + SQLiteRealString.ToSQLiteRealString(dbObj.Organic);
 
                 strSql += " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
