@@ -226,10 +226,10 @@ namespace SnapPlus.LookupDAL.SQL
                 strSql = "UPDATE LimeRec_PlowDepth SET ";
 
                 strSql += " DepthUnits='" + dbObj.DepthUnits.Replace("'","''") + "'";
-                strSql += ",MinDepth=" + dbObj.MinDepth.ToString();
-                strSql += ",MaxDepth=" + dbObj.MaxDepth.ToString();
+                strSql += ",MinDepth=" + SQLiteRealString.ToSQLiteRealString(dbObj.MinDepth);
+                strSql += ",MaxDepth=" + SQLiteRealString.ToSQLiteRealString(dbObj.MaxDepth);
                 strSql += ",FactorUnits='" + dbObj.FactorUnits.Replace("'","''") + "'";
-                strSql += ",Factor=" + dbObj.Factor.ToString();
+                strSql += ",Factor=" + SQLiteRealString.ToSQLiteRealString(dbObj.Factor);
 
                 strSql += WhereSql;
             }
@@ -260,10 +260,10 @@ namespace SnapPlus.LookupDAL.SQL
                 strSql = "UPDATE LimeRec_PlowDepth SET ";
 
                 strSql += " DepthUnits='" + dbObj.DepthUnits.Replace("'","''") + "'";
-                strSql += ",MinDepth=" + dbObj.MinDepth.ToString();
-                strSql += ",MaxDepth=" + dbObj.MaxDepth.ToString();
+                strSql += ",MinDepth=" + SQLiteRealString.ToSQLiteRealString(dbObj.MinDepth);
+                strSql += ",MaxDepth=" + SQLiteRealString.ToSQLiteRealString(dbObj.MaxDepth);
                 strSql += ",FactorUnits='" + dbObj.FactorUnits.Replace("'","''") + "'";
-                strSql += ",Factor=" + dbObj.Factor.ToString();
+                strSql += ",Factor=" + SQLiteRealString.ToSQLiteRealString(dbObj.Factor);
 
                 strSql += " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
