@@ -236,12 +236,12 @@ namespace SnapPlus.LookupDAL.SQL
                 // The same 1/0 encoding as the insert, so a row keeps one stored form for IsActive
                 // whether it is inserted or updated.
                 strSql += " IsActive=" + Convert.ToInt32(dbObj.IsActive).ToString();
-                strSql += ",TargetPH=" + dbObj.TargetPH.ToString();
-                strSql += ",c1=" + dbObj.c1.ToString();
-                strSql += ",c2=" + dbObj.c2.ToString();
-                strSql += ",c3=" + dbObj.c3.ToString();
-                strSql += ",c4=" + dbObj.c4.ToString();
-                strSql += ",c5=" + dbObj.c5.ToString();
+                strSql += ",TargetPH=" + SQLiteRealString.ToSQLiteRealString(dbObj.TargetPH);
+                strSql += ",c1=" + SQLiteRealString.ToSQLiteRealString(dbObj.c1);
+                strSql += ",c2=" + SQLiteRealString.ToSQLiteRealString(dbObj.c2);
+                strSql += ",c3=" + SQLiteRealString.ToSQLiteRealString(dbObj.c3);
+                strSql += ",c4=" + SQLiteRealString.ToSQLiteRealString(dbObj.c4);
+                strSql += ",c5=" + SQLiteRealString.ToSQLiteRealString(dbObj.c5);
 
                 strSql += WhereSql;
             }
@@ -273,12 +273,12 @@ namespace SnapPlus.LookupDAL.SQL
                 strSql = "UPDATE LimeRec_TargetPH SET ";
 
                 strSql += " IsActive=" + Convert.ToInt32(dbObj.IsActive).ToString();
-                strSql += ",TargetPH=" + dbObj.TargetPH.ToString();
-                strSql += ",c1=" + dbObj.c1.ToString();
-                strSql += ",c2=" + dbObj.c2.ToString();
-                strSql += ",c3=" + dbObj.c3.ToString();
-                strSql += ",c4=" + dbObj.c4.ToString();
-                strSql += ",c5=" + dbObj.c5.ToString();
+                strSql += ",TargetPH=" + SQLiteRealString.ToSQLiteRealString(dbObj.TargetPH);
+                strSql += ",c1=" + SQLiteRealString.ToSQLiteRealString(dbObj.c1);
+                strSql += ",c2=" + SQLiteRealString.ToSQLiteRealString(dbObj.c2);
+                strSql += ",c3=" + SQLiteRealString.ToSQLiteRealString(dbObj.c3);
+                strSql += ",c4=" + SQLiteRealString.ToSQLiteRealString(dbObj.c4);
+                strSql += ",c5=" + SQLiteRealString.ToSQLiteRealString(dbObj.c5);
 
                 strSql += " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
