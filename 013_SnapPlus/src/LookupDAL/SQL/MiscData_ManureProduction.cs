@@ -238,19 +238,19 @@ namespace SnapPlus.LookupDAL.SQL
             {
                 sRet = "UPDATE MiscData_ManureProduction SET ";
                 sRet = sRet + " AnimalGroup='" + dbObj.AnimalGroup.Replace("'", "''") + "'";
-                // Reals here use plain ToString, so the text follows the current culture rather
-                // than going through ToSQLiteRealString as the insert does.
-                sRet = sRet + ",DilutionFactor=" + dbObj.DilutionFactor.ToString();
+                // Reals go through ToSQLiteRealString, as the insert does, so the number text does
+                // not depend on the current culture's decimal separator.
+                sRet = sRet + ",DilutionFactor=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.DilutionFactor);
                 sRet = sRet + ",AnimalName='" + dbObj.AnimalName.Replace("'", "''") + "'";
                 sRet = sRet + ",AnimalLabel='" + dbObj.AnimalLabel.Replace("'", "''") + "'";
-                sRet = sRet + ",Weight=" + dbObj.Weight.ToString();
+                sRet = sRet + ",Weight=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Weight);
                 sRet = sRet + ",WeightUnits='" + dbObj.WeightUnits.Replace("'", "''") + "'";
-                sRet = sRet + ",EqFactor=" + dbObj.EqFactor.ToString();
-                sRet = sRet + ",EqFactorFederal=" + dbObj.EqFactorFederal.ToString();
+                sRet = sRet + ",EqFactor=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.EqFactor);
+                sRet = sRet + ",EqFactorFederal=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.EqFactorFederal);
                 sRet = sRet + ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();
                 sRet = sRet + ",RateUnits='" + dbObj.RateUnits.Replace("'", "''") + "'";
-                sRet = sRet + ",Rate=" + dbObj.Rate.ToString();
-                sRet = sRet + ",MWPSRate=" + dbObj.MWPSRate.ToString();
+                sRet = sRet + ",Rate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Rate);
+                sRet = sRet + ",MWPSRate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.MWPSRate);
                 sRet = sRet + WhereSql;
             }
             catch
@@ -282,17 +282,17 @@ namespace SnapPlus.LookupDAL.SQL
             {
                 sRet = "UPDATE MiscData_ManureProduction SET ";
                 sRet = sRet + " AnimalGroup='" + dbObj.AnimalGroup.Replace("'", "''") + "'";
-                sRet = sRet + ",DilutionFactor=" + dbObj.DilutionFactor.ToString();
+                sRet = sRet + ",DilutionFactor=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.DilutionFactor);
                 sRet = sRet + ",AnimalName='" + dbObj.AnimalName.Replace("'", "''") + "'";
                 sRet = sRet + ",AnimalLabel='" + dbObj.AnimalLabel.Replace("'", "''") + "'";
-                sRet = sRet + ",Weight=" + dbObj.Weight.ToString();
+                sRet = sRet + ",Weight=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Weight);
                 sRet = sRet + ",WeightUnits='" + dbObj.WeightUnits.Replace("'", "''") + "'";
-                sRet = sRet + ",EqFactor=" + dbObj.EqFactor.ToString();
-                sRet = sRet + ",EqFactorFederal=" + dbObj.EqFactorFederal.ToString();
+                sRet = sRet + ",EqFactor=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.EqFactor);
+                sRet = sRet + ",EqFactorFederal=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.EqFactorFederal);
                 sRet = sRet + ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();
                 sRet = sRet + ",RateUnits='" + dbObj.RateUnits.Replace("'", "''") + "'";
-                sRet = sRet + ",Rate=" + dbObj.Rate.ToString();
-                sRet = sRet + ",MWPSRate=" + dbObj.MWPSRate.ToString();
+                sRet = sRet + ",Rate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Rate);
+                sRet = sRet + ",MWPSRate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.MWPSRate);
                 sRet = sRet + " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
             catch
