@@ -227,17 +227,17 @@ namespace SnapPlus.LookupDAL.SQL
                 sRet = "UPDATE MiscData_SnapFertilizer SET ";
                 sRet = sRet + " Name='" + dbObj.Name.Replace("'", "''") + "'";
                 sRet = sRet + ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();
-                // Plain ToString here uses the current culture, unlike the insert path.
-                sRet = sRet + ",Density=" + dbObj.Density.ToString();
-                sRet = sRet + ",N=" + dbObj.N.ToString();
-                sRet = sRet + ",P2O5=" + dbObj.P2O5.ToString();
-                sRet = sRet + ",K2O=" + dbObj.K2O.ToString();
-                sRet = sRet + ",S=" + dbObj.S.ToString();
-                sRet = sRet + ",Mg=" + dbObj.Mg.ToString();
-                sRet = sRet + ",Ca=" + dbObj.Ca.ToString();
-                sRet = sRet + ",B=" + dbObj.B.ToString();
-                sRet = sRet + ",Mn=" + dbObj.Mn.ToString();
-                sRet = sRet + ",Zn=" + dbObj.Zn.ToString();
+                // The culture-independent real format is used here, as in the insert path.
+                sRet = sRet + ",Density=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Density);
+                sRet = sRet + ",N=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.N);
+                sRet = sRet + ",P2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.P2O5);
+                sRet = sRet + ",K2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.K2O);
+                sRet = sRet + ",S=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.S);
+                sRet = sRet + ",Mg=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mg);
+                sRet = sRet + ",Ca=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Ca);
+                sRet = sRet + ",B=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.B);
+                sRet = sRet + ",Mn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mn);
+                sRet = sRet + ",Zn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Zn);
                 sRet = sRet + WhereSql;
             }
             catch
@@ -267,16 +267,16 @@ namespace SnapPlus.LookupDAL.SQL
                 sRet = "UPDATE MiscData_SnapFertilizer SET ";
                 sRet = sRet + " Name='" + dbObj.Name.Replace("'", "''") + "'";
                 sRet = sRet + ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();
-                sRet = sRet + ",Density=" + dbObj.Density.ToString();
-                sRet = sRet + ",N=" + dbObj.N.ToString();
-                sRet = sRet + ",P2O5=" + dbObj.P2O5.ToString();
-                sRet = sRet + ",K2O=" + dbObj.K2O.ToString();
-                sRet = sRet + ",S=" + dbObj.S.ToString();
-                sRet = sRet + ",Mg=" + dbObj.Mg.ToString();
-                sRet = sRet + ",Ca=" + dbObj.Ca.ToString();
-                sRet = sRet + ",B=" + dbObj.B.ToString();
-                sRet = sRet + ",Mn=" + dbObj.Mn.ToString();
-                sRet = sRet + ",Zn=" + dbObj.Zn.ToString();
+                sRet = sRet + ",Density=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Density);
+                sRet = sRet + ",N=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.N);
+                sRet = sRet + ",P2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.P2O5);
+                sRet = sRet + ",K2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.K2O);
+                sRet = sRet + ",S=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.S);
+                sRet = sRet + ",Mg=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mg);
+                sRet = sRet + ",Ca=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Ca);
+                sRet = sRet + ",B=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.B);
+                sRet = sRet + ",Mn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mn);
+                sRet = sRet + ",Zn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Zn);
                 sRet = sRet + " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
             catch
