@@ -125,8 +125,8 @@ namespace SnapPlus.LookupDAL.SQL
 			try
 			{	sql  =  "UPDATE NutBal_Config SET ";
 				// The SET list covers every column but ID, so the row key stays fixed.
-				sql  +=  " nCushion=" + dbObj.nCushion.ToString();
-				sql  +=  ",nStarter=" + dbObj.nStarter.ToString();
+				sql  +=  " nCushion=" + dbObj.nCushion.ToSQLiteRealString();
+				sql  +=  ",nStarter=" + dbObj.nStarter.ToSQLiteRealString();
 				sql  +=  ",firstNFlagYear=" + dbObj.firstNFlagYear.ToString();
 				sql  +=  ",firstFieldFlagYear=" + dbObj.firstFieldFlagYear.ToString();
 				sql  +=  WhereSql;
@@ -147,8 +147,8 @@ namespace SnapPlus.LookupDAL.SQL
 			try {
 
 				sql  =  "UPDATE NutBal_Config SET ";
-				sql  +=  " nCushion=" + dbObj.nCushion.ToString();
-				sql  +=  ",nStarter=" + dbObj.nStarter.ToString();
+				sql  +=  " nCushion=" + dbObj.nCushion.ToSQLiteRealString();
+				sql  +=  ",nStarter=" + dbObj.nStarter.ToSQLiteRealString();
 				sql  +=  ",firstNFlagYear=" + dbObj.firstNFlagYear.ToString();
 				sql  +=  ",firstFieldFlagYear=" + dbObj.firstFieldFlagYear.ToString();
 
