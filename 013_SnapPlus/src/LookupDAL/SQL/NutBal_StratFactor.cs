@@ -182,9 +182,8 @@ namespace SnapPlus.LookupDAL.SQL
                 sql_text = "UPDATE NutBal_StratFactor SET ";
                 sql_text += " Subsoil='" + dbObj.Subsoil.Replace("'", "''") + "'";
                 sql_text += ",TillageCode='" + dbObj.TillageCode.Replace("'", "''") + "'";
-                // sFactor uses culture-dependent ToString here, whereas inserts use
-                // ToSQLiteRealString.
-                sql_text += ",sFactor=" + dbObj.sFactor.ToString() + "";
+                // sFactor uses ToSQLiteRealString here, as inserts do.
+                sql_text += ",sFactor=" + SQLiteRealString.ToSQLiteRealString(dbObj.sFactor) + "";
                 sql_text += WhereSql;
 
             }
@@ -213,7 +212,7 @@ namespace SnapPlus.LookupDAL.SQL
                 sql_text = "UPDATE NutBal_StratFactor SET ";
                 sql_text += " Subsoil='" + dbObj.Subsoil.Replace("'", "''") + "'";
                 sql_text += ",TillageCode='" + dbObj.TillageCode.Replace("'", "''") + "'";
-                sql_text += ",sFactor=" + dbObj.sFactor.ToString() + "";
+                sql_text += ",sFactor=" + SQLiteRealString.ToSQLiteRealString(dbObj.sFactor) + "";
                 sql_text += " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
             catch
