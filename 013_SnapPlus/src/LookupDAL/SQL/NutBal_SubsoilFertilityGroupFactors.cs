@@ -183,9 +183,8 @@ namespace SnapPlus.LookupDAL.SQL
                 sql_text = "UPDATE NutBal_SubsoilFertilityGroupFactors SET ";
                 sql_text += " FactorGroup='" + dbObj.FactorGroup.Replace("'", "''") + "'";
                 sql_text += ",SubsoilFertilityGroup='" + dbObj.SubsoilFertilityGroup.Replace("'", "''") + "'";
-                // Factor is written with culture-dependent ToString, unlike the insert path, which
-                // uses ToSQLiteRealString.
-                sql_text += ",Factor=" + dbObj.Factor.ToString() + "";
+                // Factor is written with ToSQLiteRealString, as on the insert path.
+                sql_text += ",Factor=" + SQLiteRealString.ToSQLiteRealString(dbObj.Factor) + "";
                 sql_text += WhereSql;
 
             }
@@ -214,7 +213,7 @@ namespace SnapPlus.LookupDAL.SQL
                 sql_text = "UPDATE NutBal_SubsoilFertilityGroupFactors SET ";
                 sql_text += " FactorGroup='" + dbObj.FactorGroup.Replace("'", "''") + "'";
                 sql_text += ",SubsoilFertilityGroup='" + dbObj.SubsoilFertilityGroup.Replace("'", "''") + "'";
-                sql_text += ",Factor=" + dbObj.Factor.ToString() + "";
+                sql_text += ",Factor=" + SQLiteRealString.ToSQLiteRealString(dbObj.Factor) + "";
                 sql_text += " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
             catch
