@@ -137,7 +137,7 @@ namespace SnapPlus.LookupDAL.SQL
 				sql  +=  " Season='" + dbObj.Season.Replace("'", "''") + "'";
 				sql  +=  ",Source='" + dbObj.Source.Replace("'", "''") + "'";
 				sql  +=  ",Pct='" + dbObj.Pct.Replace("'", "''") + "'";
-				sql  +=  ",Value=" + dbObj.Value.ToString();
+				sql  +=  ",Value=" + dbObj.Value.ToSQLiteRealString();
 				sql  +=  WhereSql;
 			} catch { throw; }
 			return sql;
@@ -158,7 +158,7 @@ namespace SnapPlus.LookupDAL.SQL
 				sql  +=  " Season='" + dbObj.Season.Replace("'", "''") + "'";
 				sql  +=  ",Source='" + dbObj.Source.Replace("'", "''") + "'";
 				sql  +=  ",Pct='" + dbObj.Pct.Replace("'", "''") + "'";
-				sql  +=  ",Value=" + dbObj.Value.ToString();
+				sql  +=  ",Value=" + dbObj.Value.ToSQLiteRealString();
 
 				sql  +=  " WHERE (ID='" + dbObj.ID.ToString() + "');";
 
