@@ -241,8 +241,8 @@ namespace SnapPlus.LookupDAL.SQL
                 mysql = mysql + " Tillage='" + dbObj.Tillage.Replace("'", "''") + "'";
                 mysql = mysql + ",Contour=" + Convert.ToInt32(dbObj.Contour).ToString();
                 mysql = mysql + ",SlopeMin=" + dbObj.SlopeMin.ToString();
-                // ToString follows the current culture's number format, unlike the inserts.
-                mysql = mysql + ",WinterRunoffFactor=" + dbObj.WinterRunoffFactor.ToString();
+                // The value is written in the same culture-independent form as the inserts.
+                mysql = mysql + ",WinterRunoffFactor=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.WinterRunoffFactor);
                 mysql = mysql + WhereSql;
             }
             catch
@@ -278,7 +278,7 @@ namespace SnapPlus.LookupDAL.SQL
                 mysql = mysql + " Tillage='" + dbObj.Tillage.Replace("'", "''") + "'";
                 mysql = mysql + ",Contour=" + Convert.ToInt32(dbObj.Contour).ToString();
                 mysql = mysql + ",SlopeMin=" + dbObj.SlopeMin.ToString();
-                mysql = mysql + ",WinterRunoffFactor=" + dbObj.WinterRunoffFactor.ToString();
+                mysql = mysql + ",WinterRunoffFactor=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.WinterRunoffFactor);
                 mysql = mysql + " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
             catch
