@@ -126,9 +126,9 @@ namespace SnapPlus.LookupDAL.SQL
 
 			try
 			{	sql  =  "UPDATE PConfig_LeachingP SET ";
-				sql  +=  " InfiltrationPct=" + dbObj.InfiltrationPct.ToString();
-				sql  +=  ",Affinity=" + dbObj.Affinity.ToString();
-				sql  +=  ",PctClay=" + dbObj.PctClay.ToString();
+				sql  +=  " InfiltrationPct=" + dbObj.InfiltrationPct.ToSQLiteRealString();
+				sql  +=  ",Affinity=" + dbObj.Affinity.ToSQLiteRealString();
+				sql  +=  ",PctClay=" + dbObj.PctClay.ToSQLiteRealString();
 				sql  +=  WhereSql;
 			} catch { throw; }
 			return sql;
@@ -146,9 +146,9 @@ namespace SnapPlus.LookupDAL.SQL
 			try {
 
 				sql  =  "UPDATE PConfig_LeachingP SET ";
-				sql  +=  " InfiltrationPct=" + dbObj.InfiltrationPct.ToString();
-				sql  +=  ",Affinity=" + dbObj.Affinity.ToString();
-				sql  +=  ",PctClay=" + dbObj.PctClay.ToString();
+				sql  +=  " InfiltrationPct=" + dbObj.InfiltrationPct.ToSQLiteRealString();
+				sql  +=  ",Affinity=" + dbObj.Affinity.ToSQLiteRealString();
+				sql  +=  ",PctClay=" + dbObj.PctClay.ToSQLiteRealString();
 
 				sql  +=  " WHERE (ID='" + dbObj.ID.ToString() + "');";
 
