@@ -172,8 +172,8 @@ namespace SnapPlus.LookupDAL.SQL
                 // Single quotes are doubled so the text stays one SQL literal. For example, O'Neil
                 // becomes 'O''Neil'. A null text property throws NullReferenceException here.
                 mysql = mysql + ",'" + dbObj.BulkSoilPUnits.Replace("'", "''") + "'";
-                // Real values pass through ToSQLiteRealString. The UPDATE builders below use plain
-                // ToString instead.
+                // Real values pass through ToSQLiteRealString. The UPDATE builders below do the
+                // same.
                 mysql = mysql + "," + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SlopeOM);
                 mysql = mysql + "," + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SlopeAdjP);
                 mysql = mysql + "," + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Intercept);
@@ -286,21 +286,21 @@ namespace SnapPlus.LookupDAL.SQL
                 // match more than one row.
                 mysql = "UPDATE PConfig_ParticulateP SET ";
                 mysql = mysql + " BulkSoilPUnits='" + dbObj.BulkSoilPUnits.Replace("'", "''") + "'";
-                // Doubles are written with ToString, so the result follows the current culture's
-                // number format.
-                mysql = mysql + ",SlopeOM=" + dbObj.SlopeOM.ToString();
-                mysql = mysql + ",SlopeAdjP=" + dbObj.SlopeAdjP.ToString();
-                mysql = mysql + ",Intercept=" + dbObj.Intercept.ToString();
-                mysql = mysql + ",OSlopeAdjP=" + dbObj.OSlopeAdjP.ToString();
-                mysql = mysql + ",OIntercept=" + dbObj.OIntercept.ToString();
-                mysql = mysql + ",BufferEffectiveness=" + dbObj.BufferEffectiveness.ToString();
-                mysql = mysql + ",CorrectionParticulate=" + dbObj.CorrectionParticulate.ToString();
+                // Doubles are written with ToSQLiteRealString, the same as in the INSERT
+                // builders.
+                mysql = mysql + ",SlopeOM=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SlopeOM);
+                mysql = mysql + ",SlopeAdjP=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SlopeAdjP);
+                mysql = mysql + ",Intercept=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Intercept);
+                mysql = mysql + ",OSlopeAdjP=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.OSlopeAdjP);
+                mysql = mysql + ",OIntercept=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.OIntercept);
+                mysql = mysql + ",BufferEffectiveness=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.BufferEffectiveness);
+                mysql = mysql + ",CorrectionParticulate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.CorrectionParticulate);
                 mysql = mysql + ",ClayRatioUnits='" + dbObj.ClayRatioUnits.Replace("'", "''") + "'";
-                mysql = mysql + ",ClayRatio=" + dbObj.ClayRatio.ToString();
+                mysql = mysql + ",ClayRatio=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ClayRatio);
                 mysql = mysql + ",SiltRatioUnits='" + dbObj.SiltRatioUnits.Replace("'", "''") + "'";
-                mysql = mysql + ",SiltRatio=" + dbObj.SiltRatio.ToString();
+                mysql = mysql + ",SiltRatio=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SiltRatio);
                 mysql = mysql + ",LargeRatioUnits='" + dbObj.LargeRatioUnits.Replace("'", "''") + "'";
-                mysql = mysql + ",LargeRatio=" + dbObj.LargeRatio.ToString();
+                mysql = mysql + ",LargeRatio=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.LargeRatio);
                 mysql = mysql + WhereSql;
             }
             catch
@@ -335,19 +335,19 @@ namespace SnapPlus.LookupDAL.SQL
             {
                 mysql = "UPDATE PConfig_ParticulateP SET ";
                 mysql = mysql + " BulkSoilPUnits='" + dbObj.BulkSoilPUnits.Replace("'", "''") + "'";
-                mysql = mysql + ",SlopeOM=" + dbObj.SlopeOM.ToString();
-                mysql = mysql + ",SlopeAdjP=" + dbObj.SlopeAdjP.ToString();
-                mysql = mysql + ",Intercept=" + dbObj.Intercept.ToString();
-                mysql = mysql + ",OSlopeAdjP=" + dbObj.OSlopeAdjP.ToString();
-                mysql = mysql + ",OIntercept=" + dbObj.OIntercept.ToString();
-                mysql = mysql + ",BufferEffectiveness=" + dbObj.BufferEffectiveness.ToString();
-                mysql = mysql + ",CorrectionParticulate=" + dbObj.CorrectionParticulate.ToString();
+                mysql = mysql + ",SlopeOM=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SlopeOM);
+                mysql = mysql + ",SlopeAdjP=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SlopeAdjP);
+                mysql = mysql + ",Intercept=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Intercept);
+                mysql = mysql + ",OSlopeAdjP=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.OSlopeAdjP);
+                mysql = mysql + ",OIntercept=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.OIntercept);
+                mysql = mysql + ",BufferEffectiveness=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.BufferEffectiveness);
+                mysql = mysql + ",CorrectionParticulate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.CorrectionParticulate);
                 mysql = mysql + ",ClayRatioUnits='" + dbObj.ClayRatioUnits.Replace("'", "''") + "'";
-                mysql = mysql + ",ClayRatio=" + dbObj.ClayRatio.ToString();
+                mysql = mysql + ",ClayRatio=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ClayRatio);
                 mysql = mysql + ",SiltRatioUnits='" + dbObj.SiltRatioUnits.Replace("'", "''") + "'";
-                mysql = mysql + ",SiltRatio=" + dbObj.SiltRatio.ToString();
+                mysql = mysql + ",SiltRatio=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SiltRatio);
                 mysql = mysql + ",LargeRatioUnits='" + dbObj.LargeRatioUnits.Replace("'", "''") + "'";
-                mysql = mysql + ",LargeRatio=" + dbObj.LargeRatio.ToString();
+                mysql = mysql + ",LargeRatio=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.LargeRatio);
                 mysql = mysql + " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
             catch
