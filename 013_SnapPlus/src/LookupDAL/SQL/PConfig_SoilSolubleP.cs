@@ -149,7 +149,7 @@ namespace SnapPlus.LookupDAL.SQL
                 // Quotes are doubled, so a'b becomes 'a''b'. A null RunoffName throws here.
                 mysql = mysql + ",'" + dbObj.RunoffName.Replace("'", "''") + "'";
                 mysql = mysql + ",'" + dbObj.SubsoilFertilityGroup.Replace("'", "''") + "'";
-                // Runoff goes through ToSQLiteRealString. The updates below use ToString.
+                // Runoff goes through ToSQLiteRealString. The updates below do the same.
                 mysql = mysql + "," + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Runoff);
                 mysql = mysql + ")";
                 mysql = mysql + ";";
@@ -236,8 +236,8 @@ namespace SnapPlus.LookupDAL.SQL
                 mysql = "UPDATE PConfig_SoilSolubleP SET ";
                 mysql = mysql + " RunoffName='" + dbObj.RunoffName.Replace("'", "''") + "'";
                 mysql = mysql + ",SubsoilFertilityGroup='" + dbObj.SubsoilFertilityGroup.Replace("'", "''") + "'";
-                // Plain ToString follows the current culture's number format.
-                mysql = mysql + ",Runoff=" + dbObj.Runoff.ToString();
+                // Runoff goes through ToSQLiteRealString, as in the inserts.
+                mysql = mysql + ",Runoff=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Runoff);
                 mysql = mysql + WhereSql;
             }
             catch
@@ -272,7 +272,7 @@ namespace SnapPlus.LookupDAL.SQL
                 mysql = "UPDATE PConfig_SoilSolubleP SET ";
                 mysql = mysql + " RunoffName='" + dbObj.RunoffName.Replace("'", "''") + "'";
                 mysql = mysql + ",SubsoilFertilityGroup='" + dbObj.SubsoilFertilityGroup.Replace("'", "''") + "'";
-                mysql = mysql + ",Runoff=" + dbObj.Runoff.ToString();
+                mysql = mysql + ",Runoff=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Runoff);
                 mysql = mysql + " WHERE (ID='" + dbObj.ID.ToString() + "');";
             }
             catch
