@@ -169,8 +169,8 @@ namespace SnapPlus.LookupDAL.SQL
                 sql += "," + dbObj.Zone.ToString();
                 sql += ",'" + dbObj.MapSymbol.Replace("'", "''") + "'";
                 sql += ",'" + dbObj.SeriesName.Replace("'", "''") + "'";
-                // Real columns go through SQLiteRealString in the inserts, while the updates below
-                // use plain ToString; keep both in mind when changing number formatting.
+                // Real columns go through SQLiteRealString in the inserts and in the updates below;
+                // keep both in mind when changing number formatting.
                 sql += "," + SQLiteRealString.ToSQLiteRealString(dbObj.Slope);
                 sql += "," + SQLiteRealString.ToSQLiteRealString(dbObj.SlopeLength);
                 sql += ",'" + dbObj.Texture.Replace("'", "''") + "'";
@@ -294,17 +294,17 @@ namespace SnapPlus.LookupDAL.SQL
                 sql += ",Zone=" + dbObj.Zone.ToString();
                 sql += ",MapSymbol='" + dbObj.MapSymbol.Replace("'", "''") + "'";
                 sql += ",SeriesName='" + dbObj.SeriesName.Replace("'", "''") + "'";
-                sql += ",Slope=" + dbObj.Slope.ToString();
-                sql += ",SlopeLength=" + dbObj.SlopeLength.ToString();
+                sql += ",Slope=" + SQLiteRealString.ToSQLiteRealString(dbObj.Slope);
+                sql += ",SlopeLength=" + SQLiteRealString.ToSQLiteRealString(dbObj.SlopeLength);
                 sql += ",Texture='" + dbObj.Texture.Replace("'", "''") + "'";
                 sql += ",TechNoteRestrictions='" + dbObj.TechNoteRestrictions.Replace("'", "''") + "'";
                 sql += ",TechNoteRestrictionsCAFO='" + dbObj.TechNoteRestrictionsCAFO.Replace("'", "''") + "'";
                 sql += ",R2String='" + dbObj.R2String.Replace("'", "''") + "'";
-                sql += ",T=" + dbObj.T.ToString();
-                sql += ",K=" + dbObj.K.ToString();
-                sql += ",Factor=" + dbObj.Factor.ToString();
-                sql += ",LS=" + dbObj.LS.ToString();
-                sql += ",ErosionSensitivity=" + dbObj.ErosionSensitivity.ToString();
+                sql += ",T=" + SQLiteRealString.ToSQLiteRealString(dbObj.T);
+                sql += ",K=" + SQLiteRealString.ToSQLiteRealString(dbObj.K);
+                sql += ",Factor=" + SQLiteRealString.ToSQLiteRealString(dbObj.Factor);
+                sql += ",LS=" + SQLiteRealString.ToSQLiteRealString(dbObj.LS);
+                sql += ",ErosionSensitivity=" + SQLiteRealString.ToSQLiteRealString(dbObj.ErosionSensitivity);
                 sql += ",ComponentKey=" + dbObj.ComponentKey.ToString();
                 sql += ",MapUnitKey=" + dbObj.MapUnitKey.ToString();
                 sql += ",bedrock5ft=" + dbObj.bedrock5ft.ToString();
@@ -348,17 +348,17 @@ namespace SnapPlus.LookupDAL.SQL
                 sql += ",Zone=" + dbObj.Zone.ToString();
                 sql += ",MapSymbol='" + dbObj.MapSymbol.Replace("'", "''") + "'";
                 sql += ",SeriesName='" + dbObj.SeriesName.Replace("'", "''") + "'";
-                sql += ",Slope=" + dbObj.Slope.ToString();
-                sql += ",SlopeLength=" + dbObj.SlopeLength.ToString();
+                sql += ",Slope=" + SQLiteRealString.ToSQLiteRealString(dbObj.Slope);
+                sql += ",SlopeLength=" + SQLiteRealString.ToSQLiteRealString(dbObj.SlopeLength);
                 sql += ",Texture='" + dbObj.Texture.Replace("'", "''") + "'";
                 sql += ",TechNoteRestrictions='" + dbObj.TechNoteRestrictions.Replace("'", "''") + "'";
                 sql += ",TechNoteRestrictionsCAFO='" + dbObj.TechNoteRestrictionsCAFO.Replace("'", "''") + "'";
                 sql += ",R2String='" + dbObj.R2String.Replace("'", "''") + "'";
-                sql += ",T=" + dbObj.T.ToString();
-                sql += ",K=" + dbObj.K.ToString();
-                sql += ",Factor=" + dbObj.Factor.ToString();
-                sql += ",LS=" + dbObj.LS.ToString();
-                sql += ",ErosionSensitivity=" + dbObj.ErosionSensitivity.ToString();
+                sql += ",T=" + SQLiteRealString.ToSQLiteRealString(dbObj.T);
+                sql += ",K=" + SQLiteRealString.ToSQLiteRealString(dbObj.K);
+                sql += ",Factor=" + SQLiteRealString.ToSQLiteRealString(dbObj.Factor);
+                sql += ",LS=" + SQLiteRealString.ToSQLiteRealString(dbObj.LS);
+                sql += ",ErosionSensitivity=" + SQLiteRealString.ToSQLiteRealString(dbObj.ErosionSensitivity);
                 sql += ",ComponentKey=" + dbObj.ComponentKey.ToString();
                 sql += ",MapUnitKey=" + dbObj.MapUnitKey.ToString();
                 sql += ",bedrock5ft=" + dbObj.bedrock5ft.ToString();
