@@ -308,9 +308,9 @@ namespace SnapPlus.LookupDAL
                     // Convert.ToInt32 accepts only whole-number text, so a value such as "3.5"
                     // throws, and the catch below rethrows it to the caller.
                     try { val = record["Corn"].ToString(); } catch { val = 0.ToString(); }
-                    obj.Corn = Convert.ToInt32(val);
+                    obj.Corn = val.Length == 0 ? 0 : Convert.ToInt32(val);
                     try { val = record["Alfalfa"].ToString(); } catch { val = 0.ToString(); }
-                    obj.Alfalfa = Convert.ToInt32(val);
+                    obj.Alfalfa = val.Length == 0 ? 0 : Convert.ToInt32(val);
 
                     // Must run last, because every setter above sets IsDirty to true.
                     obj.IsDirty = false;
