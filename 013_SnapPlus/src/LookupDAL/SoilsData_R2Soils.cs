@@ -185,9 +185,10 @@ namespace SnapPlus.LookupDAL
                     try { tString = record["County"].ToString(); } catch { tString = ""; }
                     tClass.County = tString;
 
-                    // Unlike the double columns, integer columns have no "" replacement. A DBNull
-                    // value here reaches Convert.ToInt32 as "".
+                    // Like the double columns, integer columns replace "" with "0". A DBNull
+                    // value here reaches Convert.ToInt32 as "0".
                     try { tString = record["Zone"].ToString(); } catch { tString = 0.ToString(); }
+                    if (tString == "") { tString = "0"; }
                     tClass.Zone = Convert.ToInt32(tString);
 
                     try { tString = record["MapSymbol"].ToString(); } catch { tString = ""; }
@@ -237,15 +238,19 @@ namespace SnapPlus.LookupDAL
                     tClass.ErosionSensitivity = Convert.ToDouble(tString);
 
                     try { tString = record["ComponentKey"].ToString(); } catch { tString = 0.ToString(); }
+                    if (tString == "") { tString = "0"; }
                     tClass.ComponentKey = Convert.ToInt32(tString);
 
                     try { tString = record["MapUnitKey"].ToString(); } catch { tString = 0.ToString(); }
+                    if (tString == "") { tString = "0"; }
                     tClass.MapUnitKey = Convert.ToInt32(tString);
 
                     try { tString = record["bedrock5ft"].ToString(); } catch { tString = 0.ToString(); }
+                    if (tString == "") { tString = "0"; }
                     tClass.bedrock5ft = Convert.ToInt32(tString);
 
                     try { tString = record["shalsilurian"].ToString(); } catch { tString = 0.ToString(); }
+                    if (tString == "") { tString = "0"; }
                     tClass.shalsilurian = Convert.ToInt32(tString);
 
                     try { tString = record["TiledClass"].ToString(); } catch { tString = ""; }
