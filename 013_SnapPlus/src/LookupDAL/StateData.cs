@@ -128,9 +128,9 @@ namespace SnapPlus.LookupDAL
                     try { tString = record["Name"].ToString(); } catch { tString = ""; }
                     tClass.Name = tString;
 
-                    // Integer columns get no "" replacement, so a DBNull value reaches
-                    // Convert.ToInt32 as "".
+                    // DBNull gives "" for integer columns, replaced by "0" before conversion.
                     try { tString = record["Zone"].ToString(); } catch { tString = 0.ToString(); }
+                    if (tString == "") { tString = "0"; }
                     tClass.Zone = Convert.ToInt32(tString);
 
                     try { tString = record["RainbinStation"].ToString(); } catch { tString = ""; }
@@ -140,6 +140,7 @@ namespace SnapPlus.LookupDAL
                     tClass.Fips = tString;
 
                     try { tString = record["LengthInMeters"].ToString(); } catch { tString = 0.ToString(); }
+                    if (tString == "") { tString = "0"; }
                     tClass.LengthInMeters = Convert.ToInt32(tString);
 
                     // DBNull gives "", replaced by "0" before a current-culture parse.
