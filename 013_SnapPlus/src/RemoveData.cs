@@ -549,7 +549,7 @@ namespace SnapPlus
         {
             int cnt = 0;
             AddToDeleteTables("FertilizerApps");
-            theList.ForEach(f => { DeleteFromList(f); cnt++; });
+            theList.ForEach(f => { DeleteFromList(f, checkXRef); cnt++; });
             return cnt;
         }
         #endregion FertilizerApps
@@ -1150,9 +1150,9 @@ namespace SnapPlus
         public int DeleteFromList(LimeApps app, bool checkXRef)
         {
             int c = 0;
-            List<NutrientDailyLogXref> xrefs = GetData.Data.getDailyLogXrefsByLogID(app.farmID, app.ID);
+            List<NutrientDailyLogXref> xrefs = GetData.Data.getDailyLogXrefsByAppID(app.farmID, app.ID);
             // With checkXRef true, an application that still has cross-references is kept; here
-            // they are looked up by log ID, not by application ID.
+            // they are looked up by application ID.
             if (xrefs.Count < 1 || !checkXRef)
             {
                 DeleteFromList(xrefs);
@@ -1457,7 +1457,7 @@ namespace SnapPlus
                     List<NutrientDailyLog> dailyLogAppsList = DataAccess.Data.NutrientDailyLogList.FindAll(f => fieldsList.Find(r => r.ID.Equals(f.fieldID)) != null && (f.CropYear >= startYear) && (f.CropYear <= endYear));
 
                     // Nutrient Daily Log Xref
-                    List<NutrientDailyLogXref> srcObjs9 = DataAccess.Data.NutrientDailyLogXrefList.FindAll(f => dailyLogAppsList.Find(l => l.ID.Equals(f.nutrientAppID)) != null);
+                    List<NutrientDailyLogXref> srcObjs9 = dailyLogAppsList.SelectMany(l => GetData.Data.GetFromXRefList(l)).ToList();
                     cnt += srcObjs9.Count;
                     DataAccess.Data.Delete(srcObjs9);
 
@@ -1623,8 +1623,8 @@ namespace SnapPlus
                 int fieldEnd = plans.StartYear + plans.RotationLength - 1;
                 // If the deleted year was the plan's last year, the rotation is shortened by one;
                 // for example StartYear 2010 and RotationLength 4 give fieldEnd 2013, and when
-                // endYear is 2013 the length becomes 3.
-                if (fieldEnd == endYear)
+                // endYear and the deleted year are 2013 the length becomes 3.
+                if (fieldEnd == endYear && theYear == endYear)
                     plans.RotationLength = fieldEnd - fieldStart;
                 else if (endYear < fieldEnd) // in middle
                     plans.RotationLength = endYear - plans.StartYear;
