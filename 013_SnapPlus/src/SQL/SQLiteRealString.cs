@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace SnapPlus.SQL
 {
@@ -18,8 +19,8 @@ namespace SnapPlus.SQL
                 converted = -9999.0;
             }
             
-            // Uses the current culture's format, so the decimal separator can vary.
-            return converted.ToString();
+            // Uses the invariant culture's format, so the decimal separator is always a period.
+            return converted.ToString(CultureInfo.InvariantCulture);
         }
     }
 }
