@@ -31,10 +31,11 @@ namespace SnapPlus
         public int Execute(string connectionString, string sqlText)
         {
             int i = 0;
+            SQLiteConnection LocalDbEditConnection = null;
 
             try
             {
-                SQLiteConnection LocalDbEditConnection = new SQLiteConnection(connectionString);
+                LocalDbEditConnection = new SQLiteConnection(connectionString);
                 SQLiteCommand LocalDbEditCommand = LocalDbEditConnection.CreateCommand();
 
 
@@ -70,6 +71,11 @@ namespace SnapPlus
                 Log.WriteEntry("Error in SQL transaction: " + s + ":: " + x.Message + x.StackTrace, Log.Error);
                 // Callers see a new exception; the original cause reaches only the log.
                 throw new Exception("Error in SQL transaction: " + (sqlText != null && sqlText.Length > 500 ? sqlText.Remove(500) : sqlText));
+            }
+            finally
+            {
+                if (LocalDbEditConnection != null)
+                    LocalDbEditConnection.Dispose();
             }
             return i;
         }
