@@ -162,6 +162,7 @@ namespace SnapPlus.SharedDAL
 
                     try { val = record["TypeMask"].ToString(); }
                     catch { val = "0"; }
+                    if (val.Length == 0) val = "0";
                     // Convert.ToInt32 also throws on a value beyond int range or with a fractional
                     // part.
                     t.TypeMask = Convert.ToInt32(val);
