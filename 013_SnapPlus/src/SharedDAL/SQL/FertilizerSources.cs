@@ -250,19 +250,19 @@ namespace SnapPlus.SharedDAL.SQL
                 result = result + ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();
                 result = result + ",Nitrification=" + Convert.ToInt32(dbObj.Nitrification).ToString();
                 result = result + ",SlowRelease=" + Convert.ToInt32(dbObj.SlowRelease).ToString();
-                // Reals here are written with double.ToString, not ToSQLiteRealString as in the
-                // insert builders. Text produced under the current culture is placed directly into
-                // the SQL.
-                result = result + ",LiquidDensity=" + dbObj.LiquidDensity.ToString();
-                result = result + ",N=" + dbObj.N.ToString();
-                result = result + ",P2O5=" + dbObj.P2O5.ToString();
-                result = result + ",K2O=" + dbObj.K2O.ToString();
-                result = result + ",S=" + dbObj.S.ToString();
-                result = result + ",Mg=" + dbObj.Mg.ToString();
-                result = result + ",Ca=" + dbObj.Ca.ToString();
-                result = result + ",B=" + dbObj.B.ToString();
-                result = result + ",Mn=" + dbObj.Mn.ToString();
-                result = result + ",Zn=" + dbObj.Zn.ToString();
+                // Reals here are written with ToSQLiteRealString, as in the insert builders, so
+                // the text placed into the SQL is a SQLite numeric literal whatever the current
+                // culture.
+                result = result + ",LiquidDensity=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.LiquidDensity);
+                result = result + ",N=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.N);
+                result = result + ",P2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.P2O5);
+                result = result + ",K2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.K2O);
+                result = result + ",S=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.S);
+                result = result + ",Mg=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mg);
+                result = result + ",Ca=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Ca);
+                result = result + ",B=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.B);
+                result = result + ",Mn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mn);
+                result = result + ",Zn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Zn);
 
                 result += WhereSql;
 
@@ -290,16 +290,16 @@ namespace SnapPlus.SharedDAL.SQL
                 result = result + ",IsSolid=" + Convert.ToInt32(dbObj.IsSolid).ToString();
                 result = result + ",Nitrification=" + Convert.ToInt32(dbObj.Nitrification).ToString();
                 result = result + ",SlowRelease=" + Convert.ToInt32(dbObj.SlowRelease).ToString();
-                result = result + ",LiquidDensity=" + dbObj.LiquidDensity.ToString();
-                result = result + ",N=" + dbObj.N.ToString();
-                result = result + ",P2O5=" + dbObj.P2O5.ToString();
-                result = result + ",K2O=" + dbObj.K2O.ToString();
-                result = result + ",S=" + dbObj.S.ToString();
-                result = result + ",Mg=" + dbObj.Mg.ToString();
-                result = result + ",Ca=" + dbObj.Ca.ToString();
-                result = result + ",B=" + dbObj.B.ToString();
-                result = result + ",Mn=" + dbObj.Mn.ToString();
-                result = result + ",Zn=" + dbObj.Zn.ToString();
+                result = result + ",LiquidDensity=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.LiquidDensity);
+                result = result + ",N=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.N);
+                result = result + ",P2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.P2O5);
+                result = result + ",K2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.K2O);
+                result = result + ",S=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.S);
+                result = result + ",Mg=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mg);
+                result = result + ",Ca=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Ca);
+                result = result + ",B=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.B);
+                result = result + ",Mn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Mn);
+                result = result + ",Zn=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Zn);
 
                 // Updates match on ID only; if no row has that ID, the statement changes nothing
                 // and inserts nothing.
