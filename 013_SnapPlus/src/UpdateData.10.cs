@@ -191,10 +191,10 @@ namespace SnapPlus
 						foreach (NutrientApps app in apps)
 						{
 							NutrientSources src = GetData.Data.getNutrientSource(field.farmID, app.sourceID);
-							BiosolidSources bioSrc = GetData.Data.getBiosolidSource(app.fieldID, src.ID);
+							BiosolidSources bioSrc = GetData.Data.getBiosolidSource(field.farmID, src.ID);
 							// copy source
 							NutrientSources source = GetData.Data.getNutrientSource(field.farmID, app.sourceName, copyYear);
-							BiosolidSources bioSource = GetData.Data.getBiosolidSource(app.fieldID, source.ID);
+							BiosolidSources bioSource = source == null ? null : GetData.Data.getBiosolidSource(field.farmID, source.ID);
 							if (source == null || source.ID.Equals(Guid.Empty))
 							{
 								source = new NutrientSources();
