@@ -251,20 +251,20 @@ namespace SnapPlus
             }
             // Outside Post506 mode, the existing nutrient, fertilizer and lime applications are
             // deleted for every year the rotation will cover, and the deletion is saved before the
-            // new ones are queued. Only the first field is cleared, even when several fields are
-            // passed.
+            // new ones are queued. Every field passed is cleared.
             if ( !isPost506 )
             {
                 int endingYear = startYear + rotationDataList.Count - 1;
                 int beginningYear = startYear;
+                foreach ( SnapPlus.DejaDAL.Fields clearField in theFields )
                 for ( int theYear = beginningYear; theYear <= endingYear; ++theYear )
                 {
                     // Guid.Empty is passed as the farm argument in these lookups.
-                    List<NutrientApps> nutApps = GetData.Data.getNutrientApps( Guid.Empty, theFields[ 0 ].ID, theYear );
+                    List<NutrientApps> nutApps = GetData.Data.getNutrientApps( Guid.Empty, clearField.ID, theYear );
                     nutApps.ForEach(f => RemoveData.Data.DeleteFromList( f ) );
-                    List<FertilizerApps> fertApps = GetData.Data.getFertilizerApps( Guid.Empty, theFields[ 0 ].ID, theYear );
+                    List<FertilizerApps> fertApps = GetData.Data.getFertilizerApps( Guid.Empty, clearField.ID, theYear );
                     fertApps.ForEach( f => RemoveData.Data.DeleteFromList( f ) );
-                    List<LimeApps> limeApps = GetData.Data.getLimeApplications( Guid.Empty, theFields[ 0 ].ID, theYear );
+                    List<LimeApps> limeApps = GetData.Data.getLimeApplications( Guid.Empty, clearField.ID, theYear );
                     limeApps.ForEach( f => RemoveData.Data.DeleteFromList( f ) );
                 }
                 UpdateData.Data.SaveToDatabase( false);
@@ -478,13 +478,13 @@ namespace SnapPlus
         }
         public bool InvalidateModels( List<SnapPlus.DejaDAL.Fields> fields, bool erosion )
         {
-            bool _result = false;
+            bool _result = true;
             if ( !GetData.Data.isDatabaseActive() )
-                return _result;
+                return false;
             foreach ( SnapPlus.DejaDAL.Fields field in fields )
             {
-                // _result starts false and is combined with &=, so this overload always returns
-                // false whatever each field returns.
+                // _result starts true and is combined with &=, so this overload returns true only
+                // when every field returns true.
                 _result &= InvalidateModels( field, erosion, false );
             }
             SaveToDatabase( typeof( FieldPlans ) );
