@@ -840,7 +840,7 @@ namespace SnapPlus
                     {
                         app.TotalApplied = 0;
                         app.PercentOfField = 0;
-                        app.Rate = app.AppliedRate;
+                        app.Rate = app.AppliedRate * (app.PercentOfField / 100);
                     }
                     // This path passes the field to getDefaultSpreadableAcres, while the other
                     // paths pass null.
