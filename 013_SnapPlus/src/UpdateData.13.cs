@@ -387,6 +387,7 @@ namespace SnapPlus
             
             // try for cropyear match
             rtn = list.Find(_ => _.CropYear.Equals(cropYear));
+            if (rtn != null) return rtn;
             if (rtn == null)
             {
                 // try for previous year
