@@ -792,10 +792,10 @@ namespace SnapPlus
                                 continue;
                             }
                             // The copy happens even when dbBioSource is an existing record, so its
-                            // ID is replaced with a new Guid. Only a placeholder, meaning
-                            // biosolidID was empty, gets added to the list.
+                            // ID is restored afterwards. Only a placeholder, meaning
+                            // biosolidID was empty, gets a new Guid and is added to the list.
                             Utility.Classes.CopyTo(baseBiosolid, dbBioSource);
-                            dbBioSource.ID = Guid.NewGuid();
+                            dbBioSource.ID = biosolidID.Equals(Guid.Empty) ? Guid.NewGuid() : biosolidID;
                             dbBioSource.farmID = farmID;
                             dbBioSource.sourceID = dbSource.ID;
                             dbBioSource.CropYear = dbSource.CropYear;
