@@ -396,7 +396,7 @@ namespace SnapPlus
                                 if (destQ.Count > 1)
                                 {
                                     q = destQ.FindAll(f => f.PresentInWinter.Equals(obj.PresentInWinter));
-                                    if (q.Count == 0)
+                                    if (q.Count == 1)
                                         destQ = q.ToList();
                                 }
                             }
