@@ -54,8 +54,7 @@ namespace SnapPlus
         // Guards against queuing the same fieldID twice within one batch.
         if (add && mapFieldList.Find(q => q.fieldID.Equals(m.fieldID)) == null)
           mapFieldList.Add(m);
-        // Flushes in batches of 100; an exception in AddToList is logged and the batch is left
-        // uncleared, yet SaveToDatabase still runs.
+        // Flushes in batches of 100; an exception in AddToList is logged and rethrown.
         if (mapFieldList.Count >= 100)
         {
           try
@@ -69,6 +68,7 @@ namespace SnapPlus
           catch (Exception e)
           {
             Log.WriteEntry(e.Message, "EnsureMapFielsExist - " + ret, Log.Error);
+            throw;
           }
           SaveToDatabase(typeof(mapFields));
         }
