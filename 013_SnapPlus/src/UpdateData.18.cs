@@ -266,11 +266,10 @@ namespace SnapPlus
                 // count goes up once per matched field and once more per series replaced, so a
                 // field with one variant series adds 2 and one with both adds 3.
                 count++;
-                if (field.SoilSeries.ToUpper().Contains("VARIANT"))
+                if (mapUnit != null && field.SoilSeries.ToUpper().Contains("VARIANT"))
                 {
                     count++;
-                    // mapUnit is used without a null check, so a map unit that is not found throws
-                    // here.
+                    // The series is replaced only when its map unit was found.
                     field.SoilSeries = mapUnit.SoilName.ToUpper();
                     // The slope is refilled from the R2 soil data only when the slope is under 1
                     // or the slope length is negative. The lookup uses the new series name, since
@@ -285,7 +284,7 @@ namespace SnapPlus
                         }
                     }
                 }
-                if (field.SoilSeriesAg.ToUpper().Contains("VARIANT"))
+                if (mapUnitAg != null && field.SoilSeriesAg.ToUpper().Contains("VARIANT"))
                 {
                     count++;
                     field.SoilSeriesAg = mapUnitAg.SoilName.ToUpper();
