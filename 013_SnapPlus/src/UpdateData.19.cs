@@ -202,7 +202,6 @@ namespace SnapPlus
             double percent;
 
             // No AppliedAcres  Recheck Nutrient Daily Log
-            List<NutrientDailyLogXref> xrefs = DataAccess.Data.NutrientDailyLogXrefList.FindAll(delegate(NutrientDailyLogXref x) { return x.TotalApplied < 0.1; });
             
             // Only logs missing acres, a rate or an acreage code (-1) are revisited.
             foreach (NutrientDailyLog log in DataAccess.Data.NutrientDailyLogList.FindAll(delegate(NutrientDailyLog x)
@@ -213,7 +212,7 @@ namespace SnapPlus
                 // A missing field is detected by an empty ID on the returned field, not by null.
                 if (field.ID.Equals(System.Guid.Empty))
                 {
-                    NutrientDailyLogXref xref = xrefs.Find(delegate(NutrientDailyLogXref x) { return x.dailyLogID.Equals(log.ID); });
+                    NutrientDailyLogXref xref = DataAccess.Data.NutrientDailyLogXrefList.Find(delegate(NutrientDailyLogXref x) { return x.dailyLogID.Equals(log.ID); });
                     // The cross-reference is deleted before the log it points to.
                     DeleteFromDatabase(xref, true);
                     DeleteFromDatabase(log, true);
