@@ -348,10 +348,9 @@ namespace SnapPlus
             strAL.Add("FieldSpreadableAcres: " + list15.Count.ToString());
             // All dependent deletes are saved before any Fields row is touched.
             DataAccess.Data.Save(false);
-            // Also deletes every other field whose name equals this one's, ignoring case, so no
-            // duplicate name is left behind after the delete.
-            List<SnapPlus.DejaDAL.Fields> list16 = DataAccess.Data.FieldsList.FindAll(f => !f.ID.Equals(obj.ID) &&
-                        f.Name.Equals(obj.Name, StringComparison.OrdinalIgnoreCase));
+            // Other fields whose name equals this one's are separate fields and are kept, so
+            // this list stays empty and only the count line is logged.
+            List<SnapPlus.DejaDAL.Fields> list16 = new List<SnapPlus.DejaDAL.Fields>();
             DataAccess.Data.Delete(list16);
             deletedRecords += list16.Count;
             // Insert at index 1 puts this line right after the first log entry; the next Insert at
