@@ -348,10 +348,9 @@ namespace SnapPlus
             List<Guid> fieldPlanIDsNeedsRefreshing = new List<Guid>();
             Guid farmID = GetData.Data.getCurrentFarmID();
 
-            // The list is rebuilt here from every lime application in
-            // DataAccess.Data.LimeAppsList, keeping planned ones whose applied acres differ from
-            // their spreadable acres.
-            apps = DataAccess.Data.LimeAppsList.FindAll(m =>
+            // The passed list is filtered here, keeping planned ones whose applied acres differ
+            // from their spreadable acres.
+            apps = apps.FindAll(m =>
             {
                 return !m.IsActual && !m.AppliedAcres.Equals(GetData.Data.getSpreadableAcres(m.fieldID, m.AcresCode));
             }).OrderBy(o => o.AppliedAcres).ToList();
@@ -362,9 +361,9 @@ namespace SnapPlus
                 double acresCheck = Math.Abs(app.AppliedAcres - spreadableAcres);
 
                 #region calc PercentOfField, Rate
-                // PercentOfField is worked out from the applied acres read before they are
-                // replaced with spreadable acres below. For example, 20 applied acres on 40 farmed
-                // acres gives 50 even if spreadable acres are now 30.
+                // AppliedAcres is replaced with spreadable acres first, so PercentOfField, Rate
+                // and TotalApplied all use the new spreadable acres.
+                app.AppliedAcres = spreadableAcres;
                 if (farmedAcres > 0)
                 {
                     app.PercentOfField = app.AppliedAcres / farmedAcres * 100;
@@ -373,10 +372,6 @@ namespace SnapPlus
                 {
                     app.PercentOfField = 100;
                 }
-                // AppliedAcres is set after PercentOfField and before TotalApplied, so
-                // TotalApplied uses the new spreadable acres while PercentOfField and Rate use the
-                // old ones.
-                app.AppliedAcres = spreadableAcres;
                 app.Rate = app.AppliedRate * (app.PercentOfField / 100);
                 #endregion calc PercentOfField, Rate
                 
