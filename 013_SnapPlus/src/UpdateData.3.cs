@@ -109,7 +109,7 @@ namespace SnapPlus
                     {
                         // Without commit, the records stay only in the undoable list until
                         // something saves that table.
-                        foreach (dbUsers obj in objs) AddToList(obj, false);
+                        foreach (dbUsers obj in objs) if (AddToList(obj, false) == true) nDelta++;
                     }
                 }
                 catch (Exception innerEx)
