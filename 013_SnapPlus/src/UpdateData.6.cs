@@ -1165,7 +1165,7 @@ namespace SnapPlus
                             obj.cropYearID = checkObj2.cropYearID;
                             obj.ID = checkObj2.ID;
                         }
-                        SaveToDatabase(typeof(CropYears));
+                        SaveToDatabase(typeof(ModelResultsLR));
                     }
                     else
                     {
