@@ -828,6 +828,8 @@ namespace SnapPlus
             else
             {
                 group.Name = dbLookup.Name;
+                group.ID = dbLookup.ID;
+                xref = GetData.Data.getGroupFieldsXrefsByID(group.farmID, group.ID);
             }
 
             // All existing links for this group are deleted and saved first, so the selection
