@@ -504,15 +504,15 @@ namespace SnapPlus
                     {
                         if (DataAccess.Data.NutrientAppsList.Count > 0)
                         {
-                            activeFarm = DataAccess.Data.NutrientAppsList[0].ID;
+                            activeFarm = DataAccess.Data.NutrientAppsList[0].farmID;
                         }
                         else if (DataAccess.Data.FertilizerAppsList.Count > 0)
                         {
-                            activeFarm = DataAccess.Data.FertilizerAppsList[0].ID;
+                            activeFarm = DataAccess.Data.FertilizerAppsList[0].farmID;
                         }
                         else if (DataAccess.Data.FarmPlansList.Count > 0)
                         {
-                            activeFarm = DataAccess.Data.FarmPlansList[0].ID;
+                            activeFarm = DataAccess.Data.FarmPlansList[0].farmID;
                         }
                     }
                     if (!activeFarm.Equals(Guid.Empty))
@@ -612,8 +612,8 @@ namespace SnapPlus
 
         /// <summary>
         /// Keeps the first matching record in each group, which p1 = 1 selects, and deletes the
-        /// rest: duplicate field rows, cross references, restrictions, plans, crop years beyond the
-        /// first together with their model results, and map fields beyond the first together with
+        /// rest: duplicate field rows, cross references, restrictions, plans, crop years repeating an
+        /// earlier year together with their model results, and map fields beyond the first together with
         /// their map children. Returns a step counter rather than the number of records deleted.
         /// </summary>
         private int PurgeFieldRecords(Dejadal.Fields obj)
@@ -676,6 +676,10 @@ namespace SnapPlus
             for (int k = p1; k < cps.Count; k++)
             {
                 Dejadal.CropYears cp = cps[k];
+                if (!cps.Take(k).Any(c => c.CropYear.Equals(cp.CropYear)))
+                {
+                    continue;
+                }
 
                 counter++;
                 List<Dejadal.ModelResultsCompliance> mrc = GetData.Data.getModelResultsCompliance(obj.farmID, obj.ID, cp.CropYear, cp.CropYear);
