@@ -189,14 +189,20 @@ namespace BasicDAL.Abstract
         #region Destructor
         ~AbstractDatabase()
         {
-            Dispose();
+            Dispose(false);
         }
         #endregion
 
         #region Dispose
         public void Dispose()
         {
-            if (internal_currentConnection != null)
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        private void Dispose(bool disposing)
+        {
+            if (disposing && internal_currentConnection != null)
             {
                 internal_currentConnection.Dispose();
                 internal_currentConnection = null;
