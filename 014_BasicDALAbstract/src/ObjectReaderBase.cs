@@ -165,9 +165,15 @@ namespace BasicDAL.Abstract
                 cmd.Connection.Open();
             }
 
-            int affectedRows = cmd.ExecuteNonQuery();
-
-            conn.Close();
+            int affectedRows;
+            try
+            {
+                affectedRows = cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                conn.Close();
+            }
 
             return affectedRows;
         }
@@ -187,9 +193,15 @@ namespace BasicDAL.Abstract
                 cmd.Connection.Open();
             }
 
-            int affectedRows = cmd.ExecuteNonQuery();
-
-            conn.Close();
+            int affectedRows;
+            try
+            {
+                affectedRows = cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                conn.Close();
+            }
 
             return affectedRows;
         }
@@ -216,11 +228,17 @@ namespace BasicDAL.Abstract
                     affectedRows += cmd.ExecuteNonQuery();
                 }
 
-                cmd.Transaction.Commit();
+                if (cmd.Transaction != null)
+                {
+                    cmd.Transaction.Commit();
+                }
             }
             catch
             {
-                cmd.Transaction.Rollback();
+                if (cmd.Transaction != null)
+                {
+                    cmd.Transaction.Rollback();
+                }
                 affectedRows = 0;
             }
 
@@ -242,9 +260,15 @@ namespace BasicDAL.Abstract
                 cmd.Connection.Open();
             }
 
-            int affectedRows = cmd.ExecuteNonQuery();
-
-            conn.Close();
+            int affectedRows;
+            try
+            {
+                affectedRows = cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                conn.Close();
+            }
 
             return affectedRows;
         }
@@ -304,9 +328,15 @@ namespace BasicDAL.Abstract
                 cmd.Connection.Open();
             }
 
-            int affectedRows = cmd.ExecuteNonQuery();
-
-            conn.Close();
+            int affectedRows;
+            try
+            {
+                affectedRows = cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                conn.Close();
+            }
 
             return affectedRows;
         }
@@ -325,14 +355,28 @@ namespace BasicDAL.Abstract
                 cmd.Transaction = conn.BeginTransaction();
             }
 
-            int affectedRows = cmd.ExecuteNonQuery();
-
-            if (cmd.Transaction != null)
+            int affectedRows;
+            try
             {
-                cmd.Transaction.Commit();
-            }
+                affectedRows = cmd.ExecuteNonQuery();
 
-            conn.Close();
+                if (cmd.Transaction != null)
+                {
+                    cmd.Transaction.Commit();
+                }
+            }
+            catch
+            {
+                if (cmd.Transaction != null)
+                {
+                    cmd.Transaction.Rollback();
+                }
+                throw;
+            }
+            finally
+            {
+                conn.Close();
+            }
 
             return affectedRows;
         }
