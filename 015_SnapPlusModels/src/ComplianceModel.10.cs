@@ -181,9 +181,9 @@ namespace SnapPlus.Models
                     }
 
                     // ManureRestriction is set in this method only for CAFO keys or keys already
-                    // handled, so the well-location message survives only if an earlier key marked
+                    // handled, so the well-location message is dropped only if an earlier key marked
                     // this one. The bit is then set so later keys see it.
-                    if (!SnapMath.isMaskKeySet(ManureRestriction, key))
+                    if (SnapMath.isMaskKeySet(ManureRestriction, key))
                     {
                         tagMessage = "";
                     }
