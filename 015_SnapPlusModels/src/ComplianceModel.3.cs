@@ -483,8 +483,8 @@ namespace SnapPlus.Models
                 var crop1 = SnapPlus.GetLookup.Data.getA2809Crop(inputs.theCropYear.CropName, inputs.theCropYear.CropYear, 1);
                 var crop2 = SnapPlus.GetLookup.Data.getA2809Crop(inputs.theCropYear.CropName, inputs.theCropYear.CropYear, 2);
                 var hasCorn = Parsers.Data.IsCorn(crop1) || Parsers.Data.IsCorn(crop2);
-                var hasFallApp = (local.fertSources.N > 0 && local.appSeason.Equals(0) && SnapPlus.GetLookup.Data.isFallSeededCrop(inputs.theCropYear.CropName));
-                var hasCornApp = (hasCorn && local.incorp.Equals(2) && local.appSeason.Equals(2));
+                var hasFallApp = (local.fertSources.N > 0 && Lists.Data.GetSeasonCode(local.appSeason).Equals(0) && SnapPlus.GetLookup.Data.isFallSeededCrop(inputs.theCropYear.CropName));
+                var hasCornApp = (hasCorn && local.incorp.Equals(2) && Lists.Data.GetSeasonCode(local.appSeason).Equals(2));
 
                 var tempFertApp = new FertilizerApps()
                 {
@@ -590,10 +590,9 @@ namespace SnapPlus.Models
                         }
                         else if (local.nutSources.IsSolid)
                         {
-                            // For solid manure, the outcome of the solid check replaces any flag
-                            // set earlier by LocalProhibition or SWQMA, so those problems can be
-                            // lost when this returns false.
-                            performanceStandardsProblem = checkCafoWinterSolidManure(inputs, local.nutSources, ref fieldProblems);
+                            // For solid manure, the outcome of the solid check is combined with any
+                            // flag set earlier by LocalProhibition or SWQMA.
+                            performanceStandardsProblem |= checkCafoWinterSolidManure(inputs, local.nutSources, ref fieldProblems);
                         }
                     }
                 }
