@@ -236,9 +236,9 @@ namespace SnapPlus.Models
 
             isCafoSoilTestPProblem(inputs, local, ref fieldProblems);
 
-            // fertSources is dereferenced here without a null check. The WPR result replaces
+            // A missing fertSources counts as no fertilizer N. The WPR result replaces
             // fieldProblems.
-            fieldProblems = setAppWPRRestrictions2015(inputs.theCropYear.CropYear, isManure, appSeason, fertSources.N,
+            fieldProblems = setAppWPRRestrictions2015(inputs.theCropYear.CropYear, isManure, appSeason, (fertSources != null ? fertSources.N : 0),
                 field, fieldProblems);
 
             return fieldProblems;
