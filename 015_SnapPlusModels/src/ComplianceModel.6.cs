@@ -250,6 +250,7 @@ namespace SnapPlus.Models
 
                 if (avgPI_Restricted || isBalP2O5Restricted)
                 {
+                    s = "";
                     if (avgPI_Restricted)
                     {
                         s = Utility.Lists.Data.GetComplianceMessage(233, "COMPLIANCE_MESSAGE_CAFO_SOIL_TEST_P_100_200_AVG_PI");
@@ -257,8 +258,7 @@ namespace SnapPlus.Models
                     if (isBalP2O5Restricted)
                     {
                         // The excess text is appended to any PI text already in s. If the PI is
-                        // not restricted, it is appended to whatever s held from earlier in this
-                        // method.
+                        // not restricted, s starts empty and holds only the excess text.
                         s += Utility.Lists.Data.GetComplianceMessage(237, "COMPLIANCE_MESSAGE_CAFO_SOIL_TEST_P_100_200_PBAL_EXCESS");
                     }
                     rotationProblems.ExcessLevelBalanceTargetP2O5 = 3;
@@ -413,15 +413,15 @@ namespace SnapPlus.Models
                         if (app.SeasonCode.Equals(3))
                             postPlant += creditN;
                         // Winter
-                        if (app.SeasonCode.Equals(1))
+                        else if (app.SeasonCode.Equals(1))
                             prePlant += creditN;
 
                         // Crop Season 0 (fall_early_spring)
-                        if (app.SeasonCode.Equals(0))
+                        else if (app.SeasonCode.Equals(0))
                             prePlant += creditN;
 
                         // The weirdness that is the appTime paramater is for backwards compatibility
-                        if (app.Incorp.Equals(2)) // Immediate-Into-Live-Row:
+                        else if (app.Incorp.Equals(2)) // Immediate-Into-Live-Row:
                             atPlant += creditN;
                         else // 0 and 1 are both PrePlant
                             prePlant += creditN;
@@ -686,7 +686,7 @@ namespace SnapPlus.Models
             if (!isMan && !isFert)
                 return fieldProblems;
             if (isFert)
-                if (manApp.SeasonCode.Equals(SEASON_WINTER))
+                if (fertApp.SeasonCode.Equals(SEASON_WINTER))
                     return fieldProblems;
             if (isMan)
                 if (getIsGrazing(nutSource.nutrientType)) // 21 = grazing
@@ -745,7 +745,7 @@ namespace SnapPlus.Models
                 if (getIsGrazing(nutSource.nutrientType)) // 21 = grazing
                     return fieldProblems;
             if (isFert)
-                if (manApp.SeasonCode.Equals(SEASON_WINTER))
+                if (fertApp.SeasonCode.Equals(SEASON_WINTER))
                     return fieldProblems;
 
             bool doRestricts2018 = false;
@@ -755,11 +755,11 @@ namespace SnapPlus.Models
                 doRestricts2018 = true;
             string message = "";
 
-            if (manApp.Rate > 0 || fertApp.Rate > 0)
+            if ((manApp != null && manApp.Rate > 0) || (fertApp != null && fertApp.Rate > 0))
             {
                 if (doRestricts2018)
                 {
-                    if (manApp.Rate > 0)
+                    if (manApp != null && manApp.Rate > 0)
                         // manure
                         fieldProblems.HasAppProblems |= setRestrictionProblem(nutSource, fertSource, NutrientAppType.ManureApp, NutrientAppType.ManureApp, NutrientAppType.None);
                     else
