@@ -545,7 +545,7 @@ namespace SnapPlus.Models {
          }
 
          var resultsListNM = inputs.resultsListNM;
-         var resultsNM = inputs.resultsNM;
+         var resultsNM = inputs.resultsNM ?? new SnapPlus.DejaDAL.ModelResultsNM();
          InitAppsP2O5.planFertCreditP2O5 = Math.Round(resultsNM.PlanFertCreditP2O5, MidpointRounding.AwayFromZero);
          InitAppsP2O5.planManureCreditP2O5 = Math.Round(resultsNM.PlanManureCreditP2O5, MidpointRounding.AwayFromZero);
          InitAppsP2O5.calcPlanFertCreditP2O5 = Math.Round(InitAppsP2O5.calcPlanFertCreditP2O5, MidpointRounding.AwayFromZero);
@@ -562,7 +562,11 @@ namespace SnapPlus.Models {
             InitAppsP2O5.rotationExcessP2O5 = 0;
          }
 
-         InitAppsP2O5.soilInterpP = resultsListNM.FirstOrDefault(item => item.cropYear == cropYear).SoilInterpP;
+         var resultsCropYearNM = resultsListNM.FirstOrDefault(item => item.cropYear == cropYear);
+         InitAppsP2O5.soilInterpP = 0;
+         if (resultsCropYearNM != null) {
+            InitAppsP2O5.soilInterpP = resultsCropYearNM.SoilInterpP;
+         }
          InitAppsP2O5.interpHigh = "";
          switch (InitAppsP2O5.soilInterpP) {
             case (int)SoilTestInterpretation.High:
