@@ -651,7 +651,7 @@ namespace SnapPlus.Models
         public void InvalidateMin(Farms farm, int startyear,int endyear)
         {
             List<DejaDAL.FieldPlans> fpList = DataAccess.Data.FieldPlansList.FindAll(
-                   delegate(DejaDAL.FieldPlans f) { return  f.StartYear > startyear || f.StartYear < endyear; });
+                   delegate(DejaDAL.FieldPlans f) { return f.farmID.Equals(farm.ID) && f.StartYear >= startyear && f.StartYear <= endyear; });
             string newMask = "";
             foreach (DejaDAL.FieldPlans fp in fpList)
             {
