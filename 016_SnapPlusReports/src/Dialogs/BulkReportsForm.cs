@@ -138,9 +138,9 @@ namespace SnapPlus.Reports.Dialogs
             string location = SnapReports.location;
             string preparerInfo = Params.preparerInfo;
 
-            // If no location or preparer is set, no data sources are added, and the header
+            // If no location is set, no data sources are added, and the header
             // subreports render empty.
-            if(location == null || preparerInfo == null) return;
+            if(location == null) return;
             
             // for sub report 1
             List<ContactNamesField> dataSource = Util.createContactNamesFieldData(location);
