@@ -57,6 +57,7 @@ namespace SnapPlus.Reports.Dialogs
             // clamping SY.
             this.SetYearRange();
             this.preparerComboBox1.populateComboBox();
+            this.setPStrategyRadioButtons();
         }
 
         public int getReportMode()
