@@ -11,17 +11,15 @@ namespace SnapPlus.Reports
         Report
     };
     /// <summary>
-    /// Several names share a value: SoilTestPByFieldAcresPieChart and
-    /// DrillDownSoilTestSummarySamples are both 0, and the column chart and EZSpreadingReport are
-    /// both 1. As a result, casting or switching on the number cannot tell these reports apart.
+    /// Each name has its own value, so casting or switching on the number tells these reports apart.
     /// </summary>
     public enum ReportType
     {
         SoilTestPByFieldAcresPieChart = 0,
         SoilTestPByFieldAcresColumnChart = 1,
-        DrillDownSoilTestSummarySamples = 0,
+        DrillDownSoilTestSummarySamples = 3,
         CropCategoryFieldSummary = 2,
-        EZSpreadingReport = 1
+        EZSpreadingReport = 4
     }
 
     

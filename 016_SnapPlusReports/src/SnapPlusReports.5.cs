@@ -201,7 +201,8 @@ namespace SnapPlus.Reports
                     break;
             }
 
-            string name = Enum.GetName(typeof(ReportType), index);
+            // The drill-down nodes 0 and 1 are named by ReportType values 3 and 4.
+            string name = Enum.GetName(typeof(ReportType), index + (int)ReportType.DrillDownSoilTestSummarySamples);
 
             reportViewer1.Refresh();
             reportLoaded = true;
