@@ -357,7 +357,7 @@ namespace SnapPlus.Reports
 
         private bool removeCropCategory()
         {
-            if(!CurrentCropCat.ID.Equals(Guid.Empty) && isDefaultCropCat(CurrentCropCat))
+            if(isDefaultCropCat(CurrentCropCat))
             {
                 return false;
             }
