@@ -74,7 +74,8 @@ namespace SnapPlus.UI.ControlLibrary
         
         void buttonFileBrowser_Click(object sender, EventArgs e)
         {
-            openFileDialog1.ShowDialog();
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                textBoxFilePath.Text = openFileDialog1.FileName;
         }
     }
 }
