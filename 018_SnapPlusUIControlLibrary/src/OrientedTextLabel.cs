@@ -111,6 +111,10 @@ namespace SnapPlus.UI.ControlLibrary
                     // Radians between characters: twice each character's average share of the text
                     // width, divided by the radius. For example, width 60, radius 27 and 5
                     // characters give about 0.89.
+                    if (text == null)
+                    {
+                        break;
+                    }
                     Single cycleAngle = 2 * textWidth / iRadius / text.Length;
                     if (textDirection == Direction.Clockwise)
                     {
