@@ -637,9 +637,9 @@ namespace SnapPlusV2.Components
                 string yieldRange1 = "";
                 string yieldRange2 = "";
                 string[] yieldParts = theYieldGoal.Split('/');
-                // yieldRange1 is still "" here, so yieldParts2 holds one empty string. The prefix
-                // search below then matches index 0 of any non-empty list.
-                string[] yieldParts2 = yieldRange1.Split('-');
+                // yieldParts2 holds the first goal part split at '-', so the prefix search below
+                // matches on the stored range's lower bound.
+                string[] yieldParts2 = yieldParts[0].Split('-');
                 if (yieldParts.Length > 0)
                 {
                     yieldRange1 = yieldParts[0];
@@ -679,7 +679,7 @@ namespace SnapPlusV2.Components
                             int i2 = theList2.Count / 3;    // 3 = low/medium/high yield goal index for two crop ranges
                             if (i2 < theList2.Count)
                                 yieldRange2 = theList2[i2];
-                            else
+                            else if (theList2.Count > 0)
                                 yieldRange2 = theList2[0];
                         }
                     }
@@ -778,6 +778,7 @@ namespace SnapPlusV2.Components
             string lastPart = "";
             string yieldGoalStr = dbCropYear.YieldGoal;
             string tillageStr = dbCropYear.Tillage;
+            string savedYieldGoal = dbCropYear.YieldGoal;
             int yieldGoalIndex = -1;
             int tillageIndex = -1;
 
@@ -862,6 +863,8 @@ namespace SnapPlusV2.Components
             catch (Exception ex)
             {
                 Log.WriteEntry("Problem with yieldGoals " + lastPart + ": " + ex.Message, Log.Error);
+                if (String.IsNullOrWhiteSpace(dbCropYear.YieldGoal))
+                    dbCropYear.YieldGoal = savedYieldGoal;
             }
 
             yieldGoalIndex = -1;
@@ -927,15 +930,16 @@ namespace SnapPlusV2.Components
             else if (tillageIndex < 0)
             {
                 dbCropYear.Tillage = "";
-                tillageIndex = 0;
+                tillageIndex = -1;
             }
 
             if (theList.Count == 0)
                 Log.WriteEntry("Problem tillage list is empty: " + lastPart, 2, Log.Warning);
 
-            // Sorting happens after tillageIndex was taken, so the index refers to the unsorted
+            // tillageIndex is taken again after sorting, so the index refers to the sorted
             // order.
             theList.Sort();
+            tillageIndex = theList.IndexOf(dbCropYear.Tillage);
             comboBoxTillage.Items.Clear();
             foreach (string ci in theList)
                 comboBoxTillage.Items.Add(ci);
