@@ -89,7 +89,7 @@ namespace SnapPlusV2.Components
             
             // Notes stored before the RTF field existed are turned into RTF from the plain text,
             // so the editor always gets RTF input.
-            if ( !dbCropYear.NotesRtf.StartsWith(@"{\rtf") ) dbCropYear.NotesRtf = SnapPlus.Utility.Controls.GetRtfFormatting(dbCropYear.Notes);
+            if ( dbCropYear.NotesRtf == null || !dbCropYear.NotesRtf.StartsWith(@"{\rtf") ) dbCropYear.NotesRtf = SnapPlus.Utility.Controls.GetRtfFormatting(dbCropYear.Notes);
             f.SetNoteRtf( dbCropYear.NotesRtf );
             DialogResult dr = f.ShowDialog(this);
             if (dr == DialogResult.OK)
@@ -758,11 +758,11 @@ namespace SnapPlusV2.Components
                 //Check what values differ from database and update PI accordingly
                 if (e.CropRotationInfoArgs != null)
                 {
-                    // Negative values mean "unchanged", so PI is invalidated only when all four
-                    // settings are given.
-                    if (e.CropRotationInfoArgs.Contour >= 0 &&
-                        e.CropRotationInfoArgs.FilterStrip >= 0 &&
-                        e.CropRotationInfoArgs.RotationLength >= 0 &&
+                    // Negative values mean "unchanged", so PI is invalidated when any of the four
+                    // settings is given.
+                    if (e.CropRotationInfoArgs.Contour >= 0 ||
+                        e.CropRotationInfoArgs.FilterStrip >= 0 ||
+                        e.CropRotationInfoArgs.RotationLength >= 0 ||
                         e.CropRotationInfoArgs.StartYear >= 0)
                         invalidatePI();
 
