@@ -241,14 +241,14 @@ namespace SnapPlusV2.Components
 
       SoilTests st = Data.getSoilTestByID( FarmID, FieldID, cy.soilTestID );
 
-      GridDataSource[0].Year = cropYear.ToString();
+      GridDataSource[0].Year = CropYear.ToString();
       GridDataSource[0].County = MyField.County;
       double acres = Data.getFarmedAcres( MyField );
       GridDataSource[0].Acres = acres.ToString( "F1" );
       GridDataSource[0].Slope = MyField.Slope.ToString( "F0" );
       GridDataSource[0].SoilName = Classes.Wordify( MyField.SoilSeriesAg );
       GridDataSource[0].SoilSymbol = MyField.SoilSymbolAg;
-      GridDataSource[0].SoilGroup = Lookup.getSoilsData_SubsoilGroup( "WI", MyField.County, MyField.SoilSeriesAg, MyField.SoilSymbolAg, cropYear );
+      GridDataSource[0].SoilGroup = Lookup.getSoilsData_SubsoilGroup( "WI", MyField.County, MyField.SoilSeriesAg, MyField.SoilSymbolAg, CropYear );
       GridDataSource[0].SoilTexture = Lookup.getR2SoilTexture( "WI", MyField.County, MyField.SoilSymbol, MyField.SoilSeries );
       GridDataSource[0].Restrictions = MyField.RestrictionFeatures;
       GridDataSource[0].SoilTestDate = st.TestDate;
