@@ -639,6 +639,9 @@ namespace SnapPlus {
                     double midpoint = -1;
                     double low, high;
                     getYieldRange(theYieldGoal, out low, out high, out midpoint);
+                    if (midpoint < 0 && double.TryParse(theYieldGoal, out low)) {
+                        midpoint = low;
+                    }
                     if (midpoint >= 0) {
                         ygRec = LookupDataAccess.Data.CropData_YieldGoalsList.Find(Item => Item.cropName.Equals(theCropName, StringComparison.OrdinalIgnoreCase) && midpoint >= Item.Low && midpoint <= Item.High);
                         if (ygRec != null) {
