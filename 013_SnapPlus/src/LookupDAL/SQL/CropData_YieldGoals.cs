@@ -196,10 +196,8 @@ namespace SnapPlus.LookupDAL.SQL
 				Sql = "UPDATE CropData_YieldGoals SET ";
 				Sql = Sql + " cropName='" + dbObj.cropName.Replace("'","''").ToString() + "'";
 				Sql = Sql + ",YieldGoal='" + dbObj.YieldGoal.Replace("'","''").ToString() + "'";
-				// Low and High are written with ToString here, while the inserts use
-				// ToSQLiteRealString.
-				Sql = Sql + ",Low=" + dbObj.Low.ToString();
-				Sql = Sql + ",High=" + dbObj.High.ToString();
+				Sql = Sql + ",Low=" + SQLiteRealString.ToSQLiteRealString(dbObj.Low);
+				Sql = Sql + ",High=" + SQLiteRealString.ToSQLiteRealString(dbObj.High);
 				Sql = Sql + ",Units='" + dbObj.Units.Replace("'","''").ToString() + "'";
 				Sql = Sql + ",PlantType=" + dbObj.PlantType.ToString();
 				Sql += WhereSql;
@@ -226,8 +224,8 @@ namespace SnapPlus.LookupDAL.SQL
 				Sql = "UPDATE CropData_YieldGoals SET ";
 				Sql = Sql + " cropName='" + dbObj.cropName.Replace("'","''").ToString() + "'";
 				Sql = Sql + ",YieldGoal='" + dbObj.YieldGoal.Replace("'","''").ToString() + "'";
-				Sql = Sql + ",Low=" + dbObj.Low.ToString();
-				Sql = Sql + ",High=" + dbObj.High.ToString();
+				Sql = Sql + ",Low=" + SQLiteRealString.ToSQLiteRealString(dbObj.Low);
+				Sql = Sql + ",High=" + SQLiteRealString.ToSQLiteRealString(dbObj.High);
 				Sql = Sql + ",Units='" + dbObj.Units.Replace("'","''").ToString() + "'";
 				Sql = Sql + ",PlantType=" + dbObj.PlantType.ToString();
 				Sql = Sql + " WHERE (ID='" + dbObj.ID.ToString() +"');";
