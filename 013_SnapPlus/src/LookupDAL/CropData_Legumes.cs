@@ -73,15 +73,17 @@ namespace SnapPlus.LookupDAL
 			        returnObj.Legume = temp;
        
 			        // Convert.ToBoolean accepts only "True" or "False" in any case; a bit column
-			        // rendered as "1" or an empty string from a null value throws.
+			        // rendered as "1" throws, while an empty string from a null value reads as false.
 			        try
 			        { temp = record["IsHay"].ToString(); }
 			        catch { temp = "False"; }
+                    if (temp == "") { temp = "False"; }
                     returnObj.IsHay = Convert.ToBoolean(temp);
 
 			        try
 			        { temp = record["IsSeeding"].ToString(); }
 			        catch { temp = "False"; }
+                    if (temp == "") { temp = "False"; }
                     returnObj.IsSeeding = Convert.ToBoolean(temp);
 
 			        try
@@ -92,23 +94,27 @@ namespace SnapPlus.LookupDAL
 			        try
 			        { temp = record["IsSandy"].ToString(); }
 			        catch { temp = "False"; }
+                    if (temp == "") { temp = "False"; }
                     returnObj.IsSandy = Convert.ToBoolean(temp);
 
-                    // A missing column falls back to "0", but a null value gives an empty string
-                    // that Convert.ToInt32 rejects.
+                    // A missing column falls back to "0", and so does a null value, which gives an
+                    // empty string.
                     try
                     { temp = record["OverMin"].ToString(); }
                     catch { temp = "0"; }
+                    if (temp == "") { temp = "0"; }
                     returnObj.OverMin = Convert.ToInt32(temp);
 
                     try
                     { temp = record["NotOverMin"].ToString(); }
                     catch { temp = "0"; }
+                    if (temp == "") { temp = "0"; }
                     returnObj.NotOverMin = Convert.ToInt32(temp);
 
                     try
                     { temp = record["SecondYear"].ToString(); }
                     catch { temp = "0"; }
+                    if (temp == "") { temp = "0"; }
                     returnObj.SecondYear = Convert.ToInt32(temp);
 
                     // Must come after all the assignments, since each setter marks the object
