@@ -168,6 +168,7 @@ namespace SnapPlus.LookupDAL
                     //Int32 Column "Year"
 					try { buffer = record["Year"].ToString(); }
 					catch { buffer = 0.ToString(); }
+					if (buffer == "") { buffer = "0"; }
 					instance.Year = Convert.ToInt32(buffer);
                     //String Column "Name"
 					try { buffer = record["Name"].ToString(); }
@@ -193,14 +194,17 @@ namespace SnapPlus.LookupDAL
                     //Int32 Column "Min"
 					try { buffer = record["Min"].ToString(); }
 					catch { buffer = 0.ToString(); }
+					if (buffer == "") { buffer = "0"; }
 					instance.Min = Convert.ToInt32(buffer);
                     //Int32 Column "Mrtn"
 					try { buffer = record["Mrtn"].ToString(); }
 					catch { buffer = 0.ToString(); }
+					if (buffer == "") { buffer = "0"; }
 					instance.Mrtn = Convert.ToInt32(buffer);
                     //Int32 Column "Max"
 					try { buffer = record["Max"].ToString(); }
 					catch { buffer = 0.ToString(); }
+					if (buffer == "") { buffer = "0"; }
 					instance.Max = Convert.ToInt32(buffer);
 
                     // Must come after all the property sets, because each of them sets IsDirty
