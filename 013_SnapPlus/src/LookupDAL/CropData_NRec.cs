@@ -217,6 +217,7 @@ namespace SnapPlus.LookupDAL
                     //Int32 Column "NRemoval"
 					try { buffer = record["NRemoval"].ToString(); }
 					catch { buffer = 0.ToString(); }
+					if (buffer == "") { buffer = "0"; }
 					instance.NRemoval = Convert.ToInt32(buffer);
                     //String Column "SubsoilGroup"
 					try { buffer = record["SubsoilGroup"].ToString(); }
@@ -229,6 +230,7 @@ namespace SnapPlus.LookupDAL
                     //Int32 Column "Value"
 					try { buffer = record["Value"].ToString(); }
 					catch { buffer = 0.ToString(); }
+					if (buffer == "") { buffer = "0"; }
 					instance.Value = Convert.ToInt32(buffer);
 
                     // Must come after all the property sets, because each of them sets IsDirty
