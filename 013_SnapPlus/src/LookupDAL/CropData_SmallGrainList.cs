@@ -94,9 +94,8 @@ namespace SnapPlus.LookupDAL
                  
  // A missing column falls back to the current CropCode, which is 0 on a new record.
  try { sTemp = (record["CropCode"]).ToString(); } catch { sTemp = x.CropCode.ToString(); }
-                 // A null column gives an empty string, and Convert.ToInt32 throws FormatException
-                 // on that; the catch below rethrows it, so the whole row fails to map.
-                 x.CropCode = Convert.ToInt32(sTemp);
+                 // A null column gives an empty string, which leaves the default value.
+                 if (!string.IsNullOrEmpty(sTemp)) { x.CropCode = Convert.ToInt32(sTemp); }
  
  try { sTemp = (record["Name"]).ToString(); } catch { sTemp = "" ; }
                  x.Name = sTemp;
