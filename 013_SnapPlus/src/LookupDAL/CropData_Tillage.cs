@@ -104,9 +104,9 @@ namespace SnapPlus.LookupDAL
                  
  // A missing Season column keeps the default of 0.
  try { sTemp = (record["Season"]).ToString(); } catch { sTemp = x.Season.ToString(); }
-                 // An empty or non-numeric Season throws FormatException, which is rethrown and
-                 // fails the row.
-                 x.Season = Convert.ToInt32(sTemp);
+                 // An empty Season from a null column keeps the default. Non-numeric text throws
+                 // FormatException, which is rethrown and fails the row.
+                 if (!string.IsNullOrEmpty(sTemp)) { x.Season = Convert.ToInt32(sTemp); }
  
  try { sTemp = (record["Abbr"]).ToString(); } catch { sTemp = "" ; }
                  x.Abbr = sTemp;
