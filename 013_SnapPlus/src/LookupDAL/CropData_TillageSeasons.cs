@@ -96,9 +96,8 @@ namespace SnapPlus.LookupDAL
                  
  // A missing Code column keeps the default of 0.
  try { sTemp = (record["Code"]).ToString(); } catch { sTemp = x.Code.ToString(); }
-                 // A null Code reads as an empty string, and Convert.ToInt32 throws
-                 // FormatException on that, failing the row.
-                 x.Code = Convert.ToInt32(sTemp);
+                 // A null Code reads as an empty string, which keeps the default of 0.
+                 if (!string.IsNullOrEmpty(sTemp)) { x.Code = Convert.ToInt32(sTemp); }
  
  try { sTemp = (record["TillageSeasons"]).ToString(); } catch { sTemp = "" ; }
                  x.TillageSeasons = sTemp;
