@@ -170,11 +170,11 @@ namespace SnapPlus.LookupDAL
                     catch { buf = Guid.NewGuid().ToString(); }
                     if (buf.Length < 36) { buf = new Guid().ToString(); }
                     if (Guid.TryParse(buf, out parsedID)) { ent.ID = parsedID; }
-                    // A missing column falls back to "False". A DBNull reads as an empty string,
-                    // which Convert.ToBoolean rejects, so the whole row throws; only text like
-                    // "True" or "False" parses.
+                    // A missing column falls back to "False", and so does a DBNull, which reads as an
+                    // empty string. Only text like "True" or "False" parses.
                     try { buf = record["IsActive"].ToString(); }
                     catch { buf = (false).ToString(); }
+                    if (buf == "") { buf = (false).ToString(); }
                     ent.IsActive = Convert.ToBoolean(buf);
                     try { buf = record["TargetPH"].ToString(); }
                     catch { buf = (0).ToString(); }
