@@ -86,16 +86,18 @@ namespace SnapPlus.LookupDAL
 			        catch { temp = ""; }
                     returnObj.Value = temp;
 
-                    // A null Low column gives an empty string, which Convert.ToInt32 rejects; only
-                    // a missing column gets the "0" default.
+                    // A null Low column gives an empty string, which reads as 0, as a missing
+                    // column does.
                     try
                     { temp = record["Low"].ToString(); }
                     catch { temp = "0"; }
+                    if (temp == "") { temp = "0"; }
                     returnObj.Low = Convert.ToInt32(temp);
 
                     try
                     { temp = record["High"].ToString(); }
                     catch { temp = "0"; }
+                    if (temp == "") { temp = "0"; }
                     returnObj.High = Convert.ToInt32(temp);
 
                     // Reset last, because every setter above marks the object dirty.
