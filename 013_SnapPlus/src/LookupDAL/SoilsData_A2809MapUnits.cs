@@ -166,16 +166,18 @@ namespace SnapPlus.LookupDAL
                     catch { temp = ""; }
                     returnObj.SoilTempRegimeString = temp;
 
-                    // A missing column falls back to "0", but a null value gives an empty string
-                    // that Convert.ToInt32 rejects, so that row fails to map.
+                    // A missing column falls back to "0", and so does a null value, which gives an
+                    // empty string.
                     try
                     { temp = record["ComponentKey"].ToString(); }
                     catch { temp = "0"; }
+                    if (temp == "") { temp = "0"; }
                     returnObj.ComponentKey = Convert.ToInt32(temp);
 
                     try
                     { temp = record["MapUnitKey"].ToString(); }
                     catch { temp = "0"; }
+                    if (temp == "") { temp = "0"; }
                     returnObj.MapUnitKey = Convert.ToInt32(temp);
 
                     // Must come after all the assignments, since each setter marks the object
