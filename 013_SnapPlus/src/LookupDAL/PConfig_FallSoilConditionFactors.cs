@@ -202,8 +202,10 @@ namespace SnapPlus.LookupDAL
                     try { val = record["Tillage"].ToString(); } catch { val = ""; }
                     obj.Tillage = val;
                     try { val = record["Contour"].ToString(); } catch { val = false.ToString(); }
+                    if (val == "") val = false.ToString();
                     obj.Contour = Convert.ToBoolean(val);
                     try { val = record["SlopeMin"].ToString(); } catch { val = 0.ToString(); }
+                    if (val == "") val = "0";
                     obj.SlopeMin = Convert.ToInt32(val);
                     try { val = record["WinterRunoffFactor"].ToString(); } catch { val = 0.00.ToString(); }
                     if (val == "") val = "0";
