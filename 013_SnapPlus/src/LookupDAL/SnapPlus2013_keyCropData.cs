@@ -279,8 +279,7 @@ namespace SnapPlus.LookupDAL
 					try{ temp = record["Name"].ToString(); } catch { temp = ""; }
 					item.Name = temp;
 					try{ temp = record["Code"].ToString(); } catch { temp = (0).ToString(); }
-					// Unlike the double columns, an empty string here is not replaced, so a null
-					// Code makes Convert.ToInt32 throw and the exception escapes Map.
+					if( temp == "") temp = "0";
 					item.Code = Convert.ToInt32(temp);
 					try{ temp = record["YieldRange"].ToString(); } catch { temp = ""; }
 					item.YieldRange = temp;
@@ -293,6 +292,7 @@ namespace SnapPlus.LookupDAL
 					if( temp == "") temp = "0";
 					item.K2ORemoval = Convert.ToDouble(temp);
 					try{ temp = record["PKDemand"].ToString(); } catch { temp = (0).ToString(); }
+					if( temp == "") temp = "0";
 					item.PKDemand = Convert.ToInt32(temp);
 					try{ temp = record["TargetpHM"].ToString(); } catch { temp = (0.0).ToString(); }
 					if( temp == "") temp = "0";
@@ -566,8 +566,7 @@ namespace SnapPlus.LookupDAL
 					try{ temp = record["SoilTestLevel"].ToString(); } catch { temp = ""; }
 					item.SoilTestLevel = temp;
 					try{ temp = record["Value"].ToString(); } catch { temp = (0).ToString(); }
-					// Value has no empty-string guard, so a null Value column throws rather than
-					// defaulting to zero.
+					if( temp == "") temp = "0";
 					item.Value = Convert.ToInt32(temp);
 
 
@@ -819,21 +818,25 @@ namespace SnapPlus.LookupDAL
 					item.Legume = temp;
 					try{ temp = record["IsHay"].ToString(); } catch { temp = (false).ToString(); }
 					// Convert.ToBoolean accepts only "True" or "False" text here; an empty string
-					// from a DBNull, or a numeric flag rendered as "1" or "0", throws.
+					// from a DBNull reads as false, and a numeric flag rendered as "1" or "0" throws.
+					if( temp == "") temp = (false).ToString();
 					item.IsHay = Convert.ToBoolean(temp);
 					try{ temp = record["IsSeeding"].ToString(); } catch { temp = (false).ToString(); }
+					if( temp == "") temp = (false).ToString();
 					item.IsSeeding = Convert.ToBoolean(temp);
 					try{ temp = record["Density"].ToString(); } catch { temp = ""; }
 					item.Density = temp;
 					try{ temp = record["IsSandy"].ToString(); } catch { temp = (false).ToString(); }
+					if( temp == "") temp = (false).ToString();
 					item.IsSandy = Convert.ToBoolean(temp);
 					try{ temp = record["OverMin"].ToString(); } catch { temp = (0).ToString(); }
-					// The integer credits have no empty-string guard, so a null credit column
-					// throws.
+					if( temp == "") temp = "0";
 					item.OverMin = Convert.ToInt32(temp);
 					try{ temp = record["NotOverMin"].ToString(); } catch { temp = (0).ToString(); }
+					if( temp == "") temp = "0";
 					item.NotOverMin = Convert.ToInt32(temp);
 					try{ temp = record["SecondYear"].ToString(); } catch { temp = (0).ToString(); }
+					if( temp == "") temp = "0";
 					item.SecondYear = Convert.ToInt32(temp);
 
 
@@ -1120,8 +1123,7 @@ namespace SnapPlus.LookupDAL
 						item.ID = guidTry;
 					}
 					try{ temp = record["Year"].ToString(); } catch { temp = (0).ToString(); }
-					// Year and the integer rate columns lack the empty-string guard the double
-					// columns have, so a null in any of them throws.
+					if( temp == "") temp = "0";
 					item.Year = Convert.ToInt32(temp);
 					try{ temp = record["Name"].ToString(); } catch { temp = ""; }
 					item.Name = temp;
@@ -1137,12 +1139,16 @@ namespace SnapPlus.LookupDAL
 					try{ temp = record["YieldPotential"].ToString(); } catch { temp = ""; }
 					item.YieldPotential = temp;
 					try{ temp = record["Min"].ToString(); } catch { temp = (0).ToString(); }
+					if( temp == "") temp = "0";
 					item.Min = Convert.ToInt32(temp);
 					try{ temp = record["Mrtn"].ToString(); } catch { temp = (0).ToString(); }
+					if( temp == "") temp = "0";
 					item.Mrtn = Convert.ToInt32(temp);
 					try{ temp = record["Max"].ToString(); } catch { temp = (0).ToString(); }
+					if( temp == "") temp = "0";
 					item.Max = Convert.ToInt32(temp);
 					try{ temp = record["PPNT"].ToString(); } catch { temp = (0).ToString(); }
+					if( temp == "") temp = "0";
 					item.PPNT = Convert.ToInt32(temp);
 
 
@@ -1416,8 +1422,7 @@ namespace SnapPlus.LookupDAL
 					if( temp == "") temp = "0";
 					item.SoilOMHigh = Convert.ToDouble(temp);
 					try{ temp = record["Value"].ToString(); } catch { temp = (0).ToString(); }
-					// A null Value column throws here because no empty-string substitution is
-					// applied before Convert.ToInt32.
+					if( temp == "") temp = "0";
 					item.Value = Convert.ToInt32(temp);
 
 
