@@ -908,8 +908,9 @@ namespace SnapPlus.LookupDAL
 						strValue = bool.FalseString;
 					}
 					// Convert.ToBoolean accepts only "True" or "False", in any case and with
-					// surrounding white space. A null column gives an empty string, which throws
-					// here and aborts the whole row.
+					// surrounding white space. A null column gives an empty string, which reads
+					// as false.
+					if (strValue.Equals("")) strValue = bool.FalseString;
 					newData.IsSolid = Convert.ToBoolean(strValue);
 
                     try
