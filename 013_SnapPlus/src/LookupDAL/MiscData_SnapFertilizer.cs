@@ -268,7 +268,8 @@ namespace SnapPlus.LookupDAL {
 					} catch {
 						tmpResult = false.ToString();
 					}
-					// Only "True"/"False" text converts. An empty DB null or "1" throws here.
+					// Only "True"/"False" text converts; "1" throws here. An empty DB null reads as false.
+					if (tmpResult == "") tmpResult = false.ToString();
 					obj.IsSolid = System.Convert.ToBoolean(tmpResult);
 
 					try {
