@@ -135,30 +135,30 @@ private int m_firstFieldFlagYear;
                     {
                         strVal = (0d).ToString();
                     }
-                    item.nCushion = Convert.ToDouble(strVal);
+                    item.nCushion = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["nStarter"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.nStarter = Convert.ToDouble(strVal);
+                    item.nStarter = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
-                    // A DBNull year yields an empty string, and Convert.ToInt32 throws on it,
-                    // failing the whole row. Only a missing column becomes 0.
+                    // A DBNull year yields an empty string, which becomes 0, as a missing column
+                    // does.
                     try { strVal = record["firstNFlagYear"].ToString(); }
                     catch
                     {
                         strVal = (0).ToString();
                     }
-                    item.firstNFlagYear = Convert.ToInt32(strVal);
+                    item.firstNFlagYear = string.IsNullOrEmpty(strVal) ? 0 : Convert.ToInt32(strVal);
 
                     try { strVal = record["firstFieldFlagYear"].ToString(); }
                     catch
                     {
                         strVal = (0).ToString();
                     }
-                    item.firstFieldFlagYear = Convert.ToInt32(strVal);
+                    item.firstFieldFlagYear = string.IsNullOrEmpty(strVal) ? 0 : Convert.ToInt32(strVal);
 
                     #endregion
 
