@@ -163,14 +163,14 @@ private double m_Value;
                     }
                     item.Pct = strVal;
 
-                    // Value is the only column here that can throw. DBNull or non-numeric text
-                    // fails the row, while a missing column becomes 0.
+                    // Value is the only column here that can throw. Non-numeric text fails the
+                    // row, while DBNull or a missing column becomes 0.
                     try { strVal = record["Value"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.Value = Convert.ToDouble(strVal);
+                    item.Value = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     #endregion
 
