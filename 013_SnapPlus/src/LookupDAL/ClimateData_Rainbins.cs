@@ -461,9 +461,8 @@ private double m_SummerWillow;
                     // from the constructor in place.
                     if (Guid.TryParse(strVal, out gval)) { item.ID = gval; }
 
-                    // Only a missing column gets the default. A column holding DBNull gives an
-                    // empty string, and Convert.ToInt32 throws FormatException on it, which ends
-                    // the whole Map call.
+                    // A missing column and a column holding DBNull, which gives an empty string,
+                    // both read as 0.
                     try { strVal = record["StateFips"].ToString(); }
                     catch
                     {
@@ -471,7 +470,7 @@ private double m_SummerWillow;
                     }
                     // Text like "12.5" also throws here, because Convert.ToInt32(string) accepts
                     // integers only.
-                    item.StateFips = Convert.ToInt32(strVal);
+                    item.StateFips = string.IsNullOrEmpty(strVal) ? 0 : Convert.ToInt32(strVal);
 
                     try { strVal = record["StateAbbr"].ToString(); }
                     catch
@@ -484,280 +483,280 @@ private double m_SummerWillow;
 
                     // The default is formatted and then parsed back with the current culture, so
                     // the round trip gives 0. A stored value is parsed the same way, so its text
-                    // must match the current culture's decimal separator. DBNull throws here just
-                    // as it does for StateFips.
+                    // must match the current culture's decimal separator. DBNull reads as 0, as
+                    // it does for StateFips.
                     try { strVal = record["minVal"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.minVal = Convert.ToDouble(strVal);
+                    item.minVal = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["maxVal"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.maxVal = Convert.ToDouble(strVal);
+                    item.maxVal = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["avgVal"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.avgVal = Convert.ToDouble(strVal);
+                    item.avgVal = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["ffPeriodBlair"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.ffPeriodBlair = Convert.ToDouble(strVal);
+                    item.ffPeriodBlair = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["FallBlair"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.FallBlair = Convert.ToDouble(strVal);
+                    item.FallBlair = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SpringBlair"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SpringBlair = Convert.ToDouble(strVal);
+                    item.SpringBlair = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SummerBlair"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SummerBlair = Convert.ToDouble(strVal);
+                    item.SummerBlair = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["ffPeriodBurlington"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.ffPeriodBurlington = Convert.ToDouble(strVal);
+                    item.ffPeriodBurlington = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["FallBurlington"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.FallBurlington = Convert.ToDouble(strVal);
+                    item.FallBurlington = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SpringBurlington"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SpringBurlington = Convert.ToDouble(strVal);
+                    item.SpringBurlington = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SummerBurlington"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SummerBurlington = Convert.ToDouble(strVal);
+                    item.SummerBurlington = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["ffPeriodChilton"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.ffPeriodChilton = Convert.ToDouble(strVal);
+                    item.ffPeriodChilton = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["FallChilton"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.FallChilton = Convert.ToDouble(strVal);
+                    item.FallChilton = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SpringChilton"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SpringChilton = Convert.ToDouble(strVal);
+                    item.SpringChilton = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SummerChilton"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SummerChilton = Convert.ToDouble(strVal);
+                    item.SummerChilton = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["ffPeriodCrivitz"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.ffPeriodCrivitz = Convert.ToDouble(strVal);
+                    item.ffPeriodCrivitz = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["FallCrivitz"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.FallCrivitz = Convert.ToDouble(strVal);
+                    item.FallCrivitz = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SpringCrivitz"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SpringCrivitz = Convert.ToDouble(strVal);
+                    item.SpringCrivitz = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SummerCrivitz"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SummerCrivitz = Convert.ToDouble(strVal);
+                    item.SummerCrivitz = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["ffPeriodHancock"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.ffPeriodHancock = Convert.ToDouble(strVal);
+                    item.ffPeriodHancock = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["FallHancock"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.FallHancock = Convert.ToDouble(strVal);
+                    item.FallHancock = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SpringHancock"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SpringHancock = Convert.ToDouble(strVal);
+                    item.SpringHancock = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SummerHancock"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SummerHancock = Convert.ToDouble(strVal);
+                    item.SummerHancock = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["ffPeriodMadison"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.ffPeriodMadison = Convert.ToDouble(strVal);
+                    item.ffPeriodMadison = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["FallMadison"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.FallMadison = Convert.ToDouble(strVal);
+                    item.FallMadison = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SpringMadison"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SpringMadison = Convert.ToDouble(strVal);
+                    item.SpringMadison = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SummerMadison"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SummerMadison = Convert.ToDouble(strVal);
+                    item.SummerMadison = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["ffPeriodRichlandCenter"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.ffPeriodRichlandCenter = Convert.ToDouble(strVal);
+                    item.ffPeriodRichlandCenter = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["FallRichlandCenter"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.FallRichlandCenter = Convert.ToDouble(strVal);
+                    item.FallRichlandCenter = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SpringRichlandCenter"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SpringRichlandCenter = Convert.ToDouble(strVal);
+                    item.SpringRichlandCenter = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SummerRichlandCenter"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SummerRichlandCenter = Convert.ToDouble(strVal);
+                    item.SummerRichlandCenter = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["ffPeriodSpooner"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.ffPeriodSpooner = Convert.ToDouble(strVal);
+                    item.ffPeriodSpooner = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["FallSpooner"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.FallSpooner = Convert.ToDouble(strVal);
+                    item.FallSpooner = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SpringSpooner"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SpringSpooner = Convert.ToDouble(strVal);
+                    item.SpringSpooner = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SummerSpooner"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SummerSpooner = Convert.ToDouble(strVal);
+                    item.SummerSpooner = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["ffPeriodWillow"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.ffPeriodWillow = Convert.ToDouble(strVal);
+                    item.ffPeriodWillow = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["FallWillow"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.FallWillow = Convert.ToDouble(strVal);
+                    item.FallWillow = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SpringWillow"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SpringWillow = Convert.ToDouble(strVal);
+                    item.SpringWillow = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     try { strVal = record["SummerWillow"].ToString(); }
                     catch
                     {
                         strVal = (0d).ToString();
                     }
-                    item.SummerWillow = Convert.ToDouble(strVal);
+                    item.SummerWillow = string.IsNullOrEmpty(strVal) ? 0d : Convert.ToDouble(strVal);
 
                     #endregion
 
