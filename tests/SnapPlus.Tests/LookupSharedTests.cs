@@ -40,6 +40,12 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void EachCropOfATwoCropYieldGoalKeepsItsOwnGoal()
+        {
+            Assert.Equal("56-70/41-50", GetLookup.Data.getYieldGoal(2020, "Winter wheat-Soybean", "60/41-50"));
+        }
+
+        [Fact]
         public void ASoilTestIsInterpretedForPAndKSeparately()
         {
             Assert.Equal("Low", GetLookup.Data.getMiscData_PKInterp(2020, 2, "B", "P", 8));
