@@ -46,6 +46,13 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void ATargetPhTakesTheLimeCoefficientsOfTheNearestRow()
+        {
+            // Rows 5.8, 6.3 and 6.8: 6.5 is nearest to 6.3 (c1 2.4), not 6.8 (c1 3.0).
+            Assert.Equal(2.4, GetLookup.Data.getLimeRecCoef(true, 6.5)[0]);
+        }
+
+        [Fact]
         public void ASoilTestIsInterpretedForPAndKSeparately()
         {
             Assert.Equal("Low", GetLookup.Data.getMiscData_PKInterp(2020, 2, "B", "P", 8));
