@@ -34,6 +34,7 @@ namespace SnapPlus
 
             // try to get source with matching cropYear
             result = list.Find(Item => Item.CropYear.Equals(cropYear));
+            if (result != null) return result;
             if (result == null)
             {
                 // try to get source with cropYear less than the one we are looking for
@@ -77,8 +78,8 @@ namespace SnapPlus
                 }
             }
 
-            // Every path that reaches this point adds a new record, even a cropYear match found in
-            // list. The ID and year are reset after CopyTo so the template record stays unchanged.
+            // Every path that reaches this point adds a new record. The ID and year are reset after
+            // CopyTo so the template record stays unchanged.
             DejaDAL.FertilizerSources newDB = new DejaDAL.FertilizerSources();
             Utility.Classes.CopyTo(result, newDB);
             newDB.ID = Guid.NewGuid();
@@ -213,6 +214,7 @@ namespace SnapPlus
 
             // try to get source with matching cropYear
             result = list.Find(Item => Item.CropYear.Equals(cropYear));
+            if (result != null) return result;
             if (result == null)
             {
                 // try to get source with cropYear less than the one we are looking for
