@@ -182,5 +182,37 @@ namespace SnapPlus.Tests
 
             Assert.Equal(new[] { "North", "South" }, ((List<DejaDAL.Fields>)args[8]).Select(f => f.Name).OrderBy(n => n));
         }
+
+        /// <summary>
+        /// Copy Sources with overwrite into a year that has its own biosolid analysis writes the
+        /// copied analysis to that one stored row.
+        /// </summary>
+        [Fact]
+        public void CopyingABiosolidWithOverwriteUpdatesTheLaterYearsBiosolidRow()
+        {
+            string file = Path.Combine(dir, "Biosolid.snapDb");
+            DejaDAL.Farms farm = NewFarm(file, "Biosolid Farm", "North");
+            Guid nameID = Guid.NewGuid();
+            var sources = new List<DejaDAL.NutrientSources>();
+            var rows = new List<DejaDAL.BiosolidSources>();
+            foreach (int year in new[] { 2024, 2025 })
+            {
+                var source = new DejaDAL.NutrientSources { farmID = farm.ID, nutrientID = nameID, nutrientName = "City sludge", nutrientType = "Biosolid, liquid", CropYear = year, N = 5 };
+                Assert.True(UpdateData.Data.AddToList(source, true));
+                DejaDAL.BiosolidSources bio = GetData.Data.getBiosolidSource(source.ID, year);   // added with the source
+                bio.TKN = year == 2024 ? 50 : 30;
+                sources.Add(source);
+                rows.Add(bio);
+            }
+            UpdateData.Data.SaveToDatabase();
+
+            UpdateData.Data.copyNutrientSources(farm.ID, sources[0], 2024, 2025, true, out _);
+            GetData.Data.CloseData();
+            Assert.True(GetData.Data.InitializeData(file) >= 0);
+
+            DejaDAL.BiosolidSources stored = Assert.Single(DataAccess.Data.BiosolidSourcesList.FindAll(b => b.sourceID.Equals(sources[1].ID)));
+            Assert.Equal(rows[1].ID, stored.ID);
+            Assert.Equal(50, stored.TKN);
+        }
     }
 }
