@@ -746,5 +746,29 @@ namespace SnapPlus.Tests
                 main.CloseDatabase();
             }
         }
+
+        /// <summary>Refreshing the spreadable acres of the current field sets its planned lime to its spreadable acres and leaves another field's.</summary>
+        [Fact]
+        public void RefreshingOneFieldsSpreadableAcresLeavesAnotherFieldsPlannedLime()
+        {
+            NewFarm(Path.Combine(dir, "Lime.snapDb"), "Lime Farm");
+            AddField("North", 40);
+            AddField("South", 30);
+            FieldsTab.Data.RefreshCurrentFields();
+            DejaDAL.Fields north = FieldsTab.Data.GridDataSource.First(f => f.Name == "North");
+            foreach (DejaDAL.Fields field in FieldsTab.Data.GridDataSource.ToList())
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.LimeApps { farmID = field.farmID, fieldID = field.ID, sourceName = "Ag lime", CropYear = 2024, NI = 65,
+                    AppliedRate = 2, Rate = 0.5, AppliedAcres = 10, PercentOfField = 25, TotalApplied = 20, IsActual = false }, true));
+
+            FieldsTab.Data.CurrentField = north;
+            Assert.Equal(1, FieldsTab.Data.RefreshSpreadableAcres());
+
+            double spreadable = GetData.Data.getSpreadableAcres(north.ID, 0), farmed = GetData.Data.getFarmedAcres(north.ID);
+            Assert.NotEqual(10, spreadable);
+            DejaDAL.LimeApps refreshed = Assert.Single(GetData.Data.getLimeApplications(Guid.Empty, north.ID, 2024));
+            Assert.Equal(spreadable, refreshed.AppliedAcres);
+            Assert.Equal(spreadable / farmed * 100, refreshed.PercentOfField, 6);
+            Assert.Equal(10, Assert.Single(DataAccess.Data.LimeAppsList.FindAll(a => !a.fieldID.Equals(north.ID))).AppliedAcres);
+        }
     }
 }
