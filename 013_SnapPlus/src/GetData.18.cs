@@ -431,16 +431,16 @@ namespace SnapPlus
         }
 
         /// <summary>
-        /// Returns the earliest and latest application years in 1981..2099 across all nutrient
-        /// applications, not only those of farmID. With no applications minYear stays int.MaxValue
-        /// and maxYear int.MinValue, and the method returns false.
+        /// Returns the earliest and latest application years in 1981..2099 of farmID's nutrient
+        /// applications. With no applications minYear stays int.MaxValue and maxYear int.MinValue,
+        /// and the method returns false.
         /// </summary>
         public bool getMinMaxNutrientApplications(Guid farmID, out int minYear, out int maxYear)
         {
             farmID = getFarmID(farmID);
             minYear = int.MaxValue;
             maxYear = int.MinValue;
-            var foundItems = DataAccess.Data.NutrientAppsList.FindAll(Item => Item.CropYear >= 1981 && Item.CropYear <= 2099).OrderBy(Item => Item.CropYear).ToList();
+            var foundItems = DataAccess.Data.NutrientAppsList.FindAll(Item => Item.farmID.Equals(farmID) && Item.CropYear >= 1981 && Item.CropYear <= 2099).OrderBy(Item => Item.CropYear).ToList();
             var numberOfItems = foundItems.Count;
             if (numberOfItems > 0)
             {
