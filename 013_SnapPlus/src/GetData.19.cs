@@ -33,7 +33,7 @@ namespace SnapPlus
             // and last entries are the minimum and maximum.
             List<NutrientSources> nutrientSources = DataAccess.Data.NutrientSourcesList.FindAll(delegate (NutrientSources Item)
             {
-                return (Item.CropYear >= 1981 && Item.CropYear <= 2099);
+                return (Item.farmID.Equals(farmID) && Item.CropYear >= 1981 && Item.CropYear <= 2099);
             }).OrderBy(o => o.CropYear).ToList();
 
             int count = nutrientSources.Count;
@@ -44,7 +44,7 @@ namespace SnapPlus
             }
             List<FertilizerSources> fertSources = DataAccess.Data.FertilizerSourcesList.FindAll(delegate (FertilizerSources Item)
             {
-                return (Item.CropYear >= 1981 && Item.CropYear <= 2099);
+                return (Item.farmID.Equals(farmID) && Item.CropYear >= 1981 && Item.CropYear <= 2099);
             }).OrderBy(o => o.CropYear).ToList();
 
             count = fertSources.Count;
