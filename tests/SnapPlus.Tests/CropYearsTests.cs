@@ -333,6 +333,21 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>The index of the next crop year points into the field's crop years, not 0 for any later year.</summary>
+        [Fact]
+        public void IndexOfNextCropYearPointsIntoTheFieldsCropYears()
+        {
+            DejaDAL.Farms farm = TestFarm.Create(Path.Combine(dir, "Next.snapDb"), new DejaDAL.Farms { Name = "Next Farm" });
+            var field = new DejaDAL.Fields { Name = "North", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            foreach (int year in new[] { 2025, 2026 })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.CropYears { farmID = farm.ID, fieldID = field.ID, CropYear = year, CropName = "Corn grain" }, true));
+
+            List<DejaDAL.CropYears> years = GetData.Data.getCropYears(farm.ID, field.ID);
+            Assert.Equal(2026, years[GetData.Data.IndexOfNextCropYear(farm.ID, field.ID, 2025)].CropYear);
+            Assert.Equal(-1, GetData.Data.IndexOfNextCropYear(farm.ID, field.ID, 2026));
+        }
+
         /// <summary>
         /// The nutrient recommendation details of a crop year with no adjustments: the form shrinks
         /// by the hidden adjustment panel, and its Accept and Cancel buttons move up with it and
