@@ -715,6 +715,26 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>
+        /// A field of a transition county takes its group's GDD override, also when another group's
+        /// override comes first (the farm's override was kept then).
+        /// </summary>
+        [Fact]
+        public void AFieldTakesItsGroupsGDDOverrideAfterAnotherGroupsOverride()
+        {
+            NewFarm(Path.Combine(dir, "GDD.snapDb"), "GDD Farm");
+            Guid farmID = GetData.Data.getCurrentFarmID();
+            foreach (string name in new[] { "Mill Flat", "Pond Edge" })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.Fields { Name = name, farmID = farmID, StateAbbr = "WI", County = "Wood", Acres = 20, IsActive = true }, 2024, true));
+            UpdateData.Data.AddGroupFieldsXref(UpdateData.Data.AddGroupName(new DejaDAL.GroupNames { farmID = farmID, Name = "Pond" }), new List<string> { "Pond Edge" });
+            UpdateData.Data.AddGroupFieldsXref(UpdateData.Data.AddGroupName(new DejaDAL.GroupNames { farmID = farmID, Name = "Mill" }), new List<string> { "Mill Flat" });
+            UpdateData.Data.SetGDDOverrideGDD("Show all fields.", "Show all fields.", 2);
+            UpdateData.Data.SetGDDOverrideGDD("Show all fields.", "Pond", 3);
+            UpdateData.Data.SetGDDOverrideGDD("Show all fields.", "Mill", -1);
+
+            Assert.Equal(-1, GetData.Data.getGDDOverrideByField(GetData.Data.getFieldByName(farmID, "Mill Flat")));
+        }
+
         /// <summary>Field Acres edits the group the fields tab shows, not a subfarm picked earlier on the Subfarms tab.</summary>
         [Fact]
         public void FieldAcresListsTheFieldsOfTheGroupShown()
