@@ -352,6 +352,18 @@ namespace SnapPlus.Tests
             Assert.Single(GetData.Data.getNutrientSources(north.farmID, 2024));
         }
 
+        /// <summary>Nutrient costs copied over a year that has costs of its own leave that year one row, with the copied prices.</summary>
+        [Fact]
+        public void NutrientCostsCopiedOverAYearLeaveItOneRow()
+        {
+            NewFarm(Path.Combine(dir, "Costs.snapDb"), "Cost Farm", "Dairy slurry", out DejaDAL.Fields field);
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.NutrientCosts { ID = Guid.NewGuid(), farmID = field.farmID, CropYear = 2024, N = 0.6 }, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.NutrientCosts { ID = Guid.NewGuid(), farmID = field.farmID, CropYear = 2025, N = 0.4 }, true));
+
+            Assert.Equal(0, NutrientSourcesTab.Data.CopyNutrientCosts(field.farmID, 2024, 2024, 2025, true));
+            Assert.Equal(0.6, Assert.Single(DataAccess.Data.NutrientCostsList, c => c.CropYear == 2025).N);
+        }
+
         /// <summary>Mark actual counts the applications marked, not the daily log entries it also writes.</summary>
         [Fact]
         public void MarkActualCountsTheApplicationsMarked()
