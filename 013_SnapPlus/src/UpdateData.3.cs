@@ -190,7 +190,7 @@ namespace SnapPlus
                     }
                     else
                     {
-                        foreach (QueryBuilder obj in objs) AddToList(obj, false);
+                        foreach (QueryBuilder obj in objs) if (AddToList(obj, false) == true) nDelta++;
                     }
                 }
                 catch (Exception innerEx)
@@ -316,7 +316,7 @@ namespace SnapPlus
                     }
                     else
                     {
-                        foreach (AnimalUnits obj in objs) AddToList(obj, false);
+                        foreach (AnimalUnits obj in objs) if (AddToList(obj, false) == true) nDelta++;
                     }
                 }
                 catch (Exception innerEx)
@@ -446,7 +446,7 @@ namespace SnapPlus
                     }
                     else
                     {
-                        foreach (CropCategoriesXref obj in objs) AddToList(obj, false);
+                        foreach (CropCategoriesXref obj in objs) if (AddToList(obj, false) == true) nDelta++;
                     }
                 }
                 catch (Exception innerEx)
@@ -574,7 +574,7 @@ namespace SnapPlus
                     }
                     else
                     {
-                        foreach (GrazingHerds obj in objs) AddToList(obj, false);
+                        foreach (GrazingHerds obj in objs) if (AddToList(obj, false) == true) nDelta++;
                     }
                 }
                 catch (Exception innerEx)
@@ -656,7 +656,7 @@ namespace SnapPlus
                     }
                     else
                     {
-                        foreach (GrazingRates obj in objs) AddToList(obj, false);
+                        foreach (GrazingRates obj in objs) if (AddToList(obj, false) == true) nDelta++;
                     }
                 }
                 catch (Exception innerEx)
@@ -856,7 +856,7 @@ namespace SnapPlus
                     }
                     else
                     {
-                        foreach (GroupFieldsXref obj in objs) AddToList(obj, false);
+                        foreach (GroupFieldsXref obj in objs) if (AddToList(obj, false) == true) nDelta++;
                     }
                 }
                 catch (Exception innerEx)
