@@ -638,11 +638,12 @@ namespace SnapPlus
                 }
                 else
                 {
-                    // With commit false the results are not counted, so the return value stays at
-                    // -objs.Count.
                     foreach (dbVersion obj in objs)
                     {
-                        this.AddToList(obj, false);
+                        if (this.AddToList(obj, false))
+                        {
+                            rValue++;
+                        }
                     }
                 }
             }
