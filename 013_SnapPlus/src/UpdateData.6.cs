@@ -137,9 +137,7 @@ namespace SnapPlus
         public int AddToList(List<NutrientSources> objs, bool commit)
         {
             // The count starts at minus the list length and goes up by one for each item added.
-            // With 3 items and 2 added the result is -1, so 0 means every item went in. When
-            // commit is false the items are added but not counted, and the result stays at minus
-            // the length.
+            // With 3 items and 2 added the result is -1, so 0 means every item went in.
             int addedCount = -objs.Count;
 
             if (GetData.Data.isDatabaseActive())
@@ -164,7 +162,10 @@ namespace SnapPlus
                     {
                         foreach (NutrientSources obj in objs)
                         {
-                            AddToList(obj, false);
+                            if (AddToList(obj, false))
+                            {
+                                addedCount++;
+                            }
                         }
                     }
                 }
@@ -269,7 +270,10 @@ namespace SnapPlus
                     {
                         foreach (NutrientApps obj in objs)
                         {
-                            AddToList(obj, false);
+                            if (AddToList(obj, false))
+                            {
+                                addedCount++;
+                            }
                         }
                     }
                 }
@@ -366,7 +370,10 @@ namespace SnapPlus
                     {
                         foreach (NutrientDailyLog obj in objs)
                         {
-                            AddToList(obj, false);
+                            if (AddToList(obj, false))
+                            {
+                                addedCount++;
+                            }
                         }
                     }
                 }
@@ -458,7 +465,10 @@ namespace SnapPlus
                     {
                         foreach (NutrientDailyLogXref obj in objs)
                         {
-                            AddToList(obj, false);
+                            if (AddToList(obj, false))
+                            {
+                                addedCount++;
+                            }
                         }
                     }
                 }
@@ -562,7 +572,10 @@ namespace SnapPlus
                     {
                         foreach (SoilTests obj in objs)
                         {
-                            AddToList(obj, false);
+                            if (AddToList(obj, false))
+                            {
+                                addedCount++;
+                            }
                         }
                     }
                 }
@@ -654,7 +667,10 @@ namespace SnapPlus
                     {
                         foreach (SoilTestSamples obj in objs)
                         {
-                            AddToList(obj, false);
+                            if (AddToList(obj, false))
+                            {
+                                addedCount++;
+                            }
                         }
                     }
                 }
@@ -924,7 +940,10 @@ namespace SnapPlus
                     {
                         foreach (CropYears obj in objs)
                         {
-                            AddToList(obj, false);
+                            if (AddToList(obj, false))
+                            {
+                                addedCount++;
+                            }
                         }
                     }
                 }
