@@ -85,8 +85,7 @@ namespace SnapPlus
 
         /// <summary>
         /// Returns the added count minus the list size. For example, 5 objects with 3 accepted
-        /// gives -2, and 0 means all were accepted. The non-commit branch does not count, so it
-        /// returns -objs.Count.
+        /// gives -2, and 0 means all were accepted.
         /// </summary>
         public int AddToList(List<mapFeatures> objs, bool commit)
         {
@@ -114,7 +113,10 @@ namespace SnapPlus
                 {
                     foreach (mapFeatures obj in objs)
                     {
-                        this.AddToList(obj, false);
+                        if (this.AddToList(obj, false))
+                        {
+                            addedFlag++;
+                        }
                     }
                 }
             }
@@ -350,7 +352,10 @@ namespace SnapPlus
                 {
                     foreach (mapDifferences obj in objs)
                     {
-                        this.AddToList(obj, false);
+                        if (this.AddToList(obj, false))
+                        {
+                            addedFlag++;
+                        }
                     }
                 }
             }
@@ -449,7 +454,10 @@ namespace SnapPlus
                 {
                     foreach (mapSpreadableAcres obj in objs)
                     {
-                        this.AddToList(obj, false);
+                        if (this.AddToList(obj, false))
+                        {
+                            addedFlag++;
+                        }
                     }
                 }
             }
