@@ -1551,7 +1551,7 @@ namespace SnapPlus
             List<NutrientDailyLog> dailyLogAppsList = DataAccess.Data.NutrientDailyLogList.FindAll(f => f.fieldID.Equals(fieldID) && f.CropYear.Equals(theYear));
 
             // Nutrient Daily Log Xref
-            List<NutrientDailyLogXref> srcObjs9 = DataAccess.Data.NutrientDailyLogXrefList.FindAll(f => dailyLogAppsList.Find(l => l.ID.Equals(f.nutrientAppID)) != null);
+            List<NutrientDailyLogXref> srcObjs9 = DataAccess.Data.NutrientDailyLogXrefList.FindAll(f => dailyLogAppsList.Find(l => l.ID.Equals(f.dailyLogID)) != null);
             cnt += srcObjs9.Count;
             DataAccess.Data.Delete(srcObjs9);
             dailyLogAppsList.Clear();
