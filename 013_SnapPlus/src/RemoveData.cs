@@ -733,7 +733,7 @@ namespace SnapPlus
         {
             AddToDeleteTables("NutrientApps");
             int cnt = 0;
-            theList.ForEach(f => { DeleteFromList(f); cnt++; });
+            theList.ForEach(f => { if (!checkXRef || GetData.Data.getDailyLogXrefsByAppID(f.farmID, f.ID).Count < 1) DeleteFromList(f); cnt++; });
             return cnt;
         }
         #endregion NutrientApps
