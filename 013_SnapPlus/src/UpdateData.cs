@@ -648,6 +648,10 @@ namespace SnapPlus
             List<Dejadal.GroupFieldsXref> gfxrefs = DataAccess.Data.GroupFieldsXrefList.FindAll(f => f.fieldID.Equals(obj.ID));
             for (int i = p1; i < gfxrefs.Count; i++)
             {
+                if (!gfxrefs.Take(i).Any(g => g.groupID.Equals(gfxrefs[i].groupID)))
+                {
+                    continue;
+                }
                 DeleteFromDatabase(gfxrefs[i], false);
             }
             List<Dejadal.FarmFieldsXref> ffxrefs = DataAccess.Data.FarmFieldsXrefList.FindAll(f => f.fieldID.Equals(obj.ID));
@@ -668,6 +672,10 @@ namespace SnapPlus
             List<Dejadal.GroupFieldsXref> gxrefs = DataAccess.Data.GroupFieldsXrefList.FindAll(f => f.fieldID.Equals(obj.ID));
             for (int i = p1; i < gxrefs.Count; i++)
             {
+                if (!gxrefs.Take(i).Any(g => g.groupID.Equals(gxrefs[i].groupID)))
+                {
+                    continue;
+                }
                 DeleteFromDatabase(gxrefs[i], false);
             }
 
