@@ -218,6 +218,29 @@ namespace SnapPlus.Tests
         }
 
         /// <summary>
+        /// Deleting a field deletes that field only: a field of another farm in the file whose
+        /// name differs only in case stays (it was deleted too, leaving its records orphaned).
+        /// </summary>
+        [Fact]
+        public void DeletingAFieldKeepsAFieldOfTheSameNameOfAnotherFarm()
+        {
+            string file = Path.Combine(dir, "Delete.snapDb");
+            NewFarm(file, "Home Farm");
+            AddField("North", 40);
+            DejaDAL.Fields north = GetData.Data.getFieldByName(Guid.Empty, "North");
+            var other = new DejaDAL.Farms { Name = "Other Farm" };
+            var otherNorth = new DejaDAL.Fields { farmID = other.ID, Name = "NORTH", Acres = 25, IsActive = true };
+            DataAccess.Data.FarmsList.Add(other);
+            DataAccess.Data.FieldsList.Add(otherNorth);
+            DataAccess.Data.Save(false);
+
+            Assert.Equal(1, RemoveData.Data.DeleteFromList(north, true));
+            GetData.Data.CloseData();
+            Assert.True(GetData.Data.InitializeData(file) > 0);
+            Assert.Equal(otherNorth.ID, Assert.Single(DataAccess.Data.FieldsList).ID);
+        }
+
+        /// <summary>
         /// Edits made in the soil tests grid after a test is deleted (the delete reloads the tests)
         /// are the ones saved.
         /// </summary>
