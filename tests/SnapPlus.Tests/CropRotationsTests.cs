@@ -98,6 +98,29 @@ namespace SnapPlus.Tests
             Assert.Equal(new[] { 1, 2 }, step.getResults().Select(r => r.YearInRotation));
         }
 
+        /// <summary>
+        /// A rotation with a fertilizer application applied to both fields twice replaces each
+        /// field's applications (only the first field's were cleared, so the second one got them
+        /// twice).
+        /// </summary>
+        [Fact]
+        public void ARotationAppliedTwiceToTwoFieldsLeavesEachOneApplication()
+        {
+            var urea = new DejaDAL.FertilizerNames { farmID = farm.ID, Name = "Urea" };
+            Assert.True(UpdateData.Data.AddToList(urea, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.FertilizerSources { farmID = farm.ID, fertilizerID = urea.ID, fertilizerName = "Urea", CropYear = 2024, IsSolid = true, N = 46, LiquidDensity = 1 }, true));
+            var rotation = new DejaDAL.Rotations { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Cg" };
+            var corn = new DejaDAL.RotationData { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = rotation.ID, RotYear = 1, Crop = "Corn grain" };
+            Assert.True(UpdateData.Data.AddToList(rotation, true) && UpdateData.Data.AddToList(corn, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.RotationApps { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = rotation.ID, rotYearID = corn.ID,
+                sourceName = "Urea", SourceClass = Utility.Lists.Data.NutrientClassStr[1], Rate = 100 }, true));
+            List<DejaDAL.Fields> fields = DataAccess.Data.FieldsList.ToList();
+
+            for (int pass = 0; pass < 2; pass++)
+                Assert.True(UpdateData.Data.UpdateRotation(fields, "Cg", 2024, Utility.Const.UpdateRotationMode.REPLACE));
+            Assert.All(fields, f => Assert.Single(GetData.Data.getFertilizerApps(farm.ID, f.ID, 2024)));
+        }
+
         [Fact]
         public void ChangeApplicationListsTheFarmsSourcesAndAddsARow()
         {
