@@ -101,6 +101,27 @@ namespace SnapPlus.Tests
             Assert.True(new RepairDatabase().NeedVersionRepaired(128) > 0);
         }
 
+        /// <summary>
+        /// The repair's purge of a field with a duplicated crop year deletes only the repeated
+        /// row (it deleted every crop year after the first).
+        /// </summary>
+        [Fact]
+        public void PurgingADuplicatedCropYearKeepsTheFieldsOtherYears()
+        {
+            string file = Path.Combine(dir, "Purge.snapDb");
+            DejaDAL.Farms farm = NewFarm(file, "Purge Farm", "East");
+            DejaDAL.Fields east = DataAccess.Data.FieldsList.Single();
+            AddCropYear(east, 2025, "Corn grain");
+            AddCropYear(east, 2026, "Soybean");
+            DataAccess.Data.CropYearsList.Add(new DejaDAL.CropYears { farmID = farm.ID, fieldID = east.ID, CropYear = 2025, CropName = "Corn grain" });
+            DataAccess.Data.Save(false);
+
+            UpdateData.Data.PurgeCropYears();
+            GetData.Data.CloseData();
+            Assert.True(GetData.Data.InitializeData(file) > 0);
+            Assert.Equal(new[] { 2024, 2025, 2026 }, DataAccess.Data.CropYearsList.Where(c => c.fieldID == east.ID).Select(c => c.CropYear).OrderBy(y => y));
+        }
+
         [Fact]
         public void MergingAFarmFileAddsItsFieldsRenamesAClashAndKeepsABackup()
         {
