@@ -122,6 +122,20 @@ namespace SnapPlus.Tests
             Assert.Equal(new[] { 2024, 2025, 2026 }, DataAccess.Data.CropYearsList.Where(c => c.fieldID == east.ID).Select(c => c.CropYear).OrderBy(y => y));
         }
 
+        /// <summary>A new lime requirement result added with commit is stored (the crop years table was saved instead).</summary>
+        [Fact]
+        public void ANewLimeResultAddedWithCommitIsStored()
+        {
+            string file = Path.Combine(dir, "LimeResult.snapDb");
+            DejaDAL.Farms farm = NewFarm(file, "Lime Farm", "East");
+            var result = new DejaDAL.ModelResultsLR { farmID = farm.ID, fieldID = DataAccess.Data.FieldsList.Single().ID, cropYear = 2023 };
+
+            Assert.True(UpdateData.Data.AddToList(result, true));
+            GetData.Data.CloseData();
+            Assert.True(GetData.Data.InitializeData(file) > 0);
+            Assert.Contains(DataAccess.Data.ModelResultsLRList, r => r.ID == result.ID);
+        }
+
         [Fact]
         public void MergingAFarmFileAddsItsFieldsRenamesAClashAndKeepsABackup()
         {
