@@ -152,6 +152,10 @@ namespace SnapPlus.UI.ControlLibrary
 
                 // Entire circle
                 case Orientation.Circle:                    
+                    if (text == null)
+                    {
+                        break;
+                    }
                     if (textDirection == Direction.Clockwise)
                     {
                         for (Int32 i = 0; i < text.Length; i++)
