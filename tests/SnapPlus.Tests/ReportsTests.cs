@@ -195,6 +195,17 @@ namespace SnapPlus.Tests
             Assert.Contains(FieldName, pdf(control<ReportViewer>("reportViewer1").LocalReport));
         }
 
+        /// <summary>The drill-down summary is saved under its own name, not the pie chart's.</summary>
+        [Fact]
+        public void DrillDownSoilTestSummarySamplesIsNamedForItself()
+        {
+            reports.Show();
+            TreeView tree = control<TreeView>("myTreeViewExperimental");
+            tree.ExpandAll();
+            tree.SelectedNode = tree.Nodes[0].Nodes["DrillDown Reports"].Nodes[0];
+            Assert.EndsWith(".DrillDownSoilTestSummarySamples.Report", control<ReportViewer>("reportViewer1").LocalReport.DisplayName);
+        }
+
         [Fact]
         public void ExcelExportWithNoProgramToOpenTheWorkbookKeepsItAndTellsTheUser()
         {
