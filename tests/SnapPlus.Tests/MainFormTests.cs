@@ -93,6 +93,32 @@ namespace SnapPlus.Tests
             File.Delete(file);
         }
 
+        /// <summary>
+        /// The crops tab's field row asked for a year the field has no crop year for shows the
+        /// year it falls back to, whose soil test it shows.
+        /// </summary>
+        [Fact]
+        public void TheCropsTabFieldRowShowsTheYearItFallsBackTo()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "MainFormTests-" + Guid.NewGuid().ToString("N") + ".snapDb");
+            using (MainForm main = NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                Assert.True(UpdateData.Data.AddToList(new Fields { Name = "Creek 22", farmID = GetData.Data.getCurrentFarmID(), County = "Dane", Acres = 22, IsActive = true }, 2024, true));
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                var tabs = (System.Windows.Forms.TabControl)main.Controls.Find("tabControlMain", true).Single();
+                var crops = tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Single(p => p.Text == "Crops");
+                tabs.SelectedTab = crops;
+                var row = crops.Controls.OfType<SnapPlusV2.Components.CropYearFieldData>().Single();
+
+                main.RefreshNAPCropYear(2027);
+                Assert.Equal("2024", row.GridDataSource[0].Year);
+                main.CloseDatabase();
+            }
+            File.Delete(file);
+        }
+
         [Fact]
         public void OpeningAFileThatIsNotAFarmDatabaseLeavesNoDatabaseOpen()
         {
