@@ -271,6 +271,35 @@ namespace SnapPlus.Tests
         }
 
         /// <summary>
+        /// A corn year whose stored yield goal is not in the list (171-200) gets the range of the
+        /// same lower bound (171-190) when its crop panel is shown, not the list's first (91-110).
+        /// </summary>
+        [Fact]
+        public void CropPanelTakesTheYieldGoalRangeOfTheStoredLowerBound()
+        {
+            string file = Path.Combine(dir, "Goal.snapDb");
+            DejaDAL.Farms farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "Goal Farm" });
+            var field = new DejaDAL.Fields { Name = "North", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 40, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            DejaDAL.CropYears year = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+            year.CropName = "Corn grain"; year.YieldGoal = "171-200"; year.Tillage = "No till";
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.SelectedCrops { farmID = farm.ID, cropName = "Corn grain" }, true));
+            UpdateData.Data.SaveToDatabase();
+            GetData.Data.CloseData();
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                var tabs = (System.Windows.Forms.TabControl)main.Controls.Find("tabControlMain", true).Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Single(p => p.Text == "Crops");
+
+                Assert.Equal("171-190", main.Controls.Find("comboBoxYield", true).Single().Text);
+                Assert.Equal("171-190", GetData.Data.getCropYear(farm.ID, field.ID, 2024).YieldGoal);
+                main.CloseDatabase();
+            }
+        }
+
+        /// <summary>
         /// The rotation wizard stores a crop the farm's crop list does not hold (winter wheat): the
         /// farm's list takes it, so the crop panels refreshed after the wizard show and keep it.
         /// </summary>
