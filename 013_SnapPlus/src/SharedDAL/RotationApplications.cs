@@ -319,7 +319,8 @@ namespace SnapPlus.SharedDAL
 
                     try { t = record["SeasonCode"].ToString(); }
                     catch { t = 0.ToString(); }
-                    // An empty or non-numeric value here makes Convert.ToInt32 throw, and the
+                    if (t == "") { t = 0.ToString(); }
+                    // A non-numeric value here makes Convert.ToInt32 throw, and the
                     // whole row fails to map.
                     item.SeasonCode = Convert.ToInt32(t);
                     
