@@ -203,8 +203,8 @@ namespace SnapPlus.SharedDAL
 
                     try { t = record["RotYear"].ToString(); }
                     catch { t = 0.ToString(); }
-                    // An empty RotYear makes Convert.ToInt32 throw, and the row fails to map.
-                    item.RotYear = Convert.ToInt32(t);
+                    // An empty RotYear defaults to zero.
+                    item.RotYear = t.Length == 0 ? 0 : Convert.ToInt32(t);
 
                     try { t = record["Crop"].ToString(); }
                     catch { t = ""; }
