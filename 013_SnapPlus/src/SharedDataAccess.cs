@@ -99,14 +99,18 @@ namespace SnapPlus
 		public bool Init( string databaseFile )
 		{
 			bool success = false;
-			dbFile = databaseFile;
-			// dbFile is replaced even when already active, but the data is not reloaded from the
-			// new file.
+			// When already active on the same file nothing is reloaded; a different file closes
+			// the current data first.
 			if (IsActive)
 			{
-				success = true;
-				return success;
+				if (databaseFile == dbFile)
+				{
+					success = true;
+					return success;
+				}
+				Close();
 			}
+			dbFile = databaseFile;
 			if (File.Exists(databaseFile))
 			{
 				success = Refresh();
@@ -235,9 +239,9 @@ namespace SnapPlus
 		public int getCountIsDirty(Type dataType)
 		{
 			int counter = -1;
-			// -1 means the type has no entry in the list lookup, which callers treat as an error
+			// -1 means the type has no list in the lookup, which callers treat as an error
 			// rather than as "nothing to save".
-			if (!DataList.GetList.Lookup.ContainsKey(dataType)) return counter;
+			if (!DataList.GetList.Lookup.ContainsKey(dataType) || DataList.GetList.Lookup[dataType] == null) return counter;
 			var lst = (System.Collections.IEnumerable)DataList.GetList.Lookup[dataType];
 
 			counter = 0;
@@ -336,14 +340,14 @@ namespace SnapPlus
 				insert = -1;
 				Syslog.Log.WriteEntry("Error saving shared database " + dbFile + ":" + ex.Message, Syslog.Log.Error);
 			}
-			// Pending deletions are cleared for every type once the SQL has run; after a failure
-			// they stay queued for the next save.
+			// Pending deletions are cleared for every type with a list once the SQL has run; after a
+			// failure, or for a type whose list is missing, they stay queued for the next save.
 			if (insert < 0) return insert;
 			try
 			{
 				foreach (var dataType in allTypes)
 				{
-					if (DeleteID.ContainsKey(dataType)) DeleteID[dataType].Clear();
+					if (DeleteID.ContainsKey(dataType) && getCountIsDirty(dataType) >= 0) DeleteID[dataType].Clear();
 				}
 			}
 			catch (Exception ex)
