@@ -96,5 +96,33 @@ namespace SnapPlus.Tests
             Assert.True(GetShared.Data.getFertilizerSource("UAN (28-0-0)").ID.Equals(Guid.Empty));
             SharedDataAccess.Data.Close();
         }
+
+        /// <summary>TypeMask is the one column of MyContacts the schema lets be NULL.</summary>
+        [Fact]
+        public void AContactWhoseTypeIsNullIsReadAndTheSharedDatabaseStillSaves()
+        {
+            string file = SharedCopy();
+            Guid contactID = Guid.NewGuid();
+            using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + file))
+            {
+                db.Open();
+                using (var cmd = new System.Data.SQLite.SQLiteCommand("INSERT INTO MyContacts (ID, TypeMask, FullName) VALUES (@id, NULL, @name)", db))
+                {
+                    cmd.Parameters.AddWithValue("@id", contactID.ToString());
+                    cmd.Parameters.AddWithValue("@name", "Pat Planner");
+                    Assert.Equal(1, cmd.ExecuteNonQuery());
+                }
+            }
+            SharedDataAccess.Data.Close();
+            SharedDataAccess.Data.Init(file);
+
+            MyContacts contact = SharedDataAccess.Data.MyContactsList?.Find(c => c.ID.Equals(contactID));
+            Assert.NotNull(contact);
+            Assert.Equal(0, contact.TypeMask);
+            Assert.Equal("Pat Planner", contact.FullName);
+            SharedDataAccess.Data.FertilizerSourcesList.Add(new FertilizerSources { Name = "Potash 0-0-60", IsSolid = true, K2O = 60 });
+            Assert.Equal(1, SharedDataAccess.Data.Save());
+            SharedDataAccess.Data.Close();
+        }
     }
 }
