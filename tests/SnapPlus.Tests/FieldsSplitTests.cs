@@ -53,5 +53,34 @@ namespace SnapPlus.Tests
             Assert.Equal(new[] { "West [S01]", "West [S02]" }, active.Select(f => f.Name).OrderBy(n => n));
             Assert.Equal(30, active.Sum(f => f.Acres), 2);
         }
+
+        [Fact]
+        public void EachHalfOfASplitFieldKeepsItsDailyLogEntryLinkedToItsOwnApplication()
+        {
+            string file = Path.Combine(dir, "SplitLog.snapDb");
+            var farm = TestFarm.Create(file, new DejaDAL.Farms { Name = "Split Farm" });
+            var west = new DejaDAL.Fields { Name = "West", farmID = farm.ID, Acres = 30, AlphaNumericName = "West" };
+            Assert.True(UpdateData.Data.AddToList(west, 2024, true));
+            // a log entry as the daily log makes one: its application and the link between them
+            var app = new DejaDAL.NutrientApps { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = west.ID, CropYear = 2024, Rate = 2000, AppliedRate = 2000, AppliedAcres = 30, TotalApplied = 60000, IsActual = true };
+            Assert.True(UpdateData.Data.AddToList(app, true));
+            var log = new DejaDAL.NutrientDailyLog { farmID = farm.ID, fieldID = west.ID, fieldName = "West", sourceClass = "Manure", CropYear = 2024, AppDate = "2024-05-10", AcresApplied = 30, SpreaderVolume = 4000, NumberOfLoads = 15, Rate = 2000, plannedAppID = app.ID };
+            Assert.True(UpdateData.Data.AddToList(log, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.NutrientDailyLogXref { farmID = farm.ID, dailyLogID = log.ID, nutrientAppID = app.ID, CropYear = 2024, TotalApplied = 60000 }, true));
+            UpdateData.Data.SaveToDatabase();
+
+            var halves = GetData.Data.SplitFieldAndData(west, 2);
+            GetData.Data.CloseData();
+            Assert.True(GetData.Data.InitializeData(file) >= 0);
+
+            Assert.Equal(2, halves.Count);
+            foreach (DejaDAL.Fields half in halves)
+            {
+                DejaDAL.NutrientDailyLog halfLog = Assert.Single(GetData.Data.getDailyLogs(farm.ID, half.ID));
+                Assert.Equal(15, halfLog.AcresApplied, 2);
+                DejaDAL.NutrientDailyLogXref xref = GetData.Data.getDailyLogXrefByLogID(farm.ID, halfLog.ID);
+                Assert.Equal(half.ID, GetData.Data.getNutrientApp(farm.ID, xref.nutrientAppID).fieldID);
+            }
+        }
     }
 }
