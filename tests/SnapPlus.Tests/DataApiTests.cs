@@ -67,6 +67,25 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void TheFarmAveragesWeighEachFieldsSoilLossAndPIndexByItsCroppingAcres()
+        {
+            DejaDAL.Farms farm = NewFarm(Path.Combine(dir, "Averages.snapDb"), "Averages Farm", "East", "West");
+            DejaDAL.Fields east = DataAccess.Data.FieldsList.Single(f => f.Name == "East");
+            DejaDAL.Fields west = DataAccess.Data.FieldsList.Single(f => f.Name == "West");
+            // East crops 10 of its 40 acres (the cropping acres record, code 12), West all 40
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.FieldSpreadableAcres { farmID = farm.ID, fieldID = east.ID, cropYear = 2024, SeasonCode = 12, Acres = 10 }, true));
+            DejaDAL.FieldPlans eastPlan = GetData.Data.getFieldPlans(farm.ID, east.ID), westPlan = GetData.Data.getFieldPlans(farm.ID, west.ID);
+            eastPlan.SCI = 0; eastPlan.ConsSoilLoss = 3; eastPlan.AvgPI = 4;
+            westPlan.SCI = 0; westPlan.ConsSoilLoss = 1; westPlan.AvgPI = 2;
+
+            GetData.Data.getFarmPIandSoilTSummary(2024, out double soilLoss, out double pIndex, out double fields, out double acres);
+
+            Assert.Equal(50, acres);
+            Assert.Equal(1.4, soilLoss);  // (3 x 10 + 1 x 40) / 50
+            Assert.Equal(2.4, pIndex);    // (4 x 10 + 2 x 40) / 50
+        }
+
+        [Fact]
         public void TheRepairPassRemovesADuplicatePlanAndOrphanedRecordsAndKeepsTheFieldsData()
         {
             string file = Path.Combine(dir, "Repair.snapDb");
