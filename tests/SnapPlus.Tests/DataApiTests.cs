@@ -86,6 +86,17 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void ANewYearsLimeSourceTakesTheNIOfTheLatestEarlierYear()
+        {
+            DejaDAL.Farms farm = NewFarm(Path.Combine(dir, "Lime.snapDb"), "Lime Farm");
+            foreach (var year in new[] { Tuple.Create(2021, 70.0), Tuple.Create(2022, 80.0), Tuple.Create(2026, 90.0) })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.LimeSources { farmID = farm.ID, limeName = "Ag Lime", CropYear = year.Item1, NI = year.Item2 }, true));
+
+            // as Edit Lime adds "Ag Lime" for 2024
+            Assert.Equal(80, GetData.Data.getOtherLimeSource(farm.ID, "Ag Lime", 2024).NI);
+        }
+
+        [Fact]
         public void TheRepairPassRemovesADuplicatePlanAndOrphanedRecordsAndKeepsTheFieldsData()
         {
             string file = Path.Combine(dir, "Repair.snapDb");
