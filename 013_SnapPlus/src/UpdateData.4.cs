@@ -649,8 +649,7 @@ namespace SnapPlus
                         bool check = AddToList(obj, false);
                         // The result starts at minus the count, and each success adds one. For 5
                         // objects with 3 accepted, the result is -2, and 0 means all were
-                        // accepted. In the non-commit path nothing is counted, so the result stays
-                        // at minus the count.
+                        // accepted.
                         if (check)
                         { result++; }
                     }
@@ -662,7 +661,7 @@ namespace SnapPlus
                 {
                     // LOOP OBJECTS.
                     foreach (FieldPlans obj in objs)
-                    { AddToList(obj, false); }
+                    { if (AddToList(obj, false)) result++; }
                 }
             }
             catch (Exception ex)
@@ -811,7 +810,7 @@ namespace SnapPlus
                 {
                     // LOOP OBJECTS.
                     foreach (FieldRestrictions obj in objs)
-                    { AddToList(obj, false); }
+                    { if (AddToList(obj, false)) result++; }
                 }
             }
             catch (Exception ex)
@@ -975,7 +974,7 @@ namespace SnapPlus
                 {
                     // LOOP OBJECTS.
                     foreach (FieldSpreadableAcres obj in objs)
-                    { AddToList(obj, false); }
+                    { if (AddToList(obj, false)) result++; }
                 }
             }
             catch (Exception ex)
