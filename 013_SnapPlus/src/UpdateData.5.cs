@@ -92,11 +92,9 @@ namespace SnapPlus
 					}
 					else
 					{
-						// Without commit, acceptances are not counted, so the result stays at
-						// minus the item count. For 5 items it is -5, whatever was added.
 						foreach (var obj in objs)
 						{
-							AddToList(obj, false);
+							if (AddToList(obj, false)) ret++;
 						}
 					}
 				}
@@ -177,7 +175,7 @@ namespace SnapPlus
 					{
 						foreach (var obj in objs)
 						{
-							AddToList(obj, false);
+							if (AddToList(obj, false)) ret++;
 						}
 					}
 				}
@@ -320,7 +318,7 @@ namespace SnapPlus
 					{
 						foreach (var obj in objs)
 						{
-							AddToList(obj, false);
+							if (AddToList(obj, false)) ret++;
 						}
 					}
 				}
@@ -402,7 +400,7 @@ namespace SnapPlus
 					{
 						foreach (var obj in objs)
 						{
-							AddToList(obj, false);
+							if (AddToList(obj, false)) ret++;
 						}
 					}
 				}
@@ -480,7 +478,7 @@ namespace SnapPlus
 					{
 						foreach (var obj in objs)
 						{
-							AddToList(obj, false);
+							if (AddToList(obj, false)) ret++;
 						}
 					}
 				}
@@ -556,7 +554,7 @@ namespace SnapPlus
 					{
 						foreach (var obj in objs)
 						{
-							AddToList(obj, false);
+							if (AddToList(obj, false)) ret++;
 						}
 					}
 				}
@@ -673,7 +671,7 @@ namespace SnapPlus
 					{
 						foreach (var obj in objs)
 						{
-							AddToList(obj, false);
+							if (AddToList(obj, false)) ret++;
 						}
 					}
 				}
@@ -787,7 +785,7 @@ namespace SnapPlus
 					{
 						foreach (var obj in objs)
 						{
-							AddToList(obj, false);
+							if (AddToList(obj, false)) ret++;
 						}
 					}
 				}
@@ -860,7 +858,7 @@ namespace SnapPlus
 					{
 						foreach (var obj in objs)
 						{
-							AddToList(obj, false);
+							if (AddToList(obj, false)) ret++;
 						}
 					}
 				}
@@ -937,7 +935,7 @@ namespace SnapPlus
 					{
 						foreach (var obj in objs)
 						{
-							AddToList(obj, false);
+							if (AddToList(obj, false)) ret++;
 						}
 					}
 				}
@@ -1067,7 +1065,7 @@ namespace SnapPlus
 					{
 						foreach (var obj in objs)
 						{
-							AddToList(obj, false);
+							if (AddToList(obj, false)) ret++;
 						}
 					}
 				}
