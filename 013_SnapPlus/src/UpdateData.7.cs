@@ -694,9 +694,7 @@ namespace SnapPlus
             // add to list
             foreach (RotationData obj in objs)
             {
-              // This branch does not count additions, so without commit the result is always minus
-              // the input count.
-              this.AddToList(obj, false);
+              if (this.AddToList(obj, false)) ++countChanged;
             }
           }
         }
@@ -1170,9 +1168,7 @@ namespace SnapPlus
             // add to list
             foreach (mapFields obj in objs)
             {
-              // This branch does not count additions or updates, so without commit the result is
-              // always minus the input count.
-              this.AddToList(obj, false);
+              if (this.AddToList(obj, false)) ++countChanged;
             }
           }
         }
@@ -1284,7 +1280,7 @@ namespace SnapPlus
             // add to list
             foreach (mapFieldSoils obj in objs)
             {
-              this.AddToList(obj, false);
+              if (this.AddToList(obj, false)) ++countChanged;
             }
           }
         }
@@ -1421,9 +1417,7 @@ namespace SnapPlus
             // add to list
             foreach (mapRestrictions obj in objs)
             {
-              // This branch does not count additions, so without commit the result is always minus
-              // the input count.
-              this.AddToList(obj, false);
+              if (this.AddToList(obj, false)) ++countChanged;
             }
           }
         }
