@@ -147,6 +147,7 @@ namespace SnapPlus.SharedDAL
 
                     try { t = record["IsSystem"].ToString(); }
                     catch { t = "false"; }
+                    if (t == "") { t = "false"; }
                     // The text must read "True" or "False" in any case, or Convert.ToBoolean
                     // throws.
                     item.IsSystem = Convert.ToBoolean(t);
