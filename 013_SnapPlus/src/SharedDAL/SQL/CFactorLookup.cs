@@ -212,9 +212,7 @@ namespace SnapPlus.SharedDAL.SQL
                 result = result + ",Manure='" + dbObj.Manure.Replace("'", "''") +  "'";
                 result = result + ",Slurry='" + dbObj.Slurry.Replace("'", "''") +  "'";
                 result = result + ",Bedding='" + dbObj.Bedding.Replace("'", "''") +  "'";
-                // CFactor is written with double.ToString here, while the insert uses
-                // ToSQLiteRealString.
-                result = result + ",CFactor=" + dbObj.CFactor.ToString();
+                result = result + ",CFactor=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.CFactor);
 
 
                 result += WhereSql;
@@ -245,7 +243,7 @@ namespace SnapPlus.SharedDAL.SQL
                 result = result + ",Manure='" + dbObj.Manure.Replace("'", "''") +  "'";
                 result = result + ",Slurry='" + dbObj.Slurry.Replace("'", "''") +  "'";
                 result = result + ",Bedding='" + dbObj.Bedding.Replace("'", "''") +  "'";
-                result = result + ",CFactor=" + dbObj.CFactor.ToString();
+                result = result + ",CFactor=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.CFactor);
 
                 result = result + " WHERE (ID='" + dbObj.ID.ToString() + "');";
 
