@@ -577,7 +577,7 @@ namespace SnapPlus.DejaDAL
         
 		/// <summary>
 		/// Merges obj into DataAccess.Data.mapFieldSoilsList. A candidate is any entry that shares
-		/// either the ID or the fieldID. Returns true only when no candidate existed and obj was
+		/// the ID. Returns true only when no candidate existed and obj was
 		/// appended as a new entry.
 		/// </summary>
 		public bool AddToList(mapFieldSoils obj, bool save)

@@ -871,8 +871,8 @@ namespace SnapPlus.DejaDAL
          }
         
         /// <summary>
-        /// Merges obj into the shared list. Returns true only when no entry shared its ID or its
-        /// fieldID, so obj was appended as new; false when it matched at least one existing entry,
+        /// Merges obj into the shared list. Returns true only when no entry shared its ID, so obj
+        /// was appended as new; false when it matched at least one existing entry,
         /// whether it was then appended, copied in or used to trigger deletes.
         /// </summary>
         public bool AddToList(mapRestrictions obj, bool save)
