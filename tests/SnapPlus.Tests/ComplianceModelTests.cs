@@ -118,6 +118,31 @@ namespace SnapPlus.Tests
             Assert.DoesNotContain("Overapplication", result.AppProblems);
         }
 
+        /// <summary>The field's restrictions row, added when the field has none yet.</summary>
+        private FieldRestrictions restrictions()
+        {
+            FieldRestrictions r = GetData.Data.getFieldRestrictions(farm.ID, field.ID);
+            if (r.ID.Equals(Guid.Empty))
+            {
+                r = new FieldRestrictions { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID };
+                Assert.True(UpdateData.Data.AddToList(r, true));
+            }
+            return r;
+        }
+
+        [Fact]
+        public void ManureOnAFieldNearAMunicipalWellGetsTheMunicipalWellGuidance()
+        {
+            makeFarm(100);
+            DataAccess.Data.NutrientSourcesList.ForEach(s => s.nutrientID = Guid.NewGuid());   // the manure source as the sources list holds it
+            restrictions().RestrictionMask590 = 1;      // field within 1,000 ft of a municipal well
+            UpdateData.Data.SaveToDatabase();
+            Assert.Equal(RunStatusType.Success, runAndSave().RunStatus);
+
+            ModelResultsCompliance result = GetData.Data.getModelResultsCompliance(farm.ID, field.ID, Year);
+            Assert.Contains("prohibited within 1,000 ft of a Municipal well", result.GuidanceMessage);
+        }
+
         [Fact]
         public void ACropYearWithoutASoilTestIsReportedAsMissingDataAndNotSaved()
         {
