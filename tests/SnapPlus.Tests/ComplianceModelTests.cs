@@ -144,6 +144,23 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void AWinterFertilizerApplicationIsNotHeldAgainstTheGullyRule()
+        {
+            makeFarm(100);
+            restrictions();
+            Assert.True(UpdateData.Data.AddToList(new FieldProblems { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, StartYear = Year, ProblemCode = 2 }, true));  // gully
+            var urea = new FertilizerSources { ID = Guid.NewGuid(), farmID = farm.ID, fertilizerName = "Urea", CropYear = Year, IsSolid = true, N = 46, LiquidDensity = 1 };
+            Assert.True(UpdateData.Data.AddToList(urea, true));
+            Assert.True(UpdateData.Data.AddToList(new FertilizerApps { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, sourceID = urea.ID, sourceName = "Urea",
+                                                                       CropYear = Year, SeasonCode = 1, Season = "Winter", Rate = 100, AppliedRate = 100, RateUnits = "lb/a", AppliedAcres = 80, PercentOfField = 100 }, true));
+            UpdateData.Data.SaveToDatabase();
+            Assert.Equal(RunStatusType.Success, runAndSave().RunStatus);
+
+            ModelResultsCompliance result = GetData.Data.getModelResultsCompliance(farm.ID, field.ID, Year);
+            Assert.Equal(0, result.Problems590Mask & SnapPlus.Utility.Const.COMPLIANCE_MASK_GULLY_EROSION);
+        }
+
+        [Fact]
         public void ACropYearWithoutASoilTestIsReportedAsMissingDataAndNotSaved()
         {
             makeFarm(220, soilTestOnCropYear: false);
