@@ -161,6 +161,24 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void WinterSolidManureOnACafoFieldUnderALocalProhibitionIsAProblem()
+        {
+            makeFarm(100);
+            farm.IsCafo = true;
+            restrictions().LocalProhibition = true;
+            var solid = new NutrientSources { ID = Guid.NewGuid(), nutrientID = Guid.NewGuid(), farmID = farm.ID, nutrientName = "Dairy bedded pack", nutrientType = "Dairy", CropYear = Year,
+                                              IsActive = true, IsSolid = true, N = 10, NIncorp = 10, P2O5 = 5, K2O = 10, DM = 10 };
+            Assert.True(UpdateData.Data.AddToList(solid, true));
+            Assert.True(UpdateData.Data.AddToList(new NutrientApps { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, sourceID = solid.ID, sourceName = solid.nutrientName,
+                                                                     CropYear = Year, Season = "Winter", SeasonCode = 1, IsSolid = true, RateUnits = "ton/acre", Rate = 10, AppliedRate = 10,
+                                                                     AppliedAcres = 80, PercentOfField = 100, IsActive = true }, true));
+            UpdateData.Data.SaveToDatabase();
+            Assert.Equal(RunStatusType.Success, runAndSave().RunStatus);
+
+            Assert.True(GetData.Data.getModelResultsCompliance(farm.ID, field.ID, Year).LocalWinterProhibition);
+        }
+
+        [Fact]
         public void ACropYearWithoutASoilTestIsReportedAsMissingDataAndNotSaved()
         {
             makeFarm(220, soilTestOnCropYear: false);
