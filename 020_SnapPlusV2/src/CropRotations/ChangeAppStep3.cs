@@ -480,9 +480,17 @@ namespace SnapPlusV2.CropRotations
                 thisApp.SpreadMethod = spreadMethod;
             }
 
-            // Fertilizer method text is used for every class. A code outside that list's range
-            // throws here.
-            dgv.Rows[rr].Cells[ColumnSpreadMethod.Index].Value = Lists.Data.SpreadMethodFertilizerStr[spreadMethod];
+            // Fertilizer and grazing rows use their own method text and other classes the manure
+            // text. A code with no text gives an empty value.
+            string methodStr = "";
+            Dictionary<int, string> methods = Lists.Data.SpreadMethodManureStr;
+            if (thisApp.SourceClass.StartsWith("Fert", StringComparison.OrdinalIgnoreCase))
+                methods = Lists.Data.SpreadMethodFertilizerStr;
+            else if (GetClassCode(thisApp.SourceClass) == (int)NutrientClass.Grazing)
+                methods = Lists.Data.SpreadMethodGrazingStr;
+            if (methods.ContainsKey(spreadMethod))
+                methodStr = methods[spreadMethod];
+            dgv.Rows[rr].Cells[ColumnSpreadMethod.Index].Value = methodStr;
         }
 
         /// <summary>
@@ -512,15 +520,14 @@ namespace SnapPlusV2.CropRotations
 
                 if (sds.SystemToApply != null)
                 {
-                    // The message is only a warning. A null application list would make the loop
-                    // below throw.
+                    // The message is only a warning. A null application list adds no rows.
                     if (sds.AppsToApply == null || !(sds.AppsToApply.Count > 0))
                     {
                         MessageBox.Show("Sorry. The System you have chosen has no applications to apply.");
                     }
                     FarmID = SnapPlus.GetData.Data.getFarmID();
 
-                    foreach (RotationApps ra in sds.AppsToApply)
+                    foreach (RotationApps ra in sds.AppsToApply ?? Enumerable.Empty<RotationApps>())
                     {
                         var newApp = new RotationApps();
                         newApp.farmID = FarmID;
@@ -706,6 +713,9 @@ namespace SnapPlusV2.CropRotations
                 GridDataSource[rr].AcresCode = Lists.Data.getSelectedAcresCode(v);
 
             DisableSelectIndexChanged = false;
+            // setAcresCode may have attached the handler already, so it is removed first to keep
+            // a single subscription.
+            dataGridView1.CellValueChanged -= new DataGridViewCellEventHandler(dataGridView1_CellValueChanged);
             dataGridView1.CellValueChanged += new DataGridViewCellEventHandler(dataGridView1_CellValueChanged);
 
             // UpdateGridCell runs after the flag is cleared, because it returns early while
@@ -1656,7 +1666,10 @@ namespace SnapPlusV2.CropRotations
                 // source lists when they are missing, so rows brought in from a nutrient system
                 // are not dropped only because their source had no nutrient values in the selected
                 // years.
+                int rowCount = dgv.Rows.Count;
                 bool found = addMissingSources(rr);
+                if (dgv.Rows.Count < rowCount)
+                    continue;
 
                 //column names
                 cc = ColumnSourceName.Index;
@@ -1716,10 +1729,9 @@ namespace SnapPlusV2.CropRotations
                     cell.Items.Add(season);
                 int spreadMethod = GridDataSource[rr].SpreadMethod;
                 string thisStr = "";
-                // The stored spread method is first treated as a position in the offered list. If
-                // it is outside the list, it is looked up as a code instead.
-                if (spreadMethod >= 0 && spreadMethod < lists.Count)
-                    thisStr = lists[spreadMethod];
+                // The stored spread method is looked up as a code of the row's class.
+                if (GetClassCode(theClass) == (int)NutrientClass.Fertilizer)
+                    thisStr = Lists.Data.getSpreadingMethod((int)NutrientClass.Fertilizer, spreadMethod);
                 else thisStr = Lists.Data.getSpreadingMethod(spreadMethod);
                 // If the spread method text is not offered for this class and season, the code is
                 // set to -1 and the first option is shown.
@@ -1789,7 +1801,7 @@ namespace SnapPlusV2.CropRotations
             }
 
             // check if source name exists if not add it to the source name list
-            if (theClass.Equals((int)NutrientClass.Manure) || theClass.Equals((int)NutrientClass.Grazing))
+            if (GetClassCode(theClass) == (int)NutrientClass.Manure || GetClassCode(theClass) == (int)NutrientClass.Grazing)
             {
                 NutrientSources source = SnapPlus.GetData.Data.getLastNutrientSource(FarmID, theName, 0);
                 // A source name that has no stored source for this farm is left out of the lists.
