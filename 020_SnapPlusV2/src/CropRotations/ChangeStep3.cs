@@ -439,6 +439,9 @@ namespace SnapPlusV2.CropRotations
             // a new crop was selected
             if (control.Equals(comboBoxCropTo) && !value.Equals(NoChange)) return true;
 
+            // "No change" with a single current crop reloads that crop's own lists
+            if (control.Equals(comboBoxCropTo) && SnapPlus.GetData.Data.GetSelectedCropNamesList(comboBoxCropIs.Text).Count <= 1) return true;
+
             bool result = false;
             
 
