@@ -146,10 +146,10 @@ namespace SnapPlusV2.CropRotations
             try
             {
                 // Moving Value to Maximum first means raising Minimum can't conflict with it. The
-                // net result always resets copy-to to the year after the start, e.g. start 2017
-                // gives 2018.
+                // net result always resets copy-to to the first year after the source range, e.g.
+                // start 2017 with 1 year gives 2018.
                 this.numericUpDownCopyToYear.Value = this.numericUpDownCopyToYear.Maximum;
-                this.numericUpDownCopyToYear.Minimum = startYear+1;
+                this.numericUpDownCopyToYear.Minimum = Math.Min(startYear + Convert.ToInt32(this.numericUpDownNumberOfYears.Value), Convert.ToInt32(this.numericUpDownCopyToYear.Maximum));
                 this.numericUpDownCopyToYear.Value = this.numericUpDownCopyToYear.Minimum;
                 UpdateInfoLabel();
             }
