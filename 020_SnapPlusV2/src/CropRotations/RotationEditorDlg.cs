@@ -2019,8 +2019,9 @@ namespace SnapPlusV2.CropRotations
                 return;
 
             RotationApps app = GridDataSourceApps[rr];
-            // This checks the source name, not its group, against the grazing groups.
-            Boolean isSample = Lists.Data.ManureGrazingGroups.ContainsKey(app.sourceName);
+            // This checks the source's group against the grazing groups.
+            NutrientNames nn = GetData.Data.getNutrientName(FarmID, app.sourceName);
+            Boolean isSample = nn != null && Lists.Data.ManureGrazingGroups.ContainsKey(nn.NutrientType);
             String value = "";
             if (control.Rows[rr].Cells[cc].Value != null)
                 value = control.Rows[rr].Cells[cc].Value.ToString();
@@ -3561,7 +3562,7 @@ namespace SnapPlusV2.CropRotations
                 #region GetSpreadMethod
                 /// <summary>
                 /// Opens the spread-method chooser for one row, with the list limited by class and
-                /// season, and stores the chosen index as the method code. Grazing rows always
+                /// season, and stores the code of the chosen method. Grazing rows always
                 /// return the grazing method. A fertilizer row in winter gets an empty list. The
                 /// season is read from the cell and written to the row first.
                 /// </summary>
@@ -3636,7 +3637,7 @@ namespace SnapPlusV2.CropRotations
                     int indx = list.FindIndex(f => f.Equals(cellValue));
                     if (indx >= 0)
                     {
-                        GridDataSourceApps[rr].SpreadMethod = indx;
+                        GridDataSourceApps[rr].SpreadMethod = Lists.Data.getSpreadingMethod(isFertilizer ? (int)CT.Fertilizer : (int)CT.Manure, cellValue);
                         thisCell.Value = cellValue;
                     }
                     enableCellValueChangedApps(true);
