@@ -64,7 +64,8 @@ namespace SnapPlusV2.CropRotations
 
 				if (cropYear is null || cropYear.CropName.isEmptyOrNone())
 				{
-					rotation += this.AddGapYearInRotation(theField, thePlan, i, rotYear, dataList, ref cropYear, out addedCropYear);
+					rotation += this.AddGapYearInRotation(theField, thePlan, i, rotYear, dataList, ref cropYear, out bool addedThisYear);
+					addedCropYear |= addedThisYear;
 				}
 			}
 
@@ -166,6 +167,23 @@ namespace SnapPlusV2.CropRotations
 					// Are we cloning ?
 					if (clone)
 					{
+						if (fname is null || fname.ID.Equals(Guid.Empty))
+						{
+							fname = new SnapPlus.DejaDAL.FertilizerNames()
+							{
+								farmID = this.FarmID,
+								Name = item.SourceName
+							};
+
+							try { SnapPlus.UpdateData.Data.AddToList(fname, false); }
+							catch (Exception ex)
+							{
+								ErrorList.Add(" - Fertilizer Names (" + fldCount.ToString() + ") Failure.");
+								Log.WriteEntry(ex.Message, ErrorList[ErrorList.Count - 1], Log.Error);
+								resComplete = false;
+							}
+						}
+
 						SnapPlus.DejaDAL.FertilizerSources copySource = new SnapPlus.DejaDAL.FertilizerSources();
 						Classes.CopyTo(thisFert, copySource);
 						copySource.ID = Guid.NewGuid();
