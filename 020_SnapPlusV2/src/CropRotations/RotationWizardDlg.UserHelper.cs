@@ -849,6 +849,8 @@ namespace SnapPlusV2.CropRotations
                 SnapPlus.DataAccess.Data.Save(false);
             }
 
+            bool taskSucceeded = flag;
+
             try
             {
                 //get rotation listing in fieldplans
@@ -884,7 +886,7 @@ namespace SnapPlusV2.CropRotations
                 {
                     // Results are shown when the user asked to see them or when the text reports a
                     // failure.
-                    if (!(flag && !checkBoxShowResults.Checked) || resuString.Contains("Failure"))
+                    if (!(taskSucceeded && !checkBoxShowResults.Checked) || resuString.Contains("Failure"))
                     {
                         if (!resuString.Contains("Failure"))
                             resuString += "\r\n\r\nAll changed fields will be updated when you close this window.";
@@ -1068,13 +1070,12 @@ namespace SnapPlusV2.CropRotations
             int ccc = yearsBack - cropDefndx;
 
             // One addition of dataCount is not enough when cropDefndx exceeds yearsBack by more
-            // than a rotation length, so it is added a second time. Beyond two rotations of prior
-            // years ccc stays negative, and the modulo in the loop then keeps it negative.
+            // than a rotation length, so it is added again until ccc is no longer negative.
             if (ccc < 0)
             {
                 ccc += dataCount;
 
-                if (ccc < 0)
+                while (ccc < 0)
                     ccc += dataCount;
             }
 
