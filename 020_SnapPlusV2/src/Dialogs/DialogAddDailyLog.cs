@@ -321,7 +321,7 @@ namespace SnapPlusV2.Dialogs
 
         private void comboBoxApplication_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            if (comboBoxApplication.SelectedItem == null)
+            if (comboBoxSoilConditions.SelectedItem == null)
                 return;
 
             string str = comboBoxSoilConditions.SelectedItem.ToString();
