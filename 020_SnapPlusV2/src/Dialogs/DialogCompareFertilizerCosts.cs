@@ -310,7 +310,7 @@ namespace SnapPlusV2.Dialogs
             }
             else if (Lists.Data.FertilizerCostRateUnitsStr.ContainsKey(uCode))
             {
-                uCode = Lists.Data.FertilizerCostRateUnits[costUnits];
+                uCode = GridDataSource[rr].UnitsCode;
             }
             else
             {
@@ -353,7 +353,7 @@ namespace SnapPlusV2.Dialogs
             }
             else if (Lists.Data.FertilizerCostRateUnitsStr.ContainsKey(uCode))
             {
-                uCode = Lists.Data.FertilizerCostRateUnits[costUnits];
+                uCode = obj.UnitsCode;
             }
             else
             {
@@ -526,7 +526,7 @@ namespace SnapPlusV2.Dialogs
                 return;
             int cc = dgv.CurrentCell.ColumnIndex;
             int rr = dgv.CurrentCell.RowIndex;
-            if (rr < 0 || rr > GridDataSource.Count)
+            if (rr < 0 || rr >= GridDataSource.Count)
                 return;
             if (cc < ColumnUnitN.Index || cc > ColumnUnitS.Index)
                 return;
