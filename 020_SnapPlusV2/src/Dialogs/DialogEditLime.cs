@@ -277,24 +277,23 @@ namespace SnapPlusV2.Dialogs
                 List<LimeSources> sources = SnapPlus.GetData.Data.getLimeSources(FarmID, limeSource.limeName, limeSource.CropYear);
                 List<LimeApps> apps = SnapPlus.GetData.Data.getLimeApplications(FarmID, limeSource.limeName, limeSource.CropYear);
 
+                double oldNIvalue = limeSource.NI;
                 foreach (LimeSources item in sources)
                     item.NI = Convert.ToDouble(newNIvalue);
 
                 foreach (LimeApps item in apps)
                 {
                     item.NI = Convert.ToDouble(newNIvalue);
-                    // Rescales the stored total by new NI / old NI; limeSource.NI still holds the
-                    // old value here because it is only updated after this loop. Example: old NI
-                    // 65, new NI 85, TotalAt65NI 2.0 becomes 2.0 * 85 / 65 ≈ 2.615. Moving line
-                    // 258 above this loop would make the ratio 1 and leave totals unchanged.
-                    item.TotalAt65NI *= item.NI / limeSource.NI;
+                    // Rescales the stored total by new NI / old NI; the old value is saved in
+                    // oldNIvalue before any source is updated. Example: old NI
+                    // 65, new NI 85, TotalAt65NI 2.0 becomes 2.0 * 85 / 65 ≈ 2.615.
+                    item.TotalAt65NI *= item.NI / oldNIvalue;
                     // Each affected field is recorded once so its model data is recomputed when
                     // the dialog closes.
                     AddToChangedFields(item.fieldID);
                 }
 
-                // Must stay after the application loop, which divides by the old NI still held
-                // here.
+                // The application loop divides by the old NI saved before the source loop.
                 limeSource.NI = Convert.ToDouble(newNIvalue);
                 SnapPlus.DataAccess.Data.Save(false);
 
