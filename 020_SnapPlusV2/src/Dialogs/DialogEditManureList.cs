@@ -262,7 +262,7 @@ namespace SnapPlusV2.Dialogs
         {
             if (BindingData) return;
 
-            var newGroup = comboBoxManureGroup.Text;
+            var newGroup = comboBoxManureGroup.GetItemText(comboBoxManureGroup.SelectedItem);
             Parsers.Data.TrimIt(ref newGroup);
             if (string.IsNullOrWhiteSpace(newGroup))
                 return;
