@@ -648,7 +648,7 @@ namespace SnapPlusV2.Dialogs
                     asInc = Math.Round(total / incRate, 0) * incRate;
                     if (total >= (0.9 * incRate)) asInc += incRate;
                 }
-                else if (total >= (0.9 * minRate)) asInt = minRate;
+                else if (total >= (0.9 * minRate)) asInt += minRate;
                 else if (remainingNeeds > 0 && total.Equals(0)) asInc = 10;
             }
             total = asInt + asInc;
