@@ -34,10 +34,9 @@ namespace SnapPlusV2.Dialogs
                 double i = fieldRate - newFieldRate;
                 if (rateIncrement > 0)
                 {
-                    // Convert.ToInt32 rounds rather than truncates, so the step count can
-                    // overshoot by one. The remainder i can then be negative and the 90% round-up
-                    // is skipped.
-                    temp = Convert.ToInt32(i / rateIncrement);
+                    // The step count is truncated, so the remainder i stays non-negative and the
+                    // 90% round-up decides whether one more step is added.
+                    temp = Convert.ToInt32(Math.Truncate(i / rateIncrement));
                     newFieldRate += temp * rateIncrement;
                     i = fieldRate - newFieldRate;
                     if (i >= 0.9 * rateIncrement) newFieldRate += rateIncrement;
@@ -642,9 +641,9 @@ namespace SnapPlusV2.Dialogs
             else if (AllocateCode == 1)//manure
             {
                 int Avail = getManureAvailable(CropYear);
-                // Parsing uses int.TryParse without removing commas. Text such as "1,200" fails
-                // and counts as 0.
-                int enteredAvailable = 0; int.TryParse(textBoxTotalAvailable.Text, out enteredAvailable);
+                // Parsing uses int.TryParse after removing commas, so text such as "1,200" reads
+                // as 1200. Unparsable text counts as 0.
+                int enteredAvailable = 0; int.TryParse(textBoxTotalAvailable.Text.Replace(",", ""), out enteredAvailable);
                 double manureAvailable = enteredAvailable;
                 for (int i = 0; i < GridDataSourceManure.Count; i++)
                 {
