@@ -344,10 +344,18 @@ namespace SnapPlusV2.Dialogs
             if (selIndex >= 0 && selIndex < fSpreaders.Count)
             {
                 SpreaderSources sel = fSpreaders[selIndex];
-                // The choice is written to the dry settings, then the forced reload reads the
+                // The choice is written to the dry or liquid settings, then the forced reload reads the
                 // settings back and clamps them.
-                Properties.Settings.Default.ManureSpreaderDryCapacity = sel.StorageSize;
-                Properties.Settings.Default.ManureSpreaderDryRate = sel.CalibrationRate;
+                if (ManureSelected.IsSolid)
+                {
+                    Properties.Settings.Default.ManureSpreaderDryCapacity = sel.StorageSize;
+                    Properties.Settings.Default.ManureSpreaderDryRate = sel.CalibrationRate;
+                }
+                else
+                {
+                    Properties.Settings.Default.ManureSpreaderLiqCapacity = sel.StorageSize;
+                    Properties.Settings.Default.ManureSpreaderLiqRate = sel.CalibrationRate;
+                }
                 Properties.Settings.Default.Save();
                 Load_ManureDefaults(true, false, true);
             }
