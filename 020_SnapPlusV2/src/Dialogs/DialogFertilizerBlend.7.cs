@@ -760,7 +760,7 @@ namespace SnapPlusV2.Dialogs
             }
             else if (Double.TryParse(t.Text.Replace(",", ""), out d))
             {
-                n = Convert.ToInt32(d);
+                n = Convert.ToInt32(Math.Max(Math.Min(d, max), min));
                 if (n < min)
                 {
                     t.Text = min.ToString();
