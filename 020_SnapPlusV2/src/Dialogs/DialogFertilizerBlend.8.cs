@@ -486,11 +486,12 @@ namespace SnapPlusV2.Dialogs
             if (aIndex2 <= 0) Fert2_DataSource[0] = getInputFormulation(comboBoxFert2);
             if (aIndex3 <= 0) Fert3_DataSource[0] = getInputFormulation(comboBoxFert3);
             // A typed formulation that parsed to a nonzero analysis carries a non-empty farmID.
-            // This turns an index of -1 into 0 so that the parsed slot is used. If the text did
-            // not parse and the index is -1, that fertilizer is left out.
-            if (aIndex1 <= 0 && !Fert1_DataSource[0].farmID.Equals(Guid.Empty)) aIndex1 = 0;
-            if (aIndex2 <= 0 && !Fert2_DataSource[0].farmID.Equals(Guid.Empty)) aIndex2 = 0;
-            if (aIndex3 <= 0 && !Fert3_DataSource[0].farmID.Equals(Guid.Empty)) aIndex3 = 0;
+            // This turns an index of -1 or 0 into 0 so that the parsed slot is used. If the text
+            // did not parse, as with the blank first entry, the index becomes -1 and that
+            // fertilizer is left out.
+            if (aIndex1 <= 0) aIndex1 = Fert1_DataSource[0].farmID.Equals(Guid.Empty) ? -1 : 0;
+            if (aIndex2 <= 0) aIndex2 = Fert2_DataSource[0].farmID.Equals(Guid.Empty) ? -1 : 0;
+            if (aIndex3 <= 0) aIndex3 = Fert3_DataSource[0].farmID.Equals(Guid.Empty) ? -1 : 0;
             TMinerals Numerator = new TMinerals();
             TMinerals Denominator = new TMinerals();
             TMinerals Fert = new TMinerals();
@@ -506,9 +507,9 @@ namespace SnapPlusV2.Dialogs
             if (Denominator.P2O5 < 0.0) Denominator.P2O5 = 0.0;
             if (Denominator.K2O < 0.0) Denominator.K2O = 0.0;
             if (Denominator.N < 0.0) Denominator.N = 0.0;
-            // D is the total pounds of all three inputs. With zero total pounds the method returns
-            // early and the list stays empty.
-            double D = Denominator.P2O5 + Denominator.K2O + Denominator.N;
+            // D is the total pounds of the inputs that are used. With zero total pounds the method
+            // returns early and the list stays empty.
+            double D = (aIndex1 >= 0 ? Denominator.P2O5 : 0.0) + (aIndex2 >= 0 ? Denominator.K2O : 0.0) + (aIndex3 >= 0 ? Denominator.N : 0.0);
             if (D <= 0.0) return;
             if (aIndex1 >= 0)
             {
