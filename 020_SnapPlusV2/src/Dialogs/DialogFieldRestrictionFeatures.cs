@@ -335,6 +335,15 @@ namespace SnapPlusV2.Dialogs
         VerifyConduitWell();        
         load590SoilList(field, fieldIndex); // determines enabled and sets codes
         loadCafoSoilList(field, fieldIndex);
+        checkBoxSWQMA.CheckStateChanged -= checkBoxSWQMA_CheckStateChanged;
+        checkBoxCafoSWQMA.CheckStateChanged -= checkBoxSWQMA_CheckStateChanged;
+        checkBoxWetlands.CheckStateChanged -= checkBoxSWQMA_CheckStateChanged;
+        checkBoxSWQMA.CheckStateChanged += checkBoxSWQMA_CheckStateChanged;
+        if (farm.IsCafo)
+        {
+          checkBoxCafoSWQMA.CheckStateChanged += checkBoxSWQMA_CheckStateChanged;
+          checkBoxWetlands.CheckStateChanged += checkBoxSWQMA_CheckStateChanged;
+        }
         result = true;
       }
       catch (Exception e)
@@ -704,7 +713,7 @@ namespace SnapPlusV2.Dialogs
 
     /// <summary>
     /// Unlike ClearDataBindings, this also detaches the SWQMA handlers. Nothing in this method
-    /// reattaches them, so a later Init or rebind has to restore them.
+    /// reattaches them; Init restores them.
     /// </summary>
     private void clearDataBindings()
     {
