@@ -268,15 +268,19 @@ namespace SnapPlusV2.Dialogs
             // A selection mode with nothing to list is turned off, so the user cannot pick it.
             if (TheSubfarmNames.Count == 0)
             {
+                if (radioButtonSubfarms.Checked) radioButtonAllFields.Checked = true;
                 radioButtonSubfarms.Checked = false;
                 radioButtonSubfarms.Enabled = false;
             }
+            else radioButtonSubfarms.Enabled = true;
 
             if (TheGroupNames.Count == 0)
             {
+                if (radioButtonGroups.Checked) radioButtonAllFields.Checked = true;
                 radioButtonGroups.Checked = false;
                 radioButtonGroups.Enabled = false;
             }
+            else radioButtonGroups.Enabled = true;
 
 
             RetVal = true;
