@@ -185,7 +185,7 @@ namespace SnapPlusV2.Dialogs
                 }
 
 
-                if (Double.IsNegativeInfinity(returnValue) || Double.IsPositiveInfinity(returnValue))
+                if (returnValue == Double.MinValue || Double.IsNegativeInfinity(returnValue) || Double.IsPositiveInfinity(returnValue))
                 {
                     string moreText = "";
                     if (allowZero)
