@@ -108,6 +108,7 @@ namespace SnapPlusV2.Dialogs
         // 2016 to 2019. A test in May 2015 gives 2015 to 2018.
         if (asOfDate.Month > 5)
           cropYear++;
+        minYear = Math.Min(cropYear, theYear);
         maxYear = cropYear + 3;
         // If the whole four-year window ends before the plan year, the list collapses to the plan
         // year alone. The plan year still always shows.
@@ -222,9 +223,9 @@ namespace SnapPlusV2.Dialogs
               units = Utility.Lists.Data.BioSolidAppRateUnitsStr[source.SolidUnits];
             else
               units = Utility.Lists.Data.BioSolidAppRateUnitsStr[source.SolidUnits];
-            tmpNI = Utility.SnapMath.ConvertToTonsPerAcre(tmp.Rate, source.PctSolids, units);
+            double tons = Utility.SnapMath.ConvertToTonsPerAcre(tmp.Rate, source.PctSolids, units);
             // Convert tons/acre into total NI of 65
-            tmp.TotalAt65NI = app.Rate * (tmpNI / 65.0);
+            tmp.TotalAt65NI = tons * (tmpNI / 65.0);
             GridDataSourceBioApps.Add(tmp);
           }
         }
@@ -796,7 +797,7 @@ namespace SnapPlusV2.Dialogs
             if (tmpRate != GridDataSourceApps[rr].Rate || tmpRate != GridDataSourceApps[rr].AppliedRate)
             {
               // NI65 for this app
-              double app65 = GridDataSourceApps[rr].Rate * (tmpNI / 65.0);
+              double app65 = tmpRate * (tmpNI / 65.0);
               GridDataSourceApps[rr].TotalAt65NI = app65;
               drv.Cells[ColumnTotal.Index].Value = app65;
 
@@ -840,6 +841,8 @@ namespace SnapPlusV2.Dialogs
       int ii = 0;
       foreach (DataGridViewRow row in grid.Rows)
       {
+        if (ii >= GridDataSourceApps.Count)
+          break;
         // NI is truncated to an int to find its display string. Values not in the table show entry
         // 0.
         int tmpNI = (int)GridDataSourceApps[ii].NI;
@@ -1235,7 +1238,7 @@ namespace SnapPlusV2.Dialogs
         {
           row.Cells[ColumnCropYear.Index].Value = GridDataSourceApps[row.Index].CropYear.ToString();
           row.Cells[ColumnSeason.Index].Value = GridDataSourceApps[row.Index].Season;
-          row.Cells[ColumnNI.Index].Value = GridDataSourceApps[row.Index].NI;
+          row.Cells[ColumnNI.Index].Value = Lists.Data.LimeNIContentStr.ContainsKey((int)GridDataSourceApps[row.Index].NI) ? Lists.Data.LimeNIContentStr[(int)GridDataSourceApps[row.Index].NI] : Lists.Data.LimeNIContentStr[0];
         }
 
         answer = true;
@@ -1260,6 +1263,7 @@ namespace SnapPlusV2.Dialogs
       // binding list.
       SnapPlus.RemoveData.Data.DeleteFromList(GridDataSourceApps.ToList(), true);
 
+      dataGridViewLimeApps.DataSource = null;
       dataGridViewLimeApps.Rows.Clear();
       GridDataSourceApps.Clear();
 
