@@ -163,9 +163,9 @@ namespace SnapPlusV2.Dialogs
             control.Maximum = 9999;
             control.Minimum = 1;
 
-            // On the delete tab the add radios have been cleared by radioButton_CheckedChanged, so
-            // this falls through to MaxLength.
-            if (radioButtonAddBefore.Checked || radioButtonAddAfter.Checked)
+            // The add control is capped at MaxBuffer; the delete control falls through to
+            // MaxLength.
+            if (control == numericUpDownAdd)
             {
                 control.Maximum = MaxBuffer;
             }
@@ -617,13 +617,13 @@ namespace SnapPlusV2.Dialogs
                 length = System.Convert.ToInt32(control.Value);
                 if (radioButtonDeleteToEnd.Checked)
                 {
-                    startYear = MinCropYear - length;
-                    lastYear = MinCropYear - 1;
+                    startYear = MaxCropYear - length + 1;
+                    lastYear = MaxCropYear;
                 }
                 else if (radioButtonDeleteFromStart.Checked)
                 {
-                    startYear = MaxCropYear + 1;
-                    lastYear = MaxCropYear + length;
+                    startYear = MinCropYear;
+                    lastYear = MinCropYear + length - 1;
                 }
             }
 
