@@ -79,11 +79,13 @@ namespace SnapPlusV2.Dialogs
             comboBoxType.SelectionChangeCommitted -= new EventHandler(comboBoxType_SelectionChangeCommitted);
             comboBoxName.SelectionChangeCommitted -= new EventHandler(comboBoxName_SelectionChangeCommitted);
             // Handlers are detached while the first items are selected so that these programmatic
-            // selections do not run the name/type syncing logic. This overrides the SelectedIndex
-            // values set from theName and theType above.
-            if (comboBoxType.Items.Count > 0) comboBoxType.SelectedItem = comboBoxType.Items[0];
+            // selections do not run the name/type syncing logic. The first items are used only
+            // when theName or theType did not select an entry above.
+            if (comboBoxType.SelectedIndex >= 0) { }
+            else if (comboBoxType.Items.Count > 0) comboBoxType.SelectedItem = comboBoxType.Items[0];
             else comboBoxType.SelectedIndex = -1;
-            if (comboBoxName.Items.Count > 0) comboBoxName.SelectedItem = comboBoxName.Items[0];
+            if (comboBoxName.SelectedIndex >= 0) { }
+            else if (comboBoxName.Items.Count > 0) comboBoxName.SelectedItem = comboBoxName.Items[0];
             else comboBoxName.SelectedIndex = -1;
             comboBoxType.SelectionChangeCommitted += new EventHandler(comboBoxType_SelectionChangeCommitted);
             comboBoxName.SelectionChangeCommitted += new EventHandler(comboBoxName_SelectionChangeCommitted);
