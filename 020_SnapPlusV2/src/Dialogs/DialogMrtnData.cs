@@ -16,8 +16,8 @@ namespace SnapPlusV2.Dialogs
         private const string className = "UserControlFarm ";
         public MrtnDataOutputs outputs;
         double priceRatioLast, priceRatioInput;
-        double priceNInput;
-        int  rangeLast;   
+        double priceNInput, priceCornInput;
+        int  rangeLast, rangeInput;   
         SnapPlus.DejaDAL.Fields theField;
         SnapPlus.DejaDAL.CropYears dbCropYear;
         SnapPlus.DejaDAL.ModelResultsNM dbResultsNM;
@@ -71,6 +71,7 @@ namespace SnapPlusV2.Dialogs
 
             priceRatioInput = dbCropYear.PriceRatio;
             priceNInput = dbCropYear.PriceN;
+            priceCornInput = dbCropYear.CropPrice;
         }
 
         public int CropYear { get; set; }
@@ -163,6 +164,7 @@ namespace SnapPlusV2.Dialogs
 
                 priceRatioLast = dbCropYear.PriceRatio; 
                 rangeLast = dbCropYear.MRTNRange;
+                rangeInput = dbCropYear.MRTNRange;
 
                 TextBoxPriceN.Text = string.Format("{0:0.00}", dbCropYear.PriceN);
                 TextBoxPriceCorn.Text = string.Format("{0:0.00}", dbCropYear.CropPrice);
@@ -241,11 +243,21 @@ namespace SnapPlusV2.Dialogs
             //restore price ratio
             string PriceRatio = priceRatioInput.ToString(MRTNFormat);
             comboBoxPriceRatio.SelectedItem = PriceRatio;
+
+            //restore range and prices
+            if (rangeInput >= 0 && rangeInput < comboBoxRangePoint.Items.Count)
+                comboBoxRangePoint.SelectedIndex = rangeInput;
+            DisableChanged = true;
+            TextBoxPriceN.Text = string.Format("{0:0.00}", priceNInput);
+            TextBoxPriceCorn.Text = string.Format("{0:0.00}", priceCornInput);
+            DisableChanged = false;
+            dbCropYear.PriceN = priceNInput;
+            dbCropYear.CropPrice = priceCornInput;
         }
 
         /// <summary>
         /// Closing the form by any path, including Cancel, runs the accept logic and sets
-        /// DialogResult to OK. Cancel only puts the original ratio back into the combo before this
+        /// DialogResult to OK. Cancel puts the original ratio, range and prices back before this
         /// runs.
         /// </summary>
         private void DialogMrtnData_FormClosed(object sender, FormClosedEventArgs e)
