@@ -223,10 +223,10 @@ namespace SnapPlusV2.Dialogs {
 			DisableChanged = true;
 			double legCredit = MyInputs.Crop1NCredit;
 			// A legume credit larger than crop 2's N recommendation is shown and subtracted as
-			// zero rather than capped. For example, a credit of 60 against a crop 2 recommendation
-			// of 40 contributes 0, so the footnote's "excess not included" holds.
+			// capped at that recommendation. For example, a credit of 60 against a crop 2 recommendation
+			// of 40 contributes 40, so the footnote's "excess not included" holds.
 			if (MyInputs.isDoubleCrop && legCredit > 0) {
-				if (legCredit > MyInputs.Crop2NRec) legCredit = 0;				
+				if (legCredit > MyInputs.Crop2NRec) legCredit = MyInputs.Crop2NRec;				
 			}
 			dataGridViewRecDetails[labelCol, crop1Row].Value = crop1 + " " + STR_UW_RECOMMENDATION;
 			if (isNA) {
