@@ -361,11 +361,11 @@ namespace SnapPlusV2.Dialogs {
                         if (costs == null || costs.ID.Equals(Guid.Empty)) continue;
 
                         // Each nutrient amount is multiplied by its unit cost and summed, then
-                        // scaled by the row's running TotalPlanned. For non-solid applications the
-                        // result is divided by 1000 before being multiplied by the applied acres.
-                        totalValue = RefreshDataSource[idx].TotalPlanned * (src.NIncorp * costs.N + src.P2O5 * costs.P2O5 + src.K2O * costs.K2O + src.S * costs.S);
+                        // scaled by this application's amount. For non-solid applications the
+                        // result is divided by 1000.
+                        totalValue = amt * (src.NIncorp * costs.N + src.P2O5 * costs.P2O5 + src.K2O * costs.K2O + src.S * costs.S);
                         if (!app.IsSolid) totalValue /= 1000;
-                        RefreshDataSource[idx].TotalValue += totalValue * app.AppliedAcres;
+                        RefreshDataSource[idx].TotalValue += totalValue;
                     }
 
                     List<FertilizerApps> fertAppsList = napFertApps.FindAll(f => f.CropYear == yr);
@@ -398,12 +398,12 @@ namespace SnapPlusV2.Dialogs {
 
                         double totalValue = 0;
                         FertilizerSources src = GetData.Data.getFertilizerSource(app.farmID, app.sourceID);
-                        // Solid value is planned amount times cost. Liquid value is planned
-                        // divided by 2000, times density, times cost. Example: 4000 planned,
+                        // Solid value is the applied amount times cost. Liquid value is the applied
+                        // amount divided by 2000, times density, times cost. Example: 4000 applied,
                         // density 10 and cost 2 gives 40.
-                        if (app.IsSolid) totalValue = RefreshDataSource[refreshDataIdx].TotalPlanned * src.Cost;
-                        else totalValue = (RefreshDataSource[refreshDataIdx].TotalPlanned / 2000) * src.LiquidDensity * src.Cost;
-                        RefreshDataSource[refreshDataIdx].TotalValue += totalValue * fld.Acres;
+                        if (app.IsSolid) totalValue = amt * src.Cost;
+                        else totalValue = (amt / 2000) * src.LiquidDensity * src.Cost;
+                        RefreshDataSource[refreshDataIdx].TotalValue += totalValue;
                     }
                 }
 
