@@ -131,7 +131,7 @@ namespace SnapPlusV2.FieldChannelGully
                                 }
                                 else
                                 {
-                                    if (spreadable.SpreadableAcres <= 0) spreadable.SpreadableAcres = acres;
+                                    if (spreadable.ProhibitedAcres <= 0) spreadable.ProhibitedAcres = acres;
                                 }
                                 break;
 
@@ -427,8 +427,8 @@ namespace SnapPlusV2.FieldChannelGully
                 }
                 // These run even when the file dialog is cancelled, so the current rows are
                 // adjusted and recolored again.
-                AdjustAcres();
                 BindImportGrid();
+                AdjustAcres();
                 ShowDifferences();
                 dataGridViewImport.Refresh();
             }
@@ -1017,7 +1017,7 @@ namespace SnapPlusV2.FieldChannelGully
             {
                 // field has never been entered
                 newItem = new SnapPlusV2.Dialogs.TSpreadableAcresImport();
-                newItem.FieldID = Guid.Empty;
+                newItem.FieldID = theField.ID;
                 newItem.FieldName = newName;
                 newItem.FieldNameAlphaNumeric = Parsers.Data.GetAlphaNumericString(newName);
                 newItem.CropYear = DateTime.Now.Year;
