@@ -61,7 +61,8 @@ namespace SnapPlusV2.FieldChannelGully
                     // Years outside 1981..2099 are ignored, and the current StartYear stays.
                     if (value >= 1981 && value <= 2099)
                     {
-                        IsChanged = !theProblem.StartYear.Equals(value);
+                        if (!theProblem.StartYear.Equals(value))
+                            IsChanged = true;
                         theProblem.StartYear = value;
                     }
                 }
@@ -168,6 +169,7 @@ namespace SnapPlusV2.FieldChannelGully
                     row.FixedYear = f.FixedYear.ToString();
                     row.Notes = f.Notes;
                     row.NotesRtf = f.NotesRtf;
+                    row.IsChanged = false;
                     GridDataSource.Add(row);
                 }
             }
