@@ -1447,6 +1447,8 @@ namespace SnapPlusV2.ImportExport
                             {
                                 theCell.Value = name;
                                 obj.FieldName = name;
+                                obj.FieldID = toMatch.ID;
+                                obj.validFieldName = true;
                                 obj.FieldNameAlphaNumeric = toMatch.AlphaNumericName;
                                 control.Rows[rr].Cells[ColumnFieldAcres.Index].Value = theAcres.ToString();
                                 obj.CroppingAcres = Data.getFarmedAcres(toMatch);
