@@ -758,7 +758,7 @@ namespace SnapPlusV2.ImportExport
                         // In plan mode, apps that are actual or already linked to a log are
                         // skipped. In log mode, apps with no linked log fall through and are built
                         // as planned rows.
-                        if ((xref == null || app.IsActual) && exportParams.SendPlansOnly) continue;
+                        if ((xref != null || app.IsActual) && exportParams.SendPlansOnly) continue;
                         else if (xref != null)
                         {
                             if (exportParams.SendPlansOnly) continue;
