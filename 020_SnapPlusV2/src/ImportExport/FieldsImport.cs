@@ -88,11 +88,11 @@ namespace SnapPlusV2.ImportExport
             // The farm prefix is added only if the name does not already start with it. Then "
             // (dup)" is added only if the name does not already end with it.
             if (theName.StartsWith(FarmPrefix) == false) retval = FarmPrefix + spacer + theName;
-            // An IndexOfField result of zero or less is taken to mean the name is free in any
+            // An IndexOfField result below zero is taken to mean the name is free in any
             // farm, because it is called with Guid.Empty.
-            if (GetData.Data.IndexOfField(Guid.Empty, retval) <= 0) return retval;
+            if (GetData.Data.IndexOfField(Guid.Empty, retval) < 0) return retval;
             if (theName.EndsWith(" (dup)") == false) retval = retval + " (dup)";
-            if (GetData.Data.IndexOfField(Guid.Empty, retval) <= 0) return retval;
+            if (GetData.Data.IndexOfField(Guid.Empty, retval) < 0) return retval;
             //check for a free name
             if (string.IsNullOrWhiteSpace(retval) == false) theName = retval;
             if (theName.StartsWith(FarmPrefix) == false) theName = FarmPrefix + spacer + retval;
@@ -107,7 +107,7 @@ namespace SnapPlusV2.ImportExport
                     // (dup-01)". If all 99 names are taken, retval keeps the value it had before
                     // the loop.
                     string testName = baseName + " (dup" + i.ToString("-00") + ")";
-                    if (GetData.Data.IndexOfField(Guid.Empty, testName) <= 0)
+                    if (GetData.Data.IndexOfField(Guid.Empty, testName) < 0)
                     {
                         retval = testName;
                         break;
@@ -121,7 +121,7 @@ namespace SnapPlusV2.ImportExport
                 for (int i = 1; i < 100; i++)
                 {
                     string testName = basename + " (dup" + i.ToString("-00") + ")";
-                    if (GetData.Data.IndexOfField(Guid.Empty, testName) <= 0)
+                    if (GetData.Data.IndexOfField(Guid.Empty, testName) < 0)
                     {
                         retval = testName;
                         break;
@@ -534,10 +534,10 @@ namespace SnapPlusV2.ImportExport
                                 else mapfield.DistanceToPerennialWater = Lists.Data.DistanceToPerennialWaterStr[50000];
                             }
 
-                            if (mapfield.DistanceToPerennialWater.StartsWith("Miss") && mapfield.DistToWaterFeet >= 0)
+                            if (mapfield.BelowFieldSlopeToWater.StartsWith("Miss") && mapfield.SlopeToWaterPercent >= 0)
                             {
                                 //test for use of the listed slopetowater value - likely closer than missing string or not an accurate distance
-                                mapfield.BelowFieldSlopeToWater = obj.SlopeLengthToWater;
+                                mapfield.BelowFieldSlopeToWater = obj.SlopeToWater;
                             }
                             if (mapfield.BelowFieldSlopeToWater.StartsWith("More") && mapfield.SlopeToWaterPercent >= 0)
                             {
@@ -637,26 +637,27 @@ namespace SnapPlusV2.ImportExport
                                 acres.farmID = obj.farmID;
                                 acres.mapID = mapfield.ID;
                             }
+                            UpdateData.Data.AddToList(mapfieldAcres, false);
                         }
                     }
                     // Every processed field is collected here for invalidation and the model run,
                     // whether or not it was newly added.
                     selectedFields.Add(obj);
                 }
-                // Plans and restrictions in the source lists are added only when no record with
-                // that ID exists in the open farm. This avoids rows already written above for the
+                // Plans and restrictions in the source lists are added only when the open farm
+                // has no record for that field. This avoids rows already written above for the
                 // same field.
                 foreach (FieldPlans obj in fieldPlans)
                 {
                     obj.farmID = currentFarmID;
-                    FieldPlans tmp = GetData.Data.getFieldPlans(obj.farmID, obj.ID);
+                    FieldPlans tmp = GetData.Data.getFieldPlans(obj.farmID, obj.fieldID);
                     if (tmp == null || tmp.ID.Equals(Guid.Empty))
                         UpdateData.Data.AddToList(obj, false);
                 }
                 foreach (FieldRestrictions obj in fieldRestrictions)
                 {
                     obj.farmID = currentFarmID;
-                    FieldRestrictions tmp = GetData.Data.getFieldRestrictions(obj.farmID, obj.ID);
+                    FieldRestrictions tmp = GetData.Data.getFieldRestrictions(obj.farmID, obj.fieldID);
                     if (tmp == null || tmp.ID.Equals(Guid.Empty))
                         UpdateData.Data.AddToList(obj, false);
                 }
@@ -679,9 +680,10 @@ namespace SnapPlusV2.ImportExport
             }
             catch (Exception e3)
             {
-                // An error here stops the rest of the field posting. The save and application
-                // posting that follow still run.
+                // An error here stops the rest of the field posting, and the import stops with
+                // its message.
                 Log.WriteEntry(e3.Message, "Import Fields", Log.Error);
+                return e3.Message;
             }
             // The fields are saved before crop years are posted. Each crop year looks up its field
             // by ID for logging.
@@ -1582,6 +1584,7 @@ namespace SnapPlusV2.ImportExport
                 if (dList.ShowDialog() != DialogResult.OK) retVal = false;
                 selectedFields = dList.SelectedList;
                 List<Fields> del = GetData.Data.getFields(Guid.Empty, selectedFields);
+                foreach (Fields f in del) fieldIDs.Add(f.ID);
                 dList.Dispose();
             }
             if (retVal)
