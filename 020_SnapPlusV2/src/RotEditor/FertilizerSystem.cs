@@ -847,9 +847,8 @@ namespace SnapPlusV2.RotEditor
             cn.DropDownWidth = SnapPlus.Utility.Controls.GetDropDownWidth(cmb);
             GridControl.ReplaceCell(dgv.Rows[rr], time.Index, cn);
 
-            // IndexOf must be greater than 0, so the first option, and any value not in the list,
-            // becomes AppTimesStr[3].
-            if ((cmb.Items.IndexOf(theTime) > 0))
+            // Any value not in the list becomes AppTimesStr[3].
+            if ((cmb.Items.IndexOf(theTime) >= 0))
                 dgv.Rows[rr].Cells[time.Index].Value = theTime;
             else
                 dgv.Rows[rr].Cells[time.Index].Value = Lists.Data.AppTimesStr[3];
