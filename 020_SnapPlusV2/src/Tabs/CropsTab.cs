@@ -1157,7 +1157,7 @@ namespace SnapPlusV2.Tabs
         #region move applications
         /// <summary>
         /// Trims the rotation and P-balance windows of the field plan after a delete and saves the
-        /// plans. The return value is true when either window came out unchanged.
+        /// plans. The return value is true when either window changed.
         /// </summary>
         private bool AdjustRotationAfterDelete(int minYear, int maxYear, int YearDeleted, ref SnapPlus.DejaDAL.FieldPlans plan)
         {
@@ -1171,7 +1171,7 @@ namespace SnapPlusV2.Tabs
             RotationLength = plan.RotationLength;
             // Last year of the window, e.g. StartYear 2018 with length 4 ends in 2021.
             LastYear = StartYear + RotationLength - 1;
-            if (YearDeleted < StartYear)
+            if (YearDeleted <= StartYear)
             {
                 if (minYear.Equals(StartYear))
                 {
@@ -1180,17 +1180,17 @@ namespace SnapPlusV2.Tabs
                         plan.RotationLength--;
                 }
             }
-            else if (YearDeleted > LastYear)
+            else if (YearDeleted >= LastYear)
                 if (maxYear.Equals(LastYear))
                     plan.RotationLength--;
             // The rotation length is never allowed to drop below 1.
             plan.RotationLength = Math.Max(plan.RotationLength, 1);
-            ret = (StartYear == plan.StartYear) && (RotationLength == plan.RotationLength);
+            ret = !((StartYear == plan.StartYear) && (RotationLength == plan.RotationLength));
 
             StartYear = plan.PBalStartYear;
             RotationLength = plan.PBalRotationLength;
             LastYear = StartYear + RotationLength - 1;
-            if (YearDeleted < StartYear)
+            if (YearDeleted <= StartYear)
             {
                 if (minYear.Equals(StartYear))
                 {
@@ -1199,7 +1199,7 @@ namespace SnapPlusV2.Tabs
                         plan.PBalRotationLength--;
                 }
             }
-            else if (YearDeleted > LastYear)
+            else if (YearDeleted >= LastYear)
                 if (maxYear.Equals(LastYear))
                     plan.PBalRotationLength--;
 
@@ -1210,7 +1210,7 @@ namespace SnapPlusV2.Tabs
                 plan.PBalRotationLength = 4;
             plan.PBalRotationLength = Math.Max(plan.PBalRotationLength, 1);
 
-            ret |= (StartYear == plan.PBalStartYear) && (RotationLength == plan.PBalRotationLength);
+            ret |= !((StartYear == plan.PBalStartYear) && (RotationLength == plan.PBalRotationLength));
 
             SnapPlus.DataAccess.Data.Save(typeof(SnapPlus.DejaDAL.FieldPlans), false);
             return ret;
