@@ -429,7 +429,7 @@ namespace SnapPlusV2.Tabs
             {
                 // The farm is queued for adding only when no entry with its ID is found, so saving
                 // again does not add it twice.
-                if (DataAccess.Data.FieldsList.Find(farm => (farm.ID.Equals(CurrentFarm.ID))) == null)
+                if (DataAccess.Data.FarmsList.Find(farm => (farm.ID.Equals(CurrentFarm.ID))) == null)
                     UpdateData.Data.AddToList(CurrentFarm, true);
 
                 UpdateData.Data.SaveToDatabase(typeof(Farms));
