@@ -318,12 +318,14 @@ namespace SnapPlusV2.Tabs
         /// <summary>
         /// Second pass over the export copy: it trims crop years and applications, resets map
         /// identifiers and drops map features away from the selected fields. Its row count is added
-        /// to the first pass, so a failed first pass (-1) lowers the total by one.
+        /// to the first pass. If either pass fails, -1 is returned.
         /// </summary>
         public int DeleteFields(TDialogFieldImportExportParams exportParams, List<Guid> excludeFieldGUIDs)
         {
             var farmDatabase = exportParams.FarmFile;
             var recordCount = DeleteFields(farmDatabase, excludeFieldGUIDs);
+            if (recordCount < 0)
+                return recordCount;
 
             dbConnection = getConnection(farmDatabase);
             if (dbConnection == null)
@@ -610,8 +612,8 @@ namespace SnapPlusV2.Tabs
 
 
             // Everything from year trimming to ID reset runs as one transaction, so an error
-            // leaves the first pass's deletions in place but none of these. The failure is only
-            // logged.
+            // leaves the first pass's deletions in place but none of these. The failure is logged
+            // and -1 is returned.
             sqlText = "BEGIN TRANSACTION;" + sqlText + "COMMIT;";
 
             var cmd = new SQLiteCommand(dbConnection) { CommandText = sqlText };
@@ -624,6 +626,7 @@ namespace SnapPlusV2.Tabs
             }
             catch (Exception ex)
             {
+                recordCount = -1;
                 Syslog.Log.WriteEntry(ex.Message, "DeleteFields", Syslog.Log.Error);
             }
 
