@@ -1631,14 +1631,15 @@ namespace SnapPlusV2.Tabs
             fld = GridDataSource[fieldIndex];
             SnapPlus.DejaDAL.FieldRestrictions EditBkup = new DejaDAL.FieldRestrictions();
             SnapPlus.DejaDAL.FieldRestrictions HoldRest = SnapPlus.GetData.Data.getFieldRestrictions(EditRest.farmID, EditRest.fieldID);
-            // With no stored record, EditRest itself is added, keeping the empty ID of the stored
-            // lookup.
+            // With no stored record, EditRest itself is added under a new ID and becomes the
+            // record edited below.
             if (HoldRest.ID.Equals(Guid.Empty))
             {
-                EditRest.ID = HoldRest.ID;
+                EditRest.ID = Guid.NewGuid();
                 EditRest.farmID = fld.farmID;
                 EditRest.fieldID = fld.ID;
                 SnapPlus.UpdateData.Data.AddToList(EditRest, true);
+                HoldRest = EditRest;
                 retVal = true;
             }
             else
