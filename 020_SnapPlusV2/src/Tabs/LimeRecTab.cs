@@ -223,7 +223,7 @@ namespace SnapPlusV2.Tabs
 
             // Model input is built from the averaged soil test values.
             soilTestInfo.pH = inputs.SoilTest.AvgpH;
-            soilTestInfo.WpH = 0;
+            soilTestInfo.WpH = inputs.SoilTest.AvgpH;
             soilTestInfo.LR = inputs.SoilTest.AdjLimeRec;
             soilTestInfo.BpH = 0.0;
             soilTestInfo.OM = inputs.SoilTest.AvgOM;
@@ -374,8 +374,8 @@ namespace SnapPlusV2.Tabs
 
             int minYear, maxYear;
 
-            // Limits the crop years, lime applications and biosolid applications to the test's
-            // validity window.
+            // Limits the crop years and biosolid applications to the test's validity window. Lime
+            // applications are read from the three years before the test up to its year.
             getLimeRecMinMaxYear(soilTestDate, theCropYear, out minYear, out maxYear);
 
             int soilTestCropYear = getSoilTestCropYear(soilTestDate);
@@ -467,7 +467,7 @@ namespace SnapPlusV2.Tabs
             inputs.isA2809From2007 = soilTestDate.CompareTo(StartDateForA2809LimeRecs) >= 0;
             inputs.CropYear = theCropYear;
             inputs.CropYearsList = cropYears;
-            inputs.LimeAppsList = GetData.Data.getLimeApplications(farmID, fieldID, minYear, maxYear);
+            inputs.LimeAppsList = GetData.Data.getLimeApplications(farmID, fieldID, soilTestDate.Year - 3, soilTestDate.Year);
             inputs.BioAppsList = bioAppsList;
             inputs.SoilTest = soilTest;
             inputs.SamplesList = soilSamplesList2;
