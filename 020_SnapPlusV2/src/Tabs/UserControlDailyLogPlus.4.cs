@@ -419,8 +419,8 @@ namespace SnapPlusV2.Tabs
                 {
                     theLimeSource = newSources.Find((System.Predicate<SnapPlus.DejaDAL.LimeSources>
                         )((System.Predicate<SnapPlus.DejaDAL.LimeSources>)((Item) => (Item.limeName.Equals(obj.sourceName) && Item.CropYear.Equals(obj.CropYear)))));
-                    // The newly built lime source is never added to newSources. Later entries in
-                    // the same batch will not find it and will each build their own.
+                    // The newly built lime source is added to newSources, so later entries in
+                    // the same batch find it instead of building their own.
                     if (theLimeSource == null)
                     {
                         theLimeSource = new SnapPlus.DejaDAL.LimeSources();
@@ -435,6 +435,8 @@ namespace SnapPlusV2.Tabs
                         if (!System.Double.TryParse(st, out ni))
                             ni = 65;  // Lime Default
                         theLimeSource.NI = ni;
+                        theLimeSource.ID = System.Guid.NewGuid();
+                        newSources.Add(theLimeSource);
                     }
                 }
                 SnapPlus.DejaDAL.LimeApps theApp = SnapPlus.GetData.Data.createApplication(newField, theLimeSource, obj.Rate);
