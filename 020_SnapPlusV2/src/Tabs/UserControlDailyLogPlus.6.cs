@@ -372,11 +372,11 @@ namespace SnapPlusV2.Tabs
                 {
                     comboBoxCell.DropDownStyle = ComboBoxStyle.DropDown;
                 }
+                comboBoxCell.KeyUp -= new KeyEventHandler(this.dataGridViewDailyLog_KeyUp);
                 comboBoxCell.KeyUp += new KeyEventHandler(this.dataGridViewDailyLog_KeyUp);
                 e.CellStyle.BackColor = myDataView.DefaultCellStyle.BackColor;
                 // Removing the handler before adding it prevents duplicate subscriptions when the
-                // editing control is reused. The KeyUp handler above is added with no matching
-                // removal.
+                // editing control is reused. The KeyUp handler above is handled the same way.
                 comboBoxCell.SelectedIndexChanged -= new EventHandler(ComboBoxDriver_SelectedIndexChanged);
                 comboBoxCell.SelectedIndexChanged += new EventHandler(ComboBoxDriver_SelectedIndexChanged);
             }
@@ -715,10 +715,9 @@ namespace SnapPlusV2.Tabs
                     try
                     {
                         DataGridViewCheckBoxCell dataCheckBoxCell = myDataView.CurrentRow.Cells[ColumnAdded.Index] as DataGridViewCheckBoxCell;
-                        // This compares object references; if the value is boxed separately from
-                        // TrueValue, the ellipse will not be hidden for rows that are already
-                        // added.
-                        if (dataCheckBoxCell.Value == ColumnAdded.TrueValue)
+                        // This compares values, so the ellipse is hidden for rows that are
+                        // already added.
+                        if (object.Equals(dataCheckBoxCell.Value, ColumnAdded.TrueValue))
                         {
                             buttonEllipse.Visible = false;
                             return;
