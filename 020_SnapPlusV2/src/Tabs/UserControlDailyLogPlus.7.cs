@@ -217,9 +217,9 @@ namespace SnapPlusV2.Tabs
                 }
                 else
                 {
-                    // In loads mode the same total per acre is passed through getAppliedLoads, and
-                    // the rate is then worked back from the stored loads.
-                    double total = getAppliedLoads(value / acres);
+                    // In loads mode the total is divided by the spreader volume and passed through
+                    // getAppliedLoads, and the rate is then worked back from the stored loads.
+                    double total = getAppliedLoads(value / volume);
                     this.GridDataSource[index].NumberOfLoads = total;
                     this.GridDataSource[index].Rate = calculateRate(this.GridDataSource[index]);
                 }
