@@ -192,6 +192,11 @@ namespace SnapPlusV2.Tabs
                 }
                 catch { }
             }
+            else
+            {
+                FieldsTab.Data.Sorting = false;
+                FieldsTab.Data.DisableGridRowEnter = false;
+            }
         }
 
         #region Mouse scroll events
@@ -276,7 +281,7 @@ namespace SnapPlusV2.Tabs
             int rr = e.RowIndex;
 
             // A click on a row header only changes the selected field and opens no editor.
-            if ((cc < 0) && (rr >= 0) && (rr < control.RowCount))
+            if ((cc < 0) && (rr >= 0) && (rr < control.RowCount) && (rr < FieldsTab.Data.GridDataSource.Count))
             {
                 updateSelectedField(FieldsTab.Data.GridDataSource[rr]);
                 return;
@@ -600,6 +605,7 @@ namespace SnapPlusV2.Tabs
                 Fields fieldGDS = DataAccess.Data.FieldsList.Find(f => f.ID.Equals(field.ID));
                 fieldGDS.IsActive = FieldsTab.Data.GridDataSource[rr].IsActive;
                 DataAccess.Data.Save(typeof(Fields), false);
+                updateAcres();
             }
             else
             {
