@@ -63,15 +63,15 @@ namespace SnapPlusV2.Tabs
             }
             else if (currentCell == FieldSlopeLengthToWater.Index)
             {
-                // This branch handles the slope-length-to-water column, but it compares
-                // SlopeLength and writes the same IsDefaultSlope flag as the slope branch.
+                // This branch handles the slope-length-to-water column and recomputes the
+                // IsDefaultSlope flag from Slope, the same way as the slope branch.
                 FieldsTab.Data.UpdateFieldRestrictions(currentRow);
                 // Determine if the Slope is from the soil master
                 try
                 {
                     SnapPlus.DejaDAL.Fields field = FieldsTab.Data.GridDataSource[currentRow];
-                    double soilSlopeLength = GetLookup.Data.getR2SoilSlopeLength(field.StateAbbr, field.County, field.SoilSymbol, field.SoilSeries);
-                    field.IsDefaultSlope = field.SlopeLength.Equals(soilSlopeLength);
+                    double soilSlope = GetLookup.Data.getR2SoilSlope(field.StateAbbr, field.County, field.SoilSymbol, field.SoilSeries);
+                    field.IsDefaultSlope = field.Slope.Equals(soilSlope);
                 }
                 catch (Exception exception)
                 {
