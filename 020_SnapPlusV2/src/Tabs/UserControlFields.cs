@@ -399,7 +399,7 @@ namespace SnapPlusV2.Tabs
                 foreach (string c in FarmsTab.Data.SelectedCountyNames)
                     if (county.IndexOf(c) < 0)
                         county.Add(c);
-                if (county.Count < 1 || gCounty.Count < 1)
+                if (county.Count < 1)
                 {
                     MessageBox.Show("No counties are selected on the Farms-Tab");
                     ReSelectCells(control, row_list, cells, true);
@@ -465,6 +465,7 @@ namespace SnapPlusV2.Tabs
                         loadSoilSeriesNameItems(theValue, "", n_col + 1, row_indx);
                     }
                 }
+                n_col = columnIndex;
                 dataGridViewFields.Refresh();
             }
             else if (n_col == FieldSlope.Index)
@@ -762,6 +763,8 @@ namespace SnapPlusV2.Tabs
                     fld.SlopeLengthToWater = FieldsTab.Data.GridDataSource[row_indx].SlopeLengthToWater;
                 else if (n_col == FieldDrainage.Index)
                     fld.ArtificalDrainage = FieldsTab.Data.GridDataSource[row_indx].ArtificalDrainage;
+                else if (n_col == FieldNotes.Index)
+                    fld.Notes = FieldsTab.Data.GridDataSource[row_indx].Notes;
                 else
                     fld.ID = Guid.Empty;
 
