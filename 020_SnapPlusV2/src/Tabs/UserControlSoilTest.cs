@@ -1281,6 +1281,8 @@ namespace SnapPlusV2.Tabs
                 else if (cc.Equals(SoilSamplePh.Index)) SoilTestsTab.Data.GridDataSourceSamples[rr].pH = nValue;
                 else if (cc.Equals(SoilSampleS.Index)) SoilTestsTab.Data.GridDataSourceSamples[rr].S = nValue;
                 else if (cc.Equals(SoilSampleZn.Index)) SoilTestsTab.Data.GridDataSourceSamples[rr].Zn = nValue;
+                else if (cc.Equals(SoilSampleP.Index)) SoilTestsTab.Data.GridDataSourceSamples[rr].P = nValue;
+                else if (cc.Equals(SoilSampleK.Index)) SoilTestsTab.Data.GridDataSourceSamples[rr].K = nValue;
             }
         }
 
@@ -1522,7 +1524,7 @@ namespace SnapPlusV2.Tabs
         {
             DataGridView dataGridView = sender as DataGridView;
             int cc = e.ColumnIndex;
-            if (cc == SoilSampleNotes.Index)
+            if (cc == SoilSampleNotes.Index && e.RowIndex >= 0)
             {
                 String sLabel = "Soil Test Sample";
                 String sOldValue = "";
