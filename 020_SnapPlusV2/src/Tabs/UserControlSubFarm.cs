@@ -239,6 +239,8 @@ namespace SnapPlusV2.Tabs
                 if (SubfarmList.Count > 1)
                     subfarmName = SubfarmList[1];
             }
+            else
+                subfarmName = CurrentSubfarm.Name;
 
             CurrentSubfarm = getCurrentSubfarm(subfarmName);
 
