@@ -88,9 +88,9 @@ namespace CCC.Database
             cmdObj.Connection = connObj;
             // Prepare needs the connection attached and open, so this must follow the two steps
             // above.
-            cmdObj.Prepare();
             try
             {
+                cmdObj.Prepare();
                 NpgsqlDataReader drObj = null;
                 if (leaveConnOpen)
                     drObj = cmdObj.ExecuteReader();
@@ -192,10 +192,16 @@ namespace CCC.Database
             DataSet dsObj = new DataSet();
 
             daObj.SelectCommand = cmdObj;
-            daObj.Fill(dsObj);
+            try
+            {
+                daObj.Fill(dsObj);
 
-            if (!leaveConnOpen)
-                connObj.Close();
+            }
+            finally
+            {
+                if (!leaveConnOpen)
+                    connObj.Close();
+            }
 
             return dsObj;
         }
@@ -277,9 +283,26 @@ namespace CCC.Database
             cmdObj.Transaction = transactionObj;
 
             object retObj = null;
-            retObj = cmdObj.ExecuteScalar();
+            try
+            {
+                retObj = cmdObj.ExecuteScalar();
 
-            transactionObj.Commit();
+                transactionObj.Commit();
+            }
+            catch
+            {
+                try
+                {
+                    transactionObj.Rollback();
+                }
+                finally
+                {
+                    transactionObj.Dispose();
+                    if (!leaveConnOpen)
+                        connObj.Close();
+                }
+                throw;
+            }
             transactionObj.Dispose();
 
             if (!leaveConnOpen)
