@@ -26,10 +26,10 @@ namespace Common_Core_Classes.Database.Base
             // Table names are concatenated into the SQL because identifiers cannot be bound as
             // parameters. The field table name comes from the "fieldstable" app setting. All
             // overlaps between zones and the field are merged into one shape.
-            sql_cmd.CommandText = "select Geometry::UnionAggregate(" + RestrictionTable + @".Shape.STIntersection(" +
-                System.Configuration.ConfigurationManager.AppSettings["fieldstable"] + ".Shape)).STAsText() as Shape from  " + RestrictionTable + "," +
-                System.Configuration.ConfigurationManager.AppSettings["fieldstable"] + " where " + RestrictionTable +
-                ".Shape.STIntersects(" + System.Configuration.ConfigurationManager.AppSettings["fieldstable"] + ".Shape)=1 and SnapMapFieldID=@SnapMapFieldID;";
+            sql_cmd.CommandText = "select ST_AsText(ST_Union(ST_Intersection(" + RestrictionTable + @".Shape, " +
+                System.Configuration.ConfigurationManager.AppSettings["fieldstable"] + ".Shape))) as Shape from  " + RestrictionTable + "," +
+                System.Configuration.ConfigurationManager.AppSettings["fieldstable"] + " where ST_Intersects(" + RestrictionTable +
+                ".Shape, " + System.Configuration.ConfigurationManager.AppSettings["fieldstable"] + ".Shape) and SnapMapFieldID=@SnapMapFieldID;";
 
             sql_cmd.Parameters.Add(new NpgsqlParameter("@SnapMapFieldID", NpgsqlDbType.Varchar)).Value = field.SnapMapFieldID;
 
@@ -72,14 +72,14 @@ namespace Common_Core_Classes.Database.Base
         public int saveRestriction(string restrictionTable, string dbcon, soilRestriction restrict)
         {
             NpgsqlCommand sql_cmd = new NpgsqlCommand();
-            sql_cmd.CommandText = "insert into " + restrictionTable + "(percentageoffield,restrictionName,SnapMapFieldID) values (@acres,@rname,@SnapMapFieldID)";
+            sql_cmd.CommandText = "insert into " + restrictionTable + "(percentageoffield,restrictionName,SnapMapFieldID) values (@acres,@rcode,@SnapMapFieldID)";
 
             sql_cmd.Parameters.Add(new NpgsqlParameter("@SnapMapFieldID", NpgsqlDbType.Varchar)).Value =
                 restrict.SnapMapFieldID;
             sql_cmd.Parameters.Add(new NpgsqlParameter("@acres", NpgsqlDbType.Numeric)).Value =
                 restrict.acres;
             sql_cmd.Parameters.Add(new NpgsqlParameter("@rcode", NpgsqlDbType.Varchar)).Value =
-                restrict.restrictionCode;
+                restrict.restrictionCode.ToString();
 
 
             try
