@@ -162,7 +162,7 @@ namespace Common_Core_Classes
             GeometryFactory geometryFactory = new GeometryFactory();
 
             // combine into a single geometry
-            GeometryCollection geometryCollection2 = (GeometryCollection)geometryFactory.BuildGeometry(geometryCollection);
+            Geometry geometryCollection2 = geometryFactory.BuildGeometry(geometryCollection);
 
             // create a set-theoretic union of the geometry.  
             // This methods returns the input geometries as a set with no duplicate points.
