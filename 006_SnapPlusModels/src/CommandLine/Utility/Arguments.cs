@@ -34,7 +34,9 @@ namespace CommandLine.Utility
             {
                 // Look for new parameters (-,/ or --) and a
                 // possible enclosed value (=,:)
-                Parts = Spliter.Split(Txt, 3);
+                Parts = Regex.IsMatch(Txt, @"^(-{1,2}|/)")
+                    ? Spliter.Split(Txt, 3)
+                    : new string[] { Txt };
 
                 switch (Parts.Length)
                 {
