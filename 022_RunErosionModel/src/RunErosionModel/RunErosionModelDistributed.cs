@@ -20,6 +20,7 @@ namespace RunErosionModel
         public List<R2InputParams> Inputs;
         public List<R2ResultParams> Results;
         private string tempPath;
+        private readonly object countLock = new object();
         public int RunErosionModelCount { get; set; }
 
         public int PercentDone
@@ -268,7 +269,10 @@ namespace RunErosionModel
                     if (p.Start())
                     {
                         // The count is decremented in the exit handler, so it tracks live workers.
-                        RunErosionModelCount = RunErosionModelCount + 1;
+                        lock (countLock)
+                        {
+                            RunErosionModelCount = RunErosionModelCount + 1;
+                        }
                     }
                     else
                     {
@@ -297,11 +301,11 @@ namespace RunErosionModel
 
             var bf = new BinaryFormatter();
 
-            // The separator here is " -- ", unlike " --- " in Schedule. It also puts "--" inside
-            // the --inFile value, which the exit handler's split on "--" then cuts apart.
+            // The separator here is " - ", unlike " --- " in Schedule, so the --inFile value holds
+            // no "--" for the exit handler's split on "--" to cut apart.
             var subPath = R2input.FarmName.Length > 20 ? R2input.FarmName.Remove(20) : R2input.FarmName;
             var inputParameters =
-                Files.CleanFilePath(tempPath, subPath + " -- " + R2input.FieldName + "-R2input.bin");
+                Files.CleanFilePath(tempPath, subPath + " - " + R2input.FieldName + "-R2input.bin");
 
             var outputResults = inputParameters.Replace("R2input", "R2results");
 
@@ -335,7 +339,11 @@ namespace RunErosionModel
             p.StartInfo = startInfo;
             if (p.Start())
             {
-                RunErosionModelCount++;
+                p.BeginOutputReadLine();
+                lock (countLock)
+                {
+                    RunErosionModelCount++;
+                }
             }
             else
             {
@@ -403,9 +411,12 @@ namespace RunErosionModel
                         input.Close();
                         r2Results.RunTime = p.ExitTime.Subtract(p.StartTime).TotalSeconds;
                         r2Results.ProcessorTime = p.TotalProcessorTime.TotalSeconds;
-                        // Results is a plain list that exit handlers on different threads add to
-                        // at the same time.
-                        Results.Add(r2Results);
+                        // Results is a plain list shared by exit handlers on different threads,
+                        // so adds take its lock.
+                        lock (Results)
+                        {
+                            Results.Add(r2Results);
+                        }
                     }
 
                     return;
@@ -427,14 +438,20 @@ namespace RunErosionModel
                         }
 
                         input.Close();
-                        Results.Add(R2outputs);
+                        lock (Results)
+                        {
+                            Results.Add(R2outputs);
+                        }
                     }
 
                     return;
                 }
                 finally
                 {
-                    RunErosionModelCount--;
+                    lock (countLock)
+                    {
+                        RunErosionModelCount--;
+                    }
                     OnModelCountChanged();
                 }
             }
@@ -461,7 +478,10 @@ namespace RunErosionModel
                         {
                             var r2Results = (R2ResultParams) bf.Deserialize(input);
                             input.Close();
-                            Results.Add(r2Results);
+                            lock (Results)
+                            {
+                                Results.Add(r2Results);
+                            }
                         }
                     }
                     catch (Exception f)
@@ -475,13 +495,19 @@ namespace RunErosionModel
                             r2Results.AveSoilLoss = -9999;
                             r2Results.RunStatus = -2;
                             r2Results.RunLog = "Problem in R2 run on " + FarmField + ": " + f.Message + "\r\n";
-                            Results.Add(r2Results);
+                            lock (Results)
+                            {
+                                Results.Add(r2Results);
+                            }
                             Log.WriteEntry(r2Results.RunLog, Log.Error);
                         }
                     }
                 }
 
-                RunErosionModelCount--;
+                lock (countLock)
+                {
+                    RunErosionModelCount--;
+                }
                 OnModelCountChanged();
             }
         }
