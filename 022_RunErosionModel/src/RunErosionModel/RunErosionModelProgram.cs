@@ -120,6 +120,7 @@ namespace RunErosionModel
                 catch (Exception ex)
                 {
                     Log.WriteEntry("Problem in ErosionModel run opening input file " + cmdLine + ": " + ex.Message + ex.StackTrace, Log.Error);
+                    return -1;
                 }
 
                 int modelRetCode = 0;
