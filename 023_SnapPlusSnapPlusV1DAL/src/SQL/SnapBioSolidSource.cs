@@ -283,27 +283,26 @@ namespace SnapPlus.SnapPlusV1DAL.SQL
                 sqlText += ",StorageID='" + dbObj.StorageID.Replace("'", "''") + "'";
                 sqlText += ",StorageYear=" + dbObj.StorageYear;
                 sqlText += ",SolidUnits=" + dbObj.SolidUnits;
-                // From here the real values are joined through default double-to-string
-                // conversion, not ToSQLiteRealString, so their text form depends on the current
-                // culture.
-                sqlText += ",Density=" + dbObj.Density;
-                sqlText += ",PctSolids=" + dbObj.PctSolids;
-                sqlText += ",TKN=" + dbObj.TKN;
-                sqlText += ",NH4=" + dbObj.NH4;
-                sqlText += ",OrgN=" + dbObj.OrgN;
-                sqlText += ",TP=" + dbObj.TP;
-                sqlText += ",TRK=" + dbObj.TRK;
+                // From here the real values are joined through ToSQLiteRealString, as in the
+                // insert builders, so their text form matches the insert path.
+                sqlText += ",Density=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.Density);
+                sqlText += ",PctSolids=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.PctSolids);
+                sqlText += ",TKN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TKN);
+                sqlText += ",NH4=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.NH4);
+                sqlText += ",OrgN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.OrgN);
+                sqlText += ",TP=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TP);
+                sqlText += ",TRK=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.TRK);
                 sqlText += ",NI='" + dbObj.NI.Replace("'", "''") + "'";
-                sqlText += ",FirstYearNSurface=" + dbObj.FirstYearNSurface;
-                sqlText += ",FirstYearNIncorp=" + dbObj.FirstYearNIncorp;
-                sqlText += ",SecondYearN=" + dbObj.SecondYearN;
-                sqlText += ",ThirdYearN=" + dbObj.ThirdYearN;
-                sqlText += ",FirstYearP2O5=" + dbObj.FirstYearP2O5;
-                sqlText += ",SecondYearP2O5=" + dbObj.SecondYearP2O5;
-                sqlText += ",ThirdYearP2O5=" + dbObj.ThirdYearP2O5;
-                sqlText += ",FirstYearK2O=" + dbObj.FirstYearK2O;
-                sqlText += ",SecondYearK2O=" + dbObj.SecondYearK2O;
-                sqlText += ",ThirdYearK2O=" + dbObj.ThirdYearK2O;
+                sqlText += ",FirstYearNSurface=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearNSurface);
+                sqlText += ",FirstYearNIncorp=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearNIncorp);
+                sqlText += ",SecondYearN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SecondYearN);
+                sqlText += ",ThirdYearN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ThirdYearN);
+                sqlText += ",FirstYearP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearP2O5);
+                sqlText += ",SecondYearP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SecondYearP2O5);
+                sqlText += ",ThirdYearP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ThirdYearP2O5);
+                sqlText += ",FirstYearK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.FirstYearK2O);
+                sqlText += ",SecondYearK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.SecondYearK2O);
+                sqlText += ",ThirdYearK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.ThirdYearK2O);
                 sqlText += WhereSql;
 
             }
