@@ -199,11 +199,11 @@ public class SnapFertilizerApps
             strSql += ",fertAppID=" + dbObj.fertAppID.ToString();
             strSql += ",fertName='" + dbObj.fertName.Replace("'", "''") + "'";
             strSql += ",fertAppDate='" + dbObj.fertAppDate.Replace("'", "''") + "'";
-            strSql += ",fertAppN=" + dbObj.fertAppN.ToString();
-            strSql += ",fertAppP2O5=" + dbObj.fertAppP2O5.ToString();
-            strSql += ",fertAppK2O=" + dbObj.fertAppK2O.ToString();
+            strSql += ",fertAppN=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertAppN);
+            strSql += ",fertAppP2O5=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertAppP2O5);
+            strSql += ",fertAppK2O=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertAppK2O);
             strSql += ",fertAppIncorp=" + dbObj.fertAppIncorp.ToString();
-            strSql += ",fertAppRate=" + dbObj.fertAppRate.ToString();
+            strSql += ",fertAppRate=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertAppRate);
             strSql += ",fertAppRateUnits='" + dbObj.fertAppRateUnits.Replace("'", "''") + "'";
             strSql += ",fertAppStarter=" + System.Convert.ToInt32(dbObj.fertAppStarter).ToString();
             strSql += ",fertAppConfirmed=" + System.Convert.ToInt32(dbObj.fertAppConfirmed).ToString();
