@@ -191,14 +191,14 @@ public class SnapFertilizerSources
             strSql += ",planYear=" + dbObj.planYear.ToString();
             strSql += ",fertName='" + dbObj.fertName.Replace("'", "''") + "'";
             strSql += ",fertSolid=" + System.Convert.ToInt32(dbObj.fertSolid).ToString();
-            strSql += ",fertLiquidDensity=" + dbObj.fertLiquidDensity.ToString();
-            strSql += ",fertNpct=" + dbObj.fertNpct.ToString();
-            strSql += ",fertP2O5pct=" + dbObj.fertP2O5pct.ToString();
-            strSql += ",fertK2Opct=" + dbObj.fertK2Opct.ToString();
-            strSql += ",fertSpct=" + dbObj.fertSpct.ToString();
-            strSql += ",fertMgpct=" + dbObj.fertMgpct.ToString();
-            strSql += ",fertCapct=" + dbObj.fertCapct.ToString();
-            strSql += ",fertCost=" + dbObj.fertCost.ToString();
+            strSql += ",fertLiquidDensity=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertLiquidDensity);
+            strSql += ",fertNpct=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertNpct);
+            strSql += ",fertP2O5pct=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertP2O5pct);
+            strSql += ",fertK2Opct=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertK2Opct);
+            strSql += ",fertSpct=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertSpct);
+            strSql += ",fertMgpct=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertMgpct);
+            strSql += ",fertCapct=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertCapct);
+            strSql += ",fertCost=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fertCost);
             strSql += WhereSql;
         }
         catch
