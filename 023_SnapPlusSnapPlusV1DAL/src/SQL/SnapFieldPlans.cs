@@ -209,16 +209,16 @@ public class SnapFieldPlans
             strSql += ",fieldplanTerraced=" + dbObj.fieldplanTerraced.ToString();
             strSql += ",fieldplanFilterstrip=" + dbObj.fieldplanFilterstrip.ToString();
             strSql += ",fieldplanTiled=" + dbObj.fieldplanTiled.ToString();
-            strSql += ",fieldplanSoilT=" + dbObj.fieldplanSoilT.ToString();
-            strSql += ",fieldplanSCI=" + dbObj.fieldplanSCI.ToString();
-            strSql += ",fieldplanSTIR=" + dbObj.fieldplanSTIR.ToString();
-            strSql += ",fieldplanConsSoilLoss=" + dbObj.fieldplanConsSoilLoss.ToString();
-            strSql += ",fieldplanSedDelAve=" + dbObj.fieldplanSedDelAve.ToString();
-            strSql += ",fieldplanSedDelClay=" + dbObj.fieldplanSedDelClay.ToString();
-            strSql += ",fieldplanSedDelSilt=" + dbObj.fieldplanSedDelSilt.ToString();
-            strSql += ",fieldplanSedDelSand=" + dbObj.fieldplanSedDelSand.ToString();
-            strSql += ",fieldplanSedDelSmallAgg=" + dbObj.fieldplanSedDelSmallAgg.ToString();
-            strSql += ",fieldplanSedDelLargeAgg=" + dbObj.fieldplanSedDelLargeAgg.ToString();
+            strSql += ",fieldplanSoilT=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fieldplanSoilT);
+            strSql += ",fieldplanSCI=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fieldplanSCI);
+            strSql += ",fieldplanSTIR=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fieldplanSTIR);
+            strSql += ",fieldplanConsSoilLoss=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fieldplanConsSoilLoss);
+            strSql += ",fieldplanSedDelAve=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fieldplanSedDelAve);
+            strSql += ",fieldplanSedDelClay=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fieldplanSedDelClay);
+            strSql += ",fieldplanSedDelSilt=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fieldplanSedDelSilt);
+            strSql += ",fieldplanSedDelSand=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fieldplanSedDelSand);
+            strSql += ",fieldplanSedDelSmallAgg=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fieldplanSedDelSmallAgg);
+            strSql += ",fieldplanSedDelLargeAgg=" + SnapPlus.SQL.SQLiteRealString.ToSQLiteRealString(dbObj.fieldplanSedDelLargeAgg);
             strSql += WhereSql;
         }
         catch
