@@ -227,10 +227,10 @@ namespace SnapPlus.SnapPlusV1DAL.SQL
                 sql = sql + ",Units='" + dbObj.Units.Replace("'", "''") + "'";
                 sql = sql + ",PlanYear=" + dbObj.PlanYear.ToString();
                 sql = sql + ",collectionType=" + dbObj.collectionType.ToString();
-                sql = sql + ",Size=" + dbObj.Size.ToString();
-                sql = sql + ",Loads=" + dbObj.Loads.ToString();
+                sql = sql + ",Size=" + SQLiteRealString.ToSQLiteRealString(dbObj.Size);
+                sql = sql + ",Loads=" + SQLiteRealString.ToSQLiteRealString(dbObj.Loads);
                 sql = sql + ",PitSpreaderDate='" + dbObj.PitSpreaderDate.Replace("'", "''") + "'";
-                sql = sql + ",Total=" + dbObj.Total.ToString();
+                sql = sql + ",Total=" + SQLiteRealString.ToSQLiteRealString(dbObj.Total);
                 sql = sql + ",Notes='" + dbObj.Notes.Replace("'", "''") + "'";
 
                 sql = sql + WhereSql;
@@ -261,10 +261,10 @@ namespace SnapPlus.SnapPlusV1DAL.SQL
                 sql = sql + ",Units='" + dbObj.Units.Replace("'", "''")+ "'";
                 sql = sql + ",PlanYear=" + dbObj.PlanYear.ToString();
                 sql = sql + ",collectionType=" + dbObj.collectionType.ToString();
-                sql = sql + ",Size=" + dbObj.Size.ToString();
-                sql = sql + ",Loads=" + dbObj.Loads.ToString();
+                sql = sql + ",Size=" + SQLiteRealString.ToSQLiteRealString(dbObj.Size);
+                sql = sql + ",Loads=" + SQLiteRealString.ToSQLiteRealString(dbObj.Loads);
                 sql = sql + ",PitSpreaderDate='" + dbObj.PitSpreaderDate.Replace("'", "''") + "'";
-                sql = sql + ",Total=" + dbObj.Total.ToString();
+                sql = sql + ",Total=" + SQLiteRealString.ToSQLiteRealString(dbObj.Total);
                 sql = sql + ",Notes='" + dbObj.Notes.Replace("'", "''")+ "'";
 
                 // Every row sharing this ID is updated, because ID is not unique in the table.
