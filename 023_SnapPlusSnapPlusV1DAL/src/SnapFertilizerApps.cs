@@ -418,9 +418,10 @@ namespace SnapPlus.SnapPlusV1DAL
                      if (temp == "") { temp = "0"; }
                      newSnapFertilizerApps.fertAppK2O = Convert.ToDouble(temp);
 
-                     // Unlike the double fields, an empty string is not replaced here, so a NULL
-                     // in this column throws a FormatException.
+                     // As with the double fields, an empty string from a NULL column is turned
+                     // into "0" here.
                      try { temp = record["fertAppIncorp"].ToString(); } catch { temp = 0.ToString(); }
+                     if (temp == "") { temp = "0"; }
                      newSnapFertilizerApps.fertAppIncorp = Convert.ToInt32(temp);
 
                      // A NULL rate is treated as 0, in the same way as the nutrient amounts.
