@@ -356,16 +356,21 @@ namespace SnapPlus.SnapPlusV1DAL
 					try { value = record["fieldID"].ToString(); } catch { value = ""; }
 					rtn.fieldID = value;
 					try { value = record["planYear"].ToString(); } catch { value = 0.ToString(); }
+					if (value == "") { value = "0"; }
 					rtn.planYear = Convert.ToInt32(value);
-					// The practice columns are parsed with Convert.ToInt32 and have no "" guard,
-					// so they must not be NULL. A value such as "1.0" also throws.
+					// The practice columns are parsed with Convert.ToInt32, and a NULL reads as 0.
+					// A value such as "1.0" throws.
 					try { value = record["fieldplanContoured"].ToString(); } catch { value = 0.ToString(); }
+					if (value == "") { value = "0"; }
 					rtn.fieldplanContoured = Convert.ToInt32(value);
 					try { value = record["fieldplanTerraced"].ToString(); } catch { value = 0.ToString(); }
+					if (value == "") { value = "0"; }
 					rtn.fieldplanTerraced = Convert.ToInt32(value);
 					try { value = record["fieldplanFilterstrip"].ToString(); } catch { value = 0.ToString(); }
+					if (value == "") { value = "0"; }
 					rtn.fieldplanFilterstrip = Convert.ToInt32(value);
 					try { value = record["fieldplanTiled"].ToString(); } catch { value = 0.ToString(); }
+					if (value == "") { value = "0"; }
 					rtn.fieldplanTiled = Convert.ToInt32(value);
 					try { value = record["fieldplanSoilT"].ToString(); } catch { value = 0.0d.ToString(); }
 					if (value == "") { value = "0"; }
