@@ -349,8 +349,8 @@ namespace SnapPlus.SnapPlusV1DAL
         }
         /// <summary>
         /// Stored as int rather than bool, and the Mapper reads it with Convert.ToInt32. An empty
-        /// or non-numeric column value makes the whole mapping throw. The same applies to the other
-        /// practice flags below and to fieldPlanYear.
+        /// column value reads as 0; a non-numeric one makes the whole mapping throw. The same applies
+        /// to the other practice flags below and to fieldPlanYear.
         /// </summary>
         public int fieldStripCrop
         {
@@ -751,12 +751,12 @@ namespace SnapPlus.SnapPlusV1DAL
                     catch { recOrdStr = (0d).ToString(); }
                     if (recOrdStr == "") { recOrdStr = "0"; }
                     item.fieldSize = Convert.ToDouble(recOrdStr);
-                    // There is no empty-string guard here. A DBNull in this column gives "", and
-                    // Convert.ToBoolean throws on "". Only the literals "True" and "False" parse,
-                    // ignoring case. A numeric 0 or 1 rendered as text would throw.
+                    // A DBNull in this column gives "", which reads as false. Integer text reads
+                    // as true when non-zero. Otherwise only the literals "True" and "False" parse,
+                    // ignoring case.
                     try { recOrdStr = record["fieldSizeInAcres"].ToString(); }
                     catch { recOrdStr = (false).ToString(); }
-                    item.fieldSizeInAcres = Convert.ToBoolean(recOrdStr);
+                    item.fieldSizeInAcres = ToFlag(recOrdStr);
                     try { recOrdStr = record["fieldShape"].ToString(); }
                     catch { recOrdStr = ""; }
                     item.fieldShape = recOrdStr;
@@ -801,22 +801,26 @@ namespace SnapPlus.SnapPlusV1DAL
                     try { recOrdStr = record["fieldSlopeLengthToWater"].ToString(); }
                     catch { recOrdStr = ""; }
                     item.fieldSlopeLengthToWater = recOrdStr;
-                    // A DBNull value gives "", and Convert.ToInt32 throws FormatException on it.
-                    // Unlike the double columns, there is no "" to "0" substitution here.
+                    // A DBNull value gives "", which is replaced by "0" as for the double columns.
                     try { recOrdStr = record["fieldStripCrop"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
+                    if (recOrdStr == "") { recOrdStr = "0"; }
                     item.fieldStripCrop = Convert.ToInt32(recOrdStr);
                     try { recOrdStr = record["fieldContour"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
+                    if (recOrdStr == "") { recOrdStr = "0"; }
                     item.fieldContour = Convert.ToInt32(recOrdStr);
                     try { recOrdStr = record["fieldTerraced"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
+                    if (recOrdStr == "") { recOrdStr = "0"; }
                     item.fieldTerraced = Convert.ToInt32(recOrdStr);
                     try { recOrdStr = record["fieldBufferStrip"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
+                    if (recOrdStr == "") { recOrdStr = "0"; }
                     item.fieldBufferStrip = Convert.ToInt32(recOrdStr);
                     try { recOrdStr = record["fieldTiled"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
+                    if (recOrdStr == "") { recOrdStr = "0"; }
                     item.fieldTiled = Convert.ToInt32(recOrdStr);
                     try { recOrdStr = record["fieldDistToHomeBase"].ToString(); }
                     catch { recOrdStr = (0d).ToString(); }
@@ -827,37 +831,38 @@ namespace SnapPlus.SnapPlusV1DAL
                     item.fieldNotes = recOrdStr;
                     try { recOrdStr = record["fieldPlanYear"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
+                    if (recOrdStr == "") { recOrdStr = "0"; }
                     item.fieldPlanYear = Convert.ToInt32(recOrdStr);
-                    // Same parsing rule as fieldSizeInAcres: only "True" or "False" text converts.
-                    // A NULL or an integer column value throws. This applies to every restriction
+                    // Same parsing rule as fieldSizeInAcres: "" reads as false, integer text as
+                    // non-zero, otherwise "True" or "False". This applies to every restriction
                     // flag below.
                     try { recOrdStr = record["fieldWell50"].ToString(); }
                     catch { recOrdStr = (false).ToString(); }
-                    item.fieldWell50 = Convert.ToBoolean(recOrdStr);
+                    item.fieldWell50 = ToFlag(recOrdStr);
                     try { recOrdStr = record["fieldSWQMA"].ToString(); }
                     catch { recOrdStr = (false).ToString(); }
-                    item.fieldSWQMA = Convert.ToBoolean(recOrdStr);
+                    item.fieldSWQMA = ToFlag(recOrdStr);
                     try { recOrdStr = record["fieldSinkhole"].ToString(); }
                     catch { recOrdStr = (false).ToString(); }
-                    item.fieldSinkhole = Convert.ToBoolean(recOrdStr);
+                    item.fieldSinkhole = ToFlag(recOrdStr);
                     try { recOrdStr = record["fieldFracBedrock"].ToString(); }
                     catch { recOrdStr = (false).ToString(); }
-                    item.fieldFracBedrock = Convert.ToBoolean(recOrdStr);
+                    item.fieldFracBedrock = ToFlag(recOrdStr);
                     try { recOrdStr = record["fieldTileInlet"].ToString(); }
                     catch { recOrdStr = (false).ToString(); }
-                    item.fieldTileInlet = Convert.ToBoolean(recOrdStr);
+                    item.fieldTileInlet = ToFlag(recOrdStr);
                     try { recOrdStr = record["fieldWell200"].ToString(); }
                     catch { recOrdStr = (false).ToString(); }
-                    item.fieldWell200 = Convert.ToBoolean(recOrdStr);
+                    item.fieldWell200 = ToFlag(recOrdStr);
                     try { recOrdStr = record["fieldOtherConduit"].ToString(); }
                     catch { recOrdStr = (false).ToString(); }
-                    item.fieldOtherConduit = Convert.ToBoolean(recOrdStr);
+                    item.fieldOtherConduit = ToFlag(recOrdStr);
                     try { recOrdStr = record["fieldLocalProhibition"].ToString(); }
                     catch { recOrdStr = (false).ToString(); }
-                    item.fieldLocalProhibition = Convert.ToBoolean(recOrdStr);
+                    item.fieldLocalProhibition = ToFlag(recOrdStr);
                     try { recOrdStr = record["fieldWinterSlope"].ToString(); }
                     catch { recOrdStr = (false).ToString(); }
-                    item.fieldWinterSlope = Convert.ToBoolean(recOrdStr);
+                    item.fieldWinterSlope = ToFlag(recOrdStr);
                     try { recOrdStr = record["fieldRestrictionProblems"].ToString(); }
                     catch { recOrdStr = ""; }
                     item.fieldRestrictionProblems = recOrdStr;
@@ -870,6 +875,14 @@ namespace SnapPlus.SnapPlusV1DAL
                     return item;
                 }
                 catch { throw; }
+            }
+
+            private static bool ToFlag(string text)
+            {
+                if (text == "") { return false; }
+                int number;
+                if (int.TryParse(text, out number)) { return number != 0; }
+                return Convert.ToBoolean(text);
             }
         }
 
