@@ -241,8 +241,7 @@ namespace SnapPlus.SnapPlusV1DAL
 
         /// <summary>
         /// Builds one SnapGrazingData from a row. Missing columns fall back to "" or 0. Integer
-        /// columns have no empty-string guard, so a DBNull gives "" and Convert.ToInt32 throws,
-        /// failing the whole row.
+        /// columns holding a DBNull read as "" and are mapped to 0.
         /// </summary>
         private class Mapper : MapperBase<SnapGrazingData>
         {
@@ -259,10 +258,10 @@ namespace SnapPlus.SnapPlusV1DAL
                     // therefore cannot be told apart from a row that lacks the column.
                     try { recOrdStr = record["seasonYear"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
-                    item.seasonYear = Convert.ToInt32(recOrdStr);
+                    item.seasonYear = recOrdStr == "" ? 0 : Convert.ToInt32(recOrdStr);
                     try { recOrdStr = record["grazingAppID"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
-                    item.grazingAppID = Convert.ToInt32(recOrdStr);
+                    item.grazingAppID = recOrdStr == "" ? 0 : Convert.ToInt32(recOrdStr);
                     try { recOrdStr = record["clientID"].ToString(); }
                     catch { recOrdStr = ""; }
                     item.clientID = recOrdStr;
@@ -277,16 +276,16 @@ namespace SnapPlus.SnapPlusV1DAL
                     item.grazingAnimalType = recOrdStr;
                     try { recOrdStr = record["grazingAnimalNumber"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
-                    item.grazingAnimalNumber = Convert.ToInt32(recOrdStr);
+                    item.grazingAnimalNumber = recOrdStr == "" ? 0 : Convert.ToInt32(recOrdStr);
                     try { recOrdStr = record["grazingPaddockDays"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
-                    item.grazingPaddockDays = Convert.ToInt32(recOrdStr);
+                    item.grazingPaddockDays = recOrdStr == "" ? 0 : Convert.ToInt32(recOrdStr);
                     try { recOrdStr = record["grazingPaddockPctTime"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
-                    item.grazingPaddockPctTime = Convert.ToInt32(recOrdStr);
+                    item.grazingPaddockPctTime = recOrdStr == "" ? 0 : Convert.ToInt32(recOrdStr);
                     try { recOrdStr = record["grazingNumberOfPaddocks"].ToString(); }
                     catch { recOrdStr = (0).ToString(); }
-                    item.grazingNumberOfPaddocks = Convert.ToInt32(recOrdStr);
+                    item.grazingNumberOfPaddocks = recOrdStr == "" ? 0 : Convert.ToInt32(recOrdStr);
                     // Kept last, because the setters above each set IsDirty back to true.
                     item.IsDirty = false;
                     return item;
