@@ -214,6 +214,7 @@ namespace SnapPlus.SnapPlusV1DAL
                     item.fieldID = val;
                     try { val = record["seasonYear"].ToString(); }
                     catch { val = 0.ToString(); }
+                    if (val == "") val = "0";
                    item.seasonYear = Convert.ToInt32(val);
                     try { val = record["limeAppID"].ToString(); }
                     catch { val = ""; }
