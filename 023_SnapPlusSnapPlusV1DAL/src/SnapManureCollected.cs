@@ -265,9 +265,11 @@ namespace SnapPlus.SnapPlusV1DAL
                     item.Units = val;
                     try { val = record["PlanYear"].ToString(); }
                     catch { val = 0.ToString(); }
+                    if (val == "") val = "0";
                    item.PlanYear = Convert.ToInt32(val);
                     try { val = record["collectionType"].ToString(); }
                     catch { val = 0.ToString(); }
+                    if (val == "") val = "0";
                    item.collectionType = Convert.ToInt32(val);
                     try { val = record["Size"].ToString(); }
                     catch { val = 0.0.ToString(); }
