@@ -216,15 +216,18 @@ namespace SnapPlus.SnapPlusV1DAL
                     item.farmID = val;
                     try { val = record["planYear"].ToString(); }
                     catch { val = 0.ToString(); }
+                    if (val == "") val = "0";
                    item.planYear = Convert.ToInt32(val);
                     try { val = record["animalType"].ToString(); }
                     catch { val = ""; }
                     item.animalType = val;
                     try { val = record["animalNumber"].ToString(); }
                     catch { val = 0.ToString(); }
+                    if (val == "") val = "0";
                    item.animalNumber = Convert.ToInt32(val);
                     try { val = record["numberOfDays"].ToString(); }
                     catch { val = 0.ToString(); }
+                    if (val == "") val = "0";
                    item.numberOfDays = Convert.ToInt32(val);
                     try { val = record["solidCollected"].ToString(); }
                     catch { val = 0.0.ToString(); }
