@@ -105,7 +105,7 @@ namespace SnapPlus
 
 		/// <summary>
 		/// Reloads one record type into the shared lookup; a failed load stores null for that type
-		/// and still returns true, since getList catches its own errors.
+		/// and returns false, since getList catches its own errors and returns null.
 		/// </summary>
 		public bool Refresh(System.Type dataType)
 		{
@@ -118,9 +118,10 @@ namespace SnapPlus
 					// The connection string is rebuilt from DB_File on every call, so getList
 					// always reads the current file.
 					DB_DataSource = "DATA SOURCE=" + DB_File + ";Connection Timeout=60;";
-					DataList.GetList.Lookup[dataType] = getList(dataType);
+					var list = getList(dataType);
+					DataList.GetList.Lookup[dataType] = list;
 
-					isOpen = true;
+					isOpen = list != null;
 				}
 				catch
 				{
@@ -132,8 +133,7 @@ namespace SnapPlus
 		}
 
 		/// <summary>
-		/// Reloads every type in Data.Types in order; the result reflects only the last type, so an
-		/// earlier failure is not reported.
+		/// Reloads every type in Data.Types in order; the result is false if any type failed to load.
 		/// </summary>
 		public bool Refresh()
 		{
@@ -145,9 +145,18 @@ namespace SnapPlus
 				{
 					DB_DataSource = "DATA SOURCE=" + DB_File + ";Connection Timeout=60;";
 
+					bool failed = false;
 					foreach (var i in SnapPlusV1DAL.Data.Types)
 					{
 						isOpen = Refresh(i);
+						if (!isOpen)
+						{
+							failed = true;
+						}
+					}
+					if (failed)
+					{
+						isOpen = false;
 					}
 				}
 				catch
