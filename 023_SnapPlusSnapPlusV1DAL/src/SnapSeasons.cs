@@ -1195,8 +1195,11 @@ namespace SnapPlus.SnapPlusV1DAL
 						// call handles both the real value and the default.
 						sRecord = (0).ToString();
 					}
-					// Same parsing rule as the other int columns: the text is passed straight to
-					// Convert.ToInt32, with no "" to "0" substitution first.
+					// Empty text from a NULL column is read as zero before Convert.ToInt32.
+					if (sRecord == "")
+					{
+						sRecord = "0";
+					}
 					item.seasonYear = Convert.ToInt32(sRecord);
 					
 					// Map seasonCrop
@@ -2279,6 +2282,10 @@ namespace SnapPlus.SnapPlusV1DAL
 					{
 						// The fallback is default(DateTime) as a string. It round-trips through
 						// Convert.ToDateTime in the same culture, giving DateTime.MinValue.
+						sRecord = default(DateTime).ToString();
+					}
+					if (sRecord == "")
+					{
 						sRecord = default(DateTime).ToString();
 					}
 					// The stored text is parsed with the current culture's date rules.
