@@ -157,9 +157,10 @@ namespace SnapPlus.SnapPlusV1DAL
                     try { temp = record["slopeInField"].ToString(); } catch { temp = false.ToString(); }
                     result.slopeInField = Convert.ToBoolean(temp);
 
-                    // There is no blank-to-"0" step here. A null order gives "", and
-                    // Convert.ToInt32 throws on it and fails the whole row.
+                    // A null order gives "", which the next line changes to "0" so a blank reads
+                    // as zero.
                     try { temp = record["slopeSegmentOrder"].ToString(); } catch { temp = 0.ToString(); }
+                    if (temp == "") { temp = "0"; }
                     result.slopeSegmentOrder = Convert.ToInt32(temp);
 
                     // A missing column gives "0", and a null column gives "", which the next line
