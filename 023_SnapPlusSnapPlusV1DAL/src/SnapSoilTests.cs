@@ -385,11 +385,11 @@ namespace SnapPlus.SnapPlusV1DAL
 
                     // A missing column falls back to the text of DateTime's default value and is
                     // parsed back, so the field gets that default. A NULL testDate column gives an
-                    // empty string, and this code has no empty check for it as the numeric columns
-                    // do. Convert.ToDateTime throws on that, and the exception leaves Map through
-                    // the outer catch.
+                    // empty string, which is replaced by the same default text, as the numeric
+                    // columns do with "0".
                     try { value = record["testDate"].ToString(); }
                     catch { value = new DateTime().ToString(); }
+                    if (value == "") value = new DateTime().ToString();
                     item.testDate = Convert.ToDateTime(value);
 
                     try { value = record["testLabID"].ToString(); }
