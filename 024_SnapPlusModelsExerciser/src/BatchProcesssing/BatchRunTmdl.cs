@@ -141,7 +141,7 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
             FertilizerSources source = sources.Find(f => f.CropYear.Equals(cropYear) && f.fertilizerName.Equals(sourceName));
             // Unlike manure, matching ignores the source, so any fertilizer app in this field,
             // year and season is cleared and the first is reassigned to this source.
-            List<FertilizerApps> apps = SnapPlus.DataAccess.Data.FertilizerAppsList.FindAll(f => f.fieldID.Equals(fieldID) && f.CropYear.Equals(cropYear) && f.SeasonCode.Equals(seasonCode));
+            List<FertilizerApps> apps = source == null ? new List<FertilizerApps>() : SnapPlus.DataAccess.Data.FertilizerAppsList.FindAll(f => f.fieldID.Equals(fieldID) && f.CropYear.Equals(cropYear) && f.SeasonCode.Equals(seasonCode));
             apps.ForEach(a =>
             {
                 a.IsActive = false;
