@@ -280,12 +280,15 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
             else
             {
                 // When no button matches, nothing changes; every control is cast to RadioButton,
-                // so a non-radio control in the group makes rb null and throws on Refresh. The
+                // so a non-radio control in the group makes rb null and is not refreshed. The
                 // method then returns the last control cast.
                 for (int n = 0; n < gb.Controls.Count; n++)
                 {
                     rb = gb.Controls[n] as RadioButton;
-                    rb.Refresh();
+                    if (rb != null)
+                    {
+                        rb.Refresh();
+                    }
                 }
             }
 
