@@ -207,11 +207,13 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
                     {
                         byte1 = fileStream1.ReadByte();
                     } while ((byte1 != (int)'\n') && (byte1 != (int)'\r') && (byte1 != -1));
+                    if (byte1 == (int)'\n') line1Count++;
 
                     do
                     {
                         byte2 = fileStream2.ReadByte();
                     } while ((byte2 != (int)'\n') && (byte2 != (int)'\r') && (byte2 != -1));
+                    if (byte2 == (int)'\n') line2Count++;
                 }
             }
 
@@ -399,6 +401,8 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
 
                     List<CropYears> cropYears = SnapPlus.GetData.Data.getCropYears(field.farmID, field.ID);
                     bool dataChanged = false;
+                    HashSet<NutrientApps> movedMApps = new HashSet<NutrientApps>();
+                    HashSet<FertilizerApps> movedFApps = new HashSet<FertilizerApps>();
                     for (int yearIndex = 0; yearIndex < cropYears.Count; yearIndex++)
                     {
                         CropYears cropYear = cropYears[yearIndex];
@@ -416,17 +420,19 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
 
                         // Applications are matched on the crop year's old value, theYear, so this
                         // must run before line 382 changes that year.
-                        List<NutrientApps> mApps = DataAccess.Data.NutrientAppsList.FindAll(m => m.fieldID.Equals(field.ID) && m.CropYear.Equals(theYear));
+                        List<NutrientApps> mApps = DataAccess.Data.NutrientAppsList.FindAll(m => m.fieldID.Equals(field.ID) && m.CropYear.Equals(theYear) && !movedMApps.Contains(m));
                         foreach (var mApp in mApps)
                         {
+                            movedMApps.Add(mApp);
                             mApp.CropYear = newYear;
                             if (mApp.IsSolid) mApp.RateUnits = "tons/acre";
                             else mApp.RateUnits = "gals/acre";
                         }
 
-                        List<FertilizerApps> fApps = DataAccess.Data.FertilizerAppsList.FindAll(f => f.fieldID.Equals(field.ID) && f.CropYear.Equals(theYear));
+                        List<FertilizerApps> fApps = DataAccess.Data.FertilizerAppsList.FindAll(f => f.fieldID.Equals(field.ID) && f.CropYear.Equals(theYear) && !movedFApps.Contains(f));
                         foreach (FertilizerApps fApp in fApps)
                         {
+                            movedFApps.Add(fApp);
                             fApp.CropYear = newYear;
                             if (fApp.IsSolid) fApp.RateUnits = "lbs/acre";
                             else fApp.RateUnits = "gals/acre";
