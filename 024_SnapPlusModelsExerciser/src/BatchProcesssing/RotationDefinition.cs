@@ -30,16 +30,13 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
                 if (dr[++colIndex] != null) RotationName = dr[colIndex].ToString();
                 if (dr[++colIndex] != null) RotationAbbr = dr[colIndex].ToString();
 
-                if (dr[colIndex++] != null) RotationName = dr[colIndex].ToString();
-                if (dr[colIndex++] != null) RotationAbbr = dr[colIndex].ToString();
-
                 CropNames = new List<string>();
                 // Reads at most eight crop columns, Crop1 to Crop8. A blank crop name ends the
                 // list.
                 for (int i = 0; i < 8; i++)
                 {
                     String s;
-                    if (dr[++colIndex] != null) { break; }
+                    if (dr[++colIndex] == null) { break; }
                     s = dr[colIndex].ToString();
                     if (string.IsNullOrWhiteSpace(s)) { break; }
                     CropNames.Add(s);
