@@ -92,7 +92,7 @@ namespace SnapPlus.Models.Exerciser
             foreach (var stuff in ComplianceModelManager.Results.Values)
             {
                 fi = new Fields();
-                ExN = ExP = ExNC = 0;
+                ExN = ExP = ExNC = Time = CPU = 0;
                 foreach (SnapPlusModelResult<ComplianceInputParams, ComplianceResultParams> theResult in stuff.Values)
                 {
                     proc.Refresh();
@@ -153,7 +153,7 @@ namespace SnapPlus.Models.Exerciser
                     // Integer division gives whole MiB, truncated. For example, 52,900,000 bytes
                     // shows as 50.
                     totals.Mem = proc.WorkingSet64 / 1048576;
-                    // Time and CPU are reset only at line 87, not per field. Each field's "-Avg"
+                    // Time and CPU are reset at the start of each field. Each field's "-Avg"
                     // row divides these running totals by that field's result count.
                     Time += totals.Time;
                     CPU += totals.CPU;
