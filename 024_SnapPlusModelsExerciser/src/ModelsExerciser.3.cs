@@ -406,24 +406,24 @@ namespace SnapPlus.Models.Exerciser
 
             foreach (DataRow row in dt.Rows)
             {
-                name = row["ID"].ToString();
-                Guid id = new Guid(name);
-
-                name = row[farmID].ToString();
-                Guid farmid = new Guid(name);
-
-                name = row[fieldID].ToString();
-                Guid fieldid = new Guid(name);
-
-                // Rows whose field is not in the loaded field list are skipped and not counted.
-                Fields field = SnapPlus.DataAccess.Data.FieldsList.Find(f => f.ID.Equals(fieldid));
-                if (field == null)
-                    continue;
-
-                DejaDAL.FieldRestrictions Restriction = new DejaDAL.FieldRestrictions();
-
                 try
                 {
+                    name = row["ID"].ToString();
+                    Guid id = new Guid(name);
+
+                    name = row[farmID].ToString();
+                    Guid farmid = new Guid(name);
+
+                    name = row[fieldID].ToString();
+                    Guid fieldid = new Guid(name);
+
+                    // Rows whose field is not in the loaded field list are skipped and not counted.
+                    Fields field = SnapPlus.DataAccess.Data.FieldsList.Find(f => f.ID.Equals(fieldid));
+                    if (field == null)
+                        continue;
+
+                    DejaDAL.FieldRestrictions Restriction = new DejaDAL.FieldRestrictions();
+
                     // Each restriction is stored under the current farm, not the farm ID read from
                     // the row.
                     Restriction.farmID = FarmID;
@@ -439,6 +439,7 @@ namespace SnapPlus.Models.Exerciser
                     name = row["CafoWSoils"].ToString(); Restriction.CafoWSoils = getBoolVal(name);
                     name = row["FracBedrock"].ToString(); Restriction.FracBedrock = getBoolVal(name);
                     name = row["LocalProhibition"].ToString(); Restriction.LocalProhibition = getBoolVal(name);
+                    name = row["OtherConduit"].ToString(); Restriction.OtherConduit = getBoolVal(name);
                     name = row["Sinkhole"].ToString(); Restriction.Sinkhole = getBoolVal(name);
                     name = row["SWQMA"].ToString(); Restriction.SWQMA = getBoolVal(name);
                     name = row["Well50"].ToString(); Restriction.Well50 = getBoolVal(name);
@@ -452,6 +453,7 @@ namespace SnapPlus.Models.Exerciser
                     name = row["ConcentratedFlow"].ToString(); Restriction.ConcentratedFlow = getBoolVal(name);
                     name = row["CafoRSoils"].ToString(); Restriction.CafoRSoils = getBoolVal(name);
                     name = row["RestrictionMask590"].ToString(); Restriction.RestrictionMask590 = getIntVal(name);
+                    name = row["RestrictionMaskCafo"].ToString(); Restriction.RestrictionMaskCafo = getIntVal(name);
                     name = row["RestrictionMaskConduits"].ToString(); Restriction.RestrictionMaskConduits = getIntVal(name);
                     name = row["RestrictionMaskConduitsCafo"].ToString(); Restriction.RestrictionMaskConduitsCafo = getIntVal(name);
                     name = row["RestrictionMaskWinter"].ToString(); Restriction.RestrictionMaskWinter = getIntVal(name);
