@@ -469,7 +469,14 @@ namespace SnapPlus.Models.Exerciser
                 if (rbManureBoth.Checked) //P is the second limiting factor
                 {
                     // The "both" case needs at least one liquid rate and one solid rate checked.
-                    // With fewer than two entries the indexer throws on the worker thread.
+                    // With fewer than two entries the run stops here.
+                    if (SelectedManureRates.Count < 2)
+                    {
+                        SetBatchStatus(" Select a liquid and a solid manure rate" + CRLF, true);
+                        SetButtonCancelVisible(false);
+                        CancelBatchAsync();
+                        return;
+                    }
                     NutrientP_Spec spec = new NutrientP_Spec(this.SelectedManureRates[0], this.SelectedManureRates[1], 0);
                     BatchNutPSpecs.Add(spec);
                 }
