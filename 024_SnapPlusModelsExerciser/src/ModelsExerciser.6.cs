@@ -299,10 +299,9 @@ namespace SnapPlus.Models.Exerciser
                             SnapPlus.LookupDAL.CropData_YieldGoals2013 y = SnapPlus.LookupDataAccess.Data.CropData_YieldGoals2013List.Find(y2 => y2.cropName.Equals(a2809Crops[i]) && y2.YieldGoal.Equals(yields[i]));
                             if (y == null)
                             {
-                                // The message indexes mngmtExists by the yield part, which names a
-                                // different management row, or throws, for the second goal when
-                                // only one management matched.
-                                string msg = string.Format("Row {0:00} Crops {1} Error: Dual crop {2} yield goals format {3}", r, mngmtExists[i].CropName, i + 1, yields[i]);
+                                // The message names the crop that this yield part was checked
+                                // against.
+                                string msg = string.Format("Row {0:00} Crops {1} Error: Dual crop {2} yield goals format {3}", r, a2809Crops[i], i + 1, yields[i]);
                                 msgresult.Add(msg);
                             }
                         }
@@ -345,9 +344,9 @@ namespace SnapPlus.Models.Exerciser
             }
             catch (Exception ex)
             {
-                // A failure is only traced; with no errors collected the user still sees the
-                // success count of whatever was loaded.
+                // A failure is traced and added to the errors shown to the user.
                 TraceProgress("Failure::ImportCropsAndRotations()" + CRLF + ex.Message, EventLogEntryType.Error);
+                errmsg.Add("Failure::ImportCropsAndRotations()" + CRLF + ex.Message);
             }
             
             // now determine what output to tell the user
@@ -673,10 +672,9 @@ namespace SnapPlus.Models.Exerciser
                 {
                     // find the right source
                     NutrientSources ss = ns.Find(s => s.nutrientName.Equals(app.sourceName));
-                    // Find returns null when no source for this year has the app's sourceName, so
-                    // a missing source throws here and ends the whole pass before anything is
-                    // saved.
-                    if (!app.sourceID.Equals(ss.ID))
+                    // Find returns null when no source for this year has the app's sourceName;
+                    // such an app is left as it is.
+                    if (ss != null && !app.sourceID.Equals(ss.ID))
                     {
                         yearerrs++;
                         // The app is repointed to the source whose name matches, so after this
@@ -692,9 +690,9 @@ namespace SnapPlus.Models.Exerciser
                 foreach (FertilizerApps app in fa)
                 {
                     FertilizerSources s = fs.Find(s2 => s2.fertilizerName.Equals(app.sourceName));
-                    // Same rule as for nutrient apps: no fertilizer source with this name in the
-                    // year throws instead of being skipped.
-                    if (!app.sourceID.Equals(s.ID))
+                    // Same rule as for nutrient apps: an app with no fertilizer source of this
+                    // name in the year is left as it is.
+                    if (s != null && !app.sourceID.Equals(s.ID))
                     {
                         badpoints++;
                         app.sourceID = s.ID;
