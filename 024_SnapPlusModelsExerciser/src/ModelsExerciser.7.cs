@@ -249,9 +249,9 @@ namespace SnapPlus.Models.Exerciser
         /// </summary>
         private void applyGrazedManure(Guid farmID, Guid fieldID, int cropYear, float lbs, bool grazedFallOnly, ref float pNeeded, ref float nNeeded)
         {
-            // No grazing amount means nothing is deactivated or recalculated, and the existing
-            // apps and the nutrient needs stay as they are.
-            if (lbs <= 0) return;
+            // A negative grazing amount is treated as none, so the needs stay as they are while
+            // existing grazing apps are still deactivated below.
+            if (lbs <= 0) lbs = 0;
 
             NutrientNames dairyGrazing = SnapPlus.DataAccess.Data.NutrientNamesList.Find(f => f.NutrientType.Equals(GRAZING_TYPE));
             NutrientSources grSource = SnapPlus.DataAccess.Data.NutrientSourcesList.Find(f => f.nutrientType.Equals(GRAZING_TYPE) && f.CropYear.Equals(cropYear));
@@ -286,8 +286,7 @@ namespace SnapPlus.Models.Exerciser
             // earlier grazing entries.
             if (grSource == null) return;
 
-            // This repeats the guard at the top and can't trigger here, because that guard has
-            // already returned for lbs <= 0.
+            // No grazing amount means no new app is written once the old ones are deactivated.
             if (lbs <= 0) return;
 
             NutrientApps manApp = null;
