@@ -97,7 +97,8 @@ namespace SnapPlus.Models.Exerciser
             GridControl.SetComboBoxCell(ref cell);
             List<string> symbols = SnapPlus.GetLookup.Data.fillR2SoilSymbolList("WI", county);
 
-            symbols = NaturalSort(symbols).ToList<string>();
+            if (symbols.Count > 0)
+                symbols = NaturalSort(symbols).ToList<string>();
 
             TrimMapSymbol(ref mapsymbol);
 
