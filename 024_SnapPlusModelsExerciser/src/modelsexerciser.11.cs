@@ -206,11 +206,16 @@ namespace SnapPlus.Models.Exerciser
 					
 					//SoilTest
 					SoilTest = DataAccess.Data.SoilTestsList.Find(s => s.ID.Equals(thisCropYear.soilTestID));
+					if (SoilTest == null)
+					{
+						IsValidData = false;
+						return;
+					}
 					
 					//SubsoilGroups
 					SubsoilGroup = GetLookup.Data.getSoilsData_SubsoilGroup(Field.StateAbbr, Field.County, Field.SoilSeriesAg, Field.SoilSymbolAg, CropYear);
 					// The P subsoil group also depends on the soil-test P and on irrigation,
-					// unlike the K group above. SoilTest must be found, or this line throws.
+					// unlike the K group above.
 					SubsoilGroupP = GetLookup.Data.getSoilsData_SubSoilGroupP(Field.StateAbbr, Field.County, Field.SoilSeriesAg, Field.SoilSymbolAg, CropYear, SoilTest.AvgP, thisCropYear.IsIrrigated);
 					
 					//phosphorus critical levels
