@@ -24,9 +24,8 @@ namespace SnapPlus.Utility {
         public static string GetDateStamp(DateTime dateTime) {
             var result = "";
             try {
-                // "hh" is the 12-hour clock with no AM/PM marker, so 01:30 and 13:30 give the same
-                // stamp.
-                result = dateTime.ToString("yyyy-MM-ddThhmm");
+                // "HH" is the 24-hour clock, so 01:30 and 13:30 give different stamps.
+                result = dateTime.ToString("yyyy-MM-ddTHHmm");
             } catch {}
             return result;
         }
@@ -131,9 +130,8 @@ namespace SnapPlus.Utility {
         {
             DateTime start = new DateTime(startYear, 1, 1);
             int range = (DateTime.Today - start).Days;
-            // The offset covers at most 365 days from January 1 of startYear, whatever the range
-            // to today.
-            return start.AddSeconds(gen.Next(365 * 24 * 60 * 60)).ToString("yyyy-MM-dd HH:mm:ss");
+            // The offset covers the range from January 1 of startYear to today.
+            return start.AddSeconds(gen.NextDouble() * range * 24.0 * 60 * 60).ToString("yyyy-MM-dd HH:mm:ss");
         }
         static System.Random gen = new System.Random();
     }
