@@ -255,7 +255,7 @@ namespace SnapPlus.Utility
         {
             if (!isValidGridRowColunm(grid, row, col))
                 return false;
-            if (col < 0 || !(col < grid.Columns.Count))
+            if (!(row < listRowCount))
                 return false;
             return true;
         }
