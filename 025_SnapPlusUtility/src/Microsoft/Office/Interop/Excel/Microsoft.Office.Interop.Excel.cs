@@ -10,7 +10,7 @@ namespace Microsoft.Office.Interop.Excel
     /// Embedded (TypeIdentifier) COM interface declarations. Each Guid and DispId must match
     /// Excel's type library exactly, or late-bound calls reach the wrong member or fail.
     /// </summary>
-    [ComImport, Guid("000208D8-0000-0000-C000-000000000046"), TypeIdentifier]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("000208D8-0000-0000-C000-000000000046"), TypeIdentifier]
     public interface _Worksheet
     {
         /// <summary>
