@@ -140,9 +140,8 @@ namespace SnapPlus.Utility
 
                 status = (priorValue < nowValue);
 
-                // The minor compare runs even when the prior major is higher, so "1.5" against a
-                // prior "2.1" returns true.
-                if (!status)
+                // The minor compare runs only when the major numbers are equal.
+                if (!status && priorValue == nowValue)
                 {
                     int nowValue2 = 0;
                     int priorValue2 = 0;
@@ -223,7 +222,7 @@ namespace SnapPlus.Utility
             // move to the left
             else if (Left < Screen.AllScreens[0].Bounds.Left)
             {
-                Left = Screen.AllScreens[0].Bounds.Right + width2;
+                Left = Screen.AllScreens[0].Bounds.Left;
             }
 
             return Left;
