@@ -58,14 +58,14 @@ namespace SnapPlus.Utility
             bool output = false;
 
             // When no headers are given they are built from the grid's column header text,
-            // counting first so the array is sized exactly; hidden columns are skipped unless
-            // saveInvisible is set.
+            // counting first so the array is sized exactly; hidden columns are always skipped,
+            // matching the copy made by CopyDataGridView.
             if (headers.Length < 1)
             {
                 int cnt = 0;
                 foreach (DataGridViewColumn col in theGrid.Columns)
                 {
-                    if (!col.Visible && !saveInvisible)
+                    if (!col.Visible)
                     { }
                     else { cnt++; }
                 }
@@ -73,7 +73,7 @@ namespace SnapPlus.Utility
                 int ct = 0;
                 foreach (DataGridViewColumn col in theGrid.Columns)
                 {
-                    if (!col.Visible && !saveInvisible)
+                    if (!col.Visible)
                     { }
                     else { headers[ct] = col.HeaderText; ct++; }
                 }
