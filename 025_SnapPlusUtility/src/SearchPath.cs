@@ -27,7 +27,7 @@ namespace SnapPlus.Utility
         {
             string retVal = "";
 
-            string[] paths = Paths.Split(delimiter);
+            string[] paths = Paths.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
 
             foreach (string aPath in paths)
             {
