@@ -49,7 +49,7 @@ namespace SnapPlus.Utility
         {
             double p = pctSolid / 100;
             double tons = num / 2000;
-            double w = double.MinValue;
+            double w = int.MinValue;
             if (p > 0)
                 w = tons / p;
             return Convert.ToInt32(Math.Round(w, MidpointRounding.AwayFromZero));
@@ -58,7 +58,7 @@ namespace SnapPlus.Utility
         public static int DryTonsToWetTons(double dryTons, double pctSolid)
         {
             double p = pctSolid / 100;
-            double w = double.MinValue;
+            double w = int.MinValue;
             if (p > 0)
                 w = dryTons / p;
             return Convert.ToInt32(Math.Round(w, MidpointRounding.AwayFromZero));
@@ -387,7 +387,7 @@ namespace SnapPlus.Utility
         static public List<int> GetMaskBits(int mask, int maxBit)
         {
             List<int> setBits = new List<int>();
-            for (int i = 1; i <= maxBit; i++)
+            for (int i = 0; i <= maxBit; i++)
             {
                 if (isMaskBitSet(mask, i))
                 {
