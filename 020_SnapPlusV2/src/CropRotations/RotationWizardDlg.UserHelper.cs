@@ -1093,9 +1093,9 @@ namespace SnapPlusV2.CropRotations
                 if (cy == null || SnapPlus.Utility.Parsers.Data.isEmptyOrNone(cy.CropName))
                 {
                     // Only years with no crop year record, or with an empty or "none" crop, are
-                    // filled. addedCropYear reflects only the last filled year, not whether any
-                    // year was added.
-                    ret += AddGapYearInRotation(theField, thePlan, y, ccc, dataList, ref cy, out addedCropYear);
+                    // filled. addedCropYear tells whether any year was added.
+                    ret += AddGapYearInRotation(theField, thePlan, y, ccc, dataList, ref cy, out bool addedThisYear);
+                    addedCropYear |= addedThisYear;
                 }
             }
 
