@@ -26,6 +26,23 @@ namespace SnapPlus.Tests
                 Assert.True(Utility.Controls.GetTextWidth("Cg  ", font) > Utility.Controls.GetTextWidth("Cg ", font));
             }
         }
+
+        /// <summary>
+        /// Copy cropping data: with three years to copy, a new start year moves the copy-to year
+        /// past the three source years (it went to the year after the start, inside them).
+        /// </summary>
+        [Fact]
+        public void CopyToYearStaysAfterTheSourceYearsWhenTheStartYearChanges()
+        {
+            using (var step = new CopyStep3())
+            {
+                var inputs = new TCopyCroppingDataStep3 { StartYear = 2020, CopyToYear = 2021, MinYear = 2015, MaxYear = 2030 };
+                step.Init(inputs);
+                ((NumericUpDown)step.Controls.Find("numericUpDownNumberOfYears", true).Single()).Value = 3;
+                ((NumericUpDown)step.Controls.Find("numericUpDownStartYear", true).Single()).Value = 2021;
+                Assert.Equal(2024, step.GetResults().CopyToYear);
+            }
+        }
     }
 
     /// <summary>
@@ -236,6 +253,55 @@ namespace SnapPlus.Tests
             DejaDAL.Fields north = AddCornSoybeanToNorth(1);
             Assert.Equal("Corn grain", GetData.Data.getCropYear(farm.ID, north.ID, 2028).CropName);
             Assert.Equal(GetData.Data.getCropYear(farm.ID, north.ID, 2024).PriceRatio, GetData.Data.getCropYear(farm.ID, north.ID, 2028).PriceRatio);
+        }
+
+        /// <summary>
+        /// Change, Application: a grazing row switched to the farm's other grazing source keeps
+        /// showing its "Grazing" method (the fertilizer method text was looked up and threw).
+        /// </summary>
+        [Fact]
+        public void ChangeApplicationShowsTheGrazingMethodOfARenamedGrazingRow()
+        {
+            foreach (string herd in new[] { "Herd A", "Herd B" })
+            {
+                var name = new DejaDAL.NutrientNames { ID = Guid.NewGuid(), farmID = farm.ID, Name = herd, NutrientType = "Dairy, grazing" };
+                DejaDAL.NutrientSources source = GetData.Data.copyToNutrientSource(name, 2024);
+                source.ID = Guid.NewGuid();
+                source.N = 10;
+                Assert.True(UpdateData.Data.AddToList(name, true) && UpdateData.Data.AddToList(source, true));
+            }
+            var step = new ChangeAppStep3 { Dock = DockStyle.Fill };
+            host.Controls.Add(step);
+            host.Show();
+            Assert.True(step.Init(new TInputsChangeAppStep3 { FarmID = farm.ID, FieldNames = { "North 40" }, StartYear = 2024, EndYear = 2024 }));
+            ((Button)step.Controls.Find("buttonAdd", true).Single()).PerformClick();
+
+            var grid = (DataGridView)step.Controls.Find("dataGridView1", true).Single();
+            DataGridViewRow row = Assert.Single(grid.Rows.Cast<DataGridViewRow>());
+            row.Cells["ColumnSourceName"].Value = "Herd B";
+            Assert.Equal("Herd B", ((DejaDAL.RotationApps)row.DataBoundItem).sourceName);
+            Assert.Equal(Utility.Lists.Data.SpreadMethodGrazingStr[3], row.Cells["ColumnSpreadMethod"].Value);
+        }
+
+        /// <summary>
+        /// Add on a field whose empty crop years reach back to 2017, more than two passes of Cg-Sb
+        /// before 2024, fills them in the rotation's order (the rotation index stayed negative and
+        /// the Add failed).
+        /// </summary>
+        [Fact]
+        public void AddFillsEmptyYearsMoreThanTwoRotationsBeforeTheStart()
+        {
+            DejaDAL.Fields north = GetData.Data.getFieldByName(farm.ID, "North 40");
+            for (int y = 2017; y < 2024; y++)
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.CropYears { farmID = farm.ID, fieldID = north.ID, CropYear = y }, true));
+            // a failing Add shows its message box; this closes it so the test fails instead of waiting
+            using (var timer = new Timer { Interval = 3000, Enabled = true })
+            {
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+                AddCornSoybeanToNorth(1);
+            }
+            Assert.Equal(new[] { "Soybean", "Corn grain", "Soybean", "Corn grain", "Soybean", "Corn grain", "Soybean", "Corn grain" },
+                Enumerable.Range(2017, 8).Select(y => GetData.Data.getCropYear(farm.ID, north.ID, y).CropName));
         }
 
         /// <summary>Nutrient Systems: a Spreadable manure application switched to Fertilizer stores the "Entire field" it shows (it kept code 10).</summary>
