@@ -377,7 +377,7 @@ namespace SnapPlusV2.Dialogs
         private void textBoxTotalAvailable_Leave(object sender, EventArgs e)
         {
             int n = 0;
-            Int32.TryParse(textBoxTotalAvailable.Text, out n);
+            Int32.TryParse(textBoxTotalAvailable.Text.Replace(",", ""), out n);
             ManureAvailable = n;
         }
 
@@ -391,7 +391,7 @@ namespace SnapPlusV2.Dialogs
                 if (AllocateCode.Equals(1))
                 {
                     int n = 0;
-                    Int32.TryParse(textBoxTotalAvailable.Text, out n);
+                    Int32.TryParse(textBoxTotalAvailable.Text.Replace(",", ""), out n);
                     ManureAvailable = n;
                 }
             }
