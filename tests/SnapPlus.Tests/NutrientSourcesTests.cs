@@ -130,12 +130,12 @@ namespace SnapPlus.Tests
                 Assert.Contains("Rate:     2000 lbs/acre of  Starter 9-23-30", starter);
                 Assert.Contains("Number of loads: 8.0  Total lbs: 80,000", starter);
                 Assert.Contains("-430 lbs/acre of P2O5\n\t-555 lbs/acre of K2O\n\t   0 lbs/acre of N", starter);
-                // with potash and urea: 100 + 0 + 600 lb/acre, 28,000 lb, N over by 285 - 180
+                // with potash and urea: 100 + 0 + 500 lb/acre, 24,000 lb, N over by 239 - 180
                 Blend("comboBoxK2O", "Potash");
                 string three = Blend("comboBoxN", "Urea");
-                Assert.Contains("Rate:      700 lbs/acre", three);
-                Assert.Contains("Total lbs: 28,000", three);
-                Assert.Contains("7 lbs/acre of P2O5\n\t  15 lbs/acre of K2O\n -over-  105 lbs/acre of N", three);
+                Assert.Contains("Rate:      600 lbs/acre", three);
+                Assert.Contains("Total lbs: 24,000", three);
+                Assert.Contains("7 lbs/acre of P2O5\n\t  15 lbs/acre of K2O\n -over-   59 lbs/acre of N", three);
             }
         }
 
