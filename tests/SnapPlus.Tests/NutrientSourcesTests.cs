@@ -97,6 +97,26 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>Pounds typed for a quick blend box with no fertilizer picked are left out of the total too.</summary>
+        [Fact]
+        public void TheQuickBlendLeavesOutPoundsOfABoxWithNoFertilizer()
+        {
+            NewFarm(Path.Combine(dir, "QuickBlend.snapDb"), "Blend Farm", "Pit 1", out DejaDAL.Fields north);
+            AddFertilizer(north.farmID, "Starter 9-23-30", 9, 23, 30);
+            using (var dlg = new DialogFertilizerBlend())
+            {
+                dlg.Init(0, 2024);
+                dlg.Show();
+                ((Button)Find(dlg, "button1")).PerformClick();
+                var fert1 = (ComboBox)Find(dlg, "comboBoxFert1");
+                fert1.SelectedIndex = fert1.Items.Cast<string>().ToList().FindIndex(i => i.Contains("Starter"));
+                Find(dlg, "textBoxLbs1").Text = "300";
+                Find(dlg, "textBoxLbs2").Text = "100";   // no fertilizer picked in the second box
+                ((Button)Find(dlg, "buttonQuickCalc")).PerformClick();
+                Assert.Equal("(9-23-30-0)", Assert.Single(((ListBox)Find(dlg, "listBoxQuick")).Items));
+            }
+        }
+
         /// <summary>
         /// The farm blend's total pounds, loads and still-needed follow the rates it lists and
         /// plans: a 40-acre field needing 180 N, 30 P2O5 and 45 K2O.
