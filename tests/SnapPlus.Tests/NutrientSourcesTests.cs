@@ -441,5 +441,28 @@ namespace SnapPlus.Tests
             }
             Assert.True(Assert.Single(GetData.Data.getFertilizerApps(north.farmID, 2024)).IsActual);   // "Actual applications are not deleted."
         }
+
+        /// <summary>A lime source's NI changed from 60-69 to 80-89 in Edit Lime rescales that year's applications by 85 / 65.</summary>
+        [Fact]
+        public void ANewLimeNIRescalesTheApplicationsOfItsYear()
+        {
+            NewFarm(Path.Combine(dir, "Lime.snapDb"), "Lime Farm", "Pit 1", out DejaDAL.Fields north);
+            var lime = new DejaDAL.LimeSources { ID = Guid.NewGuid(), farmID = north.farmID, limeName = "Aglime", CropYear = 2024, NI = 65 };
+            Assert.True(UpdateData.Data.AddToList(lime, true));
+            Assert.True(UpdateData.Data.AddToList(GetData.Data.createApplication(north, lime, 2), true));
+            double before = Assert.Single(GetData.Data.getLimeApps(north.farmID, 2024)).TotalAt65NI;
+            var timer = new Timer { Interval = 100 };   // picks 80-89 as the new NI and closes the result message
+            timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                if (f is DialogComboBox) { f.Controls.OfType<ComboBox>().Single().SelectedItem = "80-89"; f.DialogResult = DialogResult.OK; } else f.Close(); };
+            using (var dlg = new DialogEditLime())
+            using (timer)
+            {
+                dlg.SetCropYear(2024);   // as Nutrients > Lime opens it, listing the sources of 2024
+                dlg.Show();
+                timer.Start();
+                ((Button)Find(dlg, "buttonEdit")).PerformClick();
+            }
+            Assert.Equal(before * 85 / 65, Assert.Single(GetData.Data.getLimeApps(north.farmID, 2024)).TotalAt65NI, 6);
+        }
     }
 }
