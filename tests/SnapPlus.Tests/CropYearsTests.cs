@@ -394,5 +394,23 @@ namespace SnapPlus.Tests
                 Assert.True(dialog.ClientRectangle.Contains(dialog.RectangleToClient(ok.RectangleToScreen(ok.ClientRectangle))));
             }
         }
+
+        /// <summary>
+        /// A double crop's legume credit of 60 against a crop 2 recommendation of 40 counts 40 (the
+        /// excess left out), so the adjusted N is 0, not 40.
+        /// </summary>
+        [Fact]
+        public void RecommendationDetailsCapALegumeCreditAtCrop2sRecommendation()
+        {
+            var inputs = new TNutRecDetailInputs { Crop1 = "Soybean", Crop2 = "Winter wheat", isDoubleCrop = true, Crop1IsLegume = true, Crop1NCredit = 60, Crop2NRec = 40,
+                CropYear = new DejaDAL.CropYears { CropYear = 2024 }, Field = new DejaDAL.Fields { Name = "North" }, ResultsNM = new DejaDAL.ModelResultsNM { RecN = 40 } };
+            using (var dialog = new DialogNutRecDetails(Guid.Empty, inputs, new TNutRecDetailOutputs()))
+            {
+                dialog.Show();
+                var grid = (System.Windows.Forms.DataGridView)dialog.Controls.Find("dataGridViewRecDetails", true).Single();
+                Assert.Equal("40", grid[1, 2].Value);
+                Assert.Equal("0", grid[1, grid.RowCount - 1].Value);
+            }
+        }
     }
 }
