@@ -813,5 +813,28 @@ namespace SnapPlus.Tests
             Assert.Equal(spreadable / farmed * 100, refreshed.PercentOfField, 6);
             Assert.Equal(10, Assert.Single(DataAccess.Data.LimeAppsList.FindAll(a => !a.fieldID.Equals(north.ID))).AppliedAcres);
         }
+
+        /// <summary>
+        /// A CAFO farm's stored prohibited acres (code 20) of a field read into the import grid
+        /// with Get Spreadable Acres are what the dialog hands back.
+        /// </summary>
+        [Fact]
+        public void ACafoFieldsStoredProhibitedAcresComeBackFromTheImportGrid()
+        {
+            NewFarm(Path.Combine(dir, "Cafo.snapDb"), "Cafo Farm");
+            AddField("North", 40);
+            FieldsTab.Data.RefreshCurrentFields();
+            DejaDAL.Fields north = FieldsTab.Data.GridDataSource.First(f => f.Name == "North");
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.FieldSpreadableAcres { farmID = north.farmID, fieldID = north.ID, cropYear = 2024, SeasonCode = 20, Acres = 8 }, true));
+
+            using (var dialog = new DialogImportSpreadableAcres())
+            {
+                dialog.Init(true);
+                dialog.Show();
+                dialog.Controls.Find("buttonImportSpreadable", true).OfType<Button>().Single().PerformClick();
+                List<DejaDAL.FieldSpreadableAcres> results = dialog.getResults();
+                Assert.Equal(8, results.Single(r => r.SeasonCode == 20).Acres);
+            }
+        }
     }
 }
