@@ -412,5 +412,33 @@ namespace SnapPlus.Tests
                 Assert.Equal("0", grid[1, grid.RowCount - 1].Value);
             }
         }
+
+        /// <summary>
+        /// A soil test of October 2022 starts the lime window in 2023, so the lime dialog of 2024
+        /// also lists the 2023 application and counts it in the applied tons.
+        /// </summary>
+        [Fact]
+        public void LimeRecommendationListsTheApplicationsFromTheSoilTestsCropYear()
+        {
+            DejaDAL.Farms farm = TestFarm.Create(Path.Combine(dir, "LimeWindow.snapDb"), new DejaDAL.Farms { Name = "Lime Window Farm" });
+            var field = new DejaDAL.Fields { Name = "Creek", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 22, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            var test = new DejaDAL.SoilTests { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, TestDate = "10/15/2022", AvgpH = 5.6, AvgOM = 3, AvgP = 30, AvgK = 120, PlowDepth = 7 };
+            Assert.True(UpdateData.Data.AddToList(test, true));
+            DejaDAL.CropYears year = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+            year.CropName = "Corn grain"; year.soilTestID = test.ID; year.soilTestDate = test.TestDate;
+            foreach (int cropYear in new[] { 2023, 2024 })
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.LimeApps { farmID = farm.ID, fieldID = field.ID, sourceName = "Ag lime", CropYear = cropYear, NI = 65, Rate = 1, AppliedRate = 1,
+                    TotalAt65NI = 1, Season = "Spring", SeasonCode = 2 }, true));
+            UpdateData.Data.SaveToDatabase();
+
+            using (var dialog = new DialogLimeRecommendation())
+            {
+                Assert.True(dialog.Init(2024, field));
+                dialog.Show();
+                Assert.Equal(2, ((System.Windows.Forms.DataGridView)dialog.Controls.Find("dataGridViewLimeApps", true).Single()).Rows.Count);
+                Assert.Equal("Tons applied @65 NI: 2", dialog.Controls.Find("labelApplied", true).Single().Text);
+            }
+        }
     }
 }
