@@ -648,7 +648,7 @@ namespace SnapPlusV2.Tabs
             {
                 // Reads the value before the edit is cancelled; a cell that was already checked
                 // shows the user is trying to uncheck it.
-                bool check = (dg.CurrentCell.Value == ColumnAdded.TrueValue);
+                bool check = object.Equals(dg.CurrentCell.Value, ColumnAdded.TrueValue);
                 dg.CancelEdit();
                 dg.CommitEdit(DataGridViewDataErrorContexts.Commit);
                 dg.Refresh();
