@@ -836,5 +836,22 @@ namespace SnapPlus.Tests
                 Assert.Equal(8, results.Single(r => r.SeasonCode == 20).Acres);
             }
         }
+
+        /// <summary>Restrictions set for a field that has no stored restrictions record are stored, as the Restrictions dialog hands them to the fields tab.</summary>
+        [Fact]
+        public void RestrictionsOfAFieldWithoutARestrictionsRecordAreStored()
+        {
+            string file = Path.Combine(dir, "NoRestrictions.snapDb");
+            NewFarm(file, "NoRestrictions");
+            AddField("Creek Side", 20);
+            DejaDAL.Fields field = FieldsTab.Data.CurrentField;
+            Assert.True(UpdateData.Data.DeleteFromDatabase(GetData.Data.getFieldRestrictions(field.farmID, field.ID), true));
+            Assert.Equal(Guid.Empty, GetData.Data.getFieldRestrictions(field.farmID, field.ID).ID);
+
+            FieldsTab.Data.UpdateFieldRestrictions(-1, new DejaDAL.FieldRestrictions { farmID = field.farmID, fieldID = field.ID, Sinkhole = true });
+            GetData.Data.CloseData();
+            Assert.True(GetData.Data.InitializeData(file) >= 0);
+            Assert.True(GetData.Data.getFieldRestrictions(Guid.Empty, field.ID).Sinkhole);
+        }
     }
 }
