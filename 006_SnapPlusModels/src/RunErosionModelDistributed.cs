@@ -462,6 +462,7 @@ namespace SnapPlus.Models
             proc.StartInfo = launchInfo;
             if (proc.Start())
             {
+                proc.BeginOutputReadLine();
                 lock (this.syncLock) { this.RunErosionModelCount++; }
             }
             else
