@@ -116,6 +116,41 @@ namespace SnapPlus.Tests
         }
 
         /// <summary>
+        /// Import Fields into a farm whose first field has the name of an imported one: the
+        /// imported field comes in as "North (dup)" beside the farm's own North.
+        /// </summary>
+        [Fact]
+        public void AnImportedFieldNamedLikeTheFarmsFirstFieldComesInAsDup()
+        {
+            string home = Path.Combine(dir, "Home.snapDb"), export = Path.Combine(dir, "Both.snapDb");
+            NewFarm(home, "Home Farm");
+            AddField("North", 40);
+            AddField("South", 25.5);
+            FieldsTab.Data.RefreshCurrentFields();
+            Timer closer = CloseMessageBoxes();
+            try
+            {
+                var exportParams = new TDialogFieldImportExportParams { FarmFile = export, StartYear = 1981, EndYear = 2099 };
+                exportParams.SelectedFields = FieldsTab.Data.GridDataSource.ToList();
+                exportParams.SelectedFieldIDs = exportParams.SelectedFields.Select(f => f.ID).ToList();
+                Assert.True(FieldsImport.Data.ExportFields(home, exportParams));
+                GetData.Data.CloseData();
+
+                NewFarm(Path.Combine(dir, "Other.snapDb"), "Other Farm");
+                AddField("North", 12);
+                var importParams = new TDialogFieldImportExportParams { FarmFile = export, StartYear = 1981, EndYear = 2099, FarmPrefix = "", PrefixCode = 0 };
+                importParams.SelectedFields = DatabaseMaint.MergeFarms.Data.getFieldData(export);
+                FieldsImport.Data.ImportFields(importParams, false);
+            }
+            finally
+            {
+                closer.Dispose();
+            }
+
+            Assert.Equal(new[] { "North", "North (dup)", "South" }, GetData.Data.getFields(Guid.Empty).Select(f => f.Name).OrderBy(n => n));
+        }
+
+        /// <summary>
         /// The field the fields screen selects (a new one, or the neighbour of a deleted one) is the
         /// grid's current row, which Delete names and deletes.
         /// </summary>
