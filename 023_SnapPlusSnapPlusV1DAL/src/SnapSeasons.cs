@@ -1262,7 +1262,11 @@ namespace SnapPlus.SnapPlusV1DAL
 						// the column.
 						sRecord = (false).ToString();
 					}
-					// The text read from the column is passed to Convert.ToBoolean unchanged.
+					// Empty text from a NULL column is read as false before Convert.ToBoolean.
+					if (sRecord == "")
+					{
+						sRecord = (false).ToString();
+					}
 					item.seasonIrrigated = Convert.ToBoolean(sRecord);
 					
 					// Map seasonModelsNotFresh
@@ -1271,6 +1275,10 @@ namespace SnapPlus.SnapPlusV1DAL
 						sRecord = record["seasonModelsNotFresh"].ToString();
 					}
 					catch
+					{
+						sRecord = (false).ToString();
+					}
+					if (sRecord == "")
 					{
 						sRecord = (false).ToString();
 					}
@@ -1285,6 +1293,10 @@ namespace SnapPlus.SnapPlusV1DAL
 					{
 						sRecord = (0).ToString();
 					}
+					if (sRecord == "")
+					{
+						sRecord = "0";
+					}
 					item.seasonLegumeCreditDensity = Convert.ToInt32(sRecord);
 					
 					// Map seasonLegumeCreditRegrowth
@@ -1295,6 +1307,10 @@ namespace SnapPlus.SnapPlusV1DAL
 					catch
 					{
 						sRecord = (0).ToString();
+					}
+					if (sRecord == "")
+					{
+						sRecord = "0";
 					}
 					item.seasonLegumeCreditRegrowth = Convert.ToInt32(sRecord);
 					
@@ -1441,6 +1457,10 @@ namespace SnapPlus.SnapPlusV1DAL
 					catch
 					{
 						sRecord = (0).ToString();
+					}
+					if (sRecord == "")
+					{
+						sRecord = "0";
 					}
 					item.seasonMRTNRange = Convert.ToInt32(sRecord);
 					
@@ -1914,6 +1934,10 @@ namespace SnapPlus.SnapPlusV1DAL
 					{
 						sRecord = (0).ToString();
 					}
+					if (sRecord == "")
+					{
+						sRecord = "0";
+					}
 					item.seasonNExcessLevel = Convert.ToInt32(sRecord);
 					
 					// Map seasonNExcessNotes
@@ -2258,8 +2282,12 @@ namespace SnapPlus.SnapPlusV1DAL
 					{
 						sRecord = (0).ToString();
 					}
-					// Parsed with Convert.ToInt32, like the other int properties. Unlike the
-					// double properties, there is no "" to "0" substitution before the call.
+					// Parsed with Convert.ToInt32, like the other int properties, after the same
+					// "" to "0" substitution.
+					if (sRecord == "")
+					{
+						sRecord = "0";
+					}
 					item.planRotationLength = Convert.ToInt32(sRecord);
 					
 					// Map planSoilTestID
