@@ -386,13 +386,15 @@ namespace SnapPlus.SnapPlusV1DAL
                      try { temp = record["fieldID"].ToString(); } catch { temp = ""; }
                      newSnapFertilizerApps.fieldID = temp;
 
-                     // A missing column gives "0". A NULL gives an empty string, which
-                     // Convert.ToInt32 rejects with a FormatException.
+                     // A missing column gives "0". A NULL gives an empty string, which is turned
+                     // into "0" as for the double fields.
                      try { temp = record["seasonYear"].ToString(); } catch { temp = 0.ToString(); }
+                     if (temp == "") { temp = "0"; }
                      newSnapFertilizerApps.seasonYear = Convert.ToInt32(temp);
 
-                     // The same rule as seasonYear applies: only whole-number text converts.
+                     // The same rule as seasonYear applies: only whole-number text or NULL converts.
                      try { temp = record["fertAppID"].ToString(); } catch { temp = 0.ToString(); }
+                     if (temp == "") { temp = "0"; }
                      newSnapFertilizerApps.fertAppID = Convert.ToInt32(temp);
 
                      try { temp = record["fertName"].ToString(); } catch { temp = ""; }
@@ -432,12 +434,14 @@ namespace SnapPlus.SnapPlusV1DAL
                      try { temp = record["fertAppRateUnits"].ToString(); } catch { temp = ""; }
                      newSnapFertilizerApps.fertAppRateUnits = temp;
 
-                     // Only "True" or "False" text converts. Other text, including an empty string
-                     // from a NULL, throws.
+                     // Only "True" or "False" text converts; an empty string from a NULL reads as
+                     // false. Other text throws.
                      try { temp = record["fertAppStarter"].ToString(); } catch { temp = false.ToString(); }
+                     if (temp == "") { temp = false.ToString(); }
                      newSnapFertilizerApps.fertAppStarter = Convert.ToBoolean(temp);
 
                      try { temp = record["fertAppConfirmed"].ToString(); } catch { temp = false.ToString(); }
+                     if (temp == "") { temp = false.ToString(); }
                      newSnapFertilizerApps.fertAppConfirmed = Convert.ToBoolean(temp);
 
 
