@@ -151,10 +151,10 @@ namespace SnapPlus.SnapPlusV1DAL
                     try { temp = record["slopeSegmentID"].ToString(); } catch { temp = ""; }
                     result.slopeSegmentID = temp;
 
-                    // A missing column becomes "False". A null column gives "", which
-                    // Convert.ToBoolean rejects and rethrows, so an empty value is not turned into
-                    // false.
+                    // A missing column becomes "False". A null column gives "", which the next
+                    // line also turns into "False".
                     try { temp = record["slopeInField"].ToString(); } catch { temp = false.ToString(); }
+                    if (temp == "") { temp = false.ToString(); }
                     result.slopeInField = Convert.ToBoolean(temp);
 
                     // A null order gives "", which the next line changes to "0" so a blank reads
