@@ -284,15 +284,16 @@ namespace SnapPlus.SnapPlusV1DAL
 					rtn.ClientID = value;
 					try { value = record["FarmID"].ToString(); } catch { value = ""; }
 					rtn.FarmID = value;
-					// Integer columns get no "" guard. A NULL here reaches Convert.ToInt32 as ""
-					// and throws, and the outer catch rethrows it to the caller.
+					// A NULL integer or flag column reaches here as "", which reads as 0 or false.
 					try { value = record["planYear"].ToString(); } catch { value = 0.ToString(); }
+					if (value == "") { value = "0"; }
 					rtn.planYear = Convert.ToInt32(value);
 					try { value = record["fertName"].ToString(); } catch { value = ""; }
 					rtn.fertName = value;
 					// Convert.ToBoolean accepts only "True" or "False" text, ignoring case. The
 					// fallback false.ToString() produces "False" and so always parses.
 					try { value = record["fertSolid"].ToString(); } catch { value = false.ToString(); }
+					if (value == "") { value = false.ToString(); }
 					rtn.fertSolid = Convert.ToBoolean(value);
 					try { value = record["fertLiquidDensity"].ToString(); } catch { value = 0.0d.ToString(); }
 					if (value == "") { value = "0"; }
