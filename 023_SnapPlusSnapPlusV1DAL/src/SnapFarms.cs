@@ -386,34 +386,40 @@ namespace SnapPlus.SnapPlusV1DAL
                      try { temp = record["farmGisID"].ToString(); } catch { temp = ""; }
                      newSnapFarms.farmGisID = temp;
 
-                     // Only a missing column falls back to "0". A NULL in the column gives an
-                     // empty string, and Convert.ToInt32 rejects that with a FormatException.
+                     // A missing column falls back to "0". A NULL in the column gives an empty
+                     // string, which is turned into "0" below.
                      try { temp = record["farmExtendedCredits"].ToString(); } catch { temp = 0.ToString(); }
                      // Convert.ToInt32 parses with the current culture and accepts only whole
                      // numbers. For example, "3" gives 3, while "3.0" throws.
+                     if (temp == "") { temp = "0"; }
                      newSnapFarms.farmExtendedCredits = Convert.ToInt32(temp);
 
                      // The fallback is "False", the text that Convert.ToBoolean reads back as
                      // false.
                      try { temp = record["farmExtendedLegumeCredits"].ToString(); } catch { temp = false.ToString(); }
                      // Convert.ToBoolean accepts only "True" or "False", ignoring case and
-                     // surrounding spaces. Text such as "1" or an empty string from a NULL throws
-                     // a FormatException.
+                     // surrounding spaces. An empty string from a NULL reads as false; text such
+                     // as "1" throws a FormatException.
+                     if (temp == "") { temp = false.ToString(); }
                      newSnapFarms.farmExtendedLegumeCredits = Convert.ToBoolean(temp);
 
                      // The fallback is DateTime.MinValue formatted with the current culture, so
                      // the parse below reads it back as MinValue.
                      try { temp = record["farmLastEdited"].ToString(); } catch { temp = new DateTime().ToString(); }
                      // Convert.ToDateTime parses with the current culture, so the stored text must
-                     // match the culture's date format. An empty string from a NULL throws.
+                     // match the culture's date format. An empty string from a NULL reads as the
+                     // default date, as a missing column does.
+                     if (temp == "") { temp = new DateTime().ToString(); }
                      newSnapFarms.farmLastEdited = Convert.ToDateTime(temp);
 
                      try { temp = record["farmNarrativeDate"].ToString(); } catch { temp = new DateTime().ToString(); }
+                     if (temp == "") { temp = new DateTime().ToString(); }
                      newSnapFarms.farmNarrativeDate = Convert.ToDateTime(temp);
 
-                     // The same rules apply as for farmExtendedLegumeCredits: only "True" or
-                     // "False" text converts.
+                     // The same rules apply as for farmExtendedLegumeCredits: only "True",
+                     // "False" or NULL converts.
                      try { temp = record["farmIsCafo"].ToString(); } catch { temp = false.ToString(); }
+                     if (temp == "") { temp = false.ToString(); }
                      newSnapFarms.farmIsCafo = Convert.ToBoolean(temp);
 
                      try { temp = record["farmNotes"].ToString(); } catch { temp = ""; }
