@@ -56,8 +56,9 @@ namespace SnapPlus.SnapPlusV1DAL
 
 					try { data = record["theDate"].ToString(); }
 					catch { data = new DateTime().ToString(); }
-					// Convert.ToDateTime throws on an empty or unparsable string, and the rethrow
-					// below passes that to the caller.
+					// An empty string from a NULL reads as the default date. Convert.ToDateTime throws
+					// on unparsable text, and the rethrow below passes that to the caller.
+					if (data == "") data = new DateTime().ToString();
 					result.theDate = Convert.ToDateTime(data);
 
 					// Cleared last because each property setter above marks the record dirty.
