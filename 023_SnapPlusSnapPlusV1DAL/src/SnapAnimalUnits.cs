@@ -23,8 +23,8 @@ namespace SnapPlus.SnapPlusV1DAL
                     SnapAnimalUnits item = new SnapAnimalUnits();
                     string colString = null;
 
-                    // A missing column falls back to a default, but a present DBNull gives "" from
-                    // ToString, so the Convert.ToInt32 calls below throw on a NULL integer column.
+                    // A missing column falls back to a default, and a present DBNull gives "" from
+                    // ToString, which is read as "0" before the Convert.ToInt32 calls below.
                     try { colString = record["clientId"].ToString(); }
                     catch { colString = ""; }
                     item.clientId = colString;
@@ -35,6 +35,7 @@ namespace SnapPlus.SnapPlusV1DAL
 
                     try { colString = record["planYear"].ToString(); }
                     catch { colString = "0"; }
+                    if (colString == "") colString = "0";
                     item.planYear = Convert.ToInt32(colString);
 
                     try { colString = record["animalType"].ToString(); }
@@ -43,18 +44,22 @@ namespace SnapPlus.SnapPlusV1DAL
 
                     try { colString = record["animalNumber"].ToString(); }
                     catch { colString = "0"; }
+                    if (colString == "") colString = "0";
                     item.animalNumber = Convert.ToInt32(colString);
 
                     try { colString = record["animalUnits"].ToString(); }
                     catch { colString = "0"; }
+                    if (colString == "") colString = "0";
                     item.animalUnits = Convert.ToInt32(colString);
 
                     try { colString = record["animalNumberFed"].ToString(); }
                     catch { colString = "0"; }
+                    if (colString == "") colString = "0";
                     item.animalNumberFed = Convert.ToInt32(colString);
 
                     try { colString = record["animalUnitsFed"].ToString(); }
                     catch { colString = "0"; }
+                    if (colString == "") colString = "0";
                     item.animalUnitsFed = Convert.ToInt32(colString);
 
                     // The setters above all set IsDirty, so it is cleared last; a freshly read row
