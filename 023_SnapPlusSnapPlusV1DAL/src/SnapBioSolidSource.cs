@@ -37,14 +37,15 @@ namespace SnapPlus.SnapPlusV1DAL
                     catch { colString = ""; }
                     item.StorageID = colString;
 
-                    // StorageYear and SolidUnits have no empty-string guard, so a NULL in either
-                    // throws, unlike the doubles below.
+                    // A NULL in StorageYear or SolidUnits reads as 0, as in the doubles below.
                     try { colString = record["StorageYear"].ToString(); }
                     catch { colString = "0"; }
+                    if (colString == "") colString = "0";
                     item.StorageYear = Convert.ToInt32(colString);
 
                     try { colString = record["SolidUnits"].ToString(); }
                     catch { colString = "0"; }
+                    if (colString == "") colString = "0";
                     item.SolidUnits = Convert.ToInt32(colString);
 
                     try { colString = record["Density"].ToString(); }
