@@ -326,9 +326,11 @@ namespace SnapPlus.SnapPlusV1DAL
                     item.fieldID = val;
                     try { val = record["seasonYear"].ToString(); }
                     catch { val = 0.ToString(); }
+                    if (val == "") val = "0";
                    item.seasonYear = Convert.ToInt32(val);
                     try { val = record["nutrientAppID"].ToString(); }
                     catch { val = 0.ToString(); }
+                    if (val == "") val = "0";
                    item.nutrientAppID = Convert.ToInt32(val);
                     try { val = record["nutrientAppSource"].ToString(); }
                     catch { val = ""; }
@@ -350,12 +352,15 @@ namespace SnapPlus.SnapPlusV1DAL
                     item.nutrientAppAvailableK = Convert.ToDouble(val);
                     try { val = record["nutrientAppSolid"].ToString(); }
                     catch { val = false.ToString(); }
+                    if (val == "") val = false.ToString();
                    item.nutrientAppSolid = Convert.ToBoolean(val);
                     try { val = record["nutrientAppFrozenGround"].ToString(); }
                     catch { val = false.ToString(); }
+                    if (val == "") val = false.ToString();
                    item.nutrientAppFrozenGround = Convert.ToBoolean(val);
                     try { val = record["nutrientAppIncorp"].ToString(); }
                     catch { val = 0.ToString(); }
+                    if (val == "") val = "0";
                    item.nutrientAppIncorp = Convert.ToInt32(val);
                     try { val = record["nutrientAppRate"].ToString(); }
                     catch { val = 0.0.ToString(); }
@@ -366,9 +371,11 @@ namespace SnapPlus.SnapPlusV1DAL
                     item.nutrientAppRateUnits = val;
                     try { val = record["nutrientAppTotalAmount"].ToString(); }
                     catch { val = 0.ToString(); }
+                    if (val == "") val = "0";
                    item.nutrientAppTotalAmount = Convert.ToInt32(val);
                     try { val = record["nutrientAppConfirmed"].ToString(); }
                     catch { val = false.ToString(); }
+                    if (val == "") val = false.ToString();
                    item.nutrientAppConfirmed = Convert.ToBoolean(val);
                      item.IsDirty = false;
                     return item;               
