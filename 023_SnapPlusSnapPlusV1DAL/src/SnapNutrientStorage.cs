@@ -359,10 +359,10 @@ namespace SnapPlus.SnapPlusV1DAL
                     if (s == null) s = "";
                     o.farmID = s;
 
-                    // There is no empty-string guard here, unlike the doubles. A DBNull planYear
-                    // gives "" and Convert.ToInt32("") throws FormatException.
+                    // As with the doubles, a DBNull planYear gives "", which is read as "0".
                     try { s = record["planYear"].ToString(); }
                     catch { s = (0).ToString(); }
+                    if (s == "") s = "0";
                     ival = Convert.ToInt32(s);
                     o.planYear = ival;
 
@@ -381,10 +381,11 @@ namespace SnapPlus.SnapPlusV1DAL
                     if (s == null) s = "";
                     o.storageNutrientType = s;
 
-                    // Convert.ToBoolean accepts only "True" or "False" in any case. A stored 0 or
-                    // 1 reads back as "0" or "1" and throws FormatException.
+                    // Convert.ToBoolean accepts only "True" or "False" in any case; a DBNull reads
+                    // as false. A stored 0 or 1 reads back as "0" or "1" and throws FormatException.
                     try { s = record["storageSolid"].ToString(); }
                     catch { s = (false).ToString(); }
+                    if (s == "") s = (false).ToString();
                     bool bval = Convert.ToBoolean(s) == true;
                     o.storageSolid = bval;
 
