@@ -58,7 +58,7 @@ namespace SnapPlus.SnapPlusV1DAL
         }
 
         /// <summary>
-        /// A missing planYear column loads as 0. A DBNull value instead makes the Mapper throw.
+        /// A missing planYear column or a DBNull value loads as 0.
         /// </summary>
         private int m_planYear;
         public int planYear
@@ -209,10 +209,10 @@ namespace SnapPlus.SnapPlusV1DAL
                     if (s == null) s = "";
                     o.farmID = s;
 
-                    // DBNull gives "", and Convert.ToInt32("") throws. Only a missing column gets
-                    // the 0 fallback.
+                    // DBNull gives "", which is read as "0", as a missing column is.
                     try { s = record["planYear"].ToString(); }
                     catch { s = (0).ToString(); }
+                    if (s == "") s = "0";
                     ival = Convert.ToInt32(s);
                     o.planYear = ival;
 
