@@ -186,17 +186,18 @@ namespace SnapPlus.SnapPlusV1DAL
                     if (s == null) s = "";
                     o.farmID = s;
 
-                    // DBNull gives "", which Convert.ToInt32 rejects. Only an absent column yields
-                    // 0.
+                    // DBNull gives "", which is read as "0", as an absent column is.
                     try { s = record["planYear"].ToString(); }
                     catch { s = (0).ToString(); }
+                    if (s == "") s = "0";
                     ival = Convert.ToInt32(s);
                     o.planYear = ival;
 
-                    // Only "True" or "False" in any case parse. A stored 0 or 1, or DBNull, throws
-                    // FormatException.
+                    // Only "True" or "False" in any case parse, and DBNull reads as false. A stored 0
+                    // or 1 throws FormatException.
                     try { s = record["planExtendedCredits"].ToString(); }
                     catch { s = (false).ToString(); }
+                    if (s == "") s = (false).ToString();
                     bool bval = Convert.ToBoolean(s) == true;
                     o.planExtendedCredits = bval;
 
