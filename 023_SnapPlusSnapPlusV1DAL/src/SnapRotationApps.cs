@@ -195,10 +195,12 @@ namespace SnapPlus.SnapPlusV1DAL
 					try { strValue = record["RotationID"].ToString(); } catch { strValue = ""; }
 					_aSnapRotationApps.RotationID = strValue;
 
-					// A missing column falls back to zero, but a DBNull value yields an empty
-					// string and Convert.ToInt32 then throws, which the outer catch passes on to
-					// the caller.
+					// A missing column falls back to zero, and a DBNull value yields an empty
+					// string, which is read as zero too.
 					try { strValue = record["RotYear"].ToString(); } catch { strValue = ((Int32)(0)).ToString(); }
+					if (strValue == "") {
+						strValue = "0";
+					}
 					_aSnapRotationApps.RotYear = Convert.ToInt32(strValue);
 
 					try { strValue = record["RotAppID"].ToString(); } catch { strValue = ""; }
@@ -217,6 +219,9 @@ namespace SnapPlus.SnapPlusV1DAL
 					_aSnapRotationApps.RotAppSeason = strValue;
 
 					try { strValue = record["RotAppSpreadMethod"].ToString(); } catch { strValue = ((Int32)(0)).ToString(); }
+					if (strValue == "") {
+						strValue = "0";
+					}
 					_aSnapRotationApps.RotAppSpreadMethod = Convert.ToInt32(strValue);
 
 					// The fallback text comes from the current culture, while the stored rate is
