@@ -147,9 +147,11 @@ namespace SnapPlus.SnapPlusV1DAL
 					try { strValue = record["RotationID"].ToString(); } catch { strValue = ""; }
 					_aSnapRotationData.RotationID = strValue;
 
-					// Falls back to year zero only when the column is missing; a DBNull year makes
-					// Convert.ToInt32 throw.
+					// Falls back to year zero when the column is missing or holds DBNull.
 					try { strValue = record["RotYear"].ToString(); } catch { strValue = ((Int32)(0)).ToString(); }
+					if (strValue == "") {
+						strValue = "0";
+					}
 					_aSnapRotationData.RotYear = Convert.ToInt32(strValue);
 
 					try { strValue = record["RotCrop"].ToString(); } catch { strValue = ""; }
@@ -161,10 +163,12 @@ namespace SnapPlus.SnapPlusV1DAL
 					try { strValue = record["RotTillage"].ToString(); } catch { strValue = ""; }
 					_aSnapRotationData.RotTillage = strValue;
 
-					// A DBNull value gives an empty string, which Convert.ToBoolean rejects and
-					// the outer catch passes on; a numeric text such as "1" is rejected too, since
-					// only "True" or "False" parse.
+					// A DBNull value gives an empty string, which reads as false; a numeric text
+					// such as "1" is rejected by Convert.ToBoolean, since only "True" or "False" parse.
 					try { strValue = record["RotIrrigated"].ToString(); } catch { strValue = ((Boolean)(false)).ToString(); }
+					if (strValue == "") {
+						strValue = false.ToString();
+					}
 					_aSnapRotationData.RotIrrigated = Convert.ToBoolean(strValue);
 
 					// Must come after every setter call, because each setter marks the record
