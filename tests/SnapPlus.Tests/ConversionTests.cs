@@ -148,6 +148,32 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void Version1RowsWithEmptyFlagYearAndDateColumnsStillConvert()
+        {
+            string fieldID = Guid.NewGuid().ToString();
+            string file = MakeVersion1File(Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), fieldID, Guid.NewGuid().ToString());
+            using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + file + ";Version=3;"))
+            {
+                db.Open();
+                foreach (string sql in new[] {
+                    "UPDATE SnapFields SET fieldSizeInAcres=NULL, fieldStripCrop=NULL, fieldPlanYear=NULL, fieldWell50=NULL",
+                    // an undated test beside the dated one
+                    "INSERT INTO SnapSoilTests (clientID, farmID, fieldID, testID) SELECT clientID, farmID, fieldID, '" + Guid.NewGuid() + "' FROM SnapSoilTests",
+                    "UPDATE SnapSeasons SET seasonIrrigated=NULL, planRotationLength=NULL, planSoilTestDate=NULL" })
+                {
+                    using (var cmd = new System.Data.SQLite.SQLiteCommand(sql, db)) { Assert.True(cmd.ExecuteNonQuery() > 0); }
+                }
+            }
+
+            FF2ToSnapDb.Data.ConvertFF2File(1, file, dir);
+
+            Assert.True(GetData.Data.InitializeData(Directory.GetFiles(dir, "*.snapDb").Single()) > 0);
+            Assert.Equal(new[] { "North", "South" }, DataAccess.Data.FieldsList.Select(f => f.Name).OrderBy(n => n));
+            Assert.Equal(6.4, Assert.Single(DataAccess.Data.SoilTestsList).AvgpH);
+            Assert.Equal("Corn grain", Assert.Single(DataAccess.Data.CropYearsList).CropName);
+        }
+
+        [Fact]
         public void AMissingInputFileIsReportedAsNotAVersion1FileAndNothingIsWritten()
         {
             string missing = Path.Combine(dir, "FF2_Gone.sqlite");
