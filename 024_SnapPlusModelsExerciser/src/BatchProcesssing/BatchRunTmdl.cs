@@ -24,13 +24,6 @@ namespace SnapPlus.Models.Exerciser.BatchProcesssing
         /// <param name="amount">Application amount</param>
         public void ApplyManure(Guid farmID, Guid fieldID, int cropYear, int seasonCode, int incorpCode, string sourceName, float amount)
         {
-            // A zero or negative amount returns before any existing application is touched, so
-            // earlier apps stay active.
-            if (amount <= 0)
-            {
-                return;
-            }
-
             NutrientNames manureName = SnapPlus.DataAccess.Data.NutrientNamesList.Find(f => f.Name.Equals(sourceName));
             // The source must match both name and crop year; a source from another year is treated
             // as missing.
