@@ -55,6 +55,20 @@ namespace SnapPlus.Tests
             Assert.Equal(new List<int> { 3 }, lines);
         }
 
+        /// <summary>Files with LF line ends that differ on two lines: each differing line is reported.</summary>
+        [Fact]
+        public void FileDiff_ReportsEachDifferingLineOfLfFiles()
+        {
+            string file1 = Path.Combine(dir, "run_a.csv");
+            string file2 = Path.Combine(dir, "run_b.csv");
+            File.WriteAllText(file1, "crop,PI\nCS,1.1\nCS,1.4\nCG,2.0\n");
+            File.WriteAllText(file2, "crop,PI\nCS,1.1\nCS,1.9\nCG,2.5\n");
+
+            Assert.False(new BatchValidate().FileDiff(file1, file2, out int differences, out List<int> lines));
+            Assert.Equal(2, differences);
+            Assert.Equal(new List<int> { 3, 4 }, lines);
+        }
+
         [Fact]
         public void CropDefinition_RowWithMissingColumns_KeepsWhatItRead()
         {
