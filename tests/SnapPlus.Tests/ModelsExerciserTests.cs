@@ -276,6 +276,25 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>
+        /// Batch database validation with a start year one later than the field's first crop year
+        /// (2024 and 2025 renumbered from 2025): each year's applications move one year with it.
+        /// </summary>
+        [Fact]
+        public void BatchValidate_MovesEachYearsApplicationsWithItsCropYear()
+        {
+            Fields field = MakeFarm("North 40");
+            Assert.True(UpdateData.Data.AddToList(new CropYears { farmID = field.farmID, fieldID = field.ID, CropYear = Year + 1, CropName = "Soybean" }, true));
+            NutrientApps first = new NutrientApps { ID = Guid.NewGuid(), farmID = field.farmID, fieldID = field.ID, CropYear = Year, sourceName = "Dairy Slurry", SeasonCode = 0 };
+            NutrientApps second = new NutrientApps { ID = Guid.NewGuid(), farmID = field.farmID, fieldID = field.ID, CropYear = Year + 1, sourceName = "Dairy Slurry", SeasonCode = 0 };
+            Assert.True(UpdateData.Data.AddToList(first, true));
+            Assert.True(UpdateData.Data.AddToList(second, true));
+
+            new BatchValidate(null, null, "-05-15", Year + 1, new List<string>(), new List<string>());
+
+            Assert.Equal(new[] { Year + 1, Year + 2 }, new[] { first.CropYear, second.CropYear });
+        }
+
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         private const int Year = 2024;
 
