@@ -295,6 +295,22 @@ namespace SnapPlus.Tests
             Assert.Equal(new[] { Year + 1, Year + 2 }, new[] { first.CropYear, second.CropYear });
         }
 
+        /// <summary>A TMDL fertilizer pass with a source name that has no source that year keeps the field's fertilizer apps.</summary>
+        [Fact]
+        public void TmdlFertilizerWithoutSource_KeepsTheFieldsApplications()
+        {
+            Fields field = MakeFarm("North 40");
+            FertilizerApps app = new FertilizerApps { ID = Guid.NewGuid(), farmID = field.farmID, fieldID = field.ID, CropYear = Year, sourceName = "Urea 46-0-0", SeasonCode = 2,
+                IsActive = true, AppliedAcres = 1, AppliedRate = 100, Rate = 100, TotalApplied = 100, RateUnits = "lbs/acre" };
+            Assert.True(UpdateData.Data.AddToList(app, true));
+            double total = app.TotalApplied;
+
+            new BatchRunTmdl().ApplyFertilizerP2O5(field.farmID, field.ID, Year, 2, 0, "P2O5 0-46-0", 50);
+
+            Assert.True(app.IsActive);
+            Assert.Equal(total, app.TotalApplied);
+        }
+
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         private const int Year = 2024;
 
