@@ -311,6 +311,20 @@ namespace SnapPlus.Tests
             Assert.Equal(total, app.TotalApplied);
         }
 
+        /// <summary>UW recommendations for a crop year with no soil test assigned skip that year instead of failing.</summary>
+        [Fact]
+        public void UWRecs_SkipACropYearWithoutASoilTest()
+        {
+            using (ModelsExerciser form = NewForm())
+            {
+                Fields field = MakeFarm("North 40");
+                GetData.Data.getCropYear(field.farmID, field.ID, Year).soilTestID = Guid.Empty;
+                typeof(ModelsExerciser).GetMethod("UpdateUWRecs", Private).Invoke(form, null);
+
+                Assert.Empty((System.Collections.IList)typeof(ModelsExerciser).GetField("UWRecsResults", Private).GetValue(form));
+            }
+        }
+
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         private const int Year = 2024;
 
