@@ -106,5 +106,17 @@ namespace SnapPlus.Tests
             Assert.Equal("North 40", table.Rows[0]["FieldName"]);
             Assert.Contains("Rows missing data: 3", ExcelData.GetExcellProblems());
         }
+
+        [Fact]
+        public void GridNewRowLineIsNotARowOfTheList()
+        {
+            DataGridView grid = new DataGridView();
+            grid.Columns.Add("ColumnField", "Field");
+            grid.Rows.Add("North 40");
+            // One list row, and the grid shows the new-row line below it.
+            Assert.Equal(2, grid.Rows.Count);
+            Assert.True(GridControl.isValidGridRowColunm(grid, 0, 0, 1));
+            Assert.False(GridControl.isValidGridRowColunm(grid, 1, 0, 1));
+        }
     }
 }
