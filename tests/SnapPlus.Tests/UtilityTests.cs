@@ -118,5 +118,12 @@ namespace SnapPlus.Tests
             Assert.True(GridControl.isValidGridRowColunm(grid, 0, 0, 1));
             Assert.False(GridControl.isValidGridRowColunm(grid, 1, 0, 1));
         }
+
+        [Fact]
+        public void DateStampsOfMorningAndAfternoonDiffer()
+        {
+            Assert.Equal("2024-03-05T0130", DateTimeUtil.GetDateStamp(new DateTime(2024, 3, 5, 1, 30, 0)));
+            Assert.Equal("2024-03-05T1330", DateTimeUtil.GetDateStamp(new DateTime(2024, 3, 5, 13, 30, 0)));
+        }
     }
 }
