@@ -125,5 +125,16 @@ namespace SnapPlus.Tests
             Assert.Equal("2024-03-05T0130", DateTimeUtil.GetDateStamp(new DateTime(2024, 3, 5, 1, 30, 0)));
             Assert.Equal("2024-03-05T1330", DateTimeUtil.GetDateStamp(new DateTime(2024, 3, 5, 13, 30, 0)));
         }
+
+        [Fact]
+        public void SearchPathWithAnEmptyEntryStillFindsTheFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "snapplus-path-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "ViewLog.exe"), "");
+            string found = new SearchPath(";" + dir).GetFilePath("ViewLog.exe");
+            Directory.Delete(dir, true);
+            Assert.Equal(Path.Combine(dir, "ViewLog.exe"), found);
+        }
     }
 }
