@@ -123,6 +123,11 @@ namespace SnapPlusV2.Tabs
                     MessageBox.Show(this, "Nutrient name already exists, enter another");
                     return;
                 }
+                if (theName == null && dlg.SourceType.Equals(DialogManureSourceNames.defaultType))
+                {
+                    MessageBox.Show(this, "The source type is missing, select a source type");
+                    return;
+                }
                 if (theName == null)
                 {
                     theName = new NutrientNames() { ID = Guid.NewGuid(), farmID = FarmID, Name = dlg.SourceNameOut, NutrientType = dlg.SourceType };
