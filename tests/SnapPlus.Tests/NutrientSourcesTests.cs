@@ -372,6 +372,27 @@ namespace SnapPlus.Tests
             Assert.Single(GetData.Data.getNutrientSources(north.farmID, 2024));
         }
 
+        /// <summary>Add Manure with a new name and the type left on its placeholder adds no source.</summary>
+        [Fact]
+        public void AddManureRefusesANewNameWithoutAType()
+        {
+            NewFarm(Path.Combine(dir, "AddNoType.snapDb"), "No Type Farm", "North Lagoon", out DejaDAL.Fields north);
+            using (var form = new Form())
+            using (var tab = new UserControlNutrientSources())
+            {
+                form.Controls.Add(tab);
+                form.Show();
+                tab.RefreshSources(2024);
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    if (f is DialogManureSourceNames) { Find(f, "comboBoxName").Text = "East Pit"; ((Button)Find(f, "buttonSave")).PerformClick(); } else f.Close(); };
+                timer.Start();
+                using (timer)
+                    ((Button)tab.Controls.Find("buttonAddManure", true).Single()).PerformClick();
+            }
+            Assert.Single(GetData.Data.getNutrientSources(north.farmID, 2024));
+        }
+
         /// <summary>Nutrient costs copied over a year that has costs of its own leave that year one row, with the copied prices.</summary>
         [Fact]
         public void NutrientCostsCopiedOverAYearLeaveItOneRow()
