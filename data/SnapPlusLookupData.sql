@@ -1,5 +1,5 @@
 -- Lookup database of the sample farm (Wisconsin; Dane, Columbia and Grant counties).
--- The CREATE statements are those of 013_SnapPlus/src/LookupDAL/SQL; the rows are a small
+-- The CREATE statements are those of SnapPlus/LookupDAL/SQL; the rows are a small
 -- working set for the jobs, not the published tables. data/data.targets builds
 -- SnapPlusLookupData.sqlite from this file with the sqlite3 command line.
 BEGIN TRANSACTION;

@@ -1,5 +1,5 @@
 -- Shared database (fertilizer sources, contacts, rotations, C factors, farm/map cross-reference),
--- shipped empty. The CREATE statements are those of 013_SnapPlus/src/SharedDAL/SQL; data/data.targets
+-- shipped empty. The CREATE statements are those of SnapPlus/SharedDAL/SQL; data/data.targets
 -- builds SnapPlusSharedData.sqlite from this file with the sqlite3 command line.
 BEGIN TRANSACTION;
 CREATE TABLE IF NOT EXISTS mapFarmXRef (ID				Guid,farmID			Guid,SnapMapFarmID	Text,FarmName		Text,FileName		Text,FilePath		Text,OwnerName		Text,UserToken		Text,CreationDate	Text,UpdateDate		Text,UpdateBy		Text,CONSTRAINT pk_ID			PRIMARY KEY (ID));

@@ -163,7 +163,7 @@ namespace SnapPlus.Tests
 
             SnapPlusModelResult<PIInputParams, PIResultParams> run = manager.Results[field.ID][Year];
             Assert.Equal(RunStatusType.Success, run.RunStatus);
-            // the field's slope and distance to water as Add Field stores them (025 Lists labels)
+            // the field's slope and distance to water as Add Field stores them (SnapPlus.Utility Lists labels)
             Assert.True(run.Params.ParticulatePI > 0);
             Assert.True(run.Params.SolublePI > 0);
             Assert.Equal(run.Params.ParticulatePI + run.Params.SolublePI, run.Params.TotalPI, 6);

@@ -10,7 +10,7 @@ using Xunit;
 namespace SnapPlus.Tests
 {
     /// <summary>
-    /// Converting a version-1 farm file (read through the 023 readers) into a farm database with
+    /// Converting a version-1 farm file (read through the SnapPlus.SnapPlusV1DAL readers) into a farm database with
     /// FF2ToSnapDb, then opening the result with the program's own GetData.
     /// </summary>
     [Collection("FarmDatabase")]

@@ -11,7 +11,7 @@ using Xunit;
 namespace SnapPlus.Tests
 {
     /// <summary>
-    /// The maps tab of the main window and the map report data dialog (020 Tabs/MapsTab, SnapMap/MapReportsData).
+    /// The maps tab of the main window and the map report data dialog (SnapPlusV2 Tabs/MapsTab, SnapMap/MapReportsData).
     /// </summary>
     [Collection("FarmDatabase")]
     public class MapsTests

@@ -16,7 +16,7 @@ using Xunit;
 namespace SnapPlus.Tests
 {
     /// <summary>
-    /// Rules of the ModelsExerciser batch runs (024): comparing two batch result files, reading a
+    /// Rules of the ModelsExerciser batch runs (SnapPlus.Models.Exerciser): comparing two batch result files, reading a
     /// crop definition row of a batch input workbook, the batch soils grid, See selections and the
     /// P trade tab.
     /// </summary>

@@ -13,7 +13,7 @@ using Xunit;
 namespace SnapPlus.Tests
 {
     /// <summary>
-    /// The rows of the reports (012) from a farm database made here, the 590 checklist document
+    /// The rows of the reports (SnapPlus.ReportDAL) from a farm database made here, the 590 checklist document
     /// and the liquid waste storage workbook filled from their templates.
     /// </summary>
     [Collection("FarmDatabase")]

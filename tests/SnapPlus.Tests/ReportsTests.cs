@@ -16,7 +16,7 @@ using Xunit;
 namespace SnapPlus.Tests
 {
     /// <summary>
-    /// The reports screen (016) on a farm made here, with its models run: a report of each
+    /// The reports screen (SnapPlus.Reports) on a farm made here, with its models run: a report of each
     /// family built by the program's own builders (or, where the screen builds it itself, picked
     /// in its report tree), checking that the farm's field name (or its acres) reaches the
     /// rendered output.

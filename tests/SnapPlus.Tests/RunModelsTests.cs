@@ -14,8 +14,8 @@ using Xunit;
 namespace SnapPlus.Tests
 {
     /// <summary>
-    /// Running the models (006 ProcessModels / RunModels) on a farm database made here, and the
-    /// erosion model program RunErosionModel.exe (022, built into bin/ beside the main program)
+    /// Running the models (SnapPlus.Models ProcessModels / RunModels) on a farm database made here, and the
+    /// erosion model program RunErosionModel.exe (RunErosionModel, built into bin/ beside the main program)
     /// on an input file made from a field of that farm. The RUSLE2 engine is the stand-in in
     /// stubs/R2Interface.cs; its data folder and database are only checked for being there.
     /// </summary>

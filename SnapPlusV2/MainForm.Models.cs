@@ -7,7 +7,7 @@ using SnapPlus.Models;
 namespace SnapPlusV2
 {
     /// <summary>
-    /// Models menu: run the models on the farm (006 ModelUtil).
+    /// Models menu: run the models on the farm (SnapPlus.Models ModelUtil).
     /// </summary>
     public partial class MainForm
     {

@@ -6,7 +6,7 @@ using SnapPlus.Reports;
 namespace SnapPlusV2
 {
     /// <summary>
-    /// Reports menu: the reports screen (016 SnapPlusReports).
+    /// Reports menu: the reports screen (SnapPlus.Reports SnapPlusReports).
     /// </summary>
     public partial class MainForm
     {

@@ -8,7 +8,7 @@ using SnapPlus.Utility;
 namespace SnapPlusV2
 {
     /// <summary>
-    /// File menu: convert older farm files (FF2 SQLite files of version 1) to farm databases (005).
+    /// File menu: convert older farm files (FF2 SQLite files of version 1) to farm databases (FF2TOSQLite).
     /// </summary>
     public partial class MainForm
     {
