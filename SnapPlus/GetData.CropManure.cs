@@ -553,8 +553,8 @@ namespace SnapPlus
         {
             // Dereferences the getCropYear result directly, so that call must return a row even
             // when none is stored.
-            int masky = getCropYear(Guid.Empty, fieldID, cropYear).WinterManureSpreadingPracticesMask;
-            return getWinterManureSpreadingPracticeMessages(masky);
+            int mask = getCropYear(Guid.Empty, fieldID, cropYear).WinterManureSpreadingPracticesMask;
+            return getWinterManureSpreadingPracticeMessages(mask);
         }
         /// <summary>
         /// Each known practice text is followed by a blank line, and the trailing blank line is
