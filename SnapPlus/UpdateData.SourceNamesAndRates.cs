@@ -386,17 +386,17 @@ namespace SnapPlus
                 if (mdm != null)
                 {
                     src.IsSolid = mdm.IsSolid;
-                    List<DejaDAL.NutrientApps> atries = DataAccess.Data.NutrientAppsList.FindAll(Item => Item.sourceID.Equals(src.ID) && !Item.IsSolid.Equals(src.IsSolid));
-                    foreach (DejaDAL.NutrientApps appl in atries)
+                    List<DejaDAL.NutrientApps> apps = DataAccess.Data.NutrientAppsList.FindAll(Item => Item.sourceID.Equals(src.ID) && !Item.IsSolid.Equals(src.IsSolid));
+                    foreach (DejaDAL.NutrientApps appl in apps)
                     {
                         appl.IsSolid = mdm.IsSolid;
                     }
                     // The return value counts only the applications that changed, not the source
                     // itself.
-                    capturedCount += atries.Count;
-                    if (atries.Count > 0)
+                    capturedCount += apps.Count;
+                    if (apps.Count > 0)
                     {
-                        Logging.Syslog.Log.WriteEntry(src.CropYear.ToString() + " " + src.nutrientName + ": " + atries.Count.ToString() + " applications set IsSolid to " + src.IsSolid.ToString(), "Nutrient Sources SetIsSolid", Logging.Syslog.Log.Warning);
+                        Logging.Syslog.Log.WriteEntry(src.CropYear.ToString() + " " + src.nutrientName + ": " + apps.Count.ToString() + " applications set IsSolid to " + src.IsSolid.ToString(), "Nutrient Sources SetIsSolid", Logging.Syslog.Log.Warning);
                     }
                 }
             }
@@ -406,15 +406,15 @@ namespace SnapPlus
                 if (mdm != null)
                 {
                     src.IsSolid = mdm.IsSolid;
-                    List<DejaDAL.NutrientApps> atries = DataAccess.Data.NutrientAppsList.FindAll(Item => Item.sourceID.Equals(src.ID) && !Item.IsSolid.Equals(src.IsSolid));
-                    foreach (DejaDAL.NutrientApps appl in atries)
+                    List<DejaDAL.NutrientApps> apps = DataAccess.Data.NutrientAppsList.FindAll(Item => Item.sourceID.Equals(src.ID) && !Item.IsSolid.Equals(src.IsSolid));
+                    foreach (DejaDAL.NutrientApps appl in apps)
                     {
                         appl.IsSolid = mdm.IsSolid;
                     }
-                    capturedCount += atries.Count;
-                    if (atries.Count > 0)
+                    capturedCount += apps.Count;
+                    if (apps.Count > 0)
                     {
-                        Logging.Syslog.Log.WriteEntry(src.CropYear.ToString() + " " + src.nutrientName + ": " + atries.Count.ToString() + "applications set IsSolid to " + src.IsSolid.ToString(), "Nutrient Sources SetIsSolid", Logging.Syslog.Log.Warning);
+                        Logging.Syslog.Log.WriteEntry(src.CropYear.ToString() + " " + src.nutrientName + ": " + apps.Count.ToString() + "applications set IsSolid to " + src.IsSolid.ToString(), "Nutrient Sources SetIsSolid", Logging.Syslog.Log.Warning);
                     }
                 }
             }
@@ -437,15 +437,15 @@ namespace SnapPlus
                 Logging.Syslog.Log.WriteEntry(src.CropYear.ToString() + " " + src.fertilizerName + ": set IsSolid to " + isSolid.ToString(), "Fertilizer Sources SetIsSolid", Logging.Syslog.Log.Warning);
             }
 
-            List<DejaDAL.FertilizerApps> atries = DataAccess.Data.FertilizerAppsList.FindAll(Item => Item.sourceID.Equals(src.ID) && !Item.IsSolid.Equals(src.IsSolid));
-            foreach (DejaDAL.FertilizerApps appl in atries)
+            List<DejaDAL.FertilizerApps> apps = DataAccess.Data.FertilizerAppsList.FindAll(Item => Item.sourceID.Equals(src.ID) && !Item.IsSolid.Equals(src.IsSolid));
+            foreach (DejaDAL.FertilizerApps appl in apps)
             {
                 appl.IsSolid = src.IsSolid;
             }
-            capturedCount += atries.Count;
-            if (atries.Count > 0)
+            capturedCount += apps.Count;
+            if (apps.Count > 0)
             {
-                Logging.Syslog.Log.WriteEntry(src.CropYear.ToString() + " " + src.fertilizerName + ": " + atries.Count.ToString() + " applications set IsSolid to " + src.IsSolid.ToString(), "Fertilizer Sources SetIsSolid", Logging.Syslog.Log.Warning);
+                Logging.Syslog.Log.WriteEntry(src.CropYear.ToString() + " " + src.fertilizerName + ": " + apps.Count.ToString() + " applications set IsSolid to " + src.IsSolid.ToString(), "Fertilizer Sources SetIsSolid", Logging.Syslog.Log.Warning);
             }
 
             return capturedCount;
