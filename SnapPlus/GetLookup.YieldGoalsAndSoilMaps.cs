@@ -40,11 +40,11 @@ namespace SnapPlus
                 // Unlike the year-aware overloads, this one applies no Low or PlantType filter to
                 // second-crop rows.
                 List<CropData_YieldGoals> YieldGoals_2ndCrop = LookupDataAccess.Data.CropData_YieldGoalsList.FindAll(delegate(CropData_YieldGoals c) { return (c.cropName.Equals(crop2)); }).OrderBy(d => d.Low).ToList();
-                int korn = 0;
+                int count = 0;
                 foreach (CropData_YieldGoals cropData_YieldGoals in YieldGoals_2ndCrop)
                 {
                     crop2Yields.Add(cropData_YieldGoals.YieldGoal);
-                    korn++;
+                    count++;
                 }
             }
 
@@ -78,11 +78,11 @@ namespace SnapPlus
                 if (!IsSecondCropSeeding(cropName))
                 {
                     List<CropData_YieldGoals2013> YieldGoals_2ndCrop = LookupDataAccess.Data.CropData_YieldGoals2013List.FindAll(d => (d.cropName.Equals(crop2) && d.YieldGoal.IndexOf("-f") > 0)).OrderBy(d => d.Low).ToList();
-                    int korn = 0;
+                    int count = 0;
                     foreach (CropData_YieldGoals2013 cropData_YieldGoals in YieldGoals_2ndCrop)
                     {
                         crop2Yields.Add(cropData_YieldGoals.YieldGoal);
-                        korn++;
+                        count++;
                     }
                 }
             }
@@ -96,11 +96,11 @@ namespace SnapPlus
                 if (!IsSecondCropSeeding(cropName))
                 {
                     List<CropData_YieldGoals> YieldGoals_2ndCrop = LookupDataAccess.Data.CropData_YieldGoalsList.FindAll(d => (d.cropName.Equals(crop2) && d.Low > 0)).OrderBy(d => d.Low).ToList();
-                    int korn = 0;
+                    int count = 0;
                     foreach (CropData_YieldGoals cropData_YieldGoals in YieldGoals_2ndCrop)
                     {
                         crop2Yields.Add(cropData_YieldGoals.YieldGoal);
-                        korn++;
+                        count++;
                     }
                 }
             }
@@ -130,11 +130,11 @@ namespace SnapPlus
                 if (!IsSecondCropSeeding(cropName))
                 {
                     List<CropData_YieldGoals2013> YieldGoals_2ndCrop = LookupDataAccess.Data.CropData_YieldGoals2013List.FindAll(d => (d.cropName.Equals(crop2) && d.YieldGoal.IndexOf("-f") > 0)).OrderBy(d => d.Low).ToList();
-                    int korn = 0;
+                    int count = 0;
                     foreach (CropData_YieldGoals2013 cropData_YieldGoals in YieldGoals_2ndCrop)
                     {
                         crop2Yields.Add(cropData_YieldGoals.YieldGoal);
-                        korn++;
+                        count++;
                     }
                 }
             }
@@ -148,11 +148,11 @@ namespace SnapPlus
                 if (!IsSecondCropSeeding(cropName))
                 {
                     List<CropData_YieldGoals> YieldGoals_2ndCrop = LookupDataAccess.Data.CropData_YieldGoalsList.FindAll(d => (d.cropName.Equals(crop2) && d.Low > 0)).OrderBy(d => d.Low).ToList();
-                    int korn = 0;
+                    int count = 0;
                     foreach (CropData_YieldGoals cropData_YieldGoals in YieldGoals_2ndCrop)
                     {
                         crop2Yields.Add(cropData_YieldGoals.YieldGoal);
-                        korn++;
+                        count++;
                     }
                 }
             }
