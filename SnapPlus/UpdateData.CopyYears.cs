@@ -411,10 +411,10 @@ namespace SnapPlus
                     newObjList = filterPitSourceList.ToList();
                 }
 
-                foreach (PitSources stem in pitSourceList)
+                foreach (PitSources pitSource in pitSourceList)
                 {
                     PitSources newObj = new PitSources();
-                    Utility.Classes.CopyTo(stem, newObj);
+                    Utility.Classes.CopyTo(pitSource, newObj);
                     newObj.ID = Guid.NewGuid();
                     newObj.CropYear = addYear;
                     if (newPitSourceList.Find(s => s.CropYear.Equals(newObj.CropYear) && s.pitID.Equals(newObj.pitID) && s.pitName.Equals(newObj.pitName)) == null)
