@@ -97,15 +97,15 @@ namespace SnapPlus
         {
             // A freshly constructed CropYears supplies the default values for the credit and price
             // fields reset below.
-            var struc = new CropYears();
+            var defaults = new CropYears();
 
-            cropYear.LegumeCreditDensity = struc.LegumeCreditDensity;
-            cropYear.LegumeCreditRegrowth = struc.LegumeCreditRegrowth;
-            cropYear.MRTNRange = struc.MRTNRange;
-            cropYear.PriceN = struc.PriceN;
-            cropYear.PriceRatio = struc.PriceRatio;
-            cropYear.AdditionalNCredit = struc.AdditionalNCredit;
-            cropYear.ExcessNotesN = struc.ExcessNotesN;
+            cropYear.LegumeCreditDensity = defaults.LegumeCreditDensity;
+            cropYear.LegumeCreditRegrowth = defaults.LegumeCreditRegrowth;
+            cropYear.MRTNRange = defaults.MRTNRange;
+            cropYear.PriceN = defaults.PriceN;
+            cropYear.PriceRatio = defaults.PriceRatio;
+            cropYear.AdditionalNCredit = defaults.AdditionalNCredit;
+            cropYear.ExcessNotesN = defaults.ExcessNotesN;
             // A yield of -1 leaves both crop yields unset for the copied year.
             cropYear.Crop1Yield = -1;
             cropYear.Crop2Yield = -1;
