@@ -485,22 +485,22 @@ namespace SnapPlus
             //get the default N Availability factor from the database.
             if (GetLookup.Data.isA2809_2013(obj.CropYear))
             {
-                MiscData_ManureNutrient2013 bean = GetLookup.Data.getMiscData_ManureNutrient2013(obj.nutrientType);
-                if (bean != null)
+                MiscData_ManureNutrient2013 manureNutrient = GetLookup.Data.getMiscData_ManureNutrient2013(obj.nutrientType);
+                if (manureNutrient != null)
                 {
                     // A lookup row with an empty ID or a non-positive fraction is ignored. The
                     // multiplier then stays 1 and an analysis is always built.
-                    if (!bean.ID.Equals(Guid.Empty) && bean.N_UnincorpFrac1 > 0)
+                    if (!manureNutrient.ID.Equals(Guid.Empty) && manureNutrient.N_UnincorpFrac1 > 0)
                     {
-                        multiplier = bean.N_UnincorpFrac1;
+                        multiplier = manureNutrient.N_UnincorpFrac1;
 
                         //did it change...
-                        if (bean.pctDryMatter.Equals(obj.DM)
-                            && bean.N_UnincorpAvail1.Equals(obj.N)
-                            && bean.N_IncorpAvailLT72.Equals(obj.NIncorp)
-                            && bean.N_IncorpAvailInject.Equals(obj.NInject)
-                            && bean.P2O5_UnincorpAvail1.Equals(obj.P2O5)
-                            && bean.K2O_UnincorpAvail1.Equals(obj.K2O))
+                        if (manureNutrient.pctDryMatter.Equals(obj.DM)
+                            && manureNutrient.N_UnincorpAvail1.Equals(obj.N)
+                            && manureNutrient.N_IncorpAvailLT72.Equals(obj.NIncorp)
+                            && manureNutrient.N_IncorpAvailInject.Equals(obj.NInject)
+                            && manureNutrient.P2O5_UnincorpAvail1.Equals(obj.P2O5)
+                            && manureNutrient.K2O_UnincorpAvail1.Equals(obj.K2O))
                         {
                             hasChanged = true;  //no values have changed, so don't bother adding an analysis
                         }
@@ -509,19 +509,19 @@ namespace SnapPlus
             }
             else
             {
-                MiscData_ManureNutrient bean = GetLookup.Data.getMiscData_ManureNutrient(obj.nutrientType);
-                if (bean != null)
+                MiscData_ManureNutrient manureNutrient = GetLookup.Data.getMiscData_ManureNutrient(obj.nutrientType);
+                if (manureNutrient != null)
                 {
-                    if (!bean.ID.Equals(Guid.Empty) && bean.N_UnincorpFrac1 > 0)
+                    if (!manureNutrient.ID.Equals(Guid.Empty) && manureNutrient.N_UnincorpFrac1 > 0)
                     {
-                        multiplier = bean.N_UnincorpFrac1;
+                        multiplier = manureNutrient.N_UnincorpFrac1;
 
                         //did it change...
-                        if (bean.pctDryMatter.Equals(obj.DM)
-                            && bean.N_UnincorpAvail1.Equals(obj.N)
-                            && bean.N_IncorpAvail1.Equals(obj.NIncorp)
-                            && bean.P2O5_UnincorpAvail1.Equals(obj.P2O5)
-                            && bean.K2O_UnincorpAvail1.Equals(obj.K2O))
+                        if (manureNutrient.pctDryMatter.Equals(obj.DM)
+                            && manureNutrient.N_UnincorpAvail1.Equals(obj.N)
+                            && manureNutrient.N_IncorpAvail1.Equals(obj.NIncorp)
+                            && manureNutrient.P2O5_UnincorpAvail1.Equals(obj.P2O5)
+                            && manureNutrient.K2O_UnincorpAvail1.Equals(obj.K2O))
                         {
                             hasChanged = true;  //no values have changed, so don't bother adding an analysis
                         }
