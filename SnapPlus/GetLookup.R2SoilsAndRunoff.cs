@@ -620,15 +620,15 @@ namespace SnapPlus
                 theGroup = "Other";
             }
 
-            NutBal_SubsoilFertilityGroupFactors sotStatus;
-            sotStatus = LookupDataAccess.Data.NutBal_SubsoilFertilityGroupFactorsList.Find(delegate (NutBal_SubsoilFertilityGroupFactors Item)
+            NutBal_SubsoilFertilityGroupFactors stFactor;
+            stFactor = LookupDataAccess.Data.NutBal_SubsoilFertilityGroupFactorsList.Find(delegate (NutBal_SubsoilFertilityGroupFactors Item)
             {
                 return Item.FactorGroup.Equals("PBufferCapacity") && Item.SubsoilFertilityGroup.Equals(theGroup);
             });
 
-            if (!(sotStatus is null))
+            if (!(stFactor is null))
             {
-                returnVal = sotStatus.Factor;
+                returnVal = stFactor.Factor;
             }
             return returnVal;
         }
