@@ -156,10 +156,10 @@ namespace SnapPlus
 
 				if (list_count > 1)
 				{
-					var tii = list.FindIndex(z => z.Equals(theAbbr));
-					if (tii >= 0)
+					var index = list.FindIndex(z => z.Equals(theAbbr));
+					if (index >= 0)
 					{
-						whichOne = tii;
+						whichOne = index;
 					}
 				}
 				
