@@ -399,10 +399,10 @@ namespace SnapPlus {
             foreach (var dbObj in dbResultSet) {
                 // Abbreviations are compared exactly. Only the first tillage with the abbreviation
                 // is used, and rows with no known abbreviation are skipped.
-                var stll = LookupDataAccess.Data.CropData_TillageList.FindAll(Item => Item.Abbr == dbObj.Tillage);
-                if (stll != null && stll.Count > 0) {
-                    var tillage = stll[0].Name.Trim();
-                    if (stll.Count > 0 && !tillageNameList.Exists(item => item == tillage)) {
+                var tillages = LookupDataAccess.Data.CropData_TillageList.FindAll(Item => Item.Abbr == dbObj.Tillage);
+                if (tillages != null && tillages.Count > 0) {
+                    var tillage = tillages[0].Name.Trim();
+                    if (tillages.Count > 0 && !tillageNameList.Exists(item => item == tillage)) {
                         tillageNameList.Add(tillage);
                     }
                 }
