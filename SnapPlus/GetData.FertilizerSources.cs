@@ -21,7 +21,7 @@ namespace SnapPlus
             // uses "are indicating" wording and branches on IsSolid, N and the urea check.
             string pMessage;
             string pNIMessage;
-            bool ureaCheck = false, noN = false, isSolid = true, boo = false;
+            bool ureaCheck = false, noN = false, isSolid = true, noNitrogen = false;
             pNIMessage = "You may indicate that a fertilizer will be applied with a nitrification inhibitor.";
             if (!isNitrification)
                 pNIMessage = "You may indicate that a fertilizer is a slow-release nitrogen fertilizer.";
@@ -35,7 +35,7 @@ namespace SnapPlus
                 // Once a source is given, its own Nitrification flag replaces the caller's
                 // isNitrification for every branch below.
                 isNitrification = theSource.Nitrification;
-                boo = theSource.N <= 0;
+                noNitrogen = theSource.N <= 0;
                 pNIMessage = "You are indicating that this fertilizer will be applied with a nitrification inhibitor.";
                 if (!isNitrification)
                     pNIMessage = "You are indicating that this is a slow-release nitrogen fertilizer.";
@@ -50,7 +50,7 @@ namespace SnapPlus
             {
                 if (isNitrification && ureaCheck)
                 {
-                    if (boo)
+                    if (noNitrogen)
                         pNIMessage = "\a";
                     else
                     {
@@ -63,7 +63,7 @@ namespace SnapPlus
             {
                 if (isNitrification)
                 {
-                    if (boo)
+                    if (noNitrogen)
                         pNIMessage = "\a";
                     else if (ureaCheck)
                     {
@@ -73,7 +73,7 @@ namespace SnapPlus
                 }
                 else
                 {
-                    if (!boo)
+                    if (!noNitrogen)
                     {
                         if (theSource == null)
                             pNIMessage = "When N is greater than 0, fertilizers may be identified as slow-release nitrogen fertilizers.";
@@ -82,7 +82,7 @@ namespace SnapPlus
                         pMessage = "Click 'YES' for information on slow-release nitrogen fertilizers (p 9).";
                     }
                     else
-                        if (boo)
+                        if (noNitrogen)
                         pNIMessage = "\a";
                 }
             }
