@@ -192,14 +192,14 @@ namespace SnapPlus
 				manure += fieldManure;
 				grazing += fieldGrazing;
 				biosolid += fieldBiosolid;
-				var theFactualApps = 0.0;
+				var theFertilizerApps = 0.0;
 				var fApps = theFApps.FindAll(n => n.fieldID.Equals(field.ID));
 				foreach (var fApp in fApps)
 				{
-					theFactualApps += fApp.AppliedAcres;
+					theFertilizerApps += fApp.AppliedAcres;
 				}
-				if (theFactualApps > acres) theFactualApps = acres;
-				fertilizer += theFactualApps;
+				if (theFertilizerApps > acres) theFertilizerApps = acres;
+				fertilizer += theFertilizerApps;
 				var theLimeApps = 0.0;
 				var lApps = theLApps.FindAll(l => l.fieldID.Equals(field.ID));
 				foreach (var lApp in lApps)
