@@ -711,7 +711,7 @@ namespace SnapPlus
         {
 
             var farm = GetData.Data.getCurrentFarm();
-            var restrictOMpVaar = farm.IsCafo;
+            var isCafo = farm.IsCafo;
 
             var ThisMethod = "DAL::UpdateData UpdateNoManureAcres(" + field.Name + ")";
 
