@@ -2140,12 +2140,12 @@ namespace SnapPlus.Models {
                 invalidateR2Result(result);
                 result.RunStatus = (int)RunStatusType.InputFailure;
                 var msg = "Field "+input.FieldName+": "+e.Message;
-                int careerYear = e.Year;
-                if(careerYear==0){
+                int errorYear = e.Year;
+                if(errorYear==0){
                     // Get smallest good crop year in sequence...
                     try {
                         foreach (var annualInput in input.AnnualInputs) {
-                            careerYear = Math.Min(annualInput.CropYear, careerYear);
+                            errorYear = Math.Min(annualInput.CropYear, errorYear);
                         }
                     } catch {
                     }
