@@ -118,10 +118,10 @@ namespace SnapPlus.Models
             bool mgtPreMold = SnapMath.isMaskKeySet(cy.SpreadingPracticesMask, (int)Constants.eSpreadingPracticesMask.Manure_Apps_pre_tillage_do_not_count_pre_May_15);
             bool inCompliance = SnapMath.isMaskKeySet(cy.SpreadingPracticesMask, (int)Constants.eSpreadingPracticesMask.Follow_Tillage_Regulations);
 
-            bool isSpream = Season.Equals("Spring", StringComparison.OrdinalIgnoreCase);
+            bool isSpring = Season.Equals("Spring", StringComparison.OrdinalIgnoreCase);
             bool isFall = Season.Equals("Fall", StringComparison.OrdinalIgnoreCase);
 
-            bool t1 = isSpream && !mgtPreMold && !inCompliance;
+            bool t1 = isSpring && !mgtPreMold && !inCompliance;
             bool t2 = isFall && !mgtCorn && !inCompliance;
 
             return (t1 || t2);
