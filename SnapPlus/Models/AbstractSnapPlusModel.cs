@@ -115,13 +115,13 @@ namespace SnapPlus.Models
         public bool isPreTillageValid(CropYears cy, string Season)
         {
             bool mgtCorn = SnapMath.isMaskKeySet(cy.SpreadingPracticesMask, (int)Constants.eSpreadingPracticesMask.Manure_Apps_pre_tillage_Corn_production);
-            bool mgtPreMold = SnapMath.isMaskKeySet(cy.SpreadingPracticesMask, (int)Constants.eSpreadingPracticesMask.Manure_Apps_pre_tillage_do_not_count_pre_May_15);
+            bool mgtPreMay = SnapMath.isMaskKeySet(cy.SpreadingPracticesMask, (int)Constants.eSpreadingPracticesMask.Manure_Apps_pre_tillage_do_not_count_pre_May_15);
             bool inCompliance = SnapMath.isMaskKeySet(cy.SpreadingPracticesMask, (int)Constants.eSpreadingPracticesMask.Follow_Tillage_Regulations);
 
             bool isSpring = Season.Equals("Spring", StringComparison.OrdinalIgnoreCase);
             bool isFall = Season.Equals("Fall", StringComparison.OrdinalIgnoreCase);
 
-            bool t1 = isSpring && !mgtPreMold && !inCompliance;
+            bool t1 = isSpring && !mgtPreMay && !inCompliance;
             bool t2 = isFall && !mgtCorn && !inCompliance;
 
             return (t1 || t2);
