@@ -1318,21 +1318,21 @@ namespace SnapPlus.Models
             // credit.
             den.S = fertApp.IsSolid ? 1 : den.S;
 
-            double ecareDocCorr;
+            double credit;
             // Percent analysis times density times rate, e.g. 28% N at 10.6 lb/gal and 20 gal/acre
             // gives 0.28 * 10.6 * 20 = 59.36 lb N/acre; only positive results are added.
-            ecareDocCorr = n / 100 * den.N * rate;
-            if (ecareDocCorr > 0)
-                fc.N = fc.N + ecareDocCorr;
-            ecareDocCorr = p / 100 * den.P2O5 * rate;
-            if (ecareDocCorr > 0)
-                fc.P2O5 = fc.P2O5 + ecareDocCorr;
-            ecareDocCorr = k / 100 * den.K2O * rate;
-            if (ecareDocCorr > 0)
-                fc.K2O = fc.K2O + ecareDocCorr;
-            ecareDocCorr = s / 100 * den.S * rate;
-            if (ecareDocCorr > 0)
-                fc.S = fc.S + ecareDocCorr;
+            credit = n / 100 * den.N * rate;
+            if (credit > 0)
+                fc.N = fc.N + credit;
+            credit = p / 100 * den.P2O5 * rate;
+            if (credit > 0)
+                fc.P2O5 = fc.P2O5 + credit;
+            credit = k / 100 * den.K2O * rate;
+            if (credit > 0)
+                fc.K2O = fc.K2O + credit;
+            credit = s / 100 * den.S * rate;
+            if (credit > 0)
+                fc.S = fc.S + credit;
 
             return fc;
         }
