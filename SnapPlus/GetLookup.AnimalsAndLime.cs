@@ -501,7 +501,7 @@ namespace SnapPlus
             // Dates come from the current crop year, not a year passed in. Winter spans from
             // December of the prior year into this year.
             int cropYear = DateTimeUtil.getCropYear();
-            string cropYetStr = cropYear.ToString();
+            string cropYearStr = cropYear.ToString();
             if (season.Equals("Winter",StringComparison.OrdinalIgnoreCase))
             {
                 string priorYearstr = (cropYear - 1).ToString();
@@ -509,12 +509,12 @@ namespace SnapPlus
                 {
 
                     first = priorYearstr + "-12-07";
-                    last = cropYetStr + "-04-15";
+                    last = cropYearStr + "-04-15";
                 }
                 else
                 {
                     first = priorYearstr + "-12-15";
-                    last = cropYetStr + "-03-15";
+                    last = cropYearStr + "-03-15";
                 }
                 // The day count is the gap between the two dates. Spring, Summer, Fall and unknown
                 // seasons give 0.
@@ -524,13 +524,13 @@ namespace SnapPlus
             {
                 if (isNorthernCounty(county))
                 {
-                    first = cropYetStr + "-04-15";
-                    last = cropYetStr + "-12-07";
+                    first = cropYearStr + "-04-15";
+                    last = cropYearStr + "-12-07";
                 }
                 else
                 {
-                    first = cropYetStr + "-03-15";
-                    last = cropYetStr + "-12-15";
+                    first = cropYearStr + "-03-15";
+                    last = cropYearStr + "-12-15";
                 }
                 days = (int) DateTimeUtil.getElapsedTimeDays(first, last);
             }//end if grazing
