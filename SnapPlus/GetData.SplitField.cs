@@ -23,7 +23,7 @@ namespace SnapPlus
         public List<Fields> SplitFieldAndData(Fields theField, int theCount)
         {
 
-            List<Fields> dNews = new List<Fields>();
+            List<Fields> newFields = new List<Fields>();
 
             // This refreshes the spreadable acres of the source field first, so the spreadable
             // records read below and the farmed acres used for the split are current.
@@ -38,7 +38,7 @@ namespace SnapPlus
             {
                 returnStr = "Failure: Invalid field ID or Name";
                 Log.WriteEntry(returnStr, nameof(SplitFieldAndData), Log.Warning);
-                return dNews;
+                return newFields;
             }
 
             //Find an unused name...
@@ -76,7 +76,7 @@ namespace SnapPlus
             {
                 returnStr = "Failure: Name conflict for '" + theField.Name + "'- try renaming the field and try again.";
                 Log.WriteEntry(returnStr, nameof(SplitFieldAndData), Log.Warning);
-                return dNews;
+                return newFields;
             }
 
             var newFieldNameEnd = testStr[findX];
@@ -440,7 +440,7 @@ namespace SnapPlus
             {
                 returnStr = "Failure: Split field - " + ex.Message;
                 Log.WriteEntry(returnStr, nameof(SplitFieldAndData), Log.Error);
-                return dNews;
+                return newFields;
             }
 
             //Add them all to the DB
