@@ -997,7 +997,7 @@ namespace SnapPlus
                     return bSuccess;
                 }
 
-                // WO#20250516053927 Have other farms, user wants to add new farm.
+                // Have other farms, user wants to add new farm.
                 if (objList.Count > 0)
                 {
                     AddToFarmCascade(obj, commit);

@@ -66,7 +66,6 @@ namespace SnapPlus
                 }
                 else
                 {
-                    //issue#239
                     id = newRecord.ID;
                     // A record with no positive analysis value is treated as blank, so it can be
                     // filled even without overwrite.
@@ -92,7 +91,6 @@ namespace SnapPlus
 
         }
 
-        //issue#237
         public void RepairHerds()
         {
             // Deletes animals and rates whose herd ID matches no herd. The copy below then starts
@@ -328,7 +326,6 @@ namespace SnapPlus
             DataAccess.Data.Save(false);
             
         }
-        //issue#322
         public int copyManureProduction(Guid farmID, List<DejaDAL.NutrientProduction> theSources, int startYear, int endYear, bool overwrite)
         {
             int retVal = -1;
@@ -608,8 +605,7 @@ namespace SnapPlus
             return retVal;
         }
 
-        //issue#242
-        //issue#236 !map
+        // !map
         public DejaDAL.mapFields CopyFieldToMapField(DejaDAL.mapFarm farm, DejaDAL.Fields field)
         {
 

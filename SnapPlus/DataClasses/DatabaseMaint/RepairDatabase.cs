@@ -457,7 +457,6 @@ namespace SnapPlus.DataClasses.DatabaseMaint
             if (lastSaved.Major <= 15)
             {
                 bool v15 = (lastSaved.Major <= 15 && !repaired);
-                //bug #40897
                 //Version15() must come before Lookup() - both depend upon it!
                 if (v15)
                 {
@@ -802,7 +801,6 @@ namespace SnapPlus.DataClasses.DatabaseMaint
 
             try
             {
-                //bug #21450
                 RepairCropNames2016();
                 RepairTillageAbbr2016();
 
