@@ -352,7 +352,7 @@ namespace SnapPlus
 				{
 					Nrec = getCropData_MRTNrec(theCrop, cropYear, priceRatio, MRTNRange, prevCrop, isIrrigated, yieldPotential, subsoilGroup);
 				}
-				else if (cropYear < 2007 || !getCropData_UsesMRTN(theCrop, cropYear))
+				else if (cropYear < MRTN_FIRST_YEAR || !getCropData_UsesMRTN(theCrop, cropYear))
 				{
 				
 					// Irrigated field corn, other than sweet corn and outside subsoil group E, is
