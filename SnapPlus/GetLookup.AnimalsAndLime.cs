@@ -761,22 +761,19 @@ namespace SnapPlus
         public int getIndexOfCounty(string name)
         {
             // Returns -1 when the name is not found. The name is not trimmed first.
-            int ndx = LookupDataAccess.Data.StateDataList.FindIndex(delegate (StateData Item) { return Item.Name.Equals(name, StringComparison.OrdinalIgnoreCase); });
-            return ndx;
+            return LookupDataAccess.Data.StateDataList.FindIndex(delegate (StateData Item) { return Item.Name.Equals(name, StringComparison.OrdinalIgnoreCase); });
         }//end getIndexOfCounty
 
         public int getIndexOfR2Name(string name)
         {
-            int ndx = LookupDataAccess.Data.CropData_R2ManagementList.FindIndex(delegate (CropData_R2Management Item) { return Item.CropName.Equals(name, StringComparison.OrdinalIgnoreCase); });
-            return ndx;
+            return LookupDataAccess.Data.CropData_R2ManagementList.FindIndex(delegate (CropData_R2Management Item) { return Item.CropName.Equals(name, StringComparison.OrdinalIgnoreCase); });
         }//end getIndexOfR2Name
 
         public int getIndexOfAnimalUnitsType(List<MiscData_AnimalUnits> dbObjs, string name)
         {
             TrimIt(ref name);
             // Returns -1 when nothing matches. The match ignores case after trimming.
-            int ndx = dbObjs.FindIndex(delegate (MiscData_AnimalUnits Item) { return Item.AnimalType.Equals(name, StringComparison.OrdinalIgnoreCase); });
-            return ndx;
+            return dbObjs.FindIndex(delegate (MiscData_AnimalUnits Item) { return Item.AnimalType.Equals(name, StringComparison.OrdinalIgnoreCase); });
         }//end getIndexOfAnimalUnitsType
     }
 }
