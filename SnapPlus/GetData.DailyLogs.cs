@@ -170,8 +170,7 @@ namespace SnapPlus
     {
       farmID = getFarmID(farmID);
       // This returns null when no log matches; unlike getDailyLog, no placeholder is created.
-      NutrientDailyLog dailyLog = DataAccess.Data.NutrientDailyLogList.Find(Item => Item.plannedAppID.Equals(appID));
-      return dailyLog;
+      return DataAccess.Data.NutrientDailyLogList.Find(Item => Item.plannedAppID.Equals(appID));
     }
 
     /// <summary>
