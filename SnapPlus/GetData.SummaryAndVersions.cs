@@ -429,8 +429,7 @@ namespace SnapPlus
         {
             // The cutoff is a string comparison: sessions whose InDateTime sorts at or before
             // cutoffTime are included.
-            List<dbUsers> outList = DataAccess.Data.dbUsersList.FindAll(f => string.Compare(f.InDateTime, cutoffTime) <= 0);
-            return outList;
+            return DataAccess.Data.dbUsersList.FindAll(f => string.Compare(f.InDateTime, cutoffTime) <= 0);
         }
 
         public int getUserCount()
