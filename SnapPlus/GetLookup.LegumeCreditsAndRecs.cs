@@ -110,8 +110,7 @@ namespace SnapPlus
 				sandy = subsoilGroup.Equals("E");		// Group E, Sands
 			
 
-			double rc = getLegumeCredit(theCrop, theYear, theStandStr, rgr, firstYearCredit, sandy);
-			return rc;
+			return getLegumeCredit(theCrop, theYear, theStandStr, rgr, firstYearCredit, sandy);
 		}
 		
 		public string getCropAbbrev(string theCrop)
