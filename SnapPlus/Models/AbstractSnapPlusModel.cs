@@ -1374,14 +1374,12 @@ namespace SnapPlus.Models
         #region soil
         protected string getSubSoilGroup(Fields field, CropYears cropYear)
         {
-            string ssg = GetLookup.Data.getSoilsData_SubsoilGroup(field.StateAbbr, field.County, field.SoilSeriesAg, field.SoilSymbolAg, cropYear.CropYear);
-            return ssg;
+            return GetLookup.Data.getSoilsData_SubsoilGroup(field.StateAbbr, field.County, field.SoilSeriesAg, field.SoilSymbolAg, cropYear.CropYear);
         }
 
         protected string getSubSoilGroupP(Fields field, CropYears cropYear, SoilTests soilTest)
         {
-            string ssg = GetLookup.Data.getSoilsData_SubSoilGroupP(field.StateAbbr, field.County, field.SoilSeriesAg, field.SoilSymbolAg, cropYear.CropYear, soilTest.AvgpH, cropYear.IsIrrigated);
-            return ssg;
+            return GetLookup.Data.getSoilsData_SubSoilGroupP(field.StateAbbr, field.County, field.SoilSeriesAg, field.SoilSymbolAg, cropYear.CropYear, soilTest.AvgpH, cropYear.IsIrrigated);
         }
 
         protected string getFieldNRestrictions(Fields field)
