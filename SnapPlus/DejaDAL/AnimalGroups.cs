@@ -184,7 +184,7 @@ namespace SnapPlus.DejaDAL
       {
         AnimalGroups S = ll[0];
         // Updates the first match in place, keeping its ID.
-        S = (AnimalGroups)obj.CopyTo(S.ID, S);
+        S = obj.CopyTo(S.ID, S);
       }
 
       // remove extra AnimalGroups

@@ -310,7 +310,7 @@ namespace SnapPlus.DejaDAL
         /// </summary>
         public override int GetHashCode()
         {
-            return (int)ID.GetHashCode();
+            return ID.GetHashCode();
         }
 
         
@@ -357,11 +357,11 @@ namespace SnapPlus.DejaDAL
                     // Convert.ToBoolean accepts only "True" or "False", in any case. Any other
                     // text, including "", throws a FormatException, and that exception ends the
                     // whole read.
-                    FertilizerNames.Nitrification = (bool)Convert.ToBoolean(sField);
+                    FertilizerNames.Nitrification = Convert.ToBoolean(sField);
 					
 				    try { sField = record["SlowRelease"].ToString(); }
                     catch { sField = "false"; }
-                    FertilizerNames.SlowRelease = (bool)Convert.ToBoolean(sField);
+                    FertilizerNames.SlowRelease = Convert.ToBoolean(sField);
 					#endregion
 
 				    // Cleared last, because every property assignment above marked the record

@@ -803,7 +803,7 @@ namespace SnapPlus.DejaDAL
         /// </summary>
         public override int GetHashCode()
         {
-            return (int)ID.GetHashCode();
+            return ID.GetHashCode();
         }
 
         
@@ -855,93 +855,93 @@ namespace SnapPlus.DejaDAL
                     catch { sField = "0"; }
                     // There is no empty-text guard here. A null CropYear reads as "", and
                     // Convert.ToInt32 throws on it, ending the whole read.
-                    FertilizerSources.CropYear = (int)Convert.ToInt32(sField);
+                    FertilizerSources.CropYear = Convert.ToInt32(sField);
 					
 				    try { sField = record["IsActive"].ToString(); }
                     catch { sField = "true"; }
                     // Convert.ToBoolean accepts only "True" or "False", in any case. Any other
                     // text, including "", throws a FormatException, and that exception ends the
                     // whole read.
-                    FertilizerSources.IsActive = (bool)Convert.ToBoolean(sField);
+                    FertilizerSources.IsActive = Convert.ToBoolean(sField);
 					
 				    try { sField = record["IsSolid"].ToString(); }
                     catch { sField = "true"; }
-                    FertilizerSources.IsSolid = (bool)Convert.ToBoolean(sField);
+                    FertilizerSources.IsSolid = Convert.ToBoolean(sField);
 					
 				    try { sField = record["Nitrification"].ToString(); }
                     catch { sField = "false"; }
-                    FertilizerSources.Nitrification = (bool)Convert.ToBoolean(sField);
+                    FertilizerSources.Nitrification = Convert.ToBoolean(sField);
 					
 				    try { sField = record["SlowRelease"].ToString(); }
                     catch { sField = "false"; }
-                    FertilizerSources.SlowRelease = (bool)Convert.ToBoolean(sField);
+                    FertilizerSources.SlowRelease = Convert.ToBoolean(sField);
 					
 				    try { sField = record["LiquidDensity"].ToString(); }
                     catch { sField = "1"; }
                     if (sField == "") sField = "0";
-                    FertilizerSources.LiquidDensity = (double)Convert.ToDouble(sField);
+                    FertilizerSources.LiquidDensity = Convert.ToDouble(sField);
 					
 				    try { sField = record["N"].ToString(); }
                     catch { sField = "0"; }
                     // Each nutrient and cost column maps a null value ("") to 0 before parsing.
                     if (sField == "") sField = "0";
-                    FertilizerSources.N = (double)Convert.ToDouble(sField);
+                    FertilizerSources.N = Convert.ToDouble(sField);
 					
 				    try { sField = record["P2O5"].ToString(); }
                     catch { sField = "0"; }
                     if (sField == "") sField = "0";
-                    FertilizerSources.P2O5 = (double)Convert.ToDouble(sField);
+                    FertilizerSources.P2O5 = Convert.ToDouble(sField);
 					
 				    try { sField = record["K2O"].ToString(); }
                     catch { sField = "0"; }
                     if (sField == "") sField = "0";
-                    FertilizerSources.K2O = (double)Convert.ToDouble(sField);
+                    FertilizerSources.K2O = Convert.ToDouble(sField);
 					
 				    try { sField = record["S"].ToString(); }
                     catch { sField = "0"; }
                     if (sField == "") sField = "0";
-                    FertilizerSources.S = (double)Convert.ToDouble(sField);
+                    FertilizerSources.S = Convert.ToDouble(sField);
 					
 				    try { sField = record["Mg"].ToString(); }
                     catch { sField = "0"; }
                     if (sField == "") sField = "0";
-                    FertilizerSources.Mg = (double)Convert.ToDouble(sField);
+                    FertilizerSources.Mg = Convert.ToDouble(sField);
 					
 				    try { sField = record["Ca"].ToString(); }
                     catch { sField = "0"; }
                     if (sField == "") sField = "0";
-                    FertilizerSources.Ca = (double)Convert.ToDouble(sField);
+                    FertilizerSources.Ca = Convert.ToDouble(sField);
 					
 				    try { sField = record["B"].ToString(); }
                     catch { sField = "0"; }
                     if (sField == "") sField = "0";
-                    FertilizerSources.B = (double)Convert.ToDouble(sField);
+                    FertilizerSources.B = Convert.ToDouble(sField);
 					
 				    try { sField = record["Mn"].ToString(); }
                     catch { sField = "0"; }
                     if (sField == "") sField = "0";
-                    FertilizerSources.Mn = (double)Convert.ToDouble(sField);
+                    FertilizerSources.Mn = Convert.ToDouble(sField);
 					
 				    try { sField = record["Zn"].ToString(); }
                     catch { sField = "0"; }
                     if (sField == "") sField = "0";
-                    FertilizerSources.Zn = (double)Convert.ToDouble(sField);
+                    FertilizerSources.Zn = Convert.ToDouble(sField);
 					
 				    try { sField = record["Cost"].ToString(); }
                     catch { sField = "0"; }
                     if (sField == "") sField = "0";
-                    FertilizerSources.Cost = (double)Convert.ToDouble(sField);
+                    FertilizerSources.Cost = Convert.ToDouble(sField);
 					
 				    try { sField = record["SelectedUnits"].ToString(); }
                     catch { sField = "0"; }
                     // Like CropYear, there is no empty-text guard, so a null SelectedUnits value
                     // throws.
-                    FertilizerSources.SelectedUnits = (int)Convert.ToInt32(sField);
+                    FertilizerSources.SelectedUnits = Convert.ToInt32(sField);
 					
 				    try { sField = record["SelectedCost"].ToString(); }
                     catch { sField = "0"; }
                     if (sField == "") sField = "0";
-                    FertilizerSources.SelectedCost = (double)Convert.ToDouble(sField);
+                    FertilizerSources.SelectedCost = Convert.ToDouble(sField);
 					#endregion
 
 				    // Cleared last, because every property assignment above marked the record

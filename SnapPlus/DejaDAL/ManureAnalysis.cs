@@ -1100,7 +1100,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.CropYear = (int)Convert.ToInt32(field == "" ? "0" : field);
+                    obj.CropYear = Convert.ToInt32(field == "" ? "0" : field);
                     try
                     {
                         field = record["IsActive"].ToString();
@@ -1111,7 +1111,7 @@ namespace SnapPlus.DejaDAL
                         // fields start with: IsActive and IsSolid true, IsAverage false.
                         field = "true";
                     }
-                    obj.IsActive = (bool)Convert.ToBoolean(field);
+                    obj.IsActive = Convert.ToBoolean(field);
                     try
                     {
                         field = record["IsSolid"].ToString();
@@ -1120,7 +1120,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "true";
                     }
-                    obj.IsSolid = (bool)Convert.ToBoolean(field);
+                    obj.IsSolid = Convert.ToBoolean(field);
                     try
                     {
                         field = record["IsAverage"].ToString();
@@ -1129,7 +1129,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "false";
                     }
-                    obj.IsAverage = (bool)Convert.ToBoolean(field);
+                    obj.IsAverage = Convert.ToBoolean(field);
                     try
                     {
                         field = record["AnalysisLab"].ToString();
@@ -1183,7 +1183,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.SeasonCode = (int)Convert.ToInt32(field == "" ? "0" : field);
+                    obj.SeasonCode = Convert.ToInt32(field == "" ? "0" : field);
                     try
                     {
                         field = record["DM"].ToString();
@@ -1196,7 +1196,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.DM = (double)Convert.ToDouble(field);
+                    obj.DM = Convert.ToDouble(field);
                     try
                     {
                         field = record["TotalN"].ToString();
@@ -1209,7 +1209,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.TotalN = (double)Convert.ToDouble(field);
+                    obj.TotalN = Convert.ToDouble(field);
                     try
                     {
                         field = record["NH4"].ToString();
@@ -1222,7 +1222,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.NH4 = (double)Convert.ToDouble(field);
+                    obj.NH4 = Convert.ToDouble(field);
                     try
                     {
                         field = record["N"].ToString();
@@ -1235,7 +1235,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.N = (double)Convert.ToDouble(field);
+                    obj.N = Convert.ToDouble(field);
                     try
                     {
                         field = record["NIncorp"].ToString();
@@ -1248,7 +1248,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.NIncorp = (double)Convert.ToDouble(field);
+                    obj.NIncorp = Convert.ToDouble(field);
                     try
                     {
                         field = record["NInject"].ToString();
@@ -1261,7 +1261,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.NInject = (double)Convert.ToDouble(field);
+                    obj.NInject = Convert.ToDouble(field);
                     try
                     {
                         field = record["P2O5"].ToString();
@@ -1274,7 +1274,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.P2O5 = (double)Convert.ToDouble(field);
+                    obj.P2O5 = Convert.ToDouble(field);
                     try
                     {
                         field = record["K2O"].ToString();
@@ -1287,7 +1287,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.K2O = (double)Convert.ToDouble(field);
+                    obj.K2O = Convert.ToDouble(field);
                     try
                     {
                         field = record["S"].ToString();
@@ -1300,7 +1300,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.S = (double)Convert.ToDouble(field);
+                    obj.S = Convert.ToDouble(field);
                     try
                     {
                         field = record["CollectorName"].ToString();
@@ -1318,7 +1318,7 @@ namespace SnapPlus.DejaDAL
                     {
                         field = "0";
                     }
-                    obj.CollectionMethod = (int)Convert.ToInt32(field == "" ? "0" : field);
+                    obj.CollectionMethod = Convert.ToInt32(field == "" ? "0" : field);
                     try
                     {
                         field = record["SOP"].ToString();

@@ -304,7 +304,7 @@ namespace SnapPlus.DejaDAL
                 // obj's values are copied into the first match, and that match keeps its own ID.
                 // The list keeps its existing instance rather than obj.
                 NutrientCosts nutrientCosts = (NutrientCosts)list[0];
-                nutrientCosts = (NutrientCosts)obj.CopyTo(nutrientCosts.ID, nutrientCosts);
+                nutrientCosts = obj.CopyTo(nutrientCosts.ID, nutrientCosts);
             }
             // Matches after the first are duplicates of the same ID, so they are deleted. For
             // example, with three matches, entries 1 and 2 are deleted and entry 0 holds the new

@@ -320,7 +320,7 @@ namespace SnapPlus.DejaDAL
         SpreaderCalibrationInfo S = ll[0];
         // The existing list entry is updated in place; passing S.ID keeps its ID, and it equals
         // obj.ID anyway since the match was made on ID.
-        S = (SpreaderCalibrationInfo)obj.CopyTo(S.ID, S);
+        S = obj.CopyTo(S.ID, S);
       }
 
       // remove extra SpreaderCalibrationInfos

@@ -233,7 +233,7 @@ namespace SnapPlus.DejaDAL
 					}
 					if (Guid.TryParse(tmp, out tmpGuid)) item.farmID = tmpGuid;
 					try {
-						tmp = (string)record["Name"].ToString();
+						tmp = record["Name"].ToString();
 					}
 					catch {
 						tmp = "missing";

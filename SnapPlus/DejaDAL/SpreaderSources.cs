@@ -517,7 +517,7 @@ namespace SnapPlus.DejaDAL
 					}
 					if (Guid.TryParse(tmp, out tmpGuid)) item.spreaderID = tmpGuid;
 					try {
-						tmp = (string)record["spreaderName"].ToString();
+						tmp = record["spreaderName"].ToString();
 					}
 					catch {
 						tmp = "";
@@ -543,7 +543,7 @@ namespace SnapPlus.DejaDAL
 					}
 					item.CropYear = Convert.ToInt32( tmp );
 					try {
-						tmp = (string)record["StorageUnits"].ToString();
+						tmp = record["StorageUnits"].ToString();
 					}
 					catch {
 						tmp = "tons";
@@ -582,21 +582,21 @@ namespace SnapPlus.DejaDAL
 					}
 					item.CalibrationRate = Convert.ToDouble( tmp );
 					try {
-						tmp = (string)record["CalibrationDate"].ToString();
+						tmp = record["CalibrationDate"].ToString();
 					}
 					catch {
 						tmp = "";
 					}
 					item.CalibrationDate = tmp;
 					try {
-						tmp = (string)record["CalibrationMethod"].ToString();
+						tmp = record["CalibrationMethod"].ToString();
 					}
 					catch {
 						tmp = "";
 					}
 					item.CalibrationMethod = tmp;
 					try {
-						tmp = (string)record["Notes"].ToString();
+						tmp = record["Notes"].ToString();
 					}
 					catch {
 						tmp = "";

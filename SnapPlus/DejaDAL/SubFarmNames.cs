@@ -251,14 +251,14 @@ namespace SnapPlus.DejaDAL
 					}
 					if (Guid.TryParse(tmp, out tmpGuid)) item.farmID = tmpGuid;
 					try {
-						tmp = (string)record["Name"].ToString();
+						tmp = record["Name"].ToString();
 					}
 					catch {
 						tmp = "";
 					}
 					item.Name = tmp;
 					try {
-						tmp = (string)record["Notes"].ToString();
+						tmp = record["Notes"].ToString();
 					}
 					catch {
 						tmp = "";
