@@ -648,12 +648,12 @@ namespace SnapPlus.DejaDAL
 		{
 			// Every entry with the same ID is collected, in list order, so duplicates can be
 			// handled below.
-			List<ContactNames> foo = DataAccess.Data.ContactNamesList.FindAll(
+			List<ContactNames> matches = DataAccess.Data.ContactNamesList.FindAll(
 				delegate(ContactNames f)
 					{
 						return f.ID.Equals(obj.ID);
 					});
-			int cnt = foo.Count;
+			int cnt = matches.Count;
 
 			if (cnt == 0)
 			{
@@ -663,18 +663,18 @@ namespace SnapPlus.DejaDAL
 			{
 				// The first match keeps its identity. Passing c.ID to CopyTo makes sure the copy
 				// cannot replace that ID, and only the fields that differ mark c dirty.
-				ContactNames c = foo[0]; //Should only one, but if multiple we only care about the first.
+				ContactNames c = matches[0]; //Should only one, but if multiple we only care about the first.
 				c = obj.CopyTo(c.ID,c);
 			}
 
 			// With duplicates, everything after the first match is deleted and the type is saved
-			// right away. For example, with 3 matches, foo[1] and foo[2] are deleted and foo[0]
+			// right away. For example, with 3 matches, matches[1] and matches[2] are deleted and matches[0]
 			// stays.
 			if (cnt > 0)
 			{
 				for (int i = 1; i < cnt; i++) //Start at 1 to leave first record for ID table.
 				{
-					DataAccess.Data.Delete(foo[i]);
+					DataAccess.Data.Delete(matches[i]);
 				}
 
 				DataAccess.Data.Save(typeof(ContactNames), false);
@@ -747,102 +747,102 @@ namespace SnapPlus.DejaDAL
 				try
 				{					
 					ContactNames c = new ContactNames();
-					string foo = null;
+					string newVal = null;
 					Guid guid;
 
 					// A missing ID column gives the record a brand-new Guid, so rows read this way
 					// cannot collide with each other.
-					try { foo = record["ID"].ToString(); }
-					catch { foo = Guid.NewGuid().ToString(); }
+					try { newVal = record["ID"].ToString(); }
+					catch { newVal = Guid.NewGuid().ToString(); }
 					// Any text shorter than the 36-character Guid form becomes the all-zero Guid.
 					// A database null, which reads as "", gives Guid.Empty. Text that is 36
 					// characters or longer but does not parse leaves the ID the constructor
 					// generated.
-					if (foo.Length < 36) { foo = new Guid().ToString(); }
-					if (Guid.TryParse(foo, out guid)){ c.ID = guid; }
+					if (newVal.Length < 36) { newVal = new Guid().ToString(); }
+					if (Guid.TryParse(newVal, out guid)){ c.ID = guid; }
 
-					try { foo = record["farmID"].ToString(); }
-					catch { foo = new Guid().ToString(); }
-					if (foo.Length < 36) { foo = new Guid().ToString(); }
-					if (Guid.TryParse(foo, out guid)) { c.farmID = guid; }
+					try { newVal = record["farmID"].ToString(); }
+					catch { newVal = new Guid().ToString(); }
+					if (newVal.Length < 36) { newVal = new Guid().ToString(); }
+					if (Guid.TryParse(newVal, out guid)) { c.farmID = guid; }
 
-					try { foo = record["TypeMask"].ToString(); }
-					catch { foo = "0"; }
+					try { newVal = record["TypeMask"].ToString(); }
+					catch { newVal = "0"; }
 					// Convert.ToInt32 throws on text that is not a number. The exception leaves
 					// Map, so the whole read stops.
-					c.TypeMask = Convert.ToInt32(foo);
+					c.TypeMask = Convert.ToInt32(newVal);
 
-					try { foo = record["FirstName"].ToString(); }
-					catch { foo = ""; }
-					c.FirstName = foo;
+					try { newVal = record["FirstName"].ToString(); }
+					catch { newVal = ""; }
+					c.FirstName = newVal;
 
-					try { foo = record["LastName"].ToString(); }
-					catch { foo = ""; }
-					c.LastName = foo;
+					try { newVal = record["LastName"].ToString(); }
+					catch { newVal = ""; }
+					c.LastName = newVal;
 
-					try { foo = record["FullName"].ToString(); }
-					catch { foo = ""; }
-					c.FullName = foo;
+					try { newVal = record["FullName"].ToString(); }
+					catch { newVal = ""; }
+					c.FullName = newVal;
 
-					try { foo = record["OrgName"].ToString(); }
-					catch { foo = ""; }
-					c.OrgName = foo;
+					try { newVal = record["OrgName"].ToString(); }
+					catch { newVal = ""; }
+					c.OrgName = newVal;
 
-					try { foo = record["License"].ToString(); }
-					catch { foo = ""; }
-					c.License = foo;
+					try { newVal = record["License"].ToString(); }
+					catch { newVal = ""; }
+					c.License = newVal;
 
-					try { foo = record["Addr1"].ToString(); }
-					catch { foo = ""; }
-					c.Addr1 = foo;
+					try { newVal = record["Addr1"].ToString(); }
+					catch { newVal = ""; }
+					c.Addr1 = newVal;
 
-					try { foo = record["Addr2"].ToString(); }
-					catch { foo = ""; }
-					c.Addr2 = foo;
+					try { newVal = record["Addr2"].ToString(); }
+					catch { newVal = ""; }
+					c.Addr2 = newVal;
 
-					try { foo = record["City"].ToString(); }
-					catch { foo = ""; }
-					c.City = foo;
+					try { newVal = record["City"].ToString(); }
+					catch { newVal = ""; }
+					c.City = newVal;
 
-					try { foo = record["StateAbbr"].ToString(); }
-					catch { foo = ""; }
-					c.StateAbbr = foo;
+					try { newVal = record["StateAbbr"].ToString(); }
+					catch { newVal = ""; }
+					c.StateAbbr = newVal;
 
-					try { foo = record["County"].ToString(); }
-					catch { foo = ""; }
-					c.County = foo;
+					try { newVal = record["County"].ToString(); }
+					catch { newVal = ""; }
+					c.County = newVal;
 
-					try { foo = record["ZipCode"].ToString(); }
-					catch { foo = ""; }
-					c.ZipCode = foo;
+					try { newVal = record["ZipCode"].ToString(); }
+					catch { newVal = ""; }
+					c.ZipCode = newVal;
 
-					try { foo = record["Phone1"].ToString(); }
-					catch { foo = ""; }
-					c.Phone1 = foo;
+					try { newVal = record["Phone1"].ToString(); }
+					catch { newVal = ""; }
+					c.Phone1 = newVal;
 
-					try { foo = record["Phone2"].ToString(); }
-					catch { foo = ""; }
-					c.Phone2 = foo;
+					try { newVal = record["Phone2"].ToString(); }
+					catch { newVal = ""; }
+					c.Phone2 = newVal;
 
-					try { foo = record["Cell"].ToString(); }
-					catch { foo = ""; }
-					c.Cell = foo;
+					try { newVal = record["Cell"].ToString(); }
+					catch { newVal = ""; }
+					c.Cell = newVal;
 
-					try { foo = record["Fax"].ToString(); }
-					catch { foo = ""; }
-					c.Fax = foo;
+					try { newVal = record["Fax"].ToString(); }
+					catch { newVal = ""; }
+					c.Fax = newVal;
 
-					try { foo = record["Email"].ToString(); }
-					catch { foo = ""; }
-					c.Email = foo;
+					try { newVal = record["Email"].ToString(); }
+					catch { newVal = ""; }
+					c.Email = newVal;
 
-					try { foo = record["Url"].ToString(); }
-					catch { foo = ""; }
-					c.Url = foo;
+					try { newVal = record["Url"].ToString(); }
+					catch { newVal = ""; }
+					c.Url = newVal;
 
-					try { foo = record["Notes"].ToString(); }
-					catch { foo = ""; }
-					c.Notes = foo;
+					try { newVal = record["Notes"].ToString(); }
+					catch { newVal = ""; }
+					c.Notes = newVal;
 
 					// The setters above marked the record dirty. It is cleared here so a record
 					// that was just loaded does not count as needing a save.

@@ -169,12 +169,12 @@ namespace SnapPlus.DejaDAL
 		/// </summary>
 		public bool AddToList(ContactsXref obj,bool save)
 		{
-			List<ContactsXref> foo = DataAccess.Data.ContactsXrefList.FindAll(
+			List<ContactsXref> matches = DataAccess.Data.ContactsXrefList.FindAll(
 				delegate(ContactsXref f)
 					{
 						return f.ID.Equals(obj.ID);
 					});
-			int cnt = foo.Count;
+			int cnt = matches.Count;
 
 			if (cnt == 0)
 			{
@@ -182,7 +182,7 @@ namespace SnapPlus.DejaDAL
 			}
 			else
 			{
-				ContactsXref c = foo[0]; //Should only one, but if multiple we only care about the first.
+				ContactsXref c = matches[0]; //Should only one, but if multiple we only care about the first.
 				c = obj.CopyTo(c.ID,c);
 			}
 
@@ -190,7 +190,7 @@ namespace SnapPlus.DejaDAL
 			{
 				for (int i = 1; i < cnt; i++) //Start at 1 to leave first record for ID table.
 				{
-					DataAccess.Data.Delete(foo[i]);
+					DataAccess.Data.Delete(matches[i]);
 				}
 
 				DataAccess.Data.Save(typeof(ContactsXref), false);
@@ -236,32 +236,32 @@ namespace SnapPlus.DejaDAL
 				try
 				{					
 					ContactsXref c = new ContactsXref();
-					string foo = null;
+					string newVal = null;
 					Guid guid;
 
 					// A missing ID column gives a fresh Guid. A null value, or anything shorter
 					// than 36 characters, gives the all-zero Guid.
-					try { foo = record["ID"].ToString(); }
-					catch { foo = Guid.NewGuid().ToString(); }
-					if (foo.Length < 36) { foo = new Guid().ToString(); }
-					if (Guid.TryParse(foo, out guid)){ c.ID = guid; }
+					try { newVal = record["ID"].ToString(); }
+					catch { newVal = Guid.NewGuid().ToString(); }
+					if (newVal.Length < 36) { newVal = new Guid().ToString(); }
+					if (Guid.TryParse(newVal, out guid)){ c.ID = guid; }
 
-					try { foo = record["farmID"].ToString(); }
-					catch { foo = new Guid().ToString(); }
-					if (foo.Length < 36) { foo = new Guid().ToString(); }
-					if (Guid.TryParse(foo, out guid)) { c.farmID = guid; }
+					try { newVal = record["farmID"].ToString(); }
+					catch { newVal = new Guid().ToString(); }
+					if (newVal.Length < 36) { newVal = new Guid().ToString(); }
+					if (Guid.TryParse(newVal, out guid)) { c.farmID = guid; }
 
 					// A missing or null contactID or parentID leaves the link pointing at the
 					// all-zero Guid.
-					try { foo = record["contactID"].ToString(); }
-					catch { foo = new Guid().ToString(); }
-					if (foo.Length < 36) { foo = new Guid().ToString(); }
-					if (Guid.TryParse(foo, out guid)) { c.contactID = guid; }
+					try { newVal = record["contactID"].ToString(); }
+					catch { newVal = new Guid().ToString(); }
+					if (newVal.Length < 36) { newVal = new Guid().ToString(); }
+					if (Guid.TryParse(newVal, out guid)) { c.contactID = guid; }
 
-					try { foo = record["parentID"].ToString(); }
-					catch { foo = new Guid().ToString(); }
-					if (foo.Length < 36) { foo = new Guid().ToString(); }
-					if (Guid.TryParse(foo, out guid)) { c.parentID = guid; }
+					try { newVal = record["parentID"].ToString(); }
+					catch { newVal = new Guid().ToString(); }
+					if (newVal.Length < 36) { newVal = new Guid().ToString(); }
+					if (Guid.TryParse(newVal, out guid)) { c.parentID = guid; }
 
 					// Loading went through the setters. Clearing the flag here stops a freshly
 					// read link from counting as changed.
