@@ -106,7 +106,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = value.ToString();
 		    // This string is built but not read anywhere in the setter.
-		    string mfxxx = GetType().Name + ".ID " + val;   
+		    string logMsg = GetType().Name + ".ID " + val;   
 
 		    if(UndoVisible && !val.Equals(Guid.Empty.ToString()))
 		    { 
@@ -133,7 +133,7 @@ namespace SnapPlus.DejaDAL
 		if(value != m_farmID.Value) 
 		{
 		    string val = value.ToString();
-		    string mfxxx = GetType().Name + ".farmID " + val;   
+		    string logMsg = GetType().Name + ".farmID " + val;   
 
 		    if(UndoVisible && !val.Equals(Guid.Empty.ToString()))
 		    { 
@@ -158,7 +158,7 @@ namespace SnapPlus.DejaDAL
 		if(value != m_fieldID.Value) 
 		{
 		    string val = value.ToString();
-		    string mfxxx = GetType().Name + ".fieldID " + val;   
+		    string logMsg = GetType().Name + ".fieldID " + val;   
 
 		    if(UndoVisible && !val.Equals(Guid.Empty.ToString()))
 		    { 
@@ -187,7 +187,7 @@ namespace SnapPlus.DejaDAL
 		    // Null is stored as "", so reading this property after a set never gives null.
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".SnapMapFarmID " + val;   
+		    string logMsg = GetType().Name + ".SnapMapFarmID " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -213,7 +213,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".SnapMapFieldID " + val;   
+		    string logMsg = GetType().Name + ".SnapMapFieldID " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -237,7 +237,7 @@ namespace SnapPlus.DejaDAL
 	    {
 		if(value != m_IsActive.Value) 
 		{
-		    string mfxxx = GetType().Name + ".IsActive " + value;   
+		    string logMsg = GetType().Name + ".IsActive " + value;   
 
 		    if(UndoVisible)
 		    { 
@@ -261,7 +261,7 @@ namespace SnapPlus.DejaDAL
 	    {
 		if(value != m_IsLocked.Value) 
 		{
-		    string mfxxx = GetType().Name + ".IsLocked " + value;   
+		    string logMsg = GetType().Name + ".IsLocked " + value;   
 
 		    if(UndoVisible)
 		    { 
@@ -285,7 +285,7 @@ namespace SnapPlus.DejaDAL
 	    {
 		if(value != m_HasChanged.Value) 
 		{
-		    string mfxxx = GetType().Name + ".HasChanged " + value;   
+		    string logMsg = GetType().Name + ".HasChanged " + value;   
 
 		    if(UndoVisible)
 		    { 
@@ -311,7 +311,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".Name " + val;   
+		    string logMsg = GetType().Name + ".Name " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -337,7 +337,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".SubfarmName " + val;   
+		    string logMsg = GetType().Name + ".SubfarmName " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -363,7 +363,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".SoilSymbol " + val;   
+		    string logMsg = GetType().Name + ".SoilSymbol " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -389,7 +389,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".SoilSymbolAg " + val;   
+		    string logMsg = GetType().Name + ".SoilSymbolAg " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -415,7 +415,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".Label " + val;   
+		    string logMsg = GetType().Name + ".Label " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -441,7 +441,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".LabelNameAcres " + val;   
+		    string logMsg = GetType().Name + ".LabelNameAcres " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -467,7 +467,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".LabelCropYield " + val;   
+		    string logMsg = GetType().Name + ".LabelCropYield " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -493,7 +493,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".LabelCropTillage " + val;   
+		    string logMsg = GetType().Name + ".LabelCropTillage " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -519,7 +519,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".County " + val;   
+		    string logMsg = GetType().Name + ".County " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -545,7 +545,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".Huc12ID " + val;   
+		    string logMsg = GetType().Name + ".Huc12ID " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -571,7 +571,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".Huc12Name " + val;   
+		    string logMsg = GetType().Name + ".Huc12Name " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -597,7 +597,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".Impaired303dWaters " + val;   
+		    string logMsg = GetType().Name + ".Impaired303dWaters " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -623,7 +623,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".OEResourceWaters " + val;   
+		    string logMsg = GetType().Name + ".OEResourceWaters " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -651,7 +651,7 @@ namespace SnapPlus.DejaDAL
 	    {
 		if(value != m_Acres.Value) 
 		{
-		    string mfxxx = GetType().Name + ".Acres " + value;   
+		    string logMsg = GetType().Name + ".Acres " + value;   
 
 		    if(UndoVisible)
 		    { 
@@ -675,7 +675,7 @@ namespace SnapPlus.DejaDAL
 	    {
 		if(value != m_SlopeToWaterPercent.Value) 
 		{
-		    string mfxxx = GetType().Name + ".SlopeToWaterPercent " + value;   
+		    string logMsg = GetType().Name + ".SlopeToWaterPercent " + value;   
 
 		    if(UndoVisible)
 		    { 
@@ -699,7 +699,7 @@ namespace SnapPlus.DejaDAL
 	    {
 		if(value != m_DistToWaterFeet.Value) 
 		{
-		    string mfxxx = GetType().Name + ".DistToWaterFeet " + value;   
+		    string logMsg = GetType().Name + ".DistToWaterFeet " + value;   
 
 		    if(UndoVisible)
 		    { 
@@ -725,7 +725,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".BelowFieldSlopeToWater " + val;   
+		    string logMsg = GetType().Name + ".BelowFieldSlopeToWater " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -751,7 +751,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".DistanceToPerennialWater " + val;   
+		    string logMsg = GetType().Name + ".DistanceToPerennialWater " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -777,7 +777,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".Notes " + val;   
+		    string logMsg = GetType().Name + ".Notes " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -803,7 +803,7 @@ namespace SnapPlus.DejaDAL
 		{
 		    string val = (null == value) ? "" : value;
 		    
-		    string mfxxx = GetType().Name + ".GeoFeature " + val;   
+		    string logMsg = GetType().Name + ".GeoFeature " + val;   
 
 		    if(UndoVisible)
 		    { 
@@ -1103,367 +1103,367 @@ namespace SnapPlus.DejaDAL
 		try
 		{
 		    mapFields item = new mapFields();
-		    string valeur = null;
-		    Guid corvee;
+		    string newVal = null;
+		    Guid parsedGuid;
 
 		    try
 		    {
 		       // A missing ID column gets a fresh random ID. This is unlike farmID and fieldID,
 		       // which fall back to Guid.Empty.
-		       valeur = record["ID"].ToString();
+		       newVal = record["ID"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = Guid.NewGuid().ToString();
+		    		newVal = Guid.NewGuid().ToString();
 		    }
 		    // Anything shorter than the 36-character hyphenated Guid form becomes Guid.Empty. A
 		    // null column, which ToString turns into "", therefore loads as an empty ID, not a
 		    // random one.
-		    if (valeur.Length < "d0f7e54a-5cac-4329-a75b-3d83f9671dd8".Length)
+		    if (newVal.Length < "d0f7e54a-5cac-4329-a75b-3d83f9671dd8".Length)
 		    {
-		    	valeur = Guid.Empty.ToString();
+		    	newVal = Guid.Empty.ToString();
 		    }
 
 		    // If parsing fails on a string of 36 or more characters, the property is not set. ID
 		    // then keeps the random value from its field initializer, and farmID and fieldID keep
 		    // Guid.Empty.
-		    if(Guid.TryParse(valeur, out corvee))
-			item.ID = corvee;
+		    if(Guid.TryParse(newVal, out parsedGuid))
+			item.ID = parsedGuid;
 		    try
 		    {
-		       valeur = record["farmID"].ToString();
+		       newVal = record["farmID"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = Guid.Empty.ToString();
+		    		newVal = Guid.Empty.ToString();
 		    }
-		    if (valeur.Length < "d0f7e54a-5cac-4329-a75b-3d83f9671dd8".Length)
+		    if (newVal.Length < "d0f7e54a-5cac-4329-a75b-3d83f9671dd8".Length)
 		    {
-		    	valeur = Guid.Empty.ToString();
+		    	newVal = Guid.Empty.ToString();
 		    }
 
-		    if(Guid.TryParse(valeur, out corvee))
-			item.farmID = corvee;
+		    if(Guid.TryParse(newVal, out parsedGuid))
+			item.farmID = parsedGuid;
 		    try
 		    {
-		       valeur = record["fieldID"].ToString();
+		       newVal = record["fieldID"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = Guid.Empty.ToString();
+		    		newVal = Guid.Empty.ToString();
 		    }
-		    if (valeur.Length < "d0f7e54a-5cac-4329-a75b-3d83f9671dd8".Length)
+		    if (newVal.Length < "d0f7e54a-5cac-4329-a75b-3d83f9671dd8".Length)
 		    {
-		    	valeur = Guid.Empty.ToString();
+		    	newVal = Guid.Empty.ToString();
 		    }
 
-		    if(Guid.TryParse(valeur, out corvee))
-			item.fieldID = corvee;
-
-		    try
-		    {
-		       valeur = record["SnapMapFarmID"].ToString();
-		    }
-		    catch
-		    {
-		    		valeur = "";
-		    }
-		    item.SnapMapFarmID = valeur;
-
-
+		    if(Guid.TryParse(newVal, out parsedGuid))
+			item.fieldID = parsedGuid;
 
 		    try
 		    {
-		       valeur = record["SnapMapFieldID"].ToString();
+		       newVal = record["SnapMapFarmID"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.SnapMapFieldID = valeur;
+		    item.SnapMapFarmID = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["IsActive"].ToString();
+		       newVal = record["SnapMapFieldID"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "true";
+		    		newVal = "";
+		    }
+		    item.SnapMapFieldID = newVal;
+
+
+
+		    try
+		    {
+		       newVal = record["IsActive"].ToString();
+		    }
+		    catch
+		    {
+		    		newVal = "true";
 		    }
 
 		    // Convert.ToBoolean accepts "True" or "False" in any case. An empty string, as from a
 		    // null column, falls back to the column's default.
-		    if (valeur == "")
-			valeur = "true";
-		    item.IsActive = Convert.ToBoolean(valeur);
+		    if (newVal == "")
+			newVal = "true";
+		    item.IsActive = Convert.ToBoolean(newVal);
 		    try
 		    {
-		       valeur = record["IsLocked"].ToString();
+		       newVal = record["IsLocked"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "false";
+		    		newVal = "false";
 		    }
 
-		    if (valeur == "")
-			valeur = "false";
-		    item.IsLocked = Convert.ToBoolean(valeur);
+		    if (newVal == "")
+			newVal = "false";
+		    item.IsLocked = Convert.ToBoolean(newVal);
 		    try
 		    {
-		       valeur = record["HasChanged"].ToString();
+		       newVal = record["HasChanged"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "true";
+		    		newVal = "true";
 		    }
 
-		    if (valeur == "")
-			valeur = "true";
-		    item.HasChanged = Convert.ToBoolean(valeur);
-
-		    try
-		    {
-		       valeur = record["Name"].ToString();
-		    }
-		    catch
-		    {
-		    		valeur = "";
-		    }
-		    item.Name = valeur;
-
-
+		    if (newVal == "")
+			newVal = "true";
+		    item.HasChanged = Convert.ToBoolean(newVal);
 
 		    try
 		    {
-		       valeur = record["SubfarmName"].ToString();
+		       newVal = record["Name"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.SubfarmName = valeur;
+		    item.Name = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["SoilSymbol"].ToString();
+		       newVal = record["SubfarmName"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.SoilSymbol = valeur;
+		    item.SubfarmName = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["SoilSymbolAg"].ToString();
+		       newVal = record["SoilSymbol"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.SoilSymbolAg = valeur;
+		    item.SoilSymbol = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["Label"].ToString();
+		       newVal = record["SoilSymbolAg"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.Label = valeur;
+		    item.SoilSymbolAg = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["LabelNameAcres"].ToString();
+		       newVal = record["Label"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.LabelNameAcres = valeur;
+		    item.Label = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["LabelCropYield"].ToString();
+		       newVal = record["LabelNameAcres"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.LabelCropYield = valeur;
+		    item.LabelNameAcres = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["LabelCropTillage"].ToString();
+		       newVal = record["LabelCropYield"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.LabelCropTillage = valeur;
+		    item.LabelCropYield = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["County"].ToString();
+		       newVal = record["LabelCropTillage"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.County = valeur;
+		    item.LabelCropTillage = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["Huc12ID"].ToString();
+		       newVal = record["County"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.Huc12ID = valeur;
+		    item.County = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["Huc12Name"].ToString();
+		       newVal = record["Huc12ID"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.Huc12Name = valeur;
+		    item.Huc12ID = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["Impaired303dWaters"].ToString();
+		       newVal = record["Huc12Name"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.Impaired303dWaters = valeur;
+		    item.Huc12Name = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["OEResourceWaters"].ToString();
+		       newVal = record["Impaired303dWaters"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.OEResourceWaters = valeur;
+		    item.Impaired303dWaters = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["Acres"].ToString();
+		       newVal = record["OEResourceWaters"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "0";
+		    		newVal = "";
 		    }
-		    if (valeur == "")
-			valeur = "0";
+		    item.OEResourceWaters = newVal;
 
-		    item.Acres = Convert.ToDouble(valeur);
+
+
 		    try
 		    {
-		       valeur = record["SlopeToWaterPercent"].ToString();
+		       newVal = record["Acres"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "50";
+		    		newVal = "0";
+		    }
+		    if (newVal == "")
+			newVal = "0";
+
+		    item.Acres = Convert.ToDouble(newVal);
+		    try
+		    {
+		       newVal = record["SlopeToWaterPercent"].ToString();
+		    }
+		    catch
+		    {
+		    		newVal = "50";
 		    }
 		    // An empty SlopeToWaterPercent loads as 0, not as the default of 50.
-		    if (valeur == "")
-			valeur = "0";
+		    if (newVal == "")
+			newVal = "0";
 
-		    item.SlopeToWaterPercent = Convert.ToDouble(valeur);
+		    item.SlopeToWaterPercent = Convert.ToDouble(newVal);
 		    try
 		    {
-		       valeur = record["DistToWaterFeet"].ToString();
+		       newVal = record["DistToWaterFeet"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "1000";
+		    		newVal = "1000";
 		    }
 		    // An empty DistToWaterFeet loads as 0, not as the default of 1000.
-		    if (valeur == "")
-			valeur = "0";
+		    if (newVal == "")
+			newVal = "0";
 
-		    item.DistToWaterFeet = Convert.ToDouble(valeur);
+		    item.DistToWaterFeet = Convert.ToDouble(newVal);
 
 		    try
 		    {
-		       valeur = record["BelowFieldSlopeToWater"].ToString();
+		       newVal = record["BelowFieldSlopeToWater"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "Missing";
+		    		newVal = "Missing";
 		    }
 		    // A null column reads as "", not "Missing". Only a missing column gives "Missing".
-		    item.BelowFieldSlopeToWater = valeur;
+		    item.BelowFieldSlopeToWater = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["DistanceToPerennialWater"].ToString();
+		       newVal = record["DistanceToPerennialWater"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "Missing";
+		    		newVal = "Missing";
 		    }
-		    item.DistanceToPerennialWater = valeur;
+		    item.DistanceToPerennialWater = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["Notes"].ToString();
+		       newVal = record["Notes"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.Notes = valeur;
+		    item.Notes = newVal;
 
 
 
 		    try
 		    {
-		       valeur = record["GeoFeature"].ToString();
+		       newVal = record["GeoFeature"].ToString();
 		    }
 		    catch
 		    {
-		    		valeur = "";
+		    		newVal = "";
 		    }
-		    item.GeoFeature = valeur;
+		    item.GeoFeature = newVal;
 
 
 		    // Every setter above marks the record dirty. Clearing the flag last means a freshly
