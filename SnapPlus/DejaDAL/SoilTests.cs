@@ -97,20 +97,20 @@ namespace SnapPlus.DejaDAL
 				// neither marks the record dirty nor raises PropertyChanged.
 				if (!value.Equals(this.m_ID.Value))
 				{
-					string obr = value.ToString();
+					string newVal = value.ToString();
 					
 					// Both branches store the value, set IsDirty and raise PropertyChanged
 					// identically, so Guid.Empty is accepted either way.
-					if (this.UndoVisible && (obr != Guid.Empty.ToString()))
+					if (this.UndoVisible && (newVal != Guid.Empty.ToString()))
 					{
-						this.m_ID.Value = Guid.Parse(obr);
+						this.m_ID.Value = Guid.Parse(newVal);
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("ID");
 					}
 					else
 					{
-						this.m_ID.Value = Guid.Parse(obr);
+						this.m_ID.Value = Guid.Parse(newVal);
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("ID");
@@ -126,18 +126,18 @@ namespace SnapPlus.DejaDAL
 			{
 				if (!value.Equals(this.m_farmID.Value))
 				{
-					string obr = value.ToString();
+					string newVal = value.ToString();
 					
-					if (this.UndoVisible && (obr != Guid.Empty.ToString()))
+					if (this.UndoVisible && (newVal != Guid.Empty.ToString()))
 					{
-						this.m_farmID.Value = Guid.Parse(obr);
+						this.m_farmID.Value = Guid.Parse(newVal);
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("farmID");
 					}
 					else
 					{
-						this.m_farmID.Value = Guid.Parse(obr);
+						this.m_farmID.Value = Guid.Parse(newVal);
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("farmID");
@@ -153,18 +153,18 @@ namespace SnapPlus.DejaDAL
 			{
 				if (!value.Equals(this.m_fieldID.Value))
 				{
-					string obr = value.ToString();
+					string newVal = value.ToString();
 					
-					if (this.UndoVisible && (obr != Guid.Empty.ToString()))
+					if (this.UndoVisible && (newVal != Guid.Empty.ToString()))
 					{
-						this.m_fieldID.Value = Guid.Parse(obr);
+						this.m_fieldID.Value = Guid.Parse(newVal);
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("fieldID");
 					}
 					else
 					{
-						this.m_fieldID.Value = Guid.Parse(obr);
+						this.m_fieldID.Value = Guid.Parse(newVal);
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("fieldID");
@@ -184,18 +184,18 @@ namespace SnapPlus.DejaDAL
 				{
 					// Null is stored as the empty string, so the getter never returns null once
 					// this setter has run.
-					string obr = (value ?? "");
+					string newVal = (value ?? "");
 					
 					if (this.UndoVisible)
 					{
-						this.m_TestDate.Value = obr;
+						this.m_TestDate.Value = newVal;
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("TestDate");
 					}
 					else
 					{
-						this.m_TestDate.Value = obr;
+						this.m_TestDate.Value = newVal;
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("TestDate");
@@ -211,18 +211,18 @@ namespace SnapPlus.DejaDAL
 			{
 				if (value != this.m_LabName.Value)
 				{
-					string obr = (value ?? "");
+					string newVal = (value ?? "");
 					
 					if (this.UndoVisible)
 					{
-						this.m_LabName.Value = obr;
+						this.m_LabName.Value = newVal;
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("LabName");
 					}
 					else
 					{
-						this.m_LabName.Value = obr;
+						this.m_LabName.Value = newVal;
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("LabName");
@@ -238,18 +238,18 @@ namespace SnapPlus.DejaDAL
 			{
 				if (value != this.m_LabNumber.Value)
 				{
-					string obr = (value ?? "");
+					string newVal = (value ?? "");
 					
 					if (this.UndoVisible)
 					{
-						this.m_LabNumber.Value = obr;
+						this.m_LabNumber.Value = newVal;
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("LabNumber");
 					}
 					else
 					{
-						this.m_LabNumber.Value = obr;
+						this.m_LabNumber.Value = newVal;
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("LabNumber");
@@ -888,18 +888,18 @@ namespace SnapPlus.DejaDAL
 			{
 				if (value != this.m_Notes.Value)
 				{
-					string obr = (value ?? "");
+					string newVal = (value ?? "");
 					
 					if (this.UndoVisible)
 					{
-						this.m_Notes.Value = obr;
+						this.m_Notes.Value = newVal;
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("Notes");
 					}
 					else
 					{
-						this.m_Notes.Value = obr;
+						this.m_Notes.Value = newVal;
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("Notes");
@@ -942,18 +942,18 @@ namespace SnapPlus.DejaDAL
 			{
 				if (value != this.m_SpecialNotes.Value)
 				{
-					string obr = (value ?? "");
+					string newVal = (value ?? "");
 					
 					if (this.UndoVisible)
 					{
-						this.m_SpecialNotes.Value = obr;
+						this.m_SpecialNotes.Value = newVal;
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("SpecialNotes");
 					}
 					else
 					{
-						this.m_SpecialNotes.Value = obr;
+						this.m_SpecialNotes.Value = newVal;
 						
 						this.IsDirty = true;
 						this.OnPropertyChanged("SpecialNotes");
