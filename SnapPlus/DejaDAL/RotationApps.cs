@@ -707,15 +707,15 @@ namespace SnapPlus.DejaDAL {
             /// the whole load, and no partial list is returned.
             /// </summary>
             public UndoRedoList<RotationApps> MapAll(IDataReader reader) {
-                UndoRedoList<RotationApps> izzy = new UndoRedoList<RotationApps>();
+                UndoRedoList<RotationApps> records = new UndoRedoList<RotationApps>();
                 while (reader.Read()) {
                     try {
-                        izzy.Add(Map(reader));
+                        records.Add(Map(reader));
                     } catch {
                         throw;
                     }
                 }
-                return izzy;
+                return records;
             }
         }
 

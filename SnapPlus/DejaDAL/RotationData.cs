@@ -438,15 +438,15 @@ namespace SnapPlus.DejaDAL {
             /// One failing row aborts the entire read. Nothing partial is returned.
             /// </summary>
             public UndoRedoList<RotationData> MapAll(IDataReader reader) {
-                UndoRedoList<RotationData> izzy = new UndoRedoList<RotationData>();
+                UndoRedoList<RotationData> records = new UndoRedoList<RotationData>();
                 while (reader.Read()) {
                     try {
-                        izzy.Add(Map(reader));
+                        records.Add(Map(reader));
                     } catch {
                         throw;
                     }
                 }
-                return izzy;
+                return records;
             }
         }
 
