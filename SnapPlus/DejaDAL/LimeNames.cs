@@ -69,7 +69,7 @@ namespace SnapPlus.DejaDAL
                     // event.
                     string v = value.ToString();
 
-                    string tt = GetType().Name + ".ID " + v;
+                    string logMsg = GetType().Name + ".ID " + v;
                     if (UndoVisible)
                     {
                         if (v == Guid.Empty.ToString())
@@ -108,7 +108,7 @@ namespace SnapPlus.DejaDAL
                 {
                     string v = value.ToString();
 
-                    string tt = GetType().Name + ".farmID " + v;
+                    string logMsg = GetType().Name + ".farmID " + v;
                     if (UndoVisible)
                     {
                         if (v == Guid.Empty.ToString())
@@ -153,7 +153,7 @@ namespace SnapPlus.DejaDAL
                     // turns "" into "missing".
                     string v = value == null ? "" : value;
 
-                    string tt = GetType().Name + ".Name " + v;
+                    string logMsg = GetType().Name + ".Name " + v;
                     if (UndoVisible)
                     {
                         m_Name.Value = v;

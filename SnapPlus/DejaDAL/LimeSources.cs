@@ -61,7 +61,7 @@ namespace SnapPlus.DejaDAL
                     // the change event.
                     string v = value.ToString();
 
-                    string tt = GetType().Name + ".ID " + v;
+                    string logMsg = GetType().Name + ".ID " + v;
                     if (UndoVisible)
                     {
                         if (v == Guid.Empty.ToString())
@@ -100,7 +100,7 @@ namespace SnapPlus.DejaDAL
                 {
                     string v = value.ToString();
 
-                    string tt = GetType().Name + ".farmID " + v;
+                    string logMsg = GetType().Name + ".farmID " + v;
                     if (UndoVisible)
                     {
                         if (v == Guid.Empty.ToString())
@@ -142,7 +142,7 @@ namespace SnapPlus.DejaDAL
                 {
                     string v = value.ToString();
 
-                    string tt = GetType().Name + ".limeID " + v;
+                    string logMsg = GetType().Name + ".limeID " + v;
                     if (UndoVisible)
                     {
                         if (v == Guid.Empty.ToString())
@@ -183,7 +183,7 @@ namespace SnapPlus.DejaDAL
                     // name is allowed here, unlike LimeNames.Name.
                     string v = value == null ? "" : value;
 
-                    string tt = GetType().Name + ".limeName " + v;
+                    string logMsg = GetType().Name + ".limeName " + v;
                     if (UndoVisible)
                     {
                         m_limeName.Value = v;
@@ -214,7 +214,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_IsActive.Value)
                 {
-                    string tt = GetType().Name + ".IsActive " + value.ToString();
+                    string logMsg = GetType().Name + ".IsActive " + value.ToString();
                     if (UndoVisible)
                     {
                         m_IsActive.Value = value;
@@ -245,7 +245,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_CropYear.Value)
                 {
-                    string tt = GetType().Name + ".CropYear " + value.ToString();
+                    string logMsg = GetType().Name + ".CropYear " + value.ToString();
                     if (UndoVisible)
                     {
                         m_CropYear.Value = value;
@@ -279,7 +279,7 @@ namespace SnapPlus.DejaDAL
                 // record dirty.
                 if (value != m_NI.Value)
                 {
-                    string tt = GetType().Name + ".NI " + value.ToString();
+                    string logMsg = GetType().Name + ".NI " + value.ToString();
                     if (UndoVisible)
                     {
                         m_NI.Value = value;
