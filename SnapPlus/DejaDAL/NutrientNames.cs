@@ -71,7 +71,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_ID.Value)
 				{
 					string val = value.ToString();
-					string okVal = GetType().Name + ".ID " + val;
+					string logMsg = GetType().Name + ".ID " + val;
 					// Both branches store the same value, so an empty ID is accepted whether or
 					// not undo is visible.
 					if (UndoVisible && val != Guid.Empty.ToString())
@@ -98,7 +98,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_farmID.Value)
 				{
 					string val = value.ToString();
-					string okVal = GetType().Name + ".farmID " + val;
+					string logMsg = GetType().Name + ".farmID " + val;
 					if (UndoVisible && val != Guid.Empty.ToString())
 					{
 						m_farmID.Value = Guid.Parse(val);
@@ -125,7 +125,7 @@ namespace SnapPlus.DejaDAL
 					// A null name is stored as an empty string, so the getter never returns null
 					// after a set.
 					string val = value == null ? "" : value;
-					string okVal = GetType().Name + ".Name " + val;
+					string logMsg = GetType().Name + ".Name " + val;
 					if (UndoVisible)
 					{
 						m_Name.Value = val;
@@ -150,7 +150,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_NutrientType.Value)
 				{
 					string val = value == null ? "" : value;
-					string okVal = GetType().Name + ".NutrientType " + val;
+					string logMsg = GetType().Name + ".NutrientType " + val;
 					if (UndoVisible)
 					{
 						m_NutrientType.Value = val;
@@ -175,7 +175,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_Nitrification.Value)
 				{
 					string val = value.ToString();
-					string okVal = GetType().Name + ".Nitrification " + val;
+					string logMsg = GetType().Name + ".Nitrification " + val;
 					if (UndoVisible)
 					{
 						m_Nitrification.Value = value;
