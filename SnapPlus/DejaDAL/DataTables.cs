@@ -615,7 +615,7 @@ namespace SnapPlus.DejaDAL
                 {
                     mapSoilSamplePoints theRecord = new mapSoilSamplePoints();
 
-                    System.Guid nul;
+                    System.Guid tempGuid;
                     System.Guid val;
 
                     string o = null;
@@ -631,8 +631,8 @@ namespace SnapPlus.DejaDAL
                     {
                         // If the ID column cannot be read, the record gets a fresh random ID. For
                         // farmID and fieldID the fallback is the empty Guid instead.
-                        nul = System.Guid.NewGuid();
-                        o = nul.ToString();
+                        tempGuid = System.Guid.NewGuid();
+                        o = tempGuid.ToString();
                     }
                     // Any string shorter than 36 characters cannot be a hyphenated Guid. It
                     // becomes the empty Guid, which is then assigned. Setting the empty Guid over
@@ -640,8 +640,8 @@ namespace SnapPlus.DejaDAL
                     // cleared again at the end of Map.
                     if (o.Length < 36)
                     {
-                        nul = System.Guid.Empty;
-                        o = nul.ToString();
+                        tempGuid = System.Guid.Empty;
+                        o = tempGuid.ToString();
                     }
                     // A string of 36 or more characters that still fails to parse leaves the
                     // property unchanged. For ID, that keeps the random Guid made in the
@@ -657,13 +657,13 @@ namespace SnapPlus.DejaDAL
                     }
                     catch
                     {
-                        nul = System.Guid.Empty;
-                        o = nul.ToString();
+                        tempGuid = System.Guid.Empty;
+                        o = tempGuid.ToString();
                     }
                     if (o.Length < 36)
                     {
-                        nul = System.Guid.Empty;
-                        o = nul.ToString();
+                        tempGuid = System.Guid.Empty;
+                        o = tempGuid.ToString();
                     }
                     if (Guid.TryParse(o, out val))
                     {
@@ -676,13 +676,13 @@ namespace SnapPlus.DejaDAL
                     }
                     catch
                     {
-                        nul = System.Guid.Empty;
-                        o = nul.ToString();
+                        tempGuid = System.Guid.Empty;
+                        o = tempGuid.ToString();
                     }
                     if (o.Length < 36)
                     {
-                        nul = System.Guid.Empty;
-                        o = nul.ToString();
+                        tempGuid = System.Guid.Empty;
+                        o = tempGuid.ToString();
                     }
                     if (Guid.TryParse(o, out val))
                     {
@@ -1238,7 +1238,7 @@ namespace SnapPlus.DejaDAL
                 {
                     mapSpreadableAcres theRecord = new mapSpreadableAcres();
 
-                    System.Guid nul;
+                    System.Guid tempGuid;
                     System.Guid val;
 
                     string o = null;
@@ -1252,13 +1252,13 @@ namespace SnapPlus.DejaDAL
                     {
                         // As in the soil sample mapper, an unreadable ID column yields a random
                         // Guid, while the other keys fall back to the empty Guid.
-                        nul = System.Guid.NewGuid();
-                        o = nul.ToString();
+                        tempGuid = System.Guid.NewGuid();
+                        o = tempGuid.ToString();
                     }
                     if (o.Length < 36)
                     {
-                        nul = System.Guid.Empty;
-                        o = nul.ToString();
+                        tempGuid = System.Guid.Empty;
+                        o = tempGuid.ToString();
                     }
                     if (Guid.TryParse(o, out val))
                     {
@@ -1271,13 +1271,13 @@ namespace SnapPlus.DejaDAL
                     }
                     catch
                     {
-                        nul = System.Guid.Empty;
-                        o = nul.ToString();
+                        tempGuid = System.Guid.Empty;
+                        o = tempGuid.ToString();
                     }
                     if (o.Length < 36)
                     {
-                        nul = System.Guid.Empty;
-                        o = nul.ToString();
+                        tempGuid = System.Guid.Empty;
+                        o = tempGuid.ToString();
                     }
                     if (Guid.TryParse(o, out val))
                     {
@@ -1290,13 +1290,13 @@ namespace SnapPlus.DejaDAL
                     }
                     catch
                     {
-                        nul = System.Guid.Empty;
-                        o = nul.ToString();
+                        tempGuid = System.Guid.Empty;
+                        o = tempGuid.ToString();
                     }
                     if (o.Length < 36)
                     {
-                        nul = System.Guid.Empty;
-                        o = nul.ToString();
+                        tempGuid = System.Guid.Empty;
+                        o = tempGuid.ToString();
                     }
                     if (Guid.TryParse(o, out val))
                     {
