@@ -9,19 +9,19 @@ namespace SnapPlus.DejaDAL.SQL
       public Farms()
       {
          // Binds each getSql delegate to the static builders of this class.
-         getSql GlvSqlItem = new getSql();
+         getSql sqlItem = new getSql();
 
-         GlvSqlItem.CommandText = CommandText;
-         GlvSqlItem.Create      = getSqlCreate;
-         GlvSqlItem.OrderBy     = getSqlOrderBy;
-         GlvSqlItem.DeleteAll   = getSqlDeleteAll;
-         GlvSqlItem.DeleteAllByID = getSqlDeleteByID;
+         sqlItem.CommandText = CommandText;
+         sqlItem.Create      = getSqlCreate;
+         sqlItem.OrderBy     = getSqlOrderBy;
+         sqlItem.DeleteAll   = getSqlDeleteAll;
+         sqlItem.DeleteAllByID = getSqlDeleteByID;
 
-         GlvSqlItem.Insert      = getSqlInsert;
-         GlvSqlItem.UpdateWhere = getSqlUpdateWhere;
-         GlvSqlItem.UpdateByID  = getSqlUpdateByID;
+         sqlItem.Insert      = getSqlInsert;
+         sqlItem.UpdateWhere = getSqlUpdateWhere;
+         sqlItem.UpdateByID  = getSqlUpdateByID;
 
-         SqlItem = GlvSqlItem;
+         SqlItem = sqlItem;
       }
 
       getSql _sqlItem;
