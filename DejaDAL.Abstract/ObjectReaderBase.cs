@@ -322,12 +322,12 @@ namespace DejaDAL.Abstract
       var cmd = cn.CreateCommand();
       cmd.Connection = cn;
       cmd.CommandType = this.CommandType;
-      var reval = this.getSqlUpdateAllByID(dbObj);
-      reval.Insert(0, PRAGMA_foreign_keys_ON );
+      var sqlCmdList = this.getSqlUpdateAllByID(dbObj);
+      sqlCmdList.Insert(0, PRAGMA_foreign_keys_ON );
       var rowsInserted = 0;
       try
       {
-        foreach (var commandText in reval)
+        foreach (var commandText in sqlCmdList)
         {
           cmd.CommandText = commandText;
           if (cmd.Connection.State != ConnectionState.Open)
