@@ -9,7 +9,7 @@ namespace DejaDAL.Abstract
   public abstract class ObjectReaderBase<T>
   {
     // Constant for pragma statement.
-    private const string PRAGMA_foreign_keys_ON = 
+    private const string PRAGMA_foreign_keys_OFF = 
 @"PRAGMA foreign_keys = OFF;";    
     
     protected abstract IDbConnection GetConnection();
@@ -294,7 +294,7 @@ namespace DejaDAL.Abstract
       
       // Use UPDATE by Primary Key
       cmd.CommandText = 
-        PRAGMA_foreign_keys_ON + this.getSqlUpdateByID(dbObj);
+        PRAGMA_foreign_keys_OFF + this.getSqlUpdateByID(dbObj);
       
       if (cmd.Connection.State != ConnectionState.Open)
       {
@@ -323,7 +323,7 @@ namespace DejaDAL.Abstract
       cmd.Connection = cn;
       cmd.CommandType = this.CommandType;
       var sqlCmdList = this.getSqlUpdateAllByID(dbObj);
-      sqlCmdList.Insert(0, PRAGMA_foreign_keys_ON );
+      sqlCmdList.Insert(0, PRAGMA_foreign_keys_OFF );
       var rowsInserted = 0;
       try
       {
@@ -357,7 +357,7 @@ namespace DejaDAL.Abstract
       cmd.Connection = cn;
       cmd.CommandType = this.CommandType;
       cmd.CommandText = 
-        PRAGMA_foreign_keys_ON + this.getSqlDeleteByID( dbObj );
+        PRAGMA_foreign_keys_OFF + this.getSqlDeleteByID( dbObj );
       
       if (cmd.Connection.State != ConnectionState.Open)
       {
@@ -383,7 +383,7 @@ namespace DejaDAL.Abstract
       cmd.Connection = cn;
       cmd.CommandType = this.CommandType;
       cmd.CommandText = 
-        PRAGMA_foreign_keys_ON + this.getSqlDeleteAll();
+        PRAGMA_foreign_keys_OFF + this.getSqlDeleteAll();
       
       if (cmd.Connection.State != ConnectionState.Open)
       {
@@ -407,7 +407,7 @@ namespace DejaDAL.Abstract
     public int ExecuteDeleteAllByID(UndoRedoList<T> dbObj)
     {
       var list = new List<string>();
-      list.Add(PRAGMA_foreign_keys_ON);
+      list.Add(PRAGMA_foreign_keys_OFF);
       foreach (var obj in dbObj)
       {
         list.Add(this.getSqlDeleteByID(obj));
