@@ -87,7 +87,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_ID.Value)
                 {
                     string val = value.ToString();
-                    string okVal = GetType().Name + ".ID " + val;
+                    string logMsg = GetType().Name + ".ID " + val;
                     // Both branches store the same value, so an empty ID is accepted regardless of
                     // UndoVisible.
                     if (UndoVisible && val != Guid.Empty.ToString())
@@ -114,7 +114,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_farmID.Value)
                 {
                     string val = value.ToString();
-                    string okVal = GetType().Name + ".farmID " + val;
+                    string logMsg = GetType().Name + ".farmID " + val;
                     // An empty farm ID is stored like any other value, since both branches assign
                     // it.
                     if (UndoVisible && val != Guid.Empty.ToString())
@@ -143,7 +143,7 @@ namespace SnapPlus.DejaDAL
                     // Null is stored as an empty string, so this name never reads back as null
                     // after a set.
                     string val = value == null ? "" : value;
-                    string okVal = GetType().Name + ".subFarmName " + val;
+                    string logMsg = GetType().Name + ".subFarmName " + val;
                     if (UndoVisible)
                     {
                         m_subFarmName.Value = val;
@@ -168,7 +168,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_barnName.Value)
                 {
                     string val = value == null ? "" : value;
-                    string okVal = GetType().Name + ".barnName " + val;
+                    string logMsg = GetType().Name + ".barnName " + val;
                     if (UndoVisible)
                     {
                         m_barnName.Value = val;
@@ -193,7 +193,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_animalGroup.Value)
                 {
                     string val = value == null ? "" : value;
-                    string okVal = GetType().Name + ".animalGroup " + val;
+                    string logMsg = GetType().Name + ".animalGroup " + val;
                     if (UndoVisible)
                     {
                         m_animalGroup.Value = val;
@@ -218,7 +218,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_animalType.Value)
                 {
                     string val = value == null ? "" : value;
-                    string okVal = GetType().Name + ".animalType " + val;
+                    string logMsg = GetType().Name + ".animalType " + val;
                     if (UndoVisible)
                     {
                         m_animalType.Value = val;
@@ -244,7 +244,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_CropYear.Value)
                 {
                     string val = value.ToString();
-                    string okVal = GetType().Name + ".CropYear " + val;
+                    string logMsg = GetType().Name + ".CropYear " + val;
                     if (UndoVisible)
                     {
                         m_CropYear.Value = value;
@@ -269,7 +269,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_PresentInWinter.Value)
                 {
                     string val = value.ToString();
-                    string okVal = GetType().Name + ".PresentInWinter " + val;
+                    string logMsg = GetType().Name + ".PresentInWinter " + val;
                     if (UndoVisible)
                     {
                         m_PresentInWinter.Value = value;
@@ -295,7 +295,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_AnimalNumber.Value)
                 {
                     string val = value.ToString();
-                    string okVal = GetType().Name + ".AnimalNumber " + val;
+                    string logMsg = GetType().Name + ".AnimalNumber " + val;
                     if (UndoVisible)
                     {
                         m_AnimalNumber.Value = value;
@@ -321,7 +321,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_NumberOfDays.Value)
                 {
                     string val = value.ToString();
-                    string okVal = GetType().Name + ".NumberOfDays " + val;
+                    string logMsg = GetType().Name + ".NumberOfDays " + val;
                     if (UndoVisible)
                     {
                         m_NumberOfDays.Value = value;
@@ -348,7 +348,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_PctCollectedAsSolid.Value)
                 {
                     string val = value.ToString();
-                    string okVal = GetType().Name + ".PctCollectedAsSolid " + val;
+                    string logMsg = GetType().Name + ".PctCollectedAsSolid " + val;
                     // Solid and liquid percentages are stored independently; nothing here makes
                     // them sum to 100.
                     if (UndoVisible)
@@ -375,7 +375,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_PctCollectedAsLiquid.Value)
                 {
                     string val = value.ToString();
-                    string okVal = GetType().Name + ".PctCollectedAsLiquid " + val;
+                    string logMsg = GetType().Name + ".PctCollectedAsLiquid " + val;
                     if (UndoVisible)
                     {
                         m_PctCollectedAsLiquid.Value = value;
@@ -400,7 +400,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_AnnualTons.Value)
                 {
                     string val = value.ToString();
-                    string okVal = GetType().Name + ".AnnualTons " + val;
+                    string logMsg = GetType().Name + ".AnnualTons " + val;
                     if (UndoVisible)
                     {
                         m_AnnualTons.Value = value;
@@ -425,7 +425,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_AnnualGallons.Value)
                 {
                     string val = value.ToString();
-                    string okVal = GetType().Name + ".AnnualGallons " + val;
+                    string logMsg = GetType().Name + ".AnnualGallons " + val;
                     if (UndoVisible)
                     {
                         m_AnnualGallons.Value = value;
