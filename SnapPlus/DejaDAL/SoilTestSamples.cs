@@ -832,11 +832,11 @@ namespace SnapPlus.DejaDAL {
             } else {
                 // Updating in place needs a match on both ID AND fieldID. Matching on only one of
                 // them leads to the else branch, which appends obj.
-                int fix = list.FindIndex(f => (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID)));
+                int matchIndex = list.FindIndex(f => (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID)));
                 // A null entry or an entry with an empty ID is never overwritten. In that case obj
                 // is appended instead.
-                if (fix >= 0 && list[fix] != null && !list[fix].ID.Equals(System.Guid.Empty)) {
-                    var rec = list[fix];
+                if (matchIndex >= 0 && list[matchIndex] != null && !list[matchIndex].ID.Equals(System.Guid.Empty)) {
+                    var rec = list[matchIndex];
                     // Passing rec.ID keeps the existing entry's ID. The values are copied into the
                     // instance already held in the list, so no entry is added. Because each value
                     // goes through the setters, every change can be undone.
