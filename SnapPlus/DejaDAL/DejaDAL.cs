@@ -940,8 +940,7 @@ namespace SnapPlus.DejaDAL
 			protected override MapperBase<NutrientAnalysis> GetMapper()
 			{
 				// A new Mapper is created on every call, and it holds no state.
-				MapperBase<NutrientAnalysis> mapper = new Mapper();
-				return mapper;
+				return new Mapper();
 			}
 			#endregion
 

@@ -131,8 +131,7 @@ namespace SnapPlus.DejaDAL
             {
                 // The Mapper is private, so this override is the only way the reader base gets
                 // one.
-                MapperBase<SpreaderCalibration> tmpMapper = new SpreaderCalibration.Mapper();
-                return tmpMapper;
+                return new SpreaderCalibration.Mapper();
             }
             public Reader() { }
 

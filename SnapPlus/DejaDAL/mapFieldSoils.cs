@@ -628,8 +628,7 @@ namespace SnapPlus.DejaDAL
 			{
 				DataAccess.Data.Save(typeof(mapFieldSoils), false);				
 			}
-			var result = (count == 0);
-			return result;
+			return (count == 0);
 		}
 
         /// <summary>

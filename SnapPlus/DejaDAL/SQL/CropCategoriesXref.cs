@@ -254,8 +254,7 @@ namespace SnapPlus.DejaDAL.SQL
         /// </summary>
         public static string getSqlDeleteAll()
         {
-            string mySql = "DELETE FROM CropCategoriesXref";
-            return mySql;
+            return "DELETE FROM CropCategoriesXref";
         }
         
         public static string getSqlDeleteByID(object obj)

@@ -83,8 +83,7 @@ namespace SnapPlus.DejaDAL.SQL
     /// </summary>
     public static string getSqlOrderBy()
     {
-      string sql = "";
-      return sql;
+      return "";
     }
 
     /// <summary>
@@ -272,8 +271,7 @@ namespace SnapPlus.DejaDAL.SQL
 
     public static string getSqlDeleteAll()
     {
-      string sql = "DELETE FROM FieldYieldGDD";
-      return sql;
+      return "DELETE FROM FieldYieldGDD";
     }
 
     public static string getSqlDeleteByID(object obj)

@@ -306,8 +306,7 @@ namespace SnapPlus.DejaDAL.SQL
         static public string getSqlDeleteAll()
         {
             // No WHERE clause, so this empties the table for every farm and crop year.
-            string sqlCommand = "DELETE FROM NutrientAnalysis";
-            return sqlCommand;
+            return "DELETE FROM NutrientAnalysis";
         }
         static public string getSqlDeleteByID(object obj)
         {

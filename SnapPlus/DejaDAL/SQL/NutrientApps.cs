@@ -42,8 +42,7 @@ namespace SnapPlus.DejaDAL.SQL
         {
             get
             {
-                string SQL = "SELECT * FROM NutrientApps";
-                return SQL;
+                return "SELECT * FROM NutrientApps";
             }
         }
 
@@ -489,8 +488,7 @@ namespace SnapPlus.DejaDAL.SQL
         public static string getSqlDeleteAll()
         {
             // No WHERE and no trailing ";". Every row in the table is removed.
-            string SQL = "DELETE FROM NutrientApps";
-            return SQL;
+            return "DELETE FROM NutrientApps";
         }
         
         /// <summary>

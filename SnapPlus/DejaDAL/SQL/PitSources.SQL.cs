@@ -369,8 +369,7 @@ namespace SnapPlus.DejaDAL.SQL
         /// </summary>
         public static string getSqlDeleteAll()
         {
-            string ret = "DELETE FROM PitSources";
-            return ret;
+            return "DELETE FROM PitSources";
         }
 
         public static string getSqlDeleteByID(object obj)

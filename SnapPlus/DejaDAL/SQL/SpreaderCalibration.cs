@@ -342,8 +342,7 @@ namespace SnapPlus.DejaDAL.SQL
 
     public static string getSqlDeleteAll()
     {
-      string sql = "DELETE FROM SpreaderCalibration";
-      return sql;
+      return "DELETE FROM SpreaderCalibration";
     }
 
     public static string getSqlDeleteByID(object obj)

@@ -63,8 +63,7 @@ namespace SnapPlus.DejaDAL.SQL
         /// </summary>
         public static string getSqlOrderBy()
         {
-            string SQLString = "";
-            return SQLString;
+            return "";
         }
         /// <summary>
         /// Only the exact record type or its undo/redo list is recognised; any other type returns

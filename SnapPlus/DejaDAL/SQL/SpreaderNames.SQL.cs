@@ -223,8 +223,7 @@ namespace SnapPlus.DejaDAL.SQL
         /// </summary>
         public static string getSqlDeleteAll()
         {
-            string ret = "DELETE FROM SpreaderNames";
-            return ret;
+            return "DELETE FROM SpreaderNames";
         }
 
         public static string getSqlDeleteByID(object obj)

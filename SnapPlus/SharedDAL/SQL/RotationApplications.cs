@@ -305,8 +305,7 @@ namespace SnapPlus.SharedDAL.SQL
         /// </summary>
         public static string getSqlDeleteAll()
         {
-            string sql = "DELETE FROM RotationApplications";
-            return sql;
+            return "DELETE FROM RotationApplications";
         }
         
         public static string getSqlDeleteByID(object obj)

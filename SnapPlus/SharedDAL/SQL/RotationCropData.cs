@@ -256,8 +256,7 @@ namespace SnapPlus.SharedDAL.SQL
         /// </summary>
         public static string getSqlDeleteAll()
         {
-            string sql = "DELETE FROM RotationCropData";
-            return sql;
+            return "DELETE FROM RotationCropData";
         }
         
         public static string getSqlDeleteByID(object obj)

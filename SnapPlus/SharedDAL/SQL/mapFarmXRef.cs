@@ -65,8 +65,7 @@ public class mapFarmXRef
     }
     public static string getSqlOrderBy()
     {
-        string sqlCmd = "";
-        return sqlCmd;
+        return "";
     }
 
     // Insert
