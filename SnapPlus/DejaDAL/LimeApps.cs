@@ -569,7 +569,7 @@ namespace SnapPlus.DejaDAL
             List<LimeApps> list = DataAccess.Data.LimeAppsList.FindAll(
 			                          delegate(LimeApps f) { return (f.ID.Equals(obj.ID)); });
             int match = list.Count;
-            int depth = -1;
+            int matchIndex = -1;
             if (match == 0)
             {
                 DataAccess.Data.LimeAppsList.Add(obj);
@@ -577,18 +577,18 @@ namespace SnapPlus.DejaDAL
             else
             {
                 // Only a record with both the same ID and the same fieldID is updated in place.
-                depth = list.FindIndex(
+                matchIndex = list.FindIndex(
                              delegate(LimeApps f) { return (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID)); });
                 // When no record matches on both keys, obj is appended even though records sharing
                 // only one key exist.
-                if (depth<0 || list[depth] == null || list[depth].ID.Equals(Guid.Empty))
+                if (matchIndex<0 || list[matchIndex] == null || list[matchIndex].ID.Equals(Guid.Empty))
                 {
                     DataAccess.Data.LimeAppsList.Add(obj);
                 }
                 else
                 {
                     // replace with the new record
-                    LimeApps obj2 = list[depth];
+                    LimeApps obj2 = list[matchIndex];
                     obj2 = obj.CopyTo(obj2.ID, obj2);
                 }
             }
@@ -598,7 +598,7 @@ namespace SnapPlus.DejaDAL
                 // in place, the first match in list order remains.
                 for (int i = 0; i < match; i++)
                 {
-                    if (i != Math.Max(depth, 0))
+                    if (i != Math.Max(matchIndex, 0))
                     {
                         DataAccess.Data.Delete(list[i]);
                     }
