@@ -100,9 +100,9 @@ namespace SnapPlus.DejaDAL.SQL
         /// </summary>
         public static string getSqlInsert(DejaVu.Collections.Generic.UndoRedoList<SnapPlus.DejaDAL.SelectedCounties> dbObjs)
         {
-            int numToDo = 200;
-            if (dbObjs.Count > 200) { numToDo = 2048; }
-            StringBuilder sb = new StringBuilder("", numToDo);
+            int capacity = 200;
+            if (dbObjs.Count > 200) { capacity = 2048; }
+            StringBuilder sb = new StringBuilder("", capacity);
             foreach (SnapPlus.DejaDAL.SelectedCounties item in dbObjs)
             { sb.Append(getSqlInsert(item, item.IsDirty)); }
             return sb.ToString();
