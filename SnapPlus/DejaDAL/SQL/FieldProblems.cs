@@ -135,9 +135,9 @@ namespace SnapPlus.DejaDAL.SQL
 		public static string getSqlInsert(UndoRedoList<SnapPlus.DejaDAL.FieldProblems> dbObjs)
 		{
 			// Starting capacity only; the builder still grows past it as needed.
-			int autoVar = 200;
-			if(dbObjs.Count > 200) autoVar = 2048;
-			StringBuilder sqlReturn = new StringBuilder("", autoVar);
+			int capacity = 200;
+			if(dbObjs.Count > 200) capacity = 2048;
+			StringBuilder sqlReturn = new StringBuilder("", capacity);
 
 			foreach (SnapPlus.DejaDAL.FieldProblems	dbObj in dbObjs)
 			{
