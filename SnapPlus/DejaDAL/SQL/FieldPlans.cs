@@ -153,14 +153,14 @@ namespace SnapPlus.DejaDAL.SQL
 		}
 		public static string getSqlInsert(UndoRedoList<SnapPlus.DejaDAL.FieldPlans> dbObjs)
 		{
-			int Inc = 200;
+			int capacity = 200;
 			// The initial StringBuilder capacity is only a sizing hint. Each row's statement runs
 			// well past 200 characters, so the builder grows as rows are appended whatever value
 			// is picked. Output is the same either way.
 			if (dbObjs.Count > 200)
-				Inc = 2048;
+				capacity = 2048;
 
-			System.Text.StringBuilder InsertSql = new System.Text.StringBuilder("", Inc);
+			System.Text.StringBuilder InsertSql = new System.Text.StringBuilder("", capacity);
 			// Rows are appended in list order as separate statements ending in ";", so the result
 			// is one multi-statement batch. An empty list yields an empty string.
 			foreach (SnapPlus.DejaDAL.FieldPlans dbObj in dbObjs)
