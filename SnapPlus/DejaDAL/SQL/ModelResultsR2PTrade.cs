@@ -149,12 +149,12 @@ namespace SnapPlus.DejaDAL.SQL
 		/// </summary>
 		public static string getSqlInsert(UndoRedoList<SnapPlus.DejaDAL.ModelResultsR2PTrade> dbObjs)
 		{
-			int iStart = 200;
+			int capacity = 200;
 			// Capacity is only an initial size hint: 200 characters for up to 200 records, 2048
 			// above that. A single INSERT is already longer than 200, so the builder grows as
 			// needed either way.
-			if (dbObjs.Count > iStart) iStart = 2048;
-			StringBuilder sb = new StringBuilder("", iStart);
+			if (dbObjs.Count > capacity) capacity = 2048;
+			StringBuilder sb = new StringBuilder("", capacity);
 			foreach (SnapPlus.DejaDAL.ModelResultsR2PTrade t in dbObjs)
 			{
 				// Only dirty records produce SQL; clean ones append an empty string, so an
