@@ -105,7 +105,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_ID.Value)
                 {
                     string value2 = value.ToString();
-                    string source = (GetType().Name + ".ID " + value2);
+                    string logMsg = (GetType().Name + ".ID " + value2);
                     if (UndoVisible && value2 != Guid.Empty.ToString())
                     {
                         m_ID.Value = Guid.Parse(value2);
@@ -130,7 +130,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_farmID.Value)
                 {
                     string value2 = value.ToString();
-                    string source = (GetType().Name + ".farmID " + value2);
+                    string logMsg = (GetType().Name + ".farmID " + value2);
                     if (UndoVisible && value2 != Guid.Empty.ToString())
                     {
                         m_farmID.Value = Guid.Parse(value2);
@@ -155,7 +155,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_sourceID.Value)
                 {
                     string value2 = value.ToString();
-                    string source = (GetType().Name + ".sourceID " + value2);
+                    string logMsg = (GetType().Name + ".sourceID " + value2);
                     if (UndoVisible && value2 != Guid.Empty.ToString())
                     {
                         m_sourceID.Value = Guid.Parse(value2);
@@ -185,7 +185,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_sourceName.Value)
                 {
                     string value2 = value ?? "" ;
-                    string source = (GetType().Name + ".sourceName " + value2);
+                    string logMsg = (GetType().Name + ".sourceName " + value2);
                     if (UndoVisible)
                     {
                         m_sourceName.Value = value2;
@@ -209,7 +209,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_CropYear.Value)
                 {
-                    string source = (GetType().Name + ".CropYear " + value.ToString());
+                    string logMsg = (GetType().Name + ".CropYear " + value.ToString());
                     if (UndoVisible)
                     {
                         m_CropYear.Value = value;
@@ -233,7 +233,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_IsActive.Value)
                 {
-                    string source = (GetType().Name + ".IsActive " + value.ToString());
+                    string logMsg = (GetType().Name + ".IsActive " + value.ToString());
                     if (UndoVisible)
                     {
                         m_IsActive.Value = value;
@@ -257,7 +257,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_IsSolid.Value)
                 {
-                    string source = (GetType().Name + ".IsSolid " + value.ToString());
+                    string logMsg = (GetType().Name + ".IsSolid " + value.ToString());
                     if (UndoVisible)
                     {
                         m_IsSolid.Value = value;
@@ -281,7 +281,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_IsAverage.Value)
                 {
-                    string source = (GetType().Name + ".IsAverage " + value.ToString());
+                    string logMsg = (GetType().Name + ".IsAverage " + value.ToString());
                     if (UndoVisible)
                     {
                         m_IsAverage.Value = value;
@@ -306,7 +306,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_AnalysisLab.Value)
                 {
                     string value2 = value ?? "" ;
-                    string source = (GetType().Name + ".AnalysisLab " + value2);
+                    string logMsg = (GetType().Name + ".AnalysisLab " + value2);
                     if (UndoVisible)
                     {
                         m_AnalysisLab.Value = value2;
@@ -331,7 +331,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_AnalysisNumber.Value)
                 {
                     string value2 = value ?? "" ;
-                    string source = (GetType().Name + ".AnalysisNumber " + value2);
+                    string logMsg = (GetType().Name + ".AnalysisNumber " + value2);
                     if (UndoVisible)
                     {
                         m_AnalysisNumber.Value = value2;
@@ -360,7 +360,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_AnalysisDate.Value)
                 {
                     string value2 = value ?? "" ;
-                    string source = (GetType().Name + ".AnalysisDate " + value2);
+                    string logMsg = (GetType().Name + ".AnalysisDate " + value2);
                     if (UndoVisible)
                     {
                         m_AnalysisDate.Value = value2;
@@ -385,7 +385,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_SampleDate.Value)
                 {
                     string value2 = value ?? "" ;
-                    string source = (GetType().Name + ".SampleDate " + value2);
+                    string logMsg = (GetType().Name + ".SampleDate " + value2);
                     if (UndoVisible)
                     {
                         m_SampleDate.Value = value2;
@@ -410,7 +410,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_SampleNumber.Value)
                 {
                     string value2 = value ?? "" ;
-                    string source = (GetType().Name + ".SampleNumber " + value2);
+                    string logMsg = (GetType().Name + ".SampleNumber " + value2);
                     if (UndoVisible)
                     {
                         m_SampleNumber.Value = value2;
@@ -434,7 +434,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_SeasonCode.Value)
                 {
-                    string source = (GetType().Name + ".SeasonCode " + value.ToString());
+                    string logMsg = (GetType().Name + ".SeasonCode " + value.ToString());
                     if (UndoVisible)
                     {
                         m_SeasonCode.Value = value;
@@ -458,7 +458,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_DM.Value)
                 {
-                    string source = (GetType().Name + ".DM " + value.ToString());
+                    string logMsg = (GetType().Name + ".DM " + value.ToString());
                     if (UndoVisible)
                     {
                         m_DM.Value = value;
@@ -482,7 +482,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_TotalN.Value)
                 {
-                    string source = (GetType().Name + ".TotalN " + value.ToString());
+                    string logMsg = (GetType().Name + ".TotalN " + value.ToString());
                     if (UndoVisible)
                     {
                         m_TotalN.Value = value;
@@ -506,7 +506,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_NH4.Value)
                 {
-                    string source = (GetType().Name + ".NH4 " + value.ToString());
+                    string logMsg = (GetType().Name + ".NH4 " + value.ToString());
                     if (UndoVisible)
                     {
                         m_NH4.Value = value;
@@ -530,7 +530,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_N.Value)
                 {
-                    string source = (GetType().Name + ".N " + value.ToString());
+                    string logMsg = (GetType().Name + ".N " + value.ToString());
                     if (UndoVisible)
                     {
                         m_N.Value = value;
@@ -554,7 +554,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_NIncorp.Value)
                 {
-                    string source = (GetType().Name + ".NIncorp " + value.ToString());
+                    string logMsg = (GetType().Name + ".NIncorp " + value.ToString());
                     if (UndoVisible)
                     {
                         m_NIncorp.Value = value;
@@ -578,7 +578,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_NInject.Value)
                 {
-                    string source = (GetType().Name + ".NInject " + value.ToString());
+                    string logMsg = (GetType().Name + ".NInject " + value.ToString());
                     if (UndoVisible)
                     {
                         m_NInject.Value = value;
@@ -602,7 +602,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_P2O5.Value)
                 {
-                    string source = (GetType().Name + ".P2O5 " + value.ToString());
+                    string logMsg = (GetType().Name + ".P2O5 " + value.ToString());
                     if (UndoVisible)
                     {
                         m_P2O5.Value = value;
@@ -626,7 +626,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_K2O.Value)
                 {
-                    string source = (GetType().Name + ".K2O " + value.ToString());
+                    string logMsg = (GetType().Name + ".K2O " + value.ToString());
                     if (UndoVisible)
                     {
                         m_K2O.Value = value;
@@ -650,7 +650,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_S.Value)
                 {
-                    string source = (GetType().Name + ".S " + value.ToString());
+                    string logMsg = (GetType().Name + ".S " + value.ToString());
                     if (UndoVisible)
                     {
                         m_S.Value = value;
@@ -675,7 +675,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_CollectorName.Value)
                 {
                     string value2 = value ?? "" ;
-                    string source = (GetType().Name + ".CollectorName " + value2);
+                    string logMsg = (GetType().Name + ".CollectorName " + value2);
                     if (UndoVisible)
                     {
                         m_CollectorName.Value = value2;
@@ -699,7 +699,7 @@ namespace SnapPlus.DejaDAL
             {
                 if (value != m_CollectionMethod.Value)
                 {
-                    string source = (GetType().Name + ".CollectionMethod " + value.ToString());
+                    string logMsg = (GetType().Name + ".CollectionMethod " + value.ToString());
                     if (UndoVisible)
                     {
                         m_CollectionMethod.Value = value;
@@ -724,7 +724,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_SOP.Value)
                 {
                     string value2 = value ?? "" ;
-                    string source = (GetType().Name + ".SOP " + value2);
+                    string logMsg = (GetType().Name + ".SOP " + value2);
                     if (UndoVisible)
                     {
                         m_SOP.Value = value2;
@@ -749,7 +749,7 @@ namespace SnapPlus.DejaDAL
                 if (value != m_Notes.Value)
                 {
                     string value2 = value ?? "" ;
-                    string source = (GetType().Name + ".Notes " + value2);
+                    string logMsg = (GetType().Name + ".Notes " + value2);
                     if (UndoVisible)
                     {
                         m_Notes.Value = value2;
