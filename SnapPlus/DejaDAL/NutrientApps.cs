@@ -96,7 +96,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_ID.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".ID " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".ID " + "" + cNewValue;
 					
 					// Both branches store the same value, so UndoVisible and the empty-GUID test
 					// do not change the outcome.
@@ -124,7 +124,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_farmID.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".farmID " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".farmID " + "" + cNewValue;
 					
 					if (this.UndoVisible && cNewValue != Guid.Empty.ToString())
 					{
@@ -150,7 +150,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_fieldID.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".fieldID " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".fieldID " + "" + cNewValue;
 					
 					if (this.UndoVisible && cNewValue != Guid.Empty.ToString())
 					{
@@ -176,7 +176,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_sourceID.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".sourceID " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".sourceID " + "" + cNewValue;
 					
 					if (this.UndoVisible && cNewValue != Guid.Empty.ToString())
 					{
@@ -204,7 +204,7 @@ namespace SnapPlus.DejaDAL
 					// Null is stored as an empty string, so the getter never returns null once
 					// this setter has run.
 					string cNewValue = value ?? "";
-					string cOldValue = this.GetType().Name + ".sourceName " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".sourceName " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -230,7 +230,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_CropYear.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".CropYear " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".CropYear " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -256,7 +256,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_SeasonCode.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".SeasonCode " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".SeasonCode " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -282,7 +282,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_Season.Value)
 				{
 					string cNewValue = value ?? "";
-					string cOldValue = this.GetType().Name + ".Season " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".Season " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -308,7 +308,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_AcresCode.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".AcresCode " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".AcresCode " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -334,7 +334,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_TimingCode.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".TimingCode " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".TimingCode " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -360,7 +360,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_IsSolid.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".IsSolid " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".IsSolid " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -386,7 +386,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_IsFrozenGround.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".IsFrozenGround " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".IsFrozenGround " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -412,7 +412,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_Nitrification.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".Nitrification " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".Nitrification " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -438,7 +438,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_Incorp.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".Incorp " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".Incorp " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -466,7 +466,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_Rate.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".Rate " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".Rate " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -492,7 +492,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_RateUnits.Value)
 				{
 					string cNewValue = value ?? "";
-					string cOldValue = this.GetType().Name + ".RateUnits " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".RateUnits " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -518,7 +518,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_TotalApplied.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".TotalApplied " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".TotalApplied " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -544,7 +544,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_AppliedRate.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".AppliedRate " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".AppliedRate " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -570,7 +570,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_AppliedAcres.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".AppliedAcres " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".AppliedAcres " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -596,7 +596,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_PercentOfField.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".PercentOfField " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".PercentOfField " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -622,7 +622,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_appTime.Value)
 				{
 					string cNewValue = value ?? "";
-					string cOldValue = this.GetType().Name + ".appTime " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".appTime " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -648,7 +648,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_Notes.Value)
 				{
 					string cNewValue = value ?? "";
-					string cOldValue = this.GetType().Name + ".Notes " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".Notes " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -674,7 +674,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_IsActual.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".IsActual " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".IsActual " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
@@ -700,7 +700,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_IsActive.Value)
 				{
 					string cNewValue = value.ToString();
-					string cOldValue = this.GetType().Name + ".IsActive " + "" + cNewValue;
+					string logMsg = this.GetType().Name + ".IsActive " + "" + cNewValue;
 					
 					if (this.UndoVisible)
 					{
