@@ -87,7 +87,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_ID.Value)
 				{
 					var newValue = value.ToString();
-					var flag = GetType().Name + ".ID " + newValue;
+					var logMsg = GetType().Name + ".ID " + newValue;
 					var defaultValue = newValue == Guid.Empty.ToString();
 					if (UndoVisible && !defaultValue)
 					{
@@ -114,7 +114,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_fieldID.Value)
 				{
 					var newValue = value.ToString();
-					var flag = GetType().Name + ".fieldID " + newValue;
+					var logMsg = GetType().Name + ".fieldID " + newValue;
 					var defaultValue = newValue == Guid.Empty.ToString();
 					if (UndoVisible && !defaultValue)
 					{
@@ -143,7 +143,7 @@ namespace SnapPlus.DejaDAL
 					// A null assignment is stored as an empty string. The getter therefore never
 					// returns null, and the null checks in Validate never fire.
 					var newValue = value ?? "";					
-					var flag = GetType().Name + ".SnapMapFarmID " + newValue;
+					var logMsg = GetType().Name + ".SnapMapFarmID " + newValue;
 					if (UndoVisible == true)
 					{
 						m_SnapMapFarmID.Value = newValue;
@@ -169,7 +169,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_SnapMapFieldID.Value)
 				{
 					var newValue = value ?? "";					
-					var flag = GetType().Name + ".SnapMapFieldID " + newValue;
+					var logMsg = GetType().Name + ".SnapMapFieldID " + newValue;
 					if (UndoVisible == true)
 					{
 						m_SnapMapFieldID.Value = newValue;
@@ -195,7 +195,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_HasChanged.Value)
 				{
 					var newValue = value.ToString();
-					var flag = GetType().Name + ".HasChanged " + newValue;
+					var logMsg = GetType().Name + ".HasChanged " + newValue;
 					if (UndoVisible == true)
 					{
 						m_HasChanged.Value = value;
@@ -221,7 +221,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_County.Value)
 				{
 					var newValue = value ?? "";					
-					var flag = GetType().Name + ".County " + newValue;
+					var logMsg = GetType().Name + ".County " + newValue;
 					if (UndoVisible == true)
 					{
 						m_County.Value = newValue;
@@ -247,7 +247,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_SoilSymbol.Value)
 				{
 					var newValue = value ?? "";					
-					var flag = GetType().Name + ".SoilSymbol " + newValue;
+					var logMsg = GetType().Name + ".SoilSymbol " + newValue;
 					if (UndoVisible == true)
 					{
 						m_SoilSymbol.Value = newValue;
@@ -275,7 +275,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_PercentOfField.Value)
 				{
 					var newValue = value.ToString();
-					var flag = GetType().Name + ".PercentOfField " + newValue;
+					var logMsg = GetType().Name + ".PercentOfField " + newValue;
 					if (UndoVisible == true)
 					{
 						m_PercentOfField.Value = value;
@@ -301,7 +301,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_SoilGroup.Value)
 				{
 					var newValue = value ?? "";					
-					var flag = GetType().Name + ".SoilGroup " + newValue;
+					var logMsg = GetType().Name + ".SoilGroup " + newValue;
 					if (UndoVisible == true)
 					{
 						m_SoilGroup.Value = newValue;
@@ -327,7 +327,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_YieldPotential.Value)
 				{
 					var newValue = value ?? "";					
-					var flag = GetType().Name + ".YieldPotential " + newValue;
+					var logMsg = GetType().Name + ".YieldPotential " + newValue;
 					if (UndoVisible == true)
 					{
 						m_YieldPotential.Value = newValue;
@@ -353,7 +353,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_K.Value)
 				{
 					var newValue = value.ToString();
-					var flag = GetType().Name + ".K " + newValue;
+					var logMsg = GetType().Name + ".K " + newValue;
 					if (UndoVisible == true)
 					{
 						m_K.Value = value;
@@ -379,7 +379,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_T.Value)
 				{
 					var newValue = value.ToString();
-					var flag = GetType().Name + ".T " + newValue;
+					var logMsg = GetType().Name + ".T " + newValue;
 					if (UndoVisible == true)
 					{
 						m_T.Value = value;
@@ -405,7 +405,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_NRestrictions.Value)
 				{
 					var newValue = value ?? "";					
-					var flag = GetType().Name + ".NRestrictions " + newValue;
+					var logMsg = GetType().Name + ".NRestrictions " + newValue;
 					if (UndoVisible == true)
 					{
 						m_NRestrictions.Value = newValue;
@@ -431,7 +431,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_NRestrictionCAFO.Value)
 				{
 					var newValue = value ?? "";					
-					var flag = GetType().Name + ".NRestrictionCAFO " + newValue;
+					var logMsg = GetType().Name + ".NRestrictionCAFO " + newValue;
 					if (UndoVisible == true)
 					{
 						m_NRestrictionCAFO.Value = newValue;
@@ -457,7 +457,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_Notes.Value)
 				{
 					var newValue = value ?? "";					
-					var flag = GetType().Name + ".Notes " + newValue;
+					var logMsg = GetType().Name + ".Notes " + newValue;
 					if (UndoVisible == true)
 					{
 						m_Notes.Value = newValue;
@@ -483,7 +483,7 @@ namespace SnapPlus.DejaDAL
 				if (value != m_GeoFeature.Value)
 				{
 					var newValue = value ?? "";					
-					var flag = GetType().Name + ".GeoFeature " + newValue;
+					var logMsg = GetType().Name + ".GeoFeature " + newValue;
 					if (UndoVisible == true)
 					{
 						m_GeoFeature.Value = newValue;
