@@ -113,7 +113,7 @@ namespace SnapPlus.BasicDAL.SQL
       // Each row becomes its own terminated INSERT statement, so the result is a batch of
       // statements in list order.
       foreach (SnapPlus.BasicDAL.ModelResultsR2PTrade dbObj in dbObjs) sb.Append(getSqlInsert(dbObj, dbObj.IsDirty));
-      return ((string)sb.ToString());
+      return sb.ToString();
     }
     public static string getSqlInsert(SnapPlus.BasicDAL.ModelResultsR2PTrade dbObj)
     {
