@@ -341,7 +341,7 @@ namespace SnapPlus.BasicDAL
                     // A value shorter than 36 characters cannot be a full Guid string, so it is
                     // replaced by the empty Guid. A NULL column reads as "" and ends up here. So a
                     // stored record with a NULL ID maps to Guid.Empty, while a missing ID column
-                    // (line 311) gets a fresh Guid.
+                    // (the catch above) gets a fresh Guid.
                     if (gidStr.Length < 36) { tempGid = Guid.Empty; gidStr = tempGid.ToString(); }
                     // If TryParse fails, ID is not assigned and keeps the new Guid from the field
                     // initializer. Every other Guid column instead stays at Guid.Empty when its
@@ -362,8 +362,8 @@ namespace SnapPlus.BasicDAL
                     try { s = record["cropYear"].ToString(); } catch { s = "0"; }
                     // Convert.ToInt32 throws on "" or non-numeric text. This method has no
                     // empty-string guard for int columns, so a NULL in any int column makes the
-                    // whole record fail to map, and the exception reaches the caller through line
-                    // 501.
+                    // whole record fail to map, and the exception reaches the caller through the
+                    // rethrow below.
                     item.cropYear = Convert.ToInt32(s);
                     try { s = record["ExcessN"].ToString(); } catch { s = "-9999"; }
                     // The missing-column fallback of -9999 and a NULL value are kept apart. NULL
@@ -638,7 +638,7 @@ namespace SnapPlus.BasicDAL
             if (save)
             {
                 // This second save runs only on request. When matches were found it comes on top
-                // of the save at line 555.
+                // of the save above.
                 BasicDataAccess.Data.Save(typeof(ModelResultsCompliance));
             }
             // Returns true only when no entry in the list shared the ID or fieldID, meaning obj
@@ -654,7 +654,7 @@ namespace SnapPlus.BasicDAL
         public ModelResultsCompliance CopyTo(Guid objID, ModelResultsCompliance obj)
         {
             if (obj == null) { obj = new ModelResultsCompliance(); }
-            // The source ID is copied first. Line 654 may replace it with objID, so the final ID
+            // The source ID is copied first. The check at the end may swap in objID, so the final ID
             // depends on that argument.
             obj.ID = ID;
             obj.farmID = farmID;

@@ -265,7 +265,7 @@ namespace SnapPlus.BasicDAL
                 {
                     BasicDataAccess.Data.Delete(items[i]);
                 }
-                // This saves whenever a match was found, even when save is false. Line 248 can
+                // This saves whenever a match was found, even when save is false. The next line can
                 // then save a second time.
                 BasicDataAccess.Data.Save(typeof(SpreaderSources));
             }

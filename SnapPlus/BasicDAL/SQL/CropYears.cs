@@ -266,7 +266,7 @@ namespace SnapPlus.BasicDAL.SQL
 			WhereSql = WhereSql.Trim();
 
 			// An empty condition falls back to matching this record's ID. That fallback already
-			// ends in ";", and line 235 adds a second one, which SQLite reads as an empty
+			// ends in ";", and a later line adds a second one, which SQLite reads as an empty
 			// statement.
 			if (WhereSql.Length == 0)
 			    WhereSql = "WHERE (ID='" + dbObj.ID.ToString() + "');";

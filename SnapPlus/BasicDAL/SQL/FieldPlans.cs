@@ -511,7 +511,7 @@ namespace SnapPlus.BasicDAL.SQL
                 strSql = strSql	+ ",ModelUpdateDate='" + dbObj.ModelUpdateDate.Replace("'", "''") + "'";
 
                 // The WHERE clause is added last, after the SET list, so it must start with a
-                // space. Line 392 makes sure it does.
+                // space. The WhereSql set-up above makes sure it does.
                 strSql = strSql	+ WhereSql;
             }
 			catch

@@ -161,7 +161,7 @@ namespace SnapPlus.BasicDAL.SQL
       string sSql = "";
       dbObj.Validate();
       WhereSql = WhereSql.Trim();
-      // Both branches end up with ";" added at line 1096, so the ID default yields ";;".
+      // Both branches end up with ";" added after them, so the ID default yields ";;".
       if (WhereSql.Length == 0) { WhereSql = "WHERE (ID='" + dbObj.ID.ToString() + "');"; }
       else
       {

@@ -232,7 +232,7 @@ namespace SnapPlus.BasicDAL.SQL
             // Clause rules: an empty WhereSql targets this object's ID, and text without "where"
             // anywhere, in any case, gets "WHERE " prepended.
             WhereSql = WhereSql.Trim();
-            // The default clause already holds ';' and line 444 adds another, so the result ends
+            // The default clause already holds ';' and a later line adds another, so the result ends
             // in ";;".
             if (WhereSql.Length == 0)
                 WhereSql = "WHERE (ID='" + dbObj.ID.ToString() + "');";

@@ -216,7 +216,7 @@ namespace SnapPlus.LookupDAL.SQL
             dbObj.Validate();
             WhereSql = WhereSql.Trim();
             // An empty where text falls back to matching this row's ID; it already ends in ";" and
-            // line 201 appends another, giving a trailing empty statement.
+            // a later line appends another, giving a trailing empty statement.
             if (WhereSql.Length == 0) WhereSql = "WHERE (ID='" + dbObj.ID.ToString() + "');";
             else if (!WhereSql.ToLower().Contains("where")) WhereSql = "WHERE " + WhereSql;
             // The leading space keeps the clause from running into the last SET value.
