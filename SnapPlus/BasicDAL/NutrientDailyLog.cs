@@ -323,11 +323,11 @@ namespace SnapPlus.BasicDAL
 				if (w < 0 || list[w] == null || list[w].ID.Equals(Guid.Empty)) {
 					BasicDataAccess.Data.NutrientDailyLogList.Add(obj);
 				} else {
-					NutrientDailyLog um = list[w];
+					NutrientDailyLog existing = list[w];
 					// The target keeps its own ID, and CopyTo marks it dirty through the setters.
-					um = obj.CopyTo(um.ID, um);
+					existing = obj.CopyTo(existing.ID, existing);
 					list[w] = list[0];
-					list[0] = um;
+					list[0] = existing;
 				}
 			}
 			// Every match after the first is deleted; an entry updated above was moved first. For

@@ -93,8 +93,8 @@ namespace SnapPlus.BasicDAL
 			if (count == 0) {
 				BasicDataAccess.Data.NutrientNamesList.Add(obj);
 			} else {
-				NutrientNames um = list[0];
-				um = obj.CopyTo(um.ID, um);
+				NutrientNames existing = list[0];
+				existing = obj.CopyTo(existing.ID, existing);
 			}
 			// The type is saved after duplicates are removed even when save is false. With save
 			// true it is saved again.
