@@ -1148,8 +1148,8 @@ namespace SnapPlus.Models
             isNoTill5 = false;
             isNoTill5Prev = false;
 
-            bool kommps3Prev = false;
-            bool kommps1Curr = false;
+            bool isPasturePrev = false;
+            bool isNoTillCurr = false;
             bool isPastureCurr = false;
             int nt_st_yearCountPrev = 0;
             int nt_st_yearCountCurr = 0;
@@ -1191,12 +1191,12 @@ namespace SnapPlus.Models
                         //"None Pasture" takes precedence over "strip till" or "none" for the current year
                         if (cropYr == year0)
                         {
-                            kommps1Curr = cropIsNT;
+                            isNoTillCurr = cropIsNT;
                             isPastureCurr = isPasture;
                         }
                         else if (cropYr == year1)
                         {
-                            kommps3Prev = isPasture;
+                            isPasturePrev = isPasture;
                         }
                     }
                     //ignore CropYear greater than previous year
@@ -1217,7 +1217,7 @@ namespace SnapPlus.Models
                 isNoTill5 = !isPastureCurr && (nt_st_yearCountCurr >= 5);
                 // The previous-history flag needs the current year to be no-till, the previous
                 // year not pasture, and at least five qualifying earlier years.
-                isNoTill5Prev = kommps1Curr && !kommps3Prev && (nt_st_yearCountPrev >= 5);
+                isNoTill5Prev = isNoTillCurr && !isPasturePrev && (nt_st_yearCountPrev >= 5);
             }
 
             return result;
