@@ -438,7 +438,7 @@ namespace SnapPlus.Models
 
                     // The legume credit is capped at the second crop's N recommendation. The
                     // result is not used further in this method.
-                    double epic = Math.Min(GetLookup.Data.getA2809LegumeCredit(inpCrop1, cropYear.CropYear, cropYear.LegumeCreditDensity, cropYear.LegumeCreditRegrowth, true, inpSubsoilGroup), incomeN_manure2Back);
+                    double legumeCredit = Math.Min(GetLookup.Data.getA2809LegumeCredit(inpCrop1, cropYear.CropYear, cropYear.LegumeCreditDensity, cropYear.LegumeCreditRegrowth, true, inpSubsoilGroup), incomeN_manure2Back);
 
                     if (pkCropDemand2 > 0)
                     {
