@@ -50,10 +50,10 @@ namespace SnapPlus.Models
                             }
                             else
                             {
-                                bool sow = key.Equals(1);
+                                bool allowWinterMessage = key.Equals(1);
                                 // CAFO winter messages are shown only for key 1. Every other CAFO
                                 // key whose text mentions "winter" is left out.
-                                if (!tagMessage.Contains("winter") || sow)
+                                if (!tagMessage.Contains("winter") || allowWinterMessage)
                                 {
                                     // Make sure guidance message is not in Guidance field.
                                     if (!containsMessage(message, tagMessage) && !containsMessage(guidanceMessage, tagMessage))
