@@ -139,8 +139,8 @@ namespace SnapPlus.Models
                     if (p2O5AboveCropRemoval > sixtyLbLimitExceeded)
                     {
                         excess.WinterValue = p2O5AboveCropRemoval;
-                        var between = excess.WinterValue.ToString("N0");
-                        excessNutrients += "Winter manure P2O5 applications exceed this year's crop removal by " + between + " lbs.\r\n";
+                        var winterExcess = excess.WinterValue.ToString("N0");
+                        excessNutrients += "Winter manure P2O5 applications exceed this year's crop removal by " + winterExcess + " lbs.\r\n";
                     }
                     else if (sixtyLbLimitExceeded > 0)
                     {
@@ -151,20 +151,20 @@ namespace SnapPlus.Models
                         if (sixtyLbLimitExceeded == Double.PositiveInfinity)
                         {
                             excess.WinterValue = totalP2O5ApplicationRatesLbPerAc;
-                            var between = excess.WinterValue.ToString("N0");
+                            var winterExcess = excess.WinterValue.ToString("N0");
                             excessNutrients += "Manure was applied in the winter on this field with no winter spreadable acres.";
                         }
                         else
                         {
                             excess.WinterValue = sixtyLbLimitExceeded;
-                            var between = excess.WinterValue.ToString("N0");
-                            excessNutrients += "Winter manure P2O5 applications exceed 60 pounds per acre by " + between + " lbs.\r\n";
+                            var winterExcess = excess.WinterValue.ToString("N0");
+                            excessNutrients += "Winter manure P2O5 applications exceed 60 pounds per acre by " + winterExcess + " lbs.\r\n";
                         }
                     }
                     else if (highestSolidP2O5LbPerWetTon > 0)
                     { // Solid wet tons
                         excess.WinterValue = highestSolidP2O5LbPerWetTon;
-                        var between = excess.WinterValue.ToString("N0");
+                        var winterExcess = excess.WinterValue.ToString("N0");
                         excessNutrients += "Individual winter manure application rates exceed 60 pounds of P2O5 per acre.\r\n";
                     }
 
