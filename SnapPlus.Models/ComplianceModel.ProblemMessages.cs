@@ -664,7 +664,7 @@ namespace SnapPlus.Models
             guidance = guidance.ToLower();
 
             //get the indexable substring
-            int spot = guidance.Length;
+            int guidanceLength = guidance.Length;
 
             // Confirm that the string is contained
             bool contained = false;
@@ -672,15 +672,15 @@ namespace SnapPlus.Models
             // Only a leading slice of the guidance is searched: 40, 30 or 20 characters, depending
             // on length. Text with 20 or fewer characters is searched whole. The slice lets a
             // stored message whose tail was later edited still match.
-            if (spot > 40)
+            if (guidanceLength > 40)
             {
                 start = guidance.Substring(0, 40);
             }
-            else if (spot > 30)
+            else if (guidanceLength > 30)
             {
                 start = guidance.Substring(0, 30);
             }
-            else if (spot > 20)
+            else if (guidanceLength > 20)
             {
                 start = guidance.Substring(0, 20);
             }
@@ -694,13 +694,13 @@ namespace SnapPlus.Models
             contained = index >= 0 ;
 
             bool indexCheck = true;
-            if (spot > 40)
+            if (guidanceLength > 40)
             {
                 // For guidance longer than 40 characters, the last 31 characters must also appear
                 // after the prefix match. For example, a 50-character guidance gives a
                 // 40-character prefix and an end taken from index 19. A stored text that shares
                 // only the opening words does not count as the same message.
-                string end = guidance.Substring(spot - 31);
+                string end = guidance.Substring(guidanceLength - 31);
                 // if it's greater than the start, it's a complete match
                 indexCheck = guidanceMessages.IndexOf(end) > index ;
             }
