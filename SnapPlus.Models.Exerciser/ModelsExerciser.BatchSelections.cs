@@ -119,7 +119,7 @@ namespace SnapPlus.Models.Exerciser
             int colPath = 1;
             int colData = 2;
             string temp = "";
-            string members = "ORGANIC_MATTER</Name><Data>";
+            string OM = "ORGANIC_MATTER</Name><Data>";
             GDBSoils.Clear();
 
             bool checkAll = false;
@@ -193,7 +193,7 @@ namespace SnapPlus.Models.Exerciser
                                         continue;
                                     } //if(string.IsNullOrWhiteSpace(temp))
                                     string X = temp;
-                                    int nOM = X.IndexOf(members);
+                                    int nOM = X.IndexOf(OM);
                                     // A data cell without the organic matter tag at a usable
                                     // position stops the whole import, not just this row. Soils
                                     // added before this point are kept.
@@ -226,13 +226,13 @@ namespace SnapPlus.Models.Exerciser
 
                                     // Keeps the OM tag plus a fixed-width slice after it. ts.data
                                     // holds this raw slice with its tags.
-                                    X = X.Substring(nOM, members.Length + SELECTED_ACRES_SPREADABLE);
+                                    X = X.Substring(nOM, OM.Length + SELECTED_ACRES_SPREADABLE);
 
                                     ts.data = X;
                                     // Strips the tag text and the letters of the surrounding
                                     // markup so that only the number is left for parsing. If
                                     // parsing fails, ts.OM keeps its default.
-                                    X = X.Replace(members, "");
+                                    X = X.Replace(OM, "");
                                     X = X.Replace("<", "");
                                     X = X.Replace(">", "");
                                     X = X.Replace("/", "");
