@@ -952,8 +952,8 @@ namespace SnapPlus.Models.Exerciser
             // otherwise all are cleared.
             CheckedListBox clb = sender as CheckedListBox;
             List<string> items = TmdlUtilities.GetSelectedItems(clb);
-            bool seq = items.Count.Equals(0);
-            TmdlUtilities.SetAllItems(clb, seq);
+            bool checkAll = items.Count.Equals(0);
+            TmdlUtilities.SetAllItems(clb, checkAll);
         } //ApplicationRates_DoubleClick
 
         /// <summary>
