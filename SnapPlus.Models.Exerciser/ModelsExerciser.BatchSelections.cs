@@ -695,7 +695,7 @@ namespace SnapPlus.Models.Exerciser
             BatchStatus.Text += TmdlUtilities.GetTitleAndValues(CRLF2, "App. seasons\t" + SeasonsAbbr, items);
             items = TmdlUtilities.GetSelectedItems(groupBoxManureSources);
             BatchStatus.Text += TmdlUtilities.GetTitleAndValues(CRLF2, "App. source", items);
-            string sepa;
+            string title;
 
             if (rbManureBoth.Checked || rbManureLiquid.Checked)
             {
@@ -706,10 +706,10 @@ namespace SnapPlus.Models.Exerciser
                 // The second argument differs for liquid (5) and solid (12) rates and is passed
                 // through as given.
                 items = TmdlUtilities.GetMultiRates(items, 5);
-                sepa = "Rates";
+                title = "Rates";
                 // With both manure forms only one rate per form is allowed, so the title is
                 // singular.
-                if (rbManureBoth.Checked) sepa = sepa.TrimEnd('s');
+                if (rbManureBoth.Checked) title = title.TrimEnd('s');
                 // Blank trailing entries from the rate list are dropped, but only while more than
                 // one entry remains.
                 if (items.Count > 1)
@@ -728,26 +728,26 @@ namespace SnapPlus.Models.Exerciser
                 // is shown too, it overwrites this value.
                 BatchNSpecCount = items.Count;
 
-                BatchStatus.Text += TmdlUtilities.GetTitleAndValues("\r\n    ", sepa, items);
+                BatchStatus.Text += TmdlUtilities.GetTitleAndValues("\r\n    ", title, items);
             } //if(rbManureBoth.Checked || rbManureLiquid.Checked)
 
             if (rbManureBoth.Checked || rbManureSolid.Checked || rbManureGrazing.Checked)
             {
                 if (!rbManureGrazing.Checked)
-                    sepa = "Dairy semi-solid\r\n    Spread method";
+                    title = "Dairy semi-solid\r\n    Spread method";
                 else
-                    sepa = "Dairy grazing\r\n    Spread method";
+                    title = "Dairy grazing\r\n    Spread method";
                 items = TmdlUtilities.GetSelectedItems(groupBoxSpreadSolid);
-                BatchStatus.Text += TmdlUtilities.GetTitleAndValues(CRLF2, sepa, items);
+                BatchStatus.Text += TmdlUtilities.GetTitleAndValues(CRLF2, title, items);
 
                 items = TmdlUtilities.GetSelectedItems(checkedListBoxRatesSolid);
                 items = TmdlUtilities.GetMultiRates(items, 12);
 
                 if (!rbManureGrazing.Checked)
-                    sepa = "Rates";
+                    title = "Rates";
                 else
-                    sepa = "Rates";
-                if (rbManureBoth.Checked) sepa = sepa.TrimEnd('s');
+                    title = "Rates";
+                if (rbManureBoth.Checked) title = title.TrimEnd('s');
 
                 if (items.Count > 1)
                 {
@@ -757,7 +757,7 @@ namespace SnapPlus.Models.Exerciser
 
                 BatchNSpecCount = items.Count;
 
-                BatchStatus.Text += TmdlUtilities.GetTitleAndValues("\r\n    ", sepa, items);
+                BatchStatus.Text += TmdlUtilities.GetTitleAndValues("\r\n    ", title, items);
             } //if(rbManureBoth.Checked || rbManureSolid.Checked || rbManureGrazing.Checked)
 
             // The fertilizer line is left out for grazing.
