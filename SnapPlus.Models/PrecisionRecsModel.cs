@@ -336,7 +336,7 @@ namespace SnapPlus.Models
         private double getLimeRec(SoilTests st, SoilTestSamples s)
         {
             double recN_65 = 0;
-            LimeRecModel nim = new LimeRecModel();
+            LimeRecModel limeRecModel = new LimeRecModel();
             SampleLimeRecResults Results;
 
             // If pH is > 6.6 and BpH is 0, and target is less than 0.2 use a BpH of 6.7 for the calculation.
@@ -349,7 +349,7 @@ namespace SnapPlus.Models
             // for this calculation only.
             if (s.pH >= 6.6 && s.BpH < 1 && pHdiff <= 0.2d) s.BpH = 6.7;
 
-            nim.calcSampleLimeRec(st, s, out Results);
+            limeRecModel.calcSampleLimeRec(st, s, out Results);
 
             // The saved BpH is put back, so the 6.7 override never stays on the sample.
             s.BpH = tpH;
