@@ -688,7 +688,7 @@ namespace SnapPlus.Models
             problemKey = -1;
             errors = "";
 
-            int posInactive = -1;
+            int changedWordingPos = -1;
 
             // Incorporation codes: 2 and 1 follow the same branch logic; 0 (unincorporated) runs
             // the residue, cover and rate checks; any other code adds no message.
@@ -703,10 +703,10 @@ namespace SnapPlus.Models
 
                             problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                             // The wording is changed for incorporated or injected applications.
-                            // posInactive marks where that wording starts so the text before it
+                            // changedWordingPos marks where that wording starts so the text before it
                             // can be used as the duplicate key.
                             problemMessage = problemMessage.Replace("unincorporated", "incorporated or injected");
-                            posInactive = problemMessage.IndexOf("incorporated");
+                            changedWordingPos = problemMessage.IndexOf("incorporated");
                         }
                         else if (isOnlyLongTermNoTillUIFSpecified)
                         {
@@ -719,7 +719,7 @@ namespace SnapPlus.Models
 
                                     problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                     problemMessage = problemMessage.Replace("unincorporated", "incorporated or injected");
-                                    posInactive = problemMessage.IndexOf("incorporated");
+                                    changedWordingPos = problemMessage.IndexOf("incorporated");
                                 }
                                 else
                                 {
@@ -748,7 +748,7 @@ namespace SnapPlus.Models
 
                             problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                             problemMessage = problemMessage.Replace("unincorporated", "incorporated or injected");
-                            posInactive = problemMessage.IndexOf("incorporated");
+                            changedWordingPos = problemMessage.IndexOf("incorporated");
                         }
                         else if (isOnlyLongTermNoTillUIFSpecified)
                         {
@@ -761,7 +761,7 @@ namespace SnapPlus.Models
 
                                     problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
                                     problemMessage = problemMessage.Replace("unincorporated", "incorporated or injected");
-                                    posInactive = problemMessage.IndexOf("incorporated");
+                                    changedWordingPos = problemMessage.IndexOf("incorporated");
                                 }
                                 else
                                 {
@@ -899,7 +899,7 @@ namespace SnapPlus.Models
 
                                         problemMessage = Lists.Data.GetStrategyProblemMessage(problemKey, errors);
 
-                                        posInactive = problemMessage.IndexOf("XXXX");
+                                        changedWordingPos = problemMessage.IndexOf("XXXX");
                                         // The XXXX and YYYY placeholders become the allowed and
                                         // applied rates, rounded with thousands separators, e.g.
                                         // 6000 becomes "6,000".
@@ -945,14 +945,14 @@ namespace SnapPlus.Models
 
             if (!string.IsNullOrWhiteSpace(problemMessage))
             {
-                // posInactive starts at -1. It is moved back one place so the duplicate check uses
+                // changedWordingPos starts at -1. It is moved back one place so the duplicate check uses
                 // the text before the changed wording; a short or missing position (10 or less)
                 // checks the whole message.
-                posInactive -= 1;
+                changedWordingPos -= 1;
 
-                if (posInactive > 10)
+                if (changedWordingPos > 10)
                 {
-                    string trimProblemMessage = problemMessage.Substring(0, posInactive);
+                    string trimProblemMessage = problemMessage.Substring(0, changedWordingPos);
 
                     // The full message is added only when its prefix is not already in
                     // CafoDetails, so messages that differ only in their rewritten tail appear
