@@ -1651,7 +1651,7 @@ namespace SnapPlusV2.RotEditor
                 return;
             }
 
-            string thalt = "";
+            string errorMsg = "";
             
             // check ranges for the rate
             if (columnIndex == rate.Index)
@@ -1661,19 +1661,19 @@ namespace SnapPlusV2.RotEditor
                 // The message text is built but never shown.
                 if (!double.TryParse(current, out d))
                 {
-                    thalt = name + " invalid entry. Enter value >= 0.0";
+                    errorMsg = name + " invalid entry. Enter value >= 0.0";
                 }
                 else if (d <= 0)
                 {
-                    thalt = name + " out of range. Enter value >= 0.0";
+                    errorMsg = name + " out of range. Enter value >= 0.0";
                 }
                 else if (d >= 1000)
                 {
-                    thalt = name + " out of range. Enter value < 1,000";
+                    errorMsg = name + " out of range. Enter value < 1,000";
                 }
             }
 
-            if (!String.IsNullOrWhiteSpace(thalt))
+            if (!String.IsNullOrWhiteSpace(errorMsg))
             {
                 dgv.CancelEdit();
             }
