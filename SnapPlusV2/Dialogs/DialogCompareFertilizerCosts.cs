@@ -392,10 +392,10 @@ namespace SnapPlusV2.Dialogs
             double factor = Lists.Data.FertilizerCostFactors[obj.UnitsCode];
             // Pounds of each nutrient in one unit of product are the percent divided by 100, times
             // the unit's pounds factor. For example, 46% N with a factor of 2000 gives 920 lb.
-            double nLbs = (((double)obj.N) / 100.0 * factor);
-            double pLbs = (((double)obj.P2O5) / 100.0 * factor);
-            double kLbs = (((double)obj.K2O) / 100.0 * factor);
-            double sLbs = (((double)obj.S) / 100.0 * factor);
+            double nLbs = (obj.N / 100.0 * factor);
+            double pLbs = (obj.P2O5 / 100.0 * factor);
+            double kLbs = (obj.K2O / 100.0 * factor);
+            double sLbs = (obj.S / 100.0 * factor);
             double totpc = obj.N + obj.P2O5 + obj.K2O + obj.S;
             double totCost = nLbs + pLbs + kLbs + sLbs;
             double dollarValue = obj.Cost;
