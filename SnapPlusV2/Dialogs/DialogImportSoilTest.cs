@@ -2904,7 +2904,7 @@ namespace SnapPlusV2.Dialogs
 
                         // Verify sample names are unqiue only for the same field and date...
                         string colFldName;
-                        GridControl.getCellValueString(row.Cells[(int)ColumnFieldName.Index], "", out colFldName);
+                        GridControl.getCellValueString(row.Cells[ColumnFieldName.Index], "", out colFldName);
                         List<string> fldNameList = new List<string>();
                         foreach(SoilSampleImport lg in GridDataSource)
                             if(lg.FieldName.Equals(colFldName, StringComparison.OrdinalIgnoreCase))
