@@ -144,14 +144,12 @@ namespace SnapPlusV2.Dialogs
         #region Data Access
         private FertilizerNames getFertilizerName(string theName)
         {
-            FertilizerNames fertilizerName = SnapPlus.GetData.Data.getFertilizerName(Guid.Empty, theName);
-            return fertilizerName;
+            return SnapPlus.GetData.Data.getFertilizerName(Guid.Empty, theName);
         }
 
         private List<FertilizerNames> getFertilizerNames(Guid farmID)
         {
-            List<FertilizerNames> fertilizerNames = SnapPlus.GetData.Data.getFertilizerNames(farmID);
-            return fertilizerNames;
+            return SnapPlus.GetData.Data.getFertilizerNames(farmID);
         }
 
         private List<FertilizerSources> getFertilizerSources(Guid farmID)

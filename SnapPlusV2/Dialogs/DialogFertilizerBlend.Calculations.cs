@@ -54,8 +54,7 @@ namespace SnapPlusV2.Dialogs
 
             // Success is measured against rateIncrement, not rateMinimum. With an increment of 0,
             // any snapped rate of 0 or more counts as success.
-            bool success = (!double.IsNaN(fieldRate) && !double.IsInfinity(fieldRate) && fieldRate >= rateIncrement);
-            return success;
+            return (!double.IsNaN(fieldRate) && !double.IsInfinity(fieldRate) && fieldRate >= rateIncrement);
         }
 
         /// <summary>
@@ -708,8 +707,7 @@ namespace SnapPlusV2.Dialogs
         //********************************************************************************
         private List<SnapPlus.DejaDAL.ModelResultsNM> getModelResultsRange(List<SnapPlus.DejaDAL.Fields> theFields, TMinerals min, TMinerals max)
         {
-            List<ModelResultsNM> minResults = getModelResultsMIN(FarmID, CropYear, theFields, min, max);
-            return minResults;
+            return getModelResultsMIN(FarmID, CropYear, theFields, min, max);
         }
 
         //********************************************************************************

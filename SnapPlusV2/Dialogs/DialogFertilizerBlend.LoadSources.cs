@@ -44,8 +44,7 @@ namespace SnapPlusV2.Dialogs
             int len = close - open;
             if (p > open && p < close && len > 0)
                 name = name.Remove(open, len + 1).Trim();
-            string formulation = SnapPlus.Utility.Parsers.Data.getFormulation(name, src.N, src.P2O5, src.K2O, true, 4, showPositive);
-            return formulation;
+            return SnapPlus.Utility.Parsers.Data.getFormulation(name, src.N, src.P2O5, src.K2O, true, 4, showPositive);
         }
 
         /// <summary>
@@ -59,8 +58,7 @@ namespace SnapPlusV2.Dialogs
             int len = close - open;
             if (p > open && p < close && len > 0)
                 name = name.Remove(open, len + 1).Trim();
-            string formulation = SnapPlus.Utility.Parsers.Data.getFormulation(name, src.N, src.P2O5, src.K2O, true, 4, showPositive);
-            return formulation;
+            return SnapPlus.Utility.Parsers.Data.getFormulation(name, src.N, src.P2O5, src.K2O, true, 4, showPositive);
         }
 
         /// <summary>

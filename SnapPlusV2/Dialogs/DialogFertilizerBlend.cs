@@ -414,8 +414,7 @@ namespace SnapPlusV2.Dialogs
             // positive need here. A field is kept only if all three needs fall inside their
             // inclusive min..max ranges. For example, NetRecN of -40 gives a need of 40, which
             // passes a 0..60 N range.
-            List<ModelResultsNM> result = mm.FindAll(Item => (- Item.NetRecN >= min.N) && (- Item.NetRecN <= max.N) && (- Item.NetRecP2O5 >= min.P2O5) && (- Item.NetRecP2O5 <= max.P2O5) && (- Item.NetRecK2O >= min.K2O) && (- Item.NetRecK2O <= max.K2O));
-            return result;
+            return mm.FindAll(Item => (- Item.NetRecN >= min.N) && (- Item.NetRecN <= max.N) && (- Item.NetRecP2O5 >= min.P2O5) && (- Item.NetRecP2O5 <= max.P2O5) && (- Item.NetRecK2O >= min.K2O) && (- Item.NetRecK2O <= max.K2O));
         }
 
         /// <summary>

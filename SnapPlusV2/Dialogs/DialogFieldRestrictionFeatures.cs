@@ -795,8 +795,7 @@ namespace SnapPlusV2.Dialogs
 
     public bool AreRestrictions()
     {
-      bool result = SnapPlus.GetData.Data.AreRestrictions( MyEdit.fieldRestrictions);
-      return result;
+      return SnapPlus.GetData.Data.AreRestrictions( MyEdit.fieldRestrictions);
     }
 
     /// <summary>

@@ -928,8 +928,7 @@ namespace SnapPlusV2.Dialogs
     #region Model related methods
     bool checkInputs()
     {
-      bool answer = true;
-      return answer;
+      return true;
     } //checkInputs()
 
     bool updateModels()

@@ -186,8 +186,7 @@ namespace SnapPlusV2.Dialogs {
 
         private string getElapsedTime(Stopwatch sw) {
             sw.Stop();
-            string elapsedTime = DateTimeUtil.getElapsedTimeStr(sw);
-            return elapsedTime;
+            return DateTimeUtil.getElapsedTimeStr(sw);
         }
 
         private bool RefreshData(bool forceUpdate) {

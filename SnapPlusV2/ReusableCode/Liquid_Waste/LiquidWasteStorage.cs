@@ -62,8 +62,7 @@ namespace SnapPlusV2.ReusableCode.Liquid_Waste
         {
             // Guid.Empty is passed as the farm argument; only pits that are active and not solid
             // are kept.
-            List<PitSources> liquidPitSources = SnapPlus.GetData.Data.getPitSources(Guid.Empty, CurrentCropYear).Where(x => x.IsActive && !x.IsSolid).ToList();
-            return liquidPitSources;
+            return SnapPlus.GetData.Data.getPitSources(Guid.Empty, CurrentCropYear).Where(x => x.IsActive && !x.IsSolid).ToList();
         }
         //-------------------------------------------------------------
         // Fill in the lwsCalc with actual data.
