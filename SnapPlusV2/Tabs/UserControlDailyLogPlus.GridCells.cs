@@ -458,9 +458,9 @@ namespace SnapPlusV2.Tabs
 			{
 				int app_cy = 0;
 				int.TryParse(sVal, out app_cy);
-				int cyex = 0; int cybio = 0;
-				SnapPlus.GetData.Data.getMinMaxCropYears(farmID, fieldID, out cyex, out cybio);
-				if (app_cy <  cyex ||  app_cy > cybio)
+				int minCropYear = 0; int maxCropYear = 0;
+				SnapPlus.GetData.Data.getMinMaxCropYears(farmID, fieldID, out minCropYear, out maxCropYear);
+				if (app_cy <  minCropYear ||  app_cy > maxCropYear)
 				{
 					row.Cells[cc].Selected = false;
 					fillCropYearItems(app_cy);
