@@ -221,8 +221,8 @@ namespace SnapPlusV2.Tabs
                 // created from it.
                 if (double.IsNaN(obj.Rate))
                     obj.Rate = 0;
-                SnapPlus.DejaDAL.BiosolidSources isiteApp = null;
-                SnapPlus.DejaDAL.NutrientApps theApp = SnapPlus.GetData.Data.createApplication(newField, theBiosource, obj.Rate, season, incorp, out isiteApp);
+                SnapPlus.DejaDAL.BiosolidSources biosource = null;
+                SnapPlus.DejaDAL.NutrientApps theApp = SnapPlus.GetData.Data.createApplication(newField, theBiosource, obj.Rate, season, incorp, out biosource);
                 theApp.IsActual = true;
                 theApp.AppliedAcres = obj.AcresApplied;
                 // TotalApplied is acres times the applied rate, e.g. 20 acres at AppliedRate 3
@@ -236,7 +236,7 @@ namespace SnapPlusV2.Tabs
                 theApp.Nitrification = obj.Nitrification;
                 double acres = SnapPlus.GetData.Data.getSpreadableAcres(theApp);
                 obj.fieldAcres = acres;
-                if (isiteApp != null)
+                if (biosource != null)
                 {
                     SnapPlus.Logging.Syslog.Log.WriteEntry(theBiosource.CropYear.ToString()+ "Biosource not found for " + theBiosource.nutrientName, "CreateNutrientApp()",
                                         SnapPlus.Logging.Syslog.Log.Error);
