@@ -253,7 +253,7 @@ namespace SnapPlusV2.Tabs
         {
             bool ch = false;
             err = "";
-            string shd = "";
+            string ext = "";
             string formatter = "";
             double min = 0;
             double max = 0;
@@ -268,7 +268,7 @@ namespace SnapPlusV2.Tabs
                 max = MinMaxNSurface[1];
                 if ((val < min) || (val > max))
                 {
-                    shd = " ";
+                    ext = " ";
                     ch = true;
                 }
             }
@@ -280,7 +280,7 @@ namespace SnapPlusV2.Tabs
                 max = MinMaxP2O5[1];
                 if ((val < min) || (val > max))
                 {
-                    shd = " ";
+                    ext = " ";
                     ch = true;
                 }
             }
@@ -299,7 +299,7 @@ namespace SnapPlusV2.Tabs
                     ch = true;
             }
             if (ch)
-                err = name + " (" + formatter + min.ToString("N0") + " to " + max.ToString("N0") + shd + ")";
+                err = name + " (" + formatter + min.ToString("N0") + " to " + max.ToString("N0") + ext + ")";
             return ch;
         }
         /// <summary>
