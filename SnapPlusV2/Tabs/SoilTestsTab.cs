@@ -1987,8 +1987,8 @@ namespace SnapPlusV2.Tabs
         public int AverageAllSoilTests()
         {
             int cnt = 0;
-            List<SoilTests> dod = SnapPlus.GetData.Data.getSoilTests(Guid.Empty);
-            foreach (SoilTests test in dod)
+            List<SoilTests> allTests = SnapPlus.GetData.Data.getSoilTests(Guid.Empty);
+            foreach (SoilTests test in allTests)
             {
                 if (AverageSoilTest(test.farmID, test.fieldID, test.ID, false))
                     cnt++;
