@@ -83,8 +83,7 @@ namespace SnapPlusV2.Tabs
 
         private DataGridView getControl()
         {
-            DataGridView control = this.dataGridViewDailyLog;
-            return control;
+            return this.dataGridViewDailyLog;
         }
 
 		private bool isManureTab() { return (tabControlClass.SelectedTab == tabPageManure); }
