@@ -358,8 +358,7 @@ namespace SnapPlusV2.Components {
         }
 
         private Boolean IsCropValid(int cropYear, string cropName) {
-            Boolean isValid = true;
-            return isValid;
+            return true;
         }
 
         ///<summary> set items for crop.  If cropList is not empty, use that as valid items </summary>

@@ -700,8 +700,7 @@ namespace SnapPlusV2.Components
             // No planned credit means no highlight at all. Otherwise the level is the larger of
             // the model excess level and 2 when there is a problem. For example, credit 40 with
             // excess level 1 and a problem gives 2; the same without a problem gives 1.
-            int r = planCredits > 0 ?  Math.Max(excessLevel , hasProblems ? 2 : 0 ) : 0;
-            return r;
+            return planCredits > 0 ?  Math.Max(excessLevel , hasProblems ? 2 : 0 ) : 0;
         }
         private ComplianceHighlight getComplianceHighlight()
         {

@@ -274,24 +274,21 @@ namespace SnapPlusV2.Components
             {
                 // The total recommendation is the model's recommendation plus the user's special
                 // adjustment on the crop year. For example, RecN 150 with SpecialN -20 gives 130.
-                var res = dbResultsNM.RecN + dbCropYear.SpecialN;
-                return res;
+                return dbResultsNM.RecN + dbCropYear.SpecialN;
             }
         }
         public double dbResultsNM_TotalRec_P2O5
         {
             get
             {
-                var res = dbResultsNM.RecP2O5 + dbCropYear.SpecialP2O5;
-                return res;
+                return dbResultsNM.RecP2O5 + dbCropYear.SpecialP2O5;
             }
         }
         public double dbResultsNM_TotalRec_K2O
         {
             get
             {
-                var res = dbResultsNM.RecK2O + dbCropYear.SpecialK2O;
-                return res;
+                return dbResultsNM.RecK2O + dbCropYear.SpecialK2O;
             }
         }
 
