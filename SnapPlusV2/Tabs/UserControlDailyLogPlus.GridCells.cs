@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
+using SnapPlus.Abstract;
 
 namespace SnapPlusV2.Tabs
 {
@@ -298,7 +299,7 @@ namespace SnapPlusV2.Tabs
 			{
 				// Unparseable text leaves val at 0, which is in range and stored as zero acres.
 				double.TryParse(sVal, out val);
-				if(val >= 0 && val < 5000)
+				if(val >= 0 && val < AbstractSnapPlus.MAX_DAILY_LOG_ACRES)
 				{
 					val = getAppliedAcres(val);
 					if(log != null) 
@@ -338,7 +339,7 @@ namespace SnapPlusV2.Tabs
 			}
 			else if(cc == this.ColumnSpreaderVolume.Index)
 			{
-				double max = 5000000;
+				double max = AbstractSnapPlus.MAX_DAILY_LOG_VOLUME;
 				double.TryParse(sVal, out val);
 
 				if(val > 0 && val <= max)
@@ -371,7 +372,7 @@ namespace SnapPlusV2.Tabs
 			}
 			else if(cc == this.ColumnLoads.Index)
 			{
-				double max = 5000000;
+				double max = AbstractSnapPlus.MAX_DAILY_LOG_LOADS;
 				double.TryParse(sVal, out val);
 				if(val > 0 && val <= max)
 				{
