@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using SnapPlus.Abstract;
 using System.Security.Principal;
 using System.Windows.Forms;
 using DejaVu;
@@ -995,12 +996,12 @@ namespace SnapPlusV2.Tabs
                                 // Spreader volume and loads share the 5,000,000 cap that
                                 // AddApplication gives its dialog and validateCell enforces. A
                                 // value above the cap or below 0 becomes 0 with a warning.
-                                if (logObj.SpreaderVolume > 5000000)
+                                if (logObj.SpreaderVolume > AbstractSnapPlus.MAX_DAILY_LOG_VOLUME)
                                 {
                                     notFoundList.Add(
                                         "Field name '" + logObj.fieldName + "'"
                                         + " spreader volume '" + logObj.SpreaderVolume.ToString() + "'"
-                                        + " > " + 5000000.ToString("N0")
+                                        + " > " + AbstractSnapPlus.MAX_DAILY_LOG_VOLUME.ToString("N0")
                                         + " is set to 0");
                                     logObj.SpreaderVolume = 0;
                                 }
@@ -1013,12 +1014,12 @@ namespace SnapPlusV2.Tabs
                                     logObj.SpreaderVolume = 0;
                                 }
 
-                                if (logObj.NumberOfLoads > 5000000)
+                                if (logObj.NumberOfLoads > AbstractSnapPlus.MAX_DAILY_LOG_LOADS)
                                 {
                                     notFoundList.Add(
                                         "Field name '" + logObj.fieldName + "'"
                                         + " number of loads '" + logObj.NumberOfLoads.ToString() + "'"
-                                        + " > " + 5000000.ToString("N0")
+                                        + " > " + AbstractSnapPlus.MAX_DAILY_LOG_LOADS.ToString("N0")
                                         + " is set to 0");
                                     logObj.NumberOfLoads = 0;
                                 }
@@ -2622,9 +2623,9 @@ namespace SnapPlusV2.Tabs
                 }
 
                 TDailyLogDialogInput dlgInput = new TDailyLogDialogInput();
-                dlgInput.AcresAppliedMax = 5000;
-                dlgInput.SpreaderVolumeMax = 5000000;
-                dlgInput.LoadsMax = 5000000;
+                dlgInput.AcresAppliedMax = AbstractSnapPlus.MAX_DAILY_LOG_ACRES;
+                dlgInput.SpreaderVolumeMax = AbstractSnapPlus.MAX_DAILY_LOG_VOLUME;
+                dlgInput.LoadsMax = AbstractSnapPlus.MAX_DAILY_LOG_LOADS;
 
                 dlgInput.ApplicationDate = theDate.ToString("yyyy-MM-dd");
                 dlgInput.IsCafo = this.IsCAFO;
@@ -3102,7 +3103,7 @@ namespace SnapPlusV2.Tabs
                 // double.TryParse sets numValue to 0 when the text does not parse. Unreadable text
                 // therefore counts as 0 here and in the two numeric branches below, and passes the
                 // range check.
-                if (numValue >= 0 && numValue < 5000)
+                if (numValue >= 0 && numValue < AbstractSnapPlus.MAX_DAILY_LOG_ACRES)
                 {
                     // Example: 12.3456 becomes 12.35. A value above the field's acres is cut to
                     // fieldAcres, and a message is returned.
@@ -3130,7 +3131,7 @@ namespace SnapPlusV2.Tabs
             }
             else if (cc == this.ColumnSpreaderVolume.Index)
             {
-                double maxVal = 5000000;  // bigger
+                double maxVal = AbstractSnapPlus.MAX_DAILY_LOG_VOLUME;  // bigger
                 double.TryParse(sVal, out numValue);
                 if (numValue >= 0 && numValue <= maxVal)
                 {
@@ -3163,7 +3164,7 @@ namespace SnapPlusV2.Tabs
             }
             else if (cc == this.ColumnLoads.Index)
             {
-                double maxVal = 5000000;
+                double maxVal = AbstractSnapPlus.MAX_DAILY_LOG_LOADS;
                 double.TryParse(sVal, out numValue);
                 if (numValue >= 0 && numValue <= (double)maxVal)
                 {
