@@ -3166,7 +3166,7 @@ namespace SnapPlusV2.Tabs
             {
                 double maxVal = AbstractSnapPlus.MAX_DAILY_LOG_LOADS;
                 double.TryParse(sVal, out numValue);
-                if (numValue >= 0 && numValue <= (double)maxVal)
+                if (numValue >= 0 && numValue <= maxVal)
                 {
                     // Example: 2.57 loads becomes 2.6.
                     numValue = Math.Round(numValue, 1, MidpointRounding.AwayFromZero);
