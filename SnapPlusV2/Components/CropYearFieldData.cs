@@ -329,7 +329,7 @@ namespace SnapPlusV2.Components
           // The plan is reloaded here rather than taken from MyPlan. ORing keeps any InvalidModel
           // flags already set and adds these bits.
           FieldPlans FP = Data.getFieldPlans( MyField.farmID, MyField.ID );
-          //Task 5145 - Invalid Spring Model Data State
+          //Invalid Spring Model Data State
           FP.InvalidModel = FP.InvalidModel | 28; 
 
           if( callbackModelResults != null )
