@@ -477,7 +477,7 @@ namespace SnapPlusV2.Tabs
                 if (importDailyLog.RecordsImported > 0)
                 {
                     // Crop years below 1981 from the dialog are not shown.
-                    if (importDailyLog.CropYear >= 1981)
+                    if (importDailyLog.CropYear >= Const.MIN_YEAR)
                     {
                         setComboBoxCropYear(Guid.Empty, importDailyLog.CropYear);
                         RefreshDailyLog(importDailyLog.CropYear);

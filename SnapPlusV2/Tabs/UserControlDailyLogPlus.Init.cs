@@ -83,7 +83,7 @@ namespace SnapPlusV2.Tabs
             FarmID = SnapPlus.GetData.Data.getCurrentFarmID();
             FieldID = FieldsTab.Data.GetCurrentID();
             IsCAFO = SnapPlus.GetData.Data.isFarmCAFO();
-            if (CurrentCropYear < 1981) CurrentCropYear = SnapPlus.GetData.Data.getCurrentCropYear();
+            if (CurrentCropYear < Const.MIN_YEAR) CurrentCropYear = SnapPlus.GetData.Data.getCurrentCropYear();
             if (tabControlClass.SelectedTab == null) tabControlClass.SelectedTab = tabPageManure;
             DisableRefresh = false;
             fillCombColumnItems(tabControlClass.SelectedTab, CurrentCropYear);
@@ -105,7 +105,7 @@ namespace SnapPlusV2.Tabs
         /// </summary>
         public bool RefreshDailyLog(int theCropYear)
         {
-            if (DisableRefresh || DisableRefreshDailyLog || theCropYear < 1981) return false;
+            if (DisableRefresh || DisableRefreshDailyLog || theCropYear < Const.MIN_YEAR) return false;
             if (!SnapPlus.GetData.Data.isFarmDatabaseActive()) return false;
             RefreshingGrid = true;
             List<string> notFound = new List<string>();

@@ -673,7 +673,7 @@ namespace SnapPlusV2.Tabs
                 {
                     // Years outside 1981 to 2099 are treated as unset and replaced by the current
                     // crop year.
-                    if (cropYear < 1981 || cropYear > 2099)
+                    if (cropYear < Const.MIN_YEAR || cropYear > Const.MAX_YEAR)
                     {
                         setDefaultCropYear();  // Set the current crop year
                         cropYear = CurrentCropYear;
