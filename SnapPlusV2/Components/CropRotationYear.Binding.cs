@@ -193,7 +193,7 @@ namespace SnapPlusV2.Components {
 
             // A crop year is usable only when a record was found (non-empty ID) and the year is
             // 1981 or later. Refresh failures below can only turn this off, never back on.
-            Enabled = !dbCropYear.ID.Equals(System.Guid.Empty) && cropYear >= 1981;
+            Enabled = !dbCropYear.ID.Equals(System.Guid.Empty) && cropYear >= Const.MIN_YEAR;
 
             myFarmID = farmID;
             myFieldID = fieldID;
@@ -204,7 +204,7 @@ namespace SnapPlusV2.Components {
             // selection is not taken for a user edit. They are switched back on near the end of
             // Init.
             setEventsActive(false);
-            if (cropYear >= 1981) { //valid
+            if (cropYear >= Const.MIN_YEAR) { //valid
                 IsActive = true;
                 labelCropYear.Text = cropYear.ToString();
                 Enabled &= refreshBindingLists();
@@ -219,9 +219,9 @@ namespace SnapPlusV2.Components {
                     dbCropYear.soilTestDate = "";
                     comboBoxSoilTestDate.SelectedIndexChanged -= new EventHandler(comboBoxSoilTestDate_SelectionChangeCommitted);
 
-                    List<SnapPlus.DejaDAL.SoilTests> tmpDb = GetData.Data.getSoilTests(dbCropYear.farmID, dbCropYear.fieldID, 1981, cropYear, false);
+                    List<SnapPlus.DejaDAL.SoilTests> tmpDb = GetData.Data.getSoilTests(dbCropYear.farmID, dbCropYear.fieldID, Const.MIN_YEAR, cropYear, false);
                     if (tmpDb.Count <= 0) {
-                        tmpDb = GetData.Data.getSoilTests(dbCropYear.farmID, dbCropYear.fieldID, (cropYear + 1), 2099, true);
+                        tmpDb = GetData.Data.getSoilTests(dbCropYear.farmID, dbCropYear.fieldID, (cropYear + 1), Const.MAX_YEAR, true);
                     }
                     if (tmpDb.Count > 0) {
                         soilTestDateStr = tmpDb[0].TestDate;
@@ -272,7 +272,7 @@ namespace SnapPlusV2.Components {
             Margin = new System.Windows.Forms.Padding(1, 0, 1, 0);
             // A disabled or pre-1981 year drops every result object for fresh empty ones. No stale
             // model data is then left behind the cleared labels.
-            if (!Enabled || cropYear < 1981) {
+            if (!Enabled || cropYear < Const.MIN_YEAR) {
                 clearBindings();
                 clearLabels();
                 Enabled = false;
@@ -313,7 +313,7 @@ namespace SnapPlusV2.Components {
             bindControls = true;
             try {
                 clearBindings();
-                if (CropYear >= 1981) { //valid
+                if (CropYear >= Const.MIN_YEAR) { //valid
                     bindCrops(cropList);
                     bindYield();
                     bindTillage();
@@ -421,7 +421,7 @@ namespace SnapPlusV2.Components {
                 dbCropYear.soilTestDate = "";
                 dbCropYear.soilTestID = Guid.Empty;
  
-            } else if (testDate.Year < 1981) {
+            } else if (testDate.Year < Const.MIN_YEAR) {
                 dbCropYear.soilTestDate = "";
                 dbCropYear.soilTestID = Guid.Empty;
             }

@@ -47,7 +47,7 @@ namespace SnapPlusV2.Components
 
             // Years before 1981 keep the button unstyled and the crop, yield and tillage boxes
             // keep whatever state ActualComboBoxesEnabled left them in.
-            if (dbCropYear == null || dbCropYear.CropYear < 1981)
+            if (dbCropYear == null || dbCropYear.CropYear < Const.MIN_YEAR)
                 return;
 
             if (state)

@@ -22,7 +22,7 @@ namespace SnapPlusV2.Components
         {
             RefreshButtonIsActual();
 
-            if (dbCropYear != null && dbCropYear.CropYear >= 1981)
+            if (dbCropYear != null && dbCropYear.CropYear >= Const.MIN_YEAR)
             {
                 try
                 {
@@ -126,7 +126,7 @@ namespace SnapPlusV2.Components
         /// </summary>
         public void UpdateTotalPI()
         {
-            if (CropYear < 1981) return;
+            if (CropYear < Const.MIN_YEAR) return;
             if (!SnapPlus.GetData.Data.isFarmDatabaseActive()) return;
             if (dbField == null || dbField.ID.Equals(Guid.Empty)) return;
 
@@ -176,7 +176,7 @@ namespace SnapPlusV2.Components
         {
             if (dbFarm == null)
                 return;
-            if (dbCropYear == null || dbCropYear.CropYear < 1981)
+            if (dbCropYear == null || dbCropYear.CropYear < Const.MIN_YEAR)
                 return;
 
             if (!RefreshButtonIsActual())
@@ -468,7 +468,7 @@ namespace SnapPlusV2.Components
         {
             bool refresh = false;
 
-            if (this.Enabled == false || cropYear < 1981)
+            if (this.Enabled == false || cropYear < Const.MIN_YEAR)
             {
                 clearBindings();
                 clearLabels();

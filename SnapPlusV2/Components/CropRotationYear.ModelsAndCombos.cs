@@ -38,7 +38,7 @@ namespace SnapPlusV2.Components
             int count = 0;
             // Years before 1981 are left alone. The combo boxes and dbCropYear are not touched for
             // them.
-            if (CropYear < 1981) return;
+            if (CropYear < Const.MIN_YEAR) return;
 
             try
             {
