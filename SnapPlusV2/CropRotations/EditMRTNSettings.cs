@@ -38,7 +38,7 @@ namespace SnapPlusV2.CropRotations
 
         private string NoChange = "No change";
         private bool IsCorn = true;
-        private int MinRotationYear = 2007;
+        private int MinRotationYear = Const.MRTN_FIRST_YEAR;
         private int MaxRotationYear = 2100;
 
         private IContainer components = null;
@@ -56,8 +56,8 @@ namespace SnapPlusV2.CropRotations
         public bool Init(int minYear, int maxYear)
         {
             // Clamps to the earliest corn year; ResetMRTNYears then raises it to 2013 for wheat.
-            if (minYear < 2007)
-                minYear = 2007;
+            if (minYear < Const.MRTN_FIRST_YEAR)
+                minYear = Const.MRTN_FIRST_YEAR;
             if (maxYear < minYear)
                 maxYear = minYear;
             MinRotationYear = minYear;
@@ -171,15 +171,15 @@ namespace SnapPlusV2.CropRotations
             var maxRotationYear = (decimal)MaxRotationYear;
             if (rbCorn.Checked)
             {
-                if (minRotationYear < 2007)
-                    minRotationYear = 2007;
+                if (minRotationYear < Const.MRTN_FIRST_YEAR)
+                    minRotationYear = Const.MRTN_FIRST_YEAR;
             }
             if (rbWheat.Checked)
             {
                 // Wheat years start at 2013 and corn years at 2007, matching the note shown to the
                 // user.
-                if (minRotationYear < 2013)
-                    minRotationYear = 2013;
+                if (minRotationYear < Const.MRTN_FIRST_YEAR_WHEAT)
+                    minRotationYear = Const.MRTN_FIRST_YEAR_WHEAT;
             }
             // Keeps the range non-empty when the caller's maximum falls below the crop's earliest
             // year, e.g. max 2010 with wheat gives 2013..2013.
