@@ -192,7 +192,7 @@ namespace SnapPlus.Reports.Dialogs
             }
 
             //if the user modifys the map data before clicking on bulk reports the settings for SWQMA fields may be out of date. 
-            SnapReports.updateModels(SnapPlusModelType.Compliance, (string)Params.subFarmGroupName, Params.isSubfarm);
+            SnapReports.updateModels(SnapPlusModelType.Compliance, Params.subFarmGroupName, Params.isSubfarm);
                
             //At this point, all is well and good with the parameters so we will go a head and create the
             //folder for where the reports will go
@@ -1335,13 +1335,11 @@ namespace SnapPlus.Reports.Dialogs
             //In sub farm mode
             if (mySubFarmComboBox1.SubFarmMode == 1)
             {
-                var lText = (string)mySubFarmComboBox1.comboBoxSubFarm.SelectedValue;
-                return lText;
+                return (string)mySubFarmComboBox1.comboBoxSubFarm.SelectedValue;
             }//In group mode
             else if (mySubFarmComboBox1.SubFarmMode == 2)
             {
-                var lText = (string)mySubFarmComboBox1.comboBoxGroup.SelectedValue;
-                return lText;
+                return (string)mySubFarmComboBox1.comboBoxGroup.SelectedValue;
             }//Farm mode
             else
                 return "All"; 
