@@ -276,8 +276,7 @@ namespace SnapPlusV2.ImportExport
             }
             SnapPlus.DataAccess.Data.Save(false);
 
-            int all = updates + recs;
-            return all;
+            return updates + recs;
         }
 
         /// <summary>
@@ -408,8 +407,7 @@ namespace SnapPlusV2.ImportExport
             }
             SnapPlus.DataAccess.Data.Save(false);
 
-            int all = updates + recs;
-            return all;
+            return updates + recs;
         }
 
         /// <summary>
@@ -580,8 +578,7 @@ namespace SnapPlusV2.ImportExport
             }
             SnapPlus.DataAccess.Data.Save(false);
 
-            int all = updates + recs;
-            return all;
+            return updates + recs;
         }
     }
 }
