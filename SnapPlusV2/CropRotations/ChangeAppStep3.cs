@@ -783,8 +783,8 @@ namespace SnapPlusV2.CropRotations
 
             if (dgv.IsCurrentCellDirty)
             {
-                List<int> relatedControl = new List<int>();
-                bool abort = GridControl.commitComboOrCheckBoxCell(dgv, relatedControl);
+                List<int> checkColumns = new List<int>();
+                bool success = GridControl.commitComboOrCheckBoxCell(dgv, checkColumns);
             }
         }
 
