@@ -461,11 +461,11 @@ namespace SnapPlusV2.FieldChannelGully
             {
                 int sheetNum = 23;
                 theTable = ExcelData.FindAndLoadXLS(fileName, sheetNum);
-                string xxx = ExcelData.GetExcellProblems();
-                if (!string.IsNullOrWhiteSpace(xxx))
+                string excelProblems = ExcelData.GetExcellProblems();
+                if (!string.IsNullOrWhiteSpace(excelProblems))
                 {
-                    Log.WriteEntry(xxx, "ExcelData::FindAndLoadXLS", 0, System.Diagnostics.EventLogEntryType.Warning);
-                    SnapPlusV2.Dialogs.TopMostMessageBox.Show(this.Location, xxx);
+                    Log.WriteEntry(excelProblems, "ExcelData::FindAndLoadXLS", 0, System.Diagnostics.EventLogEntryType.Warning);
+                    SnapPlusV2.Dialogs.TopMostMessageBox.Show(this.Location, excelProblems);
                 }
             }
             else return -1;
@@ -1079,10 +1079,10 @@ namespace SnapPlusV2.FieldChannelGully
             }
             else
             {
-                string xxx = "Limitied editing is available on this screen. You may have to edit your import Excel file and read it in again.\r\n"
+                string message = "Limitied editing is available on this screen. You may have to edit your import Excel file and read it in again.\r\n"
                     + "You must correct the " + invalid.ToString() + " magenta cells before importing.";
-                if (invalid == 1) xxx = xxx.Replace("cells", "cell");
-                MessageBox.Show(xxx);
+                if (invalid == 1) message = message.Replace("cells", "cell");
+                MessageBox.Show(message);
             }
         }
         private void dataGridViewImport_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
