@@ -132,12 +132,12 @@ namespace SnapPlus.Reports
             ReportParameter FarmName = new ReportParameter("FarmName", fName);
             ReportParameter PlanYear = new ReportParameter("PlanYear", py.ToString());
 
-            var mask = GetData.Data.getCurrentFarm();
+            var currentFarm = GetData.Data.getCurrentFarm();
             string msg = "";
             // The calibration message is only built when the farm's RateCalibrationMask is zero.
             // Otherwise msg stays empty, which also keeps the "Missing Cal" worksheet name out
             // below.
-            if (mask.RateCalibrationMask.Equals(0))
+            if (currentFarm.RateCalibrationMask.Equals(0))
             {
                 msg = GetData.Data.getCalibrationMessage(',');
             }
