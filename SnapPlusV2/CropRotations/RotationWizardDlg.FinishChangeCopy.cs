@@ -118,12 +118,12 @@ namespace SnapPlusV2.CropRotations
                         // the newly added source is the fallback when there isn't one.
                         if ((f == null) || (f.ID.Equals(Guid.Empty)))
                         { 
-                            Classes.CopyTo((object)src, (object)fc);
+                            Classes.CopyTo(src, fc);
                             f = fc;
                         }
                         else
                         {
-                            Classes.CopyTo((object)f, (object)fc);
+                            Classes.CopyTo(f, fc);
                         }
 
                         // The copy needs its own ID and the target year before it is queued, or it
@@ -143,7 +143,7 @@ namespace SnapPlusV2.CropRotations
                     if (n.ID.Equals(Guid.Empty))
                     {
                         NutrientSources nc = new NutrientSources();
-                        Classes.CopyTo((object)src, (object)nc);
+                        Classes.CopyTo(src, nc);
                         nc.ID = Guid.NewGuid();
                         nc.CropYear = i;
                         n = nc;
@@ -466,7 +466,7 @@ namespace SnapPlusV2.CropRotations
                                 // The new object's own ID is kept, because CopyTo overwrites every
                                 // field including the ID.
                                 Guid ia = source.ID;
-                                Classes.CopyTo((object)cropList[index], (object)source);
+                                Classes.CopyTo(cropList[index], source);
                                 source.ID = ia;
                                 source.CropYear = year2Copy;
                                 SnapPlus.UpdateData.Data.AddToList(source, true);
@@ -497,7 +497,7 @@ namespace SnapPlusV2.CropRotations
                                 }
                                 match = new CropYears();
                                 Guid id = match.ID;
-                                Classes.CopyTo((object)c, (object)match);
+                                Classes.CopyTo(c, match);
                                 match.ID = id;
                                 match.CropYear = sourceYear;
                                 srcList.Add(match);
@@ -548,7 +548,7 @@ namespace SnapPlusV2.CropRotations
                             {
                                 addYear = new CropYears();
                                 Guid ia = addYear.ID;
-                                Classes.CopyTo((object)c, (object)addYear);
+                                Classes.CopyTo(c, addYear);
                                 addYear.ID = ia;
                                 addYear.CropYear = theYear;
                                 SnapPlus.UpdateData.Data.AddToList(addYear, true);
@@ -558,7 +558,7 @@ namespace SnapPlusV2.CropRotations
                                 if (OutputsCopyCropStep3.OverwriteCropping)
                             {
                                 Guid ia = addYear.ID;
-                                Classes.CopyTo((object)c, (object)addYear);
+                                Classes.CopyTo(c, addYear);
                                 addYear.ID = ia;
                                 addYear.CropYear = theYear;
                                 field2.IsDirty = true;
@@ -595,7 +595,7 @@ namespace SnapPlusV2.CropRotations
                                         //
                                         destSource = new NutrientSources();
                                         ia = destSource.ID;
-                                        Classes.CopyTo((object)fromSource, (object)destSource);
+                                        Classes.CopyTo(fromSource, destSource);
                                         destSource.ID = ia;
                                         destSource.CropYear = theYear;
                                         SnapPlus.UpdateData.Data.AddToList(destSource, true);
@@ -607,7 +607,7 @@ namespace SnapPlusV2.CropRotations
                                         {
                                             BiosolidSources app2 = new BiosolidSources();
                                             ia = app2.ID;
-                                            Classes.CopyTo((object)bs, (object)app2);
+                                            Classes.CopyTo(bs, app2);
                                             app2.ID = ia;
                                             app2.sourceID = destSource.ID;
                                             app2.CropYear = theYear;
@@ -616,7 +616,7 @@ namespace SnapPlusV2.CropRotations
                                     }
                                     NutrientApps app1 = new NutrientApps();
                                     ia = app1.ID;
-                                    Classes.CopyTo((object)app, (object)app1);
+                                    Classes.CopyTo(app, app1);
                                     app1.ID = ia;
                                     app1.CropYear = theYear;
                                     // The copied application points at the destination year's
@@ -652,14 +652,14 @@ namespace SnapPlusV2.CropRotations
                                     {
                                         destSource = new FertilizerSources();
                                         ia = destSource.ID;
-                                        Classes.CopyTo((object)fromSource, (object)destSource);
+                                        Classes.CopyTo(fromSource, destSource);
                                         destSource.ID = ia;
                                         destSource.CropYear = theYear;
                                         SnapPlus.UpdateData.Data.AddToList(destSource, false);
                                     }
                                     FertilizerApps app2 = new FertilizerApps();
                                     ia = app2.ID;
-                                    Classes.CopyTo((object)app, (object)app2);
+                                    Classes.CopyTo(app, app2);
                                     app2.ID = ia;
                                     app2.CropYear = theYear;
                                     app2.sourceID = destSource.ID;
