@@ -1197,7 +1197,7 @@ namespace SnapPlusV2.ImportExport
                                         if (temp == null)
                                         {
                                             temp = new mapFeatures();
-                                            SnapPlus.Utility.Classes.CopyTo((Object)obj, (Object)temp);
+                                            SnapPlus.Utility.Classes.CopyTo(obj, temp);
                                             temp.ID = Guid.NewGuid();
                                             temp.SnapMapPointID = "";
                                             newFeatureList.Add(obj);
@@ -1230,7 +1230,7 @@ namespace SnapPlusV2.ImportExport
                                         if (temp == null)
                                         {
                                             temp = new mapPolygonFeatures();
-                                            SnapPlus.Utility.Classes.CopyTo((Object)obj, (Object)temp);
+                                            SnapPlus.Utility.Classes.CopyTo(obj, temp);
                                             temp = obj;
                                             temp.ID = Guid.NewGuid();
                                             temp.SnapMapFeatureID = "";
@@ -1252,7 +1252,7 @@ namespace SnapPlusV2.ImportExport
                                         if (temp == null)
                                         {
                                             temp = new mapSoilSamplePoints();
-                                            SnapPlus.Utility.Classes.CopyTo((Object)obj, (Object)temp);
+                                            SnapPlus.Utility.Classes.CopyTo(obj, temp);
                                             temp = obj;
                                             temp.ID = Guid.NewGuid();
                                             temp.SnapMapFeatureID = "";
