@@ -593,15 +593,15 @@ namespace SnapPlusV2.ImportExport
             TCropYieldImport obj = GridDataSource[rr];
             obj.SnapYield = getSnapYield(obj);
 
-            CropData_YieldGoals2013 sys =
+            CropData_YieldGoals2013 yieldGoal =
                 GetLookup.Data.getCropData_YieldGoals2013(obj.SnapA2809Crop, obj.SnapYield);
-            obj.validYield = (sys != null);
-            if (obj.validYield) obj.HarvestYieldGoal = sys.YieldGoal;
+            obj.validYield = (yieldGoal != null);
+            if (obj.validYield) obj.HarvestYieldGoal = yieldGoal.YieldGoal;
             else
             {
-                sys = GetLookup.Data.getCropData_YieldGoalsBestFit(obj.SnapA2809Crop, obj.SnapYield);
-                if(sys == null) obj.HarvestYieldGoal = "na";
-                else obj.HarvestYieldGoal = sys.YieldGoal;
+                yieldGoal = GetLookup.Data.getCropData_YieldGoalsBestFit(obj.SnapA2809Crop, obj.SnapYield);
+                if(yieldGoal == null) obj.HarvestYieldGoal = "na";
+                else obj.HarvestYieldGoal = yieldGoal.YieldGoal;
             }
             control.Rows[rr].Cells[HarvestYieldGoal.Index].Value = obj.HarvestYieldGoal;
             if (refresh) control.Refresh();
