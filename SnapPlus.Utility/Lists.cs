@@ -2949,23 +2949,23 @@ namespace SnapPlus.Utility
         /// </summary>
         /// <param name="isGrazing">is the session grazing or is it manure,biosolids, fertilizer</param>
         /// <param name="season">wil passedo out the corrected season to it if missing, or return one that is OK. </param>
-        /// <returns>the season code associated with the name passed out with sizod.</returns>
+        /// <returns>the season code associated with the name passed out with seasonCode.</returns>
         public int GetSeasonCode(bool isGrazing, ref string season)
         {
             // An unknown season is replaced with the default Fall (non-grazing) or Grazing, and
             // the ref parameter is rewritten to that text.
-            int sizod = this.GetSeasonCode(season);
-            if (sizod < 0)
+            int seasonCode = this.GetSeasonCode(season);
+            if (seasonCode < 0)
             {
                 if (isGrazing == false)
                 {
                     season = SeasonStr[0];
-                    sizod = Seasons[season];
+                    seasonCode = Seasons[season];
                 }
                 else
                 {
                     season = GrazingSeasonStr[4];
-                    sizod = GrazingSeasons[season];
+                    seasonCode = GrazingSeasons[season];
                 }
             }//otherwise this season is 'OK'
 
@@ -2975,11 +2975,11 @@ namespace SnapPlus.Utility
                 if (isGrazing == true && (this.GrazingSeasons.ContainsKey(season) == false))
                 {
                     season = GrazingSeasonStr[4];
-                    sizod = GrazingSeasons[season];
+                    seasonCode = GrazingSeasons[season];
                 }
             }
 
-            return sizod;
+            return seasonCode;
         }
         /// <summary>
         /// returns our 4 choices for manure application time as a list of strings.
