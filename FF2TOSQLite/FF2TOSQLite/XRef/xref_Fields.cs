@@ -64,26 +64,26 @@ namespace FF2TOSQLite.XRef
                         dbObjsSubFarmNames.Add(dbObjSubFarmName);
                         isDefaultPreset = true;
                     }
-                    String xxxx = v1.fieldSubfarmName.Trim();
-                    String yyyy = "";
-                    if (xxxx.Length > 0)
+                    String trimmedName = v1.fieldSubfarmName.Trim();
+                    String subFarmName = "";
+                    if (trimmedName.Length > 0)
                     {
                         // Only the first letter is upper-cased, so "north 40" becomes "North 40";
                         // "North 40" and "NORTH 40" stay distinct.
-                        yyyy = char.ToUpper(xxxx[0]) + xxxx.Substring(1);
+                        subFarmName = char.ToUpper(trimmedName[0]) + trimmedName.Substring(1);
                     }
-                    if (yyyy.Length > 0)
+                    if (subFarmName.Length > 0)
                     {
                         // Sub-farm names are shared across all farms in the list; a name is
                         // registered under the farm of the first field that uses it.
-                        int thePresetIDX = subFarmNames.IndexOf(yyyy);
+                        int thePresetIDX = subFarmNames.IndexOf(subFarmName);
                         if (thePresetIDX<0)
                         {
                             SubFarmNames dbObjSubFarmName = new SubFarmNames();
                             dbObjSubFarmName.farmID = dbObj.farmID;
-                            dbObjSubFarmName.Name = yyyy;
+                            dbObjSubFarmName.Name = subFarmName;
                             dbObjsSubFarmNames.Add(dbObjSubFarmName);
-                            subFarmNames.Add(yyyy);
+                            subFarmNames.Add(subFarmName);
                             thePresetIDX = subFarmNames.Count - 1;
                         }
                         dbObj.subFarmName = subFarmNames[thePresetIDX];
