@@ -53,16 +53,16 @@ namespace FF2TOSQLite.XRef
                     dbObj.Season = v1.nutrientAppDate;
                     // Matching on prefix gives a season code from abbreviated text; anything
                     // without a known prefix, fall included, gets 0.
-                    String xxxx = v1.nutrientAppDate.ToLower();
-                    if (xxxx.StartsWith("spr"))
+                    String lwr = v1.nutrientAppDate.ToLower();
+                    if (lwr.StartsWith("spr"))
                     {
                         dbObj.SeasonCode = 2;
                     }
-                    else if (xxxx.StartsWith("sum"))
+                    else if (lwr.StartsWith("sum"))
                     {
                         dbObj.SeasonCode = 3;
                     }
-                    else if (xxxx.StartsWith("win"))
+                    else if (lwr.StartsWith("win"))
                     {
                         dbObj.SeasonCode = 1;
                     }
