@@ -70,7 +70,7 @@ namespace SnapPlus.DataBaseConversion
                 SnapPlus.Logging.Syslog.Log.WriteEntry(exceptionError + ":" + e.StackTrace, LogVerbosity, Log.Error);
             }
 
-            List<BasicDAL.FarmPlans> v2_JobApps = new List<BasicDAL.FarmPlans>();
+            List<BasicDAL.FarmPlans> v2_FarmPlans = new List<BasicDAL.FarmPlans>();
             List<String> newPreparerName = new List<String>();
             List<String> newPreparerGuid = new List<String>();
             List<String> actualPreparerGuid = new List<String>();
@@ -191,16 +191,16 @@ namespace SnapPlus.DataBaseConversion
             }
 
             FF2TOSQLite.XRef.xref_FarmPlans xref = new FF2TOSQLite.XRef.xref_FarmPlans();
-            xref.GetInsertObjList(snapPlans, newPreparerGuid, out v2_JobApps);
+            xref.GetInsertObjList(snapPlans, newPreparerGuid, out v2_FarmPlans);
             xref.Dispose();
 
             int count2 = 0;
-            if (v2_JobApps.Count > 0)
+            if (v2_FarmPlans.Count > 0)
             {
                 try
                 {
                     BasicDAL.FarmPlans.Reader newV2reader = new BasicDAL.FarmPlans.Reader(V2_DataSource);
-                    count2 = newV2reader.ExecuteInsertAll(v2_JobApps);
+                    count2 = newV2reader.ExecuteInsertAll(v2_FarmPlans);
                     newV2reader.Dispose();
                 }
                 catch (Exception e)
@@ -225,8 +225,8 @@ namespace SnapPlus.DataBaseConversion
 
             snapPlans.Clear();
             snapPlans = null;
-            v2_JobApps.Clear();
-            v2_JobApps = null;
+            v2_FarmPlans.Clear();
+            v2_FarmPlans = null;
 
             return count2;
         }
