@@ -104,14 +104,14 @@ namespace CCC.Database
                 // rethrown after logging.
                 if (!leaveConnOpen)
                     connObj.Close();
-                Common_Core_Classes.Logger myy = new Common_Core_Classes.Logger();
+                Common_Core_Classes.Logger logger = new Common_Core_Classes.Logger();
                 if (ex.InnerException != null)
                 {
-                    myy.ErrorLogger(" GetReader sqlhelper  inner exception: " + ex.InnerException.ToString());
+                    logger.ErrorLogger(" GetReader sqlhelper  inner exception: " + ex.InnerException.ToString());
                 }
                 else
                 {
-                    myy.ErrorLogger(" GetReader sqlhelper  exception: " + ex.Message);
+                    logger.ErrorLogger(" GetReader sqlhelper  exception: " + ex.Message);
                 }
                 throw;
             }
@@ -389,15 +389,15 @@ namespace CCC.Database
             }
             catch (Exception ex)
             {
-                Common_Core_Classes.Logger myy = new Common_Core_Classes.Logger();
+                Common_Core_Classes.Logger logger = new Common_Core_Classes.Logger();
                 if (ex.InnerException != null)
                 {
-                    myy.ErrorLogger("SQL Helper ExecuteNonQuery " + ex.Message + " Comand text: " + cmdObj.CommandText + " inner exception: " +
+                    logger.ErrorLogger("SQL Helper ExecuteNonQuery " + ex.Message + " Comand text: " + cmdObj.CommandText + " inner exception: " +
                         ex.InnerException.ToString());
                 }
                 else
                 {
-                    myy.ErrorLogger("SQL Helper ExecuteNonQuery " + ex.Message + " Comand text: " + cmdObj.CommandText);
+                    logger.ErrorLogger("SQL Helper ExecuteNonQuery " + ex.Message + " Comand text: " + cmdObj.CommandText);
                 }
                 connObj.Close();
 
