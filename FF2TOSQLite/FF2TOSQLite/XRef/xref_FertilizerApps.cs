@@ -49,21 +49,21 @@ namespace FF2TOSQLite.XRef
 					string seasonName = fertilizerApps.Season.ToLower();
 					if (seasonName.Equals("fall") || seasonName.Equals("winter"))
 					{
-						fertilizerApps.SeasonCode = 0;
+						fertilizerApps.SeasonCode = SnapPlus.Utility.Const.FALL;
 					}
 					else if (seasonName.Equals("spring"))
 					{
-						fertilizerApps.SeasonCode = 2;
+						fertilizerApps.SeasonCode = SnapPlus.Utility.Const.SPRING;
 					}
 					else if (seasonName.Equals("summer"))
 					{
-						fertilizerApps.SeasonCode = 3;
+						fertilizerApps.SeasonCode = SnapPlus.Utility.Const.SUMMER;
 					}
 					else
 					{
 						// Unknown or empty seasons fall back to the same code as fall; no season
 						// maps to 1.
-						fertilizerApps.SeasonCode = 0;
+						fertilizerApps.SeasonCode = SnapPlus.Utility.Const.FALL;
 					}
 					fertilizerApps.AppliedRate = fertilizerApps.Rate;
 					fertilizerApps.PercentOfField = 100.0;

@@ -78,25 +78,25 @@ namespace FF2TOSQLite.XRef
                     String lwr = dbObj.Season.ToLower();
                     if (lwr.Equals("fall"))
                     {
-                        dbObj.SeasonCode = 0;
+                        dbObj.SeasonCode = SnapPlus.Utility.Const.FALL;
                     }
                     else if (lwr.Equals("winter"))
                     {
-                        dbObj.SeasonCode = 1;
+                        dbObj.SeasonCode = SnapPlus.Utility.Const.WINTER;
                     }
                     else if (lwr.Equals("spring"))
                     {
-                        dbObj.SeasonCode = 2;
+                        dbObj.SeasonCode = SnapPlus.Utility.Const.SPRING;
                     }
                     else if (lwr.Equals("summer"))
                     {
-                        dbObj.SeasonCode = 3;
+                        dbObj.SeasonCode = SnapPlus.Utility.Const.SUMMER;
                     }
                     else
                     {
                         // Any season text other than the four names is stored as Spring with code
                         // 2.
-                        dbObj.SeasonCode = 2;
+                        dbObj.SeasonCode = SnapPlus.Utility.Const.SPRING;
                         dbObj.Season = "Spring";
                     }
 

@@ -56,19 +56,19 @@ namespace FF2TOSQLite.XRef
                     String lwr = v1.nutrientAppDate.ToLower();
                     if (lwr.StartsWith("spr"))
                     {
-                        dbObj.SeasonCode = 2;
+                        dbObj.SeasonCode = Const.SPRING;
                     }
                     else if (lwr.StartsWith("sum"))
                     {
-                        dbObj.SeasonCode = 3;
+                        dbObj.SeasonCode = Const.SUMMER;
                     }
                     else if (lwr.StartsWith("win"))
                     {
-                        dbObj.SeasonCode = 1;
+                        dbObj.SeasonCode = Const.WINTER;
                     }
                     else
                     {
-                        dbObj.SeasonCode = 0;
+                        dbObj.SeasonCode = Const.FALL;
                     }
                     // For example 5000 gallons at 2500 gallons per acre gives 2 acres.
                     dbObj.AppliedAcres = dbObj.TotalApplied / dbObj.Rate;
@@ -91,23 +91,23 @@ namespace FF2TOSQLite.XRef
                     // text such as "Spr" or "Summer 1" ends with code 0.
                     if (dbObj.Season.Equals("fall", StringComparison.OrdinalIgnoreCase))
                     {
-                        dbObj.SeasonCode = 0;
+                        dbObj.SeasonCode = Const.FALL;
                     }
                     else if (dbObj.Season.Equals("winter", StringComparison.OrdinalIgnoreCase))
                     {
-                        dbObj.SeasonCode = 1;
+                        dbObj.SeasonCode = Const.WINTER;
                     }
                     else if (dbObj.Season.Equals("spring", StringComparison.OrdinalIgnoreCase))
                     {
-                        dbObj.SeasonCode = 2;
+                        dbObj.SeasonCode = Const.SPRING;
                     }
                     else if (dbObj.Season.Equals("summer", StringComparison.OrdinalIgnoreCase))
                     {
-                        dbObj.SeasonCode = 3;
+                        dbObj.SeasonCode = Const.SUMMER;
                     }
                     else
                     {
-                        dbObj.SeasonCode = 0;
+                        dbObj.SeasonCode = Const.FALL;
                     }
                     dbObjs.Add(dbObj);
                 }
