@@ -129,8 +129,7 @@ namespace Common_Core_Classes
             WKTReader wkt2 = new WKTReader();
             Geometry polyGeom = wkt2.Read(poly);
             Geometry lineGeom = wkt2.Read(linestring);
-            List<string> vPolys = SplitPolygon(polyGeom, lineGeom);
-            return vPolys;
+            return SplitPolygon(polyGeom, lineGeom);
         }
         /// <summary>
         /// The first entry is read before the loop, so an empty collection throws. Every entry must
