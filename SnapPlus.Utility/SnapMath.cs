@@ -229,8 +229,7 @@ namespace SnapPlus.Utility
         }
         static public int IndexOfPowersOfTwo(int key)
         {
-            int i = powersOfTwo.FindIndex(f => f.Equals(key));
-            return i;
+            return powersOfTwo.FindIndex(f => f.Equals(key));
         }
         /// <summary>
         /// Key is the bit's value, such as 8, not its index. A key that is not in powersOfTwo gives
@@ -308,8 +307,7 @@ namespace SnapPlus.Utility
         {
             // Example: key 8 gives 3. Keys that are not powers of two are truncated down, so 12
             // also gives 3.
-            int bit = (int)(Math.Log(key) / Math.Log(2));
-            return bit;
+            return (int)(Math.Log(key) / Math.Log(2));
         }
         /// <summary>
         /// Reports keys expected but unset in the mask, then bits set in the mask whose key is not
@@ -414,8 +412,7 @@ namespace SnapPlus.Utility
         public static bool isErosionNeccessary(int InvalidModelMask)
         {
             // Keys 1 and 2 are bits 0 and 1.
-            bool retVal = SnapMath.isMaskKeySet(InvalidModelMask, 1) || SnapMath.isMaskKeySet(InvalidModelMask, 2);
-            return retVal;
+            return SnapMath.isMaskKeySet(InvalidModelMask, 1) || SnapMath.isMaskKeySet(InvalidModelMask, 2);
         }
 
 
