@@ -90,17 +90,17 @@ namespace FF2TOSQLite.XRef
                         }
                         SpreaderSources newObj = new SpreaderSources();
                         v1.PitSpreaderDate = v1.PitSpreaderDate.Trim();
-                        String xx = "";
+                        String errMsg = "";
                         DateTime outDate;
                         String outDate2="";
                         // The calibration date is whatever text the parser returns in outDate2,
                         // even when parsing fails; only a non-blank input that fails is logged.
-                        if (!Parsers.Data.getDateFromString(v1.PitSpreaderDate, "yyyy-MM-dd", out outDate, out outDate2, out xx))
+                        if (!Parsers.Data.getDateFromString(v1.PitSpreaderDate, "yyyy-MM-dd", out outDate, out outDate2, out errMsg))
                         {
                             if (!String.IsNullOrWhiteSpace(v1.PitSpreaderDate))
                             {
-                                xx = "Unknown date v1--<" + v1.PitSpreaderDate + "> v2--<" + outDate2 + ">";
-                                Log.WriteEntry(xx, className + functionName, Log.Warning);
+                                errMsg = "Unknown date v1--<" + v1.PitSpreaderDate + "> v2--<" + outDate2 + ">";
+                                Log.WriteEntry(errMsg, className + functionName, Log.Warning);
                             }
                         }
                         newObj.ID = new Guid(v1.ID);
