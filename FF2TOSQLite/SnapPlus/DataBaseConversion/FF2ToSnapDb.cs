@@ -376,10 +376,10 @@ namespace SnapPlus.DataBaseConversion
             {
                 // IndexOf returns the first match, so if an older ID appears twice, every lookup
                 // gets the GUID paired with its first occurrence.
-                int xx = theIDs.IndexOf(myID);
-                if (xx >= 0)
+                int idx = theIDs.IndexOf(myID);
+                if (idx >= 0)
                 {
-                    myID = theGUIDs[xx];
+                    myID = theGUIDs[idx];
                 }
                 else
                 {
