@@ -254,7 +254,7 @@ namespace SnapPlus.Models.Exerciser
 
             // Apply 325, 326, 327, & 573 adjustments
 
-            theOutputs.RecN1 = getNRecAdjustments(inputs, RecN);// applies #325, #326, #327, & #573 rules
+            theOutputs.RecN1 = getNRecAdjustments(inputs, RecN);
 
             theOutputs.AllowableN = GetLookup.Data.getCropData_Nrec
                 (
@@ -293,16 +293,16 @@ namespace SnapPlus.Models.Exerciser
 
             // Starts from the crop year's irrigation flag and may be cleared below; only crop 1
             // writes it back.
-            bool IsIrrigated = inputs.thisCropYear.IsIrrigated; // see rule #615
+            bool IsIrrigated = inputs.thisCropYear.IsIrrigated;
 
             try
             {
-                // rule #618 - change Yield Potential to "High" where conditions meet
+                // change Yield Potential to "High" where conditions meet
                 bool isWellOrTileDrained = inputs.Field.ArtificalDrainage > 0;
                 // Order matters: this drainage rule runs before the corn checks, and the
                 // degree-day check at the end can lower any "H" set earlier back to "M".
                 if (isWellOrTileDrained && YieldPotential.Equals("M") &&
-                //lumen #507, Make changes to corn yield potentials in tile and well drained soils
+                // Make changes to corn yield potentials in tile and well drained soils
                     inputs.Soil.SoilGroup.Equals("L") &&
                     !inputs.isInTiledYieldPotentialCounties &&
                     (inputs.Soil.DrainageClassCode.Equals("P") || inputs.Soil.DrainageClassCode.Equals("VP")) &&
@@ -314,7 +314,7 @@ namespace SnapPlus.Models.Exerciser
 
                 if (isCorn)
                 {
-                    // change #618 - check for other adjustments
+                    // check for other adjustments
 
                     // irrigated exceptions
                     if (inputs.Soil.SoilGroup.Equals("S") && inputs.SoilTest.AvgOM >= 10.0 && inputs.SoilTest.AvgOM <= 20.0)
@@ -323,13 +323,13 @@ namespace SnapPlus.Models.Exerciser
                     // look more closely at Light soils
                     if (inputs.Soil.SoilGroup.Equals("L"))
                     {
-                        // lumen #508, don't lower yield potential in tile drained acres and revised Efficiency by County data
+                        // don't lower yield potential in tile drained acres and revised Efficiency by County data
                         if (inputs.thisCropYear.IsIrrigated && 
                             !inputs.isInTiledYieldPotentialCounties &&
                             inputs.Soil.YieldPotential.Equals("M") && (!inputs.Soil.DrainageClassCode.Equals("P") && !inputs.Soil.DrainageClassCode.Equals("VP")))
                             YieldPotential = "H";
 
-                        // lumen #572, change based on Tiled flag in nmp
+                        // change based on Tiled flag in nmp
                         if (inputs.FieldPlan.Tiled > 0 && inputs.Soil.YieldPotential.Equals("M") && !inputs.Soil.BedrockDepthCode.Equals("S") &&
                             (!inputs.Soil.AWCCode.Equals("VL") && !inputs.Soil.AWCCode.Equals("L")))
                             YieldPotential = "H";
@@ -439,7 +439,7 @@ namespace SnapPlus.Models.Exerciser
             // "Peas to" crops always use the true previous crop, whichever branch ran above.
             if (inputs.A2809Crop1.StartsWith("Peas to"))
             {
-                // this should fix a problem with peas to oats - lumen #610
+                // this should fix a problem with peas to oats
                 prevCrop1 = inputs.prevA2809Crop;
             }
 

@@ -218,7 +218,7 @@ namespace SnapPlusV2.CropRotations {
 
             if (!string.IsNullOrWhiteSpace(badFields)) msg += badFields;
             msg += "\r\n\t";
-            //Added for bug#282. Did this single MDB conversion.
+            //Did this single MDB conversion.
             DatabaseMaint.Utility.Data.setConnection();
             DatabaseMaint.Utility.Data.CompactDB();
 

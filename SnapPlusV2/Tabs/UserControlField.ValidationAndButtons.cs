@@ -668,7 +668,7 @@ namespace SnapPlusV2.Tabs
                     // If the new name is not found in the grid, the method returns before the
                     // combos are loaded or the field is selected.
                     if (currentRow < 0 || currentRow >= FieldsTab.Data.GridDataSource.Count)
-                    { // Track #959
+                    {
                         if (Syslog.Log.Verbosity >= 3)
                             Syslog.Log.WriteEntry("Track #959: SymbolValue is blank", "buttonFieldAdd_Click", Syslog.Log.Info);
                         return;
@@ -861,7 +861,6 @@ namespace SnapPlusV2.Tabs
 
         private void setGDDOverrideVisibility(bool isInit)
         {
-            // Track #917
             List<DejaDAL.Fields> gddFields = GetData.Data.getGDDFields();
             // When no field needs GDD, all saved overrides are deleted so none are left without a
             // field.

@@ -243,7 +243,7 @@ namespace SnapPlus.DataBaseConversion
                             Result.Status = (Result.Status >= 0) ? -1 : Result.Status;
                             Syslog.Log.WriteEntry("Problem in V1 to V2 conversion:" + msg, Syslog.Log.Warning);
                             
-                            // #2507-  must clear both soil symb and soil series if the soil does not exist
+                            // must clear both soil symb and soil series if the soil does not exist
                             V2Obj.SoilSymbol = "";
                             V2Obj.SoilSeries = "";
                             V2Obj.SoilSymbolAg = "";
@@ -430,7 +430,7 @@ namespace SnapPlus.DataBaseConversion
 
             #region Insert V2 Contacts into V2 database
 
-            // insert names first then xrefs:  Fixes #2219
+            // insert names first then xrefs
             if (V2ContactNames.Count > 0)
             {
                 try
