@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Configuration;
 using System.Runtime.Serialization;
 
 
@@ -42,7 +43,10 @@ namespace SW.Entities.Geoserver
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
             httpWebRequest.Method = "POST";
             httpWebRequest.ContentType = "text/xml";
-            httpWebRequest.Credentials = new NetworkCredential("admin", "GEOSERVER_PASSWORD");
+            // The account comes from the geoserveruser and geoserverpassword app settings; without
+            // them the built-in account is sent.
+            httpWebRequest.Credentials = new NetworkCredential(ConfigurationManager.AppSettings["geoserveruser"] ?? "admin",
+                ConfigurationManager.AppSettings["geoserverpassword"] ?? "GEOSERVER_PASSWORD");
 
             byte[] dataStream = Encoding.UTF8.GetBytes(data);
             // The body must be written and the stream closed before GetResponse sends the request.
