@@ -1595,7 +1595,7 @@ namespace SnapPlusV2.Dialogs
                     }
 
                     newSrc.IsDirty = true;
-                    if (ii < 1)
+                    if (ii < 0)
                     {
                         SnapPlus.GetShared.Data.AddToList(newSrc);
                     }

@@ -485,5 +485,38 @@ namespace SnapPlus.Tests
             }
             Assert.Equal(before * 85 / 65, Assert.Single(GetData.Data.getLimeApps(north.farmID, 2024)).TotalAt65NI, 6);
         }
+
+        /// <summary>The first fertilizer of the shared list, edited and saved in the Shared Fertilizer List, is still listed once.</summary>
+        [Fact]
+        public void TheFirstSharedFertilizerEditedAndSavedIsListedOnce()
+        {
+            NewFarm(Path.Combine(dir, "FirstShared.snapDb"), "First Farm", "Pit 1", out _);
+            string shared = Path.Combine(dir, "Shared.sqlite");   // a copy, as the save writes the shared file
+            File.Copy(Utility.Paths.SnapPlusSharedDBFile, shared);
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(shared));
+            try
+            {
+                var fertilizer = new SharedDAL.FertilizerSources { ID = Guid.NewGuid(), Name = "Dry 10-10-10", IsSolid = true, LiquidDensity = 1, N = 10, P2O5 = 10, K2O = 10 };
+                SharedDataAccess.Data.FertilizerSourcesList.Insert(0, fertilizer);
+                int count = SharedDataAccess.Data.FertilizerSourcesList.Count;
+                using (var dlg = new DialogEditFertilizerList())
+                {
+                    dlg.Init();
+                    dlg.Show();
+                    ((ListBox)Find(dlg, "listBoxFertilizer")).SelectedItem = "Dry 10-10-10";
+                    ((NumericUpDown)Find(dlg, "numericUpDownN")).Value = 12;
+                    using (CloseMessageBoxes())
+                        ((Button)Find(dlg, "buttonSave")).PerformClick();
+                }
+                Assert.Equal(count, SharedDataAccess.Data.FertilizerSourcesList.Count);
+                Assert.Equal(12, SharedDataAccess.Data.FertilizerSourcesList.Single(f => f.Name == "Dry 10-10-10").N);
+            }
+            finally
+            {
+                SharedDataAccess.Data.Close();
+                SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile);
+            }
+        }
     }
 }
