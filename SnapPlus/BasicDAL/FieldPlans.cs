@@ -759,7 +759,7 @@ namespace SnapPlus.BasicDAL
         /// <summary>
         /// Merges a plan into the shared in-memory list, keeping at most one plan per ID or field.
         /// Returns true only when nothing matched and the plan was appended. It also returns false
-        /// when a partial match led to an append.
+        /// when a partial match led to an update of the first match.
         /// </summary>
         public bool AddToList(FieldPlans obj, bool save)
         {
@@ -772,10 +772,10 @@ namespace SnapPlus.BasicDAL
                 BasicDataAccess.Data.FieldPlansList.Add(obj);
             else
             {
-                // Only an entry matching on both ID and fieldID is updated in place. If the
-                // matches share just one of the two keys, the incoming plan is added as a new row
-                // instead.
+                // The entry matching on both ID and fieldID is updated in place. If the matches
+                // share just one of the two keys, check[0] takes the incoming values instead.
                 int nIndex = check.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
+                if (nIndex < 0) nIndex = 0;
                 if (nIndex < 0 || check[nIndex] is null || check[nIndex].ID.Equals(Guid.Empty))
                     BasicDataAccess.Data.FieldPlansList.Add(obj);
                 else

@@ -184,5 +184,24 @@ namespace SnapPlus.Tests
             Assert.Contains(FF2ToSnapDb.Data.ErrorLog, e => e.Contains("FarmVersion table not found"));
             Assert.Empty(Directory.GetFiles(dir, "*.snapDb"));
         }
+
+        [Fact]
+        public void ANewPlanForAFieldThatHasOneReplacesItInTheFarmDatabase()
+        {
+            string file = Path.Combine(dir, "Plans.snapDb");
+            Assert.True(BasicDataAccess.Data.Create(file));
+            GetBasic.Data.InitializeData(file);
+            Assert.True(GetBasic.Data.isDatabaseActive());
+            try
+            {
+                Guid fieldID = Guid.NewGuid();
+                Assert.True(new BasicDAL.FieldPlans().AddToList(new BasicDAL.FieldPlans { fieldID = fieldID, StartYear = 2020 }, true));
+                new BasicDAL.FieldPlans().AddToList(new BasicDAL.FieldPlans { fieldID = fieldID, StartYear = 2024 }, true);
+
+                Assert.Equal(2024, Assert.Single(BasicDataAccess.Data.FieldPlansList, p => p.fieldID == fieldID).StartYear);
+                Assert.Equal(2024, Assert.Single(new BasicDAL.FieldPlans.Reader("DATA SOURCE=" + file + ";Version=3;").Execute()).StartYear);
+            }
+            finally { GetBasic.Data.CloseData(); }
+        }
     }
 }
