@@ -95,6 +95,7 @@ namespace SnapPlusV2.Dialogs
 
             //  Include rotation systems here
             comboBoxRotationNames.Items.Clear();
+            sharedNames.Clear();
             List<RotationNames> sharedNames1 = GetShared.Data.getRotations();
             foreach (RotationNames rotation in sharedNames1)
             {

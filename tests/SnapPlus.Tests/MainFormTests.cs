@@ -146,5 +146,29 @@ namespace SnapPlus.Tests
             }
             File.Delete(file);
         }
+
+        /// <summary>Import Rotations of the Crops menu still lists the shared rotations when its dialog is set up a second time.</summary>
+        [Fact]
+        public void ImportRotationsSetUpAgainListsTheSharedRotations()
+        {
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
+            var rotation = new SnapPlus.SharedDAL.RotationNames { ID = Guid.NewGuid(), Name = "Corn-soybean" };
+            SharedDataAccess.Data.RotationNamesList.Add(rotation);   // listed only; the shared file is not written
+            try
+            {
+                using (var dlg = new SnapPlusV2.Dialogs.DialogImportRotations())
+                {
+                    for (int ii = 0; ii < 2; ii++)
+                        dlg.Init(new System.Collections.Generic.List<string>(), new System.Collections.Generic.List<NutrientNames>(), new System.Collections.Generic.List<FertilizerNames>());
+                    var combo = (System.Windows.Forms.ComboBox)dlg.Controls.Find("comboBoxRotationNames", true).Single();
+                    Assert.Equal(new[] { "Corn-soybean" }, combo.Items.Cast<string>());
+                }
+            }
+            finally
+            {
+                SharedDataAccess.Data.RotationNamesList.Remove(rotation);
+            }
+        }
     }
 }
