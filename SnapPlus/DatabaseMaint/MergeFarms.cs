@@ -3288,7 +3288,7 @@ namespace DatabaseMaint
 
             if (theUpdates.Count > 0 && !executeUpdate(importConnection, theUpdates))
             {
-                return retVal;
+                return false;
             }
 
             theUpdates.Clear();
@@ -3384,7 +3384,7 @@ namespace DatabaseMaint
 
             if (theUpdates.Count > 0 && !executeUpdate(importConnection, theUpdates))
             {
-                return retVal;
+                return false;
             }
             theUpdates.Clear();
 
@@ -3434,7 +3434,7 @@ namespace DatabaseMaint
 
             if (theUpdates.Count > 0)
             {
-                executeUpdate(importConnection, theUpdates);
+                if (!executeUpdate(importConnection, theUpdates)) retVal = false;
                 return retVal;
             }
             return retVal;
