@@ -421,7 +421,7 @@ namespace SnapPlus.Models.Exerciser
                 else SelectedSpreadMethods.Add((int)SpreadType.Plowdown); //"Plowdown"
 
                 if (rbFertSurface.Checked) SelectedSpreadMethods.Add((int)SpreadType.NotIncorp); //"Not Incorporated"
-                else if (rbIncorpLiquid.Checked) SelectedSpreadMethods.Add((int)SpreadType.Incorp); //"Incorporated"
+                else if (rbFertIncorp.Checked) SelectedSpreadMethods.Add((int)SpreadType.Incorp); //"Incorporated"
                 else SelectedSpreadMethods.Add((int)SpreadType.Injected); //"Injected"
 
                 SelectedSeasons.Clear();

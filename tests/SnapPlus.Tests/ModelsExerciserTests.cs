@@ -388,5 +388,31 @@ namespace SnapPlus.Tests
             UpdateData.Data.SaveToDatabase();
             return field;
         }
+
+        /// <summary>
+        /// A TMDL run with incorporated fertilizer and unincorporated liquid manure spreads the
+        /// fertilizer incorporated (the run stops at the rate check, after the methods are set).
+        /// </summary>
+        [Fact]
+        public void TmdlRun_SpreadsTheFertilizerByItsOwnMethod()
+        {
+            using (ModelsExerciser form = NewForm())
+            {
+                Func<string, object> control = name => typeof(ModelsExerciser).GetField(name, Private).GetValue(form);
+                ((RadioButton)control("rbManureBoth")).Checked = true;
+                ((RadioButton)control("rbUnincorpLiquid")).Checked = true;
+                ((RadioButton)control("rbFertIncorp")).Checked = true;
+                foreach (string list in new[] { "checkedListBoxRatesLiq", "checkedListBoxRatesSolid" })
+                    foreach (int i in ((CheckedListBox)control(list)).CheckedIndices.Cast<int>().ToList()) ((CheckedListBox)control(list)).SetItemChecked(i, false);
+                typeof(ModelsExerciser).GetField("isTmdlRun", Private).SetValue(form, true);
+                typeof(ModelsExerciser).GetField("BatchOutputs", Private).SetValue(form, dir);
+                ((System.ComponentModel.BackgroundWorker)control("backgroundWorker1")).WorkerSupportsCancellation = true;   // as each batch start makes it
+                typeof(ModelsExerciser).GetField("BatchBundles", Private).SetValue(form, new[] { new ModelsExerciser.ParamBundle("Dane", "DnC2", "DODGE", 100, new float[] { 9 }, new float[] { 50 }, 2.8f) });
+
+                typeof(ModelsExerciser).GetMethod("BackgroundWorker1_DoWork", Private).Invoke(form, new object[] { null, new System.ComponentModel.DoWorkEventArgs(form) });
+
+                Assert.Equal(1, ((List<int>)control("SelectedSpreadMethods"))[2]);   // SpreadType.Incorp
+            }
+        }
     }
 }
