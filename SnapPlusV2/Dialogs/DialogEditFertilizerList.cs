@@ -1534,7 +1534,7 @@ namespace SnapPlusV2.Dialogs
             {
                 try
                 {
-                    newSrc = SnapPlus.GetShared.Data.getFertilizerSource(ii);
+                    newSrc = ii < 0 ? null : SnapPlus.GetShared.Data.getFertilizerSource(ii);
                     double density = Convert.ToDouble(this.numericUpDownDensity.Value);
                     double nn = Convert.ToDouble(this.numericUpDownN.Value);
                     double pp = Convert.ToDouble(this.numericUpDownP2O5.Value);

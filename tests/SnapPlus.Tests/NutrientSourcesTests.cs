@@ -486,6 +486,44 @@ namespace SnapPlus.Tests
             Assert.Equal(before * 85 / 65, Assert.Single(GetData.Data.getLimeApps(north.farmID, 2024)).TotalAt65NI, 6);
         }
 
+        /// <summary>Two farm fertilizers shared with Save in the Shared Fertilizer List are both in the shared file.</summary>
+        [Fact]
+        public void TwoFarmFertilizersSharedAreBothInTheSharedFile()
+        {
+            NewFarm(Path.Combine(dir, "ShareTwo.snapDb"), "Share Farm", "Pit 1", out DejaDAL.Fields north);
+            AddFertilizer(north.farmID, "Starter 9-23-30", 9, 23, 30);
+            AddFertilizer(north.farmID, "Potash 0-0-61", 0, 0, 61);
+            string shared = Path.Combine(dir, "ShareTwo.sqlite");   // a copy, as the save writes the shared file
+            File.Copy(Utility.Paths.SnapPlusSharedDBFile, shared);
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(shared));
+            int year = GetData.Data.getCurrentCropYear();
+            GetData.Data.setCurrentCropYear(2024);   // the farm's fertilizers are of 2024
+            try
+            {
+                using (var dlg = new DialogEditFertilizerList())
+                {
+                    dlg.Init();
+                    dlg.Show();
+                    foreach (string name in new[] { "Starter 9-23-30", "Potash 0-0-61" })
+                    {
+                        ((ListBox)Find(dlg, "listBoxFertilizer")).SelectedItem = name;   // "Click on the Save button to share this fertilizer."
+                        using (CloseMessageBoxes())
+                            ((Button)Find(dlg, "buttonSave")).PerformClick();
+                    }
+                }
+                SharedDataAccess.Data.Close();
+                Assert.True(SharedDataAccess.Data.Init(shared));
+                Assert.Equal(new[] { "Potash 0-0-61", "Starter 9-23-30" }, SharedDataAccess.Data.FertilizerSourcesList.Select(f => f.Name).OrderBy(n => n));
+            }
+            finally
+            {
+                GetData.Data.setCurrentCropYear(year);
+                SharedDataAccess.Data.Close();
+                SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile);
+            }
+        }
+
         /// <summary>The first fertilizer of the shared list, edited and saved in the Shared Fertilizer List, is still listed once.</summary>
         [Fact]
         public void TheFirstSharedFertilizerEditedAndSavedIsListedOnce()
