@@ -606,8 +606,9 @@ namespace SnapPlus.BasicDAL
             else
             {
                 // An exact match needs both ID and fieldID to agree. A match on only one of them
-                // leads to obj being added as a new entry.
+                // updates the first match instead.
                 int findex = cList.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
+                if (findex < 0) findex = 0;
                 // A matched entry whose ID is Guid.Empty is not updated in place; obj is appended
                 // instead.
                 if (findex < 0 || cList[findex] == null || cList[findex].ID.Equals(Guid.Empty))
@@ -642,8 +643,8 @@ namespace SnapPlus.BasicDAL
                 BasicDataAccess.Data.Save(typeof(ModelResultsCompliance));
             }
             // Returns true only when no entry in the list shared the ID or fieldID, meaning obj
-            // was added as a brand-new entry. An update, or an add after a partial match, returns
-            // false.
+            // was added as a brand-new entry. An update, including one after a partial match,
+            // returns false.
             return cListCount == 0;
         }
 

@@ -203,5 +203,24 @@ namespace SnapPlus.Tests
             }
             finally { GetBasic.Data.CloseData(); }
         }
+
+        [Fact]
+        public void ANewComplianceResultForAFieldAndYearReplacesTheStoredOne()
+        {
+            string file = Path.Combine(dir, "Results.snapDb");
+            Assert.True(BasicDataAccess.Data.Create(file));
+            GetBasic.Data.InitializeData(file);
+            Assert.True(GetBasic.Data.isDatabaseActive());
+            try
+            {
+                Guid fieldID = Guid.NewGuid();
+                Assert.True(new BasicDAL.ModelResultsCompliance().AddToList(new BasicDAL.ModelResultsCompliance { fieldID = fieldID, cropYear = 2024, ExcessN = 10 }, true));
+                new BasicDAL.ModelResultsCompliance().AddToList(new BasicDAL.ModelResultsCompliance { fieldID = fieldID, cropYear = 2024, ExcessN = 20 }, true);
+
+                Assert.Equal(20, Assert.Single(BasicDataAccess.Data.ModelResultsComplianceList, r => r.fieldID == fieldID).ExcessN);
+                Assert.Equal(20, Assert.Single(new BasicDAL.ModelResultsCompliance.Reader("DATA SOURCE=" + file + ";Version=3;").Execute()).ExcessN);
+            }
+            finally { GetBasic.Data.CloseData(); }
+        }
     }
 }
