@@ -124,5 +124,16 @@ namespace SnapPlus.Tests
             Assert.Equal(1, SharedDataAccess.Data.Save());
             SharedDataAccess.Data.Close();
         }
+
+        [Fact]
+        public void AnR2ProfileWrittenThroughItsReaderIsReadBack()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "LookupSharedTests-" + Guid.NewGuid() + ".sqlite");
+            var reader = new SnapPlus.LookupDAL.R2Config.Reader("Data Source=" + file + ";");
+            reader.ExecuteCreateTable();
+            Assert.Equal(1, reader.ExecuteInsert(new SnapPlus.LookupDAL.R2Config { ProfileName = "O'Neil farm" }));
+
+            Assert.Equal("O'Neil farm", Assert.Single(reader.Execute()).ProfileName);
+        }
     }
 }

@@ -66,6 +66,7 @@ namespace SnapPlus.LookupDAL.SQL
 			// throwing.
 			Lookup[typeof(SnapPlus.LookupDAL.SoilsData_R2Soils)] = new SoilsData_R2Soils().SqlItem;
 			Lookup[typeof(SnapPlus.LookupDAL.DBConfig)] = new DBConfig().SqlItem;
+			Lookup[typeof(SnapPlus.LookupDAL.R2Config)] = new R2Config().SqlItem;
 		}
 
         /// <summary>
