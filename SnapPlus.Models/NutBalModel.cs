@@ -368,7 +368,7 @@ namespace SnapPlus.Models
             // end of validation.
             int cropYear = (Input.Params.CropYears == null || Input.Params.CropYears.Count == 0) ? -9999 : Input.Params.CropYears[0].CropYear;
             String logMessage = "";
-            String baseString = "Field " + Field.Name + "(" + cropYear.ToString() + ") " + logMessage;
+            String baseString = "Field " + Field?.Name + "(" + cropYear.ToString() + ") " + logMessage;
             bool rslt = true;
 
             if (Field == null || Field.ID.Equals(Guid.Empty))
@@ -377,7 +377,7 @@ namespace SnapPlus.Models
                 String logIt = baseString + logMessage;
 
                 Result.RunStatus = RunStatusType.InputFailure;
-                Result.LogEntry = new RunLogEntry(Field.ID, Field.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
+                Result.LogEntry = new RunLogEntry(Field?.ID ?? Guid.Empty, Field?.Name, cropYear, -2, SnapPlusModelType.NutBal, logMessage);
                 Result.RunLog += logIt + "\r\n";
 
 

@@ -236,5 +236,20 @@ namespace SnapPlus.Tests
             Assert.Equal(RunStatusType.Success, run.RunStatus);
             Assert.True(run.Params.TotalPI > 0);
         }
+
+        [Fact]
+        public void NutrientBalanceWithoutAFieldIsAnInputFailure()
+        {
+            AddSoilTest(6.5, 6.8);
+            NutBalModelManager manager = new NutBalModelManager { ForceUpdate = ModelUpdateType.Force };
+            Assert.True(manager.ModelInit(farm, field));
+            manager.Update(Year);
+            NutBalModel model = manager.Model;
+            model.Field = null;
+
+            Assert.False(model.Update());
+            Assert.Equal(RunStatusType.InputFailure, model.Result.RunStatus);
+            Assert.Contains("No field", model.Result.RunLog);
+        }
     }
 }
