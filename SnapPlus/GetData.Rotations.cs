@@ -409,7 +409,7 @@ namespace SnapPlus
                     //Single vs pasture vs double crop approach
                     if (Utility.Parsers.Data.GetYieldValues(dbCropYear.YieldGoal, 1, out minXX, out goalLow, out goalHigh))
                     {
-                        foundError = true; //not found
+                        foundError = false; //found
                                            //It is CAFO, so crop yield has a low and high goal value
                                            //Check that current rotation actual yield is within range
                         IsActual = Utility.SnapMath.isBetween(dbCropYear.Crop1Yield, goalLow, goalHigh);

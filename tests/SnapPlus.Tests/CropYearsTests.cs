@@ -440,5 +440,18 @@ namespace SnapPlus.Tests
                 Assert.Equal("Tons applied @65 NI: 2", dialog.Controls.Find("labelApplied", true).Single().Text);
             }
         }
+
+        [Fact]
+        public void ACafoYearWithAYieldGoalRangeReportsNoErrorForItsActualYield()
+        {
+            DejaDAL.Farms farm = TestFarm.Create(Path.Combine(dir, "Cafo.snapDb"), new DejaDAL.Farms { Name = "Cafo Farm", IsCafo = true });
+            var field = new DejaDAL.Fields { Name = "Barn", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 30, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            DejaDAL.CropYears year = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+            year.CropName = "Corn grain"; year.YieldGoal = "151-170"; year.Crop1Yield = 160;
+
+            Assert.False(GetData.Data.isActualYield(year, out bool isActual));
+            Assert.True(isActual);
+        }
     }
 }
