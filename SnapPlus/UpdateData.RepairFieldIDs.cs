@@ -97,8 +97,10 @@ namespace SnapPlus
     public int setInvalidFieldPlans(Guid fieldID, bool save)
     {
       string err = "";
-      // Find returns null when the field has no plan, and the next line dereferences fp.
+      // Find returns null when the field has no plan; then nothing is marked and 0 is returned.
       FieldPlans fp = DataAccess.Data.FieldPlansList.Find(Item => Item.fieldID.Equals(fieldID));
+      if (fp == null)
+        return 0;
 
       // Sets mask keys 4, 16 and 8 on the plan's InvalidModel; errors from SetMaskKey go to err,
       // which is not checked.

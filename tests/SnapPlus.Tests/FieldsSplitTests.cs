@@ -82,5 +82,18 @@ namespace SnapPlus.Tests
                 Assert.Equal(half.ID, GetData.Data.getNutrientApp(farm.ID, xref.nutrientAppID).fieldID);
             }
         }
+
+        [Fact]
+        public void TheSoilSeriesRepairTakesTheLookupSeriesForAFieldWithoutAPlan()
+        {
+            DejaDAL.Farms farm = TestFarm.Create(Path.Combine(dir, "NoPlan.snapDb"), new DejaDAL.Farms { Name = "No Plan Farm" });
+            var field = new DejaDAL.Fields { Name = "Hill", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 12, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            Assert.True(DataAccess.Data.Delete(GetData.Data.getFieldPlans(farm.ID, field.ID)));
+            field.SoilSeries = "DRESDEN";
+
+            Assert.Equal(1, new DataClasses.DatabaseMaint.RepairDatabase().RepairSoilSeries());
+            Assert.Equal("PLANO", field.SoilSeries);
+        }
     }
 }
