@@ -314,10 +314,11 @@ namespace SnapPlus
             // SEARCH FOR EXISTING RECORD ON ADD.
             List<Fields> oldRecs = theList.ToList().FindAll(f => f.ID.Equals(obj.ID) ||
                     f.Name.Equals(obj.Name, StringComparison.OrdinalIgnoreCase));
-            // Of the records that match by ID or by name, the one that matches by name is kept;
-            // the others are deleted below. For example, with three matches, two are deleted and
-            // the warning further down is logged.
-            Fields oldRec = oldRecs.Find(f => f.Name.Equals(obj.Name, StringComparison.OrdinalIgnoreCase));
+            // Of the records that match by ID or by name, the one that matches by name is kept,
+            // or with no name match the one with the same ID (a renamed field); the others are
+            // deleted below. For example, with three matches, two are deleted and the warning
+            // further down is logged.
+            Fields oldRec = oldRecs.Find(f => f.Name.Equals(obj.Name, StringComparison.OrdinalIgnoreCase)) ?? oldRecs.Find(f => f.ID.Equals(obj.ID));
             if (oldRec != null && oldRecs.Count > 1)
             {
                 // The index is looked up again by ID so that the loop skips only the kept record,

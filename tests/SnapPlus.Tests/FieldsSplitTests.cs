@@ -95,5 +95,20 @@ namespace SnapPlus.Tests
             Assert.Equal(1, new DataClasses.DatabaseMaint.RepairDatabase().RepairSoilSeries());
             Assert.Equal("PLANO", field.SoilSeries);
         }
+
+        [Fact]
+        public void AFieldSavedAgainUnderANewNameKeepsOneRecord()
+        {
+            DejaDAL.Farms farm = TestFarm.Create(Path.Combine(dir, "Rename.snapDb"), new DejaDAL.Farms { Name = "Rename Farm" });
+            var field = new DejaDAL.Fields { Name = "Old Pasture", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 18, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+            Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+            var renamed = new DejaDAL.Fields { ID = field.ID, Name = "New Pasture", farmID = farm.ID, StateAbbr = "WI", County = "Dane", Acres = 18, SoilSymbol = "PnB", SoilSeries = "PLANO", IsActive = true };
+
+            Assert.True(UpdateData.Data.AddToList(renamed, 2024, true));
+
+            DejaDAL.Fields stored = Assert.Single(DataAccess.Data.FieldsList, f => f.ID == field.ID);
+            Assert.Equal("New Pasture", stored.Name);
+            Assert.Equal("New Pasture", GetData.Data.getFieldByID(farm.ID, field.ID).Name);
+        }
     }
 }
