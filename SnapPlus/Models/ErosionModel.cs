@@ -1153,7 +1153,7 @@ namespace SnapPlus.Models {
                 // or later. When the season's tillage operation sits at or after the chosen slot,
                 // the application moves to just after it, dated the day after the tillage. With
                 // incorporation code 1, a light finishing disk is also added one day after the
-                // application.
+                // application. A tillage before the slot leaves the application as it is.
                 if (manureApp.InsertSpringLiquidManurePreTillage && manureApp.CropYear >= 2020) {
                     String thisTillageDateStr = this.getTillageOperationDateFromManagement(mgtPtr, manureApp.Season, out tillageOpAddAfter);
                     if (tillageOpAddAfter >= addAfter) {
@@ -1174,8 +1174,8 @@ namespace SnapPlus.Models {
                         } else {
                             preOpStr = "operations\\Manure injector, liquid high disturb.30 inch";
                         }
+                        doesHaveTillage = true;
                     }
-                    doesHaveTillage = true;
                 }
 
                 string minOpStr = "";

@@ -122,5 +122,35 @@ namespace SnapPlus.Tests
                 Assert.All(GetData.Data.getModelResultsR2(farm.ID, field.ID), r => { Assert.True(r.InvalidModel); Assert.Equal(-9999, r.SoilLoss); });
             }
         }
+
+        [Fact]
+        public void ALiquidManureApplicationAfterTheWheatHarvestKeepsItsDateAndSpreader()
+        {
+            using (var manager = new ErosionModelManager(dir, Path.Combine(dir, "moses.gdb")))
+            {
+                SoilsData_R2Soils soil = LookupDataAccess.Data.SoilsData_R2SoilsList.First(s => s.K > 0 && !string.IsNullOrWhiteSpace(s.R2String) && s.Slope > 0 && s.SlopeLength > 0 && !string.IsNullOrWhiteSpace(s.County) && GetLookup.Data.getR2Zone("WI", s.County) == 4);
+                file = Path.Combine(dir, "Wheat Farm.snapDb");
+                Farms farm = TestFarm.Create(file, new Farms { Name = "Wheat Farm", IsCafo = true });
+                var field = new Fields { Name = "Stubble", farmID = farm.ID, StateAbbr = "WI", County = soil.County, SoilSymbol = soil.MapSymbol, SoilSeries = soil.SeriesName, Slope = soil.Slope, SlopeLength = soil.SlopeLength, Acres = 40, IsActive = true };
+                Assert.True(UpdateData.Data.AddToList(field, 2024, true));
+                CropYears wheat = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+                wheat.CropName = "Winter wheat";
+                wheat.Tillage = "Fall chisel, disked";
+                wheat.YieldGoal = "61-80";
+                wheat.SpreadingPracticesMask = (int)Utility.Constants.eSpreadingPracticesMask.Liquid_manure_Applied_Pre_Tillage;
+                var manure = new NutrientSources { farmID = farm.ID, nutrientID = Guid.NewGuid(), nutrientName = "Dairy liquid", nutrientType = "Dairy, liquid", CropYear = 2024, IsActive = true, IsSolid = false, N = 25, NIncorp = 25, P2O5 = 3, K2O = 20, DM = 4 };
+                Assert.True(UpdateData.Data.AddToList(manure, true));
+                // spread after the wheat harvest, left on the surface
+                Assert.True(UpdateData.Data.AddToList(new NutrientApps { farmID = farm.ID, fieldID = field.ID, sourceID = manure.ID, sourceName = manure.nutrientName, CropYear = 2024, Season = "Summer", SeasonCode = 3, IsSolid = false,
+                    RateUnits = "gal/acre", Rate = 5000, AppliedRate = 5000, AppliedAcres = 40, PercentOfField = 100, IsActive = true }, true));
+                UpdateData.Data.SaveToDatabase();
+                Assert.True(manager.ModelInit(farm, field));
+
+                Assert.True(manager.Update(field));
+                List<string> ops = manager.Model.Input.Params.R2Operations;
+                Assert.Contains(ops, op => op.StartsWith("7/27/") && op.Contains("Manure spreader, slurry"));
+                Assert.DoesNotContain(ops, op => op.StartsWith(":"));
+            }
+        }
     }
 }
