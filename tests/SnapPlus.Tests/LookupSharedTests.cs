@@ -135,21 +135,5 @@ namespace SnapPlus.Tests
 
             Assert.Equal("O'Neil farm", Assert.Single(reader.Execute()).ProfileName);
         }
-
-        [Fact]
-        public void TheOtherLookupTablesWithAReaderAreCreatedAndReadThroughIt()
-        {
-            string cs = "Data Source=" + Path.Combine(Path.GetTempPath(), "LookupSharedTests-" + Guid.NewGuid() + ".sqlite") + ";";
-            new SnapPlus.LookupDAL.NutBal_Config.Reader(cs).ExecuteCreateTable();
-            Assert.Empty(new SnapPlus.LookupDAL.NutBal_Config.Reader(cs).Execute());
-            new SnapPlus.LookupDAL.PConfig_AcuteLossWep.Reader(cs).ExecuteCreateTable();
-            Assert.Empty(new SnapPlus.LookupDAL.PConfig_AcuteLossWep.Reader(cs).Execute());
-            new SnapPlus.LookupDAL.PConfig_LeachingP.Reader(cs).ExecuteCreateTable();
-            Assert.Empty(new SnapPlus.LookupDAL.PConfig_LeachingP.Reader(cs).Execute());
-            new SnapPlus.LookupDAL.ClimateData_AveRainfall.Reader(cs).ExecuteCreateTable();
-            Assert.Empty(new SnapPlus.LookupDAL.ClimateData_AveRainfall.Reader(cs).Execute());
-            new SnapPlus.LookupDAL.ClimateData_Rainbins.Reader(cs).ExecuteCreateTable();
-            Assert.Empty(new SnapPlus.LookupDAL.ClimateData_Rainbins.Reader(cs).Execute());
-        }
     }
 }

@@ -67,11 +67,6 @@ namespace SnapPlus.LookupDAL.SQL
 			Lookup[typeof(SnapPlus.LookupDAL.SoilsData_R2Soils)] = new SoilsData_R2Soils().SqlItem;
 			Lookup[typeof(SnapPlus.LookupDAL.DBConfig)] = new DBConfig().SqlItem;
 			Lookup[typeof(SnapPlus.LookupDAL.R2Config)] = new R2Config().SqlItem;
-			Lookup[typeof(SnapPlus.LookupDAL.NutBal_Config)] = new NutBal_Config().SqlItem;
-			Lookup[typeof(SnapPlus.LookupDAL.PConfig_AcuteLossWep)] = new PConfig_AcuteLossWep().SqlItem;
-			Lookup[typeof(SnapPlus.LookupDAL.PConfig_LeachingP)] = new PConfig_LeachingP().SqlItem;
-			Lookup[typeof(SnapPlus.LookupDAL.ClimateData_AveRainfall)] = new ClimateData_AveRainfall().SqlItem;
-			Lookup[typeof(SnapPlus.LookupDAL.ClimateData_Rainbins)] = new ClimateData_Rainbins().SqlItem;
 		}
 
         /// <summary>
