@@ -2579,9 +2579,10 @@ namespace SnapPlus.DejaDAL
 			}
 			else
 			{
-				// Updating in place needs an entry that matches on both ID and fieldID. A match on
-				// only one key falls through to adding obj as a further entry.
+				// Updating in place prefers an entry that matches on both ID and fieldID. A match on
+				// only one key updates the first match instead.
 				int position = list.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
+				if (position < 0) position = 0;
 				if (position >= 0 && list[position] != null && !list[position].ID.Equals(System.Guid.Empty))
 				{
 					ModelResultsCompliance current = list[position];
@@ -2596,9 +2597,11 @@ namespace SnapPlus.DejaDAL
 				}
 			}
 			// After a merge, only the entry updated above, or the first match when obj was added,
-			// is kept, and one save persists the deletes.
+			// is kept. The merge is saved before the deletes, because each delete reloads the list
+			// from the database.
 			if (count > 0)
 			{
+				DataAccess.Data.Save(typeof(ModelResultsCompliance), false);
 				for (int x = 0; x < count; x++)
 				{
 					if (x != keep) DataAccess.Data.Delete(list[x]);

@@ -126,6 +126,20 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void ANewComplianceResultForAFieldAndYearReplacesTheStoredOneInTheFarmDatabase()
+        {
+            string file = CreateFarmWithField(out DejaDAL.Farms farm);
+            GetData.Data.InitializeData(file);
+            Guid fieldID = DataAccess.Data.FieldsList[0].ID;
+            Assert.True(new DejaDAL.ModelResultsCompliance().AddToList(new DejaDAL.ModelResultsCompliance { farmID = farm.ID, fieldID = fieldID, cropYear = 2024, ExcessN = 10 }, true));
+            new DejaDAL.ModelResultsCompliance().AddToList(new DejaDAL.ModelResultsCompliance { farmID = farm.ID, fieldID = fieldID, cropYear = 2024, ExcessN = 20 }, true);
+            GetData.Data.CloseData();
+
+            GetData.Data.InitializeData(file);
+            Assert.Equal(20, Assert.Single(DataAccess.Data.ModelResultsComplianceList, r => r.fieldID == fieldID).ExcessN);
+        }
+
+        [Fact]
         public void OpeningAFileThatIsNotAFarmDatabaseFailsAndLeavesNoFarm()
         {
             string file = Path.Combine(dir, "notes.snapDb");
