@@ -388,9 +388,10 @@ namespace SnapPlus.BasicDAL
             if (_count == 0) { BasicDataAccess.Data.SoilTestsList.Add(obj); }
             else
             {
-               // Only an entry that matches on both ID and fieldID is updated in place. If the
-               // hits match on just one of the two, obj is appended as well.
+               // The entry that matches on both ID and fieldID is updated in place. If the hits
+               // match on the ID only, T[0] takes the incoming values instead.
                int i = T.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
+               if (i < 0) i = 0;
                if (i < 0 || T[i] == null || T[i].ID.Equals(Guid.Empty))
                {
                   BasicDataAccess.Data.SoilTestsList.Add(obj);

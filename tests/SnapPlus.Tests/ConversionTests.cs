@@ -222,5 +222,23 @@ namespace SnapPlus.Tests
             }
             finally { GetBasic.Data.CloseData(); }
         }
+
+        [Fact]
+        public void ASoilTestSavedAgainForAnotherFieldIsStoredOnce()
+        {
+            string file = Path.Combine(dir, "Tests.snapDb");
+            Assert.True(BasicDataAccess.Data.Create(file));
+            GetBasic.Data.InitializeData(file);
+            Assert.True(GetBasic.Data.isDatabaseActive());
+            try
+            {
+                Guid testID = Guid.NewGuid(), otherField = Guid.NewGuid();
+                Assert.True(new BasicDAL.SoilTests().AddToList(new BasicDAL.SoilTests { ID = testID, fieldID = Guid.NewGuid() }, true));
+                new BasicDAL.SoilTests().AddToList(new BasicDAL.SoilTests { ID = testID, fieldID = otherField }, true);
+
+                Assert.Equal(otherField, Assert.Single(BasicDataAccess.Data.SoilTestsList, t => t.ID == testID).fieldID);
+            }
+            finally { GetBasic.Data.CloseData(); }
+        }
     }
 }
