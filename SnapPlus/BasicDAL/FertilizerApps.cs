@@ -322,9 +322,10 @@ namespace SnapPlus.BasicDAL
             }
             else
             {
-                // Updates in place only when an entry matches both ID and fieldID. Otherwise obj
-                // is added.
+                // Updates in place the entry that matches both ID and fieldID, or else the first
+                // entry with the ID.
                 int i = objsInList.FindIndex(f => f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID));
+                if (i < 0) i = 0;
                 // An existing entry with a Guid.Empty ID is never overwritten; obj is added
                 // alongside it instead.
                 if (i >= 0 && objsInList[i] != null && !objsInList[i].ID.Equals(Guid.Empty))

@@ -233,10 +233,11 @@ namespace SnapPlus.BasicDAL
                 // get the existing and update it
                 int i = pList.FindIndex(delegate(FieldRestrictions f)
                 {
-                    // Updates in place only when both ID and fieldID match. A match on just one of
-                    // them adds obj in place of the existing entries instead.
+                    // Updates in place the entry where both ID and fieldID match. A match on just
+                    // one of them updates the first match instead.
                     return f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID);
                 });
+                if (i < 0) i = 0;
 
                 if (i >= 0 && pList[i] != null && !pList[i].ID.Equals(Guid.Empty))
                 {

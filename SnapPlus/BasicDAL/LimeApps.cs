@@ -86,7 +86,7 @@ namespace SnapPlus.BasicDAL
         #region Data Operations
         /// <summary>
         /// Items in the list match by ID, so other applications on the same field are not matches.
-        /// Only an item matching both ID and fieldID takes obj's values; otherwise obj is added.
+        /// The item matching both ID and fieldID, or else the first match, takes obj's values.
         /// Returns true only when nothing matched.
         /// </summary>
         public bool AddToList(LimeApps obj, bool save)
@@ -103,6 +103,7 @@ namespace SnapPlus.BasicDAL
             {
                 // there was a match, so I will copy this non-database object values into the one in the database which should have the same ID
                 int pos = found.FindIndex(delegate (LimeApps f) { return (f.ID.Equals(obj.ID) && f.fieldID.Equals(obj.fieldID)); });
+                if (pos < 0) pos = 0;
 
                 // When obj is added here, found[0] is kept and the rest are deleted.
                 if (pos < 0 ||found[pos] == null || found[pos].ID.Equals(Guid.Empty))

@@ -224,6 +224,24 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void ARestrictionSavedAgainForAnotherFieldStaysInTheFarmDatabase()
+        {
+            string file = Path.Combine(dir, "Restrictions.snapDb");
+            Assert.True(BasicDataAccess.Data.Create(file));
+            GetBasic.Data.InitializeData(file);
+            Assert.True(GetBasic.Data.isDatabaseActive());
+            try
+            {
+                Guid restrictionID = Guid.NewGuid(), otherField = Guid.NewGuid();
+                Assert.True(new BasicDAL.FieldRestrictions().AddToList(new BasicDAL.FieldRestrictions { ID = restrictionID, fieldID = Guid.NewGuid() }, true));
+                new BasicDAL.FieldRestrictions().AddToList(new BasicDAL.FieldRestrictions { ID = restrictionID, fieldID = otherField }, true);
+
+                Assert.Equal(otherField, Assert.Single(new BasicDAL.FieldRestrictions.Reader("DATA SOURCE=" + file + ";Version=3;").Execute()).fieldID);
+            }
+            finally { GetBasic.Data.CloseData(); }
+        }
+
+        [Fact]
         public void ASoilTestSavedAgainForAnotherFieldIsStoredOnce()
         {
             string file = Path.Combine(dir, "Tests.snapDb");
