@@ -107,12 +107,14 @@ namespace DatabaseMaint
         }
 
         /// <summary>
-        /// Returns a numeric value as it is and any other value as an SQL string literal.
+        /// Returns a numeric value as it is, an empty value as NULL and any other value as an SQL
+        /// string literal.
         /// </summary>
         private string numericLiteral(string value)
         {
             double number;
-            if (value.Length == 0 || double.TryParse(value, System.Globalization.NumberStyles.Float,
+            if (value.Length == 0) return "NULL";
+            if (double.TryParse(value, System.Globalization.NumberStyles.Float,
                 System.Globalization.CultureInfo.InvariantCulture, out number)) return value;
             return "'" + escapeSql(value) + "'";
         }

@@ -188,6 +188,27 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void MergingAFarmFileWhoseApplicationHasNoIncorporationValueAddsTheApplication()
+        {
+            string home = Path.Combine(dir, "Home.snapDb");
+            string other = Path.Combine(dir, "Other.snapDb");
+            NewFarm(home, "Home Farm", "North");
+            GetData.Data.CloseData();
+            DejaDAL.Farms otherFarm = NewFarm(other, "Other Farm", "South");
+            var source = new DejaDAL.NutrientSources { farmID = otherFarm.ID, nutrientID = Guid.NewGuid(), nutrientName = "Pit 1", nutrientType = "Dairy", CropYear = 2024 };
+            Assert.True(UpdateData.Data.AddToList(source, true));
+            var app = new DejaDAL.NutrientApps { farmID = otherFarm.ID, fieldID = DataAccess.Data.FieldsList.Single().ID, sourceID = source.ID, sourceName = source.nutrientName, CropYear = 2024, Season = "Spring", SeasonCode = 2 };
+            Assert.True(UpdateData.Data.AddToList(app, true));
+            DataAccess.Data.Execute(DataAccess.Data.DataSource, null, "UPDATE NutrientApps SET Incorp = NULL;");
+            GetData.Data.CloseData();
+
+            Assert.True(DatabaseMaint.MergeFarms.Data.ImportFarm(home, other), string.Join("; ", DatabaseMaint.MergeFarms.Data.LastError));
+
+            Assert.True(GetData.Data.InitializeData(home) > 0);
+            Assert.Equal(app.ID, Assert.Single(DataAccess.Data.NutrientAppsList).ID);
+        }
+
+        [Fact]
         public void AMergeOfTheSameFarmIsRefusedAndLeavesTheHomeFileUnchanged()
         {
             string home = Path.Combine(dir, "Same.snapDb");
