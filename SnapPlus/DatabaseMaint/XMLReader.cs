@@ -273,13 +273,13 @@ namespace DatabaseMaint {
                 try {
                     // Text of four or more characters is read as "true" or "false". Shorter text
                     // is treated as a number, and a nonzero number gives true. For example, "1"
-                    // gives true. "0", "", and a non-numeric short word like "yes" all keep the
-                    // default.
+                    // gives true and "0" gives false. "" and a non-numeric short word like "yes"
+                    // keep the default.
                     if (node.InnerText.Length > 0) {
                         if (node.InnerText.Length >= 4) {
                             theVal = Convert.ToBoolean(node.InnerText);
-                        } else if (double.TryParse(node.InnerText, out tempVal) && Convert.ToInt32(node.InnerText) != 0) {
-                            theVal = true;
+                        } else if (double.TryParse(node.InnerText, out tempVal)) {
+                            theVal = Convert.ToInt32(node.InnerText) != 0;
                         }
                     }
                 } catch (Exception e) {

@@ -136,5 +136,16 @@ namespace SnapPlus.Tests
             Directory.Delete(dir, true);
             Assert.Equal(Path.Combine(dir, "ViewLog.exe"), found);
         }
+
+        [Fact]
+        public void AZeroInAnXmlYesNoNodeReadsAsNoEvenWhenTheDefaultIsYes()
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<Settings><Flag>0</Flag></Settings>");
+            var errors = new List<string>();
+
+            Assert.False(DatabaseMaint.XMLReader.getXMLBoolean(doc.DocumentElement, "./Flag", true, ref errors));
+            Assert.Empty(errors);
+        }
     }
 }
