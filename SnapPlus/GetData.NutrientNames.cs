@@ -413,15 +413,10 @@ namespace SnapPlus
                 {
                     use += "\r\n" + manureAnal.Count + ". ManureAnalysis";
                 }
-                // RotationApps is counted only once another table already reported a use; a source
-                // found only in RotationApps returns an empty string.
-                if (!String.IsNullOrEmpty(use))
+                List<SnapPlus.DejaDAL.RotationApps> rotatApps = DataAccess.Data.RotationAppsList.ToList().FindAll(f => f.sourceName.Equals(sourceName));
+                if (rotatApps.Count > 0)
                 {
-                   List<SnapPlus.DejaDAL.RotationApps> rotatApps = DataAccess.Data.RotationAppsList.ToList().FindAll(f => f.sourceName.Equals(sourceName));
-                    if (rotatApps.Count > 0)
-                    {
-                        use += "\r\n" + rotatApps.Count + ". RotationApps";
-                    }
+                    use += "\r\n" + rotatApps.Count + ". RotationApps";
                 }
             }
 
@@ -453,15 +448,10 @@ namespace SnapPlus
                 {
                     use += "\r\n" + nutDailLog.Count + ". NutrientDailyLog";
                 }
-                // As for class 0, RotationApps is checked only after another count was added, so
-                // it never makes the result non-empty on its own.
-                if (!String.IsNullOrEmpty(use))
+                List<SnapPlus.DejaDAL.RotationApps> rotatApps = DataAccess.Data.RotationAppsList.ToList().FindAll(f => f.sourceName.Equals(sourceName));
+                if (rotatApps.Count > 0)
                 {
-                    List<SnapPlus.DejaDAL.RotationApps> rotatApps = DataAccess.Data.RotationAppsList.ToList().FindAll(f => f.sourceName.Equals(sourceName));
-                    if (rotatApps.Count > 0)
-                    {
-                        use += "\r\n" + rotatApps.Count + ". RotationApps";
-                    }
+                    use += "\r\n" + rotatApps.Count + ". RotationApps";
                 }
             }
 

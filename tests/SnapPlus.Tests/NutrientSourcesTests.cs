@@ -556,5 +556,21 @@ namespace SnapPlus.Tests
                 SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile);
             }
         }
+
+        [Fact]
+        public void AManureNameUsedOnlyByARotationIsNotDeleted()
+        {
+            var farm = TestFarm.Create(Path.Combine(dir, "Rotation use.snapDb"), new DejaDAL.Farms { Name = "Rotation Farm" });
+            var name = new DejaDAL.NutrientNames { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Pit 1", NutrientType = "Dairy, liquid" };
+            Assert.True(UpdateData.Data.AddToList(name, true));
+            var rotation = new DejaDAL.Rotations { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Cg" };
+            var corn = new DejaDAL.RotationData { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = rotation.ID, RotYear = 1, Crop = "Corn grain" };
+            Assert.True(UpdateData.Data.AddToList(rotation, true) && UpdateData.Data.AddToList(corn, true));
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.RotationApps { ID = Guid.NewGuid(), farmID = farm.ID, rotationID = rotation.ID, rotYearID = corn.ID,
+                sourceName = "Pit 1", SourceClass = Utility.Lists.Data.NutrientClassStr[0], Rate = 5000 }, true));
+
+            Assert.False(UpdateData.Data.DeleteFromDatabase(name, true));
+            Assert.Single(DataAccess.Data.NutrientNamesList, n => n.Name == "Pit 1");
+        }
     }
 }
