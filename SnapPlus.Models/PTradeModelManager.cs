@@ -186,6 +186,7 @@ namespace SnapPlus.Models
                 ip.SoilFertilityGroup = GetLookup.Data.getSoilsData_SubsoilGroup(field.StateAbbr, field.County, soilName, field.SoilSymbolAg, 2009);
             }
             SnapPlus.GetLookup.Data.A2809_VersionYear = savedA2809Year;
+            ip.SoilGroup = GetLookup.Data.getSoilsData_SubsoilGroup(field.StateAbbr, field.County, field.SoilSeriesAg, field.SoilSymbolAg, GetLookup.Data.A2809_VersionYear);
 
            
             FieldPlans fieldPlans = Data.getFieldPlans(field.farmID, field.ID);

@@ -196,6 +196,21 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void PTradeInputsOfACropYearCarryTheSoilGroupOfTheField()
+        {
+            AddSoilTest(6.5, 6.8);
+            StoreErosionResults();
+            PTradeModelManager manager = new PTradeModelManager(Year) { ForceUpdate = ModelUpdateType.Force };
+            Assert.True(manager.ModelInit(farm, field, Year));
+            manager.Model.CropYear = Year;
+
+            PTradeInputParams inputs = manager.getModelInput().Params;
+
+            Assert.Equal(GetLookup.Data.getSoilsData_SubsoilGroup("WI", "Dane", "PLANO", "PnB", GetLookup.Data.A2809_VersionYear), inputs.SoilGroup);
+            Assert.NotNull(inputs.ResultsBrayP1);
+        }
+
+        [Fact]
         public void PrecisionRecommendationsAreWrittenBackOntoEachSoilSample()
         {
             SoilTestSamples sample = AddSoilTest(5.4, 6.2);
