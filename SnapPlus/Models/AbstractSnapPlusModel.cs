@@ -1037,6 +1037,7 @@ namespace SnapPlus.Models
                     }
                     else if (farm.ExtendedCredits >= whichYear)
                     {
+                        int old = GetLookup.Data.A2809_VersionYear;
                         try
                         {
                             theNut.N = getAvailN(farm, nutApp, whichYear);
@@ -1048,10 +1049,8 @@ namespace SnapPlus.Models
                             else
                             {
                                 // The lookup version year is shared state; it is set to 2009 for
-                                // the pre-2013 fraction lookups and put back afterwards, but an
-                                // exception thrown between these lines jumps to the catch with the
-                                // version still 2009.
-                                int old = GetLookup.Data.A2809_VersionYear;
+                                // the pre-2013 fraction lookups and put back afterwards, or in the
+                                // catch when a lookup throws.
                                 GetLookup.Data.A2809_VersionYear = 2009;
                                 densityCorrection.P2O5 = GetLookup.Data.getMiscData_ManureNutrientFraction(type, "P2O5", incorp, cropYear, whichYear);
                                 densityCorrection.K2O = GetLookup.Data.getMiscData_ManureNutrientFraction(type, "K2O", incorp, cropYear, whichYear);
@@ -1062,6 +1061,7 @@ namespace SnapPlus.Models
                         }
                         catch
                         {
+                            GetLookup.Data.A2809_VersionYear = old;
                             theNut.N = 0;
                             theNut.P2O5 = 0;
                             theNut.K2O = 0;
@@ -1079,6 +1079,7 @@ namespace SnapPlus.Models
                 }
                 else if (farm.ExtendedCredits >= whichYear)
                 {
+                    int old = GetLookup.Data.A2809_VersionYear;
                     try
                     {
                         theNut.N = getAvailN(farm, nutApp, whichYear);
@@ -1089,10 +1090,8 @@ namespace SnapPlus.Models
                         }
                         else
                         {
-                            // The same temporary switch to 2009 as the biosolid branch; an
-                            // exception between the set and the restore leaves the version year at
-                            // 2009.
-                            int old = GetLookup.Data.A2809_VersionYear;
+                            // The same temporary switch to 2009 as the biosolid branch, put back
+                            // in the catch when a lookup throws.
                             GetLookup.Data.A2809_VersionYear = 2009;
                             densityCorrection.P2O5 = GetLookup.Data.getMiscData_ManureNutrientFraction(type, "P2O5", incorp, cropYear, whichYear);
                             densityCorrection.K2O = GetLookup.Data.getMiscData_ManureNutrientFraction(type, "K2O", incorp, cropYear, whichYear);
@@ -1103,6 +1102,7 @@ namespace SnapPlus.Models
                     }
                     catch
                     {
+                        GetLookup.Data.A2809_VersionYear = old;
                         theNut.N = 0;
                         theNut.P2O5 = 0;
                         theNut.K2O = 0;
