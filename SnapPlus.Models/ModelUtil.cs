@@ -543,9 +543,7 @@ namespace SnapPlus.Models
 
                 if (invalidSoilLossOrPI)
                 {
-                    // Rows in complianceResults already have InvalidModel set to true, so this
-                    // loop changes nothing for them.
-                    complianceResults.ForEach(r =>
+                    invalidComplianceResults.ForEach(r =>
                     {
                         if (r.InvalidSoilLoss || r.InvalidPI)
                             r.InvalidModel = true;

@@ -118,6 +118,20 @@ namespace SnapPlus.Tests
             Assert.DoesNotContain("Overapplication", result.AppProblems);
         }
 
+        [Fact]
+        public void AComplianceRowWhoseSoilLossIsStaleIsMarkedStaleWhenTheStaleFlagsAreRebuilt()
+        {
+            makeFarm(100);
+            Assert.Equal(RunStatusType.Success, runAndSave().RunStatus);
+            ModelResultsCompliance result = GetData.Data.getModelResultsCompliance(farm.ID, field.ID, Year);
+            Assert.False(result.InvalidModel);
+            result.InvalidSoilLoss = true;
+
+            new ModelUtil().UpdateInvalidModels(new List<Fields> { field });
+
+            Assert.True(GetData.Data.getModelResultsCompliance(farm.ID, field.ID, Year).InvalidModel);
+        }
+
         /// <summary>The field's restrictions row, added when the field has none yet.</summary>
         private FieldRestrictions restrictions()
         {
