@@ -251,7 +251,7 @@ namespace SnapPlus.Models
                 }
                                 
 
-                if (pkDemand1 > 0)
+                if (pkDemand2 > 0)
                 {
                     recP2Nutrient = Data.getCropData_P2O5rec(A2809Crop2, crYear, yieldGoalforPlantReq2, subsoilGroupP, recInterpP2);
 
