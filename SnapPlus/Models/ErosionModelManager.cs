@@ -459,11 +459,10 @@ namespace SnapPlus.Models
             }
             foreach (Fields f in fields)
             {
+                Model.Field = f;
                 ok = Update(f);
                 if (!ok)
                 {
-                    // Model.Field is whichever field the model last held, so it may not be the
-                    // field that failed.
                     Syslog.Log.WriteEntry("Error in R2 Model Update in farm: " + Model.Farm.Name + " field: " + Model.Field.Name, Syslog.Log.Error);
                     return ok;
                 }
@@ -487,6 +486,7 @@ namespace SnapPlus.Models
 
             foreach (Fields f in fields)
             {
+                Model.Field = f;
                 ok = Update(f);
                 if (!ok)
                 {

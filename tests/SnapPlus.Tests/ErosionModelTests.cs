@@ -87,6 +87,31 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void UpdatingAllFieldsKeepsEachFieldsOwnStoredResults()
+        {
+            using (var manager = new ErosionModelManager(dir, Path.Combine(dir, "moses.gdb")))
+            {
+                Fields field = makeField(out Farms farm);
+                Assert.True(manager.ModelInit(farm, field));
+                Assert.True(manager.Update(field));
+                Assert.True(manager.SaveModelResults(new List<R2ResultParams> { manager.Model.Result.Params }));
+                CropYears first = GetData.Data.getCropYear(farm.ID, field.ID, 2024);
+                var other = new Fields { Name = "Front 10", farmID = farm.ID, StateAbbr = "WI", County = field.County, SoilSymbol = field.SoilSymbol, SoilSeries = field.SoilSeries, Slope = field.Slope, SlopeLength = field.SlopeLength, IsActive = true };
+                Assert.True(UpdateData.Data.AddToList(other, 2023, true));
+                CropYears only = GetData.Data.getCropYear(farm.ID, other.ID, 2023);
+                only.CropName = first.CropName;
+                only.Tillage = first.Tillage;
+                only.YieldGoal = first.YieldGoal;
+                UpdateData.Data.SaveToDatabase();
+
+                Assert.True(manager.UpdateAll(farm));
+
+                Assert.Contains(2023, manager.Results[other.ID].Keys);
+                Assert.DoesNotContain(2025, manager.Results[other.ID].Keys);
+            }
+        }
+
+        [Fact]
         public void AOneYearRotationKeepsTheCoverDatesOfItsOwnYear()
         {
             using (var manager = new ErosionModelManager(dir, Path.Combine(dir, "moses.gdb")))
