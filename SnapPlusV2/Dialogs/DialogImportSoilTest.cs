@@ -2909,6 +2909,8 @@ namespace SnapPlusV2.Dialogs
                         foreach(SoilSampleImport lg in GridDataSource)
                             if(lg.FieldName.Equals(colFldName, StringComparison.OrdinalIgnoreCase))
                                 fldNameList.Add(lg.SampleName);
+                            else
+                                fldNameList.Add("");
 
                         int result = fldNameList.FindIndex(s => s.Equals(sName, StringComparison.OrdinalIgnoreCase));
                         if (result >= 0 && result != row.Index)

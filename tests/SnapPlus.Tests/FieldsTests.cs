@@ -888,5 +888,24 @@ namespace SnapPlus.Tests
             Assert.True(GetData.Data.InitializeData(file) >= 0);
             Assert.True(GetData.Data.getFieldRestrictions(Guid.Empty, field.ID).Sinkhole);
         }
+
+        /// <summary>Import Soil Test marks no sample name as a duplicate when the rows above it belong to another field.</summary>
+        [Fact]
+        public void ImportSoilTestTakesASampleNameUniqueInItsFieldBelowRowsOfAnotherField()
+        {
+            NewFarm(Path.Combine(dir, "Samples.snapDb"), "Samples");
+            AddField("North", 40);
+            AddField("South", 20);
+            using (var dialog = new DialogImportSoilTest())
+            {
+                using (CloseMessageBoxes())   // the file picker opens with the dialog; it is cancelled
+                    dialog.Show();
+                dialog.GridDataSource.Add(new SoilSampleImport { FieldName = "North", SampleName = "1", SampleDate = "2024-10-01" });
+                dialog.GridDataSource.Add(new SoilSampleImport { FieldName = "South", SampleName = "2", SampleDate = "2024-10-01" });
+                DataGridView grid = dialog.Controls.Find("dataGridViewImport", true).OfType<DataGridView>().Single();
+                grid.Rows[1].Cells["ColumnPH"].Value = 6.5;
+                Assert.Equal("", grid.Rows[1].Cells["ColumnSampleName"].ToolTipText);
+            }
+        }
     }
 }
