@@ -1192,10 +1192,9 @@ namespace SnapPlus.Utility
             }
             try
             {
-                // The OLE DB sheet name is used with a trailing "$" added, so "Sheet1" is queried
-                // as [Sheet1$]; a closing bracket inside the name is doubled to stay inside the
-                // brackets.
-                String query = String.Format("select * from [{0}$]", excelSheetName.Replace("]", "]]"));
+                // The OLE DB schema name already carries its "$" ("Sheet1$"), so it is queried as
+                // given; a closing bracket inside the name is doubled to stay inside the brackets.
+                String query = String.Format("select * from [{0}]", excelSheetName.Replace("]", "]]"));
                 OleDbDataAdapter ad = new OleDbDataAdapter(query, connectionString);
                 ds = new DataSet();
                 ad.Fill(ds);
