@@ -27,7 +27,7 @@ namespace SnapPlus.DataBaseConversion
 
         private int getIndexOfSoilTest(Guid farmID, Guid fieldID, DateTime date)
         {
-            return SoilTestList.FindIndex(Source => Source.farmID.Equals(farmID) && Source.fieldID.Equals(fieldID) && Source.TestDate.Equals(date));
+            return SoilTestList.FindIndex(Source => Source.farmID.Equals(farmID) && Source.fieldID.Equals(fieldID) && Source.TestDate.Equals(date.ToString("yyyy-MM-dd")));
         }
         private int getIndexOfSoilTest(Guid farmID, Guid fieldID, string textDate)
         {
@@ -39,7 +39,7 @@ namespace SnapPlus.DataBaseConversion
         }
         private int getIndexOfSoilTestSample(Guid farmID, Guid fieldID, Guid testID)
         {
-            return SoilTestList.FindIndex(Source => Source.farmID.Equals(farmID) && Source.fieldID.Equals(fieldID) && Source.TestDate.Equals(testID));
+            return SoilTestSamplesList.FindIndex(Source => Source.farmID.Equals(farmID) && Source.fieldID.Equals(fieldID) && Source.testID.Equals(testID));
         }
 
         /// <summary>
