@@ -463,7 +463,7 @@ namespace SnapPlus.Models
                 {
                     // An empty node leaves the default in place. Text of four or more characters
                     // must parse as a boolean ("true", "false"); shorter text is read as a number,
-                    // where any nonzero whole number gives true and zero keeps the default.
+                    // where any nonzero whole number gives true and zero gives false.
                     if (theNode.InnerText.Length > 0)
                     {
                         if (theNode.InnerText.Length >= 4)
@@ -474,10 +474,7 @@ namespace SnapPlus.Models
                         {
                             // TryParse accepts decimals but ToInt32 on the string does not, so
                             // "1.5" throws here and lands in the catch below, which keeps the default.
-                            if (Convert.ToInt32(theNode.InnerText) != 0)
-                            {
-                                retVal = true;
-                            }
+                            retVal = Convert.ToInt32(theNode.InnerText) != 0;
                         }
                     }
                 }

@@ -272,7 +272,7 @@ namespace SnapPlusV2.Dialogs
                 {
                     string message = MyType + " name already exists, enter another";
                     MessageBox.Show(this, message);
-                    isOK = true;
+                    isOK = false;
                 }
             }
             else
