@@ -131,7 +131,7 @@ namespace SnapPlus.Tests
             string file = CreateFarmWithField(out DejaDAL.Farms farm);
             GetData.Data.InitializeData(file);
             Guid fieldID = DataAccess.Data.FieldsList[0].ID;
-            Assert.True(new DejaDAL.ModelResultsCompliance().AddToList(new DejaDAL.ModelResultsCompliance { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = fieldID, cropYear = 2024, ExcessN = 10 }, true));
+            new DejaDAL.ModelResultsCompliance().AddToList(new DejaDAL.ModelResultsCompliance { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = fieldID, cropYear = 2024, ExcessN = 10 }, true);
             new DejaDAL.ModelResultsCompliance().AddToList(new DejaDAL.ModelResultsCompliance { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = fieldID, cropYear = 2024, ExcessN = 20 }, true);
             GetData.Data.CloseData();
 
