@@ -2494,12 +2494,11 @@ namespace SnapPlusV2.Tabs
                         xref.dailyLogID = logObj.ID;
                         xref.CropYear = newAppList[findAlready].CropYear;
                         xref.nutrientAppID = newAppList[findAlready].ID;
-                        // Each xref stores the application's total as it stands after this row is
-                        // added, not the row's own amount. With rows of 30,000 and 12,000 under
-                        // one key, the first xref holds 30,000 and the second 42,000.
+                        // Each xref stores this row's own amount. With rows of 30,000 and 12,000
+                        // under one key, the first xref holds 30,000 and the second 12,000.
                         // RemoveRowFromApplications subtracts this stored value from the
                         // application.
-                        xref.TotalApplied = newAppList[findAlready].TotalApplied;
+                        xref.TotalApplied = totalApplied;
                         xref.Season = newAppList[findAlready].Season;
                         xref.ImportDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                         xref.UserName = WindowsIdentity.GetCurrent().Name;

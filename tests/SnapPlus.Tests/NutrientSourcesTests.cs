@@ -572,5 +572,32 @@ namespace SnapPlus.Tests
             Assert.False(UpdateData.Data.DeleteFromDatabase(name, true));
             Assert.Single(DataAccess.Data.NutrientNamesList, n => n.Name == "Pit 1");
         }
+
+        private static object Call(object target, string method, params object[] args) =>
+            target.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(target, args);
+
+        /// <summary>Two daily log rows of 30,000 gallons merged into one application; the second row unchecked leaves the first row's 30,000.</summary>
+        [Fact]
+        public void UncheckingOneOfTwoMergedDailyLogRowsKeepsTheOtherRowsAmount()
+        {
+            DejaDAL.NutrientSources pit = NewFarm(Path.Combine(dir, "Merged.snapDb"), "Log Farm", "Pit 1", out DejaDAL.Fields north);
+            foreach (string driver in new[] { "Ann", "Bob" })   // same field, source, day and season
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.NutrientDailyLog { ID = Guid.NewGuid(), farmID = north.farmID, fieldID = north.ID, fieldName = "North", sourceID = pit.ID, sourceName = "Pit 1",
+                    sourceClass = "Manure", DriverName = driver, CropYear = 2024, AppDate = "2024-05-10", Season = "Spring", SeasonCode = 2, Application = "Surface", AcresApplied = 40, SpreaderVolume = 3000, NumberOfLoads = 10 }, true));
+            using (var form = new Form())
+            {
+                var log = new UserControlDailyLog();
+                form.Controls.Add(log);
+                form.Show();
+                FarmsTab.Data.RefreshFarms();
+                FieldsTab.Data.RefreshCurrentFields();   // North is the current field
+                log.Init();
+                log.RefreshDailyLog(2024);
+                Call(log, "addToApplications", false, new SnapPlusV2.Events.NutrientPlannerAppliedEventArgs(), 0);   // Unchecked only
+                Assert.Equal(60000, Assert.Single(GetData.Data.getNutrientApps(north.farmID, north.ID, 2024)).TotalApplied);
+                Call(log, "RemoveRowFromApplications", 1);   // "Remove log row from SnapPlus applications for edit."
+                Assert.Equal(30000, Assert.Single(GetData.Data.getNutrientApps(north.farmID, north.ID, 2024)).TotalApplied);
+            }
+        }
     }
 }
