@@ -1800,6 +1800,7 @@ namespace SnapPlusV2.Tabs
                     grid.Rows[rr].Cells[this.ColumnApplication.Index].Value = this.ColumnApplication.Items[0];
                     grid.Rows[rr].Cells[this.ColumnSeason.Index].Value = Lists.Data.SeasonStr[1];
                 }
+                UndoRedoManager.Commit();
             }
         }
 

@@ -599,5 +599,31 @@ namespace SnapPlus.Tests
                 Assert.Equal(30000, Assert.Single(GetData.Data.getNutrientApps(north.farmID, north.ID, 2024)).TotalApplied);
             }
         }
+
+        /// <summary>A season picked in a daily log row is committed as one undo step.</summary>
+        [Fact]
+        public void ASeasonPickedInTheDailyLogIsCommitted()
+        {
+            DejaDAL.NutrientSources pit = NewFarm(Path.Combine(dir, "Season.snapDb"), "Log Farm", "Pit 1", out DejaDAL.Fields north);
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.NutrientDailyLog { ID = Guid.NewGuid(), farmID = north.farmID, fieldID = north.ID, fieldName = "North", sourceID = pit.ID, sourceName = "Pit 1",
+                sourceClass = "Manure", CropYear = 2024, AppDate = "2024-05-10", Season = "Spring", SeasonCode = 2, Application = "Surface", AcresApplied = 40, SpreaderVolume = 3000, NumberOfLoads = 10 }, true));
+            var done = new List<string>();
+            EventHandler<DejaVu.UndoRedoDoneEventArgs> onDone = (s, e) => done.Add(e.Caption);
+            using (var form = new Form())
+            {
+                var log = new UserControlDailyLog();
+                form.Controls.Add(log);
+                form.Show();
+                FarmsTab.Data.RefreshFarms();
+                FieldsTab.Data.RefreshCurrentFields();   // North is the current field
+                log.Init();
+                log.RefreshDailyLog(2024);
+                var grid = (DataGridView)log.Controls.Find("dataGridViewDailyLog", true).Single();
+                DejaVu.UndoRedoManager.UndoRedoDone += onDone;
+                try { grid.Rows[0].Cells["ColumnSeason"].Value = "Summer"; }
+                finally { DejaVu.UndoRedoManager.UndoRedoDone -= onDone; }
+            }
+            Assert.Contains("DailyLog::SetToSurface", done);
+        }
     }
 }
