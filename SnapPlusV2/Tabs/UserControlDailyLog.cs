@@ -2204,6 +2204,7 @@ namespace SnapPlusV2.Tabs
                 DialogDeletePlannedManureApps dlg = new DialogDeletePlannedManureApps(this.CropYear);
                 if (dlg.ShowDialog() == DialogResult.Cancel)
                 {
+                    dlg.Dispose();
                     retMsg = "Operation cancelled.";
                     return retMsg;
                 }

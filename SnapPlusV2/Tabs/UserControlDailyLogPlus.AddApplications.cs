@@ -39,7 +39,11 @@ namespace SnapPlusV2.Tabs
           frmDel.Init(false, getClassIndex());
           // Cancelling the delete dialog ends the whole operation before anything is removed.
           if (frmDel.ShowDialog(this) == DialogResult.Cancel)
+          {
+            frmDel.Dispose();
+            SnapPlus.Utility.Controls.restoreDefaultCursor();
             return OP_CANCELL;
+          }
 
           results = frmDel.GetDeleteSeasonResults();
           removeManure = frmDel.RemoveManure;
@@ -61,7 +65,10 @@ namespace SnapPlusV2.Tabs
             caption1 = caption1.Replace("Daily Log", "Record Log");
           DialogResult dr = System.Windows.Forms.MessageBox.Show(msg1, caption1, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
           if (dr == DialogResult.Cancel)
+          {
+            SnapPlus.Utility.Controls.restoreDefaultCursor();
             return OP_CANCELL;
+          }
 
           if (dr == DialogResult.Yes)
             deleteOrReplace = true;

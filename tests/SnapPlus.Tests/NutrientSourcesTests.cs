@@ -625,5 +625,26 @@ namespace SnapPlus.Tests
             }
             Assert.Contains("DailyLog::SetToSurface", done);
         }
+
+        /// <summary>Cancel in the delete dialog of Add to applications disposes the dialog and restores the cursor.</summary>
+        [Fact]
+        public void CancellingTheDeleteDialogOfTheRecordLogDisposesItAndRestoresTheCursor()
+        {
+            NewFarm(Path.Combine(dir, "CancelDelete.snapDb"), "Log Farm", "Pit 1", out _);
+            Form cancelled = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is DialogDeletePlannedManureApps).ToList()) { cancelled = f; f.DialogResult = DialogResult.Cancel; } };
+            using (var form = new Form())
+            using (timer)
+            {
+                var log = new UserControlDailyLogPlus();
+                form.Controls.Add(log);
+                form.Show();
+                timer.Start();
+                Assert.Equal("Operation cancelled", Call(log, "addToApplications", true, new SnapPlusV2.Events.NutrientPlannerAppliedEventArgs(), 0));
+            }
+            Assert.True(cancelled.IsDisposed);
+            Assert.Equal(Cursors.Default, Cursor.Current);
+        }
     }
 }
