@@ -222,7 +222,7 @@ namespace SnapPlusV2.Dialogs {
                 // This flag means "rebind the grid". A forced refresh always rebinds; otherwise it
                 // is set below only when the rows differ.
                 bool unableToCountAcreages = forceUpdate;
-                // Stays true only when no dry or liquid fertilizer source exists in any year of
+                // Stays true only when no manure, grazing or biosolid source exists in any year of
                 // the range. The Available and Remaining columns are shown only when such a source
                 // exists.
                 bool NANotRequired = true;
@@ -261,7 +261,7 @@ namespace SnapPlusV2.Dialogs {
                     drySources = drySourcesList.FindAll(f => f.CropYear.Equals(yr));
                     liqSources = liqSourcesList.FindAll(f => f.CropYear.Equals(yr));
 
-                    if (drySources.Count > 0 || liqSources.Count > 0) NANotRequired = false;
+                    if (manureSources.Count > 0 || grazingSources.Count > 0 || biosolidSources.Count > 0) NANotRequired = false;
 
                     if (checkBoxManure.Checked) {
                         foreach (NutrientSources src in manureSources) {

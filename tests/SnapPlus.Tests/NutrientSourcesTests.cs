@@ -646,5 +646,19 @@ namespace SnapPlus.Tests
             Assert.True(cancelled.IsDisposed);
             Assert.Equal(Cursors.Default, Cursor.Current);
         }
+
+        /// <summary>The applications by season of a range with manure only show its Available and Remaining columns.</summary>
+        [Fact]
+        public void ApplicationsBySeasonShowAvailableAndRemainingForManureOnly()
+        {
+            NewFarm(Path.Combine(dir, "BySeason.snapDb"), "Season Farm", "Pit 1", out DejaDAL.Fields north);
+            using (var dlg = new DialogNutrientApplicationsBySeason())
+            {
+                dlg.Init(north.farmID, 2024);
+                var grid = (DataGridView)Find(dlg, "dataGridViewSource");
+                Assert.True(grid.Columns["ColumnAvailable"].Visible);
+                Assert.True(grid.Columns["ColumnRemaining"].Visible);
+            }
+        }
     }
 }
