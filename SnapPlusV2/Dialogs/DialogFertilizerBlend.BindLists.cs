@@ -294,7 +294,8 @@ namespace SnapPlusV2.Dialogs
                 ManureSelected = null;
             comboBoxSource.DataSource = Manure_Names;
             comboBoxSource.DropDownWidth = SnapPlus.Utility.Controls.GetDropDownWidth(comboBoxSource);
-            comboBoxSource.SelectedItem = comboBoxSource.Items[0];
+            if (comboBoxSource.Items.Count > 0)
+                comboBoxSource.SelectedItem = comboBoxSource.Items[0];
             // The second argument is the inverse of isSolid, so it is true for a liquid source.
             Load_ManureDefaults(reload, !isSolid, false);
             // The maximum rate is reloaded from the current minimum spreader rate.

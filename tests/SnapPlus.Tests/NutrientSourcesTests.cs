@@ -660,5 +660,19 @@ namespace SnapPlus.Tests
                 Assert.True(grid.Columns["ColumnRemaining"].Visible);
             }
         }
+
+        /// <summary>The manure blend opened for a crop year with no manure source still sets up its page.</summary>
+        [Fact]
+        public void TheManureBlendOpensForACropYearWithoutManure()
+        {
+            NewFarm(Path.Combine(dir, "NoManure.snapDb"), "Blend Farm", "Pit 1", out _);   // manure of 2024 only
+            using (var dlg = new DialogFertilizerBlend())
+            {
+                dlg.Init(1, 2023);
+                dlg.Show();
+                Assert.Equal("Manure sources", Find(dlg, "labelSource").Text);
+                Assert.Equal(4, ((CheckedListBox)Find(dlg, "checkedListBoxDeleteSeasons")).Items.Count);
+            }
+        }
     }
 }
