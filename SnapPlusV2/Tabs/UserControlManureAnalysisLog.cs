@@ -1239,7 +1239,8 @@ namespace SnapPlusV2.Tabs
         /// <summary>
         /// Returns the index of the average-grid row for log row rr's source, year and season. If
         /// no such row exists, it adds one: either the stored average, or a new one cloned from the
-        /// log row. New rows are only shown when they belong to the displayed crop year.
+        /// log row. New rows are only shown when they belong to the displayed crop year; for
+        /// another year -1 is returned.
         /// </summary>
         private int AddAverageRecord(int rr)
         {
@@ -1270,7 +1271,7 @@ namespace SnapPlusV2.Tabs
                     dataGridViewAvg.Refresh();
                 }
             }
-            avgRowIndex = GridDataSourceAvg.Count - 1;
+            if (CurrentCropYear.Equals(currentYear)) avgRowIndex = GridDataSourceAvg.Count - 1;
             return avgRowIndex;
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,7 +11,8 @@ namespace SnapPlus.Tests
     /// <summary>
     /// The grazing herd job's lookups, made as the Grazing tab makes them: the animal types of a
     /// Dairy herd (solid manure in lbs), the daily manure rate and the animal-unit factor of the type picked;
-    /// and the grazing estimator's rate for a herd of the tab.
+    /// and the grazing estimator's rate for a herd of the tab. Also the manure analysis log's
+    /// averages.
     /// </summary>
     [Collection("FarmDatabase")]
     public class GrazingTests
@@ -122,6 +124,55 @@ namespace SnapPlus.Tests
                     DataGridView grid = au.Controls.Find("dataGridViewAU", true).OfType<DataGridView>().Single();
                     Assert.Equal("100", grid.Rows[2].Cells[2].Value);   // row 2: Milking and Dry Cows, c. Current Number
                 }
+            }
+            finally
+            {
+                GetData.Data.CloseData();
+                try { Directory.Delete(dir, true); } catch { }
+            }
+        }
+
+        /// <summary>
+        /// A summer log row relabelled Fall moves to the next crop year; leaving its cell leaves
+        /// the averages of the year shown as they were.
+        /// </summary>
+        [Fact]
+        public void ALogRowMovedToTheNextYearLeavesTheAveragesShown()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "snapplus-analysis-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            GetData.Data.CloseData();
+            try
+            {
+                GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
+                var farm = TestFarm.Create(Path.Combine(dir, "Analysis.snapDb"), new DejaDAL.Farms { Name = "Analysis Farm" });
+                var name = new DejaDAL.NutrientNames { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Pit 1", NutrientType = "Dairy, liquid" };
+                Assert.True(UpdateData.Data.AddToList(name, true));
+                DejaDAL.NutrientSources pit = GetData.Data.copyToNutrientSource(name, 2024);
+                pit.ID = Guid.NewGuid();
+                Assert.True(UpdateData.Data.AddToList(pit, true));
+                foreach (var (sample, date, n) in new[] { ("S1", "2024-08-10", 4.0), ("S2", "2024-07-10", 8.0), ("S3", "2024-04-10", 10.0) })
+                    Assert.True(UpdateData.Data.AddToList(new DejaDAL.ManureAnalysis { ID = Guid.NewGuid(), farmID = farm.ID, sourceID = pit.ID, sourceName = "Pit 1", CropYear = 2024,
+                        SampleDate = date, SampleNumber = sample, SeasonCode = Utility.Parsers.Data.getSeasonCode(date), DM = 5, N = n, NIncorp = n, NInject = n, P2O5 = 3, K2O = 9 }, true));
+                SnapPlusV2.Tabs.FarmsTab.Data.Init();
+                using (var form = new Form())
+                using (var log = new SnapPlusV2.Tabs.UserControlManureAnalysisLog())
+                {
+                    form.Controls.Add(log);
+                    form.Show();
+                    log.Init();
+                    log.RefreshManureAnalysisLog(2024);
+                    var avg = (DataGridView)log.Controls.Find("dataGridViewAvg", true).Single();
+                    var grid = (DataGridView)log.Controls.Find("dataGridViewLog", true).Single();
+                    avg.CurrentCell = avg.Rows.Cast<DataGridViewRow>().Single(r => ((DejaDAL.ManureAnalysis)r.DataBoundItem).SeasonCode == 3).Cells[0];
+                    DataGridViewRow s1 = grid.Rows.Cast<DataGridViewRow>().Single(r => ((DejaDAL.ManureAnalysis)r.DataBoundItem).SampleNumber == "S1");
+                    grid.CurrentCell = s1.Cells["ColumnK2O"];
+                    s1.Cells["ColumnSeason"].Value = "Fall";   // S1 moves to the fall of 2025
+                    grid.CurrentCell = s1.Cells["ColumnP2O5"];   // leaving the row's cell recalculates its group
+                }
+                List<DejaDAL.ManureAnalysis> averages = GetData.Data.getManureAnalysis(farm.ID, 2024, true);
+                Assert.Equal(8, averages.Single(a => a.SeasonCode == 3).N);   // S2
+                Assert.Equal(10, averages.Single(a => a.SeasonCode == 2).N);  // S3
             }
             finally
             {
