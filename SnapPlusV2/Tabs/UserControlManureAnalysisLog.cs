@@ -1876,7 +1876,7 @@ namespace SnapPlusV2.Tabs
                     theDialog.Init("Save Manure Analysis", "Select years", selList, unSelList);
                     DialogResult theResult = theDialog.ShowDialog(this);
                     // Years left in the unselected list are skipped. If the dialog is not
-                    // confirmed with OK, ls still holds every year and all of them are updated.
+                    // confirmed with OK, no year is updated.
                     if (theResult == DialogResult.OK)
                     {
                         foreach(string str in theDialog.UnselectedList)
@@ -1888,6 +1888,7 @@ namespace SnapPlusV2.Tabs
                             }
                         }
                     }
+                    else return;
                     
                 }
                 else return;

@@ -180,5 +180,46 @@ namespace SnapPlus.Tests
                 try { Directory.Delete(dir, true); } catch { }
             }
         }
+
+        /// <summary>Save Selected with the year dialog cancelled leaves the nutrient source as it was.</summary>
+        [Fact]
+        public void SaveSelectedCancelledLeavesTheNutrientSource()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "snapplus-analysis-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            GetData.Data.CloseData();
+            try
+            {
+                GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
+                var farm = TestFarm.Create(Path.Combine(dir, "Analysis.snapDb"), new DejaDAL.Farms { Name = "Analysis Farm" });
+                var name = new DejaDAL.NutrientNames { ID = Guid.NewGuid(), farmID = farm.ID, Name = "Pit 1", NutrientType = "Dairy, liquid" };
+                Assert.True(UpdateData.Data.AddToList(name, true));
+                DejaDAL.NutrientSources pit = GetData.Data.copyToNutrientSource(name, 2024);
+                pit.ID = Guid.NewGuid();
+                pit.N = 7;
+                Assert.True(UpdateData.Data.AddToList(pit, true));
+                Assert.True(UpdateData.Data.AddToList(new DejaDAL.ManureAnalysis { ID = Guid.NewGuid(), farmID = farm.ID, sourceID = pit.ID, sourceName = "Pit 1", CropYear = 2024,
+                    SampleDate = "2024-04-10", SampleNumber = "S1", SeasonCode = 2, DM = 5, N = 12, NIncorp = 12, NInject = 12, P2O5 = 3, K2O = 9 }, true));
+                SnapPlusV2.Tabs.FarmsTab.Data.Init();
+                using (var form = new Form())
+                using (var log = new SnapPlusV2.Tabs.UserControlManureAnalysisLog())
+                using (var timer = new Timer { Interval = 100 })   // closes the year dialog: Cancel
+                {
+                    form.Controls.Add(log);
+                    form.Show();
+                    log.Init();
+                    log.RefreshManureAnalysisLog(2024);
+                    timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.Close(); };
+                    timer.Start();
+                    ((Button)log.Controls.Find("buttonSaveSelected", true).Single()).PerformClick();
+                }
+                Assert.Equal(7, GetData.Data.getNutrientSource(farm.ID, pit.ID).N);
+            }
+            finally
+            {
+                GetData.Data.CloseData();
+                try { Directory.Delete(dir, true); } catch { }
+            }
+        }
     }
 }
