@@ -818,7 +818,7 @@ namespace SnapPlusV2.Dialogs
                 return;
 
             // ok, lets see if we can convert this here to the right values
-            List<string> dividers = new List<string>() { "-", ",", ".", "/", "_", ";", " " };
+            List<string> dividers = new List<string>() { "-", ",", "/", "_", ";", " " };
             foreach (string s in dividers)
                 FertName = FertName.Replace(s, "-");
             List<double> vals = new List<double>();

@@ -179,6 +179,25 @@ namespace SnapPlus.Tests
                 }
         }
 
+        /// <summary>A fertilizer name with a decimal sulfur percentage gives Add Fertilizer that one S value.</summary>
+        [Fact]
+        public void AddFertilizerReadsADecimalAnalysisInTheName()
+        {
+            NewFarm(Path.Combine(dir, "Decimal.snapDb"), "Decimal Farm", "Pit 1", out _);
+            using (var dlg = new DialogAddFertilizerSource(2024, new List<string>(), new List<string>()))
+            {
+                dlg.Show();
+                var box = (TextBox)Find(dlg, "textBoxFertilizerName");
+                box.Focus();
+                box.Text = "Starter 28-0-0-5.25";
+                var grid = (DataGridView)Find(dlg, "dataGridViewFertilizer");
+                grid.Focus();   // leaving the name box reads the analysis from it
+                Assert.Equal(28.0, grid.Rows[0].Cells["PctN"].Value);
+                Assert.Equal(5.3, grid.Rows[0].Cells["PctS"].Value);
+                Assert.Equal(0.0, grid.Rows[0].Cells["PctMg"].Value);
+            }
+        }
+
         [Fact]
         public void ARenamedSourceKeepsItsDailyLogWhichIsExportedAndImportedIntoAnotherFarm()
         {
