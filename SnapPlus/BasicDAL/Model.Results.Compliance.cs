@@ -360,10 +360,8 @@ namespace SnapPlus.BasicDAL
                     if (Guid.TryParse(gidStr, out tempGid)) { item.cropYearID = tempGid; }
                     string s;
                     try { s = record["cropYear"].ToString(); } catch { s = "0"; }
-                    // Convert.ToInt32 throws on "" or non-numeric text. This method has no
-                    // empty-string guard for int columns, so a NULL in any int column makes the
-                    // whole record fail to map, and the exception reaches the caller through the
-                    // rethrow below.
+                    // Convert.ToInt32 throws on "" or non-numeric text. cropYear is Not Null in
+                    // the table; a NULL in the other int columns reads as "" and is taken as 0.
                     item.cropYear = Convert.ToInt32(s);
                     try { s = record["ExcessN"].ToString(); } catch { s = "-9999"; }
                     // The missing-column fallback of -9999 and a NULL value are kept apart. NULL
@@ -372,6 +370,7 @@ namespace SnapPlus.BasicDAL
                     if (s == "") { s = "0"; }
                     item.ExcessN = Convert.ToDouble(s);
                     try { s = record["ExcessLevelN"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.ExcessLevelN = Convert.ToInt32(s);
                     try { s = record["FallExcessN"].ToString(); } catch { s = "-9999"; }
                     if (s == "") { s = "0"; }
@@ -384,6 +383,7 @@ namespace SnapPlus.BasicDAL
                     if (s == "") { s = "0"; }
                     item.ExcessP2O5 = Convert.ToDouble(s);
                     try { s = record["ExcessLevelP2O5"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.ExcessLevelP2O5 = Convert.ToInt32(s);
                     try { s = record["WinterExcessP2O5"].ToString(); } catch { s = "-9999"; }
                     if (s == "") { s = "0"; }
@@ -391,6 +391,7 @@ namespace SnapPlus.BasicDAL
                     try { s = record["ExcessProblemsP2O5"].ToString(); } catch { s = ""; }
                     item.ExcessProblemsP2O5 = s;
                     try { s = record["ExcessLevelBalanceTargetP2O5"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.ExcessLevelBalanceTargetP2O5 = Convert.ToInt32(s);
                     try { s = record["ExcessSWQMA"].ToString(); } catch { s = "-9999"; }
                     if (s == "") { s = "0"; }
@@ -398,24 +399,33 @@ namespace SnapPlus.BasicDAL
                     try { s = record["ExcessNotesP2O5"].ToString(); } catch { s = ""; }
                     item.ExcessNotesP2O5 = s;
                     try { s = record["ExcessLevelSWQMA"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.ExcessLevelSWQMA = Convert.ToInt32(s);
                     try { s = record["ExcessNotesSWQMA"].ToString(); } catch { s = ""; }
                     item.ExcessNotesSWQMA = s;
                     try { s = record["Guidance590Mask"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.Guidance590Mask = Convert.ToInt32(s);
                     try { s = record["GuidanceCafoMask"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.GuidanceCafoMask = Convert.ToInt32(s);
                     try { s = record["Problems590Mask"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.Problems590Mask = Convert.ToInt32(s);
                     try { s = record["ProblemsCafoMask"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.ProblemsCafoMask = Convert.ToInt32(s);
                     try { s = record["ProblemsWinterMask"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.ProblemsWinterMask = Convert.ToInt32(s);
                     try { s = record["Warnings590Mask"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.Warnings590Mask = Convert.ToInt32(s);
                     try { s = record["WarningsCafoMask"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.WarningsCafoMask = Convert.ToInt32(s);
                     try { s = record["ComplianceMask"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.ComplianceMask = Convert.ToInt32(s);
                     try { s = record["CafoProblems"].ToString(); } catch { s = ""; }
                     item.CafoProblems = s;
@@ -425,50 +435,72 @@ namespace SnapPlus.BasicDAL
                     item.SpecialProblems = s;
                     try { s = record["RotationalSoilLoss"].ToString(); } catch { s = "false"; }
                     // Convert.ToBoolean accepts only "True" or "False", in any letter case. Any
-                    // other text, such as "" from NULL or "0"/"1", throws and fails the whole
-                    // record. So bool columns must hold values whose text form is True or False.
+                    // other text, such as "0"/"1", throws and fails the whole record, while ""
+                    // from NULL is taken as the column's default.
+                    if (s == "") { s = "false"; }
                     item.RotationalSoilLoss = Convert.ToBoolean(s);
                     try { s = record["RotationalPI"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.RotationalPI = Convert.ToBoolean(s);
                     try { s = record["PIAnnual12"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.PIAnnual12 = Convert.ToBoolean(s);
                     try { s = record["InvalidSoilLoss"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.InvalidSoilLoss = Convert.ToBoolean(s);
                     try { s = record["InvalidPI"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.InvalidPI = Convert.ToBoolean(s);
                     try { s = record["InvalidPBalance"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.InvalidPBalance = Convert.ToBoolean(s);
                     try { s = record["UnderAppliedN"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.UnderAppliedN = Convert.ToBoolean(s);
                     try { s = record["UnderAppliedP2O5"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.UnderAppliedP2O5 = Convert.ToBoolean(s);
                     try { s = record["UnderAppliedK2O"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.UnderAppliedK2O = Convert.ToBoolean(s);
                     try { s = record["AppliedSWQMA"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.AppliedSWQMA = Convert.ToBoolean(s);
                     try { s = record["Well50"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.Well50 = Convert.ToBoolean(s);
                     try { s = record["Well200"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.Well200 = Convert.ToBoolean(s);
                     try { s = record["Sinkhole"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.Sinkhole = Convert.ToBoolean(s);
                     try { s = record["FracBedRock"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.FracBedRock = Convert.ToBoolean(s);
                     try { s = record["OtherConduit"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.OtherConduit = Convert.ToBoolean(s);
                     try { s = record["LocalWinterProhibition"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.LocalWinterProhibition = Convert.ToBoolean(s);
                     try { s = record["FebMarLiquidManureProhibition"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.FebMarLiquidManureProhibition = Convert.ToBoolean(s);
                     try { s = record["ExcessSWQMAorTileRate"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.ExcessSWQMAorTileRate = Convert.ToBoolean(s);
                     try { s = record["WinterLiquidManure7000"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WinterLiquidManure7000 = Convert.ToBoolean(s);
                     try { s = record["WinterSlopeOver9or12"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WinterSlopeOver9or12 = Convert.ToBoolean(s);
                     try { s = record["WinterAppliedSWQMA"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WinterAppliedSWQMA = Convert.ToBoolean(s);
                     try { s = record["NoRunoffManagementSWQMA"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.NoRunoffManagementSWQMA = Convert.ToBoolean(s);
                     try { s = record["NRestrictedSoil"].ToString(); } catch { s = ""; }
                     item.NRestrictedSoil = s;
@@ -479,44 +511,63 @@ namespace SnapPlus.BasicDAL
                     try { s = record["CafoNRestrictionSoilCode"].ToString(); } catch { s = ""; }
                     item.CafoNRestrictionSoilCode = s;
                     try { s = record["IsManureAppliedWithWRestriction"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.IsManureAppliedWithWRestriction = Convert.ToBoolean(s);
                     try { s = record["IsManureAppliedWithRRestriction"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.IsManureAppliedWithRRestriction = Convert.ToBoolean(s);
                     try { s = record["IsSoilTstGT200ppm"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.IsSoilTstGT200ppm = Convert.ToBoolean(s);
                     try { s = record["WCSNoManureApplied"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSNoManureApplied = Convert.ToBoolean(s);
                     try { s = record["WCSNoManureAppliedRateGT60"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSNoManureAppliedRateGT60 = Convert.ToBoolean(s);
                     try { s = record["WCSNoLiquidManureApplied"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSNoLiquidManureApplied = Convert.ToBoolean(s);
                     try { s = record["WCSNoSolidManureAppliedSlopeGT9"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSNoSolidManureAppliedSlopeGT9 = Convert.ToBoolean(s);
                     try { s = record["WCSNoManureAppliedTillage"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSNoManureAppliedTillage = Convert.ToBoolean(s);
                     try { s = record["WCSFarmNoSolidManureAppliedTillage"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSFarmNoSolidManureAppliedTillage = Convert.ToBoolean(s);
                     try { s = record["WCSNoManureAppliedSlopeGT2"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSNoManureAppliedSlopeGT2 = Convert.ToBoolean(s);
                     try { s = record["WCSNoManureAppliedSlopeGT2NoContour"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSNoManureAppliedSlopeGT2NoContour = Convert.ToBoolean(s);
                     try { s = record["WCSNoManureAppliedSlopeGT6"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSNoManureAppliedSlopeGT6 = Convert.ToBoolean(s);
                     try { s = record["WCSNoManureAppliedSlopeGT6NoContour"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSNoManureAppliedSlopeGT6NoContour = Convert.ToBoolean(s);
                     try { s = record["WCSNoSolidManureDMLT20"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSNoSolidManureDMLT20 = Convert.ToBoolean(s);
                     try { s = record["WCSFieldNoSolidManureAppliedTillage"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSFieldNoSolidManureAppliedTillage = Convert.ToBoolean(s);
                     try { s = record["WCSNoManureSlopeGT2NoContour"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.WCSNoManureSlopeGT2NoContour = Convert.ToBoolean(s);
                     try { s = record["BalReqTestP2O5"].ToString(); } catch { s = ""; }
                     item.BalReqTestP2O5 = s;
                     try { s = record["IsSWQMASpreadingStrategySelected"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.IsSWQMASpreadingStrategySelected = Convert.ToBoolean(s);
                     try { s = record["HasRestrictionProblems"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.HasRestrictionProblems = Convert.ToBoolean(s);
                     try { s = record["HasRestrictionAppProblems"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.HasRestrictionAppProblems = Convert.ToInt32(s);
                     try { s = record["RestrictionProblems"].ToString(); } catch { s = ""; }
                     item.RestrictionProblems = s;
@@ -526,22 +577,28 @@ namespace SnapPlus.BasicDAL
                     // record from a store without this column is then treated as not yet modelled,
                     // which matches the field initializer.
                     try { s = record["InvalidModel"].ToString(); } catch { s = "true"; }
+                    if (s == "") { s = "true"; }
                     item.InvalidModel = Convert.ToBoolean(s);
                     try { s = record["ModelUpdateDate"].ToString(); } catch { s = "1980-01-01"; }
                     item.ModelUpdateDate = s;
                     try { s = record["IncorpNotPossibleNoTill"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.IncorpNotPossibleNoTill = Convert.ToBoolean(s);
                     try { s = record["SoilTestSampleDensityTooFew"].ToString(); } catch { s = "0"; }
+                    if (s == "") { s = "0"; }
                     item.SoilTestSampleDensityTooFew = Convert.ToInt32(s);
                     try { s = record["SoilTestDataTooOld"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.SoilTestDataTooOld = Convert.ToBoolean(s);
                     try { s = record["GuidanceMessage"].ToString(); } catch { s = ""; }
                     item.GuidanceMessage = s;
                     try { s = record["InputDataProblems"].ToString(); } catch { s = ""; }
                     item.InputDataProblems = s;
                     try { s = record["CheckWSoilManureApp"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.CheckWSoilManureApp = Convert.ToBoolean(s);
                     try { s = record["CheckRSoilManureApp"].ToString(); } catch { s = "false"; }
+                    if (s == "") { s = "false"; }
                     item.CheckRSoilManureApp = Convert.ToBoolean(s);
                     // Every setter above set IsDirty to true. It is cleared last so that a freshly
                     // loaded record counts as matching the store. Moving this line above any

@@ -775,9 +775,9 @@ namespace SnapPlus.BasicDAL
                     try { _ = record["SpringSurfaceResidueCover"].ToString(); } catch { _ = "-9999"; }
                     if (_ == "") _ = "0";
                     retval.SpringSurfaceResidueCover = Convert.ToDouble(_);
-                    // An empty value throws in Convert.ToBoolean. A missing column defaults to
-                    // invalid.
+                    // A missing column, or an empty value from NULL, defaults to invalid.
                     try { _ = record["InvalidModel"].ToString(); } catch { _ = "true"; }
+                    if (_ == "") _ = "true";
                     retval.InvalidModel = Convert.ToBoolean(_);
                     try { _ = record["ModelUpdateDate"].ToString(); } catch { _ = "1980-01-01"; }
                     retval.ModelUpdateDate = _;

@@ -2842,9 +2842,8 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
-					// Convert.ToInt32 throws on an empty string, so a NULL cropYear aborts the
-					// whole row. Only a missing column falls back to 0. The same holds for every
-					// int column below.
+					// cropYear is Not Null in the table. The other int columns below may be NULL,
+					// which reads as an empty string and is taken as 0.
 					result.cropYear = Convert.ToInt32(str);
 					try
 					{
@@ -2866,6 +2865,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.ExcessLevelN = Convert.ToInt32(str);
 					try
 					{
@@ -2915,6 +2915,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.ExcessLevelP2O5 = Convert.ToInt32(str);
 					try
 					{
@@ -2943,6 +2944,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.ExcessLevelBalanceTargetP2O5 = Convert.ToInt32(str);
 					try
 					{
@@ -2971,6 +2973,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.ExcessLevelSWQMA = Convert.ToInt32(str);
 					try
 					{
@@ -2989,6 +2992,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.Guidance590Mask = Convert.ToInt32(str);
 					try
 					{
@@ -2998,6 +3002,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.GuidanceCafoMask = Convert.ToInt32(str);
 					try
 					{
@@ -3007,6 +3012,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.Problems590Mask = Convert.ToInt32(str);
 					try
 					{
@@ -3016,6 +3022,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.ProblemsCafoMask = Convert.ToInt32(str);
 					try
 					{
@@ -3025,6 +3032,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.ProblemsWinterMask = Convert.ToInt32(str);
 					try
 					{
@@ -3034,6 +3042,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.Warnings590Mask = Convert.ToInt32(str);
 					try
 					{
@@ -3043,6 +3052,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.WarningsCafoMask = Convert.ToInt32(str);
 					try
 					{
@@ -3052,6 +3062,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.ComplianceMask = Convert.ToInt32(str);
 					try
 					{
@@ -3089,8 +3100,9 @@ namespace SnapPlus.DejaDAL
 						str = "false";
 					}
 					// Convert.ToBoolean accepts only "True" or "False" text, case-insensitive. A
-					// stored 0/1 or a NULL makes it throw. The same holds for every bool column
-					// below.
+					// stored 0/1 makes it throw, while a NULL (an empty string) is taken as false.
+					// The same holds for every bool column below.
+					if (str == "") str = "false";
 					result.RotationalSoilLoss = Convert.ToBoolean(str);
 					try
 					{
@@ -3100,6 +3112,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.RotationalPI = Convert.ToBoolean(str);
 					try
 					{
@@ -3109,6 +3122,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.PIAnnual12 = Convert.ToBoolean(str);
 					try
 					{
@@ -3118,6 +3132,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.InvalidSoilLoss = Convert.ToBoolean(str);
 					try
 					{
@@ -3127,6 +3142,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.InvalidPI = Convert.ToBoolean(str);
 					try
 					{
@@ -3136,6 +3152,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.InvalidPBalance = Convert.ToBoolean(str);
 					try
 					{
@@ -3145,6 +3162,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.UnderAppliedN = Convert.ToBoolean(str);
 					try
 					{
@@ -3154,6 +3172,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.UnderAppliedP2O5 = Convert.ToBoolean(str);
 					try
 					{
@@ -3163,6 +3182,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.UnderAppliedK2O = Convert.ToBoolean(str);
 					try
 					{
@@ -3172,6 +3192,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.AppliedSWQMA = Convert.ToBoolean(str);
 					try
 					{
@@ -3181,6 +3202,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.Well50 = Convert.ToBoolean(str);
 					try
 					{
@@ -3190,6 +3212,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.Well200 = Convert.ToBoolean(str);
 					try
 					{
@@ -3199,6 +3222,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.Sinkhole = Convert.ToBoolean(str);
 					try
 					{
@@ -3208,6 +3232,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.FracBedRock = Convert.ToBoolean(str);
 					try
 					{
@@ -3217,6 +3242,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.OtherConduit = Convert.ToBoolean(str);
 					try
 					{
@@ -3226,6 +3252,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.LocalWinterProhibition = Convert.ToBoolean(str);
 					try
 					{
@@ -3235,6 +3262,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.FebMarLiquidManureProhibition = Convert.ToBoolean(str);
 					try
 					{
@@ -3244,6 +3272,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.ExcessSWQMAorTileRate = Convert.ToBoolean(str);
 					try
 					{
@@ -3253,6 +3282,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WinterLiquidManure7000 = Convert.ToBoolean(str);
 					try
 					{
@@ -3262,6 +3292,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WinterSlopeOver9or12 = Convert.ToBoolean(str);
 					try
 					{
@@ -3271,6 +3302,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WinterAppliedSWQMA = Convert.ToBoolean(str);
 					try
 					{
@@ -3280,6 +3312,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.NoRunoffManagementSWQMA = Convert.ToBoolean(str);
 					try
 					{
@@ -3325,6 +3358,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.IsManureAppliedWithWRestriction = Convert.ToBoolean(str);
 					try
 					{
@@ -3334,6 +3368,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.IsManureAppliedWithRRestriction = Convert.ToBoolean(str);
 					try
 					{
@@ -3343,6 +3378,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.IsSoilTstGT200ppm = Convert.ToBoolean(str);
 					try
 					{
@@ -3352,6 +3388,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSNoManureApplied = Convert.ToBoolean(str);
 					try
 					{
@@ -3361,6 +3398,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSNoManureAppliedRateGT60 = Convert.ToBoolean(str);
 					try
 					{
@@ -3370,6 +3408,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSNoLiquidManureApplied = Convert.ToBoolean(str);
 					try
 					{
@@ -3379,6 +3418,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSNoSolidManureAppliedSlopeGT9 = Convert.ToBoolean(str);
 					try
 					{
@@ -3388,6 +3428,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSNoManureAppliedTillage = Convert.ToBoolean(str);
 					try
 					{
@@ -3397,6 +3438,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSFarmNoSolidManureAppliedTillage = Convert.ToBoolean(str);
 					try
 					{
@@ -3406,6 +3448,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSNoManureAppliedSlopeGT2 = Convert.ToBoolean(str);
 					try
 					{
@@ -3415,6 +3458,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSNoManureAppliedSlopeGT2NoContour = Convert.ToBoolean(str);
 					try
 					{
@@ -3424,6 +3468,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSNoManureAppliedSlopeGT6 = Convert.ToBoolean(str);
 					try
 					{
@@ -3433,6 +3478,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSNoManureAppliedSlopeGT6NoContour = Convert.ToBoolean(str);
 					try
 					{
@@ -3442,6 +3488,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSNoSolidManureDMLT20 = Convert.ToBoolean(str);
 					try
 					{
@@ -3451,6 +3498,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSFieldNoSolidManureAppliedTillage = Convert.ToBoolean(str);
 					try
 					{
@@ -3460,6 +3508,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.WCSNoManureSlopeGT2NoContour = Convert.ToBoolean(str);
 					try
 					{
@@ -3478,6 +3527,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.IsSWQMASpreadingStrategySelected = Convert.ToBoolean(str);
 					try
 					{
@@ -3487,6 +3537,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.HasRestrictionProblems = Convert.ToBoolean(str);
 					try
 					{
@@ -3496,6 +3547,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.HasRestrictionAppProblems = Convert.ToInt32(str);
 					try
 					{
@@ -3547,6 +3599,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.IncorpNotPossibleNoTill = Convert.ToBoolean(str);
 					try
 					{
@@ -3556,6 +3609,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "0";
 					}
+					if (str == "") str = "0";
 					result.SoilTestSampleDensityTooFew = Convert.ToInt32(str);
 					try
 					{
@@ -3565,6 +3619,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.SoilTestDataTooOld = Convert.ToBoolean(str);
 					try
 					{
@@ -3592,6 +3647,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.CheckWSoilManureApp = Convert.ToBoolean(str);
 					try
 					{
@@ -3601,6 +3657,7 @@ namespace SnapPlus.DejaDAL
 					{
 						str = "false";
 					}
+					if (str == "") str = "false";
 					result.CheckRSoilManureApp = Convert.ToBoolean(str);
 					// The setters above marked the record dirty, so it is reset here to make a
 					// freshly loaded row count as unchanged.

@@ -1047,8 +1047,9 @@ namespace SnapPlus.DejaDAL
 				obj.SpringSurfaceResidueCover = Convert.ToDouble (val);
 				try { val = record ["InvalidModel"].ToString(); }  
 				catch  { val = "true"; }
-				// An empty value makes Convert.ToBoolean throw. Only "True" or "False" text (in
-				// any case) loads.
+				// A null column reads as empty text and takes the same default. Otherwise only
+				// "True" or "False" text (in any case) loads.
+				if (val == "")  { val = "true"; }
 				obj.InvalidModel = Convert.ToBoolean (val);
 				try { val = record ["ModelUpdateDate"].ToString(); }  
 				catch  { val = "1980-01-01"; }

@@ -1031,9 +1031,11 @@ namespace SnapPlus.DejaDAL
 					
 					obj.SpringSurfaceResidueCover = Convert.ToDouble(value);
                     // Convert.ToBoolean accepts only "True" or "False" in any letter case. Any
-                    // other text, including "" from a NULL column, throws and fails the row.
+                    // other text throws and fails the row; "" from a NULL column takes the default.
                     try { value = record["InvalidModel"].ToString(); }
                     catch { value = "true"; }
+                    
+                    if (value == "") { value = "true"; }
 					
 					obj.InvalidModel = Convert.ToBoolean(value);
                     // A NULL date column reads as "" and is stored as is. Only a missing column

@@ -224,6 +224,31 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void ModelResultsWhoseNumberAndYesNoColumnsHoldNullAreReadWithTheirDefaults()
+        {
+            string file = Path.Combine(dir, "NullResults.snapDb");
+            Assert.True(BasicDataAccess.Data.Create(file));
+            string source = "DATA SOURCE=" + file + ";Version=3;";
+            using (var db = new System.Data.SQLite.SQLiteConnection(source))
+            {
+                db.Open();
+                using (var cmd = new System.Data.SQLite.SQLiteCommand(
+                    "INSERT INTO ModelResultsCompliance (ID, farmID, fieldID, cropYearID, cropYear, ExcessLevelN, Well50, InvalidModel) VALUES (@ID, @ID, @ID, @ID, 2024, NULL, NULL, NULL);" +
+                    "INSERT INTO ModelResultsR2 (ID, farmID, fieldID, cropYearID, cropYear, InvalidModel) VALUES (@ID, @ID, @ID, @ID, 2024, NULL);", db))
+                {
+                    cmd.Parameters.AddWithValue("@ID", Guid.NewGuid().ToString());
+                    Assert.Equal(2, cmd.ExecuteNonQuery());
+                }
+            }
+
+            BasicDAL.ModelResultsCompliance compliance = Assert.Single(new BasicDAL.ModelResultsCompliance.Reader(source).Execute());
+            Assert.Equal(0, compliance.ExcessLevelN);
+            Assert.False(compliance.Well50);
+            Assert.True(compliance.InvalidModel);
+            Assert.True(Assert.Single(new BasicDAL.ModelResultsR2.Reader(source).Execute()).InvalidModel);
+        }
+
+        [Fact]
         public void ARestrictionSavedAgainForAnotherFieldStaysInTheFarmDatabase()
         {
             string file = Path.Combine(dir, "Restrictions.snapDb");

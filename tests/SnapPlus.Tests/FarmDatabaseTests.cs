@@ -125,6 +125,27 @@ namespace SnapPlus.Tests
             Assert.False(back.IsCafo);
         }
 
+        /// <summary>The schema lets the model result columns be NULL; such a row loads with the column defaults.</summary>
+        [Fact]
+        public void ModelResultsWhoseNumberAndYesNoColumnsHoldNullStillOpen()
+        {
+            string file = CreateFarmWithField(out DejaDAL.Farms farm);
+            GetData.Data.InitializeData(file);
+            var row = new { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = DataAccess.Data.FieldsList[0].ID, cropYearID = DataAccess.Data.CropYearsList[0].ID };
+            DataAccess.Data.Execute(DataAccess.Data.DataSource, row,
+                "INSERT INTO ModelResultsCompliance (ID, farmID, fieldID, cropYearID, cropYear, ExcessLevelN, Well50, InvalidModel) VALUES (@ID, @farmID, @fieldID, @cropYearID, 2024, NULL, NULL, NULL);" +
+                "INSERT INTO ModelResultsR2 (ID, farmID, fieldID, cropYearID, cropYear, InvalidModel) VALUES (@ID, @farmID, @fieldID, @cropYearID, 2024, NULL);" +
+                "INSERT INTO ModelResultsR2PTrade (ID, farmID, fieldID, cropYearID, cropYear, InvalidModel) VALUES (@ID, @farmID, @fieldID, @cropYearID, 2024, NULL);");
+            GetData.Data.CloseData();
+
+            Assert.True(GetData.Data.InitializeData(file) > 0);
+            DejaDAL.ModelResultsCompliance compliance = Assert.Single(DataAccess.Data.ModelResultsComplianceList, r => r.ID == row.ID);
+            Assert.Equal(0, compliance.ExcessLevelN);
+            Assert.False(compliance.Well50);
+            Assert.True(Assert.Single(DataAccess.Data.ModelResultsR2List, r => r.ID == row.ID).InvalidModel);
+            Assert.True(Assert.Single(DataAccess.Data.ModelResultsR2PTradeList, r => r.ID == row.ID).InvalidModel);
+        }
+
         [Fact]
         public void ANewComplianceResultForAFieldAndYearReplacesTheStoredOneInTheFarmDatabase()
         {
