@@ -1166,21 +1166,21 @@ namespace SnapPlus
             {
                 // GET THE YEARS.
                 int min, max;
-                // min and max bound the crop years that are kept. Records outside them are deleted
-                // even when they belong to this field.
+                // min and max bound the crop years kept for this field. Its records outside them
+                // are deleted.
                 GetData.Data.getMinMaxCropYears(field.farmID, field.ID, out min, out max);
 
                 // NUTRIENT APPS.
                 int apps = 0;
                 // This selects every record that matches none of the field's fieldID, its ID, or
-                // its farmID, plus any record out of year range. It runs over the whole list, not
-                // only this field's records. ToList takes a snapshot so that deletes do not change
-                // the sequence being enumerated.
+                // its farmID, plus this field's records out of year range. Other fields' years are
+                // not checked here. ToList takes a snapshot so that deletes do not change the
+                // sequence being enumerated.
                 foreach (NutrientApps app in DataAccess.Data.NutrientAppsList.ToList().FindAll(
                     f => !(f.fieldID.Equals(field.ID) ||
                     f.fieldID.Equals(field.ID) ||
                     f.farmID.Equals(field.farmID)) ||
-                    f.CropYear < min || f.CropYear > max))
+                    f.fieldID.Equals(field.ID) && (f.CropYear < min || f.CropYear > max)))
                 {
                     DeleteFromDatabase(app, false);
                     apps++;
@@ -1196,7 +1196,7 @@ namespace SnapPlus
                     f => !(f.fieldID.Equals(field.ID) ||
                     f.fieldID.Equals(field.ID) ||
                     f.farmID.Equals(field.farmID)) ||
-                    f.CropYear < min || f.CropYear > max))
+                    f.fieldID.Equals(field.ID) && (f.CropYear < min || f.CropYear > max)))
                 {
                     DeleteFromDatabase(app, false);
                     apps++;
@@ -1211,7 +1211,7 @@ namespace SnapPlus
                     f => !(f.fieldID.Equals(field.ID) ||
                     f.fieldID.Equals(field.ID) ||
                     f.farmID.Equals(field.farmID)) ||
-                    f.CropYear < min || f.CropYear > max))
+                    f.fieldID.Equals(field.ID) && (f.CropYear < min || f.CropYear > max)))
                 {
                     DeleteFromDatabase(app, false);
                     apps++;

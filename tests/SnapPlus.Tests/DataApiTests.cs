@@ -131,6 +131,26 @@ namespace SnapPlus.Tests
             Assert.True(new RepairDatabase().NeedVersionRepaired(128) > 0);
         }
 
+        /// <summary>Repairing one field's orphaned applications leaves another field's applications in years the first field lacks.</summary>
+        [Fact]
+        public void RepairingOneFieldsOrphanedApplicationsKeepsAnotherFieldsEarlierYears()
+        {
+            string file = Path.Combine(dir, "Orphans.snapDb");
+            DejaDAL.Farms farm = NewFarm(file, "Orphan Farm", "East", "West");
+            DejaDAL.Fields east = DataAccess.Data.FieldsList.Single(f => f.Name == "East");
+            DejaDAL.Fields west = DataAccess.Data.FieldsList.Single(f => f.Name == "West");
+            AddCropYear(west, 2020, "Corn grain");
+            var app = new DejaDAL.NutrientApps { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = west.ID, CropYear = 2020, Rate = 10 };
+            DataAccess.Data.NutrientAppsList.Add(app);
+            DataAccess.Data.Save(false);
+
+            UpdateData.Data.RepairApplicationsOrphans(east);
+            GetData.Data.CloseData();
+
+            Assert.True(GetData.Data.InitializeData(file) > 0);
+            Assert.Contains(DataAccess.Data.NutrientAppsList, a => a.ID == app.ID);
+        }
+
         /// <summary>
         /// The repair's purge of a field with a duplicated crop year deletes only the repeated
         /// row (it deleted every crop year after the first).
