@@ -173,6 +173,23 @@ namespace SnapPlus.Tests
             Assert.Equal("Corn grain", Assert.Single(DataAccess.Data.CropYearsList).CropName);
         }
 
+        /// <summary>A storage ID is a random GUID, so its text may hold four zeros in a row.</summary>
+        [Fact]
+        public void AManureStorageWhoseIDHoldsFourZerosConvertsAsANutrientSource()
+        {
+            string clientID = Guid.NewGuid().ToString(), farmID = Guid.NewGuid().ToString();
+            string file = MakeVersion1File(clientID, farmID, Guid.NewGuid().ToString(), Guid.NewGuid().ToString());
+            var storage = new V1.SnapNutrientStorage.Reader("DATA SOURCE=" + file + ";Version=3;");
+            storage.ExecuteCreateTable();
+            storage.ExecuteInsert(new V1.SnapNutrientStorage { clientID = clientID, farmID = farmID, planYear = 2010, storageID = "3f2a0000-5b1c-4d2e-8f3a-9b8c7d6e5f4a", storageName = "Pit 1", storageNutrientType = "Dairy, liquid" });
+
+            FF2ToSnapDb.Data.ConvertFF2File(1, file, dir);
+
+            Assert.Equal(0, FF2ToSnapDb.Data.Result.Status);
+            Assert.True(GetData.Data.InitializeData(Directory.GetFiles(dir, "*.snapDb").Single()) > 0);
+            Assert.Contains(DataAccess.Data.NutrientSourcesList, s => s.ID == new Guid("3f2a0000-5b1c-4d2e-8f3a-9b8c7d6e5f4a") && s.nutrientName == "Pit 1");
+        }
+
         [Fact]
         public void AMissingInputFileIsReportedAsNotAVersion1FileAndNothingIsWritten()
         {

@@ -56,7 +56,7 @@ namespace FF2TOSQLite.XRef
                     if (!v1.clientID.Equals(ignoreID) && !v1.farmID.Equals(ignoreID) && !v1.storageName.Equals("") && (v1.planYear > 0))
                     {
                         Guid xgid = new Guid(v1.storageID);
-                        if (v1.storageID.Contains("0000"))
+                        if (v1.storageID.Equals(ignoreID))
                         {
                             xgid = Guid.Empty;
                         }
