@@ -1121,6 +1121,9 @@ namespace SnapPlus.Utility
             // an empty field.
             inputString = inputString.Replace(",,", ", ,");
             inputString = inputString.Replace(",,", ", ,");
+            // A comma that begins or ends a line has an empty field before or after it too.
+            inputString = Regex.Replace(inputString, "(?<=^|\\n),", " ,");
+            inputString = Regex.Replace(inputString, ",(?=\\r?\\n|$)", ", ");
             // A field is either unquoted text without comma, quote or line break, or quoted text
             // without a quote; it must end in a comma or a row break, where the rowbreak group
             // records CRLF, LF or end of input.

@@ -107,6 +107,19 @@ namespace SnapPlus.Tests
             Assert.Contains("Rows missing data: 3", ExcelData.GetExcellProblems());
         }
 
+        /// <summary>
+        /// A CSV line whose first field is empty keeps its columns, and one ending in an empty
+        /// field (a trailing comma, as a daily log without notes) still ends its row.
+        /// </summary>
+        [Fact]
+        public void CsvLinesWithAnEmptyFirstOrLastFieldKeepTheirColumnsAndRows()
+        {
+            var table = ExcelData.ParseCSVString("2024-04-15,Bob,\r\n,North,20\r\n");
+            Assert.Equal(2, table.Rows.Count);
+            Assert.Equal(new[] { "2024-04-15", "Bob", "" }, Array.ConvertAll(table.Rows[0].ItemArray, o => o.ToString().Trim()));
+            Assert.Equal(new[] { "", "North", "20" }, Array.ConvertAll(table.Rows[1].ItemArray, o => o.ToString().Trim()));
+        }
+
         [Fact]
         public void GridNewRowLineIsNotARowOfTheList()
         {
