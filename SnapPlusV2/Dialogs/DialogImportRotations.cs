@@ -288,7 +288,7 @@ namespace SnapPlusV2.Dialogs
                         else
                             success = false;
                         // The application is queued whether or not its source resolved. When it
-                        // did not resolve, success is false and Save is skipped below.
+                        // did not resolve, success is false and the import is taken back below.
                         UpdateData.Data.AddToList(app1,false);
                     }
                 }
@@ -302,6 +302,10 @@ namespace SnapPlusV2.Dialogs
                 }
                 else
                 {
+                    // The rotation and crop rows were saved as added: they are deleted with the
+                    // queued applications, so no later save stores a part of the import.
+                    SnapPlus.RemoveData.Data.DeleteFromList(rotation);
+                    MyRotationNames.Remove(rotation.Name);
                     labelImport.Text = "Import failed.";
                 }
             }

@@ -231,6 +231,53 @@ namespace SnapPlus.Tests
         }
 
         /// <summary>
+        /// Import Rotations with a farm fertilizer chosen that has no source on the farm: the
+        /// import fails and leaves no rotation or application behind (they stayed, and the next
+        /// save stored the rotation with an application of no source).
+        /// </summary>
+        [Fact]
+        public void ImportRotationsTakesBackAnImportWhoseFarmSourceDoesNotResolve()
+        {
+            var shared = new SharedDAL.RotationNames { ID = Guid.NewGuid(), Name = "Cg " + Guid.NewGuid().ToString("N") };
+            var corn = new SharedDAL.RotationCropData { ID = Guid.NewGuid(), rotationID = shared.ID, RotYear = 1, Crop = "Corn grain" };
+            var urea = new SharedDAL.RotationApplications { ID = Guid.NewGuid(), rotationID = shared.ID, rotYearID = corn.ID, sourceID = Guid.NewGuid(),
+                sourceName = "Urea", SourceClass = Utility.Lists.Data.NutrientClassStr[1], Rate = 100 };
+            var farmUrea = new DejaDAL.FertilizerNames { farmID = farm.ID, Name = "Farm urea" };   // a name without a source
+            Assert.True(UpdateData.Data.AddToList(farmUrea, true));
+            SharedDataAccess.Data.Close();
+            Assert.True(SharedDataAccess.Data.Init(Utility.Paths.SnapPlusSharedDBFile));
+            SharedDataAccess.Data.RotationNamesList.Add(shared);
+            SharedDataAccess.Data.RotationCropDataList.Add(corn);
+            SharedDataAccess.Data.RotationApplicationsList.Add(urea);
+            try
+            {
+                using (var dlg = new SnapPlusV2.Dialogs.DialogImportRotations())
+                {
+                    void Invoke(string handler) => dlg.GetType().GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(dlg, new object[] { dlg, EventArgs.Empty });
+                    dlg.Init(new List<string>(), new List<DejaDAL.NutrientNames>(), new List<DejaDAL.FertilizerNames> { farmUrea });
+                    dlg.Show();
+                    var rotations = (ComboBox)dlg.Controls.Find("comboBoxRotationNames", true).Single();
+                    rotations.SelectedIndex = rotations.Items.IndexOf(shared.Name);
+                    Invoke("comboBoxRotationNames_SelectionChangeCommitted");
+                    Invoke("dataGridViewImport_Enter");
+                    ((DataGridView)dlg.Controls.Find("dataGridViewImport", true).Single()).Rows[0].Cells["ColumnMySource"].Value = "Farm urea";
+                    Invoke("buttonImport_Click");
+                    Assert.Equal("Import failed.", dlg.Controls.Find("labelImport", true).Single().Text);
+                }
+                DataAccess.Data.Save(false);
+                Assert.DoesNotContain(DataAccess.Data.RotationsList, r => r.Name == shared.Name);
+                Assert.DoesNotContain(DataAccess.Data.RotationAppsList, a => a.sourceName == "Farm urea");
+            }
+            finally
+            {
+                SharedDataAccess.Data.RotationNamesList.Remove(shared);
+                SharedDataAccess.Data.RotationCropDataList.Remove(corn);
+                SharedDataAccess.Data.RotationApplicationsList.Remove(urea);
+            }
+        }
+
+        /// <summary>
         /// The wizard's Add with two passes of a two-year rotation fills the field's empty years
         /// after the second pass from the rotation, as it does after a single pass (the years
         /// after the first pass were looked at, found planted, and the later ones left empty).
