@@ -380,9 +380,10 @@ namespace SnapPlus.Models
                 ratioCorrection = 1.0;
             else if (rateUnit == NutrientRateUnits.CuYdPerAcre)
             {
-                // The biosolid source is read without a null check, unlike the overload below.
+                // As in the overload below, a source with no biosolid record that year keeps the ratio.
                 BiosolidSources bioSrc = GetData.Data.getBiosolidSource(manApp.sourceID, manApp.CropYear);
-                ratioCorrection *= bioSrc.Density;
+                if (bioSrc != null)
+                    ratioCorrection *= bioSrc.Density;
             }
             return ratioCorrection;
         }

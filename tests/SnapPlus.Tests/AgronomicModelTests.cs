@@ -120,6 +120,20 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void ManureListKeepsASolidApplicationInCubicYardsWhoseSourceHasNoBiosolidRecord()
+        {
+            NutrientSources manure = new NutrientSources { ID = Guid.NewGuid(), nutrientID = Guid.NewGuid(), farmID = farm.ID, nutrientName = "Dairy solid",
+                nutrientType = "Dairy, solid", CropYear = Year, IsActive = true, IsSolid = true, N = 5, NIncorp = 5, P2O5 = 4, K2O = 8, DM = 25 };
+            Assert.True(UpdateData.Data.AddToList(manure, true));
+            Assert.True(UpdateData.Data.AddToList(new NutrientApps { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, sourceID = manure.ID,
+                sourceName = manure.nutrientName, CropYear = Year, Season = "Spring", SeasonCode = 2, RateUnits = "cu yd/ac", Rate = 10,
+                AppliedRate = 10, AppliedAcres = 40, PercentOfField = 100, IsActive = true }, true));
+
+            AbstractSnapPlusModel.ManureAppParamsRec app = Assert.Single(new NutBalModel().getManures(farm.ID, field.ID, Year));
+            Assert.Equal(40, app.CreditsP2O5, 1);   // 4 lb per unit at 10 units/acre
+        }
+
+        [Fact]
         public void NutrientBalanceFailsForAYearWithNoCropYear()
         {
             AddSoilTest(6.5, 6.8);
