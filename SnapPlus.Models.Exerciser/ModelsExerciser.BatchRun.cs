@@ -544,10 +544,11 @@ namespace SnapPlus.Models.Exerciser
 
                     NPKValues avgNPK = new NPKValues();
                     double NaN;
-                    // N, P2O5 and K2O stay NaN when there are no nutrient balance results.
+                    // N, P2O5 and K2O stay NaN when there are no nutrient balance results in the
+                    // rotation years.
                     avgNPK.K2O = avgNPK.P2O5 = avgNPK.N = NaN = double.NaN;
 
-                    if (result.NutBalResults != null && result.NutBalResults.Count > 0)
+                    if (result.NutBalResults != null && result.NutBalResults.Exists(r => r != null && startYear <= r.Input.Year && r.Input.Year <= endYear))
                     {
                         result.NutBalResults = result.NutBalResults.FindAll(r => r != null);
 
