@@ -520,10 +520,9 @@ namespace SnapPlus.Models
                         if (!resultNM.InvalidModel)
                             continue;
 
-                        // complianceResults holds only stale compliance rows. When this field has
-                        // none, a new compliance row is added using the first stale nutrient year.
-                        // This lookup matches on field only, not on crop year.
-                        ModelResultsCompliance resultsC = complianceResults.Find(f => f.fieldID == resultNM.fieldID);
+                        // The field's compliance row of the nutrient year, stale or not. When the
+                        // field has none for that year, a new compliance row is added for it.
+                        ModelResultsCompliance resultsC = DataAccess.Data.ModelResultsComplianceList.Find(f => f.fieldID == resultNM.fieldID && f.cropYear == resultNM.cropYear);
                         if (resultsC == null)
                         {
                             resultsC = new ModelResultsCompliance();

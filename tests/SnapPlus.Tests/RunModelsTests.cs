@@ -150,6 +150,22 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void StaleNutrientBalancesMarkTheComplianceOfTheirOwnCropYearsStale()
+        {
+            Fields field = makeFarm(1).Single();
+            // both years' nutrient balances stale; the compliance of 2024 stale already, that of 2025 not
+            GetData.Data.getModelResultsNM(farm.ID, field.ID, 2024, 2025).ForEach(r => r.InvalidModel = true);
+            Assert.Equal(2, GetData.Data.getModelResultsCompliance(farm.ID, field.ID, 2024, 2025).Count);
+            GetData.Data.getModelResultsCompliance(farm.ID, field.ID, 2024, 2025).ForEach(r => r.InvalidModel = r.cropYear == 2024);
+
+            new ModelUtil().UpdateInvalidModels(new List<Fields> { field });
+
+            List<ModelResultsCompliance> compliance = GetData.Data.getModelResultsCompliance(farm.ID, field.ID, 2024, 2025);
+            Assert.Equal(new[] { 2024, 2025 }, compliance.Select(r => r.cropYear).OrderBy(y => y));
+            Assert.All(compliance, r => Assert.True(r.InvalidModel));
+        }
+
+        [Fact]
         public void AWorkerThatEndsWithAnErrorLeavesTheProcessDialogOpenWithTheErrorInItsLog()
         {
             Fields field = makeFarm(1).Single();
