@@ -536,7 +536,7 @@ namespace SnapPlusV2.Tabs
                             // that, and Convert.ToInt32 throws if the list is empty.
                             int cropYear = Convert.ToInt32(SelectedYears[0]);
                             bool equalSource = (op == Const.SELECT_GROUP_EQUAL);
-                            List<FertilizerApps> fertApps = GetData.Data.getFertilizerAppsBySourceName(Guid.Empty, sourceName, equalSource);
+                            List<FertilizerApps> fertApps = GetData.Data.getFertilizerAppsBySourceName(Guid.Empty, sourceName, equalSource).FindAll(app => app.CropYear == cropYear);
 
                             //Distinct application rates used for the source
                             List<FertilizerApps> rateApps = fertApps.GroupBy(x => x.Rate).Select(g => g.First()).OrderBy(r => r.Rate).ToList();

@@ -119,6 +119,43 @@ namespace SnapPlus.Tests
             File.Delete(file);
         }
 
+        /// <summary>A group search for a fertilizer in one crop year finds the fields given it that year only.</summary>
+        [Fact]
+        public void AGroupSearchForAFertilizerInACropYearFindsOnlyTheFieldsGivenItThatYear()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "MainFormTests-" + Guid.NewGuid().ToString("N") + ".snapDb");
+            using (MainForm main = NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                Guid farmID = GetData.Data.getCurrentFarmID();
+                var upper = new Fields { Name = "Upper", farmID = farmID, County = "Dane", Acres = 20, IsActive = true };
+                var lower = new Fields { Name = "Lower", farmID = farmID, County = "Dane", Acres = 20, IsActive = true };
+                Assert.True(UpdateData.Data.AddToList(upper, 2024, true));
+                Assert.True(UpdateData.Data.AddToList(lower, 2024, true));
+                foreach (var app in new[] { Tuple.Create(upper, 2024), Tuple.Create(lower, 2025) })
+                    Assert.True(UpdateData.Data.AddToList(new FertilizerApps { ID = Guid.NewGuid(), farmID = farmID, fieldID = app.Item1.ID, sourceName = "Urea", CropYear = app.Item2,
+                                                                               SeasonCode = 2, Season = "Spring", AppliedRate = 100, AppliedAcres = 20, PercentOfField = 100 }, true));
+                GroupNames group = UpdateData.Data.AddGroupName(new GroupNames { farmID = farmID, Name = "Urea fields" });
+                SnapPlusV2.Tabs.GroupsTab.Data.SetCurrentGroup("Urea fields");
+                main.Show();
+                var tabs = (System.Windows.Forms.TabControl)main.Controls.Find("tabControlMain", true).Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Single(p => p.Text == "Groups");
+                var groups = (SnapPlusV2.Tabs.UserControlGroup)main.Controls.Find("UserControlGroup", true).Single();
+                Assert.Equal("Urea fields", groups.Controls.Find("comboBoxSelectGroup", true).Single().Text);
+
+                ((System.Windows.Forms.ComboBox)groups.Controls.Find("comboBoxCriteria1", true).Single()).SelectedItem = "Fertilizer App is:";
+                ((System.Windows.Forms.CheckBox)groups.Controls.Find("checkBoxCriteria1", true).Single()).Checked = true;
+                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                ((System.Collections.Generic.List<System.Collections.Generic.List<string>>)typeof(SnapPlusV2.Tabs.UserControlGroup).GetField("SelectedValues", flags).GetValue(groups))[0].Add("Urea");
+                ((System.Collections.Generic.List<string>)typeof(SnapPlusV2.Tabs.UserControlGroup).GetField("SelectedYears", flags).GetValue(groups)).Add("2024");
+                typeof(SnapPlusV2.Tabs.UserControlGroup).GetMethod("buttonGroupFind_Click", flags).Invoke(groups, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(new[] { "Upper" }, GetData.Data.getFieldNamesInGroup(farmID, group.ID, true));
+                main.CloseDatabase();
+            }
+            File.Delete(file);
+        }
+
         [Fact]
         public void OpeningAFileThatIsNotAFarmDatabaseLeavesNoDatabaseOpen()
         {
