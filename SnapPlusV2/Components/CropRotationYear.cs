@@ -456,20 +456,17 @@ namespace SnapPlusV2.Components
         /// </summary>
         public void dbResultsPI_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            // "All" (in any case) refreshes only the first label, because the else-if chain stops
-            // at the total branch.
+            // "All" (in any case) refreshes every label; the acute winter loss label only on a CAFO
+            // farm.
             var upperCaseP = e.PropertyName.Equals("All", StringComparison.OrdinalIgnoreCase);
             var lowerCaseP = e.PropertyName.ToLower();
             if (upperCaseP || lowerCaseP.Equals("total"))
                 updatePLabel(labelTotalPI, "Total");
-            else
-                if (upperCaseP || lowerCaseP.Equals("soilparticulate"))
+            if (upperCaseP || lowerCaseP.Equals("soilparticulate"))
                 updatePLabel(labelParticulatePI, "SoilParticulate");
-            else
-                if (upperCaseP || lowerCaseP.Equals("soluble"))
+            if (upperCaseP || lowerCaseP.Equals("soluble"))
                 updatePLabel(labelSolublePI, "Soluble");
-            else
-                if ((upperCaseP || lowerCaseP.Equals("manurefrozen")) && dbFarm.IsCafo)
+            if ((upperCaseP || lowerCaseP.Equals("manurefrozen")) && dbFarm.IsCafo)
                 updatePLabel(labelAcuteWinterLossPI, "ManureFrozen");
 
         }

@@ -441,6 +441,22 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>A PI result announcing all its properties changed shows each of its values on the crop panel, not only the total.</summary>
+        [Fact]
+        public void APIResultChangedInAllItsPropertiesShowsEachPILabel()
+        {
+            using (var panel = new SnapPlusV2.Components.CropRotationYear(null))
+            {
+                panel.BindingContext = new System.Windows.Forms.BindingContext();
+                panel.dbResultsPI = new DejaDAL.ModelResultsPI { Total = 4, SoilParticulate = 3, Soluble = 1 };
+                panel.dbResultsPI_PropertyChanged(panel.dbResultsPI, new PropertyChangedEventArgs("All"));
+
+                Assert.Equal("4", panel.Controls.Find("labelTotalPI", true).Single().Text);
+                Assert.Equal("3", panel.Controls.Find("labelParticulatePI", true).Single().Text);
+                Assert.Equal("1", panel.Controls.Find("labelSolublePI", true).Single().Text);
+            }
+        }
+
         [Fact]
         public void ACafoYearWithAYieldGoalRangeReportsNoErrorForItsActualYield()
         {
