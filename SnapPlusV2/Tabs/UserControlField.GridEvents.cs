@@ -416,15 +416,14 @@ namespace SnapPlusV2.Tabs
             }
             else if (cc == FieldDrainage.Index)
             {
-                // The checkbox is committed first. Tiled is set to the inverse of the drainage
-                // value read after the commit, and CellValueChanged later sets Tiled from the new
-                // value again.
+                // The checkbox is committed first. Tiled is set to the drainage value read after
+                // the commit, as CellValueChanged sets it.
                 control.CommitEdit(DataGridViewDataErrorContexts.Commit);
                 Fields fld = FieldsTab.Data.GridDataSource[rr];
                 control.Refresh();
                 FieldPlans plans = GetData.Data.getFieldPlans(fld.farmID, fld.ID);
-                if (fld.ArtificalDrainage == 0) plans.Tiled = 1;
-                else plans.Tiled = 0;
+                if (fld.ArtificalDrainage == 0) plans.Tiled = 0;
+                else plans.Tiled = 1;
                 DataAccess.Data.Save(false);
             }
         }

@@ -537,6 +537,32 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>Clicking a field's Artificial Drainage box, which turns it on, leaves the field plan tiled.</summary>
+        [Fact]
+        public void ClickingTheDrainageBoxOfTheFieldsGridLeavesThePlanTiledAsTheFieldIsDrained()
+        {
+            string file = Path.Combine(dir, "Drainage.snapDb");
+            using (SnapPlusV2.MainForm main = MainFormTests.NewMainForm())
+            {
+                Assert.True(main.CreateDatabase(file));
+                AddField("Tile Flat", 15);
+                main.CloseDatabase();
+                Assert.True(main.OpenDatabase(file));
+                main.Show();
+                DataGridView grid = main.Controls.Find("dataGridViewFields", true).OfType<DataGridView>().Single();
+                DataGridViewCell cell = grid.Rows[0].Cells["FieldDrainage"];
+                grid.CurrentCell = cell;
+                ((IDataGridViewEditingCell)cell).EditingCellFormattedValue = true;
+                grid.NotifyCurrentCellDirty(true);   // the box turns on, then the grid raises the click
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(cell.ColumnIndex, 0) });
+
+                DejaDAL.Fields field = GetData.Data.getFieldByName(Guid.Empty, "Tile Flat");
+                Assert.Equal(1, field.ArtificalDrainage);
+                Assert.Equal(1, GetData.Data.getFieldPlans(field.farmID, field.ID).Tiled);
+                main.CloseDatabase();
+            }
+        }
+
         /// <summary>Opening a farm of two soils and making another field current leave each field's typed slope, restrictions and model flags as stored.</summary>
         [Fact]
         public void ShowingTheFieldsGridChangesNoStoredSlopeOrModelFlags()
