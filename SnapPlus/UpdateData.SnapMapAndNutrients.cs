@@ -468,11 +468,11 @@ namespace SnapPlus
 
                 // Switching between solid and liquid resets the total amount, because the units
                 // differ.
-                if (newType2013.IsSolid != oldType2013.IsSolid)
+                if (newType2013 != null && oldType2013 != null && newType2013.IsSolid != oldType2013.IsSolid)
                     src.TotalAmount = 0;
 
                 // if nutrient group change - change amounts
-                if (groupChanged && GetLookup.Data.isA2809_2013(src.CropYear))
+                if (groupChanged && newType2013 != null && oldType2013 != null && GetLookup.Data.isA2809_2013(src.CropYear))
                 {
                     // Defaults are swapped only while the source still holds the old group's
                     // values. Values the user edited are kept.
@@ -488,7 +488,7 @@ namespace SnapPlus
                         src.S = newType2013.S_UnincorpAvail1;
                     }
                     else
-                        if (src.NIncorp == oldType.N_IncorpAvail1 &&
+                        if (newType != null && oldType != null && src.NIncorp == oldType.N_IncorpAvail1 &&
                         src.N == oldType.N_UnincorpAvail1 && src.P2O5 == oldType.P2O5_UnincorpAvail1 &&
                         src.K2O == oldType.K2O_UnincorpAvail1)
                     {
@@ -503,14 +503,15 @@ namespace SnapPlus
                     }
                 }
 
-                // update from copy of lookup
+                // update from copy of lookup - a group the lookup lacks leaves them as they are
                 if(GetLookup.Data.isA2809_2013(src.CropYear))
                 {
+                    if (newType2013 == null) continue;
                     src.DM = newType2013.pctDryMatter;
                     src.IsSolid = newType2013.IsSolid;
                     src.Units = newType2013.Units;
                 }
-                else
+                else if (newType != null)
                 {
                     src.DM = newType.pctDryMatter;
                     src.IsSolid = newType.IsSolid;

@@ -320,5 +320,27 @@ namespace SnapPlus.Tests
             Assert.Equal(rows[1].ID, stored.ID);
             Assert.Equal(50, stored.TKN);
         }
+
+        /// <summary>
+        /// A manure name whose group is not in the lookups (a group of an older release) is still
+        /// renamed with its sources, and moving it to a listed group takes that group's values.
+        /// </summary>
+        [Fact]
+        public void RenamingAManureNameOfAnUnlistedGroupRenamesItsSourcesAndThenTakesItsNewGroup()
+        {
+            DejaDAL.Farms farm = NewFarm(Path.Combine(dir, "Rename.snapDb"), "Rename Farm");
+            var name = new DejaDAL.NutrientNames { farmID = farm.ID, Name = "Pit", NutrientType = "Dairy" };
+            Assert.True(UpdateData.Data.AddToList(name, true));
+            var source = new DejaDAL.NutrientSources { farmID = farm.ID, nutrientID = name.ID, nutrientName = "Pit", nutrientType = "Dairy", CropYear = 2024 };
+            Assert.True(UpdateData.Data.AddToList(source, true));
+
+            Assert.Equal(2, UpdateData.Data.RenameNutrient(new DejaDAL.NutrientNames { ID = name.ID, farmID = farm.ID, Name = "East pit", NutrientType = "Dairy" }));
+            Assert.Equal("East pit", source.nutrientName);
+
+            Assert.Equal(2, UpdateData.Data.RenameNutrient(new DejaDAL.NutrientNames { ID = name.ID, farmID = farm.ID, Name = "East pit", NutrientType = "Dairy, solid" }));
+            Assert.Equal("Dairy, solid", source.nutrientType);
+            Assert.True(source.IsSolid);
+            Assert.Equal("lb/ton", source.Units);
+        }
     }
 }
