@@ -4005,17 +4005,12 @@ namespace DatabaseMaint
                     else
                         if (!name.ToLower().Equals("dbusers") && !name.ToLower().Equals("dbversion"))
                         {
-                            // The column list and types come from the home schema, because
-                            // getColumnNames reads dbConnection. The values come from the import
-                            // table's columns in their own order.
+                            // The column types come from the home schema, because
+                            // getColumnNames reads dbConnection. The column list and the values
+                            // follow the import table's columns in their own order, so a column
+                            // the import file lacks takes the home table's default.
                             getColumnNames(name, out columnNames, out columnType);
 
-                            string sColumns = "";
-                            foreach (string sName in columnNames)
-                            {
-                                if (sColumns.Length > 0) sColumns += ",";
-                                sColumns += quoteIdentifier(sName);
-                            }
                             string sqlText = @"SELECT * FROM " + quoteIdentifier(name) + ";";
                             DataTable qTable = null;
 
@@ -4032,6 +4027,13 @@ namespace DatabaseMaint
                             // A failed read stops the loop over tables. INSERTs already queued for
                             // earlier tables are still executed below.
                             if (!retVal) break;
+
+                            string sColumns = "";
+                            foreach (DataColumn sCol in qTable.Columns)
+                            {
+                                if (sColumns.Length > 0) sColumns += ",";
+                                sColumns += quoteIdentifier(sCol.ColumnName);
+                            }
 
                             for (int i = 0; i < qTable.Rows.Count; i++)
                             {

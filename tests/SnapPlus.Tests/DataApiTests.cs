@@ -228,6 +228,37 @@ namespace SnapPlus.Tests
             Assert.Equal(app.ID, Assert.Single(DataAccess.Data.NutrientAppsList).ID);
         }
 
+        /// <summary>
+        /// A farm file of an older release whose Fields table lacks a later column still merges,
+        /// each value landing in its own column.
+        /// </summary>
+        [Fact]
+        public void MergingAnOlderFarmFileWithAColumnLessPutsEachValueInItsOwnColumn()
+        {
+            string home = Path.Combine(dir, "Home.snapDb");
+            string other = Path.Combine(dir, "Older.snapDb");
+            NewFarm(home, "Home Farm", "North");
+            GetData.Data.CloseData();
+            NewFarm(other, "Older Farm", "South");
+            GetData.Data.CloseData();
+            using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + other))
+            {
+                db.Open();
+                using (var cmd = db.CreateCommand())
+                {
+                    cmd.CommandText = "ALTER TABLE Fields DROP COLUMN Label; UPDATE Fields SET County = 'Dane';";
+                    cmd.ExecuteNonQuery();
+                }
+            }
+
+            Assert.True(DatabaseMaint.MergeFarms.Data.ImportFarm(home, other), string.Join("; ", DatabaseMaint.MergeFarms.Data.LastError));
+
+            Assert.True(GetData.Data.InitializeData(home) > 0);
+            DejaDAL.Fields south = DataAccess.Data.FieldsList.Single(f => f.Name == "South");
+            Assert.Equal("Dane", south.County);
+            Assert.Equal(40, south.Acres);
+        }
+
         [Fact]
         public void AMergeOfTheSameFarmIsRefusedAndLeavesTheHomeFileUnchanged()
         {
