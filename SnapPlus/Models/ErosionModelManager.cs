@@ -273,8 +273,8 @@ namespace SnapPlus.Models
                     // double.TryParse sets its out value to 0 when parsing fails, and && stops at
                     // the first failure. So ygMinimum and ygMaximum may end up holding the raw
                     // string values, 0, or the earlier parsed values. The raw values are copied
-                    // back only when yf1 is zero or negative, which means no scaling will follow.
-                    if (double.TryParse(annualInput.YieldGoal.Crop1.Min, out ygMinimum) && double.TryParse(annualInput.YieldGoal.Crop1.Max, out ygMaximum) && yf1 <= 0.0)
+                    // back only when yf1 is positive, so the scaling below starts from them.
+                    if (double.TryParse(annualInput.YieldGoal.Crop1.Min, out ygMinimum) && double.TryParse(annualInput.YieldGoal.Crop1.Max, out ygMaximum) && yf1 > 0.0)
                     {
                         // re-apply original parsed values if they did not make it through rounding in YieldGoalData.Parse(value) so they can be adjusted by the yield factor below.
                         annualInput.YieldGoal.Crop1.Minimum = ygMinimum;
@@ -303,7 +303,7 @@ namespace SnapPlus.Models
                 {
                     double ygMinimum = annualInput.YieldGoal.Crop2.Minimum;
                     double ygMaximum = annualInput.YieldGoal.Crop2.Maximum;
-                    if (double.TryParse(annualInput.YieldGoal.Crop2.Min, out ygMinimum) && double.TryParse(annualInput.YieldGoal.Crop2.Max, out ygMaximum) && yf2 <= 0.0)
+                    if (double.TryParse(annualInput.YieldGoal.Crop2.Min, out ygMinimum) && double.TryParse(annualInput.YieldGoal.Crop2.Max, out ygMaximum) && yf2 > 0.0)
                     {
                         // re-apply original parsed values if they did not make it through rounding in YieldGoalData.Parse(value) so they can be adjusted by the yield factor below.
                         annualInput.YieldGoal.Crop2.Minimum = ygMinimum;
