@@ -54,7 +54,7 @@ namespace BasicDAL.Abstract
             }
             else
             {
-                txn = cmd.Transaction;
+                txn = conn.BeginTransaction();
             }
 
             return txn;

@@ -82,7 +82,7 @@ namespace DejaDAL.Abstract
       }
       else
       {
-        txn = cmd.Transaction;
+        txn = cn.BeginTransaction();
       }
       
       return txn;

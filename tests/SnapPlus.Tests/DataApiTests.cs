@@ -373,5 +373,34 @@ namespace SnapPlus.Tests
             Assert.True(source.IsSolid);
             Assert.Equal("lb/ton", source.Units);
         }
+
+        private class OpenPitSourcesReader : DejaDAL.PitSources.Reader
+        {
+            public System.Data.IDbConnection Connection;
+            protected override System.Data.IDbConnection GetConnection() { return Connection; }
+        }
+
+        private class OpenPreparersReader : SnapPlusV1DAL.SnapPreparers.Reader
+        {
+            public System.Data.IDbConnection Connection;
+            protected override System.Data.IDbConnection GetConnection() { return Connection; }
+        }
+
+        /// <summary>
+        /// A reader whose connection is already open begins a transaction on it, as one whose
+        /// connection is closed does.
+        /// </summary>
+        [Fact]
+        public void AReaderWhoseConnectionIsOpenBeginsATransactionOnIt()
+        {
+            using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + Path.Combine(dir, "Txn.sqlite")))
+            {
+                db.Open();
+                using (System.Data.IDbTransaction txn = new OpenPitSourcesReader { Connection = db }.BeginTransaction())
+                    Assert.Same(db, txn?.Connection);
+                using (System.Data.IDbTransaction txn = new OpenPreparersReader { Connection = db }.BeginTransaction())
+                    Assert.Same(db, txn?.Connection);
+            }
+        }
     }
 }
