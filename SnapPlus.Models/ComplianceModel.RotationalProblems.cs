@@ -770,7 +770,7 @@ namespace SnapPlus.Models
                     if (fertSource.P2O5 > 0)
                         fieldProblems.HasAppProblems |= NutrientAppType.FertP2O5App;
                     if (fertSource.K2O > 0)
-                        fieldProblems.HasAppProblems |= NutrientAppType.ManureApp | NutrientAppType.ManureP2O5App;
+                        fieldProblems.HasAppProblems |= NutrientAppType.FertK2OApp;
 
                     fieldProblems.Problems590Mask = SnapMath.SetMaskKey(fieldProblems.Problems590Mask, MODEL_PAGE_MESSAGE_MASK_590_GULLY_EROSION, true, ref message);
                 }

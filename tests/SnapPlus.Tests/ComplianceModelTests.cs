@@ -175,6 +175,24 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void ASpringPotashApplicationOnAGullyFieldIsFlaggedAsAFertilizerK2OProblem()
+        {
+            makeFarm(100);
+            restrictions();
+            Assert.True(UpdateData.Data.AddToList(new FieldProblems { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, StartYear = Year, ProblemCode = 2 }, true));  // gully
+            var potash = new FertilizerSources { ID = Guid.NewGuid(), farmID = farm.ID, fertilizerName = "Potash", CropYear = Year, IsSolid = true, K2O = 60, LiquidDensity = 1 };
+            Assert.True(UpdateData.Data.AddToList(potash, true));
+            Assert.True(UpdateData.Data.AddToList(new FertilizerApps { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, sourceID = potash.ID, sourceName = "Potash",
+                                                                       CropYear = Year, SeasonCode = 2, Season = "Spring", Rate = 100, AppliedRate = 100, RateUnits = "lb/a", AppliedAcres = 80, PercentOfField = 100 }, true));
+            UpdateData.Data.SaveToDatabase();
+            Assert.Equal(RunStatusType.Success, runAndSave().RunStatus);
+
+            var problems = (NutrientAppType)GetData.Data.getModelResultsCompliance(farm.ID, field.ID, Year).HasRestrictionAppProblems;
+            Assert.Equal(NutrientAppType.FertK2OApp, problems & NutrientAppType.FertK2OApp);
+            Assert.Equal(NutrientAppType.None, problems & NutrientAppType.ManureP2O5App);
+        }
+
+        [Fact]
         public void WinterSolidManureOnACafoFieldUnderALocalProhibitionIsAProblem()
         {
             makeFarm(100);
