@@ -1315,9 +1315,7 @@ namespace SnapPlus.Models
             den.N = fertApp.IsSolid ? 1 : fs.LiquidDensity <= 0 ? 0 : fs.LiquidDensity;
             den.P2O5 = fertApp.IsSolid ? 1 : den.N;
             den.K2O = fertApp.IsSolid ? 1 : den.N;
-            // den.S stays 0 for liquid fertilizer, so a liquid application never gives a sulfur
-            // credit.
-            den.S = fertApp.IsSolid ? 1 : den.S;
+            den.S = fertApp.IsSolid ? 1 : den.N;
 
             double credit;
             // Percent analysis times density times rate, e.g. 28% N at 10.6 lb/gal and 20 gal/acre

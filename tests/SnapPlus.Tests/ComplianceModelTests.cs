@@ -193,6 +193,24 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void ALiquidFertilizerWithSulfurIsCreditedItsSulfurAtTheLiquidDensity()
+        {
+            makeFarm(100);
+            var source = new FertilizerSources { ID = Guid.NewGuid(), farmID = farm.ID, fertilizerName = "28-0-0-5", CropYear = Year, IsSolid = false, N = 28, S = 5, LiquidDensity = 10 };
+            Assert.True(UpdateData.Data.AddToList(source, true));
+            var app = new FertilizerApps { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = field.ID, sourceID = source.ID, sourceName = source.fertilizerName, IsSolid = false,
+                                           CropYear = Year, SeasonCode = 2, Season = "Spring", appTime = "Pre Planting", Rate = 20, AppliedRate = 20, RateUnits = "gal/a", AppliedAcres = 80, PercentOfField = 100 };
+            Assert.True(UpdateData.Data.AddToList(app, true));
+
+            double fromNI, fromSR, prePlant, atPlant, postPlant, totalS;
+            double totalN = new ComplianceModel().getTotalNfromSpringFertilizerApps(new List<FertilizerSources> { source }, new List<FertilizerApps> { app },
+                                                                                     out fromNI, out fromSR, out prePlant, out atPlant, out postPlant, out totalS);
+
+            Assert.Equal(56, totalN);   // 28% of 10 lb/gal at 20 gal/acre
+            Assert.Equal(10, totalS);   //  5% of 10 lb/gal at 20 gal/acre
+        }
+
+        [Fact]
         public void WinterSolidManureOnACafoFieldUnderALocalProhibitionIsAProblem()
         {
             makeFarm(100);
