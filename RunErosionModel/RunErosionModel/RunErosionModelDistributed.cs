@@ -140,12 +140,12 @@ namespace RunErosionModel
             }
 
             var runParam = new ModelRun();
-            // The farm name is cut to 20 characters to keep file paths short. Two farms sharing
-            // the first 20 characters and a field name map to the same input file.
+            // The farm name is cut to 20 characters to keep file paths short; the field ID keeps
+            // two farms sharing the first 20 characters and a field name apart.
             var subPath = R2input.FarmName.Length > 20 ? R2input.FarmName.Remove(20) : R2input.FarmName;
 
             runParam.inFile = Files.CleanFilePath(tempPath,
-                subPath + " --- " + R2input.FieldName + "-R2input.bin");
+                subPath + " --- " + R2input.FieldName + " " + R2input.FieldID + "-R2input.bin");
             // The result path is derived from the input path by text replacement. A farm or field
             // name containing "R2input" is replaced as well.
             runParam.outFile = runParam.inFile.Replace("R2input", "R2results");
