@@ -267,7 +267,7 @@ namespace SnapPlus.Models
 
             RunErosionModel.ModelRun run = new RunErosionModel.ModelRun();
             string farmName = R2input.FarmName.Length > 20 ? R2input.FarmName.Remove(20) : R2input.FarmName;
-            run.inFile = Files.CleanFilePath(this.tempPath, farmName) + " --- " + Files.CleanFileName(R2input.FieldName) + "-R2input.bin";
+            run.inFile = Files.CleanFilePath(this.tempPath, farmName) + " --- " + Files.CleanFileName(R2input.FieldName) + " " + R2input.FieldID + "-R2input.bin";
             run.outFile = run.inFile.Replace("R2input", "R2results");
             run.coreName = this.pickCore();
 
@@ -433,7 +433,7 @@ namespace SnapPlus.Models
             string inFile, outFile;
             BinaryFormatter writerR2input = new BinaryFormatter();
             string farmName = R2input.FarmName.Length > 20 ? R2input.FarmName.Remove(20) : R2input.FarmName;
-            inFile = Files.CleanFilePath(this.tempPath, farmName) + " --- " + Files.CleanFileName(R2input.FieldName) + "-R2input.bin";
+            inFile = Files.CleanFilePath(this.tempPath, farmName) + " --- " + Files.CleanFileName(R2input.FieldName) + " " + R2input.FieldID + "-R2input.bin";
             outFile = inFile.Replace("R2input", "R2results");
             try
             {

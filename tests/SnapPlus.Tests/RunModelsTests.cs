@@ -338,5 +338,29 @@ namespace SnapPlus.Tests
             Assert.Equal(fields.Select(f => f.ID).OrderBy(id => id), runs.Results.Select(r => r.Input.FieldID).OrderBy(id => id));
             Assert.All(runs.Results, r => Assert.True(r.RunStatus == (int)RunStatusType.Success && r.AveSoilLoss > 0));
         }
+
+        [Fact]
+        public void TheDistributedRunKeepsApartSameNamedFieldsOfTwoFarmsWhoseNamesShareTheirFirstTwentyCharacters()
+        {
+            List<Fields> fields = makeFarm(2);
+            List<R2InputParams> inputs;
+            using (var manager = new ErosionModelManager(farm))
+                inputs = fields.Select(f => manager.getR2Inputs(f)).ToList();
+            // a field "Home 40" on each of two farms whose names differ only after 20 characters
+            inputs[0].FarmName = "Green Valley Dairy Farm North";
+            inputs[1].FarmName = "Green Valley Dairy Farm South";
+            inputs.ForEach(i => i.FieldName = "Home 40");
+            File.WriteAllText(Path.Combine(dir, "moses.gdb"), "");
+
+            var runs = new RunErosionModelDistributed(ErosionModelRunType.Normal, exe, Paths.SnapPlusLookupDBFile, dir, Path.Combine(dir, "moses.gdb"));
+            inputs.ForEach(runs.Schedule);
+            Assert.True(runs.Launch() > 0);
+            var waited = Stopwatch.StartNew();
+            while (runs.RunErosionModelCount > 0 && waited.ElapsedMilliseconds < 120000)
+                System.Threading.Thread.Sleep(100);
+            runs.Cleanup();
+
+            Assert.Equal(fields.Select(f => f.ID).OrderBy(id => id), runs.Results.Select(r => r.Input.FieldID).OrderBy(id => id));
+        }
     }
 }
