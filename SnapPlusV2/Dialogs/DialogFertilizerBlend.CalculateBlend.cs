@@ -581,6 +581,14 @@ namespace SnapPlusV2.Dialogs
                         ratioId++;  // skip value 1 (k2o) when both p2o5 and k20 are not available
                     }
 
+                    // generate blended fertilzer source and needs                    
+                    if (FertilizersSelected.Count > 1)
+                    {
+                        // One blend application is made per field, before the loop, so the loop
+                        // adds each source's rate and total into it.
+                        blendFertilzerApp = SnapPlus.GetData.Data.createApplication(fld, BlendSource, 0, 2, 0);
+                    }
+
                     foreach (FertilizerSources fert in FertilizersSelected)
                     {
                         indexer += 1;
@@ -699,15 +707,6 @@ namespace SnapPlusV2.Dialogs
                             Sources_AppliedRate[indexer] = Convert.ToInt32(newAppliedRate);
                             BlendRates[ratioId] = newAppliedRate;     // record actual application rate
                         }
-                    }
-
-                    // generate blended fertilzer source and needs                    
-                    if (FertilizersSelected.Count > 1)
-                    {
-                        // One blend application is made per field. It is made after the loop, so
-                        // the adding up inside the loop only runs for a blend left over from a
-                        // field before.
-                        blendFertilzerApp = SnapPlus.GetData.Data.createApplication(fld, BlendSource, 0, 2, 0);
                     }
 
                     if (blendFertilzerApp != null && blendFertilzerApp.AppliedRate >= SpreaderMinRate)

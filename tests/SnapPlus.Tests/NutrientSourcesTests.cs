@@ -693,5 +693,47 @@ namespace SnapPlus.Tests
                 Assert.Equal(4, ((CheckedListBox)Find(dlg, "checkedListBoxDeleteSeasons")).Items.Count);
             }
         }
+
+        /// <summary>The farm blend page of a dialog for North, needing 180 N, 30 P2O5 and 45 K2O, with a starter and urea.</summary>
+        private static DialogFertilizerBlend OpenFarmBlend(string file)
+        {
+            NewFarm(file, "Blend Farm", "Pit 1", out DejaDAL.Fields north);
+            DejaDAL.ModelResultsNM needs = GetData.Data.getModelResultsNM(north.farmID, north.ID, 2024);
+            needs.NetRecN = -180; needs.NetRecP2O5 = -30; needs.NetRecK2O = -45;
+            AddFertilizer(north.farmID, "Starter 9-23-30", 9, 23, 30);
+            AddFertilizer(north.farmID, "Urea", 46, 0, 0);
+            var dlg = new DialogFertilizerBlend();
+            dlg.Init(0, 2024);
+            dlg.Show();
+            ((Button)Find(dlg, "buttonNextPage")).PerformClick();
+            ((RadioButton)Find(dlg, "radioButtonFields")).Checked = true;
+            ((Button)Find(dlg, "buttonAddAll")).PerformClick();   // North, the farm's one field
+            ((Button)Find(dlg, "buttonNextPage")).PerformClick();
+            return dlg;
+        }
+
+        /// <summary>Picks a source in a nutrient box and recalculates as a pick does; returns the results list.</summary>
+        private static string PickBlendSource(DialogFertilizerBlend dlg, string combo, string source)
+        {
+            var box = (ComboBox)Find(dlg, combo);
+            box.SelectedIndex = source == null ? 0 : box.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains(source));
+            ((RadioButton)Find(dlg, "radioButtonAverageNeeds")).PerformClick();
+            return string.Join("\n", ((ListBox)Find(dlg, "listBoxResults")).Items.Cast<object>());
+        }
+
+        /// <summary>A blend of 100 lb starter and 500 lb urea gives North one blend application of 600 lb/acre.</summary>
+        [Fact]
+        public void ABlendOfTwoSourcesGivesEachFieldABlendApplicationOfTheirSummedRates()
+        {
+            using (DialogFertilizerBlend dlg = OpenFarmBlend(Path.Combine(dir, "TwoSources.snapDb")))
+            {
+                PickBlendSource(dlg, "comboBoxP2O5", "Starter");
+                PickBlendSource(dlg, "comboBoxN", "Urea");
+                var blends = (List<DejaDAL.FertilizerApps>)typeof(DialogFertilizerBlend).GetField("GridDataBlendSource", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dlg);
+                DejaDAL.FertilizerApps blend = Assert.Single(blends);
+                Assert.Equal(600, blend.Rate);
+                Assert.Equal(24000, blend.TotalApplied);   // 100 + 500 lb/acre on 40 acres
+            }
+        }
     }
 }
