@@ -24,7 +24,7 @@ namespace SnapPlusV2.Dialogs
                 // computed.
                 GridDataSource.Clear();
                 GridDataBlendSource.Clear();
-                listBoxResults.Text = "";
+                listBoxResults.Items.Clear();
                 BlendInfo = "";
             }
             catch (Exception e)

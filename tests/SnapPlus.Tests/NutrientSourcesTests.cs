@@ -735,5 +735,16 @@ namespace SnapPlus.Tests
                 Assert.Equal(24000, blend.TotalApplied);   // 100 + 500 lb/acre on 40 acres
             }
         }
+
+        /// <summary>The blend's results are cleared when a rerun has no source left.</summary>
+        [Fact]
+        public void TheBlendResultsAreClearedWhenNoSourceIsLeftPicked()
+        {
+            using (DialogFertilizerBlend dlg = OpenFarmBlend(Path.Combine(dir, "NoSourceLeft.snapDb")))
+            {
+                Assert.Contains("Rate:     2000 lbs/acre of  Starter 9-23-30", PickBlendSource(dlg, "comboBoxP2O5", "Starter"));
+                Assert.Equal("", PickBlendSource(dlg, "comboBoxP2O5", null));
+            }
+        }
     }
 }
