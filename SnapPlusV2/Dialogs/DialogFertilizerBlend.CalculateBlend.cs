@@ -810,8 +810,8 @@ namespace SnapPlusV2.Dialogs
                     if (!String.IsNullOrWhiteSpace(BlendInfo)) BlendInfo += "\r\n";
                 }
 
-                // update the BLEND source and pass it along.
-                if (FertilizersSelected.Count > 1 && TotalBlendCount > 1)
+                // update the BLEND source and pass it along; with no source rate there is no blend.
+                if (FertilizersSelected.Count > 1 && TotalBlendCount > 1 && TotalFertilizerRates > 0)
                 {
                     // Works out the blend's real analysis again from the rounded per-acre rates,
                     // so the formulation shown matches the listed rates.

@@ -746,5 +746,20 @@ namespace SnapPlus.Tests
                 Assert.Equal("", PickBlendSource(dlg, "comboBoxP2O5", null));
             }
         }
+
+        /// <summary>A 1,000 lb/acre spreader minimum leaves every rate of the starter and urea blend at 0; no NaN formulation is shown.</summary>
+        [Fact]
+        public void ABlendWhoseRatesAreAllUnderTheSpreaderMinimumShowsNoNaNFormulation()
+        {
+            using (DialogFertilizerBlend dlg = OpenFarmBlend(Path.Combine(dir, "UnderMinimum.snapDb")))
+            {
+                typeof(DialogFertilizerBlend).GetField("SpreaderMinRate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dlg, 1000.0);
+                typeof(DialogFertilizerBlend).GetField("SpreaderIncRate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dlg, 10.0);
+                PickBlendSource(dlg, "comboBoxP2O5", "Starter");
+                string results = PickBlendSource(dlg, "comboBoxN", "Urea");
+                Assert.Contains("The spreader minimum rate may be too high", results);
+                Assert.DoesNotContain("NaN", results);
+            }
+        }
     }
 }
