@@ -504,6 +504,8 @@ namespace SnapPlusV2.Tabs
       catch (Exception ee)
       {
         Syslog.Log.WriteEntry(ee.Message, "LIME:addToApplications", Syslog.Log.Error);
+        // The caller is told of the failure; what was saved before it stays saved.
+        returnString = "Operation failed: " + ee.Message;
       }
 
       SnapPlus.Utility.Controls.restoreDefaultCursor();

@@ -408,8 +408,9 @@ namespace SnapPlusV2.Tabs
             RefreshDailyLog(CurrentCropYear);
             addNutrientAppEvents(naea);
             ss = r;
-            // A result reading "0 of" means nothing was sent, so it is not labelled a success.
-            if (!r.Contains("0 of ")) ss = "Success - " + ss;
+            // A result reading "0 of" means nothing was sent, and a failed run is not a success
+            // either, so neither is labelled a success.
+            if (!r.Contains("0 of ") && !r.StartsWith("Operation failed")) ss = "Success - " + ss;
 
             // A different row count after refresh means some rows moved to the crop year of their
             // applications.
