@@ -239,12 +239,14 @@ namespace SnapPlusV2.Tabs
             SnapPlus.Utility.GridColors.SetGridColors(this.dataGridViewDailyLog);
 
             // Headers and column types are set before binding. DisableRefresh must be cleared
-            // before RefreshDailyLog, which returns at once while it is set.
+            // before RefreshDailyLog, which returns at once while it is set. The grid is filled
+            // for the year the box was just set to, since this.CropYear is still 0 on the first
+            // call.
             this.setGridHeaders();
             this.setColumnTypes();
             this.BindDailyLog();
             this.DisableRefresh = false;
-            this.RefreshDailyLog(this.CropYear);
+            this.RefreshDailyLog((int)this.numericUpDownCropYear.Value);
 
             return status;
         }

@@ -761,5 +761,25 @@ namespace SnapPlus.Tests
                 Assert.DoesNotContain("NaN", results);
             }
         }
+
+        /// <summary>The daily log opened first fills its grid in Init, for the nutrient sources tab's crop year.</summary>
+        [Fact]
+        public void TheDailyLogFillsItsGridOnItsFirstInit()
+        {
+            DejaDAL.NutrientSources pit = NewFarm(Path.Combine(dir, "FirstInit.snapDb"), "Log Farm", "Pit 1", out DejaDAL.Fields north);
+            Assert.True(UpdateData.Data.AddToList(new DejaDAL.NutrientDailyLog { ID = Guid.NewGuid(), farmID = north.farmID, fieldID = north.ID, fieldName = "North", sourceID = pit.ID, sourceName = "Pit 1",
+                sourceClass = "Manure", CropYear = 2024, AppDate = "2024-05-10", Season = "Spring", SeasonCode = 2, Application = "Surface", AcresApplied = 40, SpreaderVolume = 3000, NumberOfLoads = 10 }, true));
+            NutrientSourcesTab.Data._CurrentCropYear = 2024;
+            using (var form = new Form())
+            {
+                var log = new UserControlDailyLog();
+                form.Controls.Add(log);
+                form.Show();
+                FarmsTab.Data.RefreshFarms();
+                FieldsTab.Data.RefreshCurrentFields();   // North is the current field
+                log.Init();
+                Assert.Equal(1, ((DataGridView)log.Controls.Find("dataGridViewDailyLog", true).Single()).Rows.Count);
+            }
+        }
     }
 }
