@@ -696,7 +696,7 @@ namespace SnapPlusV2.Dialogs
                             if (blendFertilzerApp != null)
                             {
                                 blendFertilzerApp.AcresCode = AcreCode;
-                                blendFertilzerApp.AppliedAcres += blendFert.AppliedAcres;
+                                blendFertilzerApp.AppliedAcres = blendFert.AppliedAcres;
                                 blendFertilzerApp.AppliedRate += blendFert.AppliedRate;
                                 blendFertilzerApp.Rate += blendFert.Rate;
                                 blendFertilzerApp.TotalApplied += blendFert.TotalApplied;

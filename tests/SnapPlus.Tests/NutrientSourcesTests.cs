@@ -733,6 +733,7 @@ namespace SnapPlus.Tests
                 DejaDAL.FertilizerApps blend = Assert.Single(blends);
                 Assert.Equal(600, blend.Rate);
                 Assert.Equal(24000, blend.TotalApplied);   // 100 + 500 lb/acre on 40 acres
+                Assert.Equal(40, blend.AppliedAcres);      // the sources' acres, not their sum
             }
         }
 
