@@ -1359,6 +1359,8 @@ namespace SnapPlusV2.Tabs
         public void RestoreGridColumns(bool reset)
         {
             if (!SnapPlus.GetData.Data.isDatabaseActive()) return;
+            dataGridViewAvg.ColumnWidthChanged -= new System.Windows.Forms.DataGridViewColumnEventHandler(this.dataGridView_ColumnWidthChanged);
+            dataGridViewLog.ColumnWidthChanged -= new System.Windows.Forms.DataGridViewColumnEventHandler(this.dataGridView_ColumnWidthChanged);
             String str = "";
             try
             {

@@ -181,6 +181,44 @@ namespace SnapPlus.Tests
             }
         }
 
+        /// <summary>
+        /// After the log tab is resized a few times, one column width change of the averages grid
+        /// saves the grid settings once.
+        /// </summary>
+        [Fact]
+        public void AColumnWidthChangedAfterResizesSavesTheGridSettingsOnce()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "snapplus-analysis-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            GetData.Data.CloseData();
+            try
+            {
+                GetLookup.Data.InitializeLookup(Utility.Paths.SnapPlusLookupDBFile);
+                TestFarm.Create(Path.Combine(dir, "Analysis.snapDb"), new DejaDAL.Farms { Name = "Analysis Farm" });
+                SnapPlusV2.Tabs.FarmsTab.Data.Init();
+                int saves = 0;
+                System.Configuration.SettingChangingEventHandler count = (s, e) => { if (e.SettingName == "GridColumnsManureAnalysisAvg") saves++; };
+                using (var form = new Form())
+                using (var log = new SnapPlusV2.Tabs.UserControlManureAnalysisLog())
+                {
+                    form.Controls.Add(log);
+                    form.Show();
+                    log.Init();
+                    for (int i = 1; i <= 3; i++) log.Width += 10;   // each resize restores the grid columns
+                    var avg = (DataGridView)log.Controls.Find("dataGridViewAvg", true).Single();
+                    SnapPlusV2.Properties.Settings.Default.SettingChanging += count;
+                    try { avg.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Width += 20; }
+                    finally { SnapPlusV2.Properties.Settings.Default.SettingChanging -= count; }
+                }
+                Assert.Equal(1, saves);
+            }
+            finally
+            {
+                GetData.Data.CloseData();
+                try { Directory.Delete(dir, true); } catch { }
+            }
+        }
+
         /// <summary>Save Selected with the year dialog cancelled leaves the nutrient source as it was.</summary>
         [Fact]
         public void SaveSelectedCancelledLeavesTheNutrientSource()
