@@ -1239,9 +1239,10 @@ namespace SnapPlus.Utility
             bool retVal = true;
             iVal = defaultValue;
             string str = getRowValue(myRow, col);
-            // TryParse sets 0 on failure, so defaultValue is overwritten and never reaches the
-            // caller; only the bool return shows failure.
+            // TryParse sets 0 on failure, so defaultValue is put back; the bool return shows
+            // failure.
             retVal = Int32.TryParse(str, out iVal);
+            if (!retVal) iVal = defaultValue;
             return retVal;
         }
 
@@ -1250,8 +1251,9 @@ namespace SnapPlus.Utility
             bool retVal = true;
             dVal = defaultValue;
             string str = getRowValue(myRow, col);
-            // As with the integer form, a failed parse leaves 0 rather than defaultValue.
+            // As with the integer form, a failed parse gives defaultValue rather than 0.
             retVal = double.TryParse(str, out dVal);
+            if (!retVal) dVal = defaultValue;
             return retVal;
         }
         private static string getComboBoxValue(DropDown box)

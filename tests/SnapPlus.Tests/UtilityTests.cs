@@ -151,6 +151,20 @@ namespace SnapPlus.Tests
         }
 
         [Fact]
+        public void AnEmptyOrTextCellOfARowReadsAsTheDefaultNumberGiven()
+        {
+            var table = new System.Data.DataTable();
+            table.Columns.Add("Rate");
+            table.Columns.Add("Days");
+            System.Data.DataRow row = table.Rows.Add("", "ten");
+
+            Assert.False(ExcelData.getRowDoubleValue(row, 0, 2.5, out double rate));
+            Assert.Equal(2.5, rate);
+            Assert.False(ExcelData.getRowIntegerValue(row, 1, 7, out int days));
+            Assert.Equal(7, days);
+        }
+
+        [Fact]
         public void AZeroInAnXmlYesNoNodeReadsAsNoEvenWhenTheDefaultIsYes()
         {
             var doc = new System.Xml.XmlDocument();
