@@ -131,7 +131,7 @@ namespace SnapPlus.Tests
         {
             string file = CreateFarmWithField(out DejaDAL.Farms farm);
             GetData.Data.InitializeData(file);
-            var row = new { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = DataAccess.Data.FieldsList[0].ID, cropYearID = DataAccess.Data.CropYearsList[0].ID };
+            var row = new { ID = Guid.NewGuid(), farmID = farm.ID, fieldID = DataAccess.Data.FieldsList[0].ID, cropYearID = Guid.NewGuid() };
             DataAccess.Data.Execute(DataAccess.Data.DataSource, row,
                 "INSERT INTO ModelResultsCompliance (ID, farmID, fieldID, cropYearID, cropYear, ExcessLevelN, Well50, InvalidModel) VALUES (@ID, @farmID, @fieldID, @cropYearID, 2024, NULL, NULL, NULL);" +
                 "INSERT INTO ModelResultsR2 (ID, farmID, fieldID, cropYearID, cropYear, InvalidModel) VALUES (@ID, @farmID, @fieldID, @cropYearID, 2024, NULL);" +
