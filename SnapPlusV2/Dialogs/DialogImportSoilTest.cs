@@ -2666,7 +2666,7 @@ namespace SnapPlusV2.Dialogs
                         sVal = sample.SampleDate;
                         break;
                     case (int)SoilSampleColumns.FieldName:
-                        sVal = sample.FarmName;
+                        sVal = sample.FieldName;
                         break;
                     case (int)SoilSampleColumns.FieldAcres:
                         sVal = sample.SizeAcres.ToString();

@@ -933,5 +933,22 @@ namespace SnapPlus.Tests
                 Assert.Equal("", grid.Rows[1].Cells["ColumnSampleName"].ToolTipText);
             }
         }
+
+        /// <summary>Editing a row of Import Soil Test leaves no "New field name" tip on a field name the farm has.</summary>
+        [Fact]
+        public void ImportSoilTestGivesNoNewFieldTipToAKnownFieldNameOfAnEditedRow()
+        {
+            NewFarm(Path.Combine(dir, "Tips.snapDb"), "Tips");
+            AddField("North", 40);
+            using (var dialog = new DialogImportSoilTest())
+            {
+                using (CloseMessageBoxes())
+                    dialog.Show();
+                dialog.GridDataSource.Add(new SoilSampleImport { FarmName = "Tips", FieldName = "North", SampleName = "1", SampleDate = "2024-10-01" });
+                DataGridView grid = dialog.Controls.Find("dataGridViewImport", true).OfType<DataGridView>().Single();
+                grid.Rows[0].Cells["ColumnPH"].Value = 6.5;
+                Assert.Equal("", grid.Rows[0].Cells["ColumnFieldName"].ToolTipText);
+            }
+        }
     }
 }
