@@ -1946,7 +1946,13 @@ namespace SnapPlusV2.Dialogs
                 for (int cc = 0; cc < log.validCell.Count; cc++)
                     log.validCell[cc] = true;
 
-                if (fieldNames.FindIndex(s => s.Equals(fieldName, StringComparison.OrdinalIgnoreCase)) < 0)
+                if (string.IsNullOrWhiteSpace(fieldName))
+                {
+                    newValue = newValue + "\r\n\tMissing Field Name";
+                    log.validCell[(int)SoilSampleColumns.FieldName] = false;
+                    invalidCount++;
+                }
+                else if (fieldNames.FindIndex(s => s.Equals(fieldName, StringComparison.OrdinalIgnoreCase)) < 0)
                 {
                     log.validCell[(int)SoilSampleColumns.FieldName] = false;
                     if (newFields.FindIndex(s => s.Equals(fieldName, StringComparison.OrdinalIgnoreCase)) < 0)

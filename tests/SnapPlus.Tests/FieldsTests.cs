@@ -950,5 +950,55 @@ namespace SnapPlus.Tests
                 Assert.Equal("", grid.Rows[0].Cells["ColumnFieldName"].ToolTipText);
             }
         }
+
+        /// <summary>Answers every modal window with the button of the given text (closing those without one) and lists their titles.</summary>
+        private static Timer Answer(string button, List<string> titles)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    titles.Add(form.Text);
+                    Button answer = Descendants(form).OfType<Button>().FirstOrDefault(b => b.Text == button);
+                    if (answer != null) answer.PerformClick(); else form.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>The controls inside a window, at any depth.</summary>
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
+        /// <summary>Clicks Import of Import Soil Test for one sample row, answering its windows with the given button, and gives their titles.</summary>
+        private static List<string> ImportSoilTestRow(SoilSampleImport row, string button)
+        {
+            var titles = new List<string>();
+            using (var dialog = new DialogImportSoilTest())
+            {
+                using (CloseMessageBoxes())   // the file picker opens with the dialog; it is cancelled
+                    dialog.Show();
+                dialog.GridDataSource.Add(row);
+                Button import = dialog.Controls.Find("buttonImport", true).OfType<Button>().Single();
+                import.Enabled = true;   // as after a file is read
+                using (Answer(button, titles))
+                    import.PerformClick();
+            }
+            return titles;
+        }
+
+        /// <summary>Import Soil Test lists a row without a field name as an error, not as a new field, and imports nothing.</summary>
+        [Fact]
+        public void ImportSoilTestRefusesARowWithoutAFieldName()
+        {
+            NewFarm(Path.Combine(dir, "Nameless.snapDb"), "Nameless");
+            AddField("North", 40);
+            List<string> titles = ImportSoilTestRow(new SoilSampleImport { FieldName = "", SizeAcres = 20, PlowDepth = 7, SampleName = "1", SampleDate = "2024-10-01", pH = 7, OM = 3, P = 30, K = 120 }, "OK");
+            Assert.Equal(new[] { "Import soil test errors" }, titles);
+        }
     }
 }
