@@ -2160,6 +2160,9 @@ namespace SnapPlusV2.Dialogs
                         dlgShowInvalidData.ShowDialog(this);
                         dlgShowInvalidData.Dispose();
                     }
+                    else if (newFields.Count > 0 && TopMostMessageBox.Show(Location, "New fields will be added for the highlighted field names:\r\n" + newFieldsStrg + "\r\n\r\nContinue?",
+                                               "New fields found.", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
+                        return retVal;
                     retVal = !errSeen;
                 }
                 else

@@ -1000,5 +1000,16 @@ namespace SnapPlus.Tests
             List<string> titles = ImportSoilTestRow(new SoilSampleImport { FieldName = "", SizeAcres = 20, PlowDepth = 7, SampleName = "1", SampleDate = "2024-10-01", pH = 7, OM = 3, P = 30, K = 120 }, "OK");
             Assert.Equal(new[] { "Import soil test errors" }, titles);
         }
+
+        /// <summary>Import Soil Test asks before it adds a field for a new field name when the rows hold only warnings (a low pH without a usable BpH).</summary>
+        [Fact]
+        public void ImportSoilTestWithOnlyWarningsAsksBeforeAddingANewField()
+        {
+            NewFarm(Path.Combine(dir, "Warned.snapDb"), "Warned");
+            AddField("North", 40);
+            List<string> titles = ImportSoilTestRow(new SoilSampleImport { FieldName = "East", SizeAcres = 20, PlowDepth = 7, SampleName = "1", SampleDate = "2024-10-01", pH = 6, OM = 3, P = 30, K = 120, BpH = 3 }, "Cancel");
+            Assert.Contains("New fields found.", titles);
+            Assert.Equal(new[] { "North" }, GetData.Data.getFields(Guid.Empty).Select(f => f.Name));
+        }
     }
 }
