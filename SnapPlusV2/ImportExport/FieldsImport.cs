@@ -1273,8 +1273,9 @@ namespace SnapPlusV2.ImportExport
             catch (Exception ex2)
             {
                 // One error ends all remaining crop-year, application and feature posting. The
-                // models still run below.
+                // models still run below, and the message is added to the return text.
                 Log.WriteEntry(ex2.Message, "Import Fields", Log.Error);
+                retVal += "\r\n\r\n" + ex2.Message;
             }
             // Models are invalidated and saved before the non-erosion models run, and the results
             // are saved again afterwards.
@@ -1286,7 +1287,7 @@ namespace SnapPlusV2.ImportExport
 
             all.RunNonErosionModels(GetData.Data.getCurrentFarm(), selectedFields, total, ref current);
             DataAccess.Data.Save(false);
-            // The count comes from replacedFields. Any geometry messages follow it.
+            // The count comes from replacedFields. Any geometry or posting error messages follow it.
             retVal = replacedFields.Count.ToString() + " fields imported." + retVal;
             SubFarmsTab.Data.RefreshSubFarms();
             FieldsTab.Data.RefreshCurrentFields();
